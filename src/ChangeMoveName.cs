@@ -1,0 +1,7 @@
+/// <summary>
+/// Pairs a display name with a SkillID.
+/// </summary>
+public class ChangeMoveName {
+	public string	name;
+	public SkillID	move_no;
+}

@@ -1,0 +1,11 @@
+namespace PaintTool
+{
+	public enum CraftTypeEnum
+	{
+		/// <summary>
+		/// CharaCraft = 0 is the default.
+		/// </summary>
+		CharaCraft = 0,
+		SignboardCraft,
+	}
+}

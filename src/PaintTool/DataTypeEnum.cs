@@ -1,0 +1,12 @@
+namespace PaintTool
+{
+	public enum DataTypeEnum
+	{
+		/// <summary>
+		/// Num = 2.
+		/// </summary>
+		WorkData = 0,
+		GameData,
+		Num
+	}
+}

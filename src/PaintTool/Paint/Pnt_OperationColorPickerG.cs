@@ -1,0 +1,54 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace PaintTool.Paint
+{
+	/// <summary>
+	/// Hovering this button highlights the picker's G channel; leaving clears that bit.
+	/// </summary>
+	public class Pnt_OperationColorPickerG : Pnt_Operation
+	{
+		// Use this for initialization
+		void Awake()
+		{
+		}
+
+		// Use this for initialization
+		void Start()
+		{
+		}
+
+		// Update is called once per frame
+		void Update()
+		{
+		}
+
+		public override void OnUpdate()
+		{
+		}
+
+		public override void OnSelect()
+		{
+			// Replaces the whole mask; deselect clears only G.
+			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)PickerID.G);
+		}
+
+		public override void OnDeselect()
+		{
+			uint selected = Pnt_PaintOperation.GetInst().colorPicker.Selected;
+			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)PickerID.G);
+		}
+
+		public override void OnDecide()
+		{
+		}
+
+		public override void OnDecideOther(OperationTypeEnum type)
+		{
+		}
+
+		public override void OnColorChange(Color color)
+		{
+		}
+	}
+}

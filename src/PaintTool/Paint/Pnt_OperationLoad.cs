@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace PaintTool.Paint
+{
+	/// <summary>
+	/// Opens the load menu. It has no active state, only a hover sprite.
+	/// </summary>
+	public class Pnt_OperationLoad : Pnt_Operation
+	{
+		[SerializeField] private Sprite m_NormalSprite;
+		[SerializeField] private Sprite m_SelectedSprite;
+
+		private Image m_Background;
+
+		void Awake()
+		{
+			// Takes the first Image on this object or its children, so the background must come
+			// first.
+			m_Background = GetComponentInChildren<Image>();
+		}
+
+		// Use this for initialization
+		void Start()
+		{
+		}
+
+		// Update is called once per frame
+		void Update()
+		{
+		}
+
+		public override void OnUpdate()
+		{
+
+		}
+
+		public override void OnSelect()
+		{
+			m_Background.sprite = m_SelectedSprite;
+		}
+
+		public override void OnDeselect()
+		{
+			m_Background.sprite = m_NormalSprite;
+		}
+
+		public override void OnDecide()
+		{
+			Pnt_LoadMenu.GetInst().SetActive(true);
+		}
+
+		public override void OnDecideOther(OperationTypeEnum type)
+		{
+
+		}
+
+		public override void OnColorChange(Color color)
+		{
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Load screen that uses the file list window without change.
+/// </summary>
+public class Rng_LoadWindow : Rng_FileListWindow
+{
+
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+public class Rng_MessageWindow : Rng_MenuBase
+{
+
+    // メニュー項目
+    public enum Item
+    {
+        Yes = 0,
+    }
+
+    // コールバック
+    public delegate void OnDecide();
+    public event OnDecide onDecide;
+
+    public delegate void OnCancel();
+    public event OnCancel onCancel;
+
+    // アイテム名
+    string[] ItemName =
+    {
+        "Yes",
+    };
+
+    protected override void Awake()
+    {
+        base.Awake();
+
+        Rng_UIEventHandler item0 = transform.Find(ItemName[0]).GetComponent<Rng_UIEventHandler>();
+        // The select sound plays even on a non-left click, although onDecide is not raised.
+        item0.onPointerClick += delegate(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { onDecide(); } Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT); };
+        // onDecide and onCancel are called without a null check, so handlers must be attached
+        // before input arrives.
+        item0.onSubmit += delegate { onDecide(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT); };
+        // Reads EventSystem.current without the null check that Rng_MainMenu uses.
+        item0.onPointerEnter += delegate(PointerEventData eventData) { if (eventData.pointerCurrentRaycast.gameObject != EventSystem.current.currentSelectedGameObject) { SetGameObjectSelected(eventData); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
+        item0.onMove += delegate(AxisEventData eventData) { if (eventData.moveDir == MoveDirection.Up || eventData.moveDir == MoveDirection.Down) { Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
+        item0.onCancel += delegate { onCancel(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL); };
+        item0.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.Yes);
+    }
+
+	public override GameObject GetGameObject(int value)
+	{
+		return GetGameObject(ItemName[value]);
+      }
+
+    /// <summary>
+    /// flg moves the text to a fixed local position of y 44; if false, the position is left as it
+    /// is rather than restored.
+    /// </summary>
+    public void SetText(string text, bool flg = false)
+    {
+        transform.Find("Text").GetComponent<Text>().text = text;
+
+        if (flg) 
+            transform.Find("Text").GetComponent<Text>().rectTransform.localPosition = new Vector3(0, 44, 0);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds only a file name.
+/// </summary>
+public class SampleCostumeData {
+	public string	fileName;
+}

@@ -1,0 +1,13 @@
+public enum VictoryConditionEnum
+{
+	Count3,
+	Count2,
+	OnlyFall,
+	OnlyGiveUp,
+	OnlyEscape,
+
+	/// <summary>
+	/// Num = 5.
+	/// </summary>
+	Num
+}

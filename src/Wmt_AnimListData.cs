@@ -1,0 +1,3227 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// One row of the move-animation list, showing the settings of a single frame. Each clickable
+/// cell's text is both what is displayed and the source the Get* methods parse back, so any text
+/// written here must stay in the format those parsers expect.
+/// </summary>
+public class Wmt_AnimListData : MonoBehaviour
+{
+	/// <summary>
+	/// Names one text cell per entry, in the same order the cells are added to mTextList in Start.
+	/// MAX equals the 56 cells that Start's loop hooks up, so adding a cell means changing the
+	/// enum, the list and the loop bound together.
+	/// </summary>
+	public enum AnimListDataText
+	{
+		COMA10TEXT,
+		COMA1TEXT,
+		TM10TEXT,
+		TM1TEXT,
+		CX100TEXT,
+		CX10TEXT,
+		CX1TEXT,
+		RX10TEXT,
+		RX1TEXT,
+		CY100TEXT,
+		CY10TEXT,
+		CY1TEXT,
+		RY10TEXT,
+		RY1TEXT,
+		FX100TEXT,
+		FX10TEXT,
+		FX1TEXT,
+		DX100TEXT,
+		DX10TEXT,
+		DX1TEXT,
+		FZ100TEXT,
+		FZ10TEXT,
+		FZ1TEXT,
+		CZ100TEXT,
+		CZ10TEXT,
+		CZ1TEXT,
+		FORM100000TEXT,
+		FORM10000TEXT,
+		FORM1000TEXT,
+		FORM100TEXT,
+		FORM10TEXT,
+		FORM1TEXT,
+		FORMCHECKTEXR,
+		HVHTEXT,
+		HVVTEXT,
+		PTEXT,
+		RTEXT,
+		LPLTEXT,
+		LPPTEXT,
+		FTEXT,
+		STEXT,
+		DTEXT,
+		BTEXT,
+		RINGTEXT,
+		QTEXT,
+		XTEXT,
+		ATEXT,
+		YTEXT,
+		TTEXT,
+		KTEXT,
+		UTEXT,
+		LTEXT,
+		HTEXT,
+		WTEXT,
+		SE10TEXT,
+		SE1TEXT,
+		MAX
+	}
+
+	/// <summary>
+	/// Highlight object for the row's selected state. Start gives it only a PointerDown trigger, so
+	/// a click on it can select the row but never starts a drag.
+	/// </summary>
+	[SerializeField]
+	private GameObject select;
+
+	[SerializeField]
+	private GameObject comaNo10;
+
+	[SerializeField]
+	private GameObject comaNo1;
+
+	[SerializeField]
+	private GameObject tm10;
+
+	[SerializeField]
+	private GameObject tm1;
+
+	[SerializeField]
+	private GameObject cxSign;
+
+	[SerializeField]
+	private GameObject cx100;
+
+	[SerializeField]
+	private GameObject cx10;
+
+	[SerializeField]
+	private GameObject cx1;
+
+	[SerializeField]
+	private GameObject rxBrackets;
+
+	[SerializeField]
+	private GameObject rxSign;
+
+	[SerializeField]
+	private GameObject rx10;
+
+	[SerializeField]
+	private GameObject rx1;
+
+	[SerializeField]
+	private GameObject cySign;
+
+	[SerializeField]
+	private GameObject cy100;
+
+	[SerializeField]
+	private GameObject cy10;
+
+	[SerializeField]
+	private GameObject cy1;
+
+	[SerializeField]
+	private GameObject ryBrackets;
+
+	[SerializeField]
+	private GameObject rySign;
+
+	[SerializeField]
+	private GameObject ry10;
+
+	[SerializeField]
+	private GameObject ry1;
+
+	[SerializeField]
+	private GameObject fxSign;
+
+	[SerializeField]
+	private GameObject fx100;
+
+	[SerializeField]
+	private GameObject fx10;
+
+	[SerializeField]
+	private GameObject fx1;
+
+	[SerializeField]
+	private GameObject dxBrackets;
+
+	[SerializeField]
+	private GameObject dxSign;
+
+	[SerializeField]
+	private GameObject dx100;
+
+	[SerializeField]
+	private GameObject dx10;
+
+	[SerializeField]
+	private GameObject dx1;
+
+	[SerializeField]
+	private GameObject fzSign;
+
+	[SerializeField]
+	private GameObject fz100;
+
+	[SerializeField]
+	private GameObject fz10;
+
+	[SerializeField]
+	private GameObject fz1;
+
+	[SerializeField]
+	private GameObject czSign;
+
+	[SerializeField]
+	private GameObject cz100;
+
+	[SerializeField]
+	private GameObject cz10;
+
+	[SerializeField]
+	private GameObject cz1;
+
+	[SerializeField]
+	private GameObject form100000;
+
+	[SerializeField]
+	private GameObject form10000;
+
+	[SerializeField]
+	private GameObject form1000;
+
+	[SerializeField]
+	private GameObject form100;
+
+	[SerializeField]
+	private GameObject form10;
+
+	[SerializeField]
+	private GameObject form1;
+
+	[SerializeField]
+	private GameObject formCheck;
+
+	[SerializeField]
+	private GameObject hvh;
+
+	[SerializeField]
+	private GameObject hvv;
+
+	[SerializeField]
+	private GameObject p;
+
+	[SerializeField]
+	private GameObject r;
+
+	[SerializeField]
+	private GameObject lpl;
+
+	[SerializeField]
+	private GameObject lpp;
+
+	[SerializeField]
+	private GameObject f;
+
+	[SerializeField]
+	private GameObject s;
+
+	[SerializeField]
+	private GameObject d;
+
+	[SerializeField]
+	private GameObject b;
+
+	[SerializeField]
+	private GameObject ring;
+
+	[SerializeField]
+	private GameObject q;
+
+	[SerializeField]
+	private GameObject x;
+
+	[SerializeField]
+	private GameObject a;
+
+	[SerializeField]
+	private GameObject y;
+
+	[SerializeField]
+	private GameObject t;
+
+	[SerializeField]
+	private GameObject k;
+
+	[SerializeField]
+	private GameObject u;
+
+	[SerializeField]
+	private GameObject l;
+
+	[SerializeField]
+	private GameObject h;
+
+	[SerializeField]
+	private GameObject w;
+
+	[SerializeField]
+	private GameObject se10;
+
+	[SerializeField]
+	private GameObject se1;
+
+	/// <summary>
+	/// Label next to the sound digits. SetSE fills it from Wmt_AnimListConst.SEText, or empties it
+	/// when no sound is set.
+	/// </summary>
+	[SerializeField]
+	private GameObject seText;
+
+	private Text coma10Text;
+
+	private Text coma1Text;
+
+	private Text tm10Text;
+
+	private Text tm1Text;
+
+	private Text cx100Text;
+
+	private Text cx10Text;
+
+	private Text cx1Text;
+
+	private Text rx10Text;
+
+	private Text rx1Text;
+
+	private Text cy100Text;
+
+	private Text cy10Text;
+
+	private Text cy1Text;
+
+	private Text ry10Text;
+
+	private Text ry1Text;
+
+	private Text fx100Text;
+
+	private Text fx10Text;
+
+	private Text fx1Text;
+
+	private Text dx100Text;
+
+	private Text dx10Text;
+
+	private Text dx1Text;
+
+	private Text fz100Text;
+
+	private Text fz10Text;
+
+	private Text fz1Text;
+
+	private Text cz100Text;
+
+	private Text cz10Text;
+
+	private Text cz1Text;
+
+	private Text form100000Text;
+
+	private Text form10000Text;
+
+	private Text form1000Text;
+
+	private Text form100Text;
+
+	private Text form10Text;
+
+	private Text form1Text;
+
+	private Text formCheckText;
+
+	private Text hvhText;
+
+	private Text hvvText;
+
+	private Text pText;
+
+	private Text rText;
+
+	private Text lplText;
+
+	private Text lppText;
+
+	private Text fText;
+
+	private Text sText;
+
+	private Text dText;
+
+	private Text bText;
+
+	private Text ringText;
+
+	private Text qText;
+
+	private Text xText;
+
+	private Text aText;
+
+	private Text yText;
+
+	private Text tText;
+
+	private Text kText;
+
+	private Text uText;
+
+	private Text lText;
+
+	private Text hText;
+
+	private Text wText;
+
+	private Text se10Text;
+
+	private Text se1Text;
+
+	/// <summary>
+	/// Filled in Start in AnimListDataText order, so that index i of this list is enum value i.
+	/// </summary>
+	private List<Text> mTextList;
+
+	private GameObject bgObject;
+
+	private GameObject canvas;
+
+	private bool mSelected;
+
+	/// <summary>
+	/// Set by OnMouseDown when it hits a row that is not yet selected. The next OnPointerDown then
+	/// only selects the row and clears the flag, so the first click on a row never also changes a
+	/// value.
+	/// </summary>
+	private bool mReqSelected;
+
+	private Wmt_Data dataAccessor;
+
+	/// <summary>
+	/// Every serialized cell object must have a child named "Text" with a Text component, and the
+	/// scene must contain an object named "Data" carrying Wmt_Data. If either is absent, Awake
+	/// throws and the row stays unusable.
+	/// </summary>
+	private void Awake()
+	{
+		coma10Text = comaNo10.transform.Find("Text").GetComponent<Text>();
+		coma1Text = comaNo1.transform.Find("Text").GetComponent<Text>();
+		tm10Text = tm10.transform.Find("Text").GetComponent<Text>();
+		tm1Text = tm1.transform.Find("Text").GetComponent<Text>();
+		cx100Text = cx100.transform.Find("Text").GetComponent<Text>();
+		cx10Text = cx10.transform.Find("Text").GetComponent<Text>();
+		cx1Text = cx1.transform.Find("Text").GetComponent<Text>();
+		rx10Text = rx10.transform.Find("Text").GetComponent<Text>();
+		rx1Text = rx1.transform.Find("Text").GetComponent<Text>();
+		cy100Text = cy100.transform.Find("Text").GetComponent<Text>();
+		cy10Text = cy10.transform.Find("Text").GetComponent<Text>();
+		cy1Text = cy1.transform.Find("Text").GetComponent<Text>();
+		ry10Text = ry10.transform.Find("Text").GetComponent<Text>();
+		ry1Text = ry1.transform.Find("Text").GetComponent<Text>();
+		fx100Text = fx100.transform.Find("Text").GetComponent<Text>();
+		fx10Text = fx10.transform.Find("Text").GetComponent<Text>();
+		fx1Text = fx1.transform.Find("Text").GetComponent<Text>();
+		dx100Text = dx100.transform.Find("Text").GetComponent<Text>();
+		dx10Text = dx10.transform.Find("Text").GetComponent<Text>();
+		dx1Text = dx1.transform.Find("Text").GetComponent<Text>();
+		fz100Text = fz100.transform.Find("Text").GetComponent<Text>();
+		fz10Text = fz10.transform.Find("Text").GetComponent<Text>();
+		fz1Text = fz1.transform.Find("Text").GetComponent<Text>();
+		cz100Text = cz100.transform.Find("Text").GetComponent<Text>();
+		cz10Text = cz10.transform.Find("Text").GetComponent<Text>();
+		cz1Text = cz1.transform.Find("Text").GetComponent<Text>();
+		form100000Text = form100000.transform.Find("Text").GetComponent<Text>();
+		form10000Text = form10000.transform.Find("Text").GetComponent<Text>();
+		form1000Text = form1000.transform.Find("Text").GetComponent<Text>();
+		form100Text = form100.transform.Find("Text").GetComponent<Text>();
+		form10Text = form10.transform.Find("Text").GetComponent<Text>();
+		form1Text = form1.transform.Find("Text").GetComponent<Text>();
+		formCheckText = formCheck.transform.Find("Text").GetComponent<Text>();
+		hvhText = hvh.transform.Find("Text").GetComponent<Text>();
+		hvvText = hvv.transform.Find("Text").GetComponent<Text>();
+		pText = p.transform.Find("Text").GetComponent<Text>();
+		rText = r.transform.Find("Text").GetComponent<Text>();
+		lplText = lpl.transform.Find("Text").GetComponent<Text>();
+		lppText = lpp.transform.Find("Text").GetComponent<Text>();
+		fText = f.transform.Find("Text").GetComponent<Text>();
+		sText = s.transform.Find("Text").GetComponent<Text>();
+		dText = d.transform.Find("Text").GetComponent<Text>();
+		bText = b.transform.Find("Text").GetComponent<Text>();
+		ringText = ring.transform.Find("Text").GetComponent<Text>();
+		qText = q.transform.Find("Text").GetComponent<Text>();
+		xText = x.transform.Find("Text").GetComponent<Text>();
+		aText = a.transform.Find("Text").GetComponent<Text>();
+		yText = y.transform.Find("Text").GetComponent<Text>();
+		tText = t.transform.Find("Text").GetComponent<Text>();
+		kText = k.transform.Find("Text").GetComponent<Text>();
+		uText = u.transform.Find("Text").GetComponent<Text>();
+		lText = l.transform.Find("Text").GetComponent<Text>();
+		hText = h.transform.Find("Text").GetComponent<Text>();
+		wText = w.transform.Find("Text").GetComponent<Text>();
+		se10Text = se10.transform.Find("Text").GetComponent<Text>();
+		se1Text = se1.transform.Find("Text").GetComponent<Text>();
+		dataAccessor = GameObject.Find("Data").GetComponent<Wmt_Data>();
+	}
+
+	/// <summary>
+	/// Runs after Awake, so all the Text references it puts in the list are already resolved.
+	/// </summary>
+	private void Start()
+	{
+		mTextList = new List<Text>();
+		mTextList.Add(coma10Text);
+		mTextList.Add(coma1Text);
+		mTextList.Add(tm10Text);
+		mTextList.Add(tm1Text);
+		mTextList.Add(cx100Text);
+		mTextList.Add(cx10Text);
+		mTextList.Add(cx1Text);
+		mTextList.Add(rx10Text);
+		mTextList.Add(rx1Text);
+		mTextList.Add(cy100Text);
+		mTextList.Add(cy10Text);
+		mTextList.Add(cy1Text);
+		mTextList.Add(ry10Text);
+		mTextList.Add(ry1Text);
+		mTextList.Add(fx100Text);
+		mTextList.Add(fx10Text);
+		mTextList.Add(fx1Text);
+		mTextList.Add(dx100Text);
+		mTextList.Add(dx10Text);
+		mTextList.Add(dx1Text);
+		mTextList.Add(fz100Text);
+		mTextList.Add(fz10Text);
+		mTextList.Add(fz1Text);
+		mTextList.Add(cz100Text);
+		mTextList.Add(cz10Text);
+		mTextList.Add(cz1Text);
+		mTextList.Add(form100000Text);
+		mTextList.Add(form10000Text);
+		mTextList.Add(form1000Text);
+		mTextList.Add(form100Text);
+		mTextList.Add(form10Text);
+		mTextList.Add(form1Text);
+		mTextList.Add(formCheckText);
+		mTextList.Add(hvhText);
+		mTextList.Add(hvvText);
+		mTextList.Add(pText);
+		mTextList.Add(rText);
+		mTextList.Add(lplText);
+		mTextList.Add(lppText);
+		mTextList.Add(fText);
+		mTextList.Add(sText);
+		mTextList.Add(dText);
+		mTextList.Add(bText);
+		mTextList.Add(ringText);
+		mTextList.Add(qText);
+		mTextList.Add(xText);
+		mTextList.Add(aText);
+		mTextList.Add(yText);
+		mTextList.Add(tText);
+		mTextList.Add(kText);
+		mTextList.Add(uText);
+		mTextList.Add(lText);
+		mTextList.Add(hText);
+		mTextList.Add(wText);
+		mTextList.Add(se10Text);
+		mTextList.Add(se1Text);
+		// 56 is the number of Text cells added just above. Each cell reports clicks, hover and
+		// drag to this row, and the parent name of the hit cell later tells OnPointerDown which
+		// field was clicked.
+		for (int i = 0; i < 56; i++)
+		{
+			EventTrigger eventTrigger = mTextList[i].gameObject.AddComponent<EventTrigger>();
+			EventTrigger.Entry entry = new EventTrigger.Entry();
+			entry.eventID = EventTriggerType.PointerDown;
+			entry.callback.AddListener(OnPointerDown);
+			eventTrigger.triggers.Add(entry);
+			entry = new EventTrigger.Entry();
+			entry.eventID = EventTriggerType.PointerEnter;
+			entry.callback.AddListener(OnPointerEnter);
+			eventTrigger.triggers.Add(entry);
+			entry = new EventTrigger.Entry();
+			entry.eventID = EventTriggerType.PointerExit;
+			entry.callback.AddListener(OnPointerExit);
+			eventTrigger.triggers.Add(entry);
+            entry = new EventTrigger.Entry();
+            entry.eventID = EventTriggerType.BeginDrag;
+            entry.callback.AddListener(OnBeginDrag);
+            eventTrigger.triggers.Add(entry);
+            entry = new EventTrigger.Entry();
+            entry.eventID = EventTriggerType.Drag;
+            entry.callback.AddListener(OnDrag);
+            eventTrigger.triggers.Add(entry);
+            entry = new EventTrigger.Entry();
+            entry.eventID = EventTriggerType.EndDrag;
+            entry.callback.AddListener(OnEndDrag);
+            eventTrigger.triggers.Add(entry);
+        }
+		// The select highlight only forwards PointerDown. The row object itself forwards hover and
+		// drag, so moving between rows during a drag is still reported while the pointer is
+		// outside any cell.
+		EventTrigger eventTrigger2 = select.AddComponent<EventTrigger>();
+		EventTrigger.Entry entry2 = new EventTrigger.Entry();
+		entry2.eventID = EventTriggerType.PointerDown;
+		entry2.callback.AddListener(OnPointerDown);
+		eventTrigger2.triggers.Add(entry2);
+		EventTrigger eventTrigger3 = gameObject.AddComponent<EventTrigger>();
+		entry2 = new EventTrigger.Entry();
+		entry2.eventID = EventTriggerType.PointerEnter;
+		entry2.callback.AddListener(OnPointerEnter);
+		eventTrigger3.triggers.Add(entry2);
+		entry2 = new EventTrigger.Entry();
+		entry2.eventID = EventTriggerType.PointerExit;
+		entry2.callback.AddListener(OnPointerExit);
+		eventTrigger3.triggers.Add(entry2);
+        entry2 = new EventTrigger.Entry();
+        entry2.eventID = EventTriggerType.BeginDrag;
+        entry2.callback.AddListener(OnBeginDrag);
+        eventTrigger3.triggers.Add(entry2);
+        entry2 = new EventTrigger.Entry();
+        entry2.eventID = EventTriggerType.Drag;
+        entry2.callback.AddListener(OnDrag);
+        eventTrigger3.triggers.Add(entry2);
+        entry2 = new EventTrigger.Entry();
+        entry2.eventID = EventTriggerType.EndDrag;
+        entry2.callback.AddListener(OnEndDrag);
+        eventTrigger3.triggers.Add(entry2);
+        // Looked up by path. OnMouseDown uses BG's rect to decide whether a press landed inside
+        // the list area.
+        bgObject = GameObject.Find("AnimList/BG");
+		canvas = GameObject.Find("Canvas");
+	}
+
+	private void Update()
+	{
+	}
+
+	public void SetSelect(bool sel = true)
+	{
+		mSelected = sel;
+		select.SetActive(sel);
+	}
+
+	public bool IsSelected()
+	{
+		return mSelected;
+	}
+
+	/// <summary>
+	/// Splits the frame number into a tens digit and a ones digit, for example 37 becomes "3" and
+	/// "7". The display holds 0 to 99. Every DataUpdate* method reads this number back to find its
+	/// frame entry, so it must be set before any of them runs.
+	/// </summary>
+	public void SetComaNo(int comaNo, bool valid = true)
+	{
+		string text = (comaNo / 10).ToString("0");
+		string text2 = (comaNo % 10).ToString("0");
+		coma10Text.text = text;
+		coma1Text.text = text2;
+		SetComaNoValid(valid);
+	}
+
+	public void SetComaNoValid(bool valid = true)
+	{
+		if (valid)
+		{
+			coma10Text.color = Wmt_AnimListConst.ValidColor;
+			coma1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			coma10Text.color = Wmt_AnimListConst.InvalidColor;
+			coma1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	/// <summary>
+	/// Parses the two digit cells. A cell holding anything but a number, such as "-", makes
+	/// int.Parse throw.
+	/// </summary>
+	public int GetComaNo()
+	{
+		return int.Parse(coma10Text.text) * 10 + int.Parse(coma1Text.text);
+	}
+
+	/// <summary>
+	/// Same two-digit split as SetComaNo. OnPointerDown clamps the value to TMMin..TMMax before
+	/// calling this.
+	/// </summary>
+	public void SetTM(int dispFrm, bool valid = true)
+	{
+		string text = (dispFrm / 10).ToString("0");
+		string text2 = (dispFrm % 10).ToString("0");
+		tm10Text.text = text;
+		tm1Text.text = text2;
+		if (valid)
+		{
+			tm10Text.color = Wmt_AnimListConst.ValidColor;
+			tm1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			tm10Text.color = Wmt_AnimListConst.InvalidColor;
+			tm1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetTM()
+	{
+		return int.Parse(tm10Text.text) * 10 + int.Parse(tm1Text.text);
+	}
+
+	/// <summary>
+	/// All DataUpdate* methods follow one pattern: fetch the move data, pick the animation chosen
+	/// in the bank setting, index its frame list with this row's frame number, change one field,
+	/// and hand the data back with SetWazaData. The frame number must lie within formDispList, or
+	/// the indexer throws.
+	/// </summary>
+	public void DataUpdateTM()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int tM = GetTM();
+		formDispInfo.dispFrm = tM;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// Stores the sign separately from the magnitude. For example, -123 is shown as "-" "1" "2"
+	/// "3". Zero always shows "+", and the magnitude is meant to fit three digits.
+	/// </summary>
+	public void SetCX(int cx, bool valid = true)
+	{
+		Text component = cxSign.GetComponent<Text>();
+		if (cx < 0)
+		{
+			component.text = "-";
+			cx *= -1;
+		}
+		else
+		{
+			component.text = "+";
+		}
+		string text = (cx / 100).ToString("0");
+		string text2 = (cx % 100 / 10).ToString("0");
+		string text3 = (cx % 100 % 10).ToString("0");
+		cx100Text.text = text;
+		cx10Text.text = text2;
+		cx1Text.text = text3;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			cx100Text.color = Wmt_AnimListConst.ValidColor;
+			cx10Text.color = Wmt_AnimListConst.ValidColor;
+			cx1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			cx100Text.color = Wmt_AnimListConst.InvalidColor;
+			cx10Text.color = Wmt_AnimListConst.InvalidColor;
+			cx1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	/// <summary>
+	/// Rebuilds the value from the three digits and then applies the sign cell. "+000" and "-000"
+	/// both read as 0.
+	/// </summary>
+	public int GetCX()
+	{
+		int num = int.Parse(cx100Text.text) * 100 + int.Parse(cx10Text.text) * 10 + int.Parse(cx1Text.text);
+		Text component = cxSign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// X and Y are written together as one Vector2, so a click on either axis also saves the other
+	/// axis's current display value.
+	/// </summary>
+	public void DataUpdateCXCY()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int cX = GetCX();
+		int cY = GetCY();
+		formDispInfo.centerPos = new Vector2(cX, cY);
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// Same sign handling as SetCX, but with only two digits, so magnitudes above 99 put a
+	/// multi-digit string into the tens cell.
+	/// </summary>
+	public void SetRX(int rx, bool valid = true)
+	{
+		Text component = rxBrackets.GetComponent<Text>();
+		Text component2 = rxSign.GetComponent<Text>();
+		if (rx < 0)
+		{
+			component2.text = "-";
+			rx *= -1;
+		}
+		else
+		{
+			component2.text = "+";
+		}
+		string text = (rx / 10).ToString("0");
+		string text2 = (rx % 10).ToString("0");
+		rx10Text.text = text;
+		rx1Text.text = text2;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			component2.color = Wmt_AnimListConst.ValidColor;
+			rx10Text.color = Wmt_AnimListConst.ValidColor;
+			rx1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			component2.color = Wmt_AnimListConst.InvalidColor;
+			rx10Text.color = Wmt_AnimListConst.InvalidColor;
+			rx1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetRX()
+	{
+		int num = int.Parse(rx10Text.text) * 10 + int.Parse(rx1Text.text);
+		Text component = rxSign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	public void SetCY(int cy, bool valid = true)
+	{
+		Text component = cySign.GetComponent<Text>();
+		if (cy < 0)
+		{
+			component.text = "-";
+			cy *= -1;
+		}
+		else
+		{
+			component.text = "+";
+		}
+		string text = (cy / 100).ToString("0");
+		string text2 = (cy % 100 / 10).ToString("0");
+		string text3 = (cy % 100 % 10).ToString("0");
+		cy100Text.text = text;
+		cy10Text.text = text2;
+		cy1Text.text = text3;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			cy100Text.color = Wmt_AnimListConst.ValidColor;
+			cy10Text.color = Wmt_AnimListConst.ValidColor;
+			cy1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			cy100Text.color = Wmt_AnimListConst.InvalidColor;
+			cy10Text.color = Wmt_AnimListConst.InvalidColor;
+			cy1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetCY()
+	{
+		int num = int.Parse(cy100Text.text) * 100 + int.Parse(cy10Text.text) * 10 + int.Parse(cy1Text.text);
+		Text component = cySign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	public void SetRY(int ry, bool valid = true)
+	{
+		Text component = ryBrackets.GetComponent<Text>();
+		Text component2 = rySign.GetComponent<Text>();
+		if (ry < 0)
+		{
+			component2.text = "-";
+			ry *= -1;
+		}
+		else
+		{
+			component2.text = "+";
+		}
+		string text = (ry / 10).ToString("0");
+		string text2 = (ry % 10).ToString("0");
+		ry10Text.text = text;
+		ry1Text.text = text2;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			component2.color = Wmt_AnimListConst.ValidColor;
+			ry10Text.color = Wmt_AnimListConst.ValidColor;
+			ry1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			component2.color = Wmt_AnimListConst.InvalidColor;
+			ry10Text.color = Wmt_AnimListConst.InvalidColor;
+			ry1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetRY()
+	{
+		int num = int.Parse(ry10Text.text) * 10 + int.Parse(ry1Text.text);
+		Text component = rySign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	public void SetFX(int fx, bool valid = true)
+	{
+		Text component = fxSign.GetComponent<Text>();
+		if (fx < 0)
+		{
+			component.text = "-";
+			fx *= -1;
+		}
+		else
+		{
+			component.text = "+";
+		}
+		string text = (fx / 100).ToString("0");
+		string text2 = (fx % 100 / 10).ToString("0");
+		string text3 = (fx % 100 % 10).ToString("0");
+		fx100Text.text = text;
+		fx10Text.text = text2;
+		fx1Text.text = text3;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			fx100Text.color = Wmt_AnimListConst.ValidColor;
+			fx10Text.color = Wmt_AnimListConst.ValidColor;
+			fx1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			fx100Text.color = Wmt_AnimListConst.InvalidColor;
+			fx10Text.color = Wmt_AnimListConst.InvalidColor;
+			fx1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetFX()
+	{
+		int num = int.Parse(fx100Text.text) * 100 + int.Parse(fx10Text.text) * 10 + int.Parse(fx1Text.text);
+		Text component = fxSign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// X and Z are written together as one Vector2 (X, Z), so a click on either axis saves both.
+	/// </summary>
+	public void DataUpdateFXFZ()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int fX = GetFX();
+		int fZ = GetFZ();
+		formDispInfo.formOfsPos = new Vector2(fX, fZ);
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// Three-digit signed display. The bracket text only takes the valid or invalid colour; its
+	/// text is never changed here.
+	/// </summary>
+	public void SetDX(int dx, bool valid = true)
+	{
+		Text component = dxBrackets.GetComponent<Text>();
+		Text component2 = dxSign.GetComponent<Text>();
+		if (dx < 0)
+		{
+			component2.text = "-";
+			dx *= -1;
+		}
+		else
+		{
+			component2.text = "+";
+		}
+		string text = (dx / 100).ToString("0");
+		string text2 = (dx % 100 / 10).ToString("0");
+		string text3 = (dx % 100 % 10).ToString("0");
+		dx100Text.text = text;
+		dx10Text.text = text2;
+		dx1Text.text = text3;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			component2.color = Wmt_AnimListConst.ValidColor;
+			dx100Text.color = Wmt_AnimListConst.ValidColor;
+			dx10Text.color = Wmt_AnimListConst.ValidColor;
+			dx1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			component2.color = Wmt_AnimListConst.InvalidColor;
+			dx100Text.color = Wmt_AnimListConst.InvalidColor;
+			dx10Text.color = Wmt_AnimListConst.InvalidColor;
+			dx1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetDX()
+	{
+		int num = int.Parse(dx100Text.text) * 100 + int.Parse(dx10Text.text) * 10 + int.Parse(dx1Text.text);
+		Text component = dxSign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	public void SetFZ(int fz, bool valid = true)
+	{
+		Text component = fzSign.GetComponent<Text>();
+		if (fz < 0)
+		{
+			component.text = "-";
+			fz *= -1;
+		}
+		else
+		{
+			component.text = "+";
+		}
+		string text = (fz / 100).ToString("0");
+		string text2 = (fz % 100 / 10).ToString("0");
+		string text3 = (fz % 100 % 10).ToString("0");
+		fz100Text.text = text;
+		fz10Text.text = text2;
+		fz1Text.text = text3;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			fz100Text.color = Wmt_AnimListConst.ValidColor;
+			fz10Text.color = Wmt_AnimListConst.ValidColor;
+			fz1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			fz100Text.color = Wmt_AnimListConst.InvalidColor;
+			fz10Text.color = Wmt_AnimListConst.InvalidColor;
+			fz1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetFZ()
+	{
+		int num = int.Parse(fz100Text.text) * 100 + int.Parse(fz10Text.text) * 10 + int.Parse(fz1Text.text);
+		Text component = fzSign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	public void SetCZ(int cz, bool valid = true)
+	{
+		Text component = czSign.GetComponent<Text>();
+		if (cz < 0)
+		{
+			component.text = "-";
+			cz *= -1;
+		}
+		else
+		{
+			component.text = "+";
+		}
+		string text = (cz / 100).ToString("0");
+		string text2 = (cz % 100 / 10).ToString("0");
+		string text3 = (cz % 100 % 10).ToString("0");
+		cz100Text.text = text;
+		cz10Text.text = text2;
+		cz1Text.text = text3;
+		if (valid)
+		{
+			component.color = Wmt_AnimListConst.ValidColor;
+			cz100Text.color = Wmt_AnimListConst.ValidColor;
+			cz10Text.color = Wmt_AnimListConst.ValidColor;
+			cz1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			component.color = Wmt_AnimListConst.InvalidColor;
+			cz100Text.color = Wmt_AnimListConst.InvalidColor;
+			cz10Text.color = Wmt_AnimListConst.InvalidColor;
+			cz1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetCZ()
+	{
+		int num = int.Parse(cz100Text.text) * 100 + int.Parse(cz10Text.text) * 10 + int.Parse(cz1Text.text);
+		Text component = czSign.GetComponent<Text>();
+		if (component.text == "-")
+		{
+			num *= -1;
+		}
+		return num;
+	}
+
+	/// <summary>
+	/// Splits the form number into a work-area index (the hundred-thousands place) and five decimal
+	/// digits. For example, 123456 shows area[1] followed by "2" "3" "4" "5" "6". The area index
+	/// must lie within Wmt_AnimListConst.area.
+	/// </summary>
+	public void SetFORM(int form, bool valid = true)
+	{
+		int num = form / 100000;
+		string text = (form % 100000 / 10000).ToString();
+		string text2 = (form % 100000 % 10000 / 1000).ToString();
+		string text3 = (form % 100000 % 10000 % 1000 / 100).ToString();
+		string text4 = (form % 100000 % 10000 % 1000 % 100 / 10).ToString();
+		string text5 = (form % 100000 % 10000 % 1000 % 100 % 10).ToString();
+		form100000Text.text = Wmt_AnimListConst.area[num];
+		form10000Text.text = text;
+		form1000Text.text = text2;
+		form100Text.text = text3;
+		form10Text.text = text4;
+		form1Text.text = text5;
+		if (valid)
+		{
+			form100000Text.color = Wmt_AnimListConst.ValidColor;
+			form10000Text.color = Wmt_AnimListConst.ValidColor;
+			form1000Text.color = Wmt_AnimListConst.ValidColor;
+			form100Text.color = Wmt_AnimListConst.ValidColor;
+			form10Text.color = Wmt_AnimListConst.ValidColor;
+			form1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			form100000Text.color = Wmt_AnimListConst.InvalidColor;
+			form10000Text.color = Wmt_AnimListConst.InvalidColor;
+			form1000Text.color = Wmt_AnimListConst.InvalidColor;
+			form100Text.color = Wmt_AnimListConst.InvalidColor;
+			form10Text.color = Wmt_AnimListConst.InvalidColor;
+			form1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	/// <summary>
+	/// Looks up the shown area label among entries 0..workareanum, inclusive. A label that is not
+	/// found counts as area 0. For example, area[2] with digits 0,1,2,3,4 returns 201234.
+	/// </summary>
+	public int GetFORM()
+	{
+		Wmt_WindowsMenuContext context = Wmt_WindouwsMenuSetting.Context;
+		int num = 0;
+		for (int i = 0; i <= context.menu.workareanum; i++)
+		{
+			if (form100000Text.text == Wmt_AnimListConst.area[i])
+			{
+				num = i;
+				break;
+			}
+		}
+		return num * 100000 + int.Parse(form10000Text.text) * 10000 + int.Parse(form1000Text.text) * 1000 + int.Parse(form100Text.text) * 100 + int.Parse(form10Text.text) * 10 + int.Parse(form1Text.text);
+	}
+
+	public void DataUpdateFORM()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int fORM = GetFORM();
+		formDispInfo.formIdx = fORM;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// Maps codes 0 to 3 to White, Red, Blue and Yellow. Any other code falls back to White.
+	/// </summary>
+	public void SetFormTextColor(int color)
+	{
+		switch (color)
+		{
+		case 0:
+			SetFormTextColor(Wmt_AnimListConst.White);
+			break;
+		case 1:
+			SetFormTextColor(Wmt_AnimListConst.Red);
+			break;
+		case 2:
+			SetFormTextColor(Wmt_AnimListConst.Blue);
+			break;
+		case 3:
+			SetFormTextColor(Wmt_AnimListConst.Yellow);
+			break;
+		default:
+			SetFormTextColor(Wmt_AnimListConst.White);
+			break;
+		}
+	}
+
+	private void SetFormTextColor(Color color)
+	{
+		form100000Text.color = color;
+		form10000Text.color = color;
+		form1000Text.color = color;
+		form100Text.color = color;
+		form10Text.color = color;
+		form1Text.color = color;
+	}
+
+	/// <summary>
+	/// The flip cells show a letter when set and "-" when clear. The matching Get reads only the
+	/// letter, so any other text counts as clear.
+	/// </summary>
+	public void SetHVH(bool flipH, bool valid = true)
+	{
+		if (flipH)
+		{
+			hvhText.text = "H";
+		}
+		else
+		{
+			hvhText.text = "-";
+		}
+		if (valid)
+		{
+			hvhText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			hvhText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetHVH()
+	{
+		return hvhText.text == "H";
+	}
+
+	/// <summary>
+	/// Sets or clears only the Flip_H bit and leaves the other flags of the frame untouched.
+	/// </summary>
+	public void DataUpdateHVH()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool hVH = GetHVH();
+		if (hVH)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.Flip_H;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.Flip_H;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetHVV(bool flipV, bool valid = true)
+	{
+		if (flipV)
+		{
+			hvvText.text = "V";
+		}
+		else
+		{
+			hvvText.text = "-";
+		}
+		if (valid)
+		{
+			hvvText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			hvvText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetHVV()
+	{
+		return hvvText.text == "V";
+	}
+
+	public void DataUpdateHVV()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool hVV = GetHVV();
+		if (hVV)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.Flip_V;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.Flip_V;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// Codes 0 to 3 become "A" to "D". Any other code leaves the previous letter in place and only
+	/// updates the colour.
+	/// </summary>
+	public void SetP(int pri, bool valid = true)
+	{
+		switch (pri)
+		{
+		case 0:
+			pText.text = "A";
+			break;
+		case 1:
+			pText.text = "B";
+			break;
+		case 2:
+			pText.text = "C";
+			break;
+		case 3:
+			pText.text = "D";
+			break;
+		}
+		if (valid)
+		{
+			pText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			pText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	/// <summary>
+	/// Text outside "A" to "D" reads as 0.
+	/// </summary>
+	public int GetP()
+	{
+		int result = 0;
+		switch (pText.text)
+		{
+		case "A":
+			result = 0;
+			break;
+		case "B":
+			result = 1;
+			break;
+		case "C":
+			result = 2;
+			break;
+		case "D":
+			result = 3;
+			break;
+		}
+		return result;
+	}
+
+	public void DataUpdateP()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int p = GetP();
+		formDispInfo.formPri = p;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// The enum value indexes the eight labels directly, so only values 0 to 7 are accepted.
+	/// Anything else throws IndexOutOfRange.
+	/// </summary>
+	public void SetR(SpecialPriProcessEnum pri, bool valid = true)
+	{
+		string[] array = new string[8]
+		{
+			"-",
+			"1",
+			"2",
+			"3",
+			"4",
+			"5",
+			"6",
+			"7"
+		};
+		rText.text = array[(int)pri];
+		if (valid)
+		{
+			rText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			rText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	/// <summary>
+	/// The reverse of SetR's table. "1" to "7" map in order to the named enum members, and unknown
+	/// text reads as None.
+	/// </summary>
+	public SpecialPriProcessEnum GetRingPri()
+	{
+		SpecialPriProcessEnum result = SpecialPriProcessEnum.None;
+		switch (rText.text)
+		{
+		case "-":
+			result = SpecialPriProcessEnum.None;
+			break;
+		case "1":
+			result = SpecialPriProcessEnum.ForceInRing;
+			break;
+		case "2":
+			result = SpecialPriProcessEnum.Type2;
+			break;
+		case "3":
+			result = SpecialPriProcessEnum.Type3;
+			break;
+		case "4":
+			result = SpecialPriProcessEnum.Type4;
+			break;
+		case "5":
+			result = SpecialPriProcessEnum.ForceInApron;
+			break;
+		case "6":
+			result = SpecialPriProcessEnum.Special;
+			break;
+		case "7":
+			result = SpecialPriProcessEnum.ForceOutOfRing;
+			break;
+		}
+		return result;
+	}
+
+	public void DataUpdateR()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		formDispInfo.ringPri = GetRingPri();
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetLPL(bool start, bool valid = true)
+	{
+		if (start)
+		{
+			lplText.text = "S";
+		}
+		else
+		{
+			lplText.text = "-";
+		}
+		if (valid)
+		{
+			lplText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			lplText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetLPL()
+	{
+		return lplText.text == "S";
+	}
+
+	/// <summary>
+	/// loopReturnTo counts frames back from the loop point to this start frame: loopReturnPoint -
+	/// (comaNo + 1). For example, with a loop point of 10 and a start at frame 3, the result is 6.
+	/// It is clamped to 0, and it stays 0 when the start is cleared or no loop point is set.
+	/// </summary>
+	public void DataUpdateLPL()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int num = 0;
+		bool lPL = GetLPL();
+		if (lPL)
+		{
+			int loopReturnPoint = wrestlerAnmData.loopReturnPoint;
+			if (loopReturnPoint > 0)
+			{
+				int comaNo = GetComaNo();
+				num = loopReturnPoint - (comaNo + 1);
+				if (num < 0)
+				{
+					num = 0;
+				}
+			}
+		}
+		wrestlerAnmData.loopReturnTo = num;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetLPP(bool loop, bool valid = true)
+	{
+		if (loop)
+		{
+			lppText.text = "L";
+		}
+		else
+		{
+			lppText.text = "-";
+		}
+		if (valid)
+		{
+			lppText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			lppText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetLPP()
+	{
+		return lppText.text == "L";
+	}
+
+	/// <summary>
+	/// Moving the loop point keeps the start frame fixed by shrinking loopReturnTo by the distance
+	/// moved. For example, with returnTo 6, old point 10 and new point at frame 5, the new point is
+	/// 6 and returnTo becomes 6 - (10 - 6) = 2. A point is stored only when loopReturnTo is already
+	/// above 0. Otherwise, and whenever the mark is cleared, the point becomes 0.
+	/// </summary>
+	public void DataUpdateLPP()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int num = wrestlerAnmData.loopReturnTo;
+		int num2 = 0;
+		bool lPP = GetLPP();
+		if (lPP && num > 0)
+		{
+			num = wrestlerAnmData.loopReturnTo;
+			int loopReturnPoint = wrestlerAnmData.loopReturnPoint;
+			int comaNo = GetComaNo();
+			num2 = comaNo + 1;
+			num -= loopReturnPoint - num2;
+			if (num < 0)
+			{
+				num = 0;
+			}
+		}
+		wrestlerAnmData.loopReturnTo = num;
+		wrestlerAnmData.loopReturnPoint = num2;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetF(bool fall, bool valid = true)
+	{
+		if (fall)
+		{
+			fText.text = "F";
+		}
+		else
+		{
+			fText.text = "-";
+		}
+		if (valid)
+		{
+			fText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			fText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetF()
+	{
+		return fText.text == "F";
+	}
+
+	public void SetS(bool severLinkAnm, bool valid = true)
+	{
+		if (severLinkAnm)
+		{
+			sText.text = "S";
+		}
+		else
+		{
+			sText.text = "-";
+		}
+		if (valid)
+		{
+			sText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			sText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetS()
+	{
+		return sText.text == "S";
+	}
+
+	/// <summary>
+	/// Only the SeverLinkAnm bit changes.
+	/// </summary>
+	public void DataUpdateS()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool sW = GetS();
+		if (sW)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.SeverLinkAnm;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.SeverLinkAnm;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetD(bool damage, bool valid = true)
+	{
+		if (damage)
+		{
+			dText.text = "D";
+		}
+		else
+		{
+			dText.text = "-";
+		}
+		if (valid)
+		{
+			dText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			dText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetD()
+	{
+		return dText.text == "D";
+	}
+
+	public void DataUpdateD()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool d = GetD();
+		if (d)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.AttackCheck;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.AttackCheck;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetB(bool damage, bool valid = true)
+	{
+		if (damage)
+		{
+			bText.text = "B";
+		}
+		else
+		{
+			bText.text = "-";
+		}
+		if (valid)
+		{
+			bText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			bText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetB()
+	{
+		return bText.text == "B";
+	}
+
+	public void DataUpdateB()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool b = GetB();
+		if (b)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.SuicideCheck;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.SuicideCheck;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// 1 shows "O", 2 shows "I", and every other value shows "-". GetRing maps these back to 1, 2
+	/// and 0.
+	/// </summary>
+	public void SetRing(int sw, bool valid = true)
+	{
+		if (sw == 1)
+		{
+			ringText.text = "O";
+		}
+		else if (sw == 2)
+		{
+			ringText.text = "I";
+		}
+		else
+		{
+			ringText.text = "-";
+		}
+		if (valid)
+		{
+			ringText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			ringText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetRing()
+	{
+		int result = 0;
+		switch (ringText.text)
+		{
+		case "-":
+			result = 0;
+			break;
+		case "O":
+			result = 1;
+			break;
+		case "I":
+			result = 2;
+			break;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Both ring-mode bits are cleared first so that a frame never carries both. Then at most one
+	/// is set: 1 sets OutOfRing and 2 sets InRing.
+	/// </summary>
+	public void DataUpdateRing()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		formDispInfo.flags &= ~FormDispInfo.FormDispFlags.FormDispMode_OutOfRing;
+		formDispInfo.flags &= ~FormDispInfo.FormDispFlags.FormDispMode_InRing;
+		int ring = GetRing();
+		switch (ring)
+		{
+		case 1:
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.FormDispMode_OutOfRing;
+			break;
+		case 2:
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.FormDispMode_InRing;
+			break;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// Values 0 to 3 show "-" or "1" to "3". Other values keep the previous text.
+	/// </summary>
+	public void SetQ(int quake, bool valid = true)
+	{
+		switch (quake)
+		{
+		case 0:
+			qText.text = "-";
+			break;
+		case 1:
+			qText.text = "1";
+			break;
+		case 2:
+			qText.text = "2";
+			break;
+		case 3:
+			qText.text = "3";
+			break;
+		}
+		if (valid)
+		{
+			qText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			qText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetQ()
+	{
+		int result = 0;
+		switch (qText.text)
+		{
+		case "-":
+			result = 0;
+			break;
+		case "1":
+			result = 1;
+			break;
+		case "2":
+			result = 2;
+			break;
+		case "3":
+			result = 3;
+			break;
+		}
+		return result;
+	}
+
+	public void DataUpdateQ()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int q = GetQ();
+		formDispInfo.ringVibration = q;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetX(bool ex, bool valid = true)
+	{
+		if (ex)
+		{
+			xText.text = "X";
+		}
+		else
+		{
+			xText.text = "-";
+		}
+		if (valid)
+		{
+			xText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			xText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetX()
+	{
+		return xText.text == "X";
+	}
+
+	public void DataUpdateX()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool x = GetX();
+		if (x)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.IndependentPriGroup;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.IndependentPriGroup;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetA(bool attack, bool valid = true)
+	{
+		if (attack)
+		{
+			aText.text = "A";
+		}
+		else
+		{
+			aText.text = "-";
+		}
+		if (valid)
+		{
+			aText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			aText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetA()
+	{
+		return aText.text == "A";
+	}
+
+	public void DataUpdateA()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool a = GetA();
+		if (a)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.StrikingAtkCheck;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.StrikingAtkCheck;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetY(bool damage, bool valid = true)
+	{
+		if (damage)
+		{
+			yText.text = "Y";
+		}
+		else
+		{
+			yText.text = "-";
+		}
+		if (valid)
+		{
+			yText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			yText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetY()
+	{
+		return yText.text == "Y";
+	}
+
+	public void DataUpdateY()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool y = GetY();
+		if (y)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.DamageCkeck;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.DamageCkeck;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetT(bool tackle, bool valid = true)
+	{
+		if (tackle)
+		{
+			tText.text = "T";
+		}
+		else
+		{
+			tText.text = "-";
+		}
+		if (valid)
+		{
+			tText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			tText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetT()
+	{
+		return tText.text == "T";
+	}
+
+	public void DataUpdateT()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool t = GetT();
+		if (t)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.TackleCheck;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.TackleCheck;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetK(bool cheers, bool valid = true)
+	{
+		if (cheers)
+		{
+			kText.text = "K";
+		}
+		else
+		{
+			kText.text = "-";
+		}
+		if (valid)
+		{
+			kText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			kText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public bool GetK()
+	{
+		return kText.text == "K";
+	}
+
+	public void DataUpdateK()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		bool k = GetK();
+		if (k)
+		{
+			formDispInfo.flags |= FormDispInfo.FormDispFlags.Cheers;
+		}
+		else
+		{
+			formDispInfo.flags &= ~FormDispInfo.FormDispFlags.Cheers;
+		}
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// 0 shows "U", and any other value shows "D", so GetU can only return 0 or 1.
+	/// </summary>
+	public void SetU(int dirUD, bool valid = true)
+	{
+		if (dirUD == 0)
+		{
+			uText.text = "U";
+		}
+		else
+		{
+			uText.text = "D";
+		}
+		if (valid)
+		{
+			uText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			uText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetU()
+	{
+		int result = 0;
+		switch (uText.text)
+		{
+		case "U":
+			result = 0;
+			break;
+		case "D":
+			result = 1;
+			break;
+		}
+		return result;
+	}
+
+	public void DataUpdateU()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int u = GetU();
+		formDispInfo.dir_UD = u;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// 0 shows "L", and any other value shows "R".
+	/// </summary>
+	public void SetL(int dirLR, bool valid = true)
+	{
+		if (dirLR == 0)
+		{
+			lText.text = "L";
+		}
+		else
+		{
+			lText.text = "R";
+		}
+		if (valid)
+		{
+			lText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			lText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetL()
+	{
+		int result = 0;
+		switch (lText.text)
+		{
+		case "L":
+			result = 0;
+			break;
+		case "R":
+			result = 1;
+			break;
+		}
+		return result;
+	}
+
+	public void DataUpdateL()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int l = GetL();
+		formDispInfo.dir_LR = l;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// 0 shows "-" and 1 to 7 show the digit. Other values keep the previous text.
+	/// </summary>
+	public void SetH(int height, bool valid = true)
+	{
+		switch (height)
+		{
+		case 0:
+			hText.text = "-";
+			break;
+		case 1:
+			hText.text = "1";
+			break;
+		case 2:
+			hText.text = "2";
+			break;
+		case 3:
+			hText.text = "3";
+			break;
+		case 4:
+			hText.text = "4";
+			break;
+		case 5:
+			hText.text = "5";
+			break;
+		case 6:
+			hText.text = "6";
+			break;
+		case 7:
+			hText.text = "7";
+			break;
+		}
+		if (valid)
+		{
+			hText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			hText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	public int GetH()
+	{
+		int result = 0;
+		switch (hText.text)
+		{
+		case "-":
+			result = 0;
+			break;
+		case "1":
+			result = 1;
+			break;
+		case "2":
+			result = 2;
+			break;
+		case "3":
+			result = 3;
+			break;
+		case "4":
+			result = 4;
+			break;
+		case "5":
+			result = 5;
+			break;
+		case "6":
+			result = 6;
+			break;
+		case "7":
+			result = 7;
+			break;
+		}
+		return result;
+	}
+
+	public void DataUpdateH()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		int h = GetH();
+		formDispInfo.altitude = h;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	public void SetW(bool whats, bool valid = true)
+	{
+		if (whats)
+		{
+			wText.text = "W";
+		}
+		else
+		{
+			wText.text = "-";
+		}
+		if (valid)
+		{
+			wText.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			wText.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	/// <summary>
+	/// NoUse shows "-" "-" and an empty label. Any other value shows its two digits, and the label
+	/// comes from SEText indexed by the value, so every value that can be set needs an entry there.
+	/// </summary>
+	public void SetSE(MatchSEEnum se, bool valid = true)
+	{
+		string text = ((int)se / 10).ToString("0");
+		string text2 = ((int)se % 10).ToString("0");
+		Text component = seText.GetComponent<Text>();
+		if (se == MatchSEEnum.NoUse)
+		{
+			se10Text.text = "-";
+			se1Text.text = "-";
+			component.text = string.Empty;
+		}
+		else
+		{
+			se10Text.text = text;
+			se1Text.text = text2;
+			component.text = Wmt_AnimListConst.SEText[(int)se];
+		}
+		if (valid)
+		{
+			se10Text.color = Wmt_AnimListConst.ValidColor;
+			se1Text.color = Wmt_AnimListConst.ValidColor;
+		}
+		else
+		{
+			se10Text.color = Wmt_AnimListConst.InvalidColor;
+			se1Text.color = Wmt_AnimListConst.InvalidColor;
+		}
+	}
+
+	/// <summary>
+	/// A "-" in either digit cell reads as 0 cast to MatchSEEnum. Otherwise the two digits are
+	/// combined, for example "1" "4" gives 14.
+	/// </summary>
+	public MatchSEEnum GetSE()
+	{
+		int num = 0;
+		if (se10Text.text != "-" && se1Text.text != "-")
+		{
+			num = int.Parse(se10Text.text) * 10 + int.Parse(se1Text.text);
+		}
+		return (MatchSEEnum)num;
+	}
+
+	public void DataUpdateSE()
+	{
+		SkillData wazaData = dataAccessor.GetWazaData();
+		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
+		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
+		int comaNo = GetComaNo();
+		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
+		MatchSEEnum sE = GetSE();
+		formDispInfo.seID = sE;
+		dataAccessor.SetWazaData(wazaData);
+	}
+
+	/// <summary>
+	/// Resets every cell to a zero or empty value in the invalid colour, and deselects the row. The
+	/// frame number cells are left unchanged.
+	/// </summary>
+	public void InitializeInfo()
+	{
+		SetSelect(false);
+		SetTM(0, false);
+		SetCX(0, false);
+		SetCY(0, false);
+		SetRX(0, false);
+		SetRY(0, false);
+		SetFX(0, false);
+		SetDX(0, false);
+		SetFZ(0, false);
+		SetCZ(0, false);
+		SetFORM(0, false);
+		SetHVH(false, false);
+		SetHVV(false, false);
+		SetP(0, false);
+		SetR(SpecialPriProcessEnum.None, false);
+		SetLPL(false, false);
+		SetLPP(false, false);
+		SetF(false, false);
+		SetS(false, false);
+		SetD(false, false);
+		SetB(false, false);
+		SetRing(0, false);
+		SetQ(0, false);
+		SetX(false, false);
+		SetA(false, false);
+		SetY(false, false);
+		SetT(false, false);
+		SetK(false, false);
+		SetU(0, false);
+		SetL(0, false);
+		SetH(0, false);
+		SetW(false, false);
+		SetSE(MatchSEEnum.NoUse, false);
+	}
+
+	/// <summary>
+	/// Ignored while the context menu is open, so a click that closes or uses the menu does not
+	/// also select a row.
+	/// </summary>
+	private void OnMouseDown()
+	{
+		if (Wmt_AnimList.inst.IsContextMenuActive())
+		{
+			return;
+		}
+
+		Vector3 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Vector3 vector = Camera.main.WorldToViewportPoint(position);
+		RectTransform component = bgObject.GetComponent<RectTransform>();
+		RectTransform component2 = canvas.GetComponent<RectTransform>();
+		// Converts the pointer to canvas units with the origin at the canvas centre, assuming BG
+		// is anchored at the centre. For example, on a 1920 wide canvas, viewport x 0.75 gives
+		// 0.75*1920 - 960 = 480.
+		Vector2 vector2 = new Vector2(vector.x * component2.sizeDelta.x - component2.sizeDelta.x * 0.5f, vector.y * component2.sizeDelta.y - component2.sizeDelta.y * 0.5f);
+		Vector2 vector3 = new Vector2(component.anchoredPosition.x - component.sizeDelta.x * 0.5f, component.anchoredPosition.y - component.sizeDelta.y * 0.5f);
+		Vector2 vector4 = new Vector2(component.anchoredPosition.x + component.sizeDelta.x * 0.5f, component.anchoredPosition.y + component.sizeDelta.y * 0.5f);
+		// Only presses inside BG's rectangle select this row and start a drag.
+		if (vector2.x >= vector3.x && vector2.x <= vector4.x && vector2.y >= vector3.y && vector2.y <= vector4.y)
+		{
+			// Collapses the selection range to this single frame.
+			Wmt_AnimListContext context = Wmt_AnimList.Context;
+			int comaNo = GetComaNo();
+			context.selectMin = comaNo;
+			context.selectMax = comaNo;
+			// Leaves the visible selection to the next OnPointerDown, which then selects instead
+			// of editing a value.
+			if (!IsSelected())
+			{
+				mReqSelected = true;
+			}
+			// All rows are deselected before the preview is rebuilt and the drag begins.
+			Wmt_AnimList.inst.SelectClearAllAnimListData();
+			SetupForm();
+			Wmt_AnimList.inst.OnItemBeginDrag(this);
+		}
+	}
+
+	/// <summary>
+	/// A release only ends a drag that is still active, so a plain click does not call
+	/// OnItemEndDrag.
+	/// </summary>
+	private void OnMouseUp()
+	{
+		if (Wmt_AnimList.inst.Drag)
+		{
+			Wmt_AnimList.inst.OnItemEndDrag();
+		}
+	}
+
+	/// <summary>
+	/// Fills each of the four preview slots with this frame from the animation chosen in that bank
+	/// slot. A slot is cleared when its animation number is at or beyond anmNum, or when this frame
+	/// lies beyond that animation's formNum. The part list and form number display then follow this
+	/// row's form.
+	/// </summary>
+	public void SetupForm()
+	{
+		for (int i = 0; i < 4; i++)
+		{
+			SkillData wazaData = dataAccessor.GetWazaData();
+			bool flag = false;
+			int num = Wmt_AnimBankSetting.context.bank.no[i];
+			if (num < wazaData.anmNum)
+			{
+				WrestlerAnmData wrestlerAnmData = wazaData.anmData[num];
+				int comaNo = GetComaNo();
+				if (comaNo < wrestlerAnmData.formNum)
+				{
+					Wmt_Preview.inst.SetForm(i, wrestlerAnmData, num, comaNo);
+					flag = true;
+				}
+			}
+			if (!flag)
+			{
+				Wmt_Preview.inst.SetForm(i, null, 0, 0);
+			}
+		}
+		int fORM = GetFORM();
+		Wmt_PartsList.inst.SetForm(fORM);
+		// The attack range preview is cleared on every rebuild.
+		Wmt_Preview.inst.SetAtkRng(null);
+		Wmt_FormNumber.Instance.SetNumber(fORM);
+	}
+
+	private void OnPointerDown(BaseEventData eventData)
+	{
+		PointerEventData pointerEventData = eventData as PointerEventData;
+		PointerEventData.InputButton button = pointerEventData.button;
+		// A pending select from OnMouseDown, or a right click on a row that is not selected, only
+		// selects the row. No value changes on that click.
+		if (mReqSelected || (!IsSelected() && button == PointerEventData.InputButton.Right))
+		{
+			SetSelect();
+			mReqSelected = false;
+			return;
+		}
+		// Each cell's parent object is named after its field, for example "TM10" or "HVH". The
+		// switch below depends on those names matching exactly.
+		GameObject gameObject = pointerEventData.pointerCurrentRaycast.gameObject;
+		string name = gameObject.transform.parent.name;
+		// The frame-number cells have a parent named after the two-digit frame number. A right
+		// click there, while rows are selected, opens the context menu instead of editing
+		// anything.
+		if (name == GetComaNo().ToString("00") && Wmt_AnimList.inst.IsSelectedListData() && button == PointerEventData.InputButton.Right)
+		{
+			Wmt_AnimList.inst.OnContextMenuActive(true);
+			return;
+		}
+		Wmt_AnimList.inst.OnContextMenuActive(false);
+		// A left click steps the value up and a right click steps it down. Any other button gives
+		// 0, which rewrites the current value without changing it.
+		int num = 0;
+		if (button == PointerEventData.InputButton.Left)
+		{
+			num = 1;
+		}
+		else if (button == PointerEventData.InputButton.Right)
+		{
+			num = -1;
+		}
+		switch (name)
+		{
+		case "TM10":
+		case "TM1":
+		{
+			// The digit is stepped on its own and then recombined, so carries occur naturally. For
+			// example, 19 with a ones step of +1 becomes 1*10 + 10 = 20. The result is clamped,
+			// not wrapped.
+			int num14 = GetTM();
+			if (name == "TM10")
+			{
+				int num15 = int.Parse(tm10Text.text) + num;
+				num14 = num15 * 10 + int.Parse(tm1Text.text);
+			}
+			else
+			{
+				int num16 = int.Parse(tm1Text.text) + num;
+				num14 = int.Parse(tm10Text.text) * 10 + num16;
+			}
+			if (num14 < Wmt_AnimListConst.TMMin)
+			{
+				num14 = Wmt_AnimListConst.TMMin;
+			}
+			if (num14 > Wmt_AnimListConst.TMMax)
+			{
+				num14 = Wmt_AnimListConst.TMMax;
+			}
+			SetTM(num14);
+			DataUpdateTM();
+			break;
+		}
+		case "CX100":
+		case "CX10":
+		case "CX1":
+		{
+			// The step is added to the signed value, so it can cross zero. For example, +005 with
+			// a tens step of -1 becomes -005. The result is clamped to CXMin..CXMax.
+			int num12 = GetCX();
+			if (name == "CX100")
+			{
+				num12 += num * 100;
+			}
+			else if (name == "CX10")
+			{
+				num12 += num * 10;
+			}
+			else
+			{
+				num12 += num;
+			}
+			if (num12 < Wmt_AnimListConst.CXMin)
+			{
+				num12 = Wmt_AnimListConst.CXMin;
+			}
+			if (num12 > Wmt_AnimListConst.CXMax)
+			{
+				num12 = Wmt_AnimListConst.CXMax;
+			}
+			SetCX(num12);
+			DataUpdateCXCY();
+			SetupForm();
+			break;
+		}
+		case "RX10":
+		case "RX1":
+		{
+			int num10 = GetRX();
+			if (name == "RX10")
+			{
+				num10 += num * 10;
+			}
+			else
+			{
+				num10 += num;
+			}
+			if (num10 < Wmt_AnimListConst.RXMin)
+			{
+				num10 = Wmt_AnimListConst.RXMin;
+			}
+			if (num10 > Wmt_AnimListConst.RXMax)
+			{
+				num10 = Wmt_AnimListConst.RXMax;
+			}
+			// Only the display changes here. This value is neither written to the frame data nor
+			// shown in the preview.
+			SetRX(num10);
+			break;
+		}
+		case "CY100":
+		case "CY10":
+		case "CY1":
+		{
+			int num8 = GetCY();
+			if (name == "CY100")
+			{
+				num8 += num * 100;
+			}
+			else if (name == "CY10")
+			{
+				num8 += num * 10;
+			}
+			else
+			{
+				num8 += num;
+			}
+			if (num8 < Wmt_AnimListConst.CYMin)
+			{
+				num8 = Wmt_AnimListConst.CYMin;
+			}
+			if (num8 > Wmt_AnimListConst.CYMax)
+			{
+				num8 = Wmt_AnimListConst.CYMax;
+			}
+			SetCY(num8);
+			DataUpdateCXCY();
+			SetupForm();
+			break;
+		}
+		case "RY10":
+		case "RY1":
+		{
+			int num6 = GetRY();
+			if (name == "RY10")
+			{
+				num6 += num * 10;
+			}
+			else
+			{
+				num6 += num;
+			}
+			if (num6 < Wmt_AnimListConst.RYMin)
+			{
+				num6 = Wmt_AnimListConst.RYMin;
+			}
+			if (num6 > Wmt_AnimListConst.RYMax)
+			{
+				num6 = Wmt_AnimListConst.RYMax;
+			}
+			SetRY(num6);
+			break;
+		}
+		case "FX100":
+		case "FX10":
+		case "FX1":
+		{
+			int num4 = GetFX();
+			if (name == "FX100")
+			{
+				num4 += num * 100;
+			}
+			else if (name == "FX10")
+			{
+				num4 += num * 10;
+			}
+			else
+			{
+				num4 += num;
+			}
+			if (num4 < Wmt_AnimListConst.FXMin)
+			{
+				num4 = Wmt_AnimListConst.FXMin;
+			}
+			if (num4 > Wmt_AnimListConst.FXMax)
+			{
+				num4 = Wmt_AnimListConst.FXMax;
+			}
+			SetFX(num4);
+			DataUpdateFXFZ();
+			SetupForm();
+			break;
+		}
+		case "DX100":
+		case "DX10":
+		case "DX1":
+		{
+			int num3 = GetDX();
+			if (name == "DX100")
+			{
+				num3 += num * 100;
+			}
+			else if (name == "DX10")
+			{
+				num3 += num * 10;
+			}
+			else
+			{
+				num3 += num;
+			}
+			if (num3 < Wmt_AnimListConst.DXMin)
+			{
+				num3 = Wmt_AnimListConst.DXMin;
+			}
+			if (num3 > Wmt_AnimListConst.DXMax)
+			{
+				num3 = Wmt_AnimListConst.DXMax;
+			}
+			SetDX(num3);
+			break;
+		}
+		case "FZ100":
+		case "FZ10":
+		case "FZ1":
+		{
+			int num2 = GetFZ();
+			if (name == "FZ100")
+			{
+				num2 += num * 100;
+			}
+			else if (name == "FZ10")
+			{
+				num2 += num * 10;
+			}
+			else
+			{
+				num2 += num;
+			}
+			if (num2 < Wmt_AnimListConst.FZMin)
+			{
+				num2 = Wmt_AnimListConst.FZMin;
+			}
+			if (num2 > Wmt_AnimListConst.FZMax)
+			{
+				num2 = Wmt_AnimListConst.FZMax;
+			}
+			SetFZ(num2);
+			DataUpdateFXFZ();
+			SetupForm();
+			break;
+		}
+		case "CZ100":
+		case "CZ10":
+		case "CZ1":
+		{
+			int num13 = GetCZ();
+			if (name == "CZ100")
+			{
+				num13 += num * 100;
+			}
+			else if (name == "CZ10")
+			{
+				num13 += num * 10;
+			}
+			else
+			{
+				num13 += num;
+			}
+			if (num13 < Wmt_AnimListConst.CZMin)
+			{
+				num13 = Wmt_AnimListConst.CZMin;
+			}
+			if (num13 > Wmt_AnimListConst.CZMax)
+			{
+				num13 = Wmt_AnimListConst.CZMax;
+			}
+			SetCZ(num13);
+			break;
+		}
+		// The area cell cycles through area[0..workareanum] and wraps at both ends. Text that does
+		// not match any area counts as area 0 before the step.
+		case "FORM100000":
+		{
+			Wmt_WindowsMenuContext context2 = Wmt_WindouwsMenuSetting.Context;
+			int workareanum = context2.menu.workareanum;
+			int num17 = 0;
+			for (int n = 0; n <= workareanum; n++)
+			{
+				if (form100000Text.text == Wmt_AnimListConst.area[n])
+				{
+					num17 = n;
+					break;
+				}
+			}
+			num17 += num;
+			if (num17 > workareanum)
+			{
+				num17 = 0;
+			}
+			if (num17 < 0)
+			{
+				num17 = workareanum;
+			}
+			form100000Text.text = Wmt_AnimListConst.area[num17];
+			DataUpdateFORM();
+			SetupForm();
+			break;
+		}
+		case "FORM10000":
+		{
+			// The digit wraps between 0 and the matching digit of FORMMax. Each form digit is
+			// bounded on its own, so a combined number can still exceed FORMMax when a lower digit
+			// is above FORMMax's digit.
+			int num18 = int.Parse(form10000Text.text) + num;
+			int num19 = Wmt_AnimListConst.FORMMax / 10000;
+			if (num18 < 0)
+			{
+				num18 = num19;
+			}
+			if (num18 > num19)
+			{
+				num18 = 0;
+			}
+			form10000Text.text = num18.ToString();
+			DataUpdateFORM();
+			SetupForm();
+			break;
+		}
+		case "FORM1000":
+		{
+			int num20 = int.Parse(form1000Text.text) + num;
+			int num21 = Wmt_AnimListConst.FORMMax % 10000 / 1000;
+			if (num20 < 0)
+			{
+				num20 = num21;
+			}
+			if (num20 > num21)
+			{
+				num20 = 0;
+			}
+			form1000Text.text = num20.ToString();
+			DataUpdateFORM();
+			SetupForm();
+			break;
+		}
+		case "FORM100":
+		{
+			int num22 = int.Parse(form100Text.text) + num;
+			int num23 = Wmt_AnimListConst.FORMMax % 10000 % 1000 / 100;
+			if (num22 < 0)
+			{
+				num22 = num23;
+			}
+			if (num22 > num23)
+			{
+				num22 = 0;
+			}
+			form100Text.text = num22.ToString();
+			DataUpdateFORM();
+			SetupForm();
+			break;
+		}
+		case "FORM10":
+		{
+			int num24 = int.Parse(form10Text.text) + num;
+			int num25 = Wmt_AnimListConst.FORMMax % 10000 % 1000 % 100 / 10;
+			if (num24 < 0)
+			{
+				num24 = num25;
+			}
+			if (num24 > num25)
+			{
+				num24 = 0;
+			}
+			form10Text.text = num24.ToString();
+			DataUpdateFORM();
+			SetupForm();
+			break;
+		}
+		case "FORM1":
+		{
+			int num26 = int.Parse(form1Text.text) + num;
+			int num27 = Wmt_AnimListConst.FORMMax % 10000 % 1000 % 100 % 10;
+			if (num26 < 0)
+			{
+				num26 = num27;
+			}
+			if (num26 > num27)
+			{
+				num26 = 0;
+			}
+			form1Text.text = num26.ToString();
+			DataUpdateFORM();
+			SetupForm();
+			break;
+		}
+		case "FORMCheck":
+			break;
+		case "HVH":
+		{
+			bool valid2 = !GetHVH();
+			SetHVH(valid2);
+			DataUpdateHVH();
+			SetupForm();
+			break;
+		}
+		case "HVV":
+		{
+			bool valid = !GetHVV();
+			SetHVV(valid);
+			DataUpdateHVV();
+			SetupForm();
+			break;
+		}
+		case "P":
+		{
+			// Priority wraps: stepping past PMax goes to PMin and stepping below PMin goes to
+			// PMax.
+			int num11 = GetP() + num;
+			if (num11 < Wmt_AnimListConst.PMin)
+			{
+				num11 = Wmt_AnimListConst.PMax;
+			}
+			if (num11 > Wmt_AnimListConst.PMax)
+			{
+				num11 = Wmt_AnimListConst.PMin;
+			}
+			SetP(num11);
+			DataUpdateP();
+			SetupForm();
+			break;
+		}
+		case "R":
+		{
+			int num9 = (int)GetRingPri() + num;
+			if (num9 < Wmt_AnimListConst.RMin)
+			{
+				num9 = Wmt_AnimListConst.RMax;
+			}
+			if (num9 > Wmt_AnimListConst.RMax)
+			{
+				num9 = Wmt_AnimListConst.RMin;
+			}
+			SetR((SpecialPriProcessEnum)num9);
+			DataUpdateR();
+			SetupForm();
+			break;
+		}
+		case "LPL":
+		{
+			// When turned on, the list is told first, so other rows can update their own
+			// loop-start marks before this row's data is written.
+			bool flag2 = !GetLPL();
+			if (flag2)
+			{
+				int comaNo2 = GetComaNo();
+				Wmt_AnimList.inst.SetLoopStartPointAnimListData(comaNo2);
+			}
+			SetLPL(flag2);
+			DataUpdateLPL();
+			SetupForm();
+			break;
+		}
+		case "LPP":
+		{
+			// When turned on, the list is told first, so other rows can update their own loop
+			// marks before this row's data is written.
+			bool loop = !GetLPP();
+			if (loop)
+			{
+				int comaNo3 = GetComaNo();
+				Wmt_AnimList.inst.SetLoopPointAnimListData(comaNo3);
+			}
+			SetLPP(loop);
+			DataUpdateLPP();
+			SetupForm();
+			break;
+		}
+		case "F":
+		{
+			// Turning this on or off first clears the loop marks on all rows. When turned on, the
+			// mark is set on the previous row. Frame 0 has no previous row, so nothing is set
+			// there.
+			bool flag = !GetF();
+			Wmt_AnimList.inst.LoopClearAllAnimListData();
+			SetF(flag);
+			if (flag)
+			{
+				int comaNo = GetComaNo();
+				if (comaNo > 0)
+				{
+					Wmt_AnimList.inst.SetFallLoopAnimListData(comaNo - 1);
+				}
+			}
+			SetupForm();
+			break;
+		}
+		case "S":
+		{
+			bool sev = !GetS();
+			SetS(sev);
+			DataUpdateS();
+			SetupForm();
+			break;
+		}
+		case "D":
+		{
+			bool dam = !GetD();
+			SetD(dam);
+			DataUpdateD();
+			SetupForm();
+			break;
+		}
+		case "B":
+		{
+			bool dmg = !GetB();
+			SetB(dmg);
+			DataUpdateB();
+			SetupForm();
+			break;
+		}
+		case "Ring":
+		{
+			// Ring mode cycles through RingMin..RingMax and wraps.
+			int num7 = GetRing() + num;
+			if (num7 < Wmt_AnimListConst.RingMin)
+			{
+				num7 = Wmt_AnimListConst.RingMax;
+			}
+			if (num7 > Wmt_AnimListConst.RingMax)
+			{
+				num7 = Wmt_AnimListConst.RingMin;
+			}
+			SetRing(num7);
+			DataUpdateRing();
+			SetupForm();
+			break;
+		}
+		case "Q":
+		{
+			int num4 = GetQ() + num;
+			if (num4 < Wmt_AnimListConst.QMin)
+			{
+				num4 = Wmt_AnimListConst.QMax;
+			}
+			if (num4 > Wmt_AnimListConst.QMax)
+			{
+				num4 = Wmt_AnimListConst.QMin;
+			}
+			SetQ(num4);
+			DataUpdateQ();
+			SetupForm();
+			break;
+		}
+		case "X":
+		{
+			bool ex = !GetX();
+			SetX(ex);
+			DataUpdateX();
+			SetupForm();
+			break;
+		}
+		case "A":
+		{
+			bool atk = !GetA();
+			SetA(atk);
+			DataUpdateA();
+			SetupForm();
+			break;
+		}
+		case "Y":
+		{
+			bool atk2 = !GetY();
+			SetY(atk2);
+			DataUpdateY();
+			SetupForm();
+			break;
+		}
+		case "T":
+		{
+			bool tac = !GetT();
+			SetT(tac);
+			DataUpdateT();
+			SetupForm();
+			break;
+		}
+		case "K":
+		{
+			bool che = !GetK();
+			SetK(che);
+			DataUpdateK();
+			SetupForm();
+			break;
+		}
+		case "U":
+		{
+			int num5 = GetU() + num;
+			if (num5 < Wmt_AnimListConst.UMin)
+			{
+				num5 = Wmt_AnimListConst.UMax;
+			}
+			if (num5 > Wmt_AnimListConst.UMax)
+			{
+				num5 = Wmt_AnimListConst.UMin;
+			}
+			SetU(num5);
+			DataUpdateU();
+			SetupForm();
+			break;
+		}
+		case "L":
+		{
+			int num3 = GetL() + num;
+			if (num3 < Wmt_AnimListConst.LMin)
+			{
+				num3 = Wmt_AnimListConst.LMax;
+			}
+			if (num3 > Wmt_AnimListConst.LMax)
+			{
+				num3 = Wmt_AnimListConst.LMin;
+			}
+			SetL(num3);
+			DataUpdateL();
+			SetupForm();
+			break;
+		}
+		case "H":
+		{
+			int num2 = GetH() + num;
+			if (num2 < Wmt_AnimListConst.HMin)
+			{
+				num2 = Wmt_AnimListConst.HMax;
+			}
+			if (num2 > Wmt_AnimListConst.HMax)
+			{
+				num2 = Wmt_AnimListConst.HMin;
+			}
+			SetH(num2);
+			DataUpdateH();
+			SetupForm();
+			break;
+		}
+		case "W":
+			break;
+		case "SE10":
+		case "SE1":
+		{
+			// The sound number is stepped as a whole value and clamped, not wrapped. Starting from
+			// "-" counts as 0.
+			int num25 = (int)GetSE();
+			if (name == "SE10")
+			{
+				num25 += num * 10;
+			}
+			else
+			{
+				num25 += num;
+			}
+			if (num25 < Wmt_AnimListConst.SEMin)
+			{
+				num25 = Wmt_AnimListConst.SEMin;
+			}
+			if (num25 > Wmt_AnimListConst.SEMax)
+			{
+				num25 = Wmt_AnimListConst.SEMax;
+			}
+			// The preview is not rebuilt after a sound change.
+			SetSE((MatchSEEnum)num25);
+			DataUpdateSE();
+			break;
+		}
+		}
+	}
+
+	private void OnPointerEnter(BaseEventData eventData)
+	{
+		if (Wmt_AnimList.inst.Drag)
+		{
+			Wmt_AnimList.inst.OnItemDrag(this);
+		}
+	}
+
+	private void OnPointerExit(BaseEventData eventData)
+	{
+		if (Wmt_AnimList.inst.Drag)
+		{
+			Wmt_AnimList.inst.OnItemPointerExit(this);
+		}
+	}
+
+	/// <summary>
+	/// Only the left button starts a row drag. A right-button drag is ignored, because the right
+	/// button steps values down and opens the menu.
+	/// </summary>
+	private void OnBeginDrag(BaseEventData eventData)
+	{
+		PointerEventData pointerEventData = eventData as PointerEventData;
+		if (pointerEventData.button == PointerEventData.InputButton.Left)
+		{
+			Wmt_AnimList.inst.OnItemBeginDrag(this);
+		}
+	}
+
+	private void OnDrag(BaseEventData eventData)
+	{
+	}
+
+	/// <summary>
+	/// Only a left-button drag end finishes the drag, matching OnBeginDrag.
+	/// </summary>
+	private void OnEndDrag(BaseEventData eventData)
+	{
+		PointerEventData pointerEventData = eventData as PointerEventData;
+		if (pointerEventData.button == PointerEventData.InputButton.Left)
+		{
+			Wmt_AnimList.inst.OnItemEndDrag();
+		}
+	}
+
+	private void OnMouseExit()
+	{
+	}
+}

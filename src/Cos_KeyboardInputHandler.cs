@@ -45,7 +45,7 @@ public static class Cos_KeyboardInputHandler
             Cos_PartsLayerEnum layer = Cos_CmnConst.LayerNameLayerEnumDict[parent_name];
             // The base layer cannot be deleted, so no delete menu is offered for it or for an
             // empty layer.
-            if (Cos_PartsSetting.inst.IsAssignedTexture(layer) && layer != Cos_PartsLayerEnum.BASE)
+            if (Cos_PartsSetting.inst.IsAssignedTexture(layer) && layer != Cos_PartsLayerEnum.Base)
             {
                 Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE );
                 Cos_DeleteMenu.inst.Open(layer, Cos_CoseditCanvas.ContextMenuLocation.SelectedItem, sel_obj.transform);
@@ -250,7 +250,7 @@ public static class Cos_KeyboardInputHandler
             if (Cos_PartsSetting.inst.IsAssignedTexture(layer))
             {
                 // The base layer is never deleted, even when it has a texture assigned.
-                if (layer == Cos_PartsLayerEnum.BASE)
+                if (layer == Cos_PartsLayerEnum.Base)
                     return;
                 Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE );
                 Cos_CoseditCanvas.inst.DeleteLayer(layer);

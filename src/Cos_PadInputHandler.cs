@@ -66,7 +66,7 @@ public static class Cos_PadInputHandler
         if (obj_name == "Parts")
         {
             Cos_PartsLayerEnum layer = Cos_CmnConst.LayerNameLayerEnumDict[parent_name];
-            if (Cos_PartsSetting.inst.IsAssignedTexture(layer) && layer != Cos_PartsLayerEnum.BASE)
+            if (Cos_PartsSetting.inst.IsAssignedTexture(layer) && layer != Cos_PartsLayerEnum.Base)
             {
                 Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE );
                 Cos_DeleteMenu.inst.Open(layer, Cos_CoseditCanvas.ContextMenuLocation.SelectedItem, sel_obj.transform);

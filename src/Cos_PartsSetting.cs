@@ -367,7 +367,7 @@ public class Cos_PartsSetting : MonoBehaviour {
     }
 
     /// <summary>
-    /// Swaps every stored attribute of two slots and redraws. dest must be between E01 and E09 and
+    /// Swaps every stored attribute of two slots and redraws. dest must be between Layer1 and Layer9 and
     /// must hold a texture, so nothing is ever swapped into the base or into an empty slot. An
     /// Unknown dest from Update_SwapLayer is expected to fail the range check.
     /// </summary>
@@ -377,10 +377,10 @@ public class Cos_PartsSetting : MonoBehaviour {
         int iKind = (int)Cos_CmnConst.DropdownPartsKind[context.bui];
 
         // 入れ替え先がおかしいとき
-        if ((int)dest < (int)Cos_PartsLayerEnum.E01) {
+        if ((int)dest < (int)Cos_PartsLayerEnum.Layer1) {
             return;
         }
-        if ((int)dest > (int)Cos_PartsLayerEnum.E09) {
+        if ((int)dest > (int)Cos_PartsLayerEnum.Layer9) {
             return;
         }
 

@@ -1692,7 +1692,7 @@ public class FormRenderer
 		}
 
 		// Sorting
-		if (PriorityManager.formSortMode == PriorityManager.FormSortMode.TripleKeys) {
+		if (PriorityManager.formSortMode == FormSortMode.TripleKeys) {
 			sortKey[(int) FormPartsEnum.Weapon, 0] =
 				CalcSortingOrder(sort_order, form_pri, pd.pri, anm_idx, idx, 0);
 		} else {
@@ -1760,7 +1760,7 @@ public class FormRenderer
 		weapon.Hide(false);
 
 		// Sorting
-		if (PriorityManager.formSortMode == PriorityManager.FormSortMode.TripleKeys) {
+		if (PriorityManager.formSortMode == FormSortMode.TripleKeys) {
 			sortKey[(int) FormPartsEnum.Weapon, 0] =
 				CalcSortingOrder(sort_order, form_pri, pd.pri, anm_idx, idx, 0);
 		} else {
@@ -1951,7 +1951,7 @@ public class FormRenderer
 			sp.material.SetMatrix("_ScalingMat", scalingMatrix);
 
 			// Sorting
-			if (PriorityManager.formSortMode == PriorityManager.FormSortMode.TripleKeys) {
+			if (PriorityManager.formSortMode == FormSortMode.TripleKeys) {
 				sortKey[partsKind, i] =
 					CalcSortingOrder(sort_order, form_pri, pd.pri, anm_idx, idx, i);
 			} else {

@@ -475,29 +475,29 @@ public class Menu_Workshop_PublishInfo
         }
 
         List<string> style_list = new List<string>();
-        // Bounds rely on each enum running contiguously from None + 1 to the named last value, so
+        // Bounds rely on each enum running contiguously from None + 1 up to Max, so
         // list index + 1 is the enum value.
-        for (int i = (int)(Workshop_TagStyle.None + 1); i < (int)(Workshop_TagStyle.Joint_Lock_Showwrestling + 1); ++i)
+        for (int i = (int)(Workshop_TagStyle.None + 1); i < (int)Workshop_TagStyle.Max; ++i)
         {
             style_list.Add(Menu_Workshop_TextResources.GetTagStyleText((Workshop_TagStyle)i));
         }
         List<string> category_list = new List<string>();
-        for (int i = (int)(Workshop_TagCategory.None + 1); i < (int)(Workshop_TagCategory.Ringmat + 1); ++i)
+        for (int i = (int)(Workshop_TagCategory.None + 1); i < (int)Workshop_TagCategory.Max; ++i)
         {
             category_list.Add(Menu_Workshop_TextResources.GetTagCategoryText((Workshop_TagCategory)i));
         }
         List<string> area_list = new List<string>();
-        for (int i = (int)(Workshop_TagArea.None + 1); i < (int)(Workshop_TagArea.Corner_Post + 1); ++i)
+        for (int i = (int)(Workshop_TagArea.None + 1); i < (int)Workshop_TagArea.Max; ++i)
         {
             area_list.Add(Menu_Workshop_TextResources.GetTagAreaText((Workshop_TagArea)i));
         }
         List<string> weight_list = new List<string>();
-        for (int i = (int)(Workshop_TagWeight.None + 1); i < (int)(Workshop_TagWeight.Heavy + 1); ++i)
+        for (int i = (int)(Workshop_TagWeight.None + 1); i < (int)Workshop_TagWeight.Max; ++i)
         {
             weight_list.Add(Menu_Workshop_TextResources.GetTagWeightText((Workshop_TagWeight)i));
         }
         List<string> gender_list = new List<string>();
-        for (int i = (int)(Workshop_TagGender.None + 1); i < (int)(Workshop_TagGender.FemaleAndMale + 1); ++i)
+        for (int i = (int)(Workshop_TagGender.None + 1); i < (int)Workshop_TagGender.Max; ++i)
         {
             gender_list.Add(Menu_Workshop_TextResources.GetTagGenderText((Workshop_TagGender)i));
         }

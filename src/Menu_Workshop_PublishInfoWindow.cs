@@ -140,34 +140,34 @@ public class Menu_Workshop_PublishInfoWindow : Menu_Workshop_MenuBase
 
 		if( info.GetItem() == Workshop_Item.Wrestler )
 		{
-			if( info.style != Workshop_Style.NoSelection )
+			if( info.style != Workshop_TagStyle.None )
 			{
 				SetTag( Workshop_Tag.Style, info.GetStyleText(), true, true );
 			}
-			if( info.category != Workshop_Category.NoSelection )
+			if( info.category != Workshop_TagCategory.None )
 			{
 				SetTag( Workshop_Tag.Category, info.GetCategoryText(), true, true );
 			}
-			if( info.area != Workshop_Area.NoSelection )
+			if( info.area != Workshop_TagArea.None )
 			{
 				SetTag( Workshop_Tag.Area, info.GetAreaText(), true, true );
 			}
-			if( info.gender != Workshop_Gender.NoSelection )
+			if( info.gender != Workshop_TagGender.None )
 			{
 				SetTag( Workshop_Tag.Gender, info.GetGenderText(), true, true );
 			}
-			if( info.weight != Workshop_Class.NoSelection )
+			if( info.weight != Workshop_TagWeight.None )
 			{
 				SetTag( Workshop_Tag.Class, info.GetWeightText(), true, true );
 			}
 		}
 		else if( info.GetItem() == Workshop_Item.Referee )
 		{
-			if( info.area != Workshop_Area.NoSelection )
+			if( info.area != Workshop_TagArea.None )
 			{
 				SetTag( Workshop_Tag.Area, info.GetAreaText(), true, true );
 			}
-			if( info.gender != Workshop_Gender.NoSelection )
+			if( info.gender != Workshop_TagGender.None )
 			{
 				SetTag( Workshop_Tag.Gender, info.GetGenderText(), true, true );
 			}
@@ -201,7 +201,7 @@ public class Menu_Workshop_PublishInfoWindow : Menu_Workshop_MenuBase
 			}
 
 
-			if( info.area != Workshop_Area.NoSelection )
+			if( info.area != Workshop_TagArea.None )
 			{
 				SetTag( Workshop_Tag.Area, info.GetAreaText(), true, true );
 			}
@@ -228,11 +228,11 @@ public class Menu_Workshop_PublishInfoWindow : Menu_Workshop_MenuBase
 				}
 			}
 
-			if( info.category != Workshop_Category.NoSelection )
+			if( info.category != Workshop_TagCategory.None )
 			{
 				SetTag( Workshop_Tag.Category, info.GetCategoryText(), true, true );
 			}
-			if( info.gender != Workshop_Gender.NoSelection )
+			if( info.gender != Workshop_TagGender.None )
 			{
 				SetTag( Workshop_Tag.Gender, info.GetGenderText(), true, true );
 			}

@@ -196,11 +196,11 @@ public class Rng_Ring : MonoBehaviour
         ringMaterials[7] = m_RendererPoleObject.materials[0];
 
         // A fresh edit starts with no custom decals selected.
-        m_RingData.customTexFileName[(int)RingCustomTex.MainMat] = string.Empty;
-        m_RingData.customTexFileName[(int)RingCustomTex.DownMat] = string.Empty;
-        m_RingData.customTexFileName[(int)RingCustomTex.SideMat] = string.Empty;
-        m_RingData.customTexFileName[(int)RingCustomTex.Cornermat] = string.Empty;
-        m_RingData.customTexFileName[(int)RingCustomTex.Post] = string.Empty; 
+        m_RingData.customTexFileName[(int)RingCustomTex.Mat] = string.Empty;
+        m_RingData.customTexFileName[(int)RingCustomTex.MatSide_L] = string.Empty;
+        m_RingData.customTexFileName[(int)RingCustomTex.MatSide_R] = string.Empty;
+        m_RingData.customTexFileName[(int)RingCustomTex.CornerMat] = string.Empty;
+        m_RingData.customTexFileName[(int)RingCustomTex.Pillar] = string.Empty; 
     }
 
     // ロゴデータのの保存
@@ -238,7 +238,7 @@ public class Rng_Ring : MonoBehaviour
 
         // メインマット
         path = PaintTool.Pnt_PaintToolConst.GetExternalImagePath_Mat();
-        fname = path + ring_data.customTexFileName[(int)RingCustomTex.MainMat];
+        fname = path + ring_data.customTexFileName[(int)RingCustomTex.Mat];
         if( CReadPngFile.CheckFile(fname) ) {
             my_tex = Load_RingTexture( fname );
         } else {
@@ -253,14 +253,14 @@ public class Rng_Ring : MonoBehaviour
         path = PaintTool.Pnt_PaintToolConst.GetExternalImagePath_Apron();
         // DownMat goes on the west apron and SideMat goes on the east apron. Both files are read
         // from the apron folder.
-        fname = path + ring_data.customTexFileName[(int)RingCustomTex.DownMat];
+        fname = path + ring_data.customTexFileName[(int)RingCustomTex.MatSide_L];
         if( CReadPngFile.CheckFile(fname) ){
             my_tex = Load_RingTexture( fname );
         } else {
             my_tex = new Texture2D( 0, 0 ); 
         }
         ringMaterials[(int)MatIndex.West_Down].SetTexture( "_DecalTex", my_tex);
-        fname = path + ring_data.customTexFileName[(int)RingCustomTex.SideMat];
+        fname = path + ring_data.customTexFileName[(int)RingCustomTex.MatSide_R];
         if( CReadPngFile.CheckFile(fname) ) {
             my_tex = Load_RingTexture( fname );
         } else {
@@ -271,7 +271,7 @@ public class Rng_Ring : MonoBehaviour
 
         // ポスト
         path = PaintTool.Pnt_PaintToolConst.GetExternalImagePath_Post();
-        fname = path + ring_data.customTexFileName[(int)RingCustomTex.Post];
+        fname = path + ring_data.customTexFileName[(int)RingCustomTex.Pillar];
         if( CReadPngFile.CheckFile(fname) ) {
             my_tex = Load_RingTexture( fname );
         } else {
@@ -285,7 +285,7 @@ public class Rng_Ring : MonoBehaviour
 
         // コーナーマット
         path = PaintTool.Pnt_PaintToolConst.GetExternalImagePath_Cornermat();
-        fname = path + ring_data.customTexFileName[(int)RingCustomTex.Cornermat];
+        fname = path + ring_data.customTexFileName[(int)RingCustomTex.CornerMat];
         if( CReadPngFile.CheckFile(fname) ) {
             my_tex = Load_RingTexture( fname );
         } else {

@@ -4,20 +4,6 @@ using Assets.Script;
 using Assets.Script.FormPrefab;
 using Assets.Script.Table;
 
-/// <summary>
-/// Num is a count for sizing, not a mode; the list item treats it like any unhandled mode and shows
-/// nothing.
-/// </summary>
-public enum Wmt_PartsListModeEnum : int {
-	ML,
-	MPOS,
-	L,
-	G,
-	F,
-	S,
-	Num,
-}
-
 public class Wmt_PartsTexInfo {
 	public string fileName;
 	public Color color;

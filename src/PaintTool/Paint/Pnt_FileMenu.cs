@@ -209,29 +209,29 @@ namespace PaintTool.Paint
                 // adding an entry at the same position in both, and in GameDataFileNamePrefix.
                 int[] PartsTypes = new int[]
                 {
+					(int)PartsTypeEnum.Face,
+					(int)PartsTypeEnum.Chest,
 					(int)PartsTypeEnum.Body,
-					(int)PartsTypeEnum.Tail,                        //	= 1,
-					(int)PartsTypeEnum.Left_Wing,
-					(int)PartsTypeEnum.Right_Wing,
-					(int)PartsTypeEnum.MainBooster,
-                    (int)PartsTypeEnum.Left_RCS  ,
-                    (int)PartsTypeEnum.Right_RCS ,
-                    (int)PartsTypeEnum.SubBooster,
-                    (int)PartsTypeEnum.Weapon1,
+					(int)PartsTypeEnum.UpperArm,
+					(int)PartsTypeEnum.ForeArm,
+                    (int)PartsTypeEnum.Shin,
+                    (int)PartsTypeEnum.Thigh,
+                    (int)PartsTypeEnum.Hand,
+                    (int)PartsTypeEnum.Foot,
                     -1
                 };
                 int[] TextureKinds = new int[]
                 {
-                    Pnt_PaintToolConst.TEXTURE_KIND.BODY,//	= 0,   /* 胴体 */
-                    Pnt_PaintToolConst.TEXTURE_KIND.TAIL,//	= 1,   /* 尾翼 */
-                    Pnt_PaintToolConst.TEXTURE_KIND.LEFT_WING, //	= 2,   /* 左主翼 */
-                    Pnt_PaintToolConst.TEXTURE_KIND.RIGHT_WING, //	= 3,   /* 右主翼 */
-                    Pnt_PaintToolConst.TEXTURE_KIND.BACK_BOOSTER, //	= 4,   /* 後方ブースター */
-                    Pnt_PaintToolConst.TEXTURE_KIND.LEFT_WING_RCS, //	= 5,   /* 左主翼RCS */
-                    Pnt_PaintToolConst.TEXTURE_KIND.RIGHT_WING_RCS, //	= 6,   /* 右主翼RCS */
-                    Pnt_PaintToolConst.TEXTURE_KIND.FRONT_BOOSTER, //	= 7,   /* 前方ブースター */
-                    Pnt_PaintToolConst.TEXTURE_KIND.WEAPON_RIGHT, //	= 8,   /* 右兵装 */
-                    Pnt_PaintToolConst.TEXTURE_KIND.WEAPON_LEFT, //	= 9,   /* 左兵装 */
+                    (int)EditTexKindEnum.Parts_Face,
+                    (int)EditTexKindEnum.Parts_Chest,
+                    (int)EditTexKindEnum.Parts_Body,
+                    (int)EditTexKindEnum.Parts_UpperArm,
+                    (int)EditTexKindEnum.Parts_ForeArm,
+                    (int)EditTexKindEnum.Parts_Shin,
+                    (int)EditTexKindEnum.Parts_Thigh,
+                    (int)EditTexKindEnum.Parts_Hand,
+                    (int)EditTexKindEnum.Parts_Foot,
+                    (int)EditTexKindEnum.Ring_Curtain,
                 };
 
 

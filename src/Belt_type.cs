@@ -1,0 +1,5 @@
+public enum Belt_type
+{
+	Belt,
+	Plate,
+}

@@ -1,0 +1,6 @@
+public enum CornerMatType
+{
+	Cylinder = 0,
+	Triangle1,
+	Triangle2,
+}

@@ -1,0 +1,5 @@
+public enum Cos_PreviewPoseEnum
+{
+	Standing = 0,
+	Stance,
+}

@@ -1,0 +1,6 @@
+public enum Cos_SkinColorChangeEnum
+{
+	ALL = 0,
+	BRIGHT,
+	DARK,
+}

@@ -1,0 +1,4 @@
+public enum FormPartsNumDef
+{
+	MAX_PARTSNUM = 20,
+}

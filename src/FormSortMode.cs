@@ -1,0 +1,5 @@
+public enum FormSortMode
+{
+	ExecutionOrder = 0,
+	TripleKeys,
+}

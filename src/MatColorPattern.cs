@@ -1,0 +1,6 @@
+public enum MatColorPattern
+{
+	MonoTone = 0,
+	Edge,
+	TwoTone,
+}

@@ -1,0 +1,8 @@
+public enum Ring_type
+{
+	Corner,
+	Pole,
+	Rope,
+	Mat,
+	Curtain,
+}

@@ -2518,7 +2518,7 @@ public class Dialog_Create : MonoBehaviour
         // These scenes do not get a fade-in here.
         if( !( _scene_name == "COSEDIT" || _scene_name == "Scene_StoryTraining" || _scene_name == "Scene_StorySave" || _scene_name == "Scene_CreateMenu" ) )
         {
-            Fade.GetInst().FadeIn(10, (int)FadeManager.FadeType.MosaicAndBlack);
+            Fade.GetInst().FadeIn(10, 3);
         }
 
         yield return async;

@@ -1,5 +1,4 @@
 using System;
-using uAction;
 using apk;
 using UnityEngine;
 

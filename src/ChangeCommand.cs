@@ -1,4 +1,3 @@
-using RewiredConsts;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

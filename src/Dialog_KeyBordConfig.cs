@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// キーボードのキー配置設定画面

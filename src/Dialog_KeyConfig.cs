@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// パッドのキー配置設定画面

@@ -1,5 +1,4 @@
 using Rewired;
-using RTP;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using SaveDataEntry;
 
 public class Dialog_MissionStart : MonoBehaviour {
 	public bool flg_Pause;

@@ -1,4 +1,3 @@
-using _10_master.Scripts.main;
 using System;
 using System.Collections;
 using System.Collections.Generic;

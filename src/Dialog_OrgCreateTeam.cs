@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GamepadInput;
 
 public class Dialog_OrgCreateTeam : MonoBehaviour
 {

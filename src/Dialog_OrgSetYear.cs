@@ -1,5 +1,4 @@
 using UnityEngine;
-using BasicFunc;
 
 public class Dialog_OrgSetYear : MonoBehaviour {
 	//############################################################

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Utage;
 
 /// <summary>
 /// Profile panel that fills the wrestler's labels, controller icon, costume counter and held belts.

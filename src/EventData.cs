@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using MiniJSON;
 
 /// <summary>
 /// One queued dialog message; text may hold several pages separated by '▼', and entries sharing

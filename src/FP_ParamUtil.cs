@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AppUtil;
-using DataTypes;
-using SoundMan;
 using UnityEngine;
 
 public class FP_ParamUtil

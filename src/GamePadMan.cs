@@ -6,7 +6,7 @@ using Rewired;
 public class GamePadMan : MonoBehaviour {
     //--------------------------------------------------------------
 
-    private static Player[] rewiredPlayer = new Player[8];
+    private static Rewired.Player[] rewiredPlayer = new Rewired.Player[8];
 
     //--------------------------------------------------------------
 
@@ -399,7 +399,7 @@ public class GamePadMan : MonoBehaviour {
 
     //リマップ情報の適用
     public static void ApplyRemappingData_Keyboard( int[] remap ) {
-        Player pl = rewiredPlayer[0];
+        Rewired.Player pl = rewiredPlayer[0];
         if( pl == null ) {
             return;
         }
@@ -444,7 +444,7 @@ public class GamePadMan : MonoBehaviour {
 
     //リマップ対象ボタン情報リストの取得
     public static List<RemappableButton> GetRemappableButtonList( PadPort port ) {
-        Player pl = rewiredPlayer[(int)port];
+        Rewired.Player pl = rewiredPlayer[(int)port];
         if( pl == null ) {
             return null;
         }
@@ -485,7 +485,7 @@ public class GamePadMan : MonoBehaviour {
 
     //パッドの接続状況
     public static bool IsPadConnected( PadPort port ) {
-        Player pl = rewiredPlayer[(int)port];
+        Rewired.Player pl = rewiredPlayer[(int)port];
         if( pl == null ) {
             return false;
         }
@@ -578,7 +578,7 @@ public class GamePadMan : MonoBehaviour {
         }
 
         if( port >= PadPort.Pad1 && ( int )port < 8 ) {
-            Player pl = rewiredPlayer[(int)port];
+            Rewired.Player pl = rewiredPlayer[(int)port];
             if( pl == null ) {
                 return false;
             }
@@ -588,7 +588,7 @@ public class GamePadMan : MonoBehaviour {
             // Any and All scan ports 0 to 7 the same way and return true as soon as any player
             // reports the action.
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -599,7 +599,7 @@ public class GamePadMan : MonoBehaviour {
         }
         else if( port == PadPort.All ) {
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -619,7 +619,7 @@ public class GamePadMan : MonoBehaviour {
         }
 
         if( port >= PadPort.Pad1 && ( int )port < 8 ) {
-            Player pl = rewiredPlayer[(int)port];
+            Rewired.Player pl = rewiredPlayer[(int)port];
             if( pl == null ) {
                 return false;
             }
@@ -627,7 +627,7 @@ public class GamePadMan : MonoBehaviour {
         }
         else if( port == PadPort.Any ) {
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -638,7 +638,7 @@ public class GamePadMan : MonoBehaviour {
         }
         else if( port == PadPort.All ) {
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -657,7 +657,7 @@ public class GamePadMan : MonoBehaviour {
         }
 
         if( port >= PadPort.Pad1 && ( int )port < 8 ) {
-            Player pl = rewiredPlayer[(int)port];
+            Rewired.Player pl = rewiredPlayer[(int)port];
             if( pl == null ) {
                 return false;
             }
@@ -665,7 +665,7 @@ public class GamePadMan : MonoBehaviour {
         }
         else if( port == PadPort.Any ) {
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -676,7 +676,7 @@ public class GamePadMan : MonoBehaviour {
         }
         else if( port == PadPort.All ) {
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -695,7 +695,7 @@ public class GamePadMan : MonoBehaviour {
         }
 
         if( port >= PadPort.Pad1 && ( int )port < 8 ) {
-            Player pl = rewiredPlayer[(int)port];
+            Rewired.Player pl = rewiredPlayer[(int)port];
             if( pl == null ) {
                 return false;
             }
@@ -703,7 +703,7 @@ public class GamePadMan : MonoBehaviour {
         }
         else if( port == PadPort.Any ) {
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -714,7 +714,7 @@ public class GamePadMan : MonoBehaviour {
         }
         else if( port == PadPort.All ) {
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -728,7 +728,7 @@ public class GamePadMan : MonoBehaviour {
 
     public static float GetAxis( PadPort port, ButtonAct act ) {
         if( port >= PadPort.Pad1 && ( int )port < 8 ) {
-            Player pl = rewiredPlayer[(int)port];
+            Rewired.Player pl = rewiredPlayer[(int)port];
             if( pl == null ) {
                 return 0f;
             }
@@ -737,7 +737,7 @@ public class GamePadMan : MonoBehaviour {
         else if( port == PadPort.Any ) {
             float ret = 0f;
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -754,7 +754,7 @@ public class GamePadMan : MonoBehaviour {
         else if( port == PadPort.All ) {
             float ret = 0f;
             for( var p = PadPort.Pad1 ; ( int )p < 8 ; p++ ) {
-                Player pl = rewiredPlayer[(int)p];
+                Rewired.Player pl = rewiredPlayer[(int)p];
                 if( pl == null ) {
                     continue;
                 }
@@ -777,7 +777,7 @@ public class GamePadMan : MonoBehaviour {
         if( !SaveData.GetInst().optionSettings.vibration ) {
             return; // オプションで振動がOFFなら振動させない
         }
-        Player pl = rewiredPlayer[(int)port];
+        Rewired.Player pl = rewiredPlayer[(int)port];
         if( pl == null ) {
             return;
         }
@@ -796,7 +796,7 @@ public class GamePadMan : MonoBehaviour {
     public static void StopVibration() {
         // Vibration is stopped on every player's joysticks, whatever the option setting is.
         for( int port = 0 ; port < 8 ; port++ ) {
-            Player pl = rewiredPlayer[(int)port];
+            Rewired.Player pl = rewiredPlayer[(int)port];
             if( pl == null ) {
                 continue;
             }

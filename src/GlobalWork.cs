@@ -4,7 +4,6 @@ using Rewired;
 
 using System.IO;
 #if ENABLE_CONSOLE
-using IngameDebugConsole;
 #endif
 
 

@@ -1,4 +1,3 @@
-using cwcompfw;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Rewired;
-using PBGAudio;
 
 public class Menu_TeamEdit_Manager : MonoBehaviour
 {

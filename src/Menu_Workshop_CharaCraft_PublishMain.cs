@@ -11,7 +11,6 @@ using UnityEngine.SceneManagement;
 
 using Rewired;
 using Ionic.Zlib;
-using PaintIn3D;
 using PaintTool;
 
 using Steamworks;

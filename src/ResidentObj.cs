@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Rewired;
-using Rewired.ControllerExtensions;
 
 /// <summary>
 /// シーンが切り替わっても破棄しない物

@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 
-using Wrestling;
 using UnityEngine.EventSystems;
 
 public class Wmt_AnimList : MonoBehaviour

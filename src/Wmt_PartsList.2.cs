@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Windows.Forms;
-using Assets.Script;
-using Assets.Script.FormPrefab;
-using Assets.Script.Table;
 
 public class Wmt_PartsTexInfo {
 	public string fileName;

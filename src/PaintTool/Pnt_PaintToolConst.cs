@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CharacterCustomEditTools;
 
 namespace PaintTool{
 	public static class Pnt_PaintToolConst{

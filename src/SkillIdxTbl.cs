@@ -6,6 +6,11 @@
 /// </summary>
 public class SkillIdxTbl
 {
+	/// <summary>Entries in the packed move data "fprwaza" (all below ADAnmTop).</summary>
+	public const int FpwTermNum = (int)SkillAnmEnum.ADAnmTop;
+	/// <summary>Entries of the head table part, up to the first pose move.</summary>
+	public const int FpwHeaderTermNum = (int)SkillAnmEnum.KIR_0030_RSF;
+
 	public static SkillAnmEnum[] SkillIDToAnmIDTbl = new SkillAnmEnum[]
 	{
 		SkillAnmEnum.FPR_0000_RSF,

@@ -1,0 +1,9 @@
+/// <summary>
+/// How a team enters the stage in the entrance scene.
+/// </summary>
+public enum EntranceScane_StageEnterType
+{
+	InALine,
+	Disperse,
+	RingIn,
+}

@@ -2339,6 +2339,8 @@ public enum SkillID
 	/// before SpiritPunchRush would take 2240 and up, so they would not shift any existing value.
 	/// </summary>
 	SkillID_2239,
+	/// <summary>First skill whose moves are loaded from WrestlerAnimation/fpw_* (SkillIdxTbl entry ADAnmTop).</summary>
+	FPKIT_01 = 2000,
 	/// <summary>
 	/// SpiritPunchRush is pinned at 6000, so its value stays the same even if members above it are
 	/// added or removed. No member covers 2240 through 5999. Casting an int in that range to

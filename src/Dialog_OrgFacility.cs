@@ -85,7 +85,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 
 		//　中味
 		for (int cnt = 0; cnt < 9; cnt++) {
-			FacilityParam facilityParame = FacilityData.GetFacilityParam((FP_Facility)cnt);
+			FacilityParam facilityParame = FacilityData.GetFacilityParam((FP_FacilityData.FP_Facility)cnt);
 
 			GameObject obj_switch = obj_button[cnt].transform.Find("Switch").gameObject;
 			ngui.changeTexture(obj_switch, "tournament_Nameplate");
@@ -110,7 +110,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 			"/月", "/month"
 		};
 		for (int cnt = 0; cnt < 9; cnt++) {
-			FacilityParam facilityParame = FacilityData.GetFacilityParam((FP_Facility)cnt);
+			FacilityParam facilityParame = FacilityData.GetFacilityParam((FP_FacilityData.FP_Facility)cnt);
 			// The upkeep column gets a unit suffix, for example 120 becomes "120/month" in
 			// English.
 			Set_FacilityButtonLabel( obj_button[cnt], facilityParame.label[(int)SaveData.inst.optionSettings.language], facilityParame.Installation_Point.ToString(), facilityParame.Maintenance_Point + name_list[(int)SaveData.inst.optionSettings.language]);
@@ -202,7 +202,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 			Color.white, Color.red, Color.yellow, Color.cyan
 		};
 		
-		FacilityParam facilityParam = FacilityData.GetFacilityParam((FP_Facility)cursor);
+		FacilityParam facilityParam = FacilityData.GetFacilityParam((FP_FacilityData.FP_Facility)cursor);
 
 		//　片側が変更される以外は既存
 		if (flg_init == false) {
@@ -425,7 +425,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 		// Joins the labels of new amenities with a separator, for example "A, B", and registers
 		// one event at the last item. An empty list registers nothing.
 		for( int i1=0; i1 < select_list.Count; i1++ ) {
-			FacilityParam fp = FacilityData.GetFacilityParam((FP_Facility)select_list[i1]);
+			FacilityParam fp = FacilityData.GetFacilityParam((FP_FacilityData.FP_Facility)select_list[i1]);
 
 			//　文字列
 			text += fp.label[(int)SaveData.inst.optionSettings.language];
@@ -443,7 +443,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 		text = string.Empty;
 		// Removals are joined and reported the same way. They add no cost and no ranking points.
 		for( int i1=0; i1 < delete_list.Count; i1++ ) {
-			FacilityParam fp = FacilityData.GetFacilityParam((FP_Facility)delete_list[i1]);
+			FacilityParam fp = FacilityData.GetFacilityParam((FP_FacilityData.FP_Facility)delete_list[i1]);
 
 			//　文字列
 			text += fp.label[(int)SaveData.inst.optionSettings.language];
@@ -483,7 +483,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 			{ "Remove amenities?\n", "\n[Amenity MP ", "]\n[Upkeep MP "},
 		};
 
-		FacilityParam facilityParam = FacilityData.GetFacilityParam((FP_Facility)Active_Cursor);
+		FacilityParam facilityParam = FacilityData.GetFacilityParam((FP_FacilityData.FP_Facility)Active_Cursor);
 		string label = text[language, 0] + facilityParam.label[(int)SaveData.inst.optionSettings.language] + text[language, 1] + facilityParam.Installation_Point + text[language, 2] + facilityParam.Maintenance_Point + "]";
 
 		edit_Dialog_Select.Set_Label( label );
@@ -509,7 +509,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 			UpdateButtonColor(Active_Cursor, true);
 			SetLabel(obj_button[Active_Cursor].transform.Find("Switch").gameObject, "OFF");
 			//　費用計算
-			FacilityParam facilityParam = FacilityData.GetFacilityParam((FP_Facility)Active_Cursor);
+			FacilityParam facilityParam = FacilityData.GetFacilityParam((FP_FacilityData.FP_Facility)Active_Cursor);
 			maintenance_TotalPoint -= facilityParam.Maintenance_Point;
 			UpdatePoint();
 		}

@@ -340,7 +340,7 @@ public class Dialog_OrgGoods : MonoBehaviour
         {
             GoodsParam good = GoodsData.GetGoodsParam(select_list[i]);
             good_list += good.label[(int)SaveData.inst.optionSettings.language];
-            progress.costList[(int)Income.GOODS] += good.Installation_Point;
+            progress.costList[(int)CostKind.Goods] += good.Installation_Point;
             progress.Get_playerOrganization().goods[(int)select_list[i]] = true;
             // The event is registered once, after the last item, so the separator is never added
             // after the final name.

@@ -225,7 +225,7 @@ public class Dialog_OrgMonthlyClosing : MonoBehaviour {
     totalExpenses += cost_WrestlerSalary;
     // Equipment spending recorded in costList is added on top of the field value before display
     // and totalling.
-    cost_Equipment += MGR.costList[(int)UsageType.EQUIPMENT];
+    cost_Equipment += MGR.costList[(int)CostKind.InitialInvestment];
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 4], cost_Equipment.ToString());
     totalExpenses += cost_Equipment;
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 5], cost_Broadcast.ToString());
@@ -233,23 +233,23 @@ public class Dialog_OrgMonthlyClosing : MonoBehaviour {
 
     // From here each row reads one costList entry; the UsageType order here fixes which label each
     // amount lands in.
-    int cost = MGR.costList[(int)UsageType.SCHEDULE_INVITE];
+    int cost = MGR.costList[(int)CostKind.ScheduleInvite];
 
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 6], cost.ToString());
     totalExpenses += cost;
-    cost = MGR.costList[(int)UsageType.SCOUT];
+    cost = MGR.costList[(int)CostKind.Scout];
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 7], cost.ToString());
     totalExpenses += cost;
-    cost = MGR.costList[(int)UsageType.CONTRACT];
+    cost = MGR.costList[(int)CostKind.Contract];
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 8], cost.ToString());
     totalExpenses += cost;
-    cost = MGR.costList[(int)UsageType.GOODS];
+    cost = MGR.costList[(int)CostKind.Goods];
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 9], cost.ToString());
     totalExpenses += cost;
-    cost = MGR.costList[(int)UsageType.SHORT_ENTRY];
+    cost = MGR.costList[(int)CostKind.ShortEntry];
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 10], cost.ToString());
     totalExpenses += cost;
-    cost = MGR.costList[(int)UsageType.OVERHEAD];
+    cost = MGR.costList[(int)CostKind.Overhead];
     Ngui_Lib.setText(obj_Expenses_Label[label_num + 11], cost.ToString());
     totalExpenses += cost;
   

@@ -133,7 +133,7 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
     Ngui_Lib.setText (obj_Satisfaction, Get_Card_RatingLabel());
 
 		//	it was a regular match -> show all matches held by the promotion
-    if (pd.matchBookingData_LastMonth[Active_Cursor].matchKind == FP_MatchKind._MATCH) {
+    if (pd.matchBookingData_LastMonth[Active_Cursor].matchKind == FP_MatchKind.Normal) {
       Set_MatchData ();
     } else {
 			//	it was a tournament -> show the tournament bracket

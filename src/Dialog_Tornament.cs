@@ -78,7 +78,7 @@ public class Dialog_Tornament : MonoBehaviour {
     // are drawn, and empty slots are hidden.
     for (int i = 0; i < 4; i++) {
       FP_MatchData match = data.matchList[data.matchList.Count - 1];
-      if (match.matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (match.matchResult == FP_MatchResult.BlueWin) {
         if (match.corner[(int)CornerSide.Blue, i].wrestlerID == WrestlerID.Invalid) {
           wrestler_draw.Draw_Wrestler (i, false);
         } else {
@@ -170,7 +170,7 @@ public class Dialog_Tornament : MonoBehaviour {
   /// </summary>
   void Bulid_Tournament_4 (MatchBookingData data) {
     for (int i = 0; i < 2; i++) {
-      if (data.matchList[i].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (data.matchList[i].matchResult == FP_MatchResult.BlueWin) {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_1");
       } else {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_2");
@@ -178,7 +178,7 @@ public class Dialog_Tornament : MonoBehaviour {
     }
     ladder_ngui.changeTexture (obj_Parts[4], "tournament05_02");
 
-    if (data.matchList[2].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+    if (data.matchList[2].matchResult == FP_MatchResult.BlueWin) {
       ladder_ngui.changeTexture (obj_Parts[5], "tournament04_1_01");
     } else {
       ladder_ngui.changeTexture (obj_Parts[6], "tournament04_1_02");
@@ -189,7 +189,7 @@ public class Dialog_Tornament : MonoBehaviour {
 
   void Bulid_Tournament_5 (MatchBookingData data) {
     for (int i = 0; i < 3; i++) {
-      if (data.matchList[i].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (data.matchList[i].matchResult == FP_MatchResult.BlueWin) {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_1");
       } else {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_2");
@@ -199,13 +199,13 @@ public class Dialog_Tornament : MonoBehaviour {
     ladder_ngui.changeTexture (obj_Parts[7], "tournament05_02");
     ladder_ngui.changeTexture (obj_Parts[8], "tournament04_1_01");
 
-    if (data.matchList[3].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+    if (data.matchList[3].matchResult == FP_MatchResult.BlueWin) {
       ladder_ngui.changeTexture (obj_Parts[5], "tournament04_1_01");
     } else {
       ladder_ngui.changeTexture (obj_Parts[6], "tournament04_1_02");
     }
     ladder_ngui.changeTexture (obj_Parts[10], "tournament05_02");
-    if (data.matchList[4].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+    if (data.matchList[4].matchResult == FP_MatchResult.BlueWin) {
       ladder_ngui.changeTexture (obj_Parts[11], "tournament04_1_01");
     } else {
       ladder_ngui.changeTexture (obj_Parts[12], "tournament04_1_02");
@@ -214,7 +214,7 @@ public class Dialog_Tornament : MonoBehaviour {
 
   void Bulid_Tournament_6 (MatchBookingData data) {
     for (int i = 0; i < 3; i++) {
-      if (data.matchList[i].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (data.matchList[i].matchResult == FP_MatchResult.BlueWin) {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_1");
       } else {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_2");
@@ -224,13 +224,13 @@ public class Dialog_Tornament : MonoBehaviour {
     ladder_ngui.changeTexture (obj_Parts[7], "tournament05_02");
     ladder_ngui.changeTexture (obj_Parts[8], "tournament04_1_01");
 
-    if (data.matchList[3].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+    if (data.matchList[3].matchResult == FP_MatchResult.BlueWin) {
       ladder_ngui.changeTexture (obj_Parts[5], "tournament04_1_01");
     } else {
       ladder_ngui.changeTexture (obj_Parts[6], "tournament04_1_02");
     }
     ladder_ngui.changeTexture (obj_Parts[10], "tournament05_02");
-    if (data.matchList[4].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+    if (data.matchList[4].matchResult == FP_MatchResult.BlueWin) {
       ladder_ngui.changeTexture (obj_Parts[11], "tournament04_1_01");
     } else {
       ladder_ngui.changeTexture (obj_Parts[12], "tournament04_1_02");
@@ -239,7 +239,7 @@ public class Dialog_Tornament : MonoBehaviour {
 
   void Bulid_Tournament_7 (MatchBookingData data) {
     for (int i = 0; i < 4; i++) {
-      if (data.matchList[i].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (data.matchList[i].matchResult == FP_MatchResult.BlueWin) {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_1");
       } else {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_2");
@@ -250,7 +250,7 @@ public class Dialog_Tornament : MonoBehaviour {
 
     int j = 5;
     for (int i = 4; i < 6; i++) {
-      if (data.matchList[i].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (data.matchList[i].matchResult == FP_MatchResult.BlueWin) {
         ladder_ngui.changeTexture (obj_Parts[j], "tournament04_1_01");
       } else {
         ladder_ngui.changeTexture (obj_Parts[j + 1], "tournament04_1_02");
@@ -259,7 +259,7 @@ public class Dialog_Tornament : MonoBehaviour {
     }
 
     ladder_ngui.changeTexture (obj_Parts[10], "tournament05_02");
-    if (data.matchList[6].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+    if (data.matchList[6].matchResult == FP_MatchResult.BlueWin) {
       ladder_ngui.changeTexture (obj_Parts[11], "tournament04_1_01");
     } else {
       ladder_ngui.changeTexture (obj_Parts[12], "tournament04_1_02");
@@ -274,7 +274,7 @@ public class Dialog_Tornament : MonoBehaviour {
         continue;
       }
 
-      if (match.matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (match.matchResult == FP_MatchResult.BlueWin) {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_1");
       } else {
         ladder_ngui.changeTexture (obj_Parts[i], "tournament01_2");
@@ -296,7 +296,7 @@ public class Dialog_Tornament : MonoBehaviour {
         ladder_ngui.changeTexture (obj_Parts[7], "tournament05_02");
       }
 
-      if (match.matchResult == FP_MatchResult._RESULT_1P_WIN) {
+      if (match.matchResult == FP_MatchResult.BlueWin) {
         ladder_ngui.changeTexture (obj_Parts[j], "tournament04_1_01");
       } else {
         ladder_ngui.changeTexture (obj_Parts[j + 1], "tournament04_1_02");
@@ -304,7 +304,7 @@ public class Dialog_Tornament : MonoBehaviour {
 
     }
 
-    if (data.matchList[6].matchResult == FP_MatchResult._RESULT_1P_WIN) {
+    if (data.matchList[6].matchResult == FP_MatchResult.BlueWin) {
       ladder_ngui.changeTexture (obj_Parts[11], "tournament04_1_01");
     } else {
       ladder_ngui.changeTexture (obj_Parts[12], "tournament04_1_02");

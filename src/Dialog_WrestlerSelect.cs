@@ -542,7 +542,7 @@ public class Dialog_WrestlerSelect : MonoBehaviour
 			if (wrestler_data.isMatchEntry) {
 				return false;
 			}
-			if (wrestler_data.state != FP_WrestlerData.State.Normal) {
+			if (wrestler_data.state != FP_WrestlerState.OK) {
 				return false;
 			}
 		}
@@ -2120,7 +2120,7 @@ public class Dialog_WrestlerSelect : MonoBehaviour
 				return false;
 			}
 
-			if ( data.state != FP_WrestlerData.State.Normal ) {
+			if ( data.state != FP_WrestlerState.OK ) {
 				return false;
 			}
 		}

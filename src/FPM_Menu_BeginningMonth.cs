@@ -126,7 +126,7 @@ public class FPM_Menu_BeginningMonth : MonoBehaviour
             // the sponsor screen.
             for (int i = 0; i < _sponsorList.Count; i++)
             {
-                if (_sponsorList[i].Type == FP_SponsorConstData.eType.MONEY)
+                if (_sponsorList[i].Type == FP_SponsorData.eType.Main)
                 {
                     listMoneySp.Add(_sponsorList[i]);
                 }

@@ -96,7 +96,7 @@ public class FPM_Menu_Sponsor : MonoBehaviour {
 					FP_SponsorData sponsor_data = FP_SponsorDataTable.GetSponsorData (data.regist_sponsor [i].SponsorID);
 
 					if (sponsor_data != null) {
-						if (sponsor_data.Type == FP_SponsorDataTable.eType.Main) {
+						if (sponsor_data.Type == FP_SponsorData.eType.Main) {
 							_main_select_cnt++;
 						} else {
 							_sub_select_cnt++;

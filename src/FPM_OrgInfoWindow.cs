@@ -237,7 +237,7 @@ public class FPM_OrgInfoWindow : MonoBehaviour
 					break;
 
 				case eText.Style_name1:	// スタイル名１
-					_text_list[ i ].text = FP_StringData.FP_Style[ language_idx, (int)FP_MatchStyle.Orthodox ];
+					_text_list[ i ].text = FP_StringData.FP_Style[ language_idx, (int)FP_MatchStyle.Strong ];
 					break;
 
 				case eText.Style_rate1:	// スタイルレート１
@@ -245,7 +245,7 @@ public class FPM_OrgInfoWindow : MonoBehaviour
 						// The rate for the promotion's own style is yellow and the others white;
 						// every branch sets the colour so a reused label never keeps the last
 						// promotion's highlight.
-						if( org.style == FP_MatchStyle.Orthodox )
+						if( org.style == FP_MatchStyle.Strong )
 						{
 							_text_list[ i ].color = Color.yellow;
 						}
@@ -383,7 +383,7 @@ public class FPM_OrgInfoWindow : MonoBehaviour
 	private string Get_FriendshipText( int org_id, int language )
 	{
 		FP_ProgressData d = FP_ProgressData.GetCurrent();
-		FP_OrgRelationValue v = d.GetOrgFriendshipRank( FP_CmnConst.PlayerOrgIdx, org_id );
+		FP_FriendshipRank v = d.GetOrgFriendshipRank( FP_CmnConst.PlayerOrgIdx, org_id );
 		int id = (int)v;
 		return FP_StringData.OrgSelect_Friendship[ language, id ];
 	}

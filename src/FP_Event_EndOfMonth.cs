@@ -363,9 +363,9 @@ public class FP_Event_EndOfMonth {
 			// paid to the partner, and booked as a cost.
 			dat.AddMpEvent( 25 , -3000000 , dat.date.month, false, false);
 			dat.orgList[opponentId].AddMP( 3000000 );
-			dat.costList[(int)FP_ProgressData.EXPEND.GIVE_OTHER] += PENALTY_MP;
+			dat.costList[(int)CostKind.Overhead] += PENALTY_MP;
 			// Covers the countries from USA up to but not including MAX, so enum order matters.
-			for( FP_Country con = FP_Country.USA;con < FP_Country.MAX;con++)
+			for( FP_Country con = FP_Country.USA;con < FP_Country.Num;con++)
 			{
 				org.AddOrgPopularity( con , -5 , false );
 			}

@@ -8,6 +8,14 @@ using System.Collections.Generic;
 public class FP_GroupData {
 
 	/// <summary>
+	/// Value of FP_OrgData.m_wrestler_assign for a wrestler signed as a starting member.
+	/// </summary>
+	public enum AssignmentPosition
+	{
+		STARTING_MEMBER = 1,
+	}
+
+	/// <summary>
 	/// Index 0 holds one language's name and index 1 the other, matching the two-language layout
 	/// used elsewhere.
 	/// </summary>

@@ -1033,7 +1033,7 @@ public class FP_MainMenu_Event : MonoBehaviour
                     }
                     int org_member_count = progress.orgList[opponentOrgID].GetWrestlerNumByState( FP_WrestlerState.OK );
 
-                    if( rank_1 == FP_FriendshipRank.Enemy )
+                    if( rank_1 == FP_FriendshipRank.Estranged )
                     {
                         sistuation = FP_StringData.ConfirmInvite_Situation[language, 0];
                     }
@@ -1073,7 +1073,7 @@ public class FP_MainMenu_Event : MonoBehaviour
                     ranking_2 = OrganizationManagement_Ranking.Get_TotalRank( opponentOrgID );
                 }
 
-                if( rank_1 == FP_FriendshipRank.Enemy )
+                if( rank_1 == FP_FriendshipRank.Estranged )
                 {
                     situation = FP_StringData.ConfirmParticipate_Situation[language, 0];
                 }
@@ -1427,7 +1427,7 @@ public class FP_MainMenu_Event : MonoBehaviour
 		bool friendship_f = false;
 		int friend_pt = progress.GetOrgFriendship( 0, org_id );
 		FP_FriendshipRank friendship_rank = progress.GetOrgFriendshipRank( 0, org_id );
-		if( friendship_rank == FP_FriendshipRank.Enemy )
+		if( friendship_rank == FP_FriendshipRank.Estranged )
 		{
 			friendship_f = true;
 		}

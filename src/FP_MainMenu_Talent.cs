@@ -79,7 +79,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
         {
             GameObject gameObject = this.Obj_Button[(int)menuItem];
             ButtonSelect component = gameObject.GetComponent<ButtonSelect>();
-            if (current.vacation != FP_Vacation.None && menuItem == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
+            if (current.vacation != FP_VacationType.None && menuItem == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
             {
                 component.Set_Active(ButtonSelect.State.Disabled);
             }
@@ -106,7 +106,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
     {
         FP_ProgressData current = FP_ProgressData.GetCurrent();
         this.Active_Cursor = cur;
-        if (current.vacation != FP_Vacation.None && this.Active_Cursor == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
+        if (current.vacation != FP_VacationType.None && this.Active_Cursor == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
         {
             this.Active_Cursor = FP_MainMenu_Talent.MenuItem.Scout;
         }
@@ -144,7 +144,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
             // Moving up skips the locked items and wraps from Scout to Return. The enum order
             // decides the skips, so reordering MenuItem changes navigation.
             this.Active_Cursor--;
-            if (current.vacation != FP_Vacation.None && this.Active_Cursor == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
+            if (current.vacation != FP_VacationType.None && this.Active_Cursor == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
             {
                 this.Active_Cursor--;
             }
@@ -164,7 +164,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
             // Moving down skips the locked items and wraps past Return to Scout.
             this.Active_Cursor++;
-            if (current.vacation != FP_Vacation.None && this.Active_Cursor == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
+            if (current.vacation != FP_VacationType.None && this.Active_Cursor == FP_MainMenu_Talent.MenuItem.TrainingExpedition)
             {
                 this.Active_Cursor++;
             }
@@ -199,7 +199,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
             ButtonSelect component = gameObject.GetComponent<ButtonSelect>();
             // Locked buttons ignore the mouse. Only the first hit button is handled, and hovering
             // changes the cursor only after the mouse has actually moved.
-            if (component.IsHitMousePointer() && (current.vacation == FP_Vacation.None || menuItem != FP_MainMenu_Talent.MenuItem.TrainingExpedition) && (!current.CheckFlag(FP_ProgressFlag.WrestlerOfferContract) || menuItem != FP_MainMenu_Talent.MenuItem.OfferContract))
+            if (component.IsHitMousePointer() && (current.vacation == FP_VacationType.None || menuItem != FP_MainMenu_Talent.MenuItem.TrainingExpedition) && (!current.CheckFlag(FP_ProgressFlag.WrestlerOfferContract) || menuItem != FP_MainMenu_Talent.MenuItem.OfferContract))
             {
                 if (Input.GetMouseButtonDown(0))
                 {
@@ -798,7 +798,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
                         // The whole roster's salary is booked again as a salary reset expense, so
                         // the monthly total reflects the new figure.
                         int mpAmount = fP_OrgData.Get_WrestlerAllSalary(null);
-                        current.AddMpEvent(EXPENSE.SALARY_RESET, -mpAmount, current.date.month, false, true);
+                        current.AddMpEvent((int)FP_MpEvent.Salary, -mpAmount, current.date.month, false, true);
                         FP_MainMenu.inst.UpdateExpensesMainMenu();
                     }
                     else
@@ -915,7 +915,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
                         // The negotiation fee is charged on confirming, whether or not the
                         // contract succeeds. The flag then locks the offer item for the rest of
                         // the period.
-                        current.AddMpEvent(EXPENSE.SCOUT, -this.negotiation_mp, current.date.month, false, false);
+                        current.AddMpEvent((int)FP_MpEvent.Negotiation, -this.negotiation_mp, current.date.month, false, false);
                         current.costList[3] += this.negotiation_mp;
                         current.SetFlag(FP_ProgressFlag.WrestlerOfferContract, true);
                         this.Set_Event(FP_MainMenu_Talent.EventKind.OfferContract, this.select_mp_type);
@@ -1167,14 +1167,14 @@ public class FP_MainMenu_Talent : MonoBehaviour
         // along with the negotiation fee, and moves the wrestler to promotion 0 (the player).
         if (FP_ProgressData.CheckProbability(num))
         {
-            FP_ParamUtil.Negotiation_Param(FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, num, true);
+            FP_ParamUtil.Negotiation_Param((int)FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, num, true);
             int[] array = this.Get_BulletinMP();
-            current.AddMpEvent(EXPENSE.SCOUT_CONTRACT, -array[mp_type], current.date.month, false, false);
+            current.AddMpEvent((int)FP_MpEvent.Transfer, -array[mp_type], current.date.month, false, false);
             current.costList[3] += array[mp_type];
             current.TransferWrestler(this.wrestler_id, 0);
             return 2;
         }
-        FP_ParamUtil.Negotiation_Param(FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, num, false);
+        FP_ParamUtil.Negotiation_Param((int)FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, num, false);
         // A failed wrestler goes on the failed list. The offer selection screen is built from that
         // list and excludes it.
         current.wrestlerList_FailedToOfferContract.Add(this.wrestler_id);

@@ -825,7 +825,7 @@ public class FP_MatchCardMaker
 					continue;
 				}
 				//事故による故障と契約解除以外は試合に出る
-				if( wrestler_data.state != FP_WrestlerState.Normal ) {
+				if( wrestler_data.state != FP_WrestlerState.OK ) {
 					continue;
 				}
 
@@ -1002,7 +1002,7 @@ public class FP_MatchCardMaker
 		}
 		
 		//国の自由人リスト追加
-		for( FP_Country cid = FP_Country.USA ; cid < FP_Country.MAX ; cid ++ ){
+		for( FP_Country cid = FP_Country.USA ; cid < FP_Country.Num ; cid ++ ){
 			foreach( WrestlerID wid in data.freeWrestlerList[(int)cid] ){
 				FP_WrestlerData	wrestler_data = data.GetFPWrestlerData(wid);
 				if(wrestler_data == null)
@@ -1121,7 +1121,7 @@ public class FP_MatchCardMaker
 					continue;
 				}
 				//事故による故障と契約解除以外は試合に出る
-				if( wrestler_data.state != FP_WrestlerState.Normal ) {
+				if( wrestler_data.state != FP_WrestlerState.OK ) {
 					continue;
 				}
 				
@@ -1313,7 +1313,7 @@ public class FP_MatchCardMaker
 	private static FP_MatchStyle	 Get_MatchStyle(FP_MatchData md)
 	{
 		FP_ProgressData	progress = FP_ProgressData.GetCurrent();
-		int[]	style_cnt = new int[(int)FP_MatchStyle.MAX];
+		int[]	style_cnt = new int[(int)FP_MatchStyle.Num];
 		int[,]	swa = new int[2,4];
 
 		//選手のスタイルを参照して計算
@@ -1334,7 +1334,7 @@ public class FP_MatchCardMaker
 		//一番出現率が高い試合属性を決定
 		bool	same_num = true;
 		FP_MatchStyle	most_style = FP_MatchStyle.Strong;
-		for( FP_MatchStyle a = FP_MatchStyle.KingsRoad ; a < FP_MatchStyle.MAX ; a ++ ){
+		for( FP_MatchStyle a = FP_MatchStyle.KingsRoad ; a < FP_MatchStyle.Num ; a ++ ){
 			if(style_cnt[(int)a] >	style_cnt[(int)most_style]){
 				same_num = true;
 				most_style = a;

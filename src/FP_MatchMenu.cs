@@ -344,7 +344,7 @@ public class FP_MatchMenu : MonoBehaviour {
 	private void MakeMenu() {
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
 		MenuItem[] array;
-		if( menuType == FP_MatchMenuType.BookMatch ) {
+		if( menuType == FP_MatchMenuType.Booking ) {
 			array = MenuItemList_BookMatch;
 		} else {
             if (current.myMatchBookingData.IsAllMatchesFinished())
@@ -417,7 +417,7 @@ public class FP_MatchMenu : MonoBehaviour {
 
 		// The auto-match cancel icon only applies while matches are still running. UpdateByeButton
 		// above may have just shown it.
-		if( (menuType == FP_MatchMenuType.BookMatch) || current.myMatchBookingData.IsAllMatchesFinished() ) {
+		if( (menuType == FP_MatchMenuType.Booking) || current.myMatchBookingData.IsAllMatchesFinished() ) {
 			AutoMatchCancelIcon.inst.gameObject.SetActive(false);
 		}
 	}
@@ -855,7 +855,7 @@ public class FP_MatchMenu : MonoBehaviour {
 		UpdateButtonTexture( Active_Cursor );
 		//
 		MenuItem menuItem = menuItemList[Active_Cursor].menuItem;
-        if (_alreadyEnd && (menuType == FP_MatchMenuType.BookMatch)) {
+        if (_alreadyEnd && (menuType == FP_MatchMenuType.Booking)) {
             ScrollText.inst.SetText(FP_StringData.MatchMenu_GuideText_AlreadyEnd[language, 0]);
         } else {
             ScrollText.inst.SetText( FP_StringData.MatchMenu_GuideText[language,(int)menuItem] );
@@ -870,7 +870,7 @@ public class FP_MatchMenu : MonoBehaviour {
 		Active_Cursor = idx;
 		UpdateButtonTexture( Active_Cursor );
 		//
-		if( _alreadyEnd && (menuType == FP_MatchMenuType.BookMatch) ) {
+		if( _alreadyEnd && (menuType == FP_MatchMenuType.Booking) ) {
 			ScrollText.inst.SetText(FP_StringData.MatchMenu_GuideText_AlreadyEnd[language,0]);
 		} else {
 			ScrollText.inst.SetText( FP_StringData.MatchMenu_GuideText[language,(int)menu_item] );

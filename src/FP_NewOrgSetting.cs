@@ -724,7 +724,7 @@ public class FP_NewOrgSetting : MonoBehaviour
 				}
 			// 団体国
 			case eBtn.org_Country: {
-					list = new string[(int)FP_Country.num];
+					list = new string[(int)FP_Country.Num];
 					for (i = 0; i < list.Length; i++) {
 						list[i] = FP_StringData.Country[_language, i];
 					}

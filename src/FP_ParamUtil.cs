@@ -26,7 +26,7 @@ public class FP_ParamUtil
 								bool flag = true;
 								// Only the player's org (index 0) skips the idle update after a
 								// vacation month; healing still applies.
-								if (i == 0 && current.lastMonthVacation != FP_VacationKind.None)
+								if (i == 0 && current.lastMonthVacation != FP_VacationType.None)
 								{
 									flag = false;
 								}
@@ -602,7 +602,7 @@ public class FP_ParamUtil
 	{
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
 		FP_FriendshipRank orgFriendshipRank = current.GetOrgFriendshipRank(org_id, dest_org);
-		if (orgFriendshipRank == FP_FriendshipRank.NoProblem)
+		if (orgFriendshipRank == FP_FriendshipRank.Estranged)
 		{
 			return false;
 		}

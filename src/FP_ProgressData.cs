@@ -63,7 +63,7 @@ public class FP_ProgressData
 	public int[,] friendship = new int[30, 30];
 
 	public int miscIncome = 0;		// 雑収入
-	public int[] costList = new int[(int) CostID.Num];
+	public int[] costList = new int[(int) CostKind.Num];
 	public int[] event_count = new int[(int) EventID.Num];	// イベント発生回数このデータは1ヶ月で前回のイベントと被りがないか確認するのに使われる
 	public FP_Scout[] scout = new FP_Scout[20];
 
@@ -130,7 +130,7 @@ public class FP_ProgressData
 		wrestlerList = new List<FP_WrestlerData>();
 		friendship = new int[30, 30];
 		miscIncome = 0;
-		costList = new int[(int) CostID.Num];
+		costList = new int[(int) CostKind.Num];
 		event_count = new int[(int)EventID.Num];
 		scout = new FP_Scout[20];
 		for (int i=0; i<20; i++)
@@ -1225,7 +1225,7 @@ public class FP_ProgressData
 			foreach (WrestlerID wid in data.wrestler)
 			{
 				FP_WrestlerData wd = GetFPWrestlerData(wid);
-				if (wd.state == FP_WrestlerState.Normal)
+				if (wd.state == FP_WrestlerState.OK)
 				{
 					wrestler_list.Add(wd);
 				}

@@ -241,7 +241,7 @@ public class FP_TournamentTable : MonoBehaviour {
 
 		// Booking builds the table from the scene's booking data with no results; other modes use
 		// saved progress and mark winners.
-		if( menuType == FP_MatchMenuType.BookingMatch )
+		if( menuType == FP_MatchMenuType.Booking )
 		{
 			Generate_Tournament.inst.Init_Tournament_FP( FP_MatchMenuScene_Tournament.inst.matchBookingData );
 			Set_Wrestler();
@@ -277,7 +277,7 @@ public class FP_TournamentTable : MonoBehaviour {
 	// パッド操作
 	void PadControl()
 	{
-		if (menuType == FP_MatchMenuType.BookingMatch) {
+		if (menuType == FP_MatchMenuType.Booking) {
 			// X ボタンでエントリを外す
 			if (GamePadMan.GetButtonDown (PadPort.Any, ButtonAct.XButton)) {
 				// Once the booking is finished, X still plays nothing and is swallowed.
@@ -669,7 +669,7 @@ public class FP_TournamentTable : MonoBehaviour {
 		{
 		case Mode.CardSelect:
 			Set_Active( true );
-			if( menuType == FP_MatchMenuType.BookingMatch ) {
+			if( menuType == FP_MatchMenuType.Booking ) {
 				if( _alreadyEnd == true ) {
 					ScrollText.inst.SetText( FP_StringData.MatchMenu_GuideText_EntrySelect_BookConfirm[language] );
 				} else {

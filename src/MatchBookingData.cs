@@ -3,6 +3,14 @@ using System.Collections.Generic;
 
 public class MatchBookingData
 {
+	/// <summary>
+	/// Affinity gap (FP_MatchData.Check_Affinity) at which two wrestlers dislike each other.
+	/// </summary>
+	public enum AFFINITY
+	{
+		HATE = 100,
+	}
+
 	static FP_Venue[] DefVenueTbl = {
 	 	FP_Venue.AMERICA_LOCAL,
 		FP_Venue.JAPAN_LOCAL,

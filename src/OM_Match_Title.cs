@@ -94,7 +94,7 @@ public class OM_Match_Title : MonoBehaviour {
         {
             Ngui_Lib.ChangeTexture( Obj_MatchMode, "fpm_title_02_c" );
         }
-        else if ( prog_dat.myMatchBookingData.matchKind == MatchKind.Normal )
+        else if ( prog_dat.myMatchBookingData.matchKind == FP_MatchKind.Normal )
         {
             Ngui_Lib.ChangeTexture( Obj_MatchMode, "fpm_title_01_c" );
         }
@@ -278,7 +278,7 @@ public class OM_Match_Title : MonoBehaviour {
                 break;
 
             case 50:
-                if(prog_dat.myMatchBookingData.matchKind == MatchKind.Normal)
+                if(prog_dat.myMatchBookingData.matchKind == FP_MatchKind.Normal)
                 {
                     SceneManager.LoadScene("Scene_FP_Match_Normal");
                 }

@@ -1205,7 +1205,7 @@ public class Organization_CpuLogic : MonoBehaviour
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
 		int[] array = new int[4];
-		for (FP_Country fP_Country = FP_Country.USA; fP_Country < FP_Country.Max; fP_Country++)
+		for (FP_Country fP_Country = FP_Country.USA; fP_Country < FP_Country.Num; fP_Country++)
 		{
 			if (fP_Country != 0)
 			{
@@ -1221,7 +1221,7 @@ public class Organization_CpuLogic : MonoBehaviour
 			}
 		}
 		int num2 = UnityEngine.Random.Range(0, 101);
-		for (FP_Country fP_Country2 = FP_Country.USA; fP_Country2 < FP_Country.Max; fP_Country2++)
+		for (FP_Country fP_Country2 = FP_Country.USA; fP_Country2 < FP_Country.Num; fP_Country2++)
 		{
 			if (num2 <= array[(int)fP_Country2])
 			{

@@ -403,7 +403,7 @@ public class StyleData
 				if (org.m_wrestler_assign.ContainsKey(id))
 				{
 					//先発として配属させている選手
-					if (org.m_wrestler_assign[id] == FP_GroupData.AssignmentPosition.STARTING_MEMBER)
+					if (org.m_wrestler_assign[id] == (int)FP_GroupData.AssignmentPosition.STARTING_MEMBER)
 					{
 						FP_WrestlerData data = FP_NewGameSetting.inst.GetFPWrestlerData(id);
 						

@@ -1,0 +1,11 @@
+/// <summary>
+/// Order of BroadcasterData's table; 0 is no broadcaster.
+/// </summary>
+public enum Broadcaster
+{
+	None,
+	Local,
+	Regional,
+	National,
+	Satellite
+}

@@ -1,0 +1,6 @@
+public enum FP_CrossPromotionResult
+{
+	PlayerWin,
+	CPUWin,
+	Draw
+}

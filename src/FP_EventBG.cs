@@ -1,0 +1,41 @@
+/// <summary>
+/// Event background. The value picks the image ev_NNNN (FP_EventBGLoader); None shows no image.
+/// </summary>
+public enum FP_EventBG
+{
+	None,
+	BAD_END,
+	BANKRUPTCY,
+	BOOK,
+	BREAK_PROMISE,
+	BROADCAST,
+	CHARITY,
+	COME_BACK,
+	CONSULTATION,
+	DAMEGE,
+	DESK,
+	FACILITY,
+	FLYGHT,
+	GET_TROPHY,
+	GOODBYE,
+	GOODS,
+	GOOD_END,
+	INTERVIEW,
+	LEAVING_HOSPITAL,
+	LOSE,
+	MAIK,
+	MEETING,
+	NEW_TEAM,
+	OFFICE,
+	PARTY,
+	PROLOGUE,
+	RAISING_ARMY,
+	RECEPTION,
+	RELATION,
+	SATERIGHT,
+	SCOUT,
+	SHOP,
+	TRANSFERS,
+	VACATION,
+	VICTORY
+}

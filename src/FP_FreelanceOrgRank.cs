@@ -1,0 +1,7 @@
+/// <summary>
+/// Style rank reported for a wrestler without a promotion.
+/// </summary>
+public enum FP_FreelanceOrgRank
+{
+	All = 0
+}

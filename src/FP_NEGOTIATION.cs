@@ -1,0 +1,4 @@
+public enum FP_NEGOTIATION
+{
+	POPULARITY_UP
+}

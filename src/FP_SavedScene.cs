@@ -1,0 +1,5 @@
+public enum FP_SavedScene
+{
+	MainMenu,
+	Match
+}

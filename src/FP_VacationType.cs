@@ -1,0 +1,7 @@
+public enum FP_VacationType
+{
+	None,
+	NORMAL,
+	BUDGET,
+	BAD_BUDGET
+}

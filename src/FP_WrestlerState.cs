@@ -1,0 +1,9 @@
+public enum FP_WrestlerState
+{
+	OK,
+	Renting,
+	Training,
+	InHospital,
+	Missing,
+	Retired
+}

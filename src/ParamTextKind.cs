@@ -1,0 +1,7 @@
+/// <summary>
+/// Index of FP_OrgData.name.
+/// </summary>
+public enum ParamTextKind
+{
+	Org
+}

@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Reflection;
+using PaintTool;
+using PaintTool.Paint;
+using UnityEngine;
+using Xunit;
+
+public class EditorTests : IDisposable
+{
+	readonly string m_Dir;
+
+	public EditorTests()
+	{
+		m_Dir = Path.Combine(Path.GetTempPath(), "EditorTests_" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(m_Dir);
+	}
+
+	public void Dispose()
+	{
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+	}
+
+	// The paint tool's save: the canvas is drawn on, encoded into the work data and written to a
+	// .bin file, then read back and decoded as Pnt_PaintToolGlobal.ApplyCanvas does.
+	[Fact]
+	public void PaintedLineSurvivesWorkDataSaveAndLoad()
+	{
+		Texture2D canvas = new Texture2D(64, 48);
+		Pnt_PaintUtil.Fill(canvas, Color.clear);
+		Pnt_PaintUtil.DrawLine(canvas, 4, 10, 40, 10, 1, Color.red);
+		canvas.Apply();
+
+		Pnt_WorkData work = new Pnt_WorkData();
+		work.textureName = "line";
+		work.textureWidth = canvas.width;
+		work.textureHeight = canvas.height;
+		work.textureFormat = canvas.format;
+		work.textureData = canvas.EncodeToPNG();
+		work.textureDataSize = work.textureData.Length;
+		string path = Path.Combine(m_Dir, "line" + Pnt_PaintToolConst.WorkDataExtension);
+		Pnt_PaintToolIO.SaveWorkData(path, work);
+
+		Pnt_WorkData loaded = new Pnt_WorkData();
+		Pnt_PaintToolIO.LoadWorkData(path, loaded);
+		Texture2D back = new Texture2D(loaded.textureWidth, loaded.textureHeight, loaded.textureFormat, false);
+		back.LoadImage(loaded.textureData);
+
+		Assert.Equal(64, back.width);
+		Assert.Equal(48, back.height);
+		Assert.Equal(Color.red, back.GetPixel(20, 10));
+		Assert.Equal(Color.red, back.GetPixel(40, 10));
+		Assert.Equal(0f, back.GetPixel(20, 11).a);
+		Assert.Equal(0f, back.GetPixel(41, 10).a);
+	}
+
+	// Wrestler edit: a saved edit wrestler is loaded in the create menu, changed, and written by
+	// Dialog_Create's overwrite (SaveData.SetEditWrestlerData, SaveData.Save); a fresh SaveData
+	// then reads it back from savedata.dat.
+	[Fact]
+	public void EditedWrestlerIsSavedToSaveDataAndLoadedBack()
+	{
+		Application.persistentDataPath = m_Dir;
+		GameObject boot = new GameObject("ResidentObj");
+		boot.AddComponent<ResidentObj>();
+		SaveData save = SaveData.GetInst();
+		Assert.NotNull(save);
+		new GameObject("Skill_List").AddComponent<Skill_List>();
+
+		EditWrestlerData created = save.CreateEditWrestler_Sample();
+		WrestlerID wid = save.AddEditWrestlerData(created, true);
+		save.Save();
+
+		CreateMenu_SceneManager.Init_LoadWrestler(save.GetEditWrestlerIdx(wid));
+		Assert.True(CreateMenu_SceneManager.flg_Overwrite);
+		Assert.Equal(wid, CreateMenu_SceneManager.editWrestlerID);
+
+		WrestlerParam param = CreateMenu_SceneManager.edit_data.wrestlerParam.Clone();
+		param.name1 = "Edit";
+		param.name2 = "Tester";
+		Dialog_Create.critical_arts_name = "Test Driver";
+
+		// Dialog_Create's overwrite, on an inactive object so its scene set-up does not run.
+		GameObject dialogObj = new GameObject("Dialog_Create");
+		dialogObj.SetActive(false);
+		Dialog_Create dialog = dialogObj.AddComponent<Dialog_Create>();
+		typeof(Dialog_Create).GetMethod("OverWrite_Wrestler", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(dialog, new object[] { param });
+
+		Assert.True(File.Exists(Path.Combine(m_Dir, "savedata.dat")));
+
+		// A new SaveData reads the file again.
+		UnityEngine.Object.DestroyImmediate(save);
+		SaveData reloaded = new GameObject("SaveData").AddComponent<SaveData>();
+		EditWrestlerData back = reloaded.GetEditWrestlerData(wid);
+		Assert.Equal("Edit", back.wrestlerParam.name1);
+		Assert.Equal("Tester", back.wrestlerParam.name2);
+		Assert.Equal("Test Driver", back.criticalMoveName);
+	}
+}

@@ -1,5 +1,5 @@
 using System;
-using apk;
+
 using UnityEngine;
 
 public partial class PlayerController_AI : PlayerController {
@@ -274,7 +274,7 @@ public partial class PlayerController_AI : PlayerController {
                 // The AI stands 2 dots to one side of the downed body. The side flips with the
                 // opponent's facing and with the per-attack table for face up or face down.
                 float move_x = 0.0833f; // 2dot
-                if (op.PlDir >= apk.PlDirEnum.Right) { move_x *= -1.0f; }
+                if (op.PlDir >= PlDirEnum.Right) { move_x *= -1.0f; }
                 if (rev_x[(int)dir]) { move_x *= -1.0f; }
 
                 padOn = MoveToDest(op.PlPos.x + move_x, op.PlPos.y);
@@ -314,14 +314,14 @@ public partial class PlayerController_AI : PlayerController {
             case AdjustDistanceEnum.Wait: break;
             case AdjustDistanceEnum.Away:
                 if (PlObj.DistanceToTarget < 3.333333f) {
-                    padOn = apk.PadBtnEnum.SpMove | PadBtnEnum.Dir_D; // 離れる
+                    padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_D; // 離れる
                 }
                 break;
             case AdjustDistanceEnum.GoAround_Right:
-                padOn = apk.PadBtnEnum.SpMove | PadBtnEnum.Dir_R; // 右回り
+                padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_R; // 右回り
                 break;
             case AdjustDistanceEnum.GoAround_Left:
-                padOn = apk.PadBtnEnum.SpMove | PadBtnEnum.Dir_L; // 左回り
+                padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_L; // 左回り
                 break;
         }
 
@@ -337,9 +337,9 @@ public partial class PlayerController_AI : PlayerController {
     private bool AIActFunc_GoAround() { // 対戦相手のまわりを回る
         GoAroundDir rot_dir = (GoAroundDir)aiActPrm;
         if (rot_dir == GoAroundDir.Right) {
-            padOn = apk.PadBtnEnum.SpMove | PadBtnEnum.Dir_R;
+            padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_R;
         } else {
-            padOn = apk.PadBtnEnum.SpMove | PadBtnEnum.Dir_L;
+            padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_L;
         }
 
         // The AI circles while keeping between 35 and 70 dots from the target, moving in when too
@@ -386,7 +386,7 @@ public partial class PlayerController_AI : PlayerController {
 
         // プレイヤー位置 ＝ アニメーションの中心位置 + 打撃判定位置
         for (int i = 0; i < damage_anmdat.formNum; i++) {
-            apk.FormDispInfo fd = damage_anmdat.formDispList[i];
+            FormDispInfo fd = damage_anmdat.formDispList[i];
             // 0.020833332 is one dot in world units, which is 1/48. The y is subtracted because
             // the animation's y runs opposite to the world's.
             pl_pos.x += fd.centerPos.x * 0.020833332f;
@@ -403,28 +403,28 @@ public partial class PlayerController_AI : PlayerController {
         // A band of one dot on each side of the hit distance, 0.0417 in world units, keeps the AI
         // from jittering back and forth at the exact range.
         if (PlObj.DistanceToTarget > hit_dist + 0.041666664f) {
-            padOn = apk.PadBtnEnum.SpMove | PadBtnEnum.Dir_U;
+            padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_U;
         } else if (PlObj.DistanceToTarget < hit_dist - 0.041666664f) {
             if ((ComStatus & ComStatusFlags.COM_BACK) != 0) {
-                padOn = apk.PadBtnEnum.SpMove | apk.PadBtnEnum.Dir_D; // 離れる
+                padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_D; // 離れる
             } else {
-                padOn = apk.PadBtnEnum.SpMove | apk.PadBtnEnum.Dir_D | apk.PadBtnEnum.Dir_L;
+                padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_D | PadBtnEnum.Dir_L;
             }
         } else if (MatchMisc.IsAttackHit(push_skill, 0, PlObj.PlIdx, op.PlIdx, pl_pos)
                    && !(op.State == PlStateEnum.ForceRun && op.PlDir == PlObj.PlDir)) {
-            apk.FormDispInfo op_fd = op.animator.GetCurrentFormDispInfo();
+            FormDispInfo op_fd = op.animator.GetCurrentFormDispInfo();
             // The button is pressed only when the opponent's current form can take damage.
             // Otherwise the action just ends without attacking.
-            if (op_fd != null && (op_fd.flags & apk.FormDispInfo.FormDispFlags.DamageCkeck) != 0) {
+            if (op_fd != null && (op_fd.flags & FormDispInfo.FormDispFlags.DamageCkeck) != 0) {
                 padPush = KeyPushTblS[(int)push_type];
                 padOn = (PadBtnEnum)0;
                 if (push_type == StandAtkEnum.H_Dir) {
-                    padOn = apk.PadBtnEnum.Dir_L;
+                    padOn = PadBtnEnum.Dir_L;
                 }
             }
             EndAIAct();
         } else {
-            padOn = apk.PadBtnEnum.SpMove | apk.PadBtnEnum.Dir_L;	// 正面を逸れる
+            padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_L;	// 正面を逸れる
         }
 
         if (HungUpCheck()) {
@@ -474,14 +474,14 @@ public partial class PlayerController_AI : PlayerController {
         }
 
         if (op.State == PlStateEnum.Flying_ToRing) {
-            padOn = apk.PadBtnEnum.SpMove | apk.PadBtnEnum.Dir_D;
+            padOn = PadBtnEnum.SpMove | PadBtnEnum.Dir_D;
         }
 
         return false;
     }
 
     private bool vpc_breath() {
-        padOn = apk.PadBtnEnum.Rest;
+        padOn = PadBtnEnum.Rest;
         
         Player op = PlayerMan.inst.GetPlObj(PlObj.TargetPlIdx);
         if ((int)op.State <= 4) {
@@ -659,7 +659,7 @@ public partial class PlayerController_AI : PlayerController {
 
     private bool vpc_tanuki() {
         Player op = PlayerMan.inst.GetPlObj(PlObj.TargetPlIdx);
-        padOn = apk.PadBtnEnum.Atk_L;
+        padOn = PadBtnEnum.Atk_L;
         if (op.animator.AnmReqType != AnmReqTypeEnum.SlotSkill) {
             EndAIAct();
         }
@@ -725,7 +725,7 @@ public partial class PlayerController_AI : PlayerController {
             // On reaching the weapon, Down plus Run picks it up. Then one frame of DoNothing
             // follows.
             if (padOn == 0) {
-                padOn = apk.PadBtnEnum.Dir_D;
+                padOn = PadBtnEnum.Dir_D;
                 padPush = PadBtnEnum.Run;
                 SetAIAct(AIActEnum.DoNothing, 1);
             }
@@ -740,7 +740,7 @@ public partial class PlayerController_AI : PlayerController {
         } else {
             padOn = _PosKeyTbl[aiActPrm];
             if (Ring.inst.TestCollision_OctagonEdge_InRing(0.020833332f, op.PlPos) && MatchMisc.IsArea_CenterCross(area_InOctagon)) {
-                padPush = apk.PadBtnEnum.Run;
+                padPush = PadBtnEnum.Run;
                 SetAIAct(AIActEnum.DoNothing, 1);
             }
         }
@@ -753,7 +753,7 @@ public partial class PlayerController_AI : PlayerController {
         padOn = _KeyTbl_digcent[aiActPrm];
         if (Ring.inst.TestCollision_OctagonEdge_InRing(0.020833332f, PlObj.PlPos)) {
             if (area_InOctagon == AreaEnum.Center) {
-                padPush = apk.PadBtnEnum.Atk_H;
+                padPush = PadBtnEnum.Atk_H;
             }
         }
 
@@ -777,7 +777,7 @@ public partial class PlayerController_AI : PlayerController {
                 if (WeaponMan.inst.GetEmptyWork() == -1) {
                     EndAIAct();// 武器がない
                 } else if (TryToReturnToRing()) {
-                    padPush = apk.PadBtnEnum.Run;
+                    padPush = PadBtnEnum.Run;
                     aiActStep = 1;
                 }
                 break;
@@ -803,7 +803,7 @@ public partial class PlayerController_AI : PlayerController {
         switch (aiActStep) {
             case 0:
                 if (TryToReturnToRing()) {
-                    padPush = apk.PadBtnEnum.Atk_M;
+                    padPush = PadBtnEnum.Atk_M;
                     aiActStep = 1;
                 }
                 break;
@@ -811,7 +811,7 @@ public partial class PlayerController_AI : PlayerController {
                 PlayerStatusData plstat = PlayerStatusDataMan.GetPlayerStatusData(PlObj.State);
                 if (plstat.controllable) {
                     padOn = MatchData.DirKey_ToInside[(int)area_InRhombus];
-                    padPush = apk.PadBtnEnum.Atk_L;
+                    padPush = PadBtnEnum.Atk_L;
                     EndAIAct();
                 }
                 break;
@@ -887,13 +887,13 @@ public partial class PlayerController_AI : PlayerController {
         // A dead zone of 1.5 dots stops the AI from wobbling around its target. X is settled
         // before y, and only one direction is ever returned at a time.
         if (dest.x - 0.062499996f > PlObj.PlPos.x) {
-            pad = apk.PadBtnEnum.Dir_R;
+            pad = PadBtnEnum.Dir_R;
         } else if (dest.x + 0.062499996f < PlObj.PlPos.x) {
-            pad = apk.PadBtnEnum.Dir_L;
+            pad = PadBtnEnum.Dir_L;
         } else if (dest.y + 0.062499996f < PlObj.PlPos.y) {
-            pad = apk.PadBtnEnum.Dir_D;
+            pad = PadBtnEnum.Dir_D;
         } else if (dest.y - 0.062499996f > PlObj.PlPos.y) {
-            pad = apk.PadBtnEnum.Dir_U;
+            pad = PadBtnEnum.Dir_U;
         }
         return pad;
     }
@@ -904,7 +904,7 @@ public partial class PlayerController_AI : PlayerController {
         int frame_num = 0;
         // プレイヤー位置 ＝ アニメーションの中心位置 + 打撃判定位置
         for (int i = 0; i < damage_anmdat.formNum; i++) {
-            apk.FormDispInfo fd = damage_anmdat.formDispList[i];
+            FormDispInfo fd = damage_anmdat.formDispList[i];
             pl_pos.x += fd.centerPos.x * 0.020833332f;
             pl_pos.y -= fd.centerPos.y * 0.020833332f;
             if ((fd.flags & FormDispInfo.FormDispFlags.StrikingAtkCheck) != 0) {
@@ -932,7 +932,7 @@ public partial class PlayerController_AI : PlayerController {
         pl_pos.x -= op_move_dist;
         // The y shift follows the diagonal of the attack direction. Any direction that is not a
         // Down one is treated as Up.
-        if (atk_pl_dir == apk.PlDirEnum.LeftDown || atk_pl_dir == apk.PlDirEnum.RightDown) {
+        if (atk_pl_dir == PlDirEnum.LeftDown || atk_pl_dir == PlDirEnum.RightDown) {
             pl_pos.y -= op_move_dist;
         } else { // PlDirEnum.LeftUp || PlDirEnum.RightUp
             pl_pos.y += op_move_dist;

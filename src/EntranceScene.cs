@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TeamLogoID	= PlayerColorData.TeamLogoID;
+
 
 /// <summary>
 /// Entrance sequence state machine. Update advances one frame at a time from Init_GoToStage to

@@ -3481,7 +3481,7 @@ public class MatchMain : MonoBehaviour
 		switch (State)
 		{
 		case StateEnum.ReqEntranceScene:
-			if (ms.entranceSceneMode == EntranceSceneMode.Each)
+			if (ms.entranceSceneMode == EntranceSceneMode.EachWrestler)
 			{
 				RequestEntranceScene_Each();
 			}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Strength of a skill: light, medium, heavy.
+/// </summary>
+public enum PrimarySkillStrength
+{
+	L,
+	M,
+	H,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Runway of a venue.
+/// </summary>
+public enum RunwayKindEnum
+{
+	None,
+	Horizontal,
+	Slope,
+}

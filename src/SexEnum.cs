@@ -1,0 +1,8 @@
+/// <summary>
+/// Sex of a wrestler.
+/// </summary>
+public enum SexEnum
+{
+	Male,
+	Female,
+}

@@ -58,12 +58,14 @@ namespace UnityEngine
 		public int order { get; set; }
 	}
 
+	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
 	public class HeaderAttribute : PropertyAttribute
 	{
 		public readonly string header;
 		public HeaderAttribute(string header) { this.header = header; }
 	}
 
+	[AttributeUsage(AttributeTargets.Field | AttributeTargets.Class | AttributeTargets.Struct, Inherited = true, AllowMultiple = true)]
 	public class SpaceAttribute : PropertyAttribute
 	{
 		public readonly float height;

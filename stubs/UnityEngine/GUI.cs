@@ -1,0 +1,312 @@
+// Stand-in for the Unity engine (UnityEngine): the immediate-mode GUI types (GUI, GUIStyle, GUIContent, Event) hold
+// their values; nothing is drawn.
+using System;
+
+namespace UnityEngine
+{
+	public enum TextAlignment
+	{
+		Left = 0,
+		Center = 1,
+		Right = 2
+	}
+
+	public enum TextClipping
+	{
+		Overflow = 0,
+		Clip = 1
+	}
+
+	public enum ImagePosition
+	{
+		ImageLeft = 0,
+		ImageAbove = 1,
+		ImageOnly = 2,
+		TextOnly = 3
+	}
+
+	public enum EventType
+	{
+		MouseDown = 0,
+		MouseUp = 1,
+		MouseMove = 2,
+		MouseDrag = 3,
+		KeyDown = 4,
+		KeyUp = 5,
+		ScrollWheel = 6,
+		Repaint = 7,
+		Layout = 8,
+		DragUpdated = 9,
+		DragPerform = 10,
+		Ignore = 11,
+		Used = 12,
+		ValidateCommand = 13,
+		ExecuteCommand = 14,
+		DragExited = 15,
+		ContextClick = 16,
+		MouseEnterWindow = 20,
+		MouseLeaveWindow = 21
+	}
+
+	[Flags]
+	public enum EventModifiers
+	{
+		None = 0,
+		Shift = 1,
+		Control = 2,
+		Alt = 4,
+		Command = 8,
+		Numeric = 16,
+		CapsLock = 32,
+		FunctionKey = 64
+	}
+
+	public sealed class Event
+	{
+		public Event() { }
+		public Event(Event other)
+		{
+			type = other.type; keyCode = other.keyCode; character = other.character; modifiers = other.modifiers;
+			mousePosition = other.mousePosition; delta = other.delta; button = other.button; clickCount = other.clickCount; commandName = other.commandName;
+		}
+
+		public static Event current { get; set; }
+
+		public EventType type { get; set; }
+		public EventType rawType { get { return type; } }
+		public KeyCode keyCode { get; set; }
+		public char character { get; set; }
+		public EventModifiers modifiers { get; set; }
+		public Vector2 mousePosition { get; set; }
+		public Vector2 delta { get; set; }
+		public int button { get; set; }
+		public int clickCount { get; set; }
+		public string commandName { get; set; } = "";
+		public float pressure { get; set; }
+		public int displayIndex { get; set; }
+
+		public bool shift { get { return (modifiers & EventModifiers.Shift) != 0; } set { Mod(EventModifiers.Shift, value); } }
+		public bool control { get { return (modifiers & EventModifiers.Control) != 0; } set { Mod(EventModifiers.Control, value); } }
+		public bool alt { get { return (modifiers & EventModifiers.Alt) != 0; } set { Mod(EventModifiers.Alt, value); } }
+		public bool command { get { return (modifiers & EventModifiers.Command) != 0; } set { Mod(EventModifiers.Command, value); } }
+		public bool capsLock { get { return (modifiers & EventModifiers.CapsLock) != 0; } set { Mod(EventModifiers.CapsLock, value); } }
+		public bool numeric { get { return (modifiers & EventModifiers.Numeric) != 0; } set { Mod(EventModifiers.Numeric, value); } }
+		public bool functionKey { get { return (modifiers & EventModifiers.FunctionKey) != 0; } }
+		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
+		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseMove || type == EventType.MouseDrag; } }
+		public bool isScrollWheel { get { return type == EventType.ScrollWheel; } }
+
+		void Mod(EventModifiers m, bool on) { modifiers = on ? modifiers | m : modifiers & ~m; }
+
+		public void Use() { type = EventType.Used; }
+
+		public static bool PopEvent(Event outEvent) { return false; }
+		public static int GetEventCount() { return 0; }
+
+		// "a", "#a" (shift), "^a" (control), "&a" (alt), "%a" (command), or a key name such as "return".
+		public static Event KeyboardEvent(string key)
+		{
+			Event e = new Event { type = EventType.KeyDown };
+			int i = 0;
+			while (i < key.Length && "#^&%".IndexOf(key[i]) >= 0)
+			{
+				switch (key[i])
+				{
+					case '#': e.shift = true; break;
+					case '^': e.control = true; break;
+					case '&': e.alt = true; break;
+					case '%': e.command = true; break;
+				}
+				i++;
+			}
+			string k = key.Substring(i);
+			if (k.Length == 1)
+			{
+				e.character = k[0];
+				KeyCode code;
+				if (Enum.TryParse(k, true, out code)) e.keyCode = code;
+			}
+			else
+			{
+				KeyCode code;
+				if (Enum.TryParse(k, true, out code)) e.keyCode = code;
+			}
+			return e;
+		}
+
+		public override string ToString() { return "Event:" + type + "   Character:" + (int)character + "   Modifiers:" + modifiers + "   KeyCode:" + keyCode; }
+	}
+
+	[Serializable]
+	public sealed class GUIStyleState
+	{
+		public Texture2D background { get; set; }
+		public Color textColor { get; set; } = Color.black;
+		public Texture2D[] scaledBackgrounds { get; set; } = new Texture2D[0];
+	}
+
+	[Serializable]
+	public sealed class RectOffset
+	{
+		public RectOffset() { }
+		public RectOffset(int left, int right, int top, int bottom) { this.left = left; this.right = right; this.top = top; this.bottom = bottom; }
+		public int left { get; set; }
+		public int right { get; set; }
+		public int top { get; set; }
+		public int bottom { get; set; }
+		public int horizontal { get { return left + right; } }
+		public int vertical { get { return top + bottom; } }
+		public Rect Add(Rect rect) { return new Rect(rect.x - left, rect.y - top, rect.width + horizontal, rect.height + vertical); }
+		public Rect Remove(Rect rect) { return new Rect(rect.x + left, rect.y + top, rect.width - horizontal, rect.height - vertical); }
+	}
+
+	[Serializable]
+	public sealed class GUIStyle
+	{
+		public GUIStyle() { }
+		public GUIStyle(GUIStyle other)
+		{
+			name = other.name; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap;
+			richText = other.richText; clipping = other.clipping; font = other.font;
+			normal = other.normal; hover = other.hover; active = other.active; focused = other.focused;
+		}
+
+		public static GUIStyle none { get { return new GUIStyle(); } }
+
+		public string name { get; set; } = "";
+		public Font font { get; set; }
+		public int fontSize { get; set; }
+		public FontStyle fontStyle { get; set; }
+		public TextAnchor alignment { get; set; }
+		public bool wordWrap { get; set; }
+		public bool richText { get; set; } = true;
+		public TextClipping clipping { get; set; }
+		public ImagePosition imagePosition { get; set; }
+		public Vector2 contentOffset { get; set; }
+		public float fixedWidth { get; set; }
+		public float fixedHeight { get; set; }
+		public bool stretchWidth { get; set; } = true;
+		public bool stretchHeight { get; set; }
+		public float lineHeight { get { return fontSize > 0 ? fontSize * 1.15f : 16f; } }
+		public GUIStyleState normal { get; set; } = new GUIStyleState();
+		public GUIStyleState hover { get; set; } = new GUIStyleState();
+		public GUIStyleState active { get; set; } = new GUIStyleState();
+		public GUIStyleState focused { get; set; } = new GUIStyleState();
+		public GUIStyleState onNormal { get; set; } = new GUIStyleState();
+		public GUIStyleState onHover { get; set; } = new GUIStyleState();
+		public GUIStyleState onActive { get; set; } = new GUIStyleState();
+		public GUIStyleState onFocused { get; set; } = new GUIStyleState();
+		public RectOffset border { get; set; } = new RectOffset();
+		public RectOffset margin { get; set; } = new RectOffset();
+		public RectOffset padding { get; set; } = new RectOffset();
+		public RectOffset overflow { get; set; } = new RectOffset();
+
+		// A rough measure: half the font size per character, one line height tall.
+		public Vector2 CalcSize(GUIContent content)
+		{
+			string t = content != null ? content.text ?? "" : "";
+			float size = fontSize > 0 ? fontSize : 13f;
+			return new Vector2(t.Length * size * 0.5f + padding.horizontal, lineHeight + padding.vertical);
+		}
+		public float CalcHeight(GUIContent content, float width) { return CalcSize(content).y; }
+
+		public static implicit operator GUIStyle(string str) { return new GUIStyle { name = str }; }
+	}
+
+	[Serializable]
+	public class GUIContent
+	{
+		public static readonly GUIContent none = new GUIContent("");
+		public GUIContent() { text = ""; }
+		public GUIContent(string text) { this.text = text; }
+		public GUIContent(Texture image) { this.image = image; text = ""; }
+		public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
+		public GUIContent(string text, string tooltip) { this.text = text; this.tooltip = tooltip; }
+		public GUIContent(GUIContent src) { text = src.text; image = src.image; tooltip = src.tooltip; }
+		public string text { get; set; }
+		public Texture image { get; set; }
+		public string tooltip { get; set; } = "";
+	}
+
+	public sealed class GUISkin : ScriptableObject
+	{
+		public Font font { get; set; }
+		public GUIStyle label { get; set; } = new GUIStyle();
+		public GUIStyle button { get; set; } = new GUIStyle();
+		public GUIStyle box { get; set; } = new GUIStyle();
+		public GUIStyle textField { get; set; } = new GUIStyle();
+		public GUIStyle GetStyle(string styleName) { return new GUIStyle { name = styleName }; }
+	}
+
+	public enum ScaleMode
+	{
+		StretchToFill = 0,
+		ScaleAndCrop = 1,
+		ScaleToFit = 2
+	}
+
+	public class GUI
+	{
+		public static Color color { get; set; } = Color.white;
+		public static Color backgroundColor { get; set; } = Color.white;
+		public static Color contentColor { get; set; } = Color.white;
+		public static bool enabled { get; set; } = true;
+		public static bool changed { get; set; }
+		public static int depth { get; set; }
+		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
+		public static GUISkin skin { get; set; }
+		public static string tooltip { get; set; } = "";
+
+		public static void Label(Rect position, string text) { }
+		public static void Label(Rect position, string text, GUIStyle style) { }
+		public static void Label(Rect position, GUIContent content) { }
+		public static void Label(Rect position, GUIContent content, GUIStyle style) { }
+		public static void Label(Rect position, Texture image) { }
+		public static void Box(Rect position, string text) { }
+		public static void Box(Rect position, string text, GUIStyle style) { }
+		public static bool Button(Rect position, string text) { return false; }
+		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
+		public static bool Button(Rect position, Texture image) { return false; }
+		public static bool Toggle(Rect position, bool value, string text) { return value; }
+		public static string TextField(Rect position, string text) { return text; }
+		public static string TextField(Rect position, string text, int maxLength) { return text; }
+		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
+		public static void DrawTexture(Rect position, Texture image) { }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
+		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
+		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { }
+		public static void BeginGroup(Rect position) { }
+		public static void EndGroup() { }
+		public static void FocusControl(string name) { }
+		public static void SetNextControlName(string name) { }
+		public static string GetNameOfFocusedControl() { return ""; }
+	}
+
+	public class GUILayout
+	{
+		public static void Label(string text, params GUILayoutOption[] options) { }
+		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
+		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
+		public static void BeginHorizontal(params GUILayoutOption[] options) { }
+		public static void EndHorizontal() { }
+		public static void BeginVertical(params GUILayoutOption[] options) { }
+		public static void EndVertical() { }
+		public static void Space(float pixels) { }
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
+	}
+
+	public sealed class GUILayoutOption
+	{
+	}
+
+	public class GUIUtility
+	{
+		public static int hotControl { get; set; }
+		public static int keyboardControl { get; set; }
+		public static string systemCopyBuffer { get; set; } = "";
+		public static Vector2 ScreenToGUIPoint(Vector2 screenPoint) { return screenPoint; }
+		public static Vector2 GUIToScreenPoint(Vector2 guiPoint) { return guiPoint; }
+		public static void ExitGUI() { }
+	}
+}

@@ -28,6 +28,12 @@ public static class Cos_CmnConst
 	/// <summary>フォームデータのパス</summary>
 	public const string FormDataPath = "Tools/COSEDIT/fprform";
 
+	/// <summary>コスチュームバンク数</summary>
+	public const int MaxBank = 4;
+
+	/// <summary>パーツ毎のレイヤー数 (ベース + レイヤー1～9)</summary>
+	public const int MaxMergeableLayer = 10;
+
 	/// <summary>スタンスの名称</summary>
 	private static readonly string[] StanceNameEN =
 	{

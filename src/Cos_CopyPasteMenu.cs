@@ -88,7 +88,7 @@ public class Cos_CopyPasteMenu : MonoBehaviour {
 
 		// RightClickの位置に合わせてPopupする
 		//
-		if (loc == Cos_CoseditCanvas.ContextMenuLocation.Mouse) {
+		if (loc == Cos_CoseditCanvas.ContextMenuLocation.Pointer) {
 			Cos_CoseditCanvas.inst.CalcMenuPosFromMousePointer(transform as RectTransform);
 		} else {
 			Cos_CoseditCanvas.inst.CalcMenuPosAtSelectedItem(transform as RectTransform);

@@ -7,6 +7,28 @@ public interface Cos_ICoseditEvent : IEventSystemHandler
 	void OnCostumeBank2Clicked();
 	void OnCostumeBank3Clicked();
 	void OnCostumeBank4Clicked();
+	void OnNameClicked();
+	void OnKamaeChanged(Cos_Dropdown dropdown);
+	void OnSizeChanged(Cos_Dropdown dropdown);
+	void OnZenshinChanged(Cos_Dropdown dropdown);
+	void OnZenshinPreviewChanged(Cos_Dropdown dropdown);
+	void OnZenshinSelectCanceled(Cos_Dropdown dropdown);
+	void OnCostumeBank1Selected();
+	void OnCostumeBank2Selected();
+	void OnCostumeBank3Selected();
+	void OnCostumeBank4Selected();
+	void OnCostumeBank1Clicked();
+	void OnBuiChanged(Cos_Dropdown dropdown);
+	void OnDropdownSubmit(Cos_Dropdown dropdown);
+	void OnSkinColorClicked();
+	void OnPointerEnterWindowsMenu();
+	void OnPointerExitWindowsMenu();
+	void OnClickWindowsMenuFile();
+	void OnClickWindowsMenuLoadPresetArea();
+	void OnCancelWindowsMenu();
+	void OnSelectLoadPresetArea();
+	void OnSelectLoadWorkArea();
+	void OnSelectLoadKumikae();
 }
 
 /// <summary>
@@ -82,9 +104,8 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	/// </summary>
 	public void OnLoadCostumeData(CostumeData costume)
 	{
-		// Passing false keeps the current part selections instead of resetting every part
-		// dropdown.
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		// Passing false shows the current stance and size, not the stored previous ones.
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
 		Cos_PartsPreview.inst.SetAllPartsTex();
@@ -120,7 +141,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 		// The preset change is written into the context first. Every refresh that follows reads it
 		// back from there.
 		Cos_ParameterSetting.inst.OnZenshinPresetChange();
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
 		Cos_PartsPreview.inst.SetAllPartsTex();
@@ -130,7 +151,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	public void OnZenshinPreviewChanged(Cos_Dropdown dropdown)
 	{
 		Cos_ParameterSetting.inst.OnZenshinPresetChange();
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
 		Cos_PartsPreview.inst.SetAllPartsTex();
@@ -139,9 +160,9 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	public void OnZenshinSelectCanceled(Cos_Dropdown dropdown)
 	{
 		Cos_ParameterSetting.inst.OnZenshinPresetChange();
-		// A cancelled selection resets every part dropdown (true), unlike the change handlers
-		// above.
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: true);
+		// A cancelled selection shows the stored previous stance and size (true), unlike the
+		// change handlers above.
+		Cos_ParameterSetting.inst.Refresh(revert: true);
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
 		Cos_PartsPreview.inst.SetAllPartsTex();
@@ -153,7 +174,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	/// </summary>
 	public void OnCostumeBank1Selected()
 	{
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_ParameterSetting.inst.RefreshPreset();
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
@@ -170,7 +191,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	/// </summary>
 	public void OnCostumeBank2Selected()
 	{
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_ParameterSetting.inst.RefreshPreset();
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
@@ -187,7 +208,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	/// </summary>
 	public void OnCostumeBank3Selected()
 	{
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_ParameterSetting.inst.RefreshPreset();
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
@@ -204,7 +225,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	/// </summary>
 	public void OnCostumeBank4Selected()
 	{
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_ParameterSetting.inst.RefreshPreset();
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
@@ -265,7 +286,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	public void OnCostumeBank2Clicked()
 	{
 		Cos_ParameterSetting.inst.RefreshCostumeBank();
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_ParameterSetting.inst.RefreshPreset();
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
@@ -279,7 +300,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	public void OnCostumeBank3Clicked()
 	{
 		Cos_ParameterSetting.inst.RefreshCostumeBank();
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_ParameterSetting.inst.RefreshPreset();
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
@@ -293,7 +314,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	public void OnCostumeBank4Clicked()
 	{
 		Cos_ParameterSetting.inst.RefreshCostumeBank();
-		Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+		Cos_ParameterSetting.inst.Refresh(revert: false);
 		Cos_ParameterSetting.inst.RefreshPreset();
 		Cos_PartsSetting.inst.SetAllLayerParts();
 		Cos_PartsSetting.inst.SetLayerActive();
@@ -388,9 +409,9 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 	public void OnSkinColorClicked()
 	{
 		Cos_GlobalContext context = Cos_Main.Context;
-		// In Normal skin mode, the current part's layer 0 colour is copied to layer 0 of all 9
+		// In combined (ALL) skin mode, the current part's layer 0 colour is copied to layer 0 of all 9
 		// part kinds, so the skin colour matches everywhere.
-		if (context.skinColor == Cos_GlobalContext.SkinColorMode.Normal)
+		if (context.skinColor == Cos_SkinColorChangeEnum.ALL)
 		{
 			PartsTexEnum selectedPartsKindGeneric = Cos_CmnConst.DropdownPartsKind[context.bui];
 			Color col = context.parts[context.bank.number].color[(int)selectedPartsKindGeneric, 0];
@@ -564,7 +585,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 			int bankSelect = context.copyInfo.bank.number;
 			Cos_GlobalContext.CopyParameter(context.copyInfo.bank.parameter, context.parameter[bankSelect]);
 			Cos_GlobalContext.CopyPartsInfo(ref context.copyInfo.bank.parts, ref context.parts[bankSelect]);
-			Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+			Cos_ParameterSetting.inst.Refresh(revert: false);
 			Cos_ParameterSetting.inst.RefreshPreset();
 			Cos_PartsSetting.inst.SetAllLayerParts();
 			Cos_PartsSetting.inst.SetLayerActive();
@@ -580,7 +601,7 @@ public class Cos_CoseditCanvas : MonoBehaviour, Cos_ICoseditEvent
 			// Bank info is also overwritten, so the current bank and slot validity follow the
 			// copied wrestler.
 			Cos_GlobalContext.CopyBankInfo(ref context.copyInfo.wrestler.bank, ref context.bank);
-			Cos_ParameterSetting.inst.Refresh(refreshAllPartsSelect: false);
+			Cos_ParameterSetting.inst.Refresh(revert: false);
 			Cos_ParameterSetting.inst.RefreshPreset();
 			Cos_PartsSetting.inst.SetAllLayerParts();
 			Cos_PartsSetting.inst.SetLayerActive();

@@ -119,7 +119,7 @@ public class Cos_CoseditColorPicker : MonoBehaviour
 		context.parts[bankNumber].color[(int)selectedPartsKindGeneric, (int)context.selectedPartsLayer] = color;
 
 		// 白（なし）だった場合は1レイヤー目も強制的に同じ色にする
-		if (context.skinColor == Cos_GlobalContext.SkinColorMode.Normal && context.selectedPartsLayer == Cos_PartsLayerEnum.Base)
+		if (context.skinColor == Cos_SkinColorChangeEnum.ALL && context.selectedPartsLayer == Cos_PartsLayerEnum.Base)
 		{
 			Color col = context.parts[context.bank.number].color[(int)selectedPartsKindGeneric, 0];
 			for (int i = 0; i < 9; ++i)

@@ -101,7 +101,7 @@ public class Cos_DeleteMenu : MonoBehaviour
 		deleteLayer = layer;
 
 		// GameObjectの描画位置を特定する
-		if (loc == Cos_CoseditCanvas.ContextMenuLocation.MoustPointerPosition)
+		if (loc == Cos_CoseditCanvas.ContextMenuLocation.Pointer)
 		{
 			// Position is set before the object is activated, so the menu never appears at a stale
 			// spot.

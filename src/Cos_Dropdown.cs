@@ -12,12 +12,15 @@ using UnityEngine.UI;
 /// </summary>
 public class Cos_Dropdown : Dropdown
 {
+	[System.Serializable]
+	public class MoveItemEvent : UnityEvent<AxisEventData> { }
+
 	public delegate void OnCreateDropdownList();
 	public event OnCreateDropdownList onCreateDropdownList;
 
 	public DropdownEvent onItemDecided = new DropdownEvent();
 	public UnityEvent onPointerEnterItem = new UnityEvent();
-	public DropdownEvent onMoveItem = new DropdownEvent();
+	public MoveItemEvent onMoveItem = new MoveItemEvent();
 	public UnityEvent onSelectCanceled = new UnityEvent();
 
 	// Rows of the open list, in option order; empty while the list is closed.
@@ -53,8 +56,7 @@ public class Cos_Dropdown : Dropdown
 		EventTrigger trigger = item.gameObject.AddComponent<EventTrigger>();
 		AddTrigger(trigger, EventTriggerType.PointerEnter, _ => onPointerEnterItem.Invoke());
 		AddTrigger(trigger, EventTriggerType.Select, _ => selectedValue = index);
-		// The move event reaches the row being left; the row reached reports itself through Select.
-		AddTrigger(trigger, EventTriggerType.Move, _ => onMoveItem.Invoke(selectedValue));
+		AddTrigger(trigger, EventTriggerType.Move, data => onMoveItem.Invoke(data as AxisEventData));
 		AddTrigger(trigger, EventTriggerType.Cancel, _ => onSelectCanceled.Invoke());
 		// A row is chosen by a click or by submit (the toggle then picks the value).
 		AddTrigger(trigger, EventTriggerType.PointerClick, _ => onItemDecided.Invoke(index));

@@ -57,7 +57,7 @@ public class Cos_GlobalContext
         public void Initialize()
         {
             // The first dimension is a fixed 9 body parts. Every loop in this class over parts
-            // also uses 9 or PartsTexEnum.MaxTex, so those must agree.
+            // also uses 9 or PartsTexEnum.Num, so those must agree.
             layerTex = new string[9, Cos_CmnConst.MaxMergeableLayer];
             forceParts = new bool[9, Cos_CmnConst.MaxMergeableLayer];
             color = new UnityEngine.Color[9, Cos_CmnConst.MaxMergeableLayer];
@@ -378,7 +378,7 @@ public class Cos_GlobalContext
 
         for (int bank = 0; bank < Cos_CmnConst.MaxBank; ++bank)
         {
-            for (int parts = 0; parts < (int)PartsTexEnum.MaxTex; ++parts)
+            for (int parts = 0; parts < (int)PartsTexEnum.Num; ++parts)
             {
                 // After a texture with N forced-display textures, the next N layers are still
                 // copied, but the lookup is skipped and their forceParts flag is left unchanged.
@@ -641,7 +641,7 @@ public class Cos_GlobalContext
         dst.toubu = src.toubu;
         dst.doubu = src.doubu;
         dst.kyakubu = src.kyakubu;
-        for (int i = 0; i < (int)PartsTexEnum.MaxTex; ++i)
+        for (int i = 0; i < (int)PartsTexEnum.Num; ++i)
         {
             dst.partsScale[i] = src.partsScale[i];
         }
@@ -652,7 +652,7 @@ public class Cos_GlobalContext
     /// </summary>
     public static void CopyPartsInfo(ref Cos_PartsInfo src, ref Cos_PartsInfo dst)
     {
-        for (int i = 0; i < (int)PartsTexEnum.MaxTex; ++i)
+        for (int i = 0; i < (int)PartsTexEnum.Num; ++i)
         {
             for (int j = 0; j < Cos_CmnConst.MaxMergeableLayer; ++j)
             {

@@ -97,7 +97,7 @@ public class Cos_ParameterSetting : MonoBehaviour
 		List<string> optionList;
 		// With the Keisotsu stance the stance dropdown is disabled and shows "-", so navigation
 		// from Exit skips it and goes to the control below it.
-		if (g.kamae == (int)WrestlerAppearanceData.PoseEnum.Keisotsu)
+		if (g.kamae == (int)StanceEnum.Referee)
 		{
 			optionList = new List<string>();
 			optionList.Add("-");
@@ -241,7 +241,7 @@ public class Cos_ParameterSetting : MonoBehaviour
 	public void Refresh(bool revert = false)
 	{
 		Cos_GlobalContext g = Cos_Main.Context;
-		if (g.kamae != (int)WrestlerAppearanceData.PoseEnum.Keisotsu)
+		if (g.kamae != (int)StanceEnum.Referee)
 			kamae.value = revert ? g.prevKamae : g.kamae;
 		size.value = revert ? g.prevSize : g.size;
 		for (int i = 0; i < 9; i++)

@@ -98,17 +98,9 @@ public class Cos_PartsPreview : MonoBehaviour {
 
         // For a max other than 8 or 12, index stays 0.
         if (Cos_CmnConst.PartsPreviewDirMax[(int)partsKind] == 8) {
-            if (iKind == (int)PartsTexEnum.DecorationParts) {
-                index = partsPreviewDir;
-            } else {
-                index = dirSet8_0[partsPreviewDir];
-            }
+            index = dirSet8_0[partsPreviewDir];
         } else if (Cos_CmnConst.PartsPreviewDirMax[(int)partsKind] == 12) {
-            if (iKind == (int)PartsTexEnum.customAttack || iKind == (int)PartsTexEnum.KusarinomeriParts) {
-                index = partsPreviewDir;
-            } else {
-                index = dirSet12_0[partsPreviewDir];
-            }
+            index = dirSet12_0[partsPreviewDir];
         }
 
         // The scale argument is not applied here; SetPartsScale sets sizes separately.

@@ -85,13 +85,9 @@ public class Cos_PartsPreviewTex : MonoBehaviour {
 
             Vector3 _scale = partsImage.rectTransform.localScale;
 
-            if (iKind == (int)PartsTexEnum.DecorationParts) {
-                _scale.x = 1.0f;
-            } else {
-                // This mirrors the direction mapping in Cos_PartsPreview. With 8 directions, 5 to
-                // 7 are flipped.
-                _scale.x = (Cos_PartsPreview.inst.partsPreviewDir > 4) ? -1 : 1;
-            }
+            // This mirrors the direction mapping in Cos_PartsPreview. With 8 directions, 5 to
+            // 7 are flipped.
+            _scale.x = (Cos_PartsPreview.inst.partsPreviewDir > 4) ? -1 : 1;
 
             partsImage.rectTransform.localScale = _scale;
         } else if (Cos_CmnConst.PartsPreviewDirMax[(int)partsKind2] == 12) {
@@ -100,12 +96,8 @@ public class Cos_PartsPreviewTex : MonoBehaviour {
 
             Vector3 _scale = partsImage.rectTransform.localScale;
 
-            if (iKind == (int)PartsTexEnum.customAttack || iKind == (int)PartsTexEnum.KusarinomeriParts) {
-                _scale.x = 1.0f;
-            } else {
-                // With 12 directions, 7 to 11 are flipped to reuse cells 5 down to 1.
-                _scale.x = (Cos_PartsPreview.inst.partsPreviewDir > 6) ? -1 : 1;
-            }
+            // With 12 directions, 7 to 11 are flipped to reuse cells 5 down to 1.
+            _scale.x = (Cos_PartsPreview.inst.partsPreviewDir > 6) ? -1 : 1;
             partsImage.rectTransform.localScale = _scale;
         }
 

@@ -1061,7 +1061,7 @@ public class Dialog_Create : MonoBehaviour
 		{
 			SkillSlotAttr attr = WrestlerParamData.skillAttr[i];
 
-			if( attr == SkillSlotAttr.Empty )
+			if( attr == SkillSlotAttr.None )
 			{
 				continue;
 			}

@@ -504,7 +504,7 @@ public class FPM_SaveFileManage : MonoBehaviour {
                 // The dialog is parented to this menu, so it follows its panel.
                 work = (GameObject)Instantiate( _dlg_select_prefab, transform, false );
                 _dlg_select_obj = work.GetComponent<Dialog_Select>();
-                str = Rng_TextResources.GetText( Rng_Text.Save_Overrite );
+                str = Rng_TextResources.GetText( Rng_Text.SaveDataCheck );
                 _dlg_select_obj.Set_Label( str );
                 _dlg_select_obj.Set_ButtonLabel( StringData.Decide[lang_id], StringData.Cancel[lang_id] );
 

@@ -63,7 +63,7 @@ public class FormAnimator
         SkillSlotID = SkillSlotEnum.Invalid;
         SkillAnmID = SkillAnmEnum.FPR_0000_RSF;
         anmType = SkillAnmTypeEnum.Single;
-        FormRev = FormDispInfo.FormDispFlags.Clear;
+        FormRev = 0;
         FrameWait = 0;
         WazaRequest = 0;
         AnmStopTimer = 0;
@@ -1035,7 +1035,7 @@ public class FormAnimator
 	    FormDispInfo  form = GetCurrentFormDispInfo();
         MatchSEEnum seId = form.seID;
 
-        if (seId == MatchSEEnum.None) return;
+        if (seId == MatchSEEnum.NoUse) return;
         
         MatchSEParam  se_param = MatchSEData.GetMatchSEParam((MatchSEEnum)seId);
         if (se_param.shakeMatLevel > 0)

@@ -5,7 +5,7 @@ using UnityEngine;
 /// フォームデータ参照システム.
 /// Holds the forms (the part layouts of every animation frame) that SkillDataMan, the previews
 /// and the move tool look up by index. ResidentObj adds it at boot.
-/// The forms are read from the resource "fprform" in the layout the move tool writes (.hff):
+/// The forms are read from the resource Cos_CmnConst.FormDataPath in the layout the move tool writes (.hff):
 /// Int32 ver, formNum, startFormIdx, then per form an Int32 part count and per part
 /// texKind, cellIdx, flags, brightness, pri (Int32), ang (float), ten position floats in the order
 /// RIGHT_TOP, RIGHT_BOTTOM, LEFT_BOTTOM, LEFT_TOP, CENTER, and MAX_POSNUM scale floats.
@@ -13,8 +13,6 @@ using UnityEngine;
 public class FormDataMan : MonoBehaviour
 {
 	public static FormDataMan inst = null;
-
-	private const string ResourceName = "fprform";
 
 	private FormData[] formList = new FormData[0];
 
@@ -35,7 +33,7 @@ public class FormDataMan : MonoBehaviour
 	{
 		inst = this;
 
-		TextAsset resData = Resources.Load(ResourceName) as TextAsset;
+		TextAsset resData = Resources.Load(Cos_CmnConst.FormDataPath) as TextAsset;
 		if (resData != null)
 		{
 			formList = LoadForms(resData.bytes);

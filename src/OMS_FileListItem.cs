@@ -209,7 +209,7 @@ public class OMS_FileListItem: MonoBehaviour
             // SaveID -1 marks the new-save row; real entries take their id from the save info.
             SaveID = -1;
             isValid = true;
-            text = Rng_TextResources.GetText(Rng_Text.NewSave);
+            text = Rng_TextResources.GetText(Rng_Text.NewFile);
             // Name, date and slash are blanked so a row reused from a save entry shows only the
             // new-save caption.
             dataName = string.Empty;

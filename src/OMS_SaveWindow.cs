@@ -117,7 +117,7 @@ public class OMS_SaveWindow : OMS_FileListWindow
         else 
         { 
             m_OverwriteWindow.SetFilename(GetDataName(eventData));
-            m_OverwriteWindow.SetText(Rng_TextResources.GetText(Rng_Text.Save_Overrite), false);
+            m_OverwriteWindow.SetText(Rng_TextResources.GetText(Rng_Text.SaveDataCheck), false);
             m_OverwriteWindow.SetActive(true);
 
             //カーソルをYesに移す

@@ -46,7 +46,7 @@ public class Rng_ConfirmWindow : Rng_MenuBase {
 				}
 			};
 			bind.onCancel += _ => { onCancel(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL, Menu_SoundManager.PLAY_TYPE.ONCE); };
-			bind.GetComponentInChildren<Text> ().text = Rng_TextResources.GetText (Rng_Text.Yes);
+			bind.GetComponentInChildren<Text> ().text = Rng_TextResources.GetText (Rng_Text.TIT_Yes);
 		}
 
 		{
@@ -70,7 +70,7 @@ public class Rng_ConfirmWindow : Rng_MenuBase {
 				}
 			};
 			bind.onCancel += _ => { onCancel(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL, Menu_SoundManager.PLAY_TYPE.ONCE); };
-			bind.GetComponentInChildren<Text> ().text = Rng_TextResources.GetText (Rng_Text.No);
+			bind.GetComponentInChildren<Text> ().text = Rng_TextResources.GetText (Rng_Text.TIT_No);
 		}
 	}
 

@@ -141,7 +141,7 @@ public class Rng_InputWindow : Rng_MenuBase
 
 		};
 		
-		cancelUIEventHandler.GetComponentInChildren<Text>().text = Rng_TextResources.GetText( Rng_Text.Cancel );
+		cancelUIEventHandler.GetComponentInChildren<Text>().text = Rng_TextResources.GetText( Rng_Text.TIT_Cancel );
 		// The normal sprite is stored so that SetSpriteNormal can undo a highlight.
 		m_SourceImage[ ( PrimitiveId ) ButtonType.Cancel ] = cancelUIEventHandler.GetComponent<Image>().sprite;
 
@@ -174,7 +174,7 @@ public class Rng_InputWindow : Rng_MenuBase
 			Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.CURSOR , Menu_SoundManager.PLAY_TYPE.ONCE );
 		};
 
-		okUIEventHandler.GetComponentInChildren<Text>().text = Rng_TextResources.GetText( Rng_Text.OK );
+		okUIEventHandler.GetComponentInChildren<Text>().text = Rng_TextResources.GetText( Rng_Text.TIT_OK );
 		m_SourceImage[ ( PrimitiveId ) ButtonType.OK ] = okUIEventHandler.GetComponent<Image>().sprite;
 	}
 

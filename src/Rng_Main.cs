@@ -257,7 +257,7 @@ public class Rng_Main : MonoBehaviour
 	{
 		// 戻るダイアログのみ変更
 		m_ReturnWindow.SetFilename( string.Empty );
-		m_ReturnWindow.SetText( Rng_TextResources.GetText( Rng_Text.SubMenu_Return ), true );
+		m_ReturnWindow.SetText( Rng_TextResources.GetText( Rng_Text.SubMenu_Return_Desc ), true );
 		m_ReturnWindow.SetActive( true );
 		EventSystem.current.SetSelectedGameObject( m_ReturnWindow.GetGameObject( 1 ) );
 
@@ -272,7 +272,7 @@ public class Rng_Main : MonoBehaviour
 		m_MainMenu.onNewDecided += () =>
 		{
 			m_Ring.ringData = SaveData.GetInst().CreateEditRingData();
-			m_Ring.ringData.name = Rng_TextResources.GetText( Rng_Text.NewRing );
+			m_Ring.ringData.name = Rng_TextResources.GetText( Rng_Text.NewSaveData );
 			m_Ring.ringData.editRingID = RingID.Invalid;
 			m_Ring.Refresh( true );
 			m_LoadedRingID = RingID.Invalid;
@@ -323,7 +323,7 @@ public class Rng_Main : MonoBehaviour
 			}
 			if( GuideScript != null )
 			{
-				GuideScript.SetText( Rng_TextResources.GetText( Rng_Text.LoadWindow ) );
+				GuideScript.SetText( Rng_TextResources.GetText( Rng_Text.RingLoadDesc ) );
 			}
 			m_ReturnObjNum = 0;//Overwriteからの戻りworkaround
 			ResetCamera();
@@ -389,7 +389,7 @@ public class Rng_Main : MonoBehaviour
 			}
 			if( GuideScript != null )
 			{
-				GuideScript.SetText( Rng_TextResources.GetText( Rng_Text.SaveWindow ) );
+				GuideScript.SetText( Rng_TextResources.GetText( Rng_Text.RingLoadCheck ) );
 			}
 
 			m_SubMenu.SetSpriteHighlighted( Rng_SubMenu.Item.Save );
@@ -443,7 +443,7 @@ public class Rng_Main : MonoBehaviour
 			}
 			else
 			{
-				m_DeleteWindow.SetText( Rng_TextResources.GetText( Rng_Text.Delete ), false );
+				m_DeleteWindow.SetText( Rng_TextResources.GetText( Rng_Text.DataEraseCheck ), false );
 			}
 			m_ReturnObjNum = 0;
 		};

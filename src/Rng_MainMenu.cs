@@ -125,12 +125,12 @@ public class Rng_MainMenu : Rng_MenuBase
             // The check runs before selectedItem is updated, so reselecting the same item does not
             // reset the guide text.
             if (selectedItem != Item.New)//同じ項目は文字を変更しない
-            GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_New_Desc));
+            GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_Create_Desc));
             selectedItem = Item.New;
         };
         item0.onCancel += _ => Cancel();
 
-        item0.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_New);
+        item0.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_Create);
         m_SourceImage[(int)Item.New] = item0.GetComponent<Image>().sprite;
 
         // 「つづきから」

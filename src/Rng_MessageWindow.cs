@@ -38,7 +38,7 @@ public class Rng_MessageWindow : Rng_MenuBase
         item0.onPointerEnter += delegate(PointerEventData eventData) { if (eventData.pointerCurrentRaycast.gameObject != EventSystem.current.currentSelectedGameObject) { SetGameObjectSelected(eventData); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
         item0.onMove += delegate(AxisEventData eventData) { if (eventData.moveDir == MoveDirection.Up || eventData.moveDir == MoveDirection.Down) { Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
         item0.onCancel += delegate { onCancel(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL); };
-        item0.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.Yes);
+        item0.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.TIT_Yes);
     }
 
 	public override GameObject GetGameObject(int value)

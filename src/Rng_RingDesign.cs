@@ -237,7 +237,7 @@ public class Rng_RingDesign : Rng_MenuBase
 		{
 			m_Ring.ringName = ringname;
 			ringNameHandler.GetComponentInChildren<Text>().text = ringname;
-			m_InputWindow.FadeOut();
+			m_InputWindow.FadeOut(0.1f);
 		};
 		m_InputWindow.onFadeOutEnd += () =>
 		{
@@ -250,7 +250,7 @@ public class Rng_RingDesign : Rng_MenuBase
 
 
 		//-------- 角マット -------- 
-		string[] cornerMats = { Rng_TextResources.GetText(Rng_Text.Cylinder), Rng_TextResources.GetText(Rng_Text.Triangle1), Rng_TextResources.GetText(Rng_Text.Triangle2) };
+		string[] cornerMats = { Rng_TextResources.GetText(Rng_Text.TIT_CPr_Cylinder), Rng_TextResources.GetText(Rng_Text.TIT_CPr_Triangle1), Rng_TextResources.GetText(Rng_Text.TIT_CPr_Triangle2) };
 		Rng_UIEventHandler cornerMatHandler = transform.Find("SettingPanel/CornerMat/Content").GetComponent<Rng_UIEventHandler>();
 		cornerMatHandler.onPointerEnter += OnPointerEnter;
 		cornerMatHandler.onMove += (eventData) => { if(eventData.moveDir == MoveDirection.Up || eventData.moveDir == MoveDirection.Down ) { Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
@@ -270,7 +270,7 @@ public class Rng_RingDesign : Rng_MenuBase
 
 
 		//-------- リングマット -------- 
-		string[] ringMats = { Rng_TextResources.GetText(Rng_Text.TypeA), Rng_TextResources.GetText(Rng_Text.TypeB), Rng_TextResources.GetText(Rng_Text.TypeC) };
+		string[] ringMats = { Rng_TextResources.GetText(Rng_Text.TIT_CPr_A_Type), Rng_TextResources.GetText(Rng_Text.TIT_CPr_B_Type), Rng_TextResources.GetText(Rng_Text.TIT_CPr_C_Type) };
 		Rng_UIEventHandler ringMatHandler = transform.Find("SettingPanel/RingMat/Content").GetComponent<Rng_UIEventHandler>();
 		ringMatHandler.onPointerEnter += OnPointerEnter;
 		ringMatHandler.onMove += (eventData) => { if(eventData.moveDir == MoveDirection.Up || eventData.moveDir == MoveDirection.Down ) { Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
@@ -523,7 +523,7 @@ public class Rng_RingDesign : Rng_MenuBase
 		decideHandler.onPointerEnter += OnPointerEnter;
 		decideHandler.onMove += (eventData) => { if(eventData.moveDir == MoveDirection.Up || eventData.moveDir == MoveDirection.Down ) { Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
 
-		decideHandler.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.Confirm);
+		decideHandler.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.TIT_OK);
 		//-------- 決定 END --------
 
 
@@ -575,20 +575,20 @@ public class Rng_RingDesign : Rng_MenuBase
 		// 日本語化
 		string[] caption = 
 		{
-			Rng_TextResources.GetText(Rng_Text.RingName),
-			Rng_TextResources.GetText(Rng_Text.CornerMat),
-			Rng_TextResources.GetText(Rng_Text.RingMat),
-			Rng_TextResources.GetText(Rng_Text.CornerColor),
-			Rng_TextResources.GetText(Rng_Text.PostColor),
-			Rng_TextResources.GetText(Rng_Text.RopeColor),
-			Rng_TextResources.GetText(Rng_Text.MatColor),
-			Rng_TextResources.GetText(Rng_Text.ApronColor),
-			Rng_TextResources.GetText(Rng_Text.NameEdit),
-			Rng_TextResources.GetText(Rng_Text.Decal_Mat),
-			Rng_TextResources.GetText(Rng_Text.Decal_Apron_Left),
-			Rng_TextResources.GetText(Rng_Text.Decal_Apron_Right),
-			Rng_TextResources.GetText(Rng_Text.Decal_Apron_CornerMat),
-			Rng_TextResources.GetText(Rng_Text.Decal_Apron_Post)
+			Rng_TextResources.GetText(Rng_Text.Tit_RingName),
+			Rng_TextResources.GetText(Rng_Text.TIT_CPr_Turnbuckle),
+			Rng_TextResources.GetText(Rng_Text.TIT_CPr_RingMat),
+			Rng_TextResources.GetText(Rng_Text.TIT_CPr_CornerColor),
+			Rng_TextResources.GetText(Rng_Text.TIT_CPr_PostColor),
+			Rng_TextResources.GetText(Rng_Text.TIT_CPr_RopeColor),
+			Rng_TextResources.GetText(Rng_Text.TIT_CPr_MatColor),
+			Rng_TextResources.GetText(Rng_Text.TIT_CPr_ApronColor),
+			Rng_TextResources.GetText(Rng_Text.RingNameDesc),
+			Rng_TextResources.GetText(Rng_Text.TIT_EdtTex_RingMat),
+			Rng_TextResources.GetText(Rng_Text.TIT_EdtTex_ApronLeft),
+			Rng_TextResources.GetText(Rng_Text.TIT_EdtTex_ApronRight),
+			Rng_TextResources.GetText(Rng_Text.TIT_EdtTex_CornerMat),
+			Rng_TextResources.GetText(Rng_Text.TIT_EdtTex_Post)
 		};
 		// CaptionName and caption are paired by index, and the loop runs over CaptionName.Length.
 		// Both arrays must keep the same length (14) and the same order, or a caption lands on the
@@ -855,7 +855,7 @@ public class Rng_RingDesign : Rng_MenuBase
 	{
 		m_InputWindow.text = m_Ring.ringName;
 		m_InputWindow.SetActive (true);
-		m_InputWindow.FadeIn();
+		m_InputWindow.FadeIn(0.1f);
 		// The text before the edit is captured after the current name has been loaded into the
 		// window.
 		m_InputWindow.textBeforeEdit = m_InputWindow.text;

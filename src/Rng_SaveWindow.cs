@@ -122,7 +122,7 @@ public class Rng_SaveWindow : Rng_FileListWindow
         else
         {
             m_OverwriteWindow.SetFilename(GetRingName(eventData));
-            m_OverwriteWindow.SetText(Rng_TextResources.GetText(Rng_Text.Save_Overrite), false);
+            m_OverwriteWindow.SetText(Rng_TextResources.GetText(Rng_Text.SaveDataCheck), false);
             m_OverwriteWindow.SetActive(true);
             // Focus starts on the second button of the confirm window.
             EventSystem.current.SetSelectedGameObject(m_OverwriteWindow.GetGameObject(1));
@@ -181,7 +181,7 @@ public class Rng_SaveWindow : Rng_FileListWindow
             // 空の場合"新規保存"を返す
             if (m_RingData[m_StartIndex + i] == null)
             {
-                m_Items[i].text = Rng_TextResources.GetText(Rng_Text.NewSave);
+                m_Items[i].text = Rng_TextResources.GetText(Rng_Text.NewFile);
                 m_Items[i].ringName = string.Empty;
                 m_Items[i].date     = string.Empty;
                 m_Items[i].slash    = string.Empty;

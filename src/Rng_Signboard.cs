@@ -99,7 +99,7 @@ public class Rng_Signboard : Rng_MenuBase
         decideHandler.onPointerClick    += this.Decide;
         decideHandler.onSubmit          += this.Decide;
         decideHandler.onPointerEnter    += this.SetGameObjectSelected;
-        decideHandler.GetComponentInChildren<Text>().text    = Rng_TextResources.GetText(Rng_Text.Confirm);
+        decideHandler.GetComponentInChildren<Text>().text    = Rng_TextResources.GetText(Rng_Text.TIT_OK);
 
         // Cancelling on a slot moves focus to the Decide button.
         m_Slot[(int)Slot._1].onCancel += () => {
@@ -120,11 +120,11 @@ public class Rng_Signboard : Rng_MenuBase
 
         string[]    sampleNames =
             {
-                Rng_TextResources.GetText(Rng_Text.Slot) + " 1",
-                Rng_TextResources.GetText(Rng_Text.Slot) + " 2",
-                Rng_TextResources.GetText(Rng_Text.Slot) + " 3",
-                Rng_TextResources.GetText(Rng_Text.Slot) + " 4",
-                Rng_TextResources.GetText(Rng_Text.Slot) + " 5",
+                Rng_TextResources.GetText(Rng_Text.TIT_CPr_Slot) + " 1",
+                Rng_TextResources.GetText(Rng_Text.TIT_CPr_Slot) + " 2",
+                Rng_TextResources.GetText(Rng_Text.TIT_CPr_Slot) + " 3",
+                Rng_TextResources.GetText(Rng_Text.TIT_CPr_Slot) + " 4",
+                Rng_TextResources.GetText(Rng_Text.TIT_CPr_Slot) + " 5",
             };
         // The loop runs over the caption paths, so sampleNames needs at least that many entries.
         for (int i = 0; i < Rng_Signboard.CaptionPath.Length; ++i)

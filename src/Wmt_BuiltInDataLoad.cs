@@ -108,10 +108,10 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 
         // The item name is the category index as a string. The pointer handlers parse the parent's
         // name back into that index.
-        mCateItem = new GameObject[(int)SkillCategory.Max];
-        mCateText = new Text[(int)SkillCategory.Max];
+        mCateItem = new GameObject[(int)SkillCategory.Num];
+        mCateText = new Text[(int)SkillCategory.Num];
 
-        for (int i = 0; i < (int)SkillCategory.Max; i++)
+        for (int i = 0; i < (int)SkillCategory.Num; i++)
         {
             mCateItem[i] = Instantiate(mCategoryPre);
             mCateItem[i].transform.SetParent(mCateListParent.transform);
@@ -132,7 +132,7 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
             EventTrigger mInputListenerCloseFile;
             EventTrigger.Entry entry;
 
-            for (int i = 0; i < (int)SkillCategory.Max; i++)
+            for (int i = 0; i < (int)SkillCategory.Num; i++)
             {
                 //初期化
                 mInputListenerCloseFile = mCateItem[i].gameObject.AddComponent<EventTrigger>();
@@ -169,14 +169,14 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 
         // The extra slot is the "select all" entry at index 0, so filter type i sits at index i+1,
         // 40 units per row.
-        int num = (int)SkillFilteringType.Max + 1;
+        int num = (int)SkillFilteringType.Num + 1;
 
         mFilterItem = new GameObject[num];
 
         string name = StringData.SelectAll[(int)SaveData.inst.optionSettings.language];
         mFilterItem[0] = CreateFilterObj(0,name);
 
-        for (int i = 0; i < (int)SkillFilteringType.Max; ++i)
+        for (int i = 0; i < (int)SkillFilteringType.Num; ++i)
         {
             name = SkillInfoManager.GetSkillFilterName((SkillFilteringType)i);
             mFilterItem[i+1] = CreateFilterObj(i+1, name);
@@ -692,7 +692,7 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 		string name = obj.transform.parent.name;
 		int num = int.Parse(name);
 
-		if (0 <= num && num < (int)SkillCategory.Max)
+		if (0 <= num && num < (int)SkillCategory.Num)
 		{
 			GameObject mark = mCateItem[(int)mSelectCategory].transform.Find("Mraker").gameObject;
 			mark.SetActive(false);

@@ -471,7 +471,7 @@ public class Wmt_FileBankList : MonoBehaviour {
     data.skillType = SkillTypeEnum.Striking;
     data.anmType = SkillAnmTypeEnum.Single;
     data.anmNum = 0;
-    data.flags = SkillData.SkillFlags.NONE;
+    data.flags = 0;
     data.comboAnmPosMdf = SkillData.ComboAnmPosMdfType.FixDef;
     data.atkStartDist = 0;
     data.hitDmgType_Single = 0;
@@ -505,7 +505,7 @@ public class Wmt_FileBankList : MonoBehaviour {
     data.artPoint = SkillArtPoint.None;
     data.cheerLevel = SkillCheerLevel.None;
     data.cheerType = CheerType.Normal;
-    data.ropeEscapeDir = SkillData.RopeEscapeDirFlags.Normal;
+    data.ropeEscapeDir = SkillData.RopeEscapeDirFlags.UL | SkillData.RopeEscapeDirFlags.UR | SkillData.RopeEscapeDirFlags.DL | SkillData.RopeEscapeDirFlags.DR;
     data.reversalSkillType = 0;
     data.reversalRateType = 0;
 
@@ -567,7 +567,7 @@ public class Wmt_FileBankList : MonoBehaviour {
   private void ClearFormPartsData(FormPartsData data) {
     data.texKind = PartsTexEnum.Unknown;
     data.cellIdx = 0;
-    data.flags = FormPartsData.FormPartsFlags.NONE;
+    data.flags = 0;
     data.brightness = 0;
     data.pri = 0;
     data.ang = 0.0f;

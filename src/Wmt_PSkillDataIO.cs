@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using UnityEngine;
+using Application = UnityEngine.Application;
 
 public class Wmt_PSkillDataIO : MonoBehaviour
 {

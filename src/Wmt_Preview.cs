@@ -10,6 +10,9 @@ public class Wmt_Preview : MonoBehaviour {
 
 	public static Wmt_Preview inst;
 
+	// プレビュー(アニメーションバンク)数
+	public const int Max = 4;
+
 	[SerializeField] Color DflagColor;
 	[SerializeField] Color BflagColor;
 	[SerializeField] Color AflagColor;

@@ -7,6 +7,7 @@ using System;
 using System.Diagnostics;
 using System.Collections.Generic;
 using Debug = UnityEngine.Debug;
+using Application = UnityEngine.Application;
 
 
 

@@ -112,7 +112,7 @@ namespace PaintTool.Paint
 			else if (GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorDown))
 			{
 				m_MenuType++;
-				if (m_MenuType >= LoadMenuEnum.Max)
+				if (m_MenuType >= LoadMenuEnum.Num)
 				{
 					m_MenuType = LoadMenuEnum.LoadPreset;
 				}

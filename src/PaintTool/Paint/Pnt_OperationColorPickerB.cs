@@ -31,13 +31,13 @@ namespace PaintTool.Paint
 		{
 			// Select replaces the whole mask with B alone, while deselect clears just B and keeps
 			// any other bits.
-			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)PickerID.B);
+			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)Pnt_ColorPicker.Parameter.B);
 		}
 
 		public override void OnDeselect()
 		{
 			uint selected = Pnt_PaintOperation.GetInst().colorPicker.Selected;
-			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)PickerID.B);
+			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)Pnt_ColorPicker.Parameter.B);
 		}
 
 		public override void OnDecide()

@@ -30,13 +30,13 @@ namespace PaintTool.Paint
 		public override void OnSelect()
 		{
 			// Replaces the whole mask; deselect clears only G.
-			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)PickerID.G);
+			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)Pnt_ColorPicker.Parameter.G);
 		}
 
 		public override void OnDeselect()
 		{
 			uint selected = Pnt_PaintOperation.GetInst().colorPicker.Selected;
-			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)PickerID.G);
+			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)Pnt_ColorPicker.Parameter.G);
 		}
 
 		public override void OnDecide()

@@ -29,7 +29,7 @@ namespace PaintTool.Paint
 
 		public override void OnSelect()
 		{
-			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)(PickerID.H | PickerID.S));
+			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)(Pnt_ColorPicker.Parameter.H | Pnt_ColorPicker.Parameter.SV));
 		}
 
 		/// <summary>
@@ -38,7 +38,7 @@ namespace PaintTool.Paint
 		public override void OnDeselect()
 		{
 			uint selected = Pnt_PaintOperation.GetInst().colorPicker.Selected;
-			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)(PickerID.H | PickerID.S));
+			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)(Pnt_ColorPicker.Parameter.H | Pnt_ColorPicker.Parameter.SV));
 		}
 
 		public override void OnDecide()

@@ -30,13 +30,13 @@ namespace PaintTool.Paint
 		public override void OnSelect()
 		{
 			// Replaces the whole mask; deselect clears only R.
-			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)PickerID.R);
+			Pnt_PaintOperation.GetInst().colorPicker.Select((uint)Pnt_ColorPicker.Parameter.R);
 		}
 
 		public override void OnDeselect()
 		{
 			uint selected = Pnt_PaintOperation.GetInst().colorPicker.Selected;
-			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)PickerID.R);
+			Pnt_PaintOperation.GetInst().colorPicker.Select(selected & ~(uint)Pnt_ColorPicker.Parameter.R);
 		}
 
 		public override void OnDecide()

@@ -200,6 +200,13 @@ namespace UnityEngine
 			s_Coroutines.RemoveAll(c => c.m_Done);
 		}
 
+		// A coroutine that yielded another one goes on as soon as that one ends.
+		internal static void ResumeWaiters(Coroutine finished)
+		{
+			foreach (Coroutine c in s_Coroutines.ToArray())
+				if (c.WaitsFor(finished) && !c.m_Owner.m_Destroyed) c.Advance();
+		}
+
 		internal static int NextEndOfFrame() { return s_InFrame && !s_EndOfFramePhase ? Time.frameCount : Time.frameCount + 1; }
 	}
 
@@ -275,7 +282,10 @@ namespace UnityEngine
 				return;
 			}
 			m_Done = true;
+			FrameLoop.ResumeWaiters(this);
 		}
+
+		internal bool WaitsFor(Coroutine other) { return !m_Done && m_Wait == Wait.Routine && m_OtherRoutine == other; }
 
 		void SetWait(object y)
 		{

@@ -166,7 +166,7 @@ namespace UnityEngine
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other)
 		{
-			name = other.name; fontSize = other.fontSize; fontStyle = other.fontStyle; alignment = other.alignment; wordWrap = other.wordWrap;
+			name = other.name; fontSize = other.fontSize; alignment = other.alignment; wordWrap = other.wordWrap;
 			richText = other.richText; clipping = other.clipping; font = other.font;
 			normal = other.normal; hover = other.hover; active = other.active; focused = other.focused;
 		}
@@ -176,7 +176,6 @@ namespace UnityEngine
 		public string name { get; set; } = "";
 		public Font font { get; set; }
 		public int fontSize { get; set; }
-		public FontStyle fontStyle { get; set; }
 		public TextAnchor alignment { get; set; }
 		public bool wordWrap { get; set; }
 		public bool richText { get; set; } = true;

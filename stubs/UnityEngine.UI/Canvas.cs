@@ -1,4 +1,4 @@
-// Stand-in for Unity's canvas types (UnityEngine: Canvas, CanvasGroup, CanvasRenderer, RenderMode, RectTransformUtility; UnityEngine.UI: CanvasScaler, GraphicRaycaster). Nothing renders: they hold their values; RectTransformUtility does the real screen-to-rect geometry.
+// Stand-in for Unity's canvas types (UnityEngine: Canvas, CanvasGroup, CanvasRenderer, RenderMode, RectTransformUtility; UnityEngine.UI: GraphicRaycaster). Nothing renders: they hold their values; RectTransformUtility does the real screen-to-rect geometry.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -15,24 +15,9 @@ namespace UnityEngine
 	{
 		public RenderMode renderMode { get; set; }
 		public Camera worldCamera { get; set; }
-		public float planeDistance { get; set; } = 100f;
-		public float scaleFactor { get; set; } = 1f;
-		public float referencePixelsPerUnit { get; set; } = 100f;
 		public bool overrideSorting { get; set; }
-		public bool pixelPerfect { get; set; }
 		public int sortingOrder { get; set; }
 		public int sortingLayerID { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public int targetDisplay { get; set; }
-
-		public bool isRootCanvas
-		{
-			get
-			{
-				var parent = transform.parent;
-				return parent == null || parent.GetComponentInParent<Canvas>() == null;
-			}
-		}
 
 		// The outermost canvas above this one (itself when it has none above it).
 		public Canvas rootCanvas
@@ -51,15 +36,12 @@ namespace UnityEngine
 				return root;
 			}
 		}
-
-		public static void ForceUpdateCanvases() { }
 	}
 
 	public sealed class CanvasGroup : Behaviour
 	{
 		public float alpha { get; set; } = 1f;
 		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 		public bool ignoreParentGroups { get; set; }
 	}
 
@@ -67,19 +49,13 @@ namespace UnityEngine
 	{
 		Color m_Color = Color.white;
 
-		public bool cull { get; set; }
-
 		public void SetColor(Color color) { m_Color = color; }
 		public Color GetColor() { return m_Color; }
 		public void SetAlpha(float alpha) { m_Color.a = alpha; }
-		public float GetAlpha() { return m_Color.a; }
-		public void Clear() { }
 	}
 
-	public sealed class RectTransformUtility
+	public static class RectTransformUtility
 	{
-		RectTransformUtility() { }
-
 		// As Unity: with no camera the screen point is a world point seen along +z.
 		public static Ray ScreenPointToRay(Camera cam, Vector2 screenPos)
 		{
@@ -117,11 +93,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
-		{
-			return RectangleContainsScreenPoint(rect, screenPoint, null);
-		}
-
 		public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint, Camera cam)
 		{
 			Vector2 local;
@@ -141,27 +112,9 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
-	public class CanvasScaler : UIBehaviour
-	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-		public enum ScreenMatchMode { MatchWidthOrHeight = 0, Expand = 1, Shrink = 2 }
-
-		public ScaleMode uiScaleMode { get; set; }
-		public float scaleFactor { get; set; } = 1f;
-		public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
-		public ScreenMatchMode screenMatchMode { get; set; }
-		public float matchWidthOrHeight { get; set; }
-		public float referencePixelsPerUnit { get; set; } = 100f;
-	}
-
 	// No pointer ever casts in the stand-in; the raycaster holds its settings.
 	public class GraphicRaycaster : BaseRaycaster
 	{
-		public enum BlockingObjects { None = 0, TwoD = 1, ThreeD = 2, All = 3 }
-
-		public bool ignoreReversedGraphics { get; set; } = true;
-		public BlockingObjects blockingObjects { get; set; }
-
 		public override Camera eventCamera
 		{
 			get

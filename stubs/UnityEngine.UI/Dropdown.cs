@@ -51,12 +51,6 @@ namespace UnityEngine.UI
 
 			public OptionData() { }
 			public OptionData(string text) { this.text = text; }
-			public OptionData(Sprite image) { this.image = image; }
-			public OptionData(string text, Sprite image)
-			{
-				this.text = text;
-				this.image = image;
-			}
 		}
 
 		[Serializable]
@@ -100,9 +94,6 @@ namespace UnityEngine.UI
 
 		public RectTransform template { get { return m_Template; } set { m_Template = value; RefreshShownValue(); } }
 		public Text captionText { get { return m_CaptionText; } set { m_CaptionText = value; RefreshShownValue(); } }
-		public Image captionImage { get { return m_CaptionImage; } set { m_CaptionImage = value; RefreshShownValue(); } }
-		public Text itemText { get { return m_ItemText; } set { m_ItemText = value; RefreshShownValue(); } }
-		public Image itemImage { get { return m_ItemImage; } set { m_ItemImage = value; RefreshShownValue(); } }
 
 		public List<OptionData> options
 		{
@@ -116,11 +107,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Value; }
 			set { Set(value); }
-		}
-
-		public void SetValueWithoutNotify(int input)
-		{
-			Set(input, false);
 		}
 
 		void Set(int value, bool sendCallback = true)
@@ -167,20 +153,7 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public void AddOptions(List<OptionData> options)
-		{
-			this.options.AddRange(options);
-			RefreshShownValue();
-		}
-
 		public void AddOptions(List<string> options)
-		{
-			for (int i = 0; i < options.Count; i++)
-				this.options.Add(new OptionData(options[i]));
-			RefreshShownValue();
-		}
-
-		public void AddOptions(List<Sprite> options)
 		{
 			for (int i = 0; i < options.Count; i++)
 				this.options.Add(new OptionData(options[i]));

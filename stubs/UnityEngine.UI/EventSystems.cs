@@ -12,26 +12,11 @@ namespace UnityEngine.EventSystems
 		protected virtual void OnEnable() { }
 		protected virtual void Start() { }
 		protected virtual void OnDisable() { }
-		protected virtual void OnDestroy() { m_Destroyed = true; }
-		protected virtual void OnValidate() { }
-		protected virtual void Reset() { }
-		protected virtual void OnRectTransformDimensionsChange() { }
-		protected virtual void OnBeforeTransformParentChanged() { }
-		protected virtual void OnTransformParentChanged() { }
-		protected virtual void OnDidApplyAnimationProperties() { }
-		protected virtual void OnCanvasGroupChanged() { }
-		protected virtual void OnCanvasHierarchyChanged() { }
-
-		bool m_Destroyed;
+		protected virtual void OnDestroy() { }
 
 		public virtual bool IsActive()
 		{
 			return isActiveAndEnabled;
-		}
-
-		public bool IsDestroyed()
-		{
-			return m_Destroyed || this == null;
 		}
 	}
 
@@ -44,27 +29,13 @@ namespace UnityEngine.EventSystems
 		None
 	}
 
-	public abstract class AbstractEventData
-	{
-		protected bool m_Used;
-
-		public virtual void Reset() { m_Used = false; }
-		public virtual void Use() { m_Used = true; }
-		public virtual bool used { get { return m_Used; } }
-	}
-
-	public class BaseEventData : AbstractEventData
+	public class BaseEventData
 	{
 		readonly EventSystem m_EventSystem;
 
 		public BaseEventData(EventSystem eventSystem)
 		{
 			m_EventSystem = eventSystem;
-		}
-
-		public BaseInputModule currentInputModule
-		{
-			get { return m_EventSystem != null ? m_EventSystem.currentInputModule : null; }
 		}
 
 		public GameObject selectedObject
@@ -95,123 +66,33 @@ namespace UnityEngine.EventSystems
 			Middle = 2
 		}
 
-		public enum FramePressState
-		{
-			Pressed,
-			Released,
-			PressedAndReleased,
-			NotChanged
-		}
-
-		public GameObject pointerEnter { get; set; }
-		public GameObject lastPress { get; private set; }
-		public GameObject rawPointerPress { get; set; }
-		public GameObject pointerDrag { get; set; }
 		public RaycastResult pointerCurrentRaycast { get; set; }
-		public RaycastResult pointerPressRaycast { get; set; }
-		public List<GameObject> hovered = new List<GameObject>();
-		public bool eligibleForClick { get; set; }
-		public int pointerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
-		public float clickTime { get; set; }
-		public int clickCount { get; set; }
 		public Vector2 scrollDelta { get; set; }
-		public bool useDragThreshold { get; set; }
-		public bool dragging { get; set; }
 		public InputButton button { get; set; }
-
-		GameObject m_PointerPress;
 
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
 		{
-			eligibleForClick = false;
-			pointerId = -1;
-			position = Vector2.zero;
-			delta = Vector2.zero;
-			pressPosition = Vector2.zero;
-			clickTime = 0f;
-			clickCount = 0;
-			scrollDelta = Vector2.zero;
-			useDragThreshold = true;
-			dragging = false;
 			button = InputButton.Left;
-		}
-
-		public GameObject pointerPress
-		{
-			get { return m_PointerPress; }
-			set
-			{
-				if (m_PointerPress == value)
-					return;
-				lastPress = m_PointerPress;
-				m_PointerPress = value;
-			}
 		}
 
 		public Camera enterEventCamera
 		{
 			get { return pointerCurrentRaycast.module == null ? null : pointerCurrentRaycast.module.eventCamera; }
 		}
-
-		public Camera pressEventCamera
-		{
-			get { return pointerPressRaycast.module == null ? null : pointerPressRaycast.module.eventCamera; }
-		}
-
-		public bool IsPointerMoving()
-		{
-			return delta.sqrMagnitude > 0f;
-		}
-
-		public bool IsScrolling()
-		{
-			return scrollDelta.sqrMagnitude > 0f;
-		}
 	}
 
 	public struct RaycastResult
 	{
-		GameObject m_GameObject;
-
 		public BaseRaycaster module;
-		public float distance;
-		public float index;
-		public int depth;
-		public int sortingLayer;
-		public int sortingOrder;
-		public Vector3 worldPosition;
-		public Vector3 worldNormal;
-		public Vector2 screenPosition;
 
-		public GameObject gameObject
-		{
-			get { return m_GameObject; }
-			set { m_GameObject = value; }
-		}
-
-		public bool isValid
-		{
-			get { return module != null && gameObject != null; }
-		}
-
-		public void Clear()
-		{
-			this = default(RaycastResult);
-		}
+		public GameObject gameObject { get; set; }
 	}
 
 	public abstract class BaseRaycaster : UIBehaviour
 	{
 		public abstract Camera eventCamera { get; }
 		public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
-	}
-
-	public abstract class BaseInputModule : UIBehaviour
-	{
-		public abstract void Process();
 	}
 
 	// The handler interfaces: ExecuteEvents finds the components of a GameObject that implement one and calls it.
@@ -221,13 +102,10 @@ namespace UnityEngine.EventSystems
 	public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
 	public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
 	public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-	public interface IInitializePotentialDragHandler : IEventSystemHandler { void OnInitializePotentialDrag(PointerEventData eventData); }
 	public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
 	public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 	public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
-	public interface IDropHandler : IEventSystemHandler { void OnDrop(PointerEventData eventData); }
 	public interface IScrollHandler : IEventSystemHandler { void OnScroll(PointerEventData eventData); }
-	public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
 	public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
 	public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
 	public interface IMoveHandler : IEventSystemHandler { void OnMove(AxisEventData eventData); }
@@ -238,30 +116,8 @@ namespace UnityEngine.EventSystems
 	{
 		public delegate void EventFunction<T1>(T1 handler, BaseEventData eventData);
 
-		public static T ValidateEventData<T>(BaseEventData data) where T : class
-		{
-			if ((data as T) == null)
-				throw new ArgumentException(string.Format("Invalid type: {0} passed to event expecting {1}", data.GetType(), typeof(T)));
-			return data as T;
-		}
-
-		public static EventFunction<IPointerEnterHandler> pointerEnterHandler { get; } = (h, d) => h.OnPointerEnter(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IPointerExitHandler> pointerExitHandler { get; } = (h, d) => h.OnPointerExit(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, d) => h.OnPointerDown(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, d) => h.OnPointerUp(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, d) => h.OnPointerClick(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IInitializePotentialDragHandler> initializePotentialDrag { get; } = (h, d) => h.OnInitializePotentialDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, d) => h.OnBeginDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IDragHandler> dragHandler { get; } = (h, d) => h.OnDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, d) => h.OnEndDrag(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IDropHandler> dropHandler { get; } = (h, d) => h.OnDrop(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IScrollHandler> scrollHandler { get; } = (h, d) => h.OnScroll(ValidateEventData<PointerEventData>(d));
-		public static EventFunction<IUpdateSelectedHandler> updateSelectedHandler { get; } = (h, d) => h.OnUpdateSelected(d);
 		public static EventFunction<ISelectHandler> selectHandler { get; } = (h, d) => h.OnSelect(d);
 		public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, d) => h.OnDeselect(d);
-		public static EventFunction<IMoveHandler> moveHandler { get; } = (h, d) => h.OnMove(ValidateEventData<AxisEventData>(d));
-		public static EventFunction<ISubmitHandler> submitHandler { get; } = (h, d) => h.OnSubmit(d);
-		public static EventFunction<ICancelHandler> cancelHandler { get; } = (h, d) => h.OnCancel(d);
 
 		// The components of target that implement T and are active and enabled (Unity skips disabled behaviours).
 		static List<T> GetEventList<T>(GameObject target) where T : IEventSystemHandler
@@ -297,41 +153,6 @@ namespace UnityEngine.EventSystems
 			}
 			return handlers.Count > 0;
 		}
-
-		public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
-		{
-			return GetEventList<T>(go).Count > 0;
-		}
-
-		public static GameObject GetEventHandler<T>(GameObject root) where T : IEventSystemHandler
-		{
-			if (root == null)
-				return null;
-			Transform t = root.transform;
-			while (t != null)
-			{
-				if (CanHandleEvent<T>(t.gameObject))
-					return t.gameObject;
-				t = t.parent;
-			}
-			return null;
-		}
-
-		public static GameObject ExecuteHierarchy<T>(GameObject root, BaseEventData eventData, EventFunction<T> callbackFunction) where T : IEventSystemHandler
-		{
-			if (root == null)
-				return null;
-			Transform t = root.transform;
-			while (t != null)
-			{
-				if (Execute(t.gameObject, eventData, callbackFunction))
-					return t.gameObject;
-				if (eventData != null && eventData.used)
-					break;
-				t = t.parent;
-			}
-			return null;
-		}
 	}
 
 	public class EventSystem : UIBehaviour
@@ -354,11 +175,7 @@ namespace UnityEngine.EventSystems
 		}
 
 		[SerializeField]
-		GameObject m_FirstSelected;
-		[SerializeField]
 		bool m_sendNavigationEvents = true;
-		[SerializeField]
-		int m_DragThreshold = 10;
 
 		GameObject m_CurrentSelected;
 		bool m_SelectionGuard;
@@ -370,20 +187,6 @@ namespace UnityEngine.EventSystems
 			set { m_sendNavigationEvents = value; }
 		}
 
-		public int pixelDragThreshold
-		{
-			get { return m_DragThreshold; }
-			set { m_DragThreshold = value; }
-		}
-
-		public GameObject firstSelectedGameObject
-		{
-			get { return m_FirstSelected; }
-			set { m_FirstSelected = value; }
-		}
-
-		public BaseInputModule currentInputModule { get; set; }
-
 		public GameObject currentSelectedGameObject
 		{
 			get { return m_CurrentSelected; }
@@ -393,8 +196,6 @@ namespace UnityEngine.EventSystems
 		{
 			get { return m_SelectionGuard; }
 		}
-
-		public bool isFocused { get; set; } = true;
 
 		BaseEventData baseEventDataCache
 		{
@@ -432,22 +233,6 @@ namespace UnityEngine.EventSystems
 			SetSelectedGameObject(selected, baseEventDataCache);
 		}
 
-		// No raycaster casts in the stand-in, so the pointer is over nothing.
-		public bool IsPointerOverGameObject()
-		{
-			return false;
-		}
-
-		public bool IsPointerOverGameObject(int pointerId)
-		{
-			return false;
-		}
-
-		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-		{
-			raycastResults.Clear();
-		}
-
 		protected override void OnEnable()
 		{
 			base.OnEnable();
@@ -458,14 +243,6 @@ namespace UnityEngine.EventSystems
 		{
 			m_EventSystems.Remove(this);
 			base.OnDisable();
-		}
-
-		protected virtual void Update()
-		{
-			if (current != this)
-				return;
-			if (currentInputModule != null)
-				currentInputModule.Process();
 		}
 	}
 
@@ -493,8 +270,7 @@ namespace UnityEngine.EventSystems
 	// Receives every event and calls the entries registered for its type.
 	public class EventTrigger : MonoBehaviour,
 		IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler, IPointerClickHandler,
-		IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, IDropHandler, IScrollHandler,
-		IUpdateSelectedHandler, ISelectHandler, IDeselectHandler, IMoveHandler, ISubmitHandler, ICancelHandler
+		IBeginDragHandler, IDragHandler, IEndDragHandler, IScrollHandler, ISelectHandler, IDeselectHandler, IMoveHandler, ISubmitHandler, ICancelHandler
 	{
 		[Serializable]
 		public class TriggerEvent : UnityEvent<BaseEventData> { }
@@ -534,7 +310,6 @@ namespace UnityEngine.EventSystems
 		public virtual void OnPointerEnter(PointerEventData eventData) { Execute(EventTriggerType.PointerEnter, eventData); }
 		public virtual void OnPointerExit(PointerEventData eventData) { Execute(EventTriggerType.PointerExit, eventData); }
 		public virtual void OnDrag(PointerEventData eventData) { Execute(EventTriggerType.Drag, eventData); }
-		public virtual void OnDrop(PointerEventData eventData) { Execute(EventTriggerType.Drop, eventData); }
 		public virtual void OnPointerDown(PointerEventData eventData) { Execute(EventTriggerType.PointerDown, eventData); }
 		public virtual void OnPointerUp(PointerEventData eventData) { Execute(EventTriggerType.PointerUp, eventData); }
 		public virtual void OnPointerClick(PointerEventData eventData) { Execute(EventTriggerType.PointerClick, eventData); }
@@ -542,8 +317,6 @@ namespace UnityEngine.EventSystems
 		public virtual void OnDeselect(BaseEventData eventData) { Execute(EventTriggerType.Deselect, eventData); }
 		public virtual void OnScroll(PointerEventData eventData) { Execute(EventTriggerType.Scroll, eventData); }
 		public virtual void OnMove(AxisEventData eventData) { Execute(EventTriggerType.Move, eventData); }
-		public virtual void OnUpdateSelected(BaseEventData eventData) { Execute(EventTriggerType.UpdateSelected, eventData); }
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData) { Execute(EventTriggerType.InitializePotentialDrag, eventData); }
 		public virtual void OnBeginDrag(PointerEventData eventData) { Execute(EventTriggerType.BeginDrag, eventData); }
 		public virtual void OnEndDrag(PointerEventData eventData) { Execute(EventTriggerType.EndDrag, eventData); }
 		public virtual void OnSubmit(BaseEventData eventData) { Execute(EventTriggerType.Submit, eventData); }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's event types (UnityEngine.Events): UnityAction delegates and UnityEvent with its generic forms; listeners are kept in a list and called in order by Invoke.
+// Stand-in for Unity's event types (UnityEngine.Events): UnityAction delegates, UnityEvent and UnityEvent<T0>; listeners are kept in a list and called in order by Invoke.
 using System;
 using System.Collections.Generic;
 
@@ -7,8 +7,6 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-	public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
 	public enum UnityEventCallState
 	{
@@ -17,8 +15,11 @@ namespace UnityEngine.Events
 		RuntimeOnly = 2
 	}
 
+	[Serializable]
 	public abstract class UnityEventBase
 	{
+		// Runtime listeners: a copy of the object (Instantiate) starts without them, as in Unity.
+		[NonSerialized]
 		readonly List<Delegate> m_Calls = new List<Delegate>();
 
 		public void AddCall(Delegate call)
@@ -40,11 +41,6 @@ namespace UnityEngine.Events
 			return m_Calls.ToArray();
 		}
 
-		public void RemoveAllListeners()
-		{
-			m_Calls.Clear();
-		}
-
 		// Persistent listeners are the ones a scene wires; none exist in the stand-in, so there is none to switch, as Unity does for an index it lacks.
 		public void SetPersistentListenerState(int index, UnityEventCallState state)
 		{
@@ -55,7 +51,6 @@ namespace UnityEngine.Events
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { AddCall(call); }
-		public void RemoveListener(UnityAction call) { RemoveCall(call); }
 		public void Invoke()
 		{
 			foreach (UnityAction call in Calls())
@@ -72,42 +67,6 @@ namespace UnityEngine.Events
 		{
 			foreach (UnityAction<T0> call in Calls())
 				call(arg0);
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { RemoveCall(call); }
-		public void Invoke(T0 arg0, T1 arg1)
-		{
-			foreach (UnityAction<T0, T1> call in Calls())
-				call(arg0, arg1);
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { RemoveCall(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-		{
-			foreach (UnityAction<T0, T1, T2> call in Calls())
-				call(arg0, arg1, arg2);
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2, T3> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2, T3> call) { AddCall(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2, T3> call) { RemoveCall(call); }
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3)
-		{
-			foreach (UnityAction<T0, T1, T2, T3> call in Calls())
-				call(arg0, arg1, arg2, arg3);
 		}
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public class InputField : Selectable, IUpdateSelectedHandler, IPointerClickHandler, ISubmitHandler
+	public class InputField : Selectable, IPointerClickHandler, ISubmitHandler
 	{
 		public enum ContentType
 		{
@@ -97,11 +97,7 @@ namespace UnityEngine.UI
 		bool m_WasCanceled;
 		string m_OriginalText = "";
 
-		public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-		public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
 		public char asteriskChar { get { return m_AsteriskChar; } set { m_AsteriskChar = value; UpdateLabel(); } }
-		public bool readOnly { get { return m_ReadOnly; } set { m_ReadOnly = value; } }
-		public bool wasCanceled { get { return m_WasCanceled; } }
 		public bool isFocused { get { return m_AllowInput; } }
 		public bool shouldActivateOnSelect { get { return m_ShouldActivateOnSelect; } set { m_ShouldActivateOnSelect = value; } }
 		public bool multiLine { get { return m_LineType == LineType.MultiLineNewline || m_LineType == LineType.MultiLineSubmit; } }
@@ -159,11 +155,6 @@ namespace UnityEngine.UI
 			set { SetText(value); }
 		}
 
-		public void SetTextWithoutNotify(string input)
-		{
-			SetText(input, false);
-		}
-
 		public int caretPosition
 		{
 			get { return m_CaretSelectPosition; }
@@ -171,18 +162,6 @@ namespace UnityEngine.UI
 			{
 				m_CaretPosition = m_CaretSelectPosition = ClampPos(value);
 			}
-		}
-
-		public int selectionAnchorPosition
-		{
-			get { return m_CaretPosition; }
-			set { m_CaretPosition = ClampPos(value); }
-		}
-
-		public int selectionFocusPosition
-		{
-			get { return m_CaretSelectPosition; }
-			set { m_CaretSelectPosition = ClampPos(value); }
 		}
 
 		int ClampPos(int pos)
@@ -464,11 +443,6 @@ namespace UnityEngine.UI
 				m_ShouldActivateNextUpdate = true;
 		}
 
-		// No event queue feeds the stand-in: key events arrive through ProcessEvent.
-		public virtual void OnUpdateSelected(BaseEventData eventData)
-		{
-		}
-
 		public void ProcessEvent(Event e)
 		{
 			KeyPressed(e);
@@ -634,18 +608,6 @@ namespace UnityEngine.UI
 
 		public void ForceLabelUpdate()
 		{
-			UpdateLabel();
-		}
-
-		public void MoveTextStart(bool shift)
-		{
-			MoveTo(0, shift);
-			UpdateLabel();
-		}
-
-		public void MoveTextEnd(bool shift)
-		{
-			MoveTo(m_Text.Length, shift);
 			UpdateLabel();
 		}
 	}

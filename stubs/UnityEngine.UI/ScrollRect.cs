@@ -1,29 +1,10 @@
-// Stand-in for Unity's ScrollRect (UnityEngine.UI.ScrollRect): content, viewport and scrollbars; the normalized positions are worked out from the content's and viewport's rects as Unity does, scrolling moves the content (clamped) and fires onValueChanged, and linked scrollbars follow. No inertia or elastic motion.
-using System;
-using UnityEngine.Events;
+// Stand-in for Unity's ScrollRect (UnityEngine.UI.ScrollRect): content, viewport and the vertical scrollbar; the normalized position is worked out from the content's and viewport's rects as Unity does, a scroll moves the content (kept inside the viewport) and the scrollbar follows, and moving the scrollbar moves the content. No inertia or elastic motion.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IEndDragHandler, IDragHandler, IScrollHandler
+	public class ScrollRect : UIBehaviour, IScrollHandler
 	{
-		public enum MovementType
-		{
-			Unrestricted,
-			Elastic,
-			Clamped,
-		}
-
-		public enum ScrollbarVisibility
-		{
-			Permanent,
-			AutoHide,
-			AutoHideAndExpandViewport,
-		}
-
-		[Serializable]
-		public class ScrollRectEvent : UnityEvent<Vector2> { }
-
 		[SerializeField]
 		RectTransform m_Content;
 		[SerializeField]
@@ -31,52 +12,15 @@ namespace UnityEngine.UI
 		[SerializeField]
 		bool m_Vertical = true;
 		[SerializeField]
-		MovementType m_MovementType = MovementType.Elastic;
-		[SerializeField]
-		float m_Elasticity = 0.1f;
-		[SerializeField]
-		bool m_Inertia = true;
-		[SerializeField]
-		float m_DecelerationRate = 0.135f;
-		[SerializeField]
 		float m_ScrollSensitivity = 1.0f;
 		[SerializeField]
 		RectTransform m_Viewport;
 		[SerializeField]
-		Scrollbar m_HorizontalScrollbar;
-		[SerializeField]
 		Scrollbar m_VerticalScrollbar;
-		[SerializeField]
-		ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-
-		Vector2 m_PointerStartLocalCursor = Vector2.zero;
-		Vector2 m_ContentStartPosition = Vector2.zero;
-		bool m_Dragging;
 
 		public RectTransform content { get { return m_Content; } set { m_Content = value; } }
-		public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
-		public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
-		public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
-		public float elasticity { get { return m_Elasticity; } set { m_Elasticity = value; } }
-		public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
-		public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }
 		public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
 		public RectTransform viewport { get { return m_Viewport; } set { m_Viewport = value; } }
-		public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-		public Vector2 velocity { get; set; }
-
-		public Scrollbar horizontalScrollbar
-		{
-			get { return m_HorizontalScrollbar; }
-			set
-			{
-				if (m_HorizontalScrollbar)
-					m_HorizontalScrollbar.onValueChanged.RemoveListener(SetHorizontalNormalizedPosition);
-				m_HorizontalScrollbar = value;
-				if (m_HorizontalScrollbar)
-					m_HorizontalScrollbar.onValueChanged.AddListener(SetHorizontalNormalizedPosition);
-			}
-		}
 
 		public Scrollbar verticalScrollbar
 		{
@@ -91,7 +35,7 @@ namespace UnityEngine.UI
 			}
 		}
 
-		protected RectTransform viewRect
+		RectTransform viewRect
 		{
 			get { return m_Viewport != null ? m_Viewport : (RectTransform)transform; }
 		}
@@ -99,27 +43,20 @@ namespace UnityEngine.UI
 		protected override void OnEnable()
 		{
 			base.OnEnable();
-			if (m_HorizontalScrollbar)
-				m_HorizontalScrollbar.onValueChanged.AddListener(SetHorizontalNormalizedPosition);
 			if (m_VerticalScrollbar)
 				m_VerticalScrollbar.onValueChanged.AddListener(SetVerticalNormalizedPosition);
 		}
 
 		protected override void OnDisable()
 		{
-			if (m_HorizontalScrollbar)
-				m_HorizontalScrollbar.onValueChanged.RemoveListener(SetHorizontalNormalizedPosition);
 			if (m_VerticalScrollbar)
 				m_VerticalScrollbar.onValueChanged.RemoveListener(SetVerticalNormalizedPosition);
-			m_Dragging = false;
 			base.OnDisable();
 		}
 
 		// The content's corners in the viewport's space, as Unity's GetBounds.
 		Bounds GetContentBounds()
 		{
-			if (m_Content == null)
-				return new Bounds();
 			var corners = new Vector3[4];
 			m_Content.GetWorldCorners(corners);
 			var view = viewRect;
@@ -142,28 +79,6 @@ namespace UnityEngine.UI
 			return new Bounds(r.center, r.size);
 		}
 
-		public Vector2 normalizedPosition
-		{
-			get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-			set
-			{
-				SetNormalizedPosition(value.x, 0);
-				SetNormalizedPosition(value.y, 1);
-			}
-		}
-
-		public float horizontalNormalizedPosition
-		{
-			get { return GetNormalizedPosition(0); }
-			set { SetNormalizedPosition(value, 0); }
-		}
-
-		public float verticalNormalizedPosition
-		{
-			get { return GetNormalizedPosition(1); }
-			set { SetNormalizedPosition(value, 1); }
-		}
-
 		float GetNormalizedPosition(int axis)
 		{
 			Bounds contentBounds = GetContentBounds();
@@ -173,28 +88,25 @@ namespace UnityEngine.UI
 			return (viewBounds.min[axis] - contentBounds.min[axis]) / (contentBounds.size[axis] - viewBounds.size[axis]);
 		}
 
-		void SetHorizontalNormalizedPosition(float value) { SetNormalizedPosition(value, 0); }
-		void SetVerticalNormalizedPosition(float value) { SetNormalizedPosition(value, 1); }
-
-		protected virtual void SetNormalizedPosition(float value, int axis)
+		void SetVerticalNormalizedPosition(float value)
 		{
 			if (m_Content == null)
 				return;
 			Bounds contentBounds = GetContentBounds();
 			Bounds viewBounds = GetViewBounds();
-			float hiddenLength = contentBounds.size[axis] - viewBounds.size[axis];
-			float contentBoundsMinPosition = viewBounds.min[axis] - value * hiddenLength;
-			float newAnchoredPosition = m_Content.anchoredPosition[axis] + contentBoundsMinPosition - contentBounds.min[axis];
+			float hiddenLength = contentBounds.size.y - viewBounds.size.y;
+			float contentBoundsMinPosition = viewBounds.min.y - value * hiddenLength;
+			float newAnchoredPosition = m_Content.anchoredPosition.y + contentBoundsMinPosition - contentBounds.min.y;
 			Vector2 anchoredPosition = m_Content.anchoredPosition;
-			if (Mathf.Abs(anchoredPosition[axis] - newAnchoredPosition) > 0.01f)
+			if (Mathf.Abs(anchoredPosition.y - newAnchoredPosition) > 0.01f)
 			{
-				anchoredPosition[axis] = newAnchoredPosition;
+				anchoredPosition.y = newAnchoredPosition;
 				SetContentAnchoredPosition(anchoredPosition);
 			}
 		}
 
-		// Moves the content and reports the new normalized position to the listeners and the scrollbars.
-		protected virtual void SetContentAnchoredPosition(Vector2 position)
+		// Moves the content and has the scrollbar show the new position.
+		void SetContentAnchoredPosition(Vector2 position)
 		{
 			if (!m_Horizontal)
 				position.x = m_Content.anchoredPosition.x;
@@ -203,32 +115,19 @@ namespace UnityEngine.UI
 			if (position == m_Content.anchoredPosition)
 				return;
 			m_Content.anchoredPosition = position;
-			UpdateScrollbars();
-			m_OnValueChanged.Invoke(normalizedPosition);
-		}
-
-		void UpdateScrollbars()
-		{
-			Bounds contentBounds = GetContentBounds();
-			Bounds viewBounds = GetViewBounds();
-			if (m_HorizontalScrollbar)
-			{
-				m_HorizontalScrollbar.size = contentBounds.size.x > 0 ? Mathf.Clamp01(viewBounds.size.x / contentBounds.size.x) : 1;
-				m_HorizontalScrollbar.value = horizontalNormalizedPosition;
-			}
 			if (m_VerticalScrollbar)
 			{
+				Bounds contentBounds = GetContentBounds();
+				Bounds viewBounds = GetViewBounds();
 				m_VerticalScrollbar.size = contentBounds.size.y > 0 ? Mathf.Clamp01(viewBounds.size.y / contentBounds.size.y) : 1;
-				m_VerticalScrollbar.value = verticalNormalizedPosition;
+				m_VerticalScrollbar.value = GetNormalizedPosition(1);
 			}
 		}
 
-		// How far the content must move to stay inside the viewport when it is clamped.
+		// How far the content must move to stay inside the viewport.
 		Vector2 CalculateOffset(Vector2 delta)
 		{
 			Vector2 offset = Vector2.zero;
-			if (m_MovementType == MovementType.Unrestricted)
-				return offset;
 			Bounds contentBounds = GetContentBounds();
 			Bounds viewBounds = GetViewBounds();
 			Vector2 min = contentBounds.min;
@@ -260,13 +159,13 @@ namespace UnityEngine.UI
 				return;
 			Vector2 delta = data.scrollDelta;
 			delta.y *= -1;
-			if (vertical && !horizontal)
+			if (m_Vertical && !m_Horizontal)
 			{
 				if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
 					delta.y = delta.x;
 				delta.x = 0;
 			}
-			if (horizontal && !vertical)
+			if (m_Horizontal && !m_Vertical)
 			{
 				if (Mathf.Abs(delta.y) > Mathf.Abs(delta.x))
 					delta.x = delta.y;
@@ -274,52 +173,8 @@ namespace UnityEngine.UI
 			}
 			Vector2 position = m_Content.anchoredPosition;
 			position += delta * m_ScrollSensitivity;
-			if (m_MovementType != MovementType.Unrestricted)
-				position += CalculateOffset(position - m_Content.anchoredPosition);
+			position += CalculateOffset(position - m_Content.anchoredPosition);
 			SetContentAnchoredPosition(position);
-		}
-
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData)
-		{
-			if (eventData.button != PointerEventData.InputButton.Left)
-				return;
-			velocity = Vector2.zero;
-		}
-
-		public virtual void OnBeginDrag(PointerEventData eventData)
-		{
-			if (eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null)
-				return;
-			m_PointerStartLocalCursor = Vector2.zero;
-			RectTransformUtility.ScreenPointToLocalPointInRectangle(viewRect, eventData.position, eventData.pressEventCamera, out m_PointerStartLocalCursor);
-			m_ContentStartPosition = m_Content.anchoredPosition;
-			m_Dragging = true;
-		}
-
-		public virtual void OnEndDrag(PointerEventData eventData)
-		{
-			if (eventData.button != PointerEventData.InputButton.Left)
-				return;
-			m_Dragging = false;
-		}
-
-		public virtual void OnDrag(PointerEventData eventData)
-		{
-			if (!m_Dragging || eventData.button != PointerEventData.InputButton.Left || !IsActive() || m_Content == null)
-				return;
-			Vector2 localCursor;
-			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(viewRect, eventData.position, eventData.pressEventCamera, out localCursor))
-				return;
-			var pointerDelta = localCursor - m_PointerStartLocalCursor;
-			Vector2 position = m_ContentStartPosition + pointerDelta;
-			if (m_MovementType != MovementType.Unrestricted)
-				position += CalculateOffset(position - m_Content.anchoredPosition);
-			SetContentAnchoredPosition(position);
-		}
-
-		public virtual void StopMovement()
-		{
-			velocity = Vector2.zero;
 		}
 	}
 }

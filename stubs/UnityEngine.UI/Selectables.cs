@@ -1,4 +1,4 @@
-// Stand-in for Unity's selectable UI controls (UnityEngine.UI: Selectable, Navigation, ColorBlock, SpriteState, Button, Toggle, ToggleGroup, Slider, Scrollbar). Values, selection state, navigation and events work as in Unity; nothing draws and no input module feeds them.
+// Stand-in for Unity's selectable UI controls (UnityEngine.UI: Selectable, Navigation, ColorBlock, SpriteState, Button, Toggle, Slider, Scrollbar). Values, selection state, navigation and events work as in Unity; nothing draws and no input module feeds them.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -134,9 +134,6 @@ namespace UnityEngine.UI
 
 		static readonly List<Selectable> s_Selectables = new List<Selectable>();
 
-		public static List<Selectable> allSelectables { get { return s_Selectables; } }
-		public static int allSelectableCount { get { return s_Selectables.Count; } }
-
 		[SerializeField]
 		Navigation m_Navigation = Navigation.defaultNavigation;
 		[SerializeField]
@@ -158,12 +155,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Navigation; }
 			set { m_Navigation = value; OnSetProperty(); }
-		}
-
-		public Transition transition
-		{
-			get { return m_Transition; }
-			set { m_Transition = value; OnSetProperty(); }
 		}
 
 		public ColorBlock colors
@@ -242,16 +233,6 @@ namespace UnityEngine.UI
 			s_Selectables.Remove(this);
 			InstantClearState();
 			base.OnDisable();
-		}
-
-		protected override void OnCanvasGroupChanged()
-		{
-			OnSetProperty();
-		}
-
-		protected override void OnDidApplyAnimationProperties()
-		{
-			OnSetProperty();
 		}
 
 		// False also when a CanvasGroup above it (up to one that ignores its parents) is not interactable.
@@ -460,20 +441,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		protected bool IsHighlighted()
-		{
-			if (!IsActive() || !IsInteractable())
-				return false;
-			return isPointerInside && !isPointerDown && !hasSelection;
-		}
-
-		protected bool IsPressed()
-		{
-			if (!IsActive() || !IsInteractable())
-				return false;
-			return isPointerDown;
-		}
-
 		void EvaluateAndTransitionToSelectionState()
 		{
 			if (!IsActive() || !IsInteractable())
@@ -568,91 +535,6 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class ToggleGroup : UIBehaviour
-	{
-		[SerializeField]
-		bool m_AllowSwitchOff;
-
-		readonly List<Toggle> m_Toggles = new List<Toggle>();
-
-		public bool allowSwitchOff
-		{
-			get { return m_AllowSwitchOff; }
-			set { m_AllowSwitchOff = value; }
-		}
-
-		protected override void Start()
-		{
-			EnsureValidState();
-			base.Start();
-		}
-
-		void ValidateToggleIsInGroup(Toggle toggle)
-		{
-			if (toggle == null || !m_Toggles.Contains(toggle))
-				throw new ArgumentException(string.Format("Toggle {0} is not part of ToggleGroup {1}", new object[] { toggle, this }));
-		}
-
-		// Switches every other toggle of the group off.
-		public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
-		{
-			ValidateToggleIsInGroup(toggle);
-			foreach (var other in m_Toggles.ToArray())
-			{
-				if (other == toggle)
-					continue;
-				if (sendCallback)
-					other.isOn = false;
-				else
-					other.SetIsOnWithoutNotify(false);
-			}
-		}
-
-		public void UnregisterToggle(Toggle toggle)
-		{
-			m_Toggles.Remove(toggle);
-		}
-
-		public void RegisterToggle(Toggle toggle)
-		{
-			if (!m_Toggles.Contains(toggle))
-				m_Toggles.Add(toggle);
-		}
-
-		public void EnsureValidState()
-		{
-			if (!allowSwitchOff && !AnyTogglesOn() && m_Toggles.Count != 0)
-			{
-				m_Toggles[0].isOn = true;
-				NotifyToggleOn(m_Toggles[0]);
-			}
-		}
-
-		public bool AnyTogglesOn()
-		{
-			return m_Toggles.Find(x => x.isOn) != null;
-		}
-
-		public IEnumerable<Toggle> ActiveToggles()
-		{
-			return m_Toggles.FindAll(x => x.isOn);
-		}
-
-		public void SetAllTogglesOff(bool sendCallback = true)
-		{
-			bool oldAllowSwitchOff = m_AllowSwitchOff;
-			m_AllowSwitchOff = true;
-			foreach (var t in m_Toggles.ToArray())
-			{
-				if (sendCallback)
-					t.isOn = false;
-				else
-					t.SetIsOnWithoutNotify(false);
-			}
-			m_AllowSwitchOff = oldAllowSwitchOff;
-		}
-	}
-
 	public class Toggle : Selectable, IPointerClickHandler, ISubmitHandler
 	{
 		public enum ToggleTransition
@@ -669,19 +551,7 @@ namespace UnityEngine.UI
 		public ToggleEvent onValueChanged = new ToggleEvent();
 
 		[SerializeField]
-		ToggleGroup m_Group;
-		[SerializeField]
 		bool m_IsOn;
-
-		public ToggleGroup group
-		{
-			get { return m_Group; }
-			set
-			{
-				SetToggleGroup(value, true);
-				PlayEffect(true);
-			}
-		}
 
 		public bool isOn
 		{
@@ -689,34 +559,10 @@ namespace UnityEngine.UI
 			set { Set(value); }
 		}
 
-		public void SetIsOnWithoutNotify(bool value)
-		{
-			Set(value, false);
-		}
-
 		protected override void OnEnable()
 		{
 			base.OnEnable();
-			SetToggleGroup(m_Group, false);
 			PlayEffect(true);
-		}
-
-		protected override void OnDisable()
-		{
-			SetToggleGroup(null, false);
-			base.OnDisable();
-		}
-
-		void SetToggleGroup(ToggleGroup newGroup, bool setMemberValue)
-		{
-			if (m_Group != null)
-				m_Group.UnregisterToggle(this);
-			if (setMemberValue)
-				m_Group = newGroup;
-			if (newGroup != null && IsActive())
-				newGroup.RegisterToggle(this);
-			if (newGroup != null && isOn && IsActive())
-				newGroup.NotifyToggleOn(this);
 		}
 
 		void Set(bool value, bool sendCallback = true)
@@ -724,14 +570,6 @@ namespace UnityEngine.UI
 			if (m_IsOn == value)
 				return;
 			m_IsOn = value;
-			if (m_Group != null && IsActive())
-			{
-				if (m_IsOn || (!m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
-				{
-					m_IsOn = true;
-					m_Group.NotifyToggleOn(this, sendCallback);
-				}
-			}
 			PlayEffect(toggleTransition == ToggleTransition.None);
 			if (sendCallback)
 				onValueChanged.Invoke(m_IsOn);
@@ -764,25 +602,11 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Slider : Selectable, IDragHandler, IInitializePotentialDragHandler
+	public class Slider : Selectable
 	{
-		public enum Direction
-		{
-			LeftToRight,
-			RightToLeft,
-			BottomToTop,
-			TopToBottom
-		}
-
 		[Serializable]
 		public class SliderEvent : UnityEvent<float> { }
 
-		[SerializeField]
-		RectTransform m_FillRect;
-		[SerializeField]
-		RectTransform m_HandleRect;
-		[SerializeField]
-		Direction m_Direction = Direction.LeftToRight;
 		[SerializeField]
 		float m_MinValue;
 		[SerializeField]
@@ -794,48 +618,10 @@ namespace UnityEngine.UI
 		[SerializeField]
 		SliderEvent m_OnValueChanged = new SliderEvent();
 
-		public RectTransform fillRect { get { return m_FillRect; } set { m_FillRect = value; } }
-		public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; } }
-		public Direction direction { get { return m_Direction; } set { m_Direction = value; } }
-
-		public float minValue
-		{
-			get { return m_MinValue; }
-			set { if (m_MinValue != value) { m_MinValue = value; Set(m_Value); } }
-		}
-
-		public float maxValue
-		{
-			get { return m_MaxValue; }
-			set { if (m_MaxValue != value) { m_MaxValue = value; Set(m_Value); } }
-		}
-
-		public bool wholeNumbers
-		{
-			get { return m_WholeNumbers; }
-			set { if (m_WholeNumbers != value) { m_WholeNumbers = value; Set(m_Value); } }
-		}
-
 		public virtual float value
 		{
-			get { return wholeNumbers ? Mathf.Round(m_Value) : m_Value; }
+			get { return m_WholeNumbers ? Mathf.Round(m_Value) : m_Value; }
 			set { Set(value); }
-		}
-
-		public virtual void SetValueWithoutNotify(float input)
-		{
-			Set(input, false);
-		}
-
-		public float normalizedValue
-		{
-			get
-			{
-				if (Mathf.Approximately(minValue, maxValue))
-					return 0;
-				return Mathf.InverseLerp(minValue, maxValue, value);
-			}
-			set { this.value = Mathf.Lerp(minValue, maxValue, value); }
 		}
 
 		public SliderEvent onValueChanged
@@ -844,104 +630,25 @@ namespace UnityEngine.UI
 			set { m_OnValueChanged = value; }
 		}
 
-		float ClampValue(float input)
-		{
-			float newValue = Mathf.Clamp(input, minValue, maxValue);
-			if (wholeNumbers)
-				newValue = Mathf.Round(newValue);
-			return newValue;
-		}
-
+		// Clamped to [minValue, maxValue] (rounded when wholeNumbers); listeners hear only a change.
 		protected virtual void Set(float input, bool sendCallback = true)
 		{
-			float newValue = ClampValue(input);
+			float newValue = Mathf.Clamp(input, m_MinValue, m_MaxValue);
+			if (m_WholeNumbers)
+				newValue = Mathf.Round(newValue);
 			if (m_Value == newValue)
 				return;
 			m_Value = newValue;
 			if (sendCallback)
 				m_OnValueChanged.Invoke(newValue);
 		}
-
-		bool reverseValue { get { return m_Direction == Direction.RightToLeft || m_Direction == Direction.TopToBottom; } }
-		int axis { get { return (m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft) ? 0 : 1; } }
-
-		float stepSize { get { return wholeNumbers ? 1 : (maxValue - minValue) * 0.1f; } }
-
-		public override void OnMove(AxisEventData eventData)
-		{
-			if (!IsActive() || !IsInteractable())
-			{
-				base.OnMove(eventData);
-				return;
-			}
-			switch (eventData.moveDir)
-			{
-				case MoveDirection.Left:
-					if (axis == 0 && FindSelectableOnLeft() == null)
-						Set(reverseValue ? value + stepSize : value - stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-				case MoveDirection.Right:
-					if (axis == 0 && FindSelectableOnRight() == null)
-						Set(reverseValue ? value - stepSize : value + stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-				case MoveDirection.Up:
-					if (axis == 1 && FindSelectableOnUp() == null)
-						Set(reverseValue ? value - stepSize : value + stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-				case MoveDirection.Down:
-					if (axis == 1 && FindSelectableOnDown() == null)
-						Set(reverseValue ? value + stepSize : value - stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-			}
-		}
-
-		// Sets the value from where the pointer is along the slider's rect.
-		public virtual void OnDrag(PointerEventData eventData)
-		{
-			if (!IsActive() || !IsInteractable() || eventData.button != PointerEventData.InputButton.Left)
-				return;
-			var clickRect = m_FillRect != null && m_FillRect.parent != null ? m_FillRect.parent as RectTransform : transform as RectTransform;
-			if (clickRect == null || clickRect.rect.size[axis] <= 0)
-				return;
-			Vector2 localCursor;
-			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(clickRect, eventData.position, eventData.pressEventCamera, out localCursor))
-				return;
-			localCursor -= clickRect.rect.position;
-			float val = Mathf.Clamp01(localCursor[axis] / clickRect.rect.size[axis]);
-			normalizedValue = reverseValue ? 1f - val : val;
-		}
-
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData)
-		{
-			eventData.useDragThreshold = false;
-		}
 	}
 
-	public class Scrollbar : Selectable, IBeginDragHandler, IDragHandler, IInitializePotentialDragHandler
+	public class Scrollbar : Selectable
 	{
-		public enum Direction
-		{
-			LeftToRight,
-			RightToLeft,
-			BottomToTop,
-			TopToBottom
-		}
-
 		[Serializable]
 		public class ScrollEvent : UnityEvent<float> { }
 
-		[SerializeField]
-		RectTransform m_HandleRect;
-		[SerializeField]
-		Direction m_Direction = Direction.LeftToRight;
 		[SerializeField]
 		float m_Value;
 		[SerializeField]
@@ -951,9 +658,7 @@ namespace UnityEngine.UI
 		[SerializeField]
 		ScrollEvent m_OnValueChanged = new ScrollEvent();
 
-		public RectTransform handleRect { get { return m_HandleRect; } set { m_HandleRect = value; } }
-		public Direction direction { get { return m_Direction; } set { m_Direction = value; } }
-
+		// Between 0 and 1, snapped to the steps when numberOfSteps is above 1.
 		public float value
 		{
 			get
@@ -964,11 +669,6 @@ namespace UnityEngine.UI
 				return val;
 			}
 			set { Set(value); }
-		}
-
-		public virtual void SetValueWithoutNotify(float input)
-		{
-			Set(input, false);
 		}
 
 		public float size
@@ -995,10 +695,6 @@ namespace UnityEngine.UI
 			set { m_OnValueChanged = value; }
 		}
 
-		float stepSize { get { return (m_NumberOfSteps > 1) ? 1f / (m_NumberOfSteps - 1) : 0.1f; } }
-		bool reverseValue { get { return m_Direction == Direction.RightToLeft || m_Direction == Direction.TopToBottom; } }
-		int axis { get { return (m_Direction == Direction.LeftToRight || m_Direction == Direction.RightToLeft) ? 0 : 1; } }
-
 		void Set(float input, bool sendCallback = true)
 		{
 			float currentValue = value;
@@ -1007,69 +703,6 @@ namespace UnityEngine.UI
 				return;
 			if (sendCallback)
 				m_OnValueChanged.Invoke(value);
-		}
-
-		public override void OnMove(AxisEventData eventData)
-		{
-			if (!IsActive() || !IsInteractable())
-			{
-				base.OnMove(eventData);
-				return;
-			}
-			switch (eventData.moveDir)
-			{
-				case MoveDirection.Left:
-					if (axis == 0 && FindSelectableOnLeft() == null)
-						Set(reverseValue ? value + stepSize : value - stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-				case MoveDirection.Right:
-					if (axis == 0 && FindSelectableOnRight() == null)
-						Set(reverseValue ? value - stepSize : value + stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-				case MoveDirection.Up:
-					if (axis == 1 && FindSelectableOnUp() == null)
-						Set(reverseValue ? value - stepSize : value + stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-				case MoveDirection.Down:
-					if (axis == 1 && FindSelectableOnDown() == null)
-						Set(reverseValue ? value + stepSize : value - stepSize);
-					else
-						base.OnMove(eventData);
-					break;
-			}
-		}
-
-		public virtual void OnBeginDrag(PointerEventData eventData) { }
-
-		// Sets the value from where the pointer is along the scrollbar's rect.
-		public virtual void OnDrag(PointerEventData eventData)
-		{
-			if (!IsActive() || !IsInteractable() || eventData.button != PointerEventData.InputButton.Left)
-				return;
-			var containerRect = m_HandleRect != null && m_HandleRect.parent != null ? m_HandleRect.parent as RectTransform : transform as RectTransform;
-			if (containerRect == null)
-				return;
-			Vector2 localCursor;
-			if (!RectTransformUtility.ScreenPointToLocalPointInRectangle(containerRect, eventData.position, eventData.pressEventCamera, out localCursor))
-				return;
-			float remaining = containerRect.rect.size[axis] * (1 - size);
-			if (remaining <= 0)
-				return;
-			localCursor -= containerRect.rect.position;
-			float handleCorner = localCursor[axis] - containerRect.rect.size[axis] * size * 0.5f;
-			float val = Mathf.Clamp01(handleCorner / remaining);
-			Set(reverseValue ? 1f - val : val);
-		}
-
-		public virtual void OnInitializePotentialDrag(PointerEventData eventData)
-		{
-			eventData.useDragThreshold = false;
 		}
 	}
 }

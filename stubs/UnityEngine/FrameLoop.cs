@@ -17,6 +17,7 @@ namespace UnityEngine
 		static bool s_InFrame;
 		static bool s_EndOfFramePhase;
 		static bool s_QuitSent;
+		static float s_FixedAccum;
 
 		sealed class InvokeEntry
 		{
@@ -48,6 +49,14 @@ namespace UnityEngine
 				Time.BeginFrame();
 				SceneManagement.SceneManager.ProcessPending();
 				RunStarts();
+				if (Time.frameCount == 1) SendToAll("OnApplicationFocus", true);
+				s_FixedAccum += Time.deltaTime;
+				while (s_FixedAccum >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
+				{
+					s_FixedAccum -= Time.fixedDeltaTime;
+					foreach (MonoBehaviour mb in Snapshot())
+						if (mb.m_OnEnableCalled && mb.m_Started && !mb.m_Destroyed) Lifecycle.CallMessage(mb, "FixedUpdate");
+				}
 				foreach (MonoBehaviour mb in Snapshot())
 					if (mb.m_OnEnableCalled && mb.m_Started && !mb.m_Destroyed) Lifecycle.CallMessage(mb, "Update");
 				RunInvokes();
@@ -82,6 +91,7 @@ namespace UnityEngine
 			s_Invokes.Clear();
 			s_DestroyQueue.Clear();
 			s_QuitSent = false;
+			s_FixedAccum = 0f;
 			Application.s_QuitRequested = false;
 			Time.Reset();
 			Input.Reset();
@@ -92,9 +102,18 @@ namespace UnityEngine
 		{
 			if (s_QuitSent) return;
 			s_QuitSent = true;
+			SendToAll("OnApplicationQuit", null);
+		}
+
+		// To every behaviour on an active object, as Unity sends application messages.
+		static void SendToAll(string message, object arg)
+		{
 			foreach (GameObject go in GameObject.s_All.ToArray())
+			{
+				if (!go.activeInHierarchy) continue;
 				foreach (Component c in go.m_Components.ToArray())
-					if (c is MonoBehaviour && !c.m_Destroyed) Lifecycle.CallMessage(c, "OnApplicationQuit");
+					if (c is MonoBehaviour && !c.m_Destroyed) Lifecycle.CallMessage(c, message, arg);
+			}
 		}
 
 		internal static void Register(MonoBehaviour mb)

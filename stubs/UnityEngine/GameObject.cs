@@ -148,7 +148,7 @@ namespace UnityEngine
 			List<Component> r = new List<Component>();
 			foreach (Component c in m_Components)
 				if (type.IsInstanceOfType(c) && !c.m_Destroyed) r.Add(c);
-			return r.ToArray();
+			return (Component[])TypedArray(r, type, typeof(Component));
 		}
 
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
@@ -183,7 +183,7 @@ namespace UnityEngine
 			foreach (Component c in CollectInChildren(typeof(T), includeInactive)) results.Add((T)(object)c);
 		}
 		public Component[] GetComponentsInChildren(Type type) { return GetComponentsInChildren(type, false); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return CollectInChildren(type, includeInactive).ToArray(); }
+		public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return (Component[])TypedArray(CollectInChildren(type, includeInactive), type, typeof(Component)); }
 
 		List<Component> CollectInChildren(Type type, bool includeInactive)
 		{
@@ -229,7 +229,7 @@ namespace UnityEngine
 				if (!includeInactive && !t.m_GameObject.activeInHierarchy) continue;
 				r.AddRange(t.m_GameObject.GetComponents(type));
 			}
-			return r.ToArray();
+			return (Component[])TypedArray(r, type, typeof(Component));
 		}
 
 		// ---- messages ----

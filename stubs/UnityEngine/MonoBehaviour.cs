@@ -96,7 +96,6 @@ namespace UnityEngine
 		static bool CallMessage(object target, string name, object arg, bool hasArg)
 		{
 			MethodInfo m = FindMethod(target.GetType(), name, hasArg ? 1 : 0);
-			if (m == null && !hasArg) m = FindMethod(target.GetType(), name, 1);
 			if (m == null) return false;
 			ParameterInfo[] ps = m.GetParameters();
 			object[] args = null;

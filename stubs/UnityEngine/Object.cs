@@ -116,7 +116,16 @@ namespace UnityEngine
 				foreach (Component c in go.m_Components)
 					if (type.IsInstanceOfType(c)) r.Add(c);
 			}
-			return r.ToArray();
+			return (Object[])TypedArray(r, type, typeof(Object));
+		}
+
+		// Unity hands back an array of the asked type, so `as T[]` works on the result.
+		internal static Array TypedArray<T>(List<T> items, Type type, Type fallback)
+		{
+			Type elem = fallback.IsAssignableFrom(type) ? type : fallback;
+			Array a = Array.CreateInstance(elem, items.Count);
+			for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+			return a;
 		}
 
 		// ---- instantiation ----

@@ -104,7 +104,7 @@ namespace UnityEngine
 				Object o = Load(path, systemTypeInstance);
 				if (o != null) r.Add(o);
 			}
-			return r.ToArray();
+			return (Object[])Object.TypedArray(r, systemTypeInstance, typeof(Object));
 		}
 
 		public static void UnloadAsset(Object assetToUnload)

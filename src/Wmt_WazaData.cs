@@ -745,7 +745,7 @@ public class Wmt_WazaData : MonoBehaviour
 		string path = string.Empty;
 		int filebank = mFileBankList.GetSelecting();
 
-        path = Application.dataPath + Wmt_ToolSettingInfoDefine.path;
+        path = UnityEngine.Application.dataPath + Wmt_ToolSettingInfoDefine.path;
         if (Directory.Exists(path) == false)
         {
             Directory.CreateDirectory(path);
@@ -833,7 +833,7 @@ public class Wmt_WazaData : MonoBehaviour
 		if (string.IsNullOrEmpty(path))
 		{
 			int filebank										= mFileBankList.GetSelecting();
-			string directory01									= Application.dataPath + "/../" + Wmt_FileConst.SkillFolderName;
+			string directory01									= UnityEngine.Application.dataPath + "/../" + Wmt_FileConst.SkillFolderName;
 			if (Directory.Exists(directory01) == false)
 			{
 				Directory.CreateDirectory(directory01);

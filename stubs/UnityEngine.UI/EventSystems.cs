@@ -66,8 +66,10 @@ namespace UnityEngine.EventSystems
 			Middle = 2
 		}
 
+		public GameObject pointerEnter { get; set; }
 		public RaycastResult pointerCurrentRaycast { get; set; }
 		public Vector2 position { get; set; }
+		public int clickCount { get; set; }
 		public Vector2 scrollDelta { get; set; }
 		public InputButton button { get; set; }
 

@@ -1970,7 +1970,7 @@ public class StoryScp : MonoBehaviour
 	/// </summary>
 	public void StartOption()
 	{
-		GameObject obj = SUT.CreateObj("Interface/Story/Prefabs/Option", null);
+		GameObject obj = SUT.CreateObj("Interface/Story/Prefabs/Option", (string)null);
 		m_StoryOption = obj.GetComponent<StoryOption>();
 		SetChild(m_cam_tra, obj);
 		obj.AddComponent<TextureSynthesizer>();
@@ -2084,7 +2084,7 @@ public class StoryScp : MonoBehaviour
 	
 	public void StartScenarioJump()
 	{
-		GameObject obj = SUT.CreateObj("Interface/Story/Prefabs/ScenarioJump", null);
+		GameObject obj = SUT.CreateObj("Interface/Story/Prefabs/ScenarioJump", (string)null);
 		m_ScenarioJump = obj.GetComponent<ScenarioJump>();
 		SetChild(m_cam_tra, obj);
 		

@@ -231,7 +231,7 @@ public class StoryScpWork
 		// レギュレーションミッションがある場合
 		if ( setting.missionNo >= 0 ) {
 			// ミッションプレハブを作る
-			story_mission = SUT.CreateObj( StoryScpWork.PATH_IMG + "p_scp_mission", null ) ;
+			story_mission = SUT.CreateObj( StoryScpWork.PATH_IMG + "p_scp_mission", (string)null ) ;
 
 			// 親オブジェクトをUI_Cameraに執着
 			story_mission.transform.parent = GameObject.Find("UI_Camera").transform ;

@@ -28,7 +28,7 @@ public class TestBg : MonoBehaviour
 				// The title is title_18 in the main menu and save scenes, and title_19 in
 				// training.
 				string text = "Interface/Common/title_18";
-				this.m_obj_title = SUT.CreateObj("Interface/Story/image/p_scp_title_ngui", null);
+				this.m_obj_title = SUT.CreateObj("Interface/Story/image/p_scp_title_ngui", (string)null);
 				if (SceneManager.GetActiveScene().name == "Scene_StoryTraining")
 				{
 					text = "Interface/Common/title_19";
@@ -79,7 +79,7 @@ public class TestBg : MonoBehaviour
 	{
 		if (null == this.m_new_sub_bg)
 		{
-			this.m_new_sub_bg = SUT.CreateObj("FPW_MenuBG_Bar/Prefabs/BG_wall2", null);
+			this.m_new_sub_bg = SUT.CreateObj("FPW_MenuBG_Bar/Prefabs/BG_wall2", (string)null);
 			this.m_new_sub_bg.transform.parent = Menu_CtrlBG.GetObject().transform;
 			this.m_new_sub_bg.transform.localPosition = new Vector3(0f, 0f, 6.22f);
 			this.m_new_sub_bg.SetActive(true);

@@ -711,10 +711,10 @@ public class Wmt_PartsList : MonoBehaviour
         if (cell_idx > 99) { cell_idx = 0; }
         if (cell_idx < 0) { cell_idx = 99; }
         mParts[_idx].cellIdx = _parts[0][_idx].cellIdx = cell_idx;
-        // A slot that is still Unknown becomes Parts when a cell is chosen, so GetNumParts counts
+        // A slot that is still Unknown becomes Face, the first part kind, when a cell is chosen, so GetNumParts counts
         // it and the slot is stored.
         if (_parts[1][_idx].texKind == PartsTexEnum.Unknown)
-          mParts[_idx].texKind = _parts[0][_idx].texKind = PartsTexEnum.Parts;
+          mParts[_idx].texKind = _parts[0][_idx].texKind = PartsTexEnum.Face;
         Apply(_idx, mFormIndex, _parts[0]);
         Wmt_Preview.inst.SetForm(bank, _ad, _anim_idx, fidx);
       },

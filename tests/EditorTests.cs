@@ -28,8 +28,10 @@ public class EditorTests : IDisposable
 	{
 		Texture2D canvas = new Texture2D(64, 48);
 		Pnt_PaintUtil.Fill(canvas, Color.clear);
-		Pnt_PaintUtil.DrawLine(canvas, 4, 10, 40, 10, 1, Color.red);
-		canvas.Apply();
+		// A 3 pixel line across the canvas, 10 pixels below its top edge (the tool draws in top-left
+		// coordinates).
+		Pnt_PaintUtil.DrawLine(canvas, 4, 10, 40, 10, 3, Color.red);
+		int row = Pnt_PaintUtil.ConvertCoordinateY(10, canvas.height);
 
 		Pnt_WorkData work = new Pnt_WorkData();
 		work.textureName = "line";
@@ -48,10 +50,11 @@ public class EditorTests : IDisposable
 
 		Assert.Equal(64, back.width);
 		Assert.Equal(48, back.height);
-		Assert.Equal(Color.red, back.GetPixel(20, 10));
-		Assert.Equal(Color.red, back.GetPixel(40, 10));
-		Assert.Equal(0f, back.GetPixel(20, 11).a);
-		Assert.Equal(0f, back.GetPixel(41, 10).a);
+		Assert.Equal(Color.red, back.GetPixel(20, row));
+		Assert.Equal(Color.red, back.GetPixel(40, row));
+		Assert.Equal(0f, back.GetPixel(50, row).a);
+		Assert.Equal(0f, back.GetPixel(20, row + 5).a);
+		Assert.Equal(canvas.GetPixels(), back.GetPixels());
 	}
 
 	// Wrestler edit: a saved edit wrestler is loaded in the create menu, changed, and written by

@@ -36,7 +36,7 @@ public partial class PlayerController_AI : PlayerController
 
 		avg_pos /= 8f;
 
-		float d = (avg_pos - PlObj.PlPos).magnitude;
+		float d = (avg_pos - (Vector2)PlObj.PlPos).magnitude;
 
 		// The current sample is part of the average. A result under 0.02 means the last eight
 		// positions barely spread around where the fighter now stands.
@@ -214,7 +214,7 @@ public partial class PlayerController_AI : PlayerController
 	private bool Process_Grapple_BackAtk_Coop()
 	{
 		//-------------------------------- 絞られ&タッチチェック
-		if( PlObj.Zone != ZoneEnum.Ring ) return false;
+		if( PlObj.Zone != ZoneEnum.InRing ) return false;
 		//---------------------------- 通常カメラチェック
 		MatchSetting match_setting = GlobalWork.inst.MatchSetting;
 		// Only in cut-play, in-ring, non-battle-royal matches.
@@ -503,7 +503,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			// Near the ring's horizontal centre line (|y| < 0.4167), pressing left replaces the
 			// follow-up.
-			if( PlObj.Zone == ZoneEnum.Ring && PlObj.PlPos.y<0.41666663f && PlObj.PlPos.y>-0.41666663f )
+			if( PlObj.Zone == ZoneEnum.InRing && PlObj.PlPos.y<0.41666663f && PlObj.PlPos.y>-0.41666663f )
 			{
 				padOn = PadBtnEnum.Dir_L;
 				return;
@@ -575,9 +575,9 @@ public partial class PlayerController_AI : PlayerController
 			break;
 
 		case GrappleTypeEnum.Back_Def:
-			// The back-reversal roll chooses between Atk_L (Non) and Atk_M.
+			// The back-reversal roll chooses between Atk_L (Reversal_L) and Atk_M.
 			AIOpt_BackReversal odp = (AIOpt_BackReversal)MatchMisc.LotOption(ai_param.backReversal);
-			if( odp == AIOpt_BackReversal.Non )
+			if( odp == AIOpt_BackReversal.Reversal_L )
 			{
 				padPush = PadBtnEnum.Atk_L;
 			}
@@ -663,7 +663,7 @@ public partial class PlayerController_AI : PlayerController
 	//ぶっ抜き処理
 	private bool Process_HammerThroughException()
 	{
-		if( PlObj.Zone != ZoneEnum.Ring ) return false;//轟沈だけの処理のため
+		if( PlObj.Zone != ZoneEnum.InRing ) return false;//轟沈だけの処理のため
 
 		AIParam ai_param = PlObj.WresParam.aiParam;
 		Player enemy = PlayerMan.inst.GetPlObj(PlObj.TargetPlIdx);
@@ -826,7 +826,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 
 		//aiActチェック
-		if( aiAct != AIActEnum.Nothing ) return true;
+		if( aiAct != AIActEnum.DoNothing ) return true;
 
 		//もしディレクションで指定されていたらスキルを変更しない
 		if( nextSkill != SkillSlotEnum.CornerDive_X )
@@ -852,7 +852,7 @@ public partial class PlayerController_AI : PlayerController
 		if( isLotPerformanceOnCorner && enemy.StunTime>64 && enemy.DownTime>64)
 		{
 			AIOpt_Performance val = (AIOpt_Performance)MatchMisc.LotOption(ai_param.performance_CornerPost);
-			if( val != AIOpt_Performance.WhitingAtk )
+			if( val != AIOpt_Performance.Nothing )
 			{
 				padPush = PerformanceKeyTbl[((int)val) - 1];
 				return true;
@@ -1036,7 +1036,7 @@ public partial class PlayerController_AI : PlayerController
 
 		Player enemy = PlayerMan.inst.GetPlObj(PlObj.TargetPlIdx);
 
-		if(enemy.Zone != ZoneEnum.Ring)
+		if(enemy.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -1068,10 +1068,10 @@ public partial class PlayerController_AI : PlayerController
 		if( !PlObj.mEquExistCehck(skill_slot) ) return false;
 
 		SkillData data = PlObj.GetSkillData_Equip(skill_slot,0);
-		// initValue is accepted along with down-dive types.
+		// Single is accepted along with down-dive types.
 		if( data.anmType != SkillAnmTypeEnum.Dive_Down_Single &&
 			data.anmType != SkillAnmTypeEnum.Dive_Down_Pair &&
-			data.anmType != SkillAnmTypeEnum.initValue) return false;
+			data.anmType != SkillAnmTypeEnum.Single) return false;
 
 		CornerPostEnum post = CornerPostEnum.Unknown;
 		// Run-up dives only use the left or right post.
@@ -1115,7 +1115,7 @@ public partial class PlayerController_AI : PlayerController
 
 		Player enemy = PlayerMan.inst.GetPlObj(PlObj.TargetPlIdx);
 
-		if(enemy.Zone != ZoneEnum.Ring)
+		if(enemy.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -1158,7 +1158,7 @@ public partial class PlayerController_AI : PlayerController
 			data.anmType != SkillAnmTypeEnum.Dive_Stand_Pair &&
 			data.anmType != SkillAnmTypeEnum.Dive_DoubleImpact_Single &&
 			data.anmType != SkillAnmTypeEnum.Dive_DoubleImpact_Pair &&
-			data.anmType != SkillAnmTypeEnum.initValue) return false;
+			data.anmType != SkillAnmTypeEnum.Single) return false;
 
 		CornerPostEnum post = CornerPostEnum.Unknown;
 		if(atkloc == AIOpt_StunNearCorner.RunUpAndFly)

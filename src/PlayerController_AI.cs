@@ -351,7 +351,7 @@ public partial class PlayerController_AI : PlayerController {
 			// manual control, it switches to a guarded wait for 0x40 to 0x5F frames instead of
 			// walking in.
 			if ((11f / 12f) > PlObj.DistanceToTarget) { // 掴むには離れている距離
-				if ((targetOpp.State != PlStateEnum.Striking) && (targetOpp.forceControl == ForceControlEnum.PL_MANUAL)) {
+				if ((targetOpp.State != PlStateEnum.Striking) && (targetOpp.forceControl == ForceCtrlEnum.PL_MANUAL)) {
 					// 逃げてないので敵のさらなる攻撃に備えて待機
 					SetAIAct(AIActEnum.C_WAIT2, MatchRandom.Range(0x40, 0x60));
 				}
@@ -786,7 +786,7 @@ public partial class PlayerController_AI : PlayerController {
 
 	bool AIActFunc_DiveFromApronToOutOfRing() {
 		Player targetOpp = PlayerMan.inst.GetPlObj(PlObj.TargetPlIdx);
-		if (targetOpp.State < PlStateEnum.Apron || PlObj.Zone != ZoneEnum.Center_Left) {
+		if (targetOpp.State < PlStateEnum.Apron || PlObj.Zone != ZoneEnum.Apron) {
 			SetAIAct(AIActEnum.DoNothing, 1);
 			return false;
 		}
@@ -859,9 +859,9 @@ public partial class PlayerController_AI : PlayerController {
 				Vector2 p1 = targetOpp.PlPos;
 				Vector2 p2;
 				if (area == AreaEnum.LU || area == AreaEnum.RD) {
-					p2 = targetOpp.PlPos + new Vector2(-1f, 1f);
+					p2 = (Vector2)targetOpp.PlPos + new Vector2(-1f, 1f);
 				} else {
-					p2 = targetOpp.PlPos + new Vector2(1f, 1f);
+					p2 = (Vector2)targetOpp.PlPos + new Vector2(1f, 1f);
 				}
 
 				Vector2 rp = Misc.NearestPointOnLine(PlObj.PlPos, p1, p2);
@@ -876,9 +876,9 @@ public partial class PlayerController_AI : PlayerController {
 			break;
 		}
 
-		if ((targetOpp.State < PlStateEnum.Apron || PlObj.Zone != ZoneEnum.Center_Left)) {
+		if ((targetOpp.State < PlStateEnum.Apron || PlObj.Zone != ZoneEnum.Apron)) {
 			// On abort, a tap opposite to the facing side stops any run in progress.
-			if (PlObj.PlDir >= Player.PlDirEnum.Right_Left) {
+			if (PlObj.PlDir >= PlDirEnum.Right) {
 				padPush = PadBtnEnum.Dir_L;
 			} else {
 				padPush = PadBtnEnum.Dir_R;

@@ -1,3 +1,4 @@
+using RewiredConsts;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using DataTable;
 
 /// <summary>
 /// キーボードのキー配置設定画面

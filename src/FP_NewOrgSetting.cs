@@ -1,4 +1,5 @@
 using UnityEngine;
+using CustomLib;
 
 public class FP_NewOrgSetting : MonoBehaviour
 {

@@ -1,3 +1,4 @@
+using cwcompfw;
 using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;

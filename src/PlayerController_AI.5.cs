@@ -1,5 +1,6 @@
 using UnityEngine;
 using Rewired;
+using CharacterInfo;
 
 public partial class PlayerController_AI : PlayerController
 {

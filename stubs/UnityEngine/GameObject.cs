@@ -82,7 +82,9 @@ namespace UnityEngine
 			return c;
 		}
 
-		internal Component AddComponentSilently(Type t)
+		internal Component AddComponentSilently(Type t) { return AddComponentSilently(t, true); }
+
+		internal Component AddComponentSilently(Type t, bool addRequired)
 		{
 			if (m_Destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
 			if (t == typeof(Transform)) return m_Transform;
@@ -96,10 +98,11 @@ namespace UnityEngine
 				m_Transform = rt;
 				return rt;
 			}
-			foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
+			if (addRequired)
 			{
-				foreach (Type rtype in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-					if (rtype != null && GetComponent(rtype) == null) AddComponent(rtype);
+				foreach (RequireComponent req in t.GetCustomAttributes(typeof(RequireComponent), true))
+					foreach (Type rtype in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+						if (rtype != null && GetComponent(rtype) == null) AddComponent(rtype);
 			}
 			Component c = (Component)Activator.CreateInstance(t, true);
 			c.m_GameObject = this;

@@ -315,7 +315,7 @@ namespace UnityEngine
 			foreach (Component c in src.m_Components)
 			{
 				if (c is Transform || c.m_Destroyed) continue;
-				Component nc = go.AddComponentSilently(c.GetType());
+				Component nc = go.AddComponentSilently(c.GetType(), false);
 				Behaviour b = nc as Behaviour;
 				if ((object)b != null) b.m_Enabled = ((Behaviour)c).m_Enabled;
 				map[c] = nc;

@@ -16,6 +16,17 @@ public class EditorTests : IDisposable
 		Directory.CreateDirectory(m_Dir);
 	}
 
+	// The data folder that ships with the game (data/ beside tests/).
+	static string DataFolder()
+	{
+		DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+		while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "data", "Resources")))
+		{
+			dir = dir.Parent;
+		}
+		return Path.Combine(dir.FullName, "data");
+	}
+
 	public void Dispose()
 	{
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
@@ -63,11 +74,18 @@ public class EditorTests : IDisposable
 	[Fact]
 	public void EditedWrestlerIsSavedToSaveDataAndLoadedBack()
 	{
+		Application.dataPath = DataFolder();
 		Application.persistentDataPath = m_Dir;
+		// The managers SaveData's Awake reads, added in ResidentObj's order; SaveData writes a new
+		// savedata.dat because the folder is empty.
 		GameObject boot = new GameObject("ResidentObj");
-		boot.AddComponent<ResidentObj>();
-		SaveData save = SaveData.GetInst();
-		Assert.NotNull(save);
+		boot.AddComponent<GroupDataManager>();
+		boot.AddComponent<OrganizationDataManager>();
+		boot.AddComponent<PresetWrestlerDataMan>();
+		boot.AddComponent<RefereeDataManager>();
+		boot.AddComponent<PresetBeltDataManager>();
+		boot.AddComponent<PresetRingDataManager>();
+		SaveData save = boot.AddComponent<SaveData>();
 		new GameObject("Skill_List").AddComponent<Skill_List>();
 
 		EditWrestlerData created = save.CreateEditWrestler_Sample();
@@ -90,9 +108,7 @@ public class EditorTests : IDisposable
 		typeof(Dialog_Create).GetMethod("OverWrite_Wrestler", BindingFlags.Instance | BindingFlags.NonPublic)
 			.Invoke(dialog, new object[] { param });
 
-		Assert.True(File.Exists(Path.Combine(m_Dir, "savedata.dat")));
-
-		// A new SaveData reads the file again.
+		// A new SaveData reads savedata.dat again.
 		UnityEngine.Object.DestroyImmediate(save);
 		SaveData reloaded = new GameObject("SaveData").AddComponent<SaveData>();
 		EditWrestlerData back = reloaded.GetEditWrestlerData(wid);

@@ -268,10 +268,8 @@ namespace UnityEngine
 			try
 			{
 				using (MemoryStream ms = new MemoryStream(data))
-				using (Bitmap src = new Bitmap(ms))
-				using (Bitmap bmp = new Bitmap(src.Width, src.Height, PixelFormat.Format32bppArgb))
+				using (Bitmap bmp = new Bitmap(ms))
 				{
-					using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bmp)) g.DrawImage(src, 0, 0, src.Width, src.Height);
 					int w = bmp.Width, h = bmp.Height;
 					BitmapData bd = bmp.LockBits(new System.Drawing.Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
 					byte[] raw = new byte[bd.Stride * h];

@@ -255,7 +255,7 @@ public partial class PlayerController_AI : PlayerController {
                 }
                 // On the octagon with rope checks on, an opponent near the edge (0.667 in) is
                 // dragged inward first, and only once per drag.
-                if (dragOpponentCnt <= 0 && PlObj.Zone == ZoneEnum.Octagon && ms.isRopeCheck) {
+                if (dragOpponentCnt <= 0 && PlObj.Zone == ZoneEnum.InRing && ms.isRopeCheck) {
                     if (Ring.inst.TestCollision_OctagonEdge_InRing(0.666667f, op.PlPos)) {
                         keepLastSkill = true;
                         ResetCheckedPriAct();
@@ -453,13 +453,13 @@ public partial class PlayerController_AI : PlayerController {
             }
         }
 
-        if (PlObj.Zone == ZoneEnum.Octagon && op.Zone == ZoneEnum.Apron) {
+        if (PlObj.Zone == ZoneEnum.InRing && op.Zone == ZoneEnum.Apron) {
             EndAIAct();
         }
 
         // Outside the octagon, or without the right when sallyTime is 0, the remaining wait is
         // capped at 63 frames.
-        if (PlObj.Zone != ZoneEnum.Octagon) {
+        if (PlObj.Zone != ZoneEnum.InRing) {
             if (aiActDuration > 63) {
                 aiActDuration = 63;
             }
@@ -593,7 +593,7 @@ public partial class PlayerController_AI : PlayerController {
                 }
                 break;
             case AreaEnum.RU:
-                if (PlObj.Zone == ZoneEnum.Octagon) {
+                if (PlObj.Zone == ZoneEnum.InRing) {
                     if (PlObj.PlPos.y > 2.37f) {
                         if (inRing) { padOn = PadBtnEnum.Dir_D; } else { padOn = PadBtnEnum.Dir_RD; }
                     } else if (PlObj.PlPos.y < 2.29f) {
@@ -718,7 +718,7 @@ public partial class PlayerController_AI : PlayerController {
 
     private bool vpc_getkyo1() {
         Weapon wep = WeaponMan.inst.GetWeaponObj(aiActPrm);
-        if (wep.State != Weapon.WeaponState.FreePlace) {
+        if (wep.State != WeaponStatus1Enum.Free) {
             EndAIAct();
         } else {
             padOn = MoveToDest(wep.Pos.x, wep.Pos.y);
@@ -752,7 +752,7 @@ public partial class PlayerController_AI : PlayerController {
 
         padOn = _KeyTbl_digcent[aiActPrm];
         if (Ring.inst.TestCollision_OctagonEdge_InRing(0.020833332f, PlObj.PlPos)) {
-            if (area_InOctagon == AreaEnum.Center) {
+            if (area_InOctagon == AreaEnum.HCenter) {
                 padPush = PadBtnEnum.Atk_H;
             }
         }

@@ -8,7 +8,7 @@ public class Announcer : MonoBehaviour {
 
 	private int scuffleTimer;
 	private int scuffleHitNum;
-	private int[,] skillHitCnt = new int[8,(int)SkillID.Max];
+	private int[,] skillHitCnt = new int[8,(int)Player.SkillID.Max];
 
 	private int watchOutTimer;
 
@@ -68,7 +68,7 @@ public class Announcer : MonoBehaviour {
 		}
 
 		VenueSetting vsetting = Ring.inst.venueSetting;
-		if( vsetting.se_StartGong == (MatchSE)0 ){
+		if( vsetting.se_StartGong == (MatchSEEnum)0 ){
 			return;
 		}
 		MatchSEPlayer.inst.PlayMatchSE( vsetting.se_StartGong );
@@ -79,7 +79,7 @@ public class Announcer : MonoBehaviour {
 		}
 
 		VenueSetting vsetting = Ring.inst.venueSetting;
-		if( vsetting.se_EndGong == (MatchSE)0 ){
+		if( vsetting.se_EndGong == (MatchSEEnum)0 ){
 			return;
 		}
 		MatchSEPlayer.inst.PlayMatchSE( vsetting.se_EndGong );
@@ -90,7 +90,7 @@ public class Announcer : MonoBehaviour {
 		}
 
 		VenueSetting vsetting = Ring.inst.venueSetting;
-		if( vsetting.se_EliminatedGong == (MatchSE)0 ){
+		if( vsetting.se_EliminatedGong == (MatchSEEnum)0 ){
 			return;
 		}
 		MatchSEPlayer.inst.PlayMatchSE( vsetting.se_EliminatedGong );
@@ -128,7 +128,7 @@ public class Announcer : MonoBehaviour {
 	public void PlayAnnounce_OutOfRingCount( int cnt )
 	{
 		if( cnt <= 0 || cnt > 20 ) return;
-		PlayAnnounce( (AnnounceVoiceEnum)( AnnounceVoiceEnum.riki_outofring_1 + cnt - 1 ) );
+		PlayAnnounce( (AnnounceVoiceEnum)( AnnounceVoiceEnum.OutOfRing_01 + cnt - 1 ) );
 	}
 
 	/*--------------------------------------------------------
@@ -191,7 +191,7 @@ public class Announcer : MonoBehaviour {
 	 *--------------------------------------------------------*/
 	public void PreserveSkillHitCnt() {
 		for( int cid = 0;cid < 8;cid++ ){
-			for( SkillID id = 0;id < SkillID.Max;id++ ){
+			for( Player.SkillID id = 0;id < Player.SkillID.Max;id++ ){
 				skillHitCnt[cid,(int)id] = MatchEvaluation.inst.PlResult[cid].skillHitCnt[(int)id];
 			}
 		}
@@ -203,13 +203,13 @@ public class Announcer : MonoBehaviour {
 	public int GetSkillHitNum() {
 		int sum = 0;
 		for( int cid = 0;cid < 8;cid++ ){
-			for( SkillID id = 0;id < SkillID.Max;id++ ){
-				if( id == SkillID.Golden_Net || 
-					id == SkillID.Hell_Flame || 
-					id == SkillID.Hell_Flame_Kick || 
-					id == SkillID.Hell_Flame_2 || 
-					id == SkillID.Final_Hell_Flame ||
-					id == SkillID.Final_Atomic_Heat ){
+			for( Player.SkillID id = 0;id < Player.SkillID.Max;id++ ){
+				if( id == Player.SkillID.Golden_Net || 
+					id == Player.SkillID.Hell_Flame || 
+					id == Player.SkillID.Hell_Flame_Kick || 
+					id == Player.SkillID.Hell_Flame_2 || 
+					id == Player.SkillID.Final_Hell_Flame ||
+					id == Player.SkillID.Final_Atomic_Heat ){
 					continue;
 				}
 				int cnt0 = skillHitCnt[cid,(int)id];

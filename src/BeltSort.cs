@@ -887,6 +887,10 @@ public static class PadAction
 public enum PadBtnEnum
 {
 	/// <summary>
+	/// No button.
+	/// </summary>
+	None = 0,
+	/// <summary>
 	/// Flag bits for one pad state; values combine with bitwise OR, so each single button must keep
 	/// its own distinct power of two.
 	/// </summary>
@@ -929,7 +933,25 @@ public enum PadBtnEnum
 	/// <summary>
 	/// AllAtk = 0x10|0x20|0x40 = 0x70, covering the three attack strengths but not SpMove or Fall.
 	/// </summary>
-	AllAtk = 0x70
+	AllAtk = 0x70,
+	/// <summary>
+	/// Left or right: Dir_L|Dir_R = 0xC.
+	/// </summary>
+	Dir_LR = 0xC,
+	/// <summary>
+	/// Set by the AI with a direction: walk towards the target rather than that way.
+	/// </summary>
+	AutoTarget = 0x200000,
+	/// <summary>
+	/// The six buttons of the old pad layout: A/B/C the light, medium and heavy attack, X run,
+	/// Y rest, Z special move.
+	/// </summary>
+	A = Atk_L,
+	B = Atk_M,
+	C = Atk_H,
+	X = Run,
+	Y = Rest,
+	Z = SpMove
 }
 /// <summary>
 /// One frame of input; PadOn and PadPush hold PadBtnEnum bit combinations, not single enum values.

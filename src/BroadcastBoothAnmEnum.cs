@@ -5,4 +5,5 @@ public enum BroadcastBoothAnmEnum
 {
 	None,
 	BigGardenArena,
+	USNationalPark,
 }

@@ -198,19 +198,19 @@ public class MatchEvaluation : MonoBehaviour
 
 	public void EvaluateSkill(int pl_idx, SkillData sd, SkillSlotAttr skill_attr)
 	{
-		if (sd.cheerLevel != SkillCheerLevelEnum.none)
+		if (sd.cheerLevel != SkillCheerLevel.None)
 		{
 			// The cheer level is shifted so that c1_25pt maps to index 0. WazaRank and ArtPoint
 			// have 6 slots, so each enum can hold at most 6 values after none.
 			this.WazaRank[(int)(sd.cheerLevel - SkillCheerLevelEnum.c1_25pt)]++;
 		}
-		if (sd.artPoint != SkillArtPointEnum.none)
+		if (sd.artPoint != SkillArtPoint.None)
 		{
 			this.ArtPoint[(int)(sd.artPoint - SkillArtPointEnum.a1_25pt)]++;
 		}
 		// Types at or beyond length are not tallied, which keeps the WazaCategory index within its
 		// 14 entries.
-		if (sd.skillType < SkillTypeEnum.length)
+		if (sd.skillType < SkillTypeEnum.Num)
 		{
 			this.PlResult[pl_idx].WazaCategory[(int)sd.skillType]++;
 		}
@@ -1244,7 +1244,7 @@ public class MatchEvaluation : MonoBehaviour
 			skillID = matchWrestlerInfo2.param.skillSlot[fm[1].skillID];
 			// An empty slot gives an empty previous name, and WithPrevMove then falls back to
 			// showing only the final move.
-			if (skillID == SkillID.None)
+			if (skillID == SkillID.Empty)
 			{
 				text2 = string.Empty;
 			}

@@ -499,7 +499,7 @@ public class MatchMain : MonoBehaviour
 						ad = edit_data.appearanceData;
 						mi.editCtiticalMoveName = edit_data.criticalMoveName;
 					}
-					else if (mi.wrestlerID >= WrestlerID.EditWrestler1P)
+					else if (mi.wrestlerID >= WrestlerID.EditWrestlerIDTop)
 					{
 						EditWrestlerData edit_data = SaveData.inst.GetEditWrestlerData (mi.wrestlerID);
 						ad = edit_data.appearanceData;
@@ -826,7 +826,7 @@ public class MatchMain : MonoBehaviour
 				return;
 			}
 			
-			if (pl.plCont_NetCom.port < PadPort.PC0 || pl.plCont_NetCom.port > PadPort.PC3)
+			if (pl.plCont_NetCom.port < PadPort.Pad1 || pl.plCont_NetCom.port > PadPort.Pad4)
 			{
 				return;
 			}
@@ -1720,9 +1720,9 @@ public class MatchMain : MonoBehaviour
 				continue;
 			}
 			
-			// If any entrant has a real pad from Type0 to Type7, only those pads may pause. If
+			// If any entrant has a real pad from Pad1 to Pad8, only those pads may pause. If
 			// none do, any of the first 8 ports can pause.
-			if (mi.assignedPad >= PadPort.Type0 && mi.assignedPad <= PadPort.Type7)
+			if (mi.assignedPad >= PadPort.Pad1 && mi.assignedPad <= PadPort.Pad8)
 			{
 				is_all_pad_assigned = false;
 				break;
@@ -1931,7 +1931,7 @@ public class MatchMain : MonoBehaviour
 		MatchWrestlerInfo mi = ms.matchWrestlerInfo[won_pl_idx];
 		EditWrestlerData ewd = null;
 		
-		if (mi.wrestlerID >= WrestlerID.EditWrestler1P)
+		if (mi.wrestlerID >= WrestlerID.EditWrestlerIDTop)
 		{
 			ewd = SaveData.inst.GetEditWrestlerData(mi.wrestlerID);
 		}
@@ -2888,7 +2888,7 @@ public class MatchMain : MonoBehaviour
 				continue;
 			}
 			
-			if (pl.TerrainColType == TerrainCollisionTypeEnum.Normal)
+			if (pl.TerrainColType == WrestlerAnmData.TerrainColTypeEnum.Normal)
 			{
 				for (int j = 0; j < 8; j++)
 				{
@@ -3173,7 +3173,7 @@ public class MatchMain : MonoBehaviour
 				continue;
 			}
 			
-			if (pl.TerrainColType == TerrainCollisionTypeEnum.Normal)
+			if (pl.TerrainColType == WrestlerAnmData.TerrainColTypeEnum.Normal)
 			{
 				for (int j = 0; j < 8; j++)
 				{

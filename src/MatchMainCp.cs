@@ -178,14 +178,14 @@ public class MatchMainCp : MatchMain
             if (pl_cache == null) {
                 pl = PlayerMan.inst.CreatePlayer(i, null);
                 pl.isIntruder = wi.isIntruder;
-                pl.Init(wi.param, ad.costumeData[wi.costume_no], wi.assignedPad, wi.group, ad.formSize, ad.stance, isPreview: false);
+                pl.Init(wi.param, ad.costumeData[wi.costume_no], wi.assignedPad, wi.group, ad.formSize, ad.stance, init_for_cache: false);
                 yield return pl.FormRen.InitTexture_Async(ad.costumeData[wi.costume_no], null);
                 pl.FormRen.InitSprite(false);
             } else {
                 pl = pl_cache;
                 PlayerMan.GetInst().SetPlayer(i, pl);
-                pl.Init(wi.param, ad.costumeData[wi.costume_no], wi.assignedPad, wi.group, ad.formSize, ad.stance, isPreview: true);
-                pl.InitAllWorks(changeCostume: false, isRetry: false);
+                pl.Init(wi.param, ad.costumeData[wi.costume_no], wi.assignedPad, wi.group, ad.formSize, ad.stance, init_for_cache: true);
+                pl.InitAllWorks(round_init: false, immortal: false);
                 pl.isIntruder = wi.isIntruder;
             }
 

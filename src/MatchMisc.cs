@@ -398,7 +398,7 @@ public class MatchMisc
 			return 0;
 		}		
 		SkillSlotData slot_data = SkillSlotDataMan.GetSkillSlotData (slot);
-		if (slot_data.slotDamageMdf == SlotDamageMdfType.NONE) {
+		if (slot_data.slotDamageMdf == SlotDamageMdfType.None) {
 			return 0;
 		}
 	
@@ -453,7 +453,7 @@ public class MatchMisc
 		}
 		
 		SkillSlotData slot_data = SkillSlotDataMan.GetSkillSlotData (slot);
-		if (slot_data.slotDamageMdf == SlotDamageMdfType.NONE) {
+		if (slot_data.slotDamageMdf == SlotDamageMdfType.None) {
 			return 1.0f;
 		}
 		
@@ -1305,7 +1305,7 @@ public class MatchMisc
 	
 	public static bool IsArea_CenterCross(AreaEnum area)
 	{
-		if (area == AreaEnum.Center || area == AreaEnum.VCenter) {
+		if (area == AreaEnum.HCenter || area == AreaEnum.VCenter) {
 			return true;
 		}
 		return false;
@@ -1495,7 +1495,7 @@ public class MatchMisc
 		}
 
 		AreaEnum area = Ring.inst.GetColAreaInOctagon_InRing (atk.PlPos);
-		if (area == AreaEnum.Center || area == AreaEnum.VCenter) {
+		if (area == AreaEnum.HCenter || area == AreaEnum.VCenter) {
 			return -1;
 		}
 
@@ -1659,7 +1659,7 @@ public class MatchMisc
 
 	public static bool IsExchangeOfStrikingStartSkill (SkillData sd)
 	{
-		if (sd.skillType == SkillTypeEnum.SLAP ||
+		if (sd.skillType == SkillTypeEnum.Striking ||
 		    sd.skillType == SkillTypeEnum.Shooting ||
 		    sd.skillType == SkillTypeEnum.RoughStriking ||
 		    sd.skillType == SkillTypeEnum.ValeTudoStriking) {

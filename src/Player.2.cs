@@ -495,8 +495,8 @@ public partial class Player : MonoBehaviour
     /// Indexes 0 and 1 map to Null. The diagonal keys start at 2, and 6-7 repeat the keys at 2-3.
     /// </summary>
     static PadBtnEnum[] Touch_dir_key_tbl = new PadBtnEnum[]{
-    PadBtnEnum.Null,
-    PadBtnEnum.Null,
+    PadBtnEnum.None,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_LU,
     PadBtnEnum.Dir_RU,
     PadBtnEnum.Dir_LD,
@@ -695,13 +695,13 @@ public partial class Player : MonoBehaviour
     /// Null at 0, 1 and 6, so only indexes 2-5 produce a key.
     /// </summary>
     static PadBtnEnum[] to_corner_keycmp = new PadBtnEnum[]{
-        PadBtnEnum.Null,
-        PadBtnEnum.Null,
+        PadBtnEnum.None,
+        PadBtnEnum.None,
         PadBtnEnum.Dir_L,
         PadBtnEnum.Dir_R,
         PadBtnEnum.Dir_L,
         PadBtnEnum.Dir_R,
-        PadBtnEnum.Null
+        PadBtnEnum.None
     };
 
     static BasicSkillEnum[] runAnmTbl = new BasicSkillEnum[]{
@@ -949,6 +949,7 @@ public partial class Player : MonoBehaviour
     /// </summary>
     public enum SpSkillFlags
     {
+        None = 0,
         Star = 1,
         QuickReturn = 2,
         OneShotReversal = 4,

@@ -588,10 +588,6 @@ public partial class Player : MonoBehaviour {
 
 	public bool isIntruder;						///< マッチ途中に乱入したか
 
-	private static MatchSEEnum[] on_mat_tbl;              ///< マットを踏んだ時のＳＥ
-	private static MatchSEEnum[] on_stage_tbl;            ///< ステージを踏んだ時のＳＥ
-	private static MatchSEEnum[] out_of_ring_tbl;         ///< 場外（屋内）を踏んだ時のＳＥ
-	private static MatchSEEnum[] on_birbed_wire;          ///< 有刺鉄線を踏んだ時のＳＥ
 
 	public STR_FLYSETUP FlyData = new STR_FLYSETUP();
 
@@ -739,7 +735,7 @@ public partial class Player : MonoBehaviour {
 		// ロープエスケープ専用のバイブレーションタイマー
 		this.ropeEscape_VibTimer = 0;
 
-		this.TagStandbyPos = TagStandbyPosEnum.Rd;
+		this.TagStandbyPos = TagStandbyPosEnum.RightCorner_D;
 		this.SecondPos = SecondStandbyPosEnum.LeftCorner_D2;
 
 		this.ChainNextOpponentState = PlStateEnum.Free;

@@ -8,7 +8,7 @@ public partial class PlayerController_AI : PlayerController
 		VenueSetting venueSetting = Ring.inst.venueSetting;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		if (plObj.Zone != ZoneEnum.Center)
+		if (plObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -17,7 +17,7 @@ public partial class PlayerController_AI : PlayerController
 			this.RaiseOpponent();
 			return true;
 		}
-		DamageLevelEnum_LMH damageLevel_LMH = this.GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -114,7 +114,7 @@ public partial class PlayerController_AI : PlayerController
 		AIOpt_Performance num = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_Down);
 		// A performance is only used while the opponent has been down more than 192 frames, and
 		// only if the fighter's own performance has not already added down time.
-		if (num != AIOpt_Performance.None && plObj.DownTime > 192 && !this.PlObj.isAddedDownTimeByPerformance)
+		if (num != AIOpt_Performance.Nothing && plObj.DownTime > 192 && !this.PlObj.isAddedDownTimeByPerformance)
 		{
 			// Option values start one above the table index because None was excluded just above.
 			// Option 1 uses entry 0.
@@ -167,7 +167,7 @@ public partial class PlayerController_AI : PlayerController
 		num2 = -1;
 		// A lamp is sought only when a free weapon slot exists, so a pickup always has a work
 		// entry to use.
-		if (this.PlObj.Zone == ZoneEnum.Center && venueSetting.obstructionKind == RingObstructionKind.FluorescentLampBoard && plObj.DownTime > 64 && MatchMisc.mRate100Check((int)aiParam.takeWeapon) && this.PlObj.weaponIdx < 0 && WeaponMan.inst.GetEmptyWork() != -1)
+		if (this.PlObj.Zone == ZoneEnum.InRing && venueSetting.obstructionKind == RingObstructionKind.FluorescentLampBoard && plObj.DownTime > 64 && MatchMisc.mRate100Check((int)aiParam.takeWeapon) && this.PlObj.weaponIdx < 0 && WeaponMan.inst.GetEmptyWork() != -1)
 		{
 			num2 = Ring.inst.FindPickableFluorescentLamp(this.PlObj.PlPos, 1024f);
 		}
@@ -188,7 +188,7 @@ public partial class PlayerController_AI : PlayerController
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		Referee refereeObj = RefereeMan.inst.GetRefereeObj();
-		if (this.PlObj.Zone != ZoneEnum.Center)
+		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -217,7 +217,7 @@ public partial class PlayerController_AI : PlayerController
 			return false;
 		}
 		AIOpt_Performance num = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_OutOfRing);
-		if (num != AIOpt_Performance.None)
+		if (num != AIOpt_Performance.Nothing)
 		{
 			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)num - 1];
 			return true;
@@ -226,7 +226,7 @@ public partial class PlayerController_AI : PlayerController
 		if (this.PlObj.isIntruder)
 		{
 			// An intruder leaves the ring for both None and GoToOutOfRing.
-			if (num2 == AIOpt_OpponentOutOfRing.None || num2 == AIOpt_OpponentOutOfRing.GoToOutOfRing)
+			if (num2 == AIOpt_OpponentOutOfRing.Nothing || num2 == AIOpt_OpponentOutOfRing.GoToOutOfRing)
 			{
 				this.SetAIAct(AIActEnum.GoToOutOfRing, 128);
 				return true;
@@ -307,14 +307,14 @@ public partial class PlayerController_AI : PlayerController
 		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		VenueSetting venueSetting = Ring.inst.venueSetting;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
-		if (this.PlObj.Zone != ZoneEnum.Center)
+		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
 		// The throw-to-rope flag is cleared on every call made from the center, so each follow-up
 		// is used once per throw.
 		this.isThrowOppopnentToRope = false;
-		DamageLevelEnum_LMH damageLevel_LMH = this.GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -356,7 +356,7 @@ public partial class PlayerController_AI : PlayerController
 	{
 		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
-		if (this.PlObj.Zone != ZoneEnum.Center)
+		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -364,7 +364,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		DamageLevelEnum_LMH damageLevel_LMH = this.GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -421,7 +421,7 @@ public partial class PlayerController_AI : PlayerController
 		AIOpt_Performance num = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_Stun);
 		// The opponent must remain down for more than 160 frames, so the performance finishes in
 		// time.
-		if (num != AIOpt_Performance.None && plObj.DownTime > 160 && !this.PlObj.isAddedDownTimeByPerformance)
+		if (num != AIOpt_Performance.Nothing && plObj.DownTime > 160 && !this.PlObj.isAddedDownTimeByPerformance)
 		{
 			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)num - 1];
 			return true;
@@ -429,7 +429,7 @@ public partial class PlayerController_AI : PlayerController
 		// Run attacks are skipped when the stunned opponent is within 2 of the octagon edge.
 		if (!Ring.inst.TestCollision_OctagonEdge_InRing(2f, plObj.PlPos))
 		{
-			DamageLevelEnum_LMH damageLevel_LMH = this.GetDamageLevel_LMH(plObj.HP);
+			DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
 			int[] tbl_LotPrm;
 			if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 			{
@@ -440,7 +440,7 @@ public partial class PlayerController_AI : PlayerController
 				tbl_LotPrm = aiParam.stunCenter_LDmg;
 			}
 			AIOpt_StunCenter num2 = (AIOpt_StunCenter)MatchMisc.LotOption(tbl_LotPrm);
-			if (plObj.Zone == ZoneEnum.Center && venueSetting.ringKind != RingKind.Octagon && venueSetting.ringKind != RingKind.BarbedWire && num2 != AIOpt_StunCenter.None && plObj.DownTime > 64)
+			if (plObj.Zone == ZoneEnum.InRing && venueSetting.ringKind != RingKind.Octagon && venueSetting.ringKind != RingKind.BarbedWire && num2 != AIOpt_StunCenter.Nothing && plObj.DownTime > 64)
 			{
 				this.SetAIAct_RunAtkToStunnedOpponent(PlayerController_AI.atk_kind_run[(int)num2], 768);
 				return true;
@@ -458,7 +458,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 		// Stun follow-ups use the three-level L/H/F damage scale, unlike the two-level scale used
 		// elsewhere.
-		DamageLevelEnum_LHF damageLevel_LHF = this.GetDamageLevel_LHF(plObj.HP);
+		DamageLevelEnum_LHF damageLevel_LHF = GetDamageLevel_LHF(plObj.HP);
 		int[] tbl_LotPrm2;
 		if (damageLevel_LHF == DamageLevelEnum_LHF.Low)
 		{
@@ -512,7 +512,7 @@ public partial class PlayerController_AI : PlayerController
 		// ComStatus bit. The same mask is used in Process_OpponentStands, so both paths drop those
 		// two flags before choosing a fresh stand action.
 		this.ComStatus &= (ComStatusFlags)(-7);
-		DamageLevelEnum_LMH damageLevel_LMH = this.GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -569,7 +569,7 @@ public partial class PlayerController_AI : PlayerController
 				this.SetAIAct_AdjustDistance(PlayerController_AI.AdjustDistanceEnum.Wait, num2);
 				break;
 			}
-			if (this.PlObj.Zone == ZoneEnum.Center && Ring.inst.TestCollision_OctagonEdge_InRing(0.08333333f, this.PlObj.PlPos))
+			if (this.PlObj.Zone == ZoneEnum.InRing && Ring.inst.TestCollision_OctagonEdge_InRing(0.08333333f, this.PlObj.PlPos))
 			{
 				PlayerController_AI.AdjustDistanceEnum pow = PlayerController_AI.AdjustDistanceEnum.GoAround_Right;
 				// The circling side depends on whether the fighter is above or below the opponent
@@ -625,7 +625,7 @@ public partial class PlayerController_AI : PlayerController
 	private bool Process_DeadlyDrive(AreaEnum area)
 	{
 		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		if (this.PlObj.Zone != ZoneEnum.Center)
+		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -643,7 +643,7 @@ public partial class PlayerController_AI : PlayerController
 		this.padOn = Player.DirKey_AgainstCorner[(int)corner_PlayerOn];
 		if (Ring.inst.TestCollision_OctagonEdge_InRing(0.020833332f, this.PlObj.PlPos))
 		{
-			if (area == AreaEnum.Up || area == AreaEnum.VCenter)
+			if (area == AreaEnum.HCenter || area == AreaEnum.VCenter)
 			{
 				this.padPush = PadBtnEnum.Atk_L;
 			}
@@ -655,7 +655,7 @@ public partial class PlayerController_AI : PlayerController
 	{
 		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		VenueSetting venueSetting = Ring.inst.venueSetting;
-		if (this.PlObj.Zone != ZoneEnum.Center)
+		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -683,7 +683,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		this.padOn = (PadBtnEnum.Range_Left_U | PadBtnEnum.Grapple_L);
+		this.padOn = (PadBtnEnum.Dir_LU | PadBtnEnum.Atk_L);
 		return true;
 	}
 
@@ -755,7 +755,7 @@ public partial class PlayerController_AI : PlayerController
 					return;
 				}
 			}
-			if (this.PlObj.Zone == ZoneEnum.Center)
+			if (this.PlObj.Zone == ZoneEnum.InRing)
 			{
 				// When no other action applies, the fighter waits in the center for a random 64 to
 				// 96 frames.
@@ -777,7 +777,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		if (this.PlObj.Zone != ZoneEnum.Center)
+		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}

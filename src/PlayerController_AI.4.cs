@@ -129,8 +129,8 @@ public partial class PlayerController_AI : PlayerController
 		}
 
 		// 自分がリング
-		if ( PlObj.Zone == ZoneEnum.Inside 
-			&& objTarget.Zone == ZoneEnum.Inside
+		if ( PlObj.Zone == ZoneEnum.InRing 
+			&& objTarget.Zone == ZoneEnum.InRing
 			&& (int)PlObj.State <= (int)PlStateEnum.AttackDamage
 		)
 		{
@@ -154,7 +154,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 
 		// 自分がリング かつターゲットが使用領域外にいる 
-		if ( PlObj.Zone == ZoneEnum.Inside 
+		if ( PlObj.Zone == ZoneEnum.InRing 
 			&&(	objTarget.Zone == ZoneEnum.Apron 
 				|| objTarget.Zone == ZoneEnum.InsideCage 
 				|| objTarget.Zone == ZoneEnum.OutsideCage
@@ -175,7 +175,7 @@ public partial class PlayerController_AI : PlayerController
 		if ( PlObj.Zone == ZoneEnum.Apron )
 		{
 			// ターゲットがリング上 or エプロン or リング隅、ケージ外側
-			if ( objTarget.Zone == ZoneEnum.Inside 
+			if ( objTarget.Zone == ZoneEnum.InRing 
 				|| objTarget.Zone == ZoneEnum.Apron
 				|| objTarget.Zone == ZoneEnum.OnCageCornerTop
 				|| objTarget.Zone == ZoneEnum.OutsideCage
@@ -435,7 +435,7 @@ public partial class PlayerController_AI : PlayerController
 					return false;
 
 				// ターゲットはリング内にいない
-				if ( target.Zone != ZoneEnum.Inside )
+				if ( target.Zone != ZoneEnum.InRing )
 					return false;
 
 				// 技を装備していない
@@ -455,7 +455,7 @@ public partial class PlayerController_AI : PlayerController
 					return false;
 
 				// ターゲットはリング内にいない
-				if ( target.Zone != ZoneEnum.Inside )
+				if ( target.Zone != ZoneEnum.InRing )
 					return false;
 
 				// 技を装備していない
@@ -476,7 +476,7 @@ public partial class PlayerController_AI : PlayerController
 			case AIPriorityActEnum.Run_A:
 			case AIPriorityActEnum.Run_B:
 				// リング内以外では無理
-				if( target.Zone != ZoneEnum.Inside )
+				if( target.Zone != ZoneEnum.InRing )
 					return false;
 
 				if( setting.ringKind == RingKind.Octagon )
@@ -493,7 +493,7 @@ public partial class PlayerController_AI : PlayerController
 					return false;
 
 				// リング内以外では無理
-				if( target.Zone != ZoneEnum.Inside )
+				if( target.Zone != ZoneEnum.InRing )
 					return false;
 
 				if( setting.ringKind == RingKind.Octagon )
@@ -685,7 +685,7 @@ public partial class PlayerController_AI : PlayerController
 
 		// リング内にいるかどうかと最終スキルチェック
 		if ( PlObj.State == PlStateEnum.OnCornerPost ||
-			( (int)PlObj.State <= (int)PlStateEnum.AttackDamage && PlObj.Zone == ZoneEnum.Inside )
+			( (int)PlObj.State <= (int)PlStateEnum.AttackDamage && PlObj.Zone == ZoneEnum.InRing )
 		)
 		{
 			// OK
@@ -961,7 +961,7 @@ public partial class PlayerController_AI : PlayerController
 		if ( PlObj.Zone == ZoneEnum.OutOfRing )
 		{
 			PlayerStatusData statusData = PlayerStatusDataMan.GetPlayerStatusData( PlObj.State );
-			if ( aiAct == AIActEnum.Stay && statusData.controllable )
+			if ( aiAct == AIActEnum.DoNothing && statusData.controllable )
 			{
 				// 定期的に待機位置へ戻る
 				if ( ((MatchMain.inst.MchFrameCnt + PlObj.PlIdx * 73) % 511) == 0 ) 
@@ -1019,7 +1019,7 @@ public partial class PlayerController_AI : PlayerController
 				}
 				else
 				// 攻撃
-				if ( aiAct == AIActEnum.Stay )
+				if ( aiAct == AIActEnum.DoNothing )
 				{
 					// Range(0,2) gives 0 or 1, so only the first two stand attacks are chosen.
 					StandAtkEnum roll = (StandAtkEnum)MatchRandom.Range( 0, 2 );
@@ -1082,7 +1082,7 @@ public partial class PlayerController_AI : PlayerController
 		float dstPosY = 0;
 
 		// 味方がリング内にいたら
-		if ( PlObj.FriendAllZone != ZoneEnum.Unknown && param.cooperation > 33 )
+		if ( PlObj.FriendAllZone != 0 && param.cooperation > 33 )
 		{
 			// A wrestler with PlIdx 4 or above heads to x = +2.1, and the rest head to x = -2.1.
 			if ( PlObj.PlIdx >= 4 ) 
@@ -1181,7 +1181,7 @@ public partial class PlayerController_AI : PlayerController
 
 		// カットに追い付いた
 		if ( PlObj.DistanceToTarget <= 2.0f/3.0f 
-			&& target.Zone == ZoneEnum.Inside
+			&& target.Zone == ZoneEnum.InRing
 			&& target.State <= PlStateEnum.AttackDamage
 			&& param.cooperation > 20
 			&& MatchMisc.mRate100Check( param.cooperation  )
@@ -1220,7 +1220,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			// ターゲットがリングかエプロンかコーナーポストにいる
 			if ( objTarget != null && 
-				( objTarget.Zone == ZoneEnum.Inside 
+				( objTarget.Zone == ZoneEnum.InRing 
 					|| objTarget.Zone == ZoneEnum.Apron 
 					|| objTarget.Zone == ZoneEnum.OnCornerPost
 				) 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Rewired;
-using CharacterInfo;
 
 public partial class PlayerController_AI : PlayerController
 {

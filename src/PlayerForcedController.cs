@@ -1633,7 +1633,7 @@ public class PlayerForcedController
         // relies on the RefereeState order; with no referee found, control never ends here.
         Referee referee = RefereeMan.GetInst().GetRefereeObj();
         if( referee){
-            if ( referee.State <= RefereeState.VictoryPoseWait ) {
+            if ( referee.State <= RefeStateEnum.R_RUN ) {
                 plObj.End_ForceControl();
             }
         }

@@ -92,7 +92,7 @@ public class PlayerMan : MonoBehaviour
 			PlObj[idx] = player;
 			// Resets the incoming player's works before taking the slot index, so PlIdx is set
 			// after the reset.
-			player.InitAllWorks( isClientChange :false);
+			player.InitAllWorks( round_init :false);
 			PlObj[idx].PlIdx = idx;
 			Object_Player[idx] = player.gameObject;
 		}

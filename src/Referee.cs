@@ -2389,7 +2389,7 @@ public class Referee : MonoBehaviour
 			PlPos.y += y ;
 			
 			FormRev = fdi.flags ;
-			if ( fdi.seID != MatchSEEnum.NONE )
+			if ( fdi.seID != MatchSEEnum.NoUse )
 			{
 				MatchMisc.PlayRefereeSE( fdi.seID ) ;
 			}
@@ -2953,7 +2953,7 @@ public class Referee : MonoBehaviour
 
 		//カウント開始
 		if ( pl.isPinfallDef
-		 && pl.Zone == ZoneEnum.Ring 
+		 && pl.Zone == ZoneEnum.InRing 
 		 && (ms.VictoryCondition != VictoryConditionEnum.OnlyGiveUp
 			&& ms.VictoryCondition != VictoryConditionEnum.OnlyEscape))
 		{
@@ -2963,7 +2963,7 @@ public class Referee : MonoBehaviour
 		}
 
 		//サブミッションカウント
-		if (tarpl && pl.isSubmissionDef && pl.Zone == ZoneEnum.Ring
+		if (tarpl && pl.isSubmissionDef && pl.Zone == ZoneEnum.InRing
 			&& (ms.VictoryCondition != VictoryConditionEnum.OnlyFall
 			&& ms.VictoryCondition != VictoryConditionEnum.OnlyEscape))
 		{
@@ -2981,7 +2981,7 @@ public class Referee : MonoBehaviour
 
 		if ( ms.isS1Rule || ms.is10CountKO )
 		{
-			if ( pl.Zone == ZoneEnum.Ring && tarpl.Zone == ZoneEnum.Ring )
+			if ( pl.Zone == ZoneEnum.InRing && tarpl.Zone == ZoneEnum.InRing )
 			{
 				if ( pl.State == PlStateEnum.Down_FaceUp
 				  || pl.State == PlStateEnum.Down_FaceDown )
@@ -3257,7 +3257,7 @@ public class Referee : MonoBehaviour
 		}
 
 		Audience.inst.SetBaseCheerLevel( 4 ) ;
-		Audience.inst.PlayLoopCheerVoice( (int)CheerLoopVoiceSet.LARGE_RECOVER,true ) ;
+		Audience.inst.PlayLoopCheerVoice( 4,true ) ;
 		Audience.inst.PlayCheerVoice( CheerVoiceEnum.ODOROKI_D,4 ) ;
 		Announcer.inst.PlayGong_MatchEnd() ;
 
@@ -3332,7 +3332,7 @@ public class Referee : MonoBehaviour
 		mm.SetAfterMatchBGM( plIdx ) ;
 
 		Audience.inst.SetBaseCheerLevel( 4 ) ;
-		Audience.inst.PlayLoopCheerVoice( (int)CheerLoopVoiceSet.LARGE_RECOVER,true ) ;
+		Audience.inst.PlayLoopCheerVoice( 4,true ) ;
 		Audience.inst.PlayCheerVoice( CheerVoiceEnum.ODOROKI_D,4 ) ;
 
 
@@ -3437,7 +3437,7 @@ public class Referee : MonoBehaviour
 		int		beatPlIdx = result.beatPlIdx ;
 
 		Audience.inst.SetBaseCheerLevel( 4 ) ;
-		Audience.inst.PlayLoopCheerVoice( (int)CheerLoopVoiceSet.LARGE_RECOVER,true ) ;
+		Audience.inst.PlayLoopCheerVoice( 4,true ) ;
 		Audience.inst.PlayCheerVoice( CheerVoiceEnum.ODOROKI_D,4 ) ;
 
 
@@ -3476,7 +3476,7 @@ public class Referee : MonoBehaviour
 		mm.SetAfterMatchBGM( plIdx ) ;
 
 		Audience.inst.SetBaseCheerLevel( 4 ) ;
-		Audience.inst.PlayLoopCheerVoice( (int)CheerLoopVoiceSet.LARGE_RECOVER,true ) ;
+		Audience.inst.PlayLoopCheerVoice( 4,true ) ;
 		Audience.inst.PlayCheerVoice( CheerVoiceEnum.ODOROKI_D,4 ) ;
 
 
@@ -3613,7 +3613,7 @@ public class Referee : MonoBehaviour
 			if ( pl.isSecond )
 			{
 				if (    pl.sallyTime <= 0
-					 && pl.Zone == ZoneEnum.Ring )
+					 && pl.Zone == ZoneEnum.InRing )
 				{
 					pl.Start_ForceControl( ForceCtrlEnum.SecondStanbdby ) ;
 				}
@@ -3743,7 +3743,7 @@ public class Referee : MonoBehaviour
 		VenueSetting vSetting = Ring.inst.venueSetting;
 		MatchMain mm = MatchMain.inst;
 
-		if ( Zone == ZoneEnum.Ring
+		if ( Zone == ZoneEnum.InRing
 		 || Zone == ZoneEnum.Apron
 		 || Zone == ZoneEnum.HorizontalRunway
 		 || Zone == ZoneEnum.OnCornerPost
@@ -3793,7 +3793,7 @@ public class Referee : MonoBehaviour
 			FormRen.pos_FrontHalfOfRing	= true ;
 		}
 
-		if ( Zone == ZoneEnum.Ring )
+		if ( Zone == ZoneEnum.InRing )
 		{
 			bool	val = FormRen.pos_FrontHalfOfRing ;
 			FormRen.ResetAllPosFlags() ;

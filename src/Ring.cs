@@ -567,7 +567,7 @@ public class Ring : MonoBehaviour
 
 
 		// 中継ブース
-		if(venueSetting.broadcastBoothAnmKind == BroadcastBoothAnmKindEnum.USNationalPark)
+		if(venueSetting.broadcastBoothAnmKind == BroadcastBoothAnmEnum.USNationalPark)
 		{
 			// 通常
 			GameObject broadcast_booth_model;
@@ -696,7 +696,7 @@ public class Ring : MonoBehaviour
 
 
 		// 中継ブース
-		if(venueSetting.broadcastBoothAnmKind == BroadcastBoothAnmKindEnum.USNationalPark)
+		if(venueSetting.broadcastBoothAnmKind == BroadcastBoothAnmEnum.USNationalPark)
 		{
 			// 通常
 			GameObject broadcast_booth_model;

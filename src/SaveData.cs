@@ -13,6 +13,11 @@ public class SaveData : MonoBehaviour
 	private const string ZipPassword			= "SAVEDATA_ZIP_PASSWORD";
 	public const int MatchConfig_MAX			= 1000;
 	public const int MiscReservedSize			= 256;
+	public const int EDIT_WRESTLER_ID_MIN		= (int)WrestlerID.EditWrestlerIDTop;	///< これ以上のIDはエディットレスラー
+	public const int COM_LVMAX					= 10;		///< COMレベル数
+	public const int COSTUME_DATA_NUM			= 4;		///< レスラー一人のコスチューム数
+	public const char CHAR_CSV_SEPARATOR		= ',';	///< DataBase の表の区切り
+	public const int WRESTLER_PHRASE_CSV_OFFSET	= 1;		///< 行見出しの次から値が並ぶ
 	public static bool isSaveDataIDIssued		= false;
 
 	public string FilePath;

@@ -17,6 +17,7 @@ public class SkillData
     [System.Flags]
     public enum SkillFlags
     {
+        None = 0,
         Critical_CriticalMove = 1 << 0,
         Critical_Striking = 1 << 1,
         Critical_Suplex = 1 << 2,
@@ -223,6 +224,7 @@ public class FormDispInfo
     public int ringVibration;
     public enum FormDispFlags
     {
+        None = 0,
         Flip_V = 1 << 0,
         Cheers = 1 << 1,
         SeverLinkAnm = 1 << 2,

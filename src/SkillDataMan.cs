@@ -541,7 +541,7 @@ public class SkillDataMan : MonoBehaviour
 
     static public bool IsS1Waza(SkillData w)
     {
-        if (w.skillType == SkillTypeEnum.Lariat || w.skillType == SkillTypeEnum.Shooting
+        if (w.skillType == SkillTypeEnum.Striking || w.skillType == SkillTypeEnum.Shooting
             || w.skillType == SkillTypeEnum.RoughStriking)
             return true;
         return false;

@@ -210,8 +210,8 @@ public class Weapon : MonoBehaviour
 		float	sx = 1; 
 		float	sy = 1; 
 		
-		// Directions at or past Angle mirror the sprite on x.
-		if ( (int)Dir >= (int)PlDirEnum.Angle)
+		// Directions at or past Right mirror the sprite on x.
+		if ( (int)Dir >= (int)PlDirEnum.Right)
 			sx = sx * -1; 
 		
 		switch( State)

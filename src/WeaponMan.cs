@@ -251,8 +251,8 @@ public class WeaponMan : MonoBehaviour {
 		for( int i = 0; i < WeaponMax; i++ ) {
 			var weapon = WeaponObj[i];
 			if( !weapon            ) continue;
-			// Only weapons in the Rest state can be found; thrown or held weapons are skipped.
-			if( weapon.State != Weapon.StateEnum.Rest ) continue;
+			// Only free weapons can be found; thrown or held weapons are skipped.
+			if( weapon.State != WeaponStatus1Enum.Free ) continue;
 
 			float dx = x - weapon.Pos.x;
 			float dy = y - weapon.Pos.y;
@@ -274,7 +274,7 @@ public class WeaponMan : MonoBehaviour {
 		for( int i = 0; i < WeaponMax; i++ ) {
 			var weapon = WeaponObj[i];
 			if( !weapon                 ) continue;
-			if( weapon.State != Weapon.StateEnum.Rest ) continue;
+			if( weapon.State != WeaponStatus1Enum.Free ) continue;
 			if( weapon.Zone  != zone )    continue;
 
 			float dx = x - weapon.Pos.x;

@@ -16,6 +16,8 @@ public class FormDataMan : MonoBehaviour
 
 	private FormData[] formList = new FormData[0];
 
+	private static readonly FormData BlankForm = new FormData { partsNum = 0, formPartsList = new FormPartsData[0] };
+
 	// パーツテクスチャのセル一つあたりの大きさ (PartsTexEnum順)
 	private static readonly Vector2[] CellSizeTbl = new[] {
 		new Vector2(96, 96),	// Face
@@ -43,6 +45,11 @@ public class FormDataMan : MonoBehaviour
 
 	public FormData GetFormData(int idx)
 	{
+		// A form the data does not hold has no art: it is blank, with no parts to draw.
+		if (idx < 0 || idx >= formList.Length)
+		{
+			return BlankForm;
+		}
 		return formList[idx];
 	}
 

@@ -119,8 +119,7 @@ namespace Rewired {
 
 		public class ControllerHelper {
 			readonly Player m_Player;
-			internal Keyboard keyboard;
-			internal readonly List<Joystick> joysticks = new List<Joystick>();
+			public readonly List<Joystick> joysticks = new List<Joystick>();
 			public readonly MapHelper maps = new MapHelper();
 
 			public ControllerHelper( Player player ) {
@@ -135,17 +134,16 @@ namespace Rewired {
 				get { ReInput.Refresh(); return new ReadOnlyCollection<Joystick>( joysticks ); }
 			}
 
-			internal void AddKeyboard( Keyboard k ) {
-				keyboard = k;
+			public void AddKeyboard( Keyboard k ) {
 				maps.Add( InputSetup.CreateKeyboardMaps( k ) );
 			}
 
-			internal void AddJoystick( Joystick j ) {
+			public void AddJoystick( Joystick j ) {
 				joysticks.Add( j );
 				maps.Add( InputSetup.CreateJoystickMaps( j ) );
 			}
 
-			internal void RemoveJoystick( Joystick j ) {
+			public void RemoveJoystick( Joystick j ) {
 				joysticks.Remove( j );
 				maps.RemoveFor( j );
 			}
@@ -169,11 +167,11 @@ namespace Rewired {
 				return null;
 			}
 
-			internal void Add( List<ControllerMap> maps ) {
+			public void Add( List<ControllerMap> maps ) {
 				m_Maps.AddRange( maps );
 			}
 
-			internal void RemoveFor( Controller controller ) {
+			public void RemoveFor( Controller controller ) {
 				m_Maps.RemoveAll( map => map.controller == controller );
 			}
 		}

@@ -1,0 +1,53 @@
+/// <summary>
+/// Input actions. The value indexes GamePadMan.ButtonActName, the Rewired action names.
+/// </summary>
+public enum ButtonAct
+{
+	//Common
+	CursorUp,
+	CursorDown,
+	CursorLeft,
+	CursorRight,
+	Confirm,
+	Cancel,
+	Start,
+	Back,
+	PrevPage,
+	NextPage,
+	FrameAdvance,
+	Copy,
+	Paste,
+	ResetScale,
+	ScrollUp,
+	ScrollDown,
+	ChangeColor_V,
+	ChangeColor_H,
+	HideTime,
+	ShowGauge,
+	ChangeHUE,
+	XButton,
+	YButton,
+	ContextMenu,
+	LShoulder2,
+	RShoulder2,
+	ChangeBtnGuid,
+	RingEditStickX,
+	RingEditStickY,
+
+	//Action
+	MoveUp,
+	MoveDown,
+	MoveLeft,
+	MoveRight,
+	Attack_L,
+	Attack_M,
+	Attack_H,
+	Run,
+	Rest,
+	Special,
+	Fall,
+	Performance_1,
+	Performance_2,
+	Performance_3,
+	Performance_4,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Window mode, saved with the option settings.
+/// </summary>
+public enum ScreenMode
+{
+	FullScreen,
+	Windowed,
+}

@@ -26,7 +26,7 @@ namespace Rewired {
 
 		public Player( int id ) {
 			this.id = id;
-			controllers = new ControllerHelper( this );
+			controllers = new ControllerHelper();
 		}
 
 		public bool GetButton( string actionName ) {
@@ -118,13 +118,8 @@ namespace Rewired {
 		}
 
 		public class ControllerHelper {
-			readonly Player m_Player;
 			public readonly List<Joystick> joysticks = new List<Joystick>();
 			public readonly MapHelper maps = new MapHelper();
-
-			public ControllerHelper( Player player ) {
-				m_Player = player;
-			}
 
 			public int joystickCount {
 				get { ReInput.Refresh(); return joysticks.Count; }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class CmnConst
 {
-	public const Language DefaltLanguage = Language.JA;
+	public const Language DefaltLanguage = Language.JP;
 	public const int APP_VERSION                = 205;  // アプリのバージョン
 	public const int BUILD_VERSION				= 22;	// ビルドのバージョン
 

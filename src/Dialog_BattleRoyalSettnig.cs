@@ -195,7 +195,7 @@ public class Dialog_BattleRoyalSettnig : MonoBehaviour {
         }
 
         // ここで日本語設定だったらテキストを代入する
-        if (SaveData.inst.optionSettings.language == Language.JPN)
+        if (SaveData.inst.optionSettings.language == Language.JP)
         {
             // Rewrites the labels of the objects named Button3 to Button5 with Path_Label[3..5]
             // (ring, venue, referee).

@@ -119,7 +119,7 @@ public class Dialog_CreateTeam : MonoBehaviour {
 		Ngui_Lib.setText( Obj_Label[ (int)MenuItem.Alignment ], team_name[ (int)MenuItem.Alignment ] );
 		Ngui_Lib.setText( Obj_Label[ (int)MenuItem.Create ], teamName[ (int)SaveData.inst.optionSettings.language ] );
 
-		if( SaveData.inst.optionSettings.language == LANGUAGE.JAPANESE ){
+		if( SaveData.inst.optionSettings.language == Language.JP ){
 			// Only the first four rows have a category caption, so Create gets none.
 			GameObject[] Obj_Category = new GameObject[ (int)MenuItem.Alignment + 1];
 			string[] name_Category = new string[]{
@@ -557,7 +557,7 @@ public class Dialog_CreateTeam : MonoBehaviour {
 
 		if( Active_Cursor == MenuItem.TeamSize )
 		{
-			if( SaveData.inst.optionSettings.language == LANGUAGE.JAPANESE )
+			if( SaveData.inst.optionSettings.language == Language.JP )
 			{
 				buttonList = new string[]{
 					"団体", "軍団"
@@ -572,7 +572,7 @@ public class Dialog_CreateTeam : MonoBehaviour {
 		}
 		else
 		{
-			if( SaveData.inst.optionSettings.language == LANGUAGE.JAPANESE )
+			if( SaveData.inst.optionSettings.language == Language.JP )
 			{
 				buttonList = new string[]{
 					"ベビーフェイス", "ニュートラル", "ヒール"
@@ -606,7 +606,7 @@ public class Dialog_CreateTeam : MonoBehaviour {
 			Ngui_Lib.setText( Obj_Label[ (int)MenuItem.Alignment ], "-" );
 			return true;
 		}
-		if( SaveData.inst.optionSettings.language == LANGUAGE.JAPANESE )
+		if( SaveData.inst.optionSettings.language == Language.JP )
 		{
 			buttonList = new string[]{
 				"ベビーフェイス", "ニュートラル", "ヒール"

@@ -203,7 +203,7 @@ public class Dialog_KeyConfig : MonoBehaviour
             // the converted or Japanese names.
             item.buttonName = ConvertToPS4ButtonName(item.buttonName);
 
-            if( SaveData.inst.optionSettings.language == Language.JAPANESE ){
+            if( SaveData.inst.optionSettings.language == Language.JP ){
                 if(item.buttonName == "Left Trigger")  item.buttonName = "左トリガー";
                 if(item.buttonName == "Right Trigger") item.buttonName = "右トリガー";
             }

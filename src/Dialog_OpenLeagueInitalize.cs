@@ -130,7 +130,7 @@ public class Dialog_OpenLeagueInitalize : MonoBehaviour
 
 
         //テキスト描画
-        if (SaveData.inst.optionSettings.language == SaveData.Language.JPN)
+        if (SaveData.inst.optionSettings.language == Language.JP)
         {
             GameObject o = this.transform.Find("BasePlane/Label").gameObject;
             Ngui_Lib.setText(o, "リーグ設定");

@@ -148,7 +148,7 @@ public class Dialog_OpenLeague_EntryList : MonoBehaviour
 					break;
 					
 				default:
-					if (SaveData.inst.optionSettings.language == OptionParam.LANGUAGE.JPN)
+					if (SaveData.inst.optionSettings.language == Language.JP)
 					{
 						name = GetWrestlerShortName(leader_id) +" 組";
 					}
@@ -192,7 +192,7 @@ public class Dialog_OpenLeague_EntryList : MonoBehaviour
 					
 				default:
 
-					if (SaveData.inst.optionSettings.language == OptionParam.LANGUAGE.JPN)
+					if (SaveData.inst.optionSettings.language == Language.JP)
 					{
 						name = GetWrestlerShortName(leader_id) +" 組";
 					}

@@ -57,7 +57,7 @@ public class Dialog_OrgRankingList : MonoBehaviour {
   
   string Get_Rank(int rank)
   {
-    if (SaveData.inst.optionSettings.language == Language.JA)
+    if (SaveData.inst.optionSettings.language == Language.JP)
       return rank + "位";
     if(rank == 1)
       return rank + "st";

@@ -885,7 +885,7 @@ public class Dialog_OrgScout : MonoBehaviour {
 				int book = scout.scout_count;
 				string	num1 = FP_StringData.GetString_MonthNum (book);
 				string	str = string.Empty;
-				if (language == Language.Japanase) {
+				if (language == Language.JP) {
 					str = "残り " + num1;
 				} else {
 					str = "Remaining Time: \n" + num1;

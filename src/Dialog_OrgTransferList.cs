@@ -92,7 +92,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 		Obj_Scroll = base.transform.Find("BasePlane/ScrollView/BasePlane").gameObject;
 		Obj_Title = base.transform.Find("BasePlane/Title").gameObject;
 		Obj_Title.SetActive(value: true);
-		if (SaveData.inst.optionSettings.language == GameLanguage.JAPANESE)
+		if (SaveData.inst.optionSettings.language == Language.JP)
 		{
 			GameObject Obj_Object = base.transform.Find("BasePlane/Title/Label").gameObject;
 			Ngui_Lib.setText(Obj_Object, "チーム名");

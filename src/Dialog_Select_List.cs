@@ -123,7 +123,7 @@ public class Dialog_Select_List : MonoBehaviour
 
 		objMenuTitle = Obj_Base_Plane.transform.Find("Label").gameObject;
 
-		if(language == (int)Language.JAPANESE)
+		if(language == (int)Language.JP)
 		{
 			GameObject	obj;
 

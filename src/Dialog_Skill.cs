@@ -151,7 +151,7 @@ public class Dialog_Skill : MonoBehaviour {
 		var is_story = GlobalParam.IsStoryMode();
 		if (is_story == true)
 		{
-			var is_jap = ((int)SaveData.GetLanguage() == (int)SaveData.Language.JAPANESE) ? true : false;
+			var is_jap = ((int)SaveData.GetLanguage() == (int)Language.JP) ? true : false;
 			for (int i = 0, i_max = Obj_PointLabel.Length; i < i_max; ++i)
 			{
 				var obj = Obj_PointLabel[i];

@@ -150,7 +150,7 @@ public class Dialog_TeamInformation : MonoBehaviour
 
             // The language value is compared with Japanese here. Elsewhere the same value indexes
             // the two-entry message arrays directly, with Japanese first and English second.
-            if( (int)SD.optionSettings.language == (int)global::Language.JAPANESE )
+            if( (int)SD.optionSettings.language == (int)global::Language.JP )
             {
                 buttonList = new string[] { "ベビーフェイス", "ニュートラル", "ヒール" };
             }
@@ -192,7 +192,7 @@ public class Dialog_TeamInformation : MonoBehaviour
             Obj_Label[i] = transform.Find( "BasePlane/Cursor" + i + "/Button/Label" ).gameObject;
         }
 
-        if( (int)SaveData.inst.optionSettings.language == (int)global::Language.JAPANESE )
+        if( (int)SaveData.inst.optionSettings.language == (int)global::Language.JP )
         {
             GameObject[] obj_cate = new GameObject[3];
             string[] name_cate = new string[]{

@@ -103,7 +103,7 @@ public class Dialog_TransferList : MonoBehaviour {
 	   Obj_Title = this.transform.Find("BasePlane/Title").gameObject;
 	   Obj_Title.SetActive(true);
 	   
-	   if(saveData.optionSettings.language == Option_Language.Japanese){
+	   if(saveData.optionSettings.language == Language.JP){
 	      GameObject ob = this.transform.Find("BasePlane/Title/Label").gameObject;
 	      string s = FP_StringData.FP_AddWrestler[(int)saveData.optionSettings.language, 0];
 	      Ngui_Lib.setText(ob, s);

@@ -65,7 +65,7 @@ public class Dialog_WrestlerInfo : MonoBehaviour
         Obj_CostumeInfoBase.SetActive(false);
 
         // 日本語化対応
-        if ( (int)save_data.optionSettings.language == (int)Language.Japanese )
+        if ( (int)save_data.optionSettings.language == (int)Language.JP )
         {
             ngui.changeTexture( t.gameObject, "c_window_j" );
         }

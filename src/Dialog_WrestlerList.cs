@@ -81,7 +81,7 @@ public class Dialog_WrestlerList : MonoBehaviour
 		base_scrollpos = Obj_Scroll.transform.localPosition;
 		
 		Obj_Title.SetActive(false);
-		if ( SaveData.inst.optionSettings.language == Language.Japanese ) {
+		if ( SaveData.inst.optionSettings.language == Language.JP ) {
 			GameObject tmp_text = base.transform.Find("BasePlane/Title/Label").gameObject;
 			string disp_text = FP_StringData.FP_AddWrestler[language, 1];
 			Ngui_Lib.setText( tmp_text, disp_text );
@@ -94,7 +94,7 @@ public class Dialog_WrestlerList : MonoBehaviour
 		script_WrestlerDraw_Dialog = base.gameObject.GetComponent<WrestlerDraw_Dialog>();
 
 		ngui = Menu_ResourceManager.Get_Ngui();
-		if ( SaveData.inst.optionSettings.language == Language.Japanese ) {
+		if ( SaveData.inst.optionSettings.language == Language.JP ) {
 			GameObject tmp_plane = base.transform.Find("BasePlane/Plane_CharacterInfo").gameObject;
 			ngui.changeTexture( tmp_plane, "c_window_j" );
 		}

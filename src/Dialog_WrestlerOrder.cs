@@ -112,7 +112,7 @@ public class Dialog_WrestlerOrder:MonoBehaviour
 			all_position.y=all_position.y-40.0f;
 		}
 
-		if(SaveData.inst.optionSettings.language==OptionSettings.Language.JAPANESE){
+		if(SaveData.inst.optionSettings.language==Language.JP){
 			Ngui_Lib			ngui=Menu_ResourceManager.Get_Ngui();
 			GameObject			obj_Sprite=transform.Find("BasePlane/Plane_CharacterInfo").gameObject;
 			ngui.changeTexture(obj_Sprite,"c_window_j");

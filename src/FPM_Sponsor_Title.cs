@@ -49,13 +49,13 @@ public class FPM_Sponsor_Title : MonoBehaviour
 		if(main) {
 			// Only JA gets the Japanese title; every other language gets the _e sprite, unlike the
 			// EN check used elsewhere.
-			if(language == (int)Language.JA) {
+			if(language == (int)Language.JP) {
 				Ngui_Lib.ChangeTexture(_title_obj, "FPM_sponsor_title_main");
 			} else {
 				Ngui_Lib.ChangeTexture(_title_obj, "FPM_sponsor_title_main_e");
 			}
 		} else {
-			if(language == (int)Language.JA) {
+			if(language == (int)Language.JP) {
 				Ngui_Lib.ChangeTexture(_title_obj, "FPM_sponsor_title_sub");
 			} else {
 				Ngui_Lib.ChangeTexture(_title_obj, "FPM_sponsor_title_sub_e");

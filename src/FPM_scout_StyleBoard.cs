@@ -140,7 +140,7 @@ public class FPM_scout_StyleBoard : MonoBehaviour
             // ラベル入れ替え
             if (i == (int)eBtn.back)
             {
-                if (language == (int)Language.Japanese)
+                if (language == (int)Language.JP)
                 {
                     // Each button's text label must be the first child of the button prefab.
                     Ngui_Lib.setText(_dialogBtn[i].transform.GetChild(0).gameObject, "戻る");
@@ -152,7 +152,7 @@ public class FPM_scout_StyleBoard : MonoBehaviour
             }
             else
             {
-                if (language == (int)Language.Japanese)
+                if (language == (int)Language.JP)
                 {
                     Ngui_Lib.setText(_dialogBtn[i].transform.GetChild(0).gameObject, "決定");
                 }

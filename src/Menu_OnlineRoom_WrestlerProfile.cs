@@ -267,7 +267,7 @@ public class Menu_OnlineRoom_WrestlerProfile : MonoBehaviour {
     Set_Label(Obj_WrestlerInfo_ShortName,nickName);
     // Japanese shows year/month/day and every other language shows month/day/year. For example,
     // 1970, 3, 5 becomes "1970/3/5" or "3/5/1970". Numbers are not zero-padded.
-    if ((int)SaveData.inst.optionSettings.language == (int)LangType.JAPANESE) {
+    if ((int)SaveData.inst.optionSettings.language == (int)Language.JP) {
       Set_Label(Obj_WrestlerInfo_BirthDay, wrestlerProf.year + "/"
                                          + wrestlerProf.month + "/"
                                          + wrestlerProf.day);

@@ -231,7 +231,7 @@ public class Menu_Online_TextResources
     /// </summary>
     public static string GetDataText(DataText text)
     {
-        if(SaveData.inst.optionSettings.language == SaveData.Language.Japanese)
+        if(SaveData.inst.optionSettings.language == Language.JP)
         {
             return Datatext_JP[(int)text];
         }
@@ -247,7 +247,7 @@ public class Menu_Online_TextResources
     /// </summary>
     public static string GetUIText(UIText text)
     {
-        if(SaveData.inst.optionSettings.language == SaveData.Language.Japanese)
+        if(SaveData.inst.optionSettings.language == Language.JP)
         {
             return UItext_JP[(int)text];
         }

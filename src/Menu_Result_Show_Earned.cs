@@ -36,7 +36,7 @@ public class Menu_Result_Show_Earned
 		m_msg = new ScpMsg( GameObject.Find("UI_Camera").transform, m_font );
 		m_msg.SetDepthNgui( 13 );
 
-		bool ja = SaveData.GetLanguage() == Language.JA;
+		bool ja = SaveData.GetLanguage() == Language.JP;
 		string src = string.Empty;
 
 		m_new_line_list = new List<int>();

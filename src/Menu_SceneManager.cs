@@ -3208,7 +3208,7 @@ public class Menu_SceneManager : MonoBehaviour
 				    }
 				    else
 				    {
-					    SaveData.inst.SetLanguage(Language.JA);
+					    SaveData.inst.SetLanguage(Language.JP);
 				    }
 
 				    // Labels and help text are rebuilt immediately, and the guide sprites reload

@@ -219,7 +219,7 @@ public class Menu_Tournament_Play : MonoBehaviour
 
     private void Set_Text(GameObject obj, int index)
     {
-        if (this.language != (int)LANGUAGE.JAPANESE)
+        if (this.language != (int)Language.JP)
             return;
         
         // Entries 2 and 3 share a label: index 2 is the exit button in normal play, and index 3 is

@@ -956,7 +956,7 @@ public class Menu_Workshop_CharaCraft_PublishMain : Menu_Workshop_MenuBase
             m_SteamWorkshop.SetItemDescription(publishInfo.description);
             // The update language follows the game option: Japanese when it is set, English for
             // every other language.
-            if (SaveData.GetInst().optionSettings.language == LANGUAGE.JAPANESE)
+            if (SaveData.GetInst().optionSettings.language == Language.JP)
             {
                 m_SteamWorkshop.SetItemUpdateLanguage("japanese");
             }

@@ -68,7 +68,7 @@ public class Menu_Workshop_Referee_Profile : Menu_Workshop_MenuBase
         //------------------------------
         // 日本語窓
         //------------------------------
-        if (SaveData.inst.optionSettings.language == Lang.JAPANESE)
+        if (SaveData.inst.optionSettings.language == Language.JP)
         {
             // This needs an Image on the same object.
             this.gameObject.GetComponent<Image>().sprite = m_JapaneseWindowSprite;

@@ -950,7 +950,7 @@ public class Menu_Workshop_Referee_PublishMain : Menu_Workshop_MenuBase
                 m_SteamWorkshop.SetItemDescription(publishInfo.description);
                 // The update language follows the game's language option. Every language except
                 // Japanese is sent as English.
-                if (SaveData.GetInst().optionSettings.language == Language.Japanese)
+                if (SaveData.GetInst().optionSettings.language == Language.JP)
                 {
                     m_SteamWorkshop.SetItemUpdateLanguage("japanese");
                 }

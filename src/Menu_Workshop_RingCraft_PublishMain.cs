@@ -734,7 +734,7 @@ public class Menu_Workshop_RingCraft_PublishMain : Menu_Workshop_MenuBase
 			m_SteamWorkshop.StartItemUpdate(publishInfo.GetServerId());
 			m_SteamWorkshop.SetItemTitle(publishInfo.title);
 			m_SteamWorkshop.SetItemDescription(publishInfo.description);
-			if((int)(SaveData.GetInst().optionSettings.language) == (int)(eLanguage.Japanese)) {
+			if((int)(SaveData.GetInst().optionSettings.language) == (int)(Language.JP)) {
 				m_SteamWorkshop.SetItemUpdateLanguage("japanese");
 			} else {
 				m_SteamWorkshop.SetItemUpdateLanguage("english");

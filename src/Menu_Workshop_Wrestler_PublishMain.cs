@@ -901,7 +901,7 @@ public class Menu_Workshop_Wrestler_PublishMain : Menu_Workshop_MenuBase {
 
 			// The update language follows the game's option setting. Any language other than
 			// Japanese is sent as English.
-			if (SaveData.GetInst().optionSettings.language == OptionSettings.Language.JAPANESE) {
+			if (SaveData.GetInst().optionSettings.language == Language.JP) {
 				m_SteamWorkshop.SetItemUpdateLanguage("japanese");
 			} else {
 				m_SteamWorkshop.SetItemUpdateLanguage("english");

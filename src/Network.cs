@@ -1528,7 +1528,7 @@ public class Network : MonoSingleton<Network> {
 
                 pl.SetPlayerController(PlayerControllerKind.AI);
             }
-            if (SaveData.inst.optionSettings.language == (int)OptionSettings.Language.Japanese)
+            if (SaveData.inst.optionSettings.language == Language.JP)
             {
                 DispNotification.inst.Show("告知　：　通信が切れました。", NOTIFICATION_DISP_TIME);
             }
@@ -1575,7 +1575,7 @@ public class Network : MonoSingleton<Network> {
                     }
                     pl.SetPlayerController(PlayerControllerKind.AI);
 
-                    if (SaveData.inst.optionSettings.language == (int)OptionSettings.Language.Japanese)
+                    if (SaveData.inst.optionSettings.language == Language.JP)
                     {
                         DispNotification.inst.Show("告知　 :　[" + UserName_List[i] + " ] との通信が切れました。操作をＣＯＭに切り替えます。", NOTIFICATION_DISP_TIME);
                     }

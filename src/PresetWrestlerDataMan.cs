@@ -25,7 +25,7 @@ public class PresetWrestlerDataMan : MonoBehaviour {
 			// ApplyLanguageSetting.
 			LoadPresetWrestlerData_FromResources( pwd.id );
 		}
-		ApplyLanguageSetting( Language.JA );//PresetData初期値は日本語
+		ApplyLanguageSetting( Language.JP );//PresetData初期値は日本語
 	}
 
 	public void ApplyLanguageSetting( Language language ){

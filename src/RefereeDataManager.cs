@@ -66,7 +66,7 @@ public class RefereeDataManager : MonoBehaviour
 
 		// 言語設定をパラメータテーブルに反映
 
-		ApplyLanguageSetting(Language.JA);
+		ApplyLanguageSetting(Language.JP);
 
 
 	}

@@ -68,7 +68,7 @@ public class Rng_InputWindow : Rng_MenuBase
 		m_InputField.onValueChanged.AddListener( InputFieldValueChanged );
 		m_InputField.onBeginEdit.AddListener( Focus );
 		m_Title = transform.Find( "Text" ).GetComponent<Text>();
-		if( ( int ) SaveData.inst.optionSettings.language == ( int ) Lang.LABEL.JPN )
+		if( ( int ) SaveData.inst.optionSettings.language == ( int ) Language.JP )
 		{
 			m_Title.text = "リングネーム入力";
 		}

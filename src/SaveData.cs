@@ -159,7 +159,7 @@ public class SaveData : MonoBehaviour
 		saveDataID					= IssueSaveDataID();
 
 		// オプションデフォルト設定
-		SetLanguage( Language.JA );
+		SetLanguage( Language.JP );
 		optionSettings.seVol		= 85;
 		optionSettings.voiceVol		= 85;
 		optionSettings.cheerVol     = 50;

@@ -7,7 +7,7 @@ public class StoryTextResource
 	public static string GetText( StoryText Text )
 	{
 		// Any language other than JP falls back to English.
-		if( SaveData.inst.optionSettings.language == OptionSettingMan.Language.JP )
+		if( SaveData.inst.optionSettings.language == Language.JP )
 		{
 			// The enum value is the array index, so both arrays must keep the same order as
 			// StoryText and the same length. Otherwise the wrong string shows or an index error is
@@ -23,7 +23,7 @@ public class StoryTextResource
 	{
 		// English data files are found by the "_EN" suffix. Example: "story01" becomes
 		// "story01_EN".
-		if( SaveData.inst.optionSettings.language == OptionSettingMan.Language.JP )
+		if( SaveData.inst.optionSettings.language == Language.JP )
 		{
 			return FileName;
 		}

@@ -134,7 +134,7 @@ public class TitleMatch_Data
 		}
 
 		string name = GlobalParam.GetWrestlerShortName( wid );
-		if ( SaveData.inst.optionSettings.language == Language.Japanese )
+		if ( SaveData.inst.optionSettings.language == Language.JP )
 		{
 			return name + " 組";
 		}
@@ -148,7 +148,7 @@ public class TitleMatch_Data
 	{
 		Language lang = SaveData.GetLanguage();
 		string translated;
-		if ( lang == Language.Japanese )
+		if ( lang == Language.JP )
 		{
 			if ( gen == 1 )
 			{

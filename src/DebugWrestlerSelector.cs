@@ -138,7 +138,7 @@ public class DebugWrestlerSelector : MonoBehaviour
             }
         } else if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Start)) {
             ApplySetting();
-            if (cornerSide == CornerSide.BlueCorner) {
+            if (cornerSide == CornerSide.Blue) {
                 NextScene = SceneEnum.DebugWrestlerSelector_Red;
             } else {
                 NextScene = SceneEnum.Match;
@@ -148,7 +148,7 @@ public class DebugWrestlerSelector : MonoBehaviour
         } else if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm)) {
             if (curPos == 0) {	//True.Finish
 			    ApplySetting();
-                if (cornerSide == CornerSide.BlueCorner) {
+                if (cornerSide == CornerSide.Blue) {
                     NextScene = SceneEnum.DebugWrestlerSelector_Red;
                 } else {
                     NextScene = SceneEnum.Match;
@@ -169,7 +169,7 @@ public class DebugWrestlerSelector : MonoBehaviour
         } else if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Cancel) || GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Back)) {
             ApplySetting();
 			Fade.GetInst().FadeOut(30, -1);
-            if (cornerSide == CornerSide.BlueCorner) {
+            if (cornerSide == CornerSide.Blue) {
                 NextScene = SceneEnum.DebugRuleSelector;
             } else {
                 NextScene = SceneEnum.DebugWrestlerSelector_Blue;

@@ -947,7 +947,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 		}
 
 		// カットプレイの有無
-		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OnePlay && GlobalParam.m_BattleRule == MatchType.Free ||
+		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.Free ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.Free ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.Free){
 			bool Flg_On = false;
@@ -976,10 +976,10 @@ public class Dialog_BattleConfig : MonoBehaviour {
 		}
 
 		// リングアウトカウントの有無
-		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OnePlay && GlobalParam.m_BattleRule == MatchType.Free ||
+		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.Free ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.Free ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.Free ||
-		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OnePlay && GlobalParam.m_BattleRule == MatchType.SWA ||
+		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.SWA ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.SWA ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.SWA ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.BattleRoyal && GlobalParam.m_BattleRule == MatchType.Free ||
@@ -1012,7 +1012,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 		}
 
 		// SWAは"一定時間"の値が違うので、選択リストを入れ替え
-		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OnePlay && GlobalParam.m_BattleRule == MatchType.SWA ||
+		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.SWA ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.SWA ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.SWA){
 
@@ -1037,7 +1037,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 		}
 
 		// ケージマッチで決着が脱出のみの場合はクリティカルを固定にする
-		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OnePlay && GlobalParam.m_BattleRule == MatchType.Cage ||
+		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.Cage ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.Cage ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.Cage){
 
@@ -1728,7 +1728,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 				//------ 一定時間のタイムを自動設定しなおす[設定値が１分の場合は３分にする]
 				if(currentSettingKind == GlobalParam.CFG_VAL.ROUND_COUNT){
 					if(GlobalParam.m_BattleRule == MatchType.SWA){
-						if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OnePlay ||
+						if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch ||
 						   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament ||
 						   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague){
 							// A change to more than one round replaces time index 8 with 7,

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CornerSide = GlobalDefine.CornerSide;
 
 
 /// <summary>

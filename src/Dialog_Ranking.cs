@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-using GlobalParam;
+using static GlobalParam;
 
 public class Dialog_Ranking : MonoBehaviour
 {

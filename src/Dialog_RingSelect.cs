@@ -159,7 +159,7 @@ public class Dialog_RingSelect : MonoBehaviour
 		Ring.inst.SetupObjects();
 
 		// IDs from edit_ring_001 upward are edited rings whose colours come from save data.
-		if(ring_id >= RingID.edit_ring_001)
+		if(ring_id >= RingID.Edit)
 		{
 			RingData ringData = SaveData.inst.GetEditRingData(ring_id);
 			Ring.inst.ApplyEditRingColor(ringData, false);

@@ -5,7 +5,6 @@ using ActInfo = GlobalDefine.ActionInfo;
 using SkillEx = GlobalDefine.SkillInfoEx;
 using MoveBaseBonus = GlobalDefine.MoveBaseBonus;
 using CalcDamageInfo = GlobalDefine.CalcDamageInfo;
-using CornerSide = GlobalDefine.CornerSide;
 
 /// <summary>
 /// Has no members.

@@ -1591,7 +1591,7 @@ public class FP_ProgressData
 			RefereeID reid = org.defaultRefereeID;
 			// IDs below EditDataTop are presets or DLC, checked against DLC availability; others
 			// are edit data. Either way a missing one falls back to the default.
-			if ((int)reid < (int)RefereeID.EditDataTop)
+			if ((int)reid < (int)RefereeID.Edit)
 			{
 				// プリセット、DLCのみ判定
 				if (!DataBase.CheckValidation_DLCPresetReferee(reid))
@@ -1617,7 +1617,7 @@ public class FP_ProgressData
 		{
 			FP_OrgData org = orgList[i];
 			RingID rid = org.ring_id;
-			if ((int)rid < (int)RingID.EditDataTop)
+			if ((int)rid < (int)RingID.Edit)
 			{
 				// プリセット、DLCのみ判定
 				if (!DataBase.CheckValidation_DLCPresetRing(rid))
@@ -1733,7 +1733,7 @@ public class FP_ProgressData
 		for (int i = 0; i < refereeList.Count; i++)
 		{
 			RefereeID wid = refereeList[i];
-			if ((int)wid >= (int)RefereeID.EditDataTop)
+			if ((int)wid >= (int)RefereeID.Edit)
 			{
 				// エディットにいなければ欠損とする
 				if (editReferees.IndexOf(wid) < 0)
@@ -1758,7 +1758,7 @@ public class FP_ProgressData
 		for (int i = 0; i < ringList.Count; i++)
 		{
 			RingID wid = ringList[i];
-			if ((int)wid >= (int)RingID.EditDataTop)
+			if ((int)wid >= (int)RingID.Edit)
 			{
 				// エディットにいなければ欠損とする
 				if (editRing.IndexOf(wid) < 0)

@@ -163,7 +163,7 @@ public class FP_RefereeData
 		new FP_RefereeParam(RefereeID.SyuuhouNagashima, 800000, 1.08f),
 		new FP_RefereeParam(RefereeID.JaindyaraManji, 1200000, 1.10f),
 		new FP_RefereeParam(RefereeID.SayorandaHirano, 2000000, 1.12f),
-		new FP_RefereeParam(RefereeID.EditRefereeIDTop, 0, 1.02f),
+		new FP_RefereeParam(RefereeID.Edit, 0, 1.02f),
 	};
 
 
@@ -175,7 +175,7 @@ public class FP_RefereeData
         // Any ID of 10000 or more is mapped to the EditRefereeIDTop entry, so all such IDs get the
         // same fee (0) and effect (1.02).
         if ((int)id >= 10000)
-            id = RefereeID.EditRefereeIDTop;
+            id = RefereeID.Edit;
 
         for (int i = 0; i < FP_RefereeParamList.Length; i++)
         {

@@ -337,7 +337,7 @@ public class Generate_Tournament : MonoBehaviour
 			for(int k=0; k<4; k++)
 			{
 				FP_MatchData mData = matchBookingData.matchList[k];
-				for(CornerSide c=CornerSide.Blue; c<CornerSide.PM; c++)
+				for(CornerSide c=CornerSide.Blue; c<CornerSide.Max; c++)
 				{
 					WrestlerID wid0 = mData.corner[(int)c, 0].wrestlerID;
 					WrestlerID wid1 = mData.corner[(int)c, 1].wrestlerID;

@@ -860,7 +860,7 @@ public class SaveData : MonoBehaviour
 
 	public int GetEditRefereeIdx( RefereeID id )
 	{
-		if( (int)id < (int)RefereeID.EditRefereeIDTop )
+		if( (int)id < (int)RefereeID.Edit )
 		{
 			return -1;
 		}
@@ -928,7 +928,7 @@ public class SaveData : MonoBehaviour
 
 	public int GetEditRingIdx( RingID id )
 	{
-		if( (int)id < (int)RingID.EditRingIDTop )
+		if( (int)id < (int)RingID.Edit )
 		{
 			return -1;
 		}
@@ -1206,8 +1206,8 @@ public class SaveData : MonoBehaviour
 	{
 		while( true ){
 			// Same issuing rule as for wrestler IDs, starting at EditRefereeIDTop.
-			if( (int)unusedEditRefereeIDCnt < (int)RefereeID.EditRefereeIDTop ){
-				unusedEditRefereeIDCnt	= RefereeID.EditRefereeIDTop;
+			if( (int)unusedEditRefereeIDCnt < (int)RefereeID.Edit ){
+				unusedEditRefereeIDCnt	= RefereeID.Edit;
 			}
 
 			if( IsUsedEditRefereeID( unusedEditRefereeIDCnt ) == false ){
@@ -1225,8 +1225,8 @@ public class SaveData : MonoBehaviour
 		while( true )
 		{
 			// Same issuing rule as for wrestler IDs, starting at EditRingIDTop.
-			if( (int)unusedEditRingIDCnt < (int)RingID.EditRingIDTop ){
-				unusedEditRingIDCnt	= RingID.EditRingIDTop;
+			if( (int)unusedEditRingIDCnt < (int)RingID.Edit ){
+				unusedEditRingIDCnt	= RingID.Edit;
 			}
 
 			if( IsUsedEditRingID( unusedEditRingIDCnt ) == false ){

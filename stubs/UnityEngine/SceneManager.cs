@@ -88,7 +88,7 @@ namespace UnityEngine.SceneManagement
 			if (!s_Loaded.ContainsKey(scene.handle)) return false;
 			Scene old = GetActiveScene();
 			s_Active = scene.handle;
-			if (activeSceneChanged != null) activeSceneChanged(old, scene);
+			Safely(() => { if (activeSceneChanged != null) activeSceneChanged(old, scene); });
 			return true;
 		}
 		public static Scene GetSceneAt(int index)
@@ -163,7 +163,7 @@ namespace UnityEngine.SceneManagement
 				s_Pending.RemoveAt(0);
 				if (p.unload) UnloadNow(p.name);
 				else LoadNow(p.name, p.mode);
-				p.op.Complete();
+				Safely(p.op.Complete);
 			}
 		}
 
@@ -176,7 +176,7 @@ namespace UnityEngine.SceneManagement
 				foreach (KeyValuePair<int, string> kv in new List<KeyValuePair<int, string>>(s_Loaded))
 				{
 					s_Loaded.Remove(kv.Key);
-					if (sceneUnloaded != null) sceneUnloaded(new Scene(kv.Key));
+					Safely(() => { if (sceneUnloaded != null) sceneUnloaded(new Scene(kv.Key)); });
 				}
 			}
 			int handle = s_NextHandle++;
@@ -187,9 +187,9 @@ namespace UnityEngine.SceneManagement
 				Scene old = GetActiveScene();
 				s_Active = handle;
 				Time.LevelLoaded();
-				if (activeSceneChanged != null) activeSceneChanged(old, scene);
+				Safely(() => { if (activeSceneChanged != null) activeSceneChanged(old, scene); });
 			}
-			if (sceneLoaded != null) sceneLoaded(scene, mode);
+			Safely(() => { if (sceneLoaded != null) sceneLoaded(scene, mode); });
 		}
 
 		static void UnloadNow(string name)
@@ -203,7 +203,14 @@ namespace UnityEngine.SceneManagement
 			{
 				foreach (int h in s_Loaded.Keys) { s_Active = h; break; }
 			}
-			if (sceneUnloaded != null) sceneUnloaded(s);
+			Safely(() => { if (sceneUnloaded != null) sceneUnloaded(s); });
+		}
+
+		// A handler that throws is logged, as Unity logs it, and the load goes on.
+		static void Safely(Action a)
+		{
+			try { a(); }
+			catch (Exception ex) { Debug.LogException(ex); }
 		}
 
 		internal static void Reset()

@@ -1342,10 +1342,10 @@ public class Menu_Result : MonoBehaviour {
 
         // In normal play only 2vs2 saves the match rating as the record. 1vs1 and the rest save it
         // only when the opponent disconnected.
-        if (GlobalParam.Lobby_PlayStyle == LobbyPlayStyle.Normal)
+        if (GlobalParam.Lobby_PlayStyle == LOBBYINFO_PlayStyle.Normal)
         {
             // 通常対戦
-            if (GlobalParam.Lobby_Vs == LobbyVs.Vs2)
+            if (GlobalParam.Lobby_Vs == LOBBYINFO_VS.Vs2)
             {
                 // 2vs2
                 MonoSingleton<Network>.instance.Save_MatchRecord(MatchEvaluation.GetInst().EvaluateMatch());
@@ -1362,7 +1362,7 @@ public class Menu_Result : MonoBehaviour {
         else
         {
             // 観戦対戦
-            if (GlobalParam.Lobby_Vs == LobbyVs.Vs2)
+            if (GlobalParam.Lobby_Vs == LOBBYINFO_VS.Vs2)
             {
                 // 2vs2
                 if (isDraw == true)

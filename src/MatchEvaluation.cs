@@ -200,15 +200,15 @@ public class MatchEvaluation : MonoBehaviour
 	{
 		if (sd.cheerLevel != SkillCheerLevel.None)
 		{
-			// The cheer level is shifted so that c1_25pt maps to index 0. WazaRank and ArtPoint
+			// The cheer level is shifted so that E maps to index 0. WazaRank and ArtPoint
 			// have 6 slots, so each enum can hold at most 6 values after none.
-			this.WazaRank[(int)(sd.cheerLevel - SkillCheerLevelEnum.c1_25pt)]++;
+			this.WazaRank[(int)(sd.cheerLevel - SkillCheerLevel.E)]++;
 		}
 		if (sd.artPoint != SkillArtPoint.None)
 		{
-			this.ArtPoint[(int)(sd.artPoint - SkillArtPointEnum.a1_25pt)]++;
+			this.ArtPoint[(int)(sd.artPoint - SkillArtPoint.E)]++;
 		}
-		// Types at or beyond length are not tallied, which keeps the WazaCategory index within its
+		// Types at or beyond Num are not tallied, which keeps the WazaCategory index within its
 		// 14 entries.
 		if (sd.skillType < SkillTypeEnum.Num)
 		{
@@ -773,7 +773,7 @@ public class MatchEvaluation : MonoBehaviour
 			num = 2;
 		}
 		float num7 = 0f;
-		for (SkillTypeEnum skillTypeEnum = SkillTypeEnum.Striking; skillTypeEnum < SkillTypeEnum.length; skillTypeEnum++)
+		for (SkillTypeEnum skillTypeEnum = SkillTypeEnum.Striking; skillTypeEnum < SkillTypeEnum.Num; skillTypeEnum++)
 		{
 			int totalMoveNum_SkillType = this.GetTotalMoveNum_SkillType(skillTypeEnum);
 			int num2 = 0;

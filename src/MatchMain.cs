@@ -663,7 +663,7 @@ public class MatchMain : MonoBehaviour
 		MatchSetting ms = GlobalWork.inst.MatchSetting;
 		// An edit ring slot with no saved data falls back to the SWA ring. This writes the change
 		// back into the shared MatchSetting.
-		if ( ms.ringID >= RingID.EditRing1P)
+		if ( ms.ringID >= RingID.Edit)
 		{
 			//エディットリングのデータが無い場合はＳＷＡリングを使用する
 			RingData rd = SaveData.inst.GetEditRingData( ms.ringID );
@@ -1346,7 +1346,7 @@ public class MatchMain : MonoBehaviour
 		
 		Referee refe = RefereeMan.inst.CreateReferee();
 		
-		if ( ms.RefereeID >= RefereeID.EditReferee1P )
+		if ( ms.RefereeID >= RefereeID.Edit )
 		{
 			RefereeData rd = SaveData.inst.GetEditRefereeData( ms.RefereeID );
 			// An edit referee with no saved data falls back to MrJudgement. This must happen
@@ -1358,7 +1358,7 @@ public class MatchMain : MonoBehaviour
 		}
 		
 		WrestlerAppearanceData ad = null;
-		if ( ms.RefereeID < RefereeID.EditReferee1P )
+		if ( ms.RefereeID < RefereeID.Edit )
 		{
 			//プリセットレフェリー
 			refe.RefePrm = RefereeDataManager.inst.GetPresetRefereeParam( ms.RefereeID );
@@ -1752,7 +1752,7 @@ public class MatchMain : MonoBehaviour
 					continue;
 				}
 				
-				if (mi.assignedPad < PadPort.Type0 || mi.assignedPad > PadPort.Type7)
+				if (mi.assignedPad < PadPort.Pad1 || mi.assignedPad > PadPort.Pad8)
 				{
 					continue;
 				}

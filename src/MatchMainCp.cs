@@ -157,9 +157,9 @@ public class MatchMainCp : MatchMain
             }
 
             wi.group = 0;
-            // In tag battle royal, slots 0 to 3 form group 0 and slots 4 to 7 form group 1. In
-            // every other kind, each slot is its own group.
-            if (ms.BattleRoyalKind == BattleRoyal_Kind.Tag) {
+            // In a match that is no battle royal, slots 0 to 3 form group 0 and slots 4 to 7 form
+            // group 1. In every battle-royal kind, each slot is its own group.
+            if (ms.BattleRoyalKind == BattleRoyalKindEnum.Normal) {
                 if (i <= 3) {
                     wi.group = 0;
                 } else {
@@ -371,8 +371,8 @@ public class MatchMainCp : MatchMain
                     // start the round call, battle music is started directly instead.
                     if (AutoBattleView) {
                         // Start cheering
-                        Audience.inst.SetBaseCheerLevel((int)AudienceManager.BaseCheerLevels.None);
-                        Audience.inst.PlayLoopCheerVoice((int)AudienceManager.LoopCheerVoice.基本, true);
+                        Audience.inst.SetBaseCheerLevel(0);
+                        Audience.inst.PlayLoopCheerVoice(2, true);
 
                         Fade.inst.FadeIn(30, 0);
 

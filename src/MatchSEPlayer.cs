@@ -67,11 +67,11 @@ public	void		PlayMatchSE( MatchSEEnum seid , float vol = 1.0f , int pl_idx = -1 
 						{	pl.PlayBreathEffect() ;
 						}
 
-						// Footstep sounds are dropped when the right-leg layer texture is empty or
+						// Footstep sounds are dropped when the foot texture is empty or
 						// the player is outside the ring. They return before the repeat check and
 						// so never block a later footstep.
 						if ( seid == MatchSEEnum.Shoes )
-						{	if ( string.IsNullOrEmpty( pl.costumeData.layerTex[ (int)eLAYER.Leg ,(int)eLAYER.Right ] ) )
+						{	if ( string.IsNullOrEmpty( pl.costumeData.layerTex[ (int)PartsTexEnum.Foot ,0 ] ) )
 							{	return ;
 							}
 							if ( pl.FormRen.pos_OutOfRing )

@@ -1049,7 +1049,7 @@ public partial class Player : MonoBehaviour {
 		{
 			for (SkillSlotEnum i = SkillSlotEnum.Stand_X; (int)i < 91; ++i)
 			{
-				SkillID wid = this.WresParam.skillSlot[(int)i];
+				global::SkillID wid = this.WresParam.skillSlot[(int)i];
 				this.skillInfo[(int)i] = SkillInfoManager.inst.GetSkillInfo(wid);
 			}
 		}
@@ -1299,7 +1299,7 @@ public partial class Player : MonoBehaviour {
 			return null;
 		}
 
-		SkillID skl_id = WresParam.skillSlot[(int)slot];
+		global::SkillID skl_id = WresParam.skillSlot[(int)slot];
 		SkillData[] sdata = SkillDataMan.inst.GetSkillData(skl_id);
 		return sdata[anm_ofs];
 	}

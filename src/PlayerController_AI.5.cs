@@ -460,7 +460,7 @@ public partial class PlayerController_AI : PlayerController
 		// TakeOut or DoneCheck. Having a weapon, or no free weapon slot, forces DoneCheck.
 		if (this.PlObj.weaponIdx < 0 && WeaponMan.inst.GetEmptyWork() != -1)
 		{
-			if (this.takeOutWeaponSeq == PlayerController_AI.TakeOutWreaponSeq.Init)
+			if (this.takeOutWeaponSeq == PlayerController_AI.TakeOutWreaponSeq.DoCheck)
 			{
 				if (MatchMisc.mRate100Check(aiParam.takeWeapon))
 				{
@@ -483,7 +483,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			// Forced control blocks the return, unless it is Voidable or the wrestler is in no pin
 			// or submission.
-			if (this.PlObj.forceControl == ForceControlEnum.Voidable || (!this.PlObj.isPinfallAtk && !this.PlObj.isPinfallDef && !this.PlObj.isSubmissionAtk && !this.PlObj.isSubmissionDef))
+			if (this.PlObj.forceControl == ForceCtrlEnum.None || (!this.PlObj.isPinfallAtk && !this.PlObj.isPinfallDef && !this.PlObj.isSubmissionAtk && !this.PlObj.isSubmissionDef))
 			{
 				if (this.TryToReturnToRing() && playerStatusData.controllable)
 				{
@@ -494,7 +494,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 		if (this.ShouldReturnToRing())
 		{
-			if (this.PlObj.forceControl == ForceControlEnum.Voidable)
+			if (this.PlObj.forceControl == ForceCtrlEnum.None)
 			{
 				if (this.TryToReturnToRing() && playerStatusData.controllable)
 				{
@@ -841,7 +841,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		if (this.aiAct != AIActEnum.None)
+		if (this.aiAct != AIActEnum.DoNothing)
 		{
 			return false;
 		}
@@ -1152,7 +1152,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return;
 		}
-		if (this.aiAct != AIActEnum.None)
+		if (this.aiAct != AIActEnum.DoNothing)
 		{
 			return;
 		}
@@ -1182,7 +1182,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return;
 		}
-		if (plObj.animator.SkillSlotID != SkillSlotEnum.Stand_Reverse && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_A && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_B_LR && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_B && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_XA && plObj.animator.SkillSlotID != SkillSlotEnum.Run_X && plObj.animator.SkillSlotID != SkillSlotEnum.Run_A)
+		if (plObj.animator.SkillSlotID != SkillSlotEnum.Stand_X && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_A && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_B_LR && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_B && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_XA && plObj.animator.SkillSlotID != SkillSlotEnum.Run_X && plObj.animator.SkillSlotID != SkillSlotEnum.Run_A)
 		{
 			return;
 		}

@@ -351,7 +351,7 @@ public partial class PlayerController_AI : PlayerController {
 			// manual control, it switches to a guarded wait for 0x40 to 0x5F frames instead of
 			// walking in.
 			if ((11f / 12f) > PlObj.DistanceToTarget) { // 掴むには離れている距離
-				if ((targetOpp.State != PlStateEnum.Striking) && (targetOpp.forceControl == ForceCtrlEnum.PL_MANUAL)) {
+				if ((targetOpp.State != PlStateEnum.Striking) && (targetOpp.forceControl == ForceCtrlEnum.None)) {
 					// 逃げてないので敵のさらなる攻撃に備えて待機
 					SetAIAct(AIActEnum.C_WAIT2, MatchRandom.Range(0x40, 0x60));
 				}

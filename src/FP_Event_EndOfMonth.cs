@@ -372,7 +372,7 @@ public class FP_Event_EndOfMonth {
 
 			foreach( FP_GroupData groupData in org.group )
 			{
-				for( int i = 0; i < groupData.wrestler.Length ; i++ )
+				for( int i = 0; i < groupData.wrestler.Count ; i++ )
 				{
 					FP_WrestlerData wrestlerData = dat.GetFPWrestlerData( groupData.wrestler[i] );
 					if( wrestlerData == null )

@@ -918,8 +918,8 @@ public class MatchBookingData
 		}
 
 		// 放映局補正を取得
-		FP_RegistBroadCast reg_broad = FP_ProgressData.GetCurrent().regist_broadcast[0]; // 主放送の数値を採用
-		uint broad_id = reg_broad.BroadcastID;
+		FP_RegistBroadcast reg_broad = FP_ProgressData.GetCurrent().regist_broadcast[0]; // 主放送の数値を採用
+		int broad_id = reg_broad.BroadcastID;
 		FP_BroadcastData broad_data = FP_BroadcastDataTable.GetBroadcastData(broad_id);
 		if (broad_data != null)
 		{

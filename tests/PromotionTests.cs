@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// Promotion mode (DLC). The DLC gate (SaveData.IsDLCInstalled on the main menu) stays in force;
+// these tests start behind it, at the mode's own new-game set-up.
+[Collection("SaveData")]
+public class PromotionTests : IDisposable
+{
+	const int WrestlersPerOrg = 8;
+	static readonly string[] OrgNames = { "Alpha", "Bravo", "Charlie" };
+
+	readonly SaveData previousSave = SaveData.inst;
+	readonly SaveData save;
+
+	public PromotionTests()
+	{
+		Application.dataPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
+
+		// Components are added to inactive objects, so their scene-bound Awake does not run.
+		save = Inactive<SaveData>();
+		SaveData.inst = save;
+		save.saveDataID = 1234;
+
+		int wid = (int)WrestlerID.EditWrestlerIDTop;
+		for (int org = 0; org < OrgNames.Length; org++)
+		{
+			OrganizationInfo oi = new OrganizationInfo();
+			oi.longName = OrgNames[org] + " Pro Wrestling";
+			oi.shortName = OrgNames[org];
+			save.organizationList.Add(oi);
+			save.dispOrder_Organization.Add(org);
+
+			GroupInfo gi = new GroupInfo();
+			gi.organizationID = org;
+			gi.longName = OrgNames[org] + " Army";
+			gi.shortName = OrgNames[org] + "A";
+			save.groupList.Add(gi);
+			save.dispOrder_Group.Add(save.groupList.Count - 1);
+
+			for (int i = 0; i < WrestlersPerOrg; i++, wid++)
+			{
+				EditWrestlerData ewd = new EditWrestlerData();
+				ewd.editWrestlerID = (WrestlerID)wid;
+				WrestlerParam wp = ewd.wrestlerParam;
+				wp.name1 = OrgNames[org] + i;
+				wp.name2 = "Test";
+				wp.groupID = save.groupList.Count - 1;
+				wp.birthYear = 1990 + i;
+				wp.wrestlerRank = (RankEnum)(i % 5);
+				wp.charismaRank = (RankEnum)((i + org) % 5);
+				save.editWrestlerData.Add(ewd);
+				save.wrestlerDispOrder.Add((WrestlerID)wid);
+			}
+		}
+	}
+
+	public void Dispose()
+	{
+		SaveData.inst = previousSave;
+		FP_ProgressData.current = null;
+	}
+
+	static T Inactive<T>() where T : Component
+	{
+		GameObject holder = new GameObject(typeof(T).Name);
+		holder.SetActive(false);
+		return holder.AddComponent<T>();
+	}
+
+	static FP_ProgressData StartNewPromotion()
+	{
+		FP_TopMenu top = Inactive<FP_TopMenu>();
+		FP_TopMenu.inst = top;
+		top.isNewOrgCreated = false;
+		top.SelectOrganizationID = 0;
+		top.SelectDifficulty = (int)FP_Difficulty.Normal;
+		top.SelectOrgCount = 8;
+
+		FP_NewGameSetting setting = Inactive<FP_NewGameSetting>();
+		FP_NewGameSetting.inst = setting;
+		setting.InitForOrgSelect();
+		setting.PrepareForStartNewGame();
+		return FP_ProgressData.GetCurrent();
+	}
+
+	[Fact]
+	public void NewPromotionRunsAMonthAndSurvivesSaveAndLoad()
+	{
+		FP_ProgressData pd = StartNewPromotion();
+
+		Assert.Equal(OrgNames.Length, pd.orgList.Count);
+		Assert.Equal("Alpha", pd.Get_playerOrganization().name[1]);
+		Assert.Equal(WrestlersPerOrg * OrgNames.Length, pd.wrestlerList.Count);
+		for (int i = 0; i < pd.orgList.Count; i++)
+		{
+			Assert.Equal(WrestlersPerOrg, pd.orgList[i].GetWrestlerNum());
+			Assert.True(pd.orgList[i].mp > 0);
+		}
+		Assert.NotEmpty(pd.org_belt);
+		Assert.Equal(FP_Difficulty.Normal, pd.difficulty);
+
+		// Month end: the player's events, the CPU promotions' shows, then the next month begins.
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		FP_MainMenu.inst = Inactive<FP_MainMenu>();
+		FP_Event_EndOfMonth.Set_Event();
+		Assert.True(FP_MainMenu.inst.flg_next);
+
+		for (int org_id = 1; org_id < pd.orgList.Count; org_id++)
+		{
+			FP_OrgData org = pd.orgList[org_id];
+			MatchBookingData booking = new MatchBookingData();
+			booking.orgID = org_id;
+			booking.matchKind = FP_MatchKind.Normal;
+			booking.matchList = FP_MatchCardMaker.RandomWrestlerSelect_Normal(org_id, MatchType.Normal, org.country, null, true);
+			Assert.NotEmpty(booking.matchList);
+			foreach (FP_MatchData md in booking.matchList)
+			{
+				md.matchResult = Cpu_Fight.GetCPUMatchResult(md, -1, FP_MatchKind.Normal);
+				Assert.NotEqual(FP_MatchResult.Unknown, md.matchResult);
+			}
+			pd.matchBookingData_LastMonth.Add(booking);
+		}
+		pd.date.NextMonth();
+		FP_ParamUtil.Init_BeginningOfMonth();
+		Assert.Equal(2, pd.date.month);
+
+		// Save and load.
+		MemoryStream stream = new MemoryStream();
+		FP_ProgressData_Save.Wrire_ProgressData(new BinaryWriter(stream), pd);
+		stream.Position = 0;
+		FP_ProgressData_Load.InitLoadFuncTbl();
+		FP_ProgressData loaded = FP_ProgressData_Load.Read_ProgressData(new BinaryReader(stream));
+
+		Assert.Equal(stream.Length, stream.Position);
+		Assert.Equal(pd.date.year, loaded.date.year);
+		Assert.Equal(pd.date.month, loaded.date.month);
+		Assert.Equal(pd.difficulty, loaded.difficulty);
+		Assert.Equal(pd.orgList.Count, loaded.orgList.Count);
+		for (int i = 0; i < pd.orgList.Count; i++)
+		{
+			FP_OrgData a = pd.orgList[i];
+			FP_OrgData b = loaded.orgList[i];
+			Assert.Equal(a.name, b.name);
+			Assert.Equal(a.mp, b.mp);
+			Assert.Equal(a.country, b.country);
+			Assert.Equal(a.style, b.style);
+			Assert.Equal(a.popularity, b.popularity);
+			Assert.Equal(a.styleRatio, b.styleRatio);
+			Assert.Equal(a.group.Count, b.group.Count);
+			for (int g = 0; g < a.group.Count; g++)
+			{
+				Assert.Equal(a.group[g].wrestler, b.group[g].wrestler);
+			}
+		}
+		Assert.Equal(pd.wrestlerList.Count, loaded.wrestlerList.Count);
+		for (int i = 0; i < pd.wrestlerList.Count; i++)
+		{
+			FP_WrestlerData a = pd.wrestlerList[i];
+			FP_WrestlerData b = loaded.wrestlerList[i];
+			Assert.Equal(a.wrestlerID, b.wrestlerID);
+			Assert.Equal(a.trust, b.trust);
+			Assert.Equal(a.hp, b.hp);
+			Assert.Equal(a.popularity, b.popularity);
+			Assert.Equal(a.stylePoint, b.stylePoint);
+			Assert.Equal(a.salary, b.salary);
+			Assert.Equal(a.state, b.state);
+		}
+		Assert.Equal(pd.org_belt.Count, loaded.org_belt.Count);
+		Assert.Equal(pd.matchBookingData_LastMonth.Count, loaded.matchBookingData_LastMonth.Count);
+	}
+
+	[Fact]
+	public void NewPromotionNeedsSixUsableWrestlersPerRival()
+	{
+		// The third promotion keeps only five usable wrestlers and is left out of the new game.
+		save.editWrestlerData.RemoveRange(save.editWrestlerData.Count - 3, 3);
+		save.wrestlerDispOrder.RemoveRange(save.wrestlerDispOrder.Count - 3, 3);
+
+		FP_ProgressData pd = StartNewPromotion();
+
+		Assert.Equal(2, pd.orgList.Count);
+		Assert.Equal(WrestlersPerOrg * 2 + 5, pd.wrestlerList.Count);
+		int free = 0;
+		foreach (List<WrestlerID> list in pd.freeWrestlerList)
+		{
+			free += list.Count;
+		}
+		Assert.Equal(5, free);
+	}
+
+	static IEnumerator<object> Enumerate(System.Collections.IEnumerator e)
+	{
+		while (e.MoveNext())
+		{
+			yield return e.Current;
+		}
+	}
+}

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Application (paths settable by the start), Debug (to standard output),
-// Screen, Cursor, PlayerPrefs (kept in a file in persistentDataPath), QualitySettings, SystemInfo.
+// Screen, Cursor, PlayerPrefs (kept in a file in persistentDataPath), QualitySettings.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -31,15 +31,6 @@ namespace UnityEngine
 		ReachableViaLocalAreaNetwork = 2
 	}
 
-	public enum SystemLanguage
-	{
-		Afrikaans = 0, Arabic = 1, Basque = 2, Belarusian = 3, Bulgarian = 4, Catalan = 5, Chinese = 6, Czech = 7, Danish = 8, Dutch = 9,
-		English = 10, Estonian = 11, Faroese = 12, Finnish = 13, French = 14, German = 15, Greek = 16, Hebrew = 17, Icelandic = 19, Indonesian = 20,
-		Italian = 21, Japanese = 22, Korean = 23, Latvian = 24, Lithuanian = 25, Norwegian = 26, Polish = 27, Portuguese = 28, Romanian = 29, Russian = 30,
-		SerboCroatian = 31, Slovak = 32, Slovenian = 33, Spanish = 34, Swedish = 35, Thai = 36, Turkish = 37, Ukrainian = 38, Vietnamese = 39,
-		ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42, Hungarian = 18
-	}
-
 	public enum LogType
 	{
 		Error = 0,
@@ -66,20 +57,12 @@ namespace UnityEngine
 		public static string temporaryCachePath { get { return s_TemporaryCachePath ?? (Base + "/Temp"); } set { s_TemporaryCachePath = value; } }
 
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
 		public static bool isFocused { get { return true; } }
-		public static bool isMobilePlatform { get { return false; } }
-		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
 		public static string version { get; set; } = "1.0";
-		public static string productName { get; set; } = "";
-		public static string companyName { get; set; } = "";
 		public static string identifier { get; set; } = "";
-		public static string unityVersion { get { return "2018.4.0f1"; } }
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
 
 		public delegate void LogCallback(string condition, string stackTrace, LogType type);
 		public static event LogCallback logMessageReceived;
@@ -109,35 +92,10 @@ namespace UnityEngine
 		public static void CancelQuit() { s_QuitRequested = false; }
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-		public static void ExternalCall(string functionName, params object[] args) { }
-	}
-
-	public enum ThreadPriority
-	{
-		Low = 0,
-		BelowNormal = 1,
-		Normal = 2,
-		High = 4
-	}
-
-	public interface ILogger
-	{
-		void Log(LogType logType, object message);
 	}
 
 	public static class Debug
 	{
-		sealed class ConsoleLogger : ILogger
-		{
-			public bool logEnabled = true;
-			public void Log(LogType logType, object message) { Debug.Write(logType, message); }
-		}
-
-		static readonly ConsoleLogger s_Logger = new ConsoleLogger();
-		public static ILogger unityLogger { get { return s_Logger; } }
-		public static ILogger logger { get { return s_Logger; } }
-		public static bool isDebugBuild { get { return false; } }
-
 		static void Write(LogType type, object message)
 		{
 			string text = message == null ? "Null" : message.ToString();
@@ -148,27 +106,19 @@ namespace UnityEngine
 
 		public static void Log(object message) { Write(LogType.Log, message); }
 		public static void Log(object message, Object context) { Write(LogType.Log, message); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
 		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
-		public static void LogWarningFormat(string format, params object[] args) { Write(LogType.Warning, string.Format(format, args)); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
 		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
 		public static void LogException(Exception exception, Object context) { Write(LogType.Exception, exception); }
-		public static void LogAssertion(object message) { Write(LogType.Assert, message); }
 		public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
 		public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
 		public static void Assert(bool condition, string message) { if (!condition) Write(LogType.Assert, message); }
 		public static void Break() { }
-		public static void ClearDeveloperConsole() { }
 		public static void DrawLine(Vector3 start, Vector3 end) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
 	}
 
 	public enum FullScreenMode
@@ -212,7 +162,6 @@ namespace UnityEngine
 
 		public static int width { get { return s_Width; } }
 		public static int height { get { return s_Height; } }
-		public static float dpi { get { return 96f; } }
 		public static bool fullScreen { get { return s_FullScreen; } set { s_FullScreen = value; } }
 		public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
@@ -230,7 +179,6 @@ namespace UnityEngine
 				};
 			}
 		}
-		public static Rect safeArea { get { return new Rect(0f, 0f, s_Width, s_Height); } }
 
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
@@ -242,13 +190,6 @@ namespace UnityEngine
 		public static void SetResolution(int width, int height, FullScreenMode fullscreenMode) { SetResolution(width, height, fullscreenMode != FullScreenMode.Windowed); fullScreenMode = fullscreenMode; }
 	}
 
-	public enum CursorLockMode
-	{
-		None = 0,
-		Locked = 1,
-		Confined = 2
-	}
-
 	public enum CursorMode
 	{
 		Auto = 0,
@@ -258,43 +199,12 @@ namespace UnityEngine
 	public class Cursor
 	{
 		public static bool visible { get; set; } = true;
-		public static CursorLockMode lockState { get; set; }
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
 	}
 
 	public sealed class QualitySettings
 	{
 		public static int vSyncCount { get; set; } = 1;
-		public static int antiAliasing { get; set; }
-		public static int pixelLightCount { get; set; } = 4;
-		public static float shadowDistance { get; set; } = 150f;
-		public static int masterTextureLimit { get; set; }
-		public static AnisotropicFiltering anisotropicFiltering { get; set; }
-		public static string[] names { get { return new string[] { "Low", "Medium", "High" }; } }
-		static int s_Level = 2;
-		public static int GetQualityLevel() { return s_Level; }
-		public static void SetQualityLevel(int index) { s_Level = index; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = index; }
-	}
-
-	public enum AnisotropicFiltering
-	{
-		Disable = 0,
-		Enable = 1,
-		ForceEnable = 2
-	}
-
-	public sealed class SystemInfo
-	{
-		public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
-		public static string deviceName { get { return Environment.MachineName; } }
-		public static string operatingSystem { get { return Environment.OSVersion.ToString(); } }
-		public static int systemMemorySize { get { return 8192; } }
-		public static int graphicsMemorySize { get { return 2048; } }
-		public static int processorCount { get { return Environment.ProcessorCount; } }
-		public static string graphicsDeviceName { get { return "Stand-in"; } }
-		public static int maxTextureSize { get { return 16384; } }
-		public static bool supportsComputeShaders { get { return false; } }
 	}
 
 	// Kept as key=value lines in a file in persistentDataPath, written on every change.
@@ -373,11 +283,7 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static float GetFloat(string key) { return Get(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
-		public static void DeleteAll() { Values.Clear(); Save(); }
 	}
 }

@@ -26,30 +26,12 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
-	public sealed class DisallowMultipleComponent : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
-	public sealed class ExecuteInEditMode : Attribute
-	{
-	}
-
-	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
 	public sealed class AddComponentMenu : Attribute
 	{
 		public string componentMenu { get; private set; }
 		public int componentOrder { get; private set; }
 		public AddComponentMenu(string menuName) { componentMenu = menuName; }
 		public AddComponentMenu(string menuName, int order) { componentMenu = menuName; componentOrder = order; }
-	}
-
-	[AttributeUsage(AttributeTargets.Class, Inherited = false)]
-	public sealed class CreateAssetMenuAttribute : Attribute
-	{
-		public string menuName { get; set; }
-		public string fileName { get; set; }
-		public int order { get; set; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
@@ -148,11 +130,6 @@ namespace UnityEngine
 		public RuntimeInitializeLoadType loadType { get; private set; }
 		public RuntimeInitializeOnLoadMethodAttribute() { loadType = RuntimeInitializeLoadType.AfterSceneLoad; }
 		public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
-	}
-
-	[AttributeUsage(AttributeTargets.Method)]
-	public sealed class ImageEffectOpaque : Attribute
-	{
 	}
 }
 

@@ -23,13 +23,6 @@ namespace UnityEngine
 		WAV = 20
 	}
 
-	public enum AudioRolloffMode
-	{
-		Logarithmic = 0,
-		Linear = 1,
-		Custom = 2
-	}
-
 	public sealed class AudioClip : Object
 	{
 		int m_Samples;
@@ -44,10 +37,6 @@ namespace UnityEngine
 		public int channels { get { return m_Channels; } }
 		public int frequency { get { return m_Frequency; } }
 		public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
-		public bool preloadAudioData { get { return true; } }
-		public bool loadInBackground { get { return false; } }
-		public bool LoadAudioData() { return true; }
-		public bool UnloadAudioData() { return true; }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
@@ -126,20 +115,8 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public int priority { get; set; } = 128;
-		public float panStereo { get; set; }
-		public float spatialBlend { get; set; }
 		public float spread { get; set; }
-		public float dopplerLevel { get; set; } = 1f;
-		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
-		public float reverbZoneMix { get; set; } = 1f;
-		public AudioRolloffMode rolloffMode { get; set; }
-		public bool bypassEffects { get; set; }
-		public bool bypassListenerEffects { get; set; }
-		public bool bypassReverbZones { get; set; }
-		public bool ignoreListenerPause { get; set; }
-		public bool ignoreListenerVolume { get; set; }
-		public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
 
 		float Elapsed { get { return (m_Paused ? m_PausedAt : Time.unscaledTime) - m_StartedAt; } }
 
@@ -176,8 +153,6 @@ namespace UnityEngine
 			m_StartedAt = Time.unscaledTime;
 		}
 		public void Play(ulong delay) { Play(); }
-		public void PlayDelayed(float delay) { Play(); m_StartedAt += delay; }
-		public void PlayScheduled(double time) { Play(); }
 		public void PlayOneShot(AudioClip clip) { }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public void Stop() { m_Playing = false; m_Paused = false; }
@@ -193,20 +168,6 @@ namespace UnityEngine
 			m_StartedAt += Time.unscaledTime - m_PausedAt;
 			m_Paused = false;
 		}
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
-		public void GetSpectrumData(float[] samples, int channel, FFTWindow window) { Array.Clear(samples, 0, samples.Length); }
-		public void GetOutputData(float[] samples, int channel) { Array.Clear(samples, 0, samples.Length); }
-	}
-
-	public enum FFTWindow
-	{
-		Rectangular = 0,
-		Triangle = 1,
-		Hamming = 2,
-		Hanning = 3,
-		Blackman = 4,
-		BlackmanHarris = 5
 	}
 
 	public sealed class AudioListener : Behaviour
@@ -221,22 +182,7 @@ namespace UnityEngine.Audio
 	public class AudioMixer : Object
 	{
 		readonly System.Collections.Generic.Dictionary<string, float> m_Params = new System.Collections.Generic.Dictionary<string, float>();
-		public AudioMixerGroup outputAudioMixerGroup { get; set; }
 		public bool SetFloat(string name, float value) { m_Params[name] = value; return true; }
 		public bool GetFloat(string name, out float value) { return m_Params.TryGetValue(name, out value); }
-		public bool ClearFloat(string name) { return m_Params.Remove(name); }
-		public AudioMixerGroup[] FindMatchingGroups(string subPath) { return new AudioMixerGroup[0]; }
-		public AudioMixerSnapshot FindSnapshot(string name) { return null; }
-	}
-
-	public class AudioMixerGroup : Object
-	{
-		public AudioMixer audioMixer { get; set; }
-	}
-
-	public class AudioMixerSnapshot : Object
-	{
-		public AudioMixer audioMixer { get; set; }
-		public void TransitionTo(float timeToReach) { }
 	}
 }

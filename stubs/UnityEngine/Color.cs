@@ -22,7 +22,6 @@ namespace UnityEngine
 		public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
 		public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
 		public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
-		public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
 		public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
 		public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
@@ -33,10 +32,8 @@ namespace UnityEngine
 			set { switch (index) { case 0: r = value; break; case 1: g = value; break; case 2: b = value; break; case 3: a = value; break; default: throw new IndexOutOfRangeException("Invalid Color index(" + index + ")!"); } }
 		}
 
-		public float grayscale { get { return 0.299f * r + 0.587f * g + 0.114f * b; } }
 		public float maxColorComponent { get { return Math.Max(Math.Max(r, g), b); } }
 		public Color linear { get { return new Color(Mathf.GammaToLinearSpace(r), Mathf.GammaToLinearSpace(g), Mathf.GammaToLinearSpace(b), a); } }
-		public Color gamma { get { return new Color(Mathf.LinearToGammaSpace(r), Mathf.LinearToGammaSpace(g), Mathf.LinearToGammaSpace(b), a); } }
 
 		public static Color operator +(Color x, Color y) { return new Color(x.r + y.r, x.g + y.g, x.b + y.b, x.a + y.a); }
 		public static Color operator -(Color x, Color y) { return new Color(x.r - y.r, x.g - y.g, x.b - y.b, x.a - y.a); }
@@ -174,15 +171,6 @@ namespace UnityEngine
 			bool yIn = (height < 0f && point.y <= yMin && point.y > yMax) || (height >= 0f && point.y >= yMin && point.y < yMax);
 			return xIn && yIn;
 		}
-		public bool Overlaps(Rect other) { return other.xMax > xMin && other.xMin < xMax && other.yMax > yMin && other.yMin < yMax; }
-		public static Vector2 NormalizedToPoint(Rect rectangle, Vector2 normalizedRectCoordinates)
-		{
-			return new Vector2(Mathf.Lerp(rectangle.x, rectangle.xMax, normalizedRectCoordinates.x), Mathf.Lerp(rectangle.y, rectangle.yMax, normalizedRectCoordinates.y));
-		}
-		public static Vector2 PointToNormalized(Rect rectangle, Vector2 point)
-		{
-			return new Vector2(Mathf.InverseLerp(rectangle.x, rectangle.xMax, point.x), Mathf.InverseLerp(rectangle.y, rectangle.yMax, point.y));
-		}
 
 		public static bool operator ==(Rect lhs, Rect rhs) { return lhs.x == rhs.x && lhs.y == rhs.y && lhs.width == rhs.width && lhs.height == rhs.height; }
 		public static bool operator !=(Rect lhs, Rect rhs) { return !(lhs == rhs); }
@@ -214,17 +202,12 @@ namespace UnityEngine
 		public void Encapsulate(Bounds bounds) { Encapsulate(bounds.center - bounds.extents); Encapsulate(bounds.center + bounds.extents); }
 		public void Expand(float amount) { amount *= 0.5f; m_Extents += new Vector3(amount, amount, amount); }
 		public void Expand(Vector3 amount) { m_Extents += amount * 0.5f; }
-		public bool Intersects(Bounds bounds)
-		{
-			return min.x <= bounds.max.x && max.x >= bounds.min.x && min.y <= bounds.max.y && max.y >= bounds.min.y && min.z <= bounds.max.z && max.z >= bounds.min.z;
-		}
 		public bool Contains(Vector3 point)
 		{
 			Vector3 lo = min, hi = max;
 			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
 		}
 		public Vector3 ClosestPoint(Vector3 point) { return Vector3.Max(min, Vector3.Min(max, point)); }
-		public float SqrDistance(Vector3 point) { return (ClosestPoint(point) - point).sqrMagnitude; }
 
 		public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }
 		public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }

@@ -343,10 +343,6 @@ namespace UnityEngine
 	{
 	}
 
-	public sealed class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
 		public abstract bool keepWaiting { get; }
@@ -434,17 +430,9 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
 		public static float fixedTime { get { return time; } }
-		public static float fixedUnscaledTime { get { return unscaledTime; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static int frameCount { get; private set; }
-		public static int renderedFrameCount { get { return frameCount; } }
-		public static int captureFramerate { get; set; }
-		public static bool inFixedTimeStep { get { return false; } }
 		public static float timeScale
 		{
 			get { return s_TimeScale; }
@@ -458,7 +446,6 @@ namespace UnityEngine
 		// Simulated time of the frames run so far, plus the real time spent inside the current frame.
 		public static float realtimeSinceStartup { get { return unscaledTime + (float)s_FrameWatch.Elapsed.TotalSeconds; } }
 
-		static float s_LevelLoadTime;
 
 		internal static void BeginFrame()
 		{
@@ -471,8 +458,6 @@ namespace UnityEngine
 			s_FrameWatch.Start();
 		}
 
-		internal static void LevelLoaded() { s_LevelLoadTime = time; }
-
 		internal static void Reset()
 		{
 			time = 0f;
@@ -481,7 +466,6 @@ namespace UnityEngine
 			unscaledDeltaTime = 0f;
 			frameCount = 0;
 			s_TimeScale = 1f;
-			s_LevelLoadTime = 0f;
 			s_FrameWatch.Reset();
 			s_FrameWatch.Start();
 		}

@@ -17,14 +17,6 @@ namespace UnityEngine
 		Clip = 1
 	}
 
-	public enum ImagePosition
-	{
-		ImageLeft = 0,
-		ImageAbove = 1,
-		ImageOnly = 2,
-		TextOnly = 3
-	}
-
 	public enum EventType
 	{
 		MouseDown = 0,
@@ -73,7 +65,6 @@ namespace UnityEngine
 		public static Event current { get; set; }
 
 		public EventType type { get; set; }
-		public EventType rawType { get { return type; } }
 		public KeyCode keyCode { get; set; }
 		public char character { get; set; }
 		public EventModifiers modifiers { get; set; }
@@ -82,57 +73,16 @@ namespace UnityEngine
 		public int button { get; set; }
 		public int clickCount { get; set; }
 		public string commandName { get; set; } = "";
-		public float pressure { get; set; }
-		public int displayIndex { get; set; }
 
 		public bool shift { get { return (modifiers & EventModifiers.Shift) != 0; } set { Mod(EventModifiers.Shift, value); } }
 		public bool control { get { return (modifiers & EventModifiers.Control) != 0; } set { Mod(EventModifiers.Control, value); } }
 		public bool alt { get { return (modifiers & EventModifiers.Alt) != 0; } set { Mod(EventModifiers.Alt, value); } }
 		public bool command { get { return (modifiers & EventModifiers.Command) != 0; } set { Mod(EventModifiers.Command, value); } }
-		public bool capsLock { get { return (modifiers & EventModifiers.CapsLock) != 0; } set { Mod(EventModifiers.CapsLock, value); } }
 		public bool numeric { get { return (modifiers & EventModifiers.Numeric) != 0; } set { Mod(EventModifiers.Numeric, value); } }
-		public bool functionKey { get { return (modifiers & EventModifiers.FunctionKey) != 0; } }
-		public bool isKey { get { return type == EventType.KeyDown || type == EventType.KeyUp; } }
-		public bool isMouse { get { return type == EventType.MouseDown || type == EventType.MouseUp || type == EventType.MouseMove || type == EventType.MouseDrag; } }
-		public bool isScrollWheel { get { return type == EventType.ScrollWheel; } }
 
 		void Mod(EventModifiers m, bool on) { modifiers = on ? modifiers | m : modifiers & ~m; }
 
 		public void Use() { type = EventType.Used; }
-
-		public static bool PopEvent(Event outEvent) { return false; }
-		public static int GetEventCount() { return 0; }
-
-		// "a", "#a" (shift), "^a" (control), "&a" (alt), "%a" (command), or a key name such as "return".
-		public static Event KeyboardEvent(string key)
-		{
-			Event e = new Event { type = EventType.KeyDown };
-			int i = 0;
-			while (i < key.Length && "#^&%".IndexOf(key[i]) >= 0)
-			{
-				switch (key[i])
-				{
-					case '#': e.shift = true; break;
-					case '^': e.control = true; break;
-					case '&': e.alt = true; break;
-					case '%': e.command = true; break;
-				}
-				i++;
-			}
-			string k = key.Substring(i);
-			if (k.Length == 1)
-			{
-				e.character = k[0];
-				KeyCode code;
-				if (Enum.TryParse(k, true, out code)) e.keyCode = code;
-			}
-			else
-			{
-				KeyCode code;
-				if (Enum.TryParse(k, true, out code)) e.keyCode = code;
-			}
-			return e;
-		}
 
 		public override string ToString() { return "Event:" + type + "   Character:" + (int)character + "   Modifiers:" + modifiers + "   KeyCode:" + keyCode; }
 	}
@@ -142,7 +92,6 @@ namespace UnityEngine
 	{
 		public Texture2D background { get; set; }
 		public Color textColor { get; set; } = Color.black;
-		public Texture2D[] scaledBackgrounds { get; set; } = new Texture2D[0];
 	}
 
 	[Serializable]
@@ -180,21 +129,12 @@ namespace UnityEngine
 		public bool wordWrap { get; set; }
 		public bool richText { get; set; } = true;
 		public TextClipping clipping { get; set; }
-		public ImagePosition imagePosition { get; set; }
-		public Vector2 contentOffset { get; set; }
-		public float fixedWidth { get; set; }
-		public float fixedHeight { get; set; }
-		public bool stretchWidth { get; set; } = true;
-		public bool stretchHeight { get; set; }
 		public float lineHeight { get { return fontSize > 0 ? fontSize * 1.15f : 16f; } }
 		public GUIStyleState normal { get; set; } = new GUIStyleState();
 		public GUIStyleState hover { get; set; } = new GUIStyleState();
 		public GUIStyleState active { get; set; } = new GUIStyleState();
 		public GUIStyleState focused { get; set; } = new GUIStyleState();
 		public GUIStyleState onNormal { get; set; } = new GUIStyleState();
-		public GUIStyleState onHover { get; set; } = new GUIStyleState();
-		public GUIStyleState onActive { get; set; } = new GUIStyleState();
-		public GUIStyleState onFocused { get; set; } = new GUIStyleState();
 		public RectOffset border { get; set; } = new RectOffset();
 		public RectOffset margin { get; set; } = new RectOffset();
 		public RectOffset padding { get; set; } = new RectOffset();
@@ -207,7 +147,6 @@ namespace UnityEngine
 			float size = fontSize > 0 ? fontSize : 13f;
 			return new Vector2(t.Length * size * 0.5f + padding.horizontal, lineHeight + padding.vertical);
 		}
-		public float CalcHeight(GUIContent content, float width) { return CalcSize(content).y; }
 
 		public static implicit operator GUIStyle(string str) { return new GUIStyle { name = str }; }
 	}
@@ -233,22 +172,12 @@ namespace UnityEngine
 		public GUIStyle label { get; set; } = new GUIStyle();
 		public GUIStyle button { get; set; } = new GUIStyle();
 		public GUIStyle box { get; set; } = new GUIStyle();
-		public GUIStyle textField { get; set; } = new GUIStyle();
-		public GUIStyle GetStyle(string styleName) { return new GUIStyle { name = styleName }; }
-	}
-
-	public enum ScaleMode
-	{
-		StretchToFill = 0,
-		ScaleAndCrop = 1,
-		ScaleToFit = 2
 	}
 
 	public class GUI
 	{
 		public static Color color { get; set; } = Color.white;
 		public static Color backgroundColor { get; set; } = Color.white;
-		public static Color contentColor { get; set; } = Color.white;
 		public static bool enabled { get; set; } = true;
 		public static bool changed { get; set; }
 		public static int depth { get; set; }
@@ -267,45 +196,9 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
 		public static bool Button(Rect position, Texture image) { return false; }
 		public static bool Toggle(Rect position, bool value, string text) { return value; }
-		public static string TextField(Rect position, string text) { return text; }
-		public static string TextField(Rect position, string text, int maxLength) { return text; }
-		public static float HorizontalSlider(Rect position, float value, float leftValue, float rightValue) { return value; }
-		public static void DrawTexture(Rect position, Texture image) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
-		public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
-		public static void DrawTextureWithTexCoords(Rect position, Texture image, Rect texCoords) { }
-		public static void BeginGroup(Rect position) { }
-		public static void EndGroup() { }
-		public static void FocusControl(string name) { }
-		public static void SetNextControlName(string name) { }
-		public static string GetNameOfFocusedControl() { return ""; }
-	}
-
-	public class GUILayout
-	{
-		public static void Label(string text, params GUILayoutOption[] options) { }
-		public static void Label(string text, GUIStyle style, params GUILayoutOption[] options) { }
-		public static bool Button(string text, params GUILayoutOption[] options) { return false; }
-		public static void BeginHorizontal(params GUILayoutOption[] options) { }
-		public static void EndHorizontal() { }
-		public static void BeginVertical(params GUILayoutOption[] options) { }
-		public static void EndVertical() { }
-		public static void Space(float pixels) { }
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 	}
 
 	public sealed class GUILayoutOption
 	{
-	}
-
-	public class GUIUtility
-	{
-		public static int hotControl { get; set; }
-		public static int keyboardControl { get; set; }
-		public static string systemCopyBuffer { get; set; } = "";
-		public static Vector2 ScreenToGUIPoint(Vector2 screenPoint) { return screenPoint; }
-		public static Vector2 GUIToScreenPoint(Vector2 guiPoint) { return guiPoint; }
-		public static void ExitGUI() { }
 	}
 }

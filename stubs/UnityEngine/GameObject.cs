@@ -47,7 +47,6 @@ namespace UnityEngine
 				return (object)p == null || p.m_GameObject.activeInHierarchy;
 			}
 		}
-		public bool isStatic { get { return m_IsStatic; } set { m_IsStatic = value; } }
 		public int layer { get { return m_Layer; } set { m_Layer = value; } }
 		public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
 		public SceneManagement.Scene scene { get { return new SceneManagement.Scene(m_Scene); } }
@@ -295,7 +294,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in s_All)
@@ -308,14 +306,6 @@ namespace UnityEngine
 			foreach (GameObject go in s_All)
 				if (go.m_Tag == tag && go.activeInHierarchy) r.Add(go);
 			return r.ToArray();
-		}
-
-		public static GameObject CreatePrimitive(PrimitiveType type)
-		{
-			GameObject go = new GameObject(type.ToString());
-			go.AddComponent<MeshFilter>().mesh = new Mesh { name = type.ToString() };
-			go.AddComponent<MeshRenderer>();
-			return go;
 		}
 
 		internal override void DestroyNow()
@@ -332,16 +322,6 @@ namespace UnityEngine
 			m_Transform.DetachSilently();
 			s_All.Remove(this);
 		}
-	}
-
-	public enum PrimitiveType
-	{
-		Sphere,
-		Capsule,
-		Cylinder,
-		Cube,
-		Plane,
-		Quad
 	}
 
 	public class UnityException : Exception

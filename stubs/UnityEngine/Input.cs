@@ -91,11 +91,8 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -110,13 +107,7 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; set; }
 		public static Vector2 mouseScrollDelta { get; set; }
-		public static bool mousePresent { get { return true; } }
 		public static string inputString { get; set; } = "";
-		public static bool multiTouchEnabled { get; set; } = true;
-		public static bool simulateMouseWithTouches { get; set; } = true;
-		public static string compositionString { get { return ""; } }
-		public static IMECompositionMode imeCompositionMode { get; set; }
-		public static Vector2 compositionCursorPos { get; set; }
 
 		// ---- set by the start program or a test ----
 
@@ -201,7 +192,6 @@ namespace UnityEngine
 
 		public static int touchCount { get { return s_Touches.Count; } }
 		public static Touch[] touches { get { return s_Touches.ToArray(); } }
-		public static Touch GetTouch(int index) { return s_Touches[index]; }
 		public static string[] GetJoystickNames() { return new string[0]; }
 
 		public static void ResetInputAxes()
@@ -229,12 +219,5 @@ namespace UnityEngine
 			mouseScrollDelta = Vector2.zero;
 			inputString = "";
 		}
-	}
-
-	public enum IMECompositionMode
-	{
-		Auto = 0,
-		On = 1,
-		Off = 2
 	}
 }

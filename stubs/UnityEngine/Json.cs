@@ -39,15 +39,6 @@ namespace UnityEngine
 			return target;
 		}
 
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			if (string.IsNullOrEmpty(json)) return;
-			if (objectToOverwrite == null) throw new ArgumentNullException("objectToOverwrite");
-			Dictionary<string, object> map = new Parser(json).ParseRoot() as Dictionary<string, object>;
-			if (map == null) throw new ArgumentException("JSON parse error: the document root must be an object.");
-			Fill(objectToOverwrite, map, 0);
-		}
-
 		// ---- which fields ----
 
 		static readonly Dictionary<Type, FieldInfo[]> s_Fields = new Dictionary<Type, FieldInfo[]>();

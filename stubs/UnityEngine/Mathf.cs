@@ -71,28 +71,10 @@ namespace UnityEngine
 		public static float Clamp01(float value) { return value < 0f ? 0f : (value > 1f ? 1f : value); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-		public static float LerpAngle(float a, float b, float t)
-		{
-			float d = Repeat(b - a, 360f);
-			if (d > 180f) d -= 360f;
-			return a + d * Clamp01(t);
-		}
 		public static float MoveTowards(float current, float target, float maxDelta)
 		{
 			if (Math.Abs(target - current) <= maxDelta) return target;
 			return current + Sign(target - current) * maxDelta;
-		}
-		public static float MoveTowardsAngle(float current, float target, float maxDelta)
-		{
-			float d = DeltaAngle(current, target);
-			if (-maxDelta < d && d < maxDelta) return target;
-			return MoveTowards(current, current + d, maxDelta);
-		}
-		public static float SmoothStep(float from, float to, float t)
-		{
-			t = Clamp01(t);
-			t = -2f * t * t * t + 3f * t * t;
-			return to * t + from * (1f - t);
 		}
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 		{
@@ -136,33 +118,14 @@ namespace UnityEngine
 		{
 			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
 		}
-		public static bool IsPowerOfTwo(int value) { return value > 0 && (value & (value - 1)) == 0; }
 		public static int NextPowerOfTwo(int value)
 		{
 			int p = 1;
 			while (p < value) p <<= 1;
 			return p;
 		}
-		public static int ClosestPowerOfTwo(int value)
-		{
-			int n = NextPowerOfTwo(value);
-			int lower = n >> 1;
-			return value - lower < n - value ? lower : n;
-		}
 		public static float GammaToLinearSpace(float value) { return value <= 0.04045f ? value / 12.92f : Pow((value + 0.055f) / 1.055f, 2.4f); }
 		public static float LinearToGammaSpace(float value) { return value <= 0.0031308f ? value * 12.92f : 1.055f * Pow(value, 1f / 2.4f) - 0.055f; }
-
-		// Gradient noise on a hashed lattice.
-		public static float PerlinNoise(float x, float y)
-		{
-			int xi = (int)Math.Floor(x), yi = (int)Math.Floor(y);
-			float xf = x - xi, yf = y - yi;
-			float u = xf * xf * (3f - 2f * xf), v = yf * yf * (3f - 2f * yf);
-			float n00 = Grad(xi, yi, xf, yf), n10 = Grad(xi + 1, yi, xf - 1f, yf);
-			float n01 = Grad(xi, yi + 1, xf, yf - 1f), n11 = Grad(xi + 1, yi + 1, xf - 1f, yf - 1f);
-			float r = LerpUnclamped(LerpUnclamped(n00, n10, u), LerpUnclamped(n01, n11, u), v);
-			return Clamp01(r * 0.7071f + 0.5f);
-		}
 
 		static float Grad(int x, int y, float dx, float dy)
 		{
@@ -242,8 +205,6 @@ namespace UnityEngine
 				return new Vector3(Mathf.Cos(a) * r, Mathf.Sin(a) * r, z);
 			}
 		}
-
-		public static Vector3 insideUnitSphere { get { return onUnitSphere * Mathf.Pow(value, 1f / 3f); } }
 
 		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
 

@@ -12,9 +12,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_OnEnableCalled;
 		[NonSerialized] internal bool m_Started;
 
-		public bool useGUILayout { get; set; }
-		public bool runInEditMode { get; set; }
-
 		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -46,7 +43,6 @@ namespace UnityEngine
 			}
 			return FrameLoop.StartCoroutine(this, e, methodName);
 		}
-		public Coroutine StartCoroutine_Auto(IEnumerator routine) { return StartCoroutine(routine); }
 
 		public void StopCoroutine(IEnumerator routine) { FrameLoop.StopCoroutines(this, c => c.m_Routine == routine); }
 		public void StopCoroutine(Coroutine routine)

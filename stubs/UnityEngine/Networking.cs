@@ -36,7 +36,6 @@ namespace UnityEngine
 		public string ip { get; private set; }
 		public bool isDone { get { return false; } }
 		public int time { get { return -1; } }
-		public void DestroyPing() { }
 	}
 
 	public class WWW : CustomYieldInstruction, IDisposable
@@ -86,9 +85,6 @@ namespace UnityEngine
 		public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) { return GetAudioClip(threeD, stream); }
 
 		public void Dispose() { }
-
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-		public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 	}
 
 	public class AssetBundle : Object
@@ -108,7 +104,6 @@ namespace UnityEngine
 			r.Complete();
 			return r;
 		}
-		public static AssetBundle LoadFromMemory(byte[] binary) { return binary == null ? null : new AssetBundle(); }
 
 		public Object LoadAsset(string name) { return null; }
 		public T LoadAsset<T>(string name) where T : Object { return null; }
@@ -117,10 +112,8 @@ namespace UnityEngine
 		public AssetBundleRequest LoadAssetAsync(string name, Type type) { AssetBundleRequest r = new AssetBundleRequest(); r.Complete(); return r; }
 		public Object[] LoadAllAssets() { return new Object[0]; }
 		public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
-		public string[] GetAllAssetNames() { return new string[0]; }
 		public bool Contains(string name) { return false; }
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
-		public static void UnloadAllAssetBundles(bool unloadAllObjects) { }
 	}
 
 	public class AssetBundleCreateRequest : AsyncOperation
@@ -132,6 +125,5 @@ namespace UnityEngine
 	public class AssetBundleRequest : AsyncOperation
 	{
 		public Object asset { get { return null; } }
-		public Object[] allAssets { get { return new Object[0]; } }
 	}
 }

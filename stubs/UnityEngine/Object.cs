@@ -74,8 +74,6 @@ namespace UnityEngine
 			if (IsNull(obj)) return;
 			obj.DestroyNow();
 		}
-		public static void DestroyObject(Object obj) { Destroy(obj); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 
 		internal virtual void DestroyNow() { m_Destroyed = true; }
 

@@ -13,15 +13,11 @@ namespace UnityEngine
 		public PhysicMaterial material { get; set; }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 		public Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
-		public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
 	}
 
 	public class PhysicMaterial : Object
 	{
-		public float bounciness { get; set; }
-		public float dynamicFriction { get; set; } = 0.6f;
-		public float staticFriction { get; set; } = 0.6f;
 	}
 
 	public class BoxCollider : Collider
@@ -31,32 +27,10 @@ namespace UnityEngine
 		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale)); } }
 	}
 
-	public class SphereCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.one * radius * 2f); } }
-	}
-
-	public class CapsuleCollider : Collider
-	{
-		public Vector3 center { get; set; }
-		public float radius { get; set; } = 0.5f;
-		public float height { get; set; } = 2f;
-		public int direction { get; set; } = 1;
-	}
-
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
-	}
-
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger { get; set; }
 		public Vector2 offset { get; set; }
-		public bool OverlapPoint(Vector2 point) { return false; }
 	}
 
 	public class BoxCollider2D : Collider2D
@@ -64,44 +38,13 @@ namespace UnityEngine
 		public Vector2 size { get; set; } = Vector2.one;
 	}
 
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius { get; set; } = 0.5f;
-	}
-
-	public enum RigidbodyConstraints
-	{
-		None = 0,
-		FreezeAll = 126
-	}
-
-	public enum ForceMode
-	{
-		Force = 0,
-		Impulse = 1,
-		VelocityChange = 2,
-		Acceleration = 5
-	}
-
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
-		public float mass { get; set; } = 1f;
 		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
-		public bool useGravity { get; set; } = true;
-		public bool isKinematic { get; set; }
-		public RigidbodyConstraints constraints { get; set; }
 		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
 		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
-		public void AddForce(Vector3 force) { }
-		public void AddForce(Vector3 force, ForceMode mode) { }
-		public void AddTorque(Vector3 torque) { }
 		public void Sleep() { }
-		public void WakeUp() { }
 	}
 
 	public struct RaycastHit
@@ -111,8 +54,6 @@ namespace UnityEngine
 		public float distance { get; set; }
 		public Collider collider { get; set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-		public Vector2 textureCoord { get; set; }
 	}
 
 	public struct RaycastHit2D
@@ -134,10 +75,7 @@ namespace UnityEngine
 
 	public class Physics
 	{
-		public const int DefaultRaycastLayers = -5;
-		public const int AllLayers = -1;
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-		public static bool queriesHitTriggers { get; set; } = true;
 
 		public static bool Raycast(Ray ray) { return false; }
 		public static bool Raycast(Ray ray, float maxDistance) { return false; }
@@ -162,15 +100,12 @@ namespace UnityEngine
 		public static Collider[] OverlapSphere(Vector3 position, float radius) { return new Collider[0]; }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) { return new Collider[0]; }
 		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask, QueryTriggerInteraction queryTriggerInteraction) { return new Collider[0]; }
-		public static void IgnoreCollision(Collider collider1, Collider collider2) { }
-		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore) { }
 	}
 
 	public class Physics2D
 	{
 		public static Collider2D[] OverlapPointAll(Vector2 point) { return new Collider2D[0]; }
 		public static Collider2D[] OverlapPointAll(Vector2 point, int layerMask) { return new Collider2D[0]; }
-		public static Collider2D OverlapPoint(Vector2 point) { return null; }
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction) { return new RaycastHit2D(); }
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance) { return new RaycastHit2D(); }
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask) { return new RaycastHit2D(); }

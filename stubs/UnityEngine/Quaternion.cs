@@ -80,14 +80,6 @@ namespace UnityEngine
 			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(h));
 		}
 
-		public void ToAngleAxis(out float angle, out Vector3 axis)
-		{
-			Quaternion q = Normalize(this);
-			angle = 2f * (float)Math.Acos(Mathf.Clamp(q.w, -1f, 1f)) * Mathf.Rad2Deg;
-			float s = (float)Math.Sqrt(1f - q.w * q.w);
-			axis = s < 0.0001f ? Vector3.right : new Vector3(q.x / s, q.y / s, q.z / s);
-		}
-
 		// Unity's order: z around Z, then x around X, then y around Y.
 		public static Quaternion Euler(float x, float y, float z)
 		{
@@ -142,7 +134,6 @@ namespace UnityEngine
 			Vector3 c = Vector3.Cross(f, t);
 			return Normalize(new Quaternion(c.x, c.y, c.z, 1f + d));
 		}
-		public void SetFromToRotation(Vector3 fromDirection, Vector3 toDirection) { this = FromToRotation(fromDirection, toDirection); }
 
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
@@ -180,8 +171,6 @@ namespace UnityEngine
 			}
 			return Normalize(q);
 		}
-		public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-		public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) { return SlerpUnclamped(a, b, Mathf.Clamp01(t)); }
 		public static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
@@ -199,12 +188,6 @@ namespace UnityEngine
 		{
 			if (Dot(a, b) < 0f) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
 			return Normalize(new Quaternion(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t));
-		}
-		public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
-		{
-			float angle = Angle(from, to);
-			if (angle == 0f) return to;
-			return SlerpUnclamped(from, to, Math.Min(1f, maxDegreesDelta / angle));
 		}
 
 		public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
@@ -268,9 +251,6 @@ namespace UnityEngine
 		public static Matrix4x4 identity { get { Matrix4x4 m = new Matrix4x4(); m.m00 = m.m11 = m.m22 = m.m33 = 1f; return m; } }
 
 		public Vector4 GetColumn(int index) { return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]); }
-		public Vector4 GetRow(int index) { return new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]); }
-		public void SetColumn(int index, Vector4 column) { this[0, index] = column.x; this[1, index] = column.y; this[2, index] = column.z; this[3, index] = column.w; }
-		public void SetRow(int index, Vector4 row) { this[index, 0] = row.x; this[index, 1] = row.y; this[index, 2] = row.z; this[index, 3] = row.w; }
 
 		public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
 		{
@@ -328,7 +308,6 @@ namespace UnityEngine
 			return m;
 		}
 		public static Matrix4x4 TRS(Vector3 pos, Quaternion q, Vector3 s) { return Translate(pos) * Rotate(q) * Scale(s); }
-		public void SetTRS(Vector3 pos, Quaternion q, Vector3 s) { this = TRS(pos, q, s); }
 
 		public static Matrix4x4 Ortho(float left, float right, float bottom, float top, float zNear, float zFar)
 		{
@@ -387,8 +366,6 @@ namespace UnityEngine
 			for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) res[i, j] = w[i, 4 + j];
 			return res;
 		}
-
-		public bool isIdentity { get { return this == identity; } }
 
 		public override bool Equals(object other) { return other is Matrix4x4 && Equals((Matrix4x4)other); }
 		public bool Equals(Matrix4x4 other)

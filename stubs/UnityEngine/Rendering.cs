@@ -41,7 +41,6 @@ namespace UnityEngine
 				return s_Cameras.FindAll(c => c.isActiveAndEnabled).ToArray();
 			}
 		}
-		public static int allCamerasCount { get { return allCameras.Length; } }
 
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
@@ -52,13 +51,7 @@ namespace UnityEngine
 		public float farClipPlane { get; set; } = 1000f;
 		public float depth { get; set; }
 		public int cullingMask { get; set; } = -1;
-		public int eventMask { get; set; } = -1;
 		public RenderTexture targetTexture { get; set; }
-		public int targetDisplay { get; set; }
-		public bool allowHDR { get; set; }
-		public bool allowMSAA { get; set; }
-		public bool useOcclusionCulling { get; set; } = true;
-		public DepthTextureMode depthTextureMode { get; set; }
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
 		public Rect pixelRect
@@ -77,8 +70,6 @@ namespace UnityEngine
 		}
 		float TargetWidth { get { return targetTexture != null ? targetTexture.width : Screen.width; } }
 		float TargetHeight { get { return targetTexture != null ? targetTexture.height : Screen.height; } }
-		public int pixelWidth { get { return (int)pixelRect.width; } }
-		public int pixelHeight { get { return (int)pixelRect.height; } }
 
 		float m_Aspect = -1f;
 		public float aspect
@@ -86,7 +77,6 @@ namespace UnityEngine
 			get { Rect p = pixelRect; return m_Aspect > 0f ? m_Aspect : (p.height > 0f ? p.width / p.height : 1f); }
 			set { m_Aspect = value; }
 		}
-		public void ResetAspect() { m_Aspect = -1f; }
 
 		Matrix4x4? m_Projection;
 		public Matrix4x4 projectionMatrix
@@ -103,7 +93,6 @@ namespace UnityEngine
 			}
 			set { m_Projection = value; }
 		}
-		public void ResetProjectionMatrix() { m_Projection = null; }
 
 		// Camera space looks down -z (OpenGL convention), as Unity's worldToCameraMatrix does.
 		public Matrix4x4 worldToCameraMatrix
@@ -155,9 +144,6 @@ namespace UnityEngine
 		}
 
 		public void Render() { }
-		public void RenderWithShader(Shader shader, string replacementTag) { }
-		public void SetReplacementShader(Shader shader, string replacementTag) { }
-		public void ResetReplacementShader() { }
 		public void CopyFrom(Camera other)
 		{
 			clearFlags = other.clearFlags; backgroundColor = other.backgroundColor; orthographic = other.orthographic;
@@ -167,15 +153,6 @@ namespace UnityEngine
 			transform.position = other.transform.position;
 			transform.rotation = other.transform.rotation;
 		}
-	}
-
-	[Flags]
-	public enum DepthTextureMode
-	{
-		None = 0,
-		Depth = 1,
-		DepthNormals = 2,
-		MotionVectors = 4
 	}
 
 	public struct Ray
@@ -217,17 +194,6 @@ namespace UnityEngine
 				if (s_Names[j] == null) { s_Names[j] = layerName; return j; }
 			return -1;
 		}
-		public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? s_Names[layer] ?? "" : ""; }
-		public static int GetMask(params string[] layerNames)
-		{
-			int m = 0;
-			foreach (string n in layerNames)
-			{
-				int l = NameToLayer(n);
-				if (l >= 0) m |= 1 << l;
-			}
-			return m;
-		}
 	}
 
 	public class Renderer : Component
@@ -235,12 +201,9 @@ namespace UnityEngine
 		Material[] m_Materials = new Material[0];
 
 		public bool enabled { get; set; } = true;
-		public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
 		public int sortingLayerID { get; set; }
-		public bool receiveShadows { get; set; } = true;
-		public Rendering.ShadowCastingMode shadowCastingMode { get; set; } = Rendering.ShadowCastingMode.On;
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 
 		public Material material
@@ -274,40 +237,10 @@ namespace UnityEngine
 			get { return (Material[])m_Materials.Clone(); }
 			set { m_Materials = (Material[])(value ?? new Material[0]).Clone(); m_Instanced = new bool[m_Materials.Length]; }
 		}
-		public void GetPropertyBlock(MaterialPropertyBlock properties) { }
-		public void SetPropertyBlock(MaterialPropertyBlock properties) { }
-	}
-
-	public class MaterialPropertyBlock
-	{
-		readonly Dictionary<string, object> m_Values = new Dictionary<string, object>();
-		public void SetColor(string name, Color value) { m_Values[name] = value; }
-		public void SetFloat(string name, float value) { m_Values[name] = value; }
-		public void SetTexture(string name, Texture value) { m_Values[name] = value; }
-		public void SetVector(string name, Vector4 value) { m_Values[name] = value; }
-		public void Clear() { m_Values.Clear(); }
-		public bool isEmpty { get { return m_Values.Count == 0; } }
 	}
 
 	public class MeshRenderer : Renderer
 	{
-	}
-
-	public class SkinnedMeshRenderer : Renderer
-	{
-		public Mesh sharedMesh { get; set; }
-		public Transform[] bones { get; set; } = new Transform[0];
-		public Transform rootBone { get; set; }
-		public float GetBlendShapeWeight(int index) { float w; return m_Weights.TryGetValue(index, out w) ? w : 0f; }
-		public void SetBlendShapeWeight(int index, float value) { m_Weights[index] = value; }
-		readonly Dictionary<int, float> m_Weights = new Dictionary<int, float>();
-	}
-
-	public enum SpriteDrawMode
-	{
-		Simple = 0,
-		Sliced = 1,
-		Tiled = 2
 	}
 
 	public sealed class SpriteRenderer : Renderer
@@ -316,7 +249,6 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 		public bool flipX { get; set; }
 		public bool flipY { get; set; }
-		public SpriteDrawMode drawMode { get; set; }
 		public Vector2 size { get; set; } = Vector2.one;
 	}
 
@@ -330,11 +262,7 @@ namespace UnityEngine
 		public Color endColor { get; set; } = Color.white;
 		public bool useWorldSpace { get; set; } = true;
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
-		public Vector3 GetPosition(int index) { return m_Positions[index]; }
-		public void SetPositions(Vector3[] positions) { m_Positions = (Vector3[])positions.Clone(); }
-		public void SetVertexCount(int count) { positionCount = count; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
-		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
 	}
 
 	public sealed class MeshFilter : Component
@@ -356,27 +284,16 @@ namespace UnityEngine
 		public Vector3[] vertices { get { return (Vector3[])m_Vertices.Clone(); } set { m_Vertices = (Vector3[])(value ?? new Vector3[0]).Clone(); } }
 		public int vertexCount { get { return m_Vertices.Length; } }
 		public Vector3[] normals { get; set; } = new Vector3[0];
-		public Vector4[] tangents { get; set; } = new Vector4[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
 		public Vector2[] uv2 { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
-		public Color32[] colors32 { get; set; } = new Color32[0];
 		public int[] triangles { get; set; } = new int[0];
-		public int subMeshCount { get; set; } = 1;
 		public Bounds bounds { get; set; }
-		public bool isReadable { get { return true; } }
 
 		public void Clear() { m_Vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
 		public void Clear(bool keepVertexLayout) { Clear(); }
-		public void SetVertices(List<Vector3> inVertices) { vertices = inVertices.ToArray(); }
-		public void SetTriangles(int[] tris, int submesh) { triangles = tris; }
-		public void SetTriangles(List<int> tris, int submesh) { triangles = tris.ToArray(); }
-		public int[] GetTriangles(int submesh) { return triangles; }
 		public void SetIndices(int[] indices, MeshTopology topology, int submesh) { triangles = indices; }
 		public int[] GetIndices(int submesh) { return triangles; }
-		public void SetUVs(int channel, List<Vector2> uvs) { if (channel == 0) uv = uvs.ToArray(); else uv2 = uvs.ToArray(); }
-		public void SetColors(List<Color> inColors) { colors = inColors.ToArray(); }
-		public void SetNormals(List<Vector3> inNormals) { normals = inNormals.ToArray(); }
 		public void RecalculateBounds()
 		{
 			if (m_Vertices.Length == 0) { bounds = new Bounds(); return; }
@@ -384,10 +301,6 @@ namespace UnityEngine
 			foreach (Vector3 v in m_Vertices) b.Encapsulate(v);
 			bounds = b;
 		}
-		public void RecalculateNormals() { }
-		public void RecalculateTangents() { }
-		public void MarkDynamic() { }
-		public void UploadMeshData(bool markNoLongerReadable) { }
 	}
 
 	public enum MeshTopology
@@ -420,23 +333,13 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 		public float intensity { get; set; } = 1f;
 		public float range { get; set; } = 10f;
-		public float spotAngle { get; set; } = 30f;
 		public LightShadows shadows { get; set; }
-		public float shadowStrength { get; set; } = 1f;
 		public int cullingMask { get; set; } = -1;
 	}
 
 	public sealed class RenderSettings : Object
 	{
 		public static float ambientIntensity { get; set; } = 1f;
-		public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
-		public static Color ambientSkyColor { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
-		public static bool fog { get; set; }
-		public static Color fogColor { get; set; } = Color.gray;
-		public static float fogDensity { get; set; } = 0.01f;
-		public static float fogStartDistance { get; set; }
-		public static float fogEndDistance { get; set; } = 300f;
-		public static Material skybox { get; set; }
 	}
 
 	public class Graphics
@@ -446,39 +349,15 @@ namespace UnityEngine
 		public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
 		public static void Blit(Texture source, Material mat) { }
 		public static void SetRenderTarget(RenderTexture rt) { RenderTexture.active = rt; }
-		public static void DrawTexture(Rect screenRect, Texture texture) { }
-		public static void DrawTexture(Rect screenRect, Texture texture, Material mat) { }
-		public static void DrawMesh(Mesh mesh, Vector3 position, Quaternion rotation, Material material, int layer) { }
-		public static void DrawMesh(Mesh mesh, Matrix4x4 matrix, Material material, int layer) { }
-		public static void CopyTexture(Texture src, Texture dst)
-		{
-			Texture2D s = src as Texture2D, d = dst as Texture2D;
-			if (s != null && d != null && s.width == d.width && s.height == d.height) d.SetPixels32(s.GetPixels32());
-		}
 	}
 
 	public sealed class GL
 	{
-		public const int TRIANGLES = 4;
-		public const int QUADS = 7;
-		public const int LINES = 1;
 		public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor) { }
 		public static void Clear(bool clearDepth, bool clearColor, Color backgroundColor, float depth) { }
-		public static void PushMatrix() { }
-		public static void PopMatrix() { }
-		public static void LoadOrtho() { }
-		public static void LoadIdentity() { }
-		public static void LoadPixelMatrix() { }
 		public static void Begin(int mode) { }
 		public static void End() { }
-		public static void Vertex3(float x, float y, float z) { }
-		public static void Vertex(Vector3 v) { }
 		public static void Color(Color c) { }
-		public static void TexCoord2(float x, float y) { }
-		public static void Flush() { }
-		public static void IssuePluginEvent(IntPtr callback, int eventID) { }
-		public static bool sRGBWrite { get; set; }
-		public static bool invertCulling { get; set; }
 	}
 }
 
@@ -490,33 +369,5 @@ namespace UnityEngine.Rendering
 		On = 1,
 		TwoSided = 2,
 		ShadowsOnly = 3
-	}
-
-	public enum BlendMode
-	{
-		Zero = 0,
-		One = 1,
-		DstColor = 2,
-		SrcColor = 3,
-		OneMinusDstColor = 4,
-		SrcAlpha = 5,
-		OneMinusSrcColor = 6,
-		DstAlpha = 7,
-		OneMinusDstAlpha = 8,
-		SrcAlphaSaturate = 9,
-		OneMinusSrcAlpha = 10
-	}
-
-	public enum CompareFunction
-	{
-		Disabled = 0,
-		Never = 1,
-		Less = 2,
-		Equal = 3,
-		LessEqual = 4,
-		Greater = 5,
-		NotEqual = 6,
-		GreaterEqual = 7,
-		Always = 8
 	}
 }

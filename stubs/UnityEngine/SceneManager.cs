@@ -22,9 +22,7 @@ namespace UnityEngine.SceneManagement
 		public string name { get { return SceneManager.NameOf(m_Handle); } }
 		public string path { get { return name.Length == 0 ? "" : "Assets/Scenes/" + name + ".unity"; } }
 		public int buildIndex { get { return SceneManager.BuildIndexOf(name); } }
-		public bool isLoaded { get { return SceneManager.IsLoaded(m_Handle); } }
 		public bool IsValid() { return m_Handle != 0 && SceneManager.NameOf(m_Handle) != null; }
-		public int rootCount { get { return GetRootGameObjects().Length; } }
 
 		public GameObject[] GetRootGameObjects()
 		{
@@ -79,34 +77,12 @@ namespace UnityEngine.SceneManagement
 		internal static bool IsLoaded(int handle) { return handle == DontDestroyOnLoadHandle || s_Loaded.ContainsKey(handle); }
 		internal static int BuildIndexOf(string name) { return scenesInBuild.IndexOf(name); }
 
-		public static int sceneCount { get { return s_Loaded.Count; } }
-		public static int sceneCountInBuildSettings { get { return scenesInBuild.Count; } }
-
 		public static Scene GetActiveScene() { return new Scene(s_Active); }
-		public static bool SetActiveScene(Scene scene)
-		{
-			if (!s_Loaded.ContainsKey(scene.handle)) return false;
-			Scene old = GetActiveScene();
-			s_Active = scene.handle;
-			Safely(() => { if (activeSceneChanged != null) activeSceneChanged(old, scene); });
-			return true;
-		}
-		public static Scene GetSceneAt(int index)
-		{
-			int i = 0;
-			foreach (int h in s_Loaded.Keys)
-				if (i++ == index) return new Scene(h);
-			throw new ArgumentException("Invalid scene index");
-		}
 		public static Scene GetSceneByName(string name)
 		{
 			foreach (KeyValuePair<int, string> kv in s_Loaded)
 				if (kv.Value == name) return new Scene(kv.Key);
 			return new Scene(0);
-		}
-		public static Scene GetSceneByBuildIndex(int buildIndex)
-		{
-			return buildIndex >= 0 && buildIndex < scenesInBuild.Count ? GetSceneByName(scenesInBuild[buildIndex]) : new Scene(0);
 		}
 
 		static string NameForIndex(int sceneBuildIndex)
@@ -140,7 +116,6 @@ namespace UnityEngine.SceneManagement
 		}
 		public static AsyncOperation UnloadSceneAsync(int sceneBuildIndex) { return UnloadSceneAsync(NameForIndex(sceneBuildIndex)); }
 		public static AsyncOperation UnloadSceneAsync(Scene scene) { return UnloadSceneAsync(scene.name); }
-		public static bool UnloadScene(string sceneName) { UnloadNow(sceneName); return true; }
 
 		static void Queue(string sceneName, LoadSceneMode mode, AsyncOperation op, bool unload)
 		{
@@ -186,7 +161,6 @@ namespace UnityEngine.SceneManagement
 			{
 				Scene old = GetActiveScene();
 				s_Active = handle;
-				Time.LevelLoaded();
 				Safely(() => { if (activeSceneChanged != null) activeSceneChanged(old, scene); });
 			}
 			Safely(() => { if (sceneLoaded != null) sceneLoaded(scene, mode); });

@@ -59,12 +59,6 @@ namespace UnityEngine
 		Tight = 1
 	}
 
-	public enum SpritePackingMode
-	{
-		Tight = 0,
-		Rectangle = 1
-	}
-
 	public class Texture : Object
 	{
 		internal int m_Width;
@@ -76,12 +70,6 @@ namespace UnityEngine
 		public TextureWrapMode wrapMode { get { return wrapModeU; } set { wrapModeU = value; wrapModeV = value; } }
 		public TextureWrapMode wrapModeU { get; set; }
 		public TextureWrapMode wrapModeV { get; set; }
-		public int anisoLevel { get; set; } = 1;
-		public float mipMapBias { get; set; }
-		public int mipmapCount { get { return 1; } }
-		public virtual bool isReadable { get { return true; } }
-		public Vector2 texelSize { get { return new Vector2(m_Width > 0 ? 1f / m_Width : 0f, m_Height > 0 ? 1f / m_Height : 0f); } }
-		public IntPtr GetNativeTexturePtr() { return new IntPtr(GetInstanceID()); }
 	}
 
 	public sealed class Texture2D : Texture
@@ -105,9 +93,7 @@ namespace UnityEngine
 		public override int height { get { return m_Height; } set { throw new UnityException("Texture2D.height is read-only; use Resize"); } }
 
 		static Texture2D s_White;
-		static Texture2D s_Black;
 		public static Texture2D whiteTexture { get { return s_White ?? (s_White = Filled(new Color32(255, 255, 255, 255))); } }
-		public static Texture2D blackTexture { get { return s_Black ?? (s_Black = Filled(new Color32(0, 0, 0, 0))); } }
 
 		static Texture2D Filled(Color32 c)
 		{
@@ -204,7 +190,6 @@ namespace UnityEngine
 			m_Pixels = new Color32[m_Width * m_Height];
 			return true;
 		}
-		public bool Reinitialize(int width, int height) { return Resize(width, height); }
 
 		// Reads from RenderTexture.active; nothing is rendered here, so the area reads as what the texture holds (blank).
 		public void ReadPixels(Rect source, int destX, int destY) { ReadPixels(source, destX, destY, true); }
@@ -345,16 +330,10 @@ namespace UnityEngine
 		}
 		public RenderTexture(int width, int height, int depth, RenderTextureFormat format, RenderTextureReadWrite readWrite) : this(width, height, depth, format) { }
 
-		bool m_Created;
 		public int depth { get; set; }
 		public RenderTextureFormat format { get; set; }
-		public int antiAliasing { get; set; } = 1;
-		public bool useMipMap { get; set; }
-		public bool autoGenerateMips { get; set; } = true;
-		public bool Create() { m_Created = true; return true; }
-		public void Release() { m_Created = false; }
-		public bool IsCreated() { return m_Created; }
-		public void DiscardContents() { }
+		public bool Create() { return true; }
+		public void Release() { }
 
 		// Nothing is rendered: a render texture reads as opaque black.
 		internal Color32 ReadPixel(int x, int y) { return new Color32(0, 0, 0, 255); }
@@ -395,15 +374,11 @@ namespace UnityEngine
 		}
 
 		public Texture2D texture { get { return m_Texture; } }
-		public Texture2D associatedAlphaSplitTexture { get { return null; } }
 		public Rect rect { get { return m_Rect; } }
-		public Rect textureRect { get { return m_Rect; } }
-		public Vector2 textureRectOffset { get { return Vector2.zero; } }
 		public Vector2 pivot { get { return Vector2.Scale(m_Pivot, m_Rect.size); } }
 		public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
 		public Vector4 border { get { return m_Border; } }
 		public bool packed { get { return false; } }
-		public SpritePackingMode packingMode { get { return SpritePackingMode.Rectangle; } }
 		public Bounds bounds
 		{
 			get
@@ -446,7 +421,6 @@ namespace UnityEngine
 	public sealed class Shader : Object
 	{
 		static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
-		static readonly Dictionary<int, object> s_Globals = new Dictionary<int, object>();
 
 		Shader() { }
 
@@ -463,22 +437,7 @@ namespace UnityEngine
 			return "#" + id;
 		}
 
-		public bool isSupported { get { return true; } }
-		public int maximumLOD { get; set; }
 		public int renderQueue { get { return 2000; } }
-		public static int globalMaximumLOD { get; set; }
-
-		public static void SetGlobalFloat(string name, float value) { s_Globals[PropertyToID(name)] = value; }
-		public static void SetGlobalFloat(int nameID, float value) { s_Globals[nameID] = value; }
-		public static void SetGlobalInt(string name, int value) { s_Globals[PropertyToID(name)] = (float)value; }
-		public static void SetGlobalColor(string name, Color value) { s_Globals[PropertyToID(name)] = value; }
-		public static void SetGlobalVector(string name, Vector4 value) { s_Globals[PropertyToID(name)] = value; }
-		public static void SetGlobalTexture(string name, Texture value) { s_Globals[PropertyToID(name)] = value; }
-		public static void SetGlobalMatrix(string name, Matrix4x4 value) { s_Globals[PropertyToID(name)] = value; }
-		public static float GetGlobalFloat(string name) { object v; return s_Globals.TryGetValue(PropertyToID(name), out v) && v is float ? (float)v : 0f; }
-		public static void EnableKeyword(string keyword) { s_Globals[PropertyToID("keyword:" + keyword)] = true; }
-		public static void DisableKeyword(string keyword) { s_Globals.Remove(PropertyToID("keyword:" + keyword)); }
-		public static bool IsKeywordEnabled(string keyword) { return s_Globals.ContainsKey(PropertyToID("keyword:" + keyword)); }
 	}
 
 	public class Material : Object
@@ -498,14 +457,9 @@ namespace UnityEngine
 
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; } = 2000;
-		public int passCount { get { return 1; } }
-		public bool enableInstancing { get; set; }
-		public MaterialGlobalIlluminationFlags globalIlluminationFlags { get; set; }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-		public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
-		public Vector2 mainTextureScale { get { return GetTextureScale("_MainTex"); } set { SetTextureScale("_MainTex", value); } }
 
 		public string[] shaderKeywords
 		{
@@ -539,7 +493,6 @@ namespace UnityEngine
 		public Vector4 GetVector(string name) { return Get(name, Vector4.zero); }
 		public Vector4 GetVector(int nameID) { return GetVector(Shader.IDToName(nameID)); }
 		public void SetMatrix(string name, Matrix4x4 value) { m_Props[name] = value; }
-		public Matrix4x4 GetMatrix(string name) { return Get(name, Matrix4x4.identity); }
 		public void SetTexture(string name, Texture value) { m_Props[name] = value; }
 		public void SetTexture(int nameID, Texture value) { SetTexture(Shader.IDToName(nameID), value); }
 		public Texture GetTexture(string name) { return Get<Texture>(name, null); }
@@ -548,14 +501,6 @@ namespace UnityEngine
 		public Vector2 GetTextureOffset(string name) { return Get(name + "_ST.offset", Vector2.zero); }
 		public void SetTextureScale(string name, Vector2 value) { m_Props[name + "_ST.scale"] = value; }
 		public Vector2 GetTextureScale(string name) { return Get(name + "_ST.scale", Vector2.one); }
-		public void SetFloatArray(string name, float[] values) { m_Props[name] = values; }
-		public void SetColorArray(string name, Color[] values) { m_Props[name] = values; }
-		public void SetVectorArray(string name, Vector4[] values) { m_Props[name] = values; }
-
-		public void EnableKeyword(string keyword) { m_Keywords.Add(keyword); }
-		public void DisableKeyword(string keyword) { m_Keywords.Remove(keyword); }
-		public bool IsKeywordEnabled(string keyword) { return m_Keywords.Contains(keyword); }
-		public bool SetPass(int pass) { return true; }
 
 		public void CopyPropertiesFromMaterial(Material mat)
 		{
@@ -563,14 +508,5 @@ namespace UnityEngine
 			m_Keywords.Clear();
 			foreach (string k in mat.m_Keywords) m_Keywords.Add(k);
 		}
-	}
-
-	[Flags]
-	public enum MaterialGlobalIlluminationFlags
-	{
-		None = 0,
-		RealtimeEmissive = 1,
-		BakedEmissive = 2,
-		EmissiveIsBlack = 4
 	}
 }

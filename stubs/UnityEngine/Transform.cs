@@ -61,8 +61,6 @@ namespace UnityEngine
 		public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 
-		public void SetPositionAndRotation(Vector3 position, Quaternion rotation) { this.position = position; this.rotation = rotation; }
-
 		public Vector3 TransformPoint(Vector3 position) { return localToWorldMatrix.MultiplyPoint3x4(position); }
 		public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
@@ -71,8 +69,6 @@ namespace UnityEngine
 		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
 		public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 		public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
-		public Vector3 TransformVector(Vector3 vector) { return localToWorldMatrix.MultiplyVector(vector); }
-		public Vector3 InverseTransformVector(Vector3 vector) { return worldToLocalMatrix.MultiplyVector(vector); }
 
 		public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 		public void Translate(Vector3 translation, Space relativeTo)
@@ -197,11 +193,6 @@ namespace UnityEngine
 			if ((object)a != null && (object)b != null) a.CopyRectFrom(b);
 		}
 
-		public void DetachChildren()
-		{
-			foreach (Transform c in m_Children.ToArray()) c.SetParent(null, true);
-		}
-
 		public Transform Find(string n)
 		{
 			if (n == null) return null;
@@ -217,7 +208,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 
 		public bool IsChildOf(Transform p)
 		{
@@ -378,27 +368,6 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			int i = (int)axis;
-			Vector2 sd = m_SizeDelta;
-			sd[i] = size - ParentSize()[i] * (m_AnchorMax[i] - m_AnchorMin[i]);
-			m_SizeDelta = sd;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-			bool end = edge == Edge.Top || edge == Edge.Right;
-			float a = end ? 1f : 0f;
-			Vector2 v = m_AnchorMin; v[axis] = a; m_AnchorMin = v;
-			v = m_AnchorMax; v[axis] = a; m_AnchorMax = v;
-			Vector2 sd = m_SizeDelta; sd[axis] = size; m_SizeDelta = sd;
-			Vector2 ap = m_AnchoredPosition;
-			ap[axis] = end ? -inset - size * (1f - m_Pivot[axis]) : inset + size * m_Pivot[axis];
-			m_AnchoredPosition = ap;
-		}
-
 		public void GetLocalCorners(Vector3[] fourCornersArray)
 		{
 			if (fourCornersArray == null || fourCornersArray.Length < 4) { Debug.LogError("Calling GetLocalCorners with an array that is null or has less than 4 elements."); return; }
@@ -416,7 +385,5 @@ namespace UnityEngine
 			Matrix4x4 m = localToWorldMatrix;
 			for (int i = 0; i < 4; i++) fourCornersArray[i] = m.MultiplyPoint(fourCornersArray[i]);
 		}
-
-		public void ForceUpdateRectTransforms() { }
 	}
 }

@@ -26,8 +26,6 @@ namespace UnityEngine
 		public static Vector2 down { get { return new Vector2(0f, -1f); } }
 		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
 		public static Vector2 right { get { return new Vector2(1f, 0f); } }
-		public static Vector2 positiveInfinity { get { return new Vector2(float.PositiveInfinity, float.PositiveInfinity); } }
-		public static Vector2 negativeInfinity { get { return new Vector2(float.NegativeInfinity, float.NegativeInfinity); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 		public float sqrMagnitude { get { return x * x + y * y; } }
@@ -58,12 +56,8 @@ namespace UnityEngine
 			if (d < 1E-15f) return 0f;
 			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
 		}
-		public static float SignedAngle(Vector2 from, Vector2 to) { return Angle(from, to) * Mathf.Sign(from.x * to.y - from.y * to.x); }
-		public static Vector2 ClampMagnitude(Vector2 v, float maxLength) { return v.sqrMagnitude > maxLength * maxLength ? v.normalized * maxLength : v; }
 		public static Vector2 Min(Vector2 a, Vector2 b) { return new Vector2(Math.Min(a.x, b.x), Math.Min(a.y, b.y)); }
 		public static Vector2 Max(Vector2 a, Vector2 b) { return new Vector2(Math.Max(a.x, b.x), Math.Max(a.y, b.y)); }
-		public static Vector2 Perpendicular(Vector2 v) { return new Vector2(-v.y, v.x); }
-		public static Vector2 Reflect(Vector2 dir, Vector2 normal) { return -2f * Dot(normal, dir) * normal + dir; }
 
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -112,15 +106,12 @@ namespace UnityEngine
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
 		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
-		public static Vector3 positiveInfinity { get { return new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); } }
-		public static Vector3 negativeInfinity { get { return new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity); } }
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { return Normalize(this); } }
 
 		public static float Magnitude(Vector3 v) { return v.magnitude; }
-		public static float SqrMagnitude(Vector3 v) { return v.sqrMagnitude; }
 		public static Vector3 Normalize(Vector3 v)
 		{
 			float m = v.magnitude;
@@ -151,14 +142,6 @@ namespace UnityEngine
 			if (m <= maxDistanceDelta || m == 0f) return target;
 			return current + d / m * maxDistanceDelta;
 		}
-		public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadiansDelta, float maxMagnitudeDelta)
-		{
-			float angle = Angle(current, target) * Mathf.Deg2Rad;
-			float t = angle > 0f ? Math.Min(1f, maxRadiansDelta / angle) : 1f;
-			Vector3 dir = SlerpUnclamped(current.normalized, target.normalized, t).normalized;
-			float mag = Mathf.MoveTowards(current.magnitude, target.magnitude, maxMagnitudeDelta);
-			return dir * mag;
-		}
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
 		{
 			return SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
@@ -181,26 +164,18 @@ namespace UnityEngine
 		public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Reflect(Vector3 inDirection, Vector3 inNormal) { return -2f * Dot(inNormal, inDirection) * inNormal + inDirection; }
 		public static Vector3 Project(Vector3 v, Vector3 onNormal)
 		{
 			float sq = Dot(onNormal, onNormal);
 			return sq < Mathf.Epsilon ? zero : onNormal * Dot(v, onNormal) / sq;
 		}
-		public static Vector3 ProjectOnPlane(Vector3 v, Vector3 planeNormal) { return v - Project(v, planeNormal); }
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
 			if (d < 1E-15f) return 0f;
 			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
 		}
-		public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
-		{
-			float a = Angle(from, to);
-			return Dot(axis, Cross(from, to)) < 0f ? -a : a;
-		}
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 ClampMagnitude(Vector3 v, float maxLength) { return v.sqrMagnitude > maxLength * maxLength ? v.normalized * maxLength : v; }
 		public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
 		public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
 

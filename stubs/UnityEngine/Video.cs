@@ -11,7 +11,6 @@ namespace UnityEngine
 
 		public bool loop { get; set; }
 		public float duration { get; set; }
-		public bool isReadyToPlay { get { return true; } }
 		public AudioClip audioClip { get; set; }
 		public bool isPlaying
 		{
@@ -40,13 +39,6 @@ namespace UnityEngine.Video
 		Url = 1
 	}
 
-	public enum VideoAudioOutputMode
-	{
-		None = 0,
-		AudioSource = 1,
-		Direct = 2
-	}
-
 	public sealed class VideoClip : Object
 	{
 		public double length { get; set; }
@@ -54,19 +46,15 @@ namespace UnityEngine.Video
 		public ulong frameCount { get; set; }
 		public uint width { get; set; }
 		public uint height { get; set; }
-		public string originalPath { get; set; } = "";
 	}
 
 	public sealed class VideoPlayer : Behaviour
 	{
 		public delegate void EventHandler(VideoPlayer source);
-		public delegate void ErrorEventHandler(VideoPlayer source, string message);
-		public delegate void FrameReadyEventHandler(VideoPlayer source, long frameIdx);
 
 		public event EventHandler prepareCompleted;
 		public event EventHandler started;
 		public event EventHandler loopPointReached;
-		public event ErrorEventHandler errorReceived;
 
 		bool m_Playing;
 		bool m_Prepared;
@@ -77,18 +65,10 @@ namespace UnityEngine.Video
 		public VideoSource source { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public bool isLooping { get; set; }
-		public bool waitForFirstFrame { get; set; } = true;
-		public bool skipOnDrop { get; set; } = true;
 		public float playbackSpeed { get; set; } = 1f;
 		public VideoRenderMode renderMode { get; set; }
 		public RenderTexture targetTexture { get; set; }
-		public Camera targetCamera { get; set; }
-		public float targetCameraAlpha { get; set; } = 1f;
-		public Renderer targetMaterialRenderer { get; set; }
-		public string targetMaterialProperty { get; set; } = "_MainTex";
-		public VideoAudioOutputMode audioOutputMode { get; set; }
 		public Texture texture { get { return targetTexture; } }
-		public bool isPrepared { get { return m_Prepared; } }
 		public double length { get { return clip != null ? clip.length : 0.0; } }
 		public ulong frameCount { get { return clip != null ? clip.frameCount : 0UL; } }
 		public float frameRate { get { return clip != null ? (float)clip.frameRate : 0f; } }
@@ -127,9 +107,5 @@ namespace UnityEngine.Video
 		}
 		public void Pause() { m_Playing = false; }
 		public void Stop() { m_Playing = false; m_Prepared = false; }
-		public void SetDirectAudioVolume(ushort trackIndex, float volume) { }
-		public void SetDirectAudioMute(ushort trackIndex, bool mute) { }
-		public void SetTargetAudioSource(ushort trackIndex, AudioSource source) { }
-		public void EnableAudioTrack(ushort trackIndex, bool enabled) { }
 	}
 }

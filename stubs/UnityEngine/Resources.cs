@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Resources reads files under Application.dataPath/Resources
-// (text files as TextAsset, PNG/JPG as Texture2D or Sprite, audio files as AudioClip); null when a file is missing.
+// (the text kinds Unity imports as TextAsset, PNG/JPG as Texture2D or Sprite, audio files as AudioClip); null when a
+// file is missing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -11,6 +12,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 		static readonly string[] s_ImageExt = { ".png", ".jpg", ".jpeg" };
 		static readonly string[] s_AudioExt = { ".wav", ".ogg", ".mp3" };
+		static readonly string[] s_TextExt = { ".txt", ".html", ".htm", ".xml", ".bytes", ".json", ".csv", ".yaml", ".fnt" };
 
 		public static string folder { get { return Path.Combine(Application.dataPath, "Resources"); } }
 
@@ -56,7 +58,7 @@ namespace UnityEngine
 			{
 				if (type.IsAssignableFrom(typeof(AudioClip))) o = AudioClip.FromFile(file);
 			}
-			else if (type.IsAssignableFrom(typeof(TextAsset)))
+			else if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset)))
 			{
 				o = new TextAsset(File.ReadAllBytes(file));
 			}

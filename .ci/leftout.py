@@ -1,38 +1,36 @@
 #!/usr/bin/env python3
 """Rewrites the left-out list of Game.csproj: builds, leaves out every src/ file
-that has an error, and builds again until the rest compiles.
+that has an error, and builds again until the rest compiles; then does the same
+for the test files in tests/Tests.csproj whose classes are not built yet.
 Run from the project root:  python3 .ci/leftout.py"""
 import os, re, subprocess, sys
 
-CSPROJ = 'Game.csproj'
 BEGIN = '<!-- Left out: files that do not compile yet (the list only shrinks). -->'
-ERR = re.compile(r'^(src/[^(]+\.cs)\(\d+,\d+\): error (CS\d+)', re.M)
+ERR = re.compile(r'^((?:src|tests)/[^(]+\.cs)\(\d+,\d+\): error (CS\d+)', re.M)
 
-def write(files):
-    text = open(CSPROJ).read()
+def write(csproj, prefix, files):
+    text = open(csproj).read()
     head, tail = text.split(BEGIN)
     tail = tail[tail.index('</ItemGroup>') + len('</ItemGroup>'):]
-    items = ''.join(f'    <Compile Remove="{f}" />\n' for f in sorted(files))
-    open(CSPROJ, 'w').write(f'{head}{BEGIN}\n  <ItemGroup>\n{items}  </ItemGroup>{tail}')
+    items = ''.join(f'    <Compile Remove="{f[len(prefix):]}" />\n' for f in sorted(files))
+    open(csproj, 'w').write(f'{head}{BEGIN}\n  <ItemGroup>\n{items}  </ItemGroup>{tail}')
 
-def build():
-    r = subprocess.run(['dotnet', 'build', CSPROJ, '-nologo', '-clp:NoSummary', '-v:q'],
+def build(csproj):
+    r = subprocess.run(['dotnet', 'build', csproj, '-nologo', '-clp:NoSummary', '-v:q'],
                        capture_output=True, text=True)
-    out = r.stdout.replace(os.getcwd() + '/', '')
-    return r.returncode, out
+    return r.returncode, r.stdout.replace(os.getcwd() + '/', '')
 
-left = set()
-if '--keep' in sys.argv:
-    left = set(re.findall(r'<Compile Remove="([^"]+)"', open(CSPROJ).read()))
-write(left)
-while True:
-    code, out = build()
-    bad = {m.group(1) for m in ERR.finditer(out)}
-    if code == 0:
-        break
-    if not bad:
-        sys.exit(out[-4000:])
-    left |= bad
-    print(f'leaving out {len(bad)} more ({len(left)} in all)', flush=True)
-    write(left)
-print(f'{len(left)} files left out')
+for csproj, prefix in (('Game.csproj', ''), ('tests/Tests.csproj', 'tests/')):
+    left = set()
+    write(csproj, prefix, left)
+    while True:
+        code, out = build(csproj)
+        if code == 0:
+            break
+        bad = {m.group(1) for m in ERR.finditer(out)}
+        if not bad:
+            sys.exit(out[-4000:])
+        left |= bad
+        print(f'{csproj}: leaving out {len(bad)} more ({len(left)} in all)', flush=True)
+        write(csproj, prefix, left)
+    print(f'{csproj}: {len(left)} files left out')

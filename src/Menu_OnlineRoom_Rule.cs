@@ -229,6 +229,13 @@ internal class Menu_OnlineRoom_Rule
     }
 
     /// <summary>
+    /// COMスキップ (no choices of its own)
+    /// </summary>
+    public enum ComSkip
+    {
+    }
+
+    /// <summary>
     /// ロープチェック
     /// </summary>
     public enum RopeCheck

@@ -2390,7 +2390,7 @@ public class Menu_SceneManager : MonoBehaviour
 
 			///オンラインプレイ
 			case SELECT_SCENE.BATTLE_ONLINE:
-				str = "Scene_Online_menu";
+				str = "Scene_Online_Menu";
 				GlobalParam.m_SceneMode = GlobalParam.SceneMode.OnLine;
 				GlobalParam.flg_ReturnMainMenu = true;
                 break;

@@ -1,0 +1,6 @@
+/// <summary>
+/// A game server notice with no payload.
+/// </summary>
+public struct GameServer_Message
+{
+}

@@ -2,60 +2,55 @@ using System.Collections;
 using UnityEngine;
 
 /// <summary>
-/// Runs one tween at a time as a coroutine of the MonoBehaviour given to Init; starting a new
-/// tween stops the one still running.
+/// Plays one tween at a time as a coroutine on the MonoBehaviour given to Init; a new tween
+/// replaces the one still playing.
 /// </summary>
 public class Cos_TweenRunner<T> where T : Cos_FloatTween
 {
-	protected MonoBehaviour m_CoroutineContainer;
-	protected IEnumerator m_Tween;
+	private MonoBehaviour m_Owner;
+	private IEnumerator m_Running;
 
-	private static IEnumerator Start(T tweenInfo)
+	public void Init(MonoBehaviour owner)
 	{
-		float elapsed = 0f;
-		while (elapsed < tweenInfo.duration)
-		{
-			elapsed += tweenInfo.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-			tweenInfo.TweenValue(Mathf.Clamp01(elapsed / tweenInfo.duration));
-			yield return null;
-		}
-		tweenInfo.TweenValue(1f);
-		tweenInfo.OnEnd();
+		m_Owner = owner;
 	}
 
-	public void Init(MonoBehaviour coroutineContainer)
+	public void StartTween(T tween)
 	{
-		m_CoroutineContainer = coroutineContainer;
-	}
-
-	public void StartTween(T info)
-	{
-		if (m_CoroutineContainer == null)
-		{
-			Debug.LogWarning("Coroutine container not configured... did you forget to call Init?");
-			return;
-		}
-
 		StopTween();
 
-		// An inactive owner cannot run coroutines, so the tween jumps to its end.
-		if (!m_CoroutineContainer.gameObject.activeInHierarchy)
+		// An inactive owner runs no coroutines, so the tween is finished at once and its end
+		// callbacks still run.
+		if (!m_Owner.gameObject.activeInHierarchy)
 		{
-			info.TweenValue(1f);
-			info.OnEnd();
+			tween.TweenValue(1f);
+			tween.OnEnd();
 			return;
 		}
 
-		m_Tween = Start(info);
-		m_CoroutineContainer.StartCoroutine(m_Tween);
+		m_Running = Play(tween);
+		m_Owner.StartCoroutine(m_Running);
 	}
 
 	public void StopTween()
 	{
-		if (m_Tween != null)
+		if (m_Running != null)
 		{
-			m_CoroutineContainer.StopCoroutine(m_Tween);
-			m_Tween = null;
+			m_Owner.StopCoroutine(m_Running);
+			m_Running = null;
 		}
+	}
+
+	private static IEnumerator Play(T tween)
+	{
+		float time = 0f;
+		while (time < tween.duration)
+		{
+			time += tween.ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+			tween.TweenValue(Mathf.Clamp01(time / tween.duration));
+			yield return null;
+		}
+		tween.TweenValue(1f);
+		tween.OnEnd();
 	}
 }

@@ -90,6 +90,7 @@ public class GlobalParam
 		infoh_012_01 = TMENU_START + 3,
 		infoh_012_02 = TMENU_START + 4,
 		infoh_012_03 = TMENU_START + 4,
+		infoh_012_04 = TMENU_START + 3,
 		TMENU_LEN = TMENU_START + 4,
 
 		// InfohText_019: league play menu
@@ -354,6 +355,8 @@ public class GlobalParam
 
 		public bool isEntried;
 		public int orgEntryIdx_League;
+		/// <summary>League points of the entry.</summary>
+		public int point;
 
 		public WrestlerID wrestler_idx0;
 		public WrestlerID wrestler_idx1;
@@ -381,10 +384,16 @@ public class GlobalParam
 		{
 			isEntried = false;
 			orgEntryIdx_League = -1;
+			point = 0;
 			wrestler_idx0 = wrestler_idx1 = wrestler_idx2 = wrestler_idx3 = WrestlerID.Invalid;
 			ctrl_idx0 = ctrl_idx1 = ctrl_idx2 = ctrl_idx3 = MenuPadKind.Invalid;
 			costume_idx0 = costume_idx1 = costume_idx2 = costume_idx3 = 0;
 			ResetGauge();
+		}
+
+		public void Set(TOURNAMENT_REGIST_DATA d)
+		{
+			this = d;
 		}
 
 		void ResetGauge()
@@ -552,6 +561,16 @@ public class GlobalParam
 		public float hp_waist;
 		public float hp_leg;
 		public int entryIdx;
+
+		public WRESTLER_DATA(MenuPadKind ctrl, WrestlerID wid, int costume, bool is2)
+		{
+			wrestlerID = wid;
+			ctrl_no = ctrl;
+			isSecond = is2;
+			costume_no = costume;
+			life = sp = hp_neck = hp_arm = hp_waist = hp_leg = TOURNAMENT_REGIST_DATA.GAUGE_FULL;
+			entryIdx = -1;
+		}
 
 		public void Clear()
 		{
@@ -1006,7 +1025,7 @@ public class GlobalParam
 			Select_WrestlerData[i].Clear();
 	}
 
-	public static void Set_WrestlerData(int idx, MenuPadKind ctrl, WrestlerID wid, bool is2, int costume = 0,
+	public static void Set_WrestlerData(int idx, MenuPadKind ctrl, WrestlerID wid, bool is2, int costume_no = 0,
 		float life = TOURNAMENT_REGIST_DATA.GAUGE_FULL, float sp = TOURNAMENT_REGIST_DATA.GAUGE_FULL,
 		float hp_neck = TOURNAMENT_REGIST_DATA.GAUGE_FULL, float hp_arm = TOURNAMENT_REGIST_DATA.GAUGE_FULL,
 		float hp_waist = TOURNAMENT_REGIST_DATA.GAUGE_FULL, float hp_leg = TOURNAMENT_REGIST_DATA.GAUGE_FULL)
@@ -1014,7 +1033,7 @@ public class GlobalParam
 		Select_WrestlerData[idx].wrestlerID = wid;
 		Select_WrestlerData[idx].ctrl_no = ctrl;
 		Select_WrestlerData[idx].isSecond = is2;
-		Select_WrestlerData[idx].costume_no = costume;
+		Select_WrestlerData[idx].costume_no = costume_no;
 		Select_WrestlerData[idx].life = life;
 		Select_WrestlerData[idx].sp = sp;
 		Select_WrestlerData[idx].hp_neck = hp_neck;

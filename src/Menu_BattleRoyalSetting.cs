@@ -1660,14 +1660,14 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
             GlobalParam.Set_WrestlerData( Wres_SelectSlot_No,
                                           Wres_Select_ctrl,
                                           Wres_Select_no,
-                                          isSecond:false,
+                                          is2:false,
                                           costume_no: tmp,
                                           life:65535f,
                                           hp_neck:65535f,
                                           hp_arm:65535f,
                                           hp_waist:65535f,
                                           hp_leg:65535f,
-                                          hp_leg2:65535f);
+                                          sp:65535f);
 
         }
 
@@ -1891,14 +1891,14 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
                     i,
                     MenuPadKind.Invalid,
                     WrestlerID.Invalid,
-                    isSecond: false,
+                    is2: false,
                     costume_no: 0,
                     life: 65535f,
                     hp_neck: 65535f,
                     hp_arm: 65535f,
                     hp_waist: 65535f,
                     hp_leg: 65535f,
-                    hp_leg2: 65535f);
+                    sp: 65535f);
 
                 int j = 1;
                 if ( i > 3 ) j = 2 ;
@@ -1914,26 +1914,26 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
                         i,
                         data2.ctrl_no,
                         data2.wrestlerID,
-                        isSecond: false,
+                        is2: false,
                         costume_no: 0,
                         life: 65535f,
                         hp_neck: 65535f,
                         hp_arm: 65535f,
                         hp_waist: 65535f,
                         hp_leg: 65535f,
-                        hp_leg2: 65535f);
+                        sp: 65535f);
                     GlobalParam.Set_WrestlerData(
                         k,
                         MenuPadKind.Invalid,
                         WrestlerID.Invalid,
-                        isSecond: false,
+                        is2: false,
                         costume_no: 0,
                         life: 65535f,
                         hp_neck: 65535f,
                         hp_arm: 65535f,
                         hp_waist: 65535f,
                         hp_leg: 65535f,
-                        hp_leg2: 65535f);
+                        sp: 65535f);
                     break;
                 }
             }

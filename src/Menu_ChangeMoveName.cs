@@ -184,7 +184,7 @@ public class Menu_ChangeMoveName : MonoBehaviour
 
 		// Left goes Exit → Reset → FilterCategory; right goes Reset → Exit → FilterSlot, wrapping
 		// from the buttons back into the lists.
-		if( GamePadMan.GetButtonRepeating( PadPort.Any, (int)ButtonAct.CursorLeft ) ) {
+		if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorLeft ) ) {
 			Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f );
 			if( select_mode == MenuItem.Exit ) {
 				ChangeFocus( MenuItem.Reset );
@@ -194,7 +194,7 @@ public class Menu_ChangeMoveName : MonoBehaviour
 			}
 			return_mode = select_mode;
 			return;
-		} else if( GamePadMan.GetButtonRepeating( PadPort.Any, (int)ButtonAct.CursorRight ) ) {
+		} else if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorRight ) ) {
 			Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f );
 			if( select_mode == MenuItem.Exit ) {
 				ChangeFocus( MenuItem.FilterSlot );
@@ -204,7 +204,7 @@ public class Menu_ChangeMoveName : MonoBehaviour
 			}
 			return_mode = select_mode;
 			return;
-		} else if( GamePadMan.GetButtonDown( PadPort.Any, (int)ButtonAct.Confirm ) ) {
+		} else if( GamePadMan.GetButtonDown( PadPort.Any, ButtonAct.Confirm ) ) {
 			Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f );
 			if( select_mode == MenuItem.Reset ) {
 				Set_Dialog_Select();
@@ -214,17 +214,17 @@ public class Menu_ChangeMoveName : MonoBehaviour
 		}
 
 		// Up or down hands the cursor to the move list dialog.
-		if( GamePadMan.GetButtonRepeating( PadPort.Any, (int)ButtonAct.CursorUp ) ) {
+		if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorUp ) ) {
 			Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f );
 			dialog_MoveList.GetCursor( Dialog_MoveList.CurPosInit.ToBottom );
 			return;
-		} else if( GamePadMan.GetButtonRepeating( PadPort.Any, (int)ButtonAct.CursorDown ) ) {
+		} else if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorDown ) ) {
 			Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f );
 			dialog_MoveList.GetCursor( Dialog_MoveList.CurPosInit.ToTop );
 			return;
 		}
 
-		if ( GamePadMan.GetButtonDown( PadPort.Any , (int)ButtonAct.Cancel ) ) {
+		if ( GamePadMan.GetButtonDown( PadPort.Any , ButtonAct.Cancel ) ) {
 			Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.CANCEL,Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f );
 			// Cancel steps back in order: first end list-move mode, then focus Exit, and only when
 			// already on Exit leave.

@@ -175,7 +175,7 @@ public class Menu_Credit  : MonoBehaviour
 		Mouse_Drag_Input();
 
 		// input
-		if (GamePadMan.GetButton(PadPort.Any, (int)ButtonAct.CursorUp))
+		if (GamePadMan.GetButton(PadPort.Any, ButtonAct.CursorUp))
 		{
 			Scroll_Size -= Scroll_Speed;
 			if (Scroll_Size < 0)
@@ -186,7 +186,7 @@ public class Menu_Credit  : MonoBehaviour
 			Update_Scroll();
 		
 		}
-		else if (GamePadMan.GetButton(PadPort.Any, (int)ButtonAct.CursorDown))
+		else if (GamePadMan.GetButton(PadPort.Any, ButtonAct.CursorDown))
 		{
 			Scroll_Size += Scroll_Speed;
 			if (Scroll_Size > MaxSize)
@@ -197,7 +197,7 @@ public class Menu_Credit  : MonoBehaviour
 			Update_Scroll();
 			
 		}
-		else if (GamePadMan.GetButtonDown(PadPort.Any, (int)ButtonAct.Cancel))
+		else if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Cancel))
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f);
 			m_flg_Exit = true;

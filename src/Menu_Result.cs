@@ -610,7 +610,7 @@ public class Menu_Result : MonoBehaviour {
         // 普通のKOじゃないとき
         if (me.ResultType == MatchResultEnum.OverRope)
         {
-            if (language == (int)LanguageEnum.Japanese)
+            if (language == (int)Language.JP)
             {
                 str_winning_move += "オーバー・ザ・トップロープ";
             }
@@ -624,7 +624,7 @@ public class Menu_Result : MonoBehaviour {
         // 普通のKOじゃないとき
         else if (me.ResultType == MatchResultEnum.Escape)
         {
-            if (language == (int)LanguageEnum.Japanese)
+            if (language == (int)Language.JP)
             {
                 str_winning_move += "エスケイプ";
             }
@@ -638,7 +638,7 @@ public class Menu_Result : MonoBehaviour {
         // 普通のKOじゃないとき
         else if (me.ResultType == MatchResultEnum.RingOut)
         {
-            if (language == (int)LanguageEnum.Japanese)
+            if (language == (int)Language.JP)
             {
                 str_winning_move += "リングアウト勝ち";
             }
@@ -652,7 +652,7 @@ public class Menu_Result : MonoBehaviour {
         // 普通のKOじゃないとき
         else if (me.ResultType == MatchResultEnum.Foul)
         {
-            if (language == (int)LanguageEnum.Japanese)
+            if (language == (int)Language.JP)
             {
                 str_winning_move += "反則勝ち";
             }

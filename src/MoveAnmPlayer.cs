@@ -36,8 +36,8 @@ public static class MoveAnmPlayer
 
 		pl1.InitAllWorks(false, true);
 		pl1.PlDir = PlDirEnum.Right;
-		pl1.animator.Anime3P = AnimePlIdxEnum._3P_Left;
-		pl1.animator.Anime4P = AnimePlIdxEnum._4P_Left;
+		pl1.animator.Anime3P = pl3.PlIdx;
+		pl1.animator.Anime4P = pl4.PlIdx;
 		pl1.PlPos = new Vector3(0f, 0f, 1f);
 		pl1.animator.ReqMenuStandAnm();
 		pl1.ChangeState(PlStateEnum.SkillViwer_Loop);
@@ -62,8 +62,8 @@ public static class MoveAnmPlayer
 
 		pl1.InitAllWorks(false, true);
 		pl1.PlDir = PlDirEnum.Right;
-		pl1.animator.Anime3P = AnimePlIdxEnum._3P_Left;
-		pl1.animator.Anime4P = AnimePlIdxEnum._4P_Left;
+		pl1.animator.Anime3P = pl3.PlIdx;
+		pl1.animator.Anime4P = pl4.PlIdx;
 		pl1.PlPos = new Vector3(0f, 0f, 1f);
 		// Partners are moved to the default spot and cleared of poison and bleeding even while
 		// asleep, so a replay never shows marks left by the previous run.
@@ -92,7 +92,7 @@ public static class MoveAnmPlayer
 		SkillID skill_id = pl1.WresParam.skillSlot[(int)skill_slot];
 		// An empty slot shows the stand pose instead of an animation; ReqStandAnim also sets
 		// isStandAnm, which stops the replay loop.
-		if (skill_id == SkillID.None)
+		if (skill_id == SkillID.Empty)
 		{
 			ReqStandAnim();
 			return;
@@ -428,7 +428,7 @@ public static class MoveAnmPlayer
 
 		pl1.InitAllWorks(false, true);
 		pl1.PlDir = PlDirEnum.Right;
-		pl1.animator.Anime3P = AnimePlIdxEnum._3P_Left;
+		pl1.animator.Anime3P = pl3.PlIdx;
 
 		pl2.SetSleep(false);
 		pl2.InitAllWorks(false, true);
@@ -462,8 +462,8 @@ public static class MoveAnmPlayer
 
 		pl1.InitAllWorks(false, true);
 		pl1.PlDir = PlDirEnum.Right;
-		pl1.animator.Anime3P = AnimePlIdxEnum._3P_Left;
-		pl1.animator.Anime4P = AnimePlIdxEnum._4P_Left;
+		pl1.animator.Anime3P = pl3.PlIdx;
+		pl1.animator.Anime4P = pl4.PlIdx;
 
 		pl2.SetSleep(false);
 		pl2.InitAllWorks(false, true);
@@ -684,7 +684,7 @@ public static class MoveAnmPlayer
 		{
 			pl1.animator.ReqSlotAnm(skill_slot);
 			pl1.animator.CurrentSkill = pl1.GetSkillData_Equip(skill_slot);
-			pl1.animator.StartAnm(BoardEnum.A);
+			pl1.animator.StartAnm(0);
 		}
 	}
 

@@ -1314,7 +1314,7 @@ public class GlobalParam
 			TitleMatch_BeltData.Record_UserName(name);
 	}
 
-	/// <summary>Names of the belts whose records hold the wrestler.</summary>
+	/// <summary>Names of the belts the wrestler holds.</summary>
 	public static List<string> CheckBeltList(WrestlerID wid)
 	{
 		List<string> ret = new List<string>();
@@ -1322,13 +1322,7 @@ public class GlobalParam
 		{
 			if (t == null)
 				continue;
-			bool hit = System.Array.IndexOf(t.wrestlerID, wid) >= 0;
-			foreach (TitleMatch_Record_Data r in t.titleMatch_Record_Data)
-			{
-				if (r != null && System.Array.IndexOf(r.wrestlerID, wid) >= 0)
-					hit = true;
-			}
-			if (hit)
+			if (System.Array.IndexOf(t.wrestlerID, wid) >= 0)
 				ret.Add(t.titleName);
 		}
 		return ret;
@@ -1381,8 +1375,8 @@ public class GlobalParam
 		if (wid == WrestlerID.Invalid)
 			return string.Empty;
 		WrestlerParam p = DataBase.GetWrestlerParam(wid);
-		if (p != null && !string.IsNullOrEmpty(p.name))
-			return p.name;
+		if (p != null && !string.IsNullOrEmpty(p.name2))
+			return p.name2;
 		return DataBase.GetWrestlerFullName(wid);
 	}
 

@@ -46,7 +46,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 		this.Obj_Scroll = base.transform.Find("BasePlane/ScrollView/BasePlane").gameObject;
 		this.Obj_Title = base.transform.Find("BasePlane/Title").gameObject;
 		this.Obj_Title.SetActive(true);
-		if (SaveData.inst.optionSettings.language == OPTION_LANGUAGE.ENGLISH)
+		if (SaveData.inst.optionSettings.language == Language.EN)
 		{
 			GameObject obj = base.transform.Find("BasePlane/Title/Label").gameObject;
 			Ngui_Lib.setText(obj, "軍団名");

@@ -65,7 +65,7 @@ public class Dialog_TransferWrestler : MonoBehaviour {
         Obj_Title = this.transform.Find("BasePlane/Title").gameObject;
         Obj_Title.SetActive(true);
 
-        if(save.optionSettings.language == SaveData.LANGUAGE.JAPAN) {
+        if(save.optionSettings.language == Language.JP) {
             GameObject GameObj_title = this.transform.Find("BasePlane/Title/Label").gameObject;
             string text = FP_StringData.FP_AddWrestler[(int)save.optionSettings.language, 0];
             Ngui_Lib.setText(GameObj_title, text);

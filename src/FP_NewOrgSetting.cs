@@ -346,7 +346,7 @@ public class FP_NewOrgSetting : MonoBehaviour
 				_input_flg[i] = false;
 			}
 			// 言語に応じて団体の国を設定
-			if(_language == (int)eLanguage.JAPAN) {
+			if(_language == (int)Language.JP) {
 				_org_country = FP_Country.Japan;
 			}else {
 				_org_country = FP_Country.USA;

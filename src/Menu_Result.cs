@@ -1482,7 +1482,7 @@ public class Menu_Result : MonoBehaviour {
                     EffectPlane[1].SetActive(true);
                     texture_name += "" + 1;
 
-                    if (language == (int)LanguageEnum.English)
+                    if (language == (int)Language.EN)
                         texture_name += "" + "_E";
 
                     ngui_vs.changeTexture_SizeAdjust(EffectPlane_Label, texture_name);
@@ -1496,7 +1496,7 @@ public class Menu_Result : MonoBehaviour {
                     EffectPlane[1].SetActive(true);
                     texture_name += "" + 0;
 
-                    if (language == (int)LanguageEnum.English)
+                    if (language == (int)Language.EN)
                         texture_name += "" + "_E";
 
                     ngui_vs.changeTexture_SizeAdjust(EffectPlane_Label, texture_name);
@@ -1509,7 +1509,7 @@ public class Menu_Result : MonoBehaviour {
                     EffectPlane[2].SetActive(true); EffectPlane[3].SetActive(true);
                     texture_name += "" + 2;
 
-                    if (language == (int)LanguageEnum.English)
+                    if (language == (int)Language.EN)
                         texture_name += "" + "_E";
 
                     ngui_vs.changeTexture_SizeAdjust(EffectPlane_Label, texture_name);
@@ -1523,7 +1523,7 @@ public class Menu_Result : MonoBehaviour {
                     EffectPlane[3].SetActive(true);
                     texture_name += "" + 3;
 
-                    if (language == (int)LanguageEnum.English)
+                    if (language == (int)Language.EN)
                         texture_name += "" + "_E";
 
                     ngui_vs.changeTexture_SizeAdjust(EffectPlane_Label, texture_name);

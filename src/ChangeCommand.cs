@@ -45,7 +45,7 @@ public class ChangeCommand
 
 		// Walks the actions from Attack_L by enum value until it passes the keyword table length,
 		// so the enum order must match KeyWordTable and the SteamButtonName columns.
-		for (RemappableAct_GamePad i = RemappableAct_GamePad.Attack_L; (int)i < KeyWordTable.Length; i++)
+		for (ConfigRemapGamePad i = ConfigRemapGamePad.Attack_L; (int)i < KeyWordTable.Length; i++)
 		{
 			text = ReplaceKeyWordsOfButtons(text, btn_list, i);
 		}
@@ -53,7 +53,7 @@ public class ChangeCommand
 		return text;
 	}
 
-	public static string ReplaceKeyWordsOfButtons( string text, List<RemappableButton> btn_list, RemappableAct_GamePad act  )
+	public static string ReplaceKeyWordsOfButtons( string text, List<RemappableButton> btn_list, ConfigRemapGamePad act  )
     {
 		// The language value picks the SteamButtonName row; only rows 0 and 1 exist, so any other
 		// value throws.

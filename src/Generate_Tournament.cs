@@ -100,7 +100,7 @@ public class Generate_Tournament : MonoBehaviour
 
 		InitEntryPlate();
 
-		if( LeagueController.OpenLeague_Data.FT_type == TournamentFrame.Four )
+		if( PLATE_MAX == 4 )
 		{
 			obj_parent.transform.localPosition = new Vector3(-322, 230f, 0f);
 		}
@@ -476,7 +476,7 @@ public class Generate_Tournament : MonoBehaviour
 		}
 
 		ngui_ladder.create_sprite(		obj_tournament[i] , "obj_tournament"+i , tex_name ,
-											pos , 2 );
+											pos , 2, Ngui_Lib.POS.CC );
 
 		// Wide connectors are sliced to 76 wide. The x shift here changes only the local copy, so
 		// the final position set below ignores it.
@@ -513,7 +513,7 @@ public class Generate_Tournament : MonoBehaviour
 		}
 
 		ngui_ladder.create_sprite(		obj_tournament[i] , "obj_tournament"+i ,tex_name ,
-											pos , 2 );
+											pos , 2, Ngui_Lib.POS.CC );
 
 		obj_tournament[i].transform.parent = obj_parent.transform;
 		obj_tournament[i].transform.localPosition = pos;

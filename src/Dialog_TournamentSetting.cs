@@ -500,7 +500,7 @@ public class Dialog_TournamentSetting : MonoBehaviour
 
 		if( flg_OpenDialog ) return false;
 
-		if( script_Menu_Tournament.flg_ActiveSide == Menu_Tournament.MenuFocus.Field ) return false;
+		if( script_Menu_Tournament.flg_ActiveSide == Menu_Tournament.MenuFocus.TournamentTable ) return false;
 
         if(GamePadMan.GetButtonRepeating(padPort, ButtonAct.CursorUp)){
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR,Menu_SoundManager.PLAY_TYPE.ONCE,1.0f);

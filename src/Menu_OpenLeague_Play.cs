@@ -817,13 +817,13 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 					blockEntry[j].wrestler_idx0 = wid;
 					// Only the story player's own entry is driven by pad 1; every other wrestler
 					// is a CPU.
-					blockEntry[j].ctrl_idx0 = (wid == WrestlerID.StoryPlayer ? MenuPadKind.Controller_P1 : MenuPadKind.CPU);
+					blockEntry[j].ctrl_idx0 = (wid == WrestlerID.StoryPlayer ? MenuPadKind.Pad1 : MenuPadKind.COM);
 				}
 				
 				wid = leagueSetting.entry[entryIdx, 1];
 				if (wid != WrestlerID.Invalid) {
 					blockEntry[j].wrestler_idx1 = wid;
-					blockEntry[j].ctrl_idx1 = (wid == WrestlerID.StoryPlayer ? MenuPadKind.Controller_P1 : MenuPadKind.CPU);
+					blockEntry[j].ctrl_idx1 = (wid == WrestlerID.StoryPlayer ? MenuPadKind.Pad1 : MenuPadKind.COM);
 				}
 				
 				// とりあえずタッグの2人目のキャラクターデータまでセットしています。

@@ -1074,7 +1074,7 @@ public class Menu_Result : MonoBehaviour {
 
         for (int i = 0; i < 8; ++i)
         {
-            WRESTLER_MAIN_DATA wmd = ms.matchWrestlerInfo[i];
+            MatchWrestlerInfo wmd = ms.matchWrestlerInfo[i];
 
             if (wmd.wrestlerID == WrestlerID.Invalid) continue;
 
@@ -1316,7 +1316,7 @@ public class Menu_Result : MonoBehaviour {
 
         // Flag the belt as changing hands when the holder changed or the belt was won for the
         // first time.
-        if (GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.ChampionChanged  || GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.First)
+        if (GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.ChampionChanged  || GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.NewChampion)
         {
             bd.flg_change_Holder = true;
         }
@@ -2359,7 +2359,7 @@ public class Menu_Result : MonoBehaviour {
         //--------------------
         // 実績解除（Title Holder V）
         //--------------------
-        if( GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.First ) {
+        if( GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.NewChampion ) {
             AchievementManager.inst.CheckUnlock(AchievementEnum.FirstChampion);
         }
     }
@@ -3100,7 +3100,7 @@ public class Menu_Result : MonoBehaviour {
                         {
                             //タイトル名入力画面
                             if (GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.ChampionChanged ||
-                                GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.First)
+                                GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.NewChampion)
                             {
                                 Generate_InputDialog();
                                 seq = Seq.InputUserName;

@@ -921,7 +921,7 @@ public class Menu_Tournament : MonoBehaviour
 		Transform parent = GameObject.Find("UI_Root").transform;
 		GameObject obj = UnityEngine.Object.Instantiate(original, parent);
 		obj.transform.localScale = Vector3.one;
-		Dialog_TournamentInitalize.inst.Init(GlobalParam.m_BattleRule, GlobalParam.TournamentData.GroupType, GlobalParam.TournamentData.FrameCount);
+		Dialog_TournamentInitalize.inst.Init(GlobalParam.m_BattleRule, GlobalParam.TournamentData.GroupType, GlobalParam.TournamentData.FrameCount, false);
 	}
 
 	private void Check_Dialog_TournamentInit()

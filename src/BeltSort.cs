@@ -299,7 +299,8 @@ public enum ONLINE_ISSUE
 {
 	WIN,
 	LOSE,
-	DRAW
+	DRAW,
+	MAX
 }
 public enum ONLINE_STYLE
 {

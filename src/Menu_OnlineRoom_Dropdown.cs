@@ -270,7 +270,7 @@ public class Menu_OnlineRoom_Dropdown : Menu_OnlineRoom_Selectable
 		m_Index = 0;
 		SetItemHighlighted( m_Index );
 
-		m_ItemRoot.GetComponent<Menu_OnlineRoom_FadableUI>().FadeIn();
+		m_ItemRoot.GetComponent<Menu_OnlineRoom_FadableUI>().FadeIn(0.1f);
 		// Full-screen transparent blocker below the list catches clicks outside it to close the
 		// dropdown.
 		m_Blocker = CreateBlocker( GetComponent<Graphic>().canvas.rootCanvas );
@@ -289,7 +289,7 @@ public class Menu_OnlineRoom_Dropdown : Menu_OnlineRoom_Selectable
 	{
 		m_UpArrow.display = false;
 		m_DownArrow.display = false;
-		m_ItemRoot.GetComponent<Menu_OnlineRoom_FadableUI>().FadeOut();
+		m_ItemRoot.GetComponent<Menu_OnlineRoom_FadableUI>().FadeOut(0.1f);
 
 		Menu_OnlineRoom_RuleWindow.confirmFlag = false;
 	}

@@ -224,7 +224,7 @@ public class Menu_OnlineRoom_RoomNameInputWindow : Menu_OnlineRoom_FadableUI
                     m_InputField.text = m_SoftKeyboard.PadInput_Result();
                     DestroySoftKeyboard();
 
-                    m_InputField.DeactivateInputField(true);
+                    m_InputField.DeactivateInputField();
                     if (string.IsNullOrEmpty(m_InputField.text))
                     {
                         m_Selection = Selection.Cancel;
@@ -288,7 +288,7 @@ public class Menu_OnlineRoom_RoomNameInputWindow : Menu_OnlineRoom_FadableUI
                     }
                     else
                     {
-                        m_InputField.DeactivateInputField(true);
+                        m_InputField.DeactivateInputField();
                     }
                     SetSpriteHighlighted(next);
                     m_Selection = next;
@@ -309,7 +309,7 @@ public class Menu_OnlineRoom_RoomNameInputWindow : Menu_OnlineRoom_FadableUI
                     }
                     else
                     {
-                        m_InputField.DeactivateInputField(true);
+                        m_InputField.DeactivateInputField();
                     }
                     SetSpriteHighlighted(next);
                     m_Selection = next;
@@ -330,7 +330,7 @@ public class Menu_OnlineRoom_RoomNameInputWindow : Menu_OnlineRoom_FadableUI
                     }
                     else
                     {
-                        m_InputField.DeactivateInputField(true);
+                        m_InputField.DeactivateInputField();
                     }
                     SetSpriteHighlighted(next);
                     m_Selection = next;
@@ -351,7 +351,7 @@ public class Menu_OnlineRoom_RoomNameInputWindow : Menu_OnlineRoom_FadableUI
                     }
                     else
                     {
-                        m_InputField.DeactivateInputField(true);
+                        m_InputField.DeactivateInputField();
                     }
                     SetSpriteHighlighted(next);
                     m_Selection = next;
@@ -371,7 +371,7 @@ public class Menu_OnlineRoom_RoomNameInputWindow : Menu_OnlineRoom_FadableUI
                 // Confirm on the field ends editing and jumps to OK, or to Cancel when nothing was
                 // typed.
                 case Selection.InputField:
-                    m_InputField.DeactivateInputField(true);
+                    m_InputField.DeactivateInputField();
                     if (string.IsNullOrEmpty(m_InputField.text))
                     {
                         m_Selection = Selection.Cancel;

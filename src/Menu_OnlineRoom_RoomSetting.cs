@@ -50,6 +50,7 @@ public class Menu_OnlineRoom_RoomSetting
         Single = 0x00,
         Tag = 0x01,
         BattleRoyal = 0x02,
+        Handicap = 0x03,    // 名前リストには無い (Menu_OnlineRoom_Matching.RefreshTagAndSecond)
     }
 
     public enum EditPoint

@@ -12,7 +12,7 @@ public class Menu_OnlineRoom_TextResources
 	public static string Get( OnlineRoomText text )
 	{
 		// Any language other than Japanese falls back to English.
-		if( SP.inst.optionSettings.language == languageKind._jp ) return Text_JP[(int)text];
+		if( SP.inst.optionSettings.language == Language.JP ) return Text_JP[(int)text];
 		else return Text[(int)text];
 	}
 

@@ -240,14 +240,14 @@ public class Menu_OnlineRoom_WrestlerPanel : Menu_OnlineRoom_Selectable
 		int editPoint		= 1000;
 
 		//	通信情報から制限がかけられてる場合
-		if( lobby.vs == Lobby.vsKind.Single )
+		if( lobby.vs == LOBBYINFO_VS.Logic )
 		{
 			switch( lobby.point )
 			{
-			case Lobby.pointKind.Under280:
+			case LOBBYINFO_Point.Under280:
 				editPoint = 280;
 				break;
-			case Lobby.pointKind.Under180:
+			case LOBBYINFO_Point.Under180:
 				editPoint = 180;
 				break;
 			}

@@ -47,4 +47,13 @@ public class MonoSingleton<T> : MonoBehaviour where T : MonoSingleton<T>
 	{
 		m_Instance = null;
 	}
+
+	// Forgets this instance (it is being destroyed), so the next access finds or creates another.
+	protected void Delete_Instance()
+	{
+		if (m_Instance == this)
+		{
+			m_Instance = null;
+		}
+	}
 }

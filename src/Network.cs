@@ -191,7 +191,7 @@ public class Network : MonoSingleton<Network> {
         }
 
         byte []data = null;
-        while ( m_GameClient.Receive( out data, PACKET_SIZE_MAX ) > 0 ) {
+        while ( m_GameClient.Receive( ref data, PACKET_SIZE_MAX ) > 0 ) {
             Receive( data );
         }
     }
@@ -218,7 +218,7 @@ public class Network : MonoSingleton<Network> {
         // パケットを受け取る
         m_GameClient.DispatchRecieveNetworkData();
         byte[] data = null;
-        while ( m_GameClient.Receive(out data, PACKET_SIZE_MAX) > 0 ) 
+        while ( m_GameClient.Receive(ref data, PACKET_SIZE_MAX) > 0 ) 
         {
             Receive(data);
         }

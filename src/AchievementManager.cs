@@ -21,7 +21,7 @@ public class AchievementManager : MonoBehaviour {
 
 		// Every AchievementEnum value below Max needs an entry here, or CheckUnlock will call a
 		// null delegate for it.
-		CheckUnlockFuncTbl = new CheckUnlockFunc[(int)AchievementEnum.Max];
+		CheckUnlockFuncTbl = new CheckUnlockFunc[(int)AchievementEnum.Num];
 		CheckUnlockFuncTbl [(int)AchievementEnum.FirstWin] = CheckUnlock_FirstWin;
 		CheckUnlockFuncTbl [(int)AchievementEnum.OneNightMatchDebut] = CheckUnlock_OneNightMatchDebut;
 		CheckUnlockFuncTbl [(int)AchievementEnum.TournamentDebut] = CheckUnlock_TournamentDebut;
@@ -284,22 +284,22 @@ public class AchievementManager : MonoBehaviour {
 		var save = SaveData.GetInst ();
 
 		//チュートリアルがクリアされていなかったら失敗
-		if ( save.missionClearRank[0] == MissionClearRank.None ) {
+		if ( save.missionClearRank[0] == MissionClearRank.NotCleared ) {
 			return false;
 		}
-		if ( save.missionClearRank[1] == MissionClearRank.None ) {
+		if ( save.missionClearRank[1] == MissionClearRank.NotCleared ) {
 			return false;
 		}
-		if ( save.missionClearRank[2] == MissionClearRank.None ) {
+		if ( save.missionClearRank[2] == MissionClearRank.NotCleared ) {
 			return false;
 		}
-		if ( save.missionClearRank[3] == MissionClearRank.None ) {
+		if ( save.missionClearRank[3] == MissionClearRank.NotCleared ) {
 			return false;
 		}
-		if ( save.missionClearRank[4] == MissionClearRank.None ) {
+		if ( save.missionClearRank[4] == MissionClearRank.NotCleared ) {
 			return false;
 		}
-		if ( save.missionClearRank[5] == MissionClearRank.None ) {
+		if ( save.missionClearRank[5] == MissionClearRank.NotCleared ) {
 			return false;
 		}
 
@@ -406,7 +406,7 @@ public class AchievementManager : MonoBehaviour {
 		// Slots 6 to 55 are the 50 non-tutorial missions; 25 cleared is half. For example, 24
 		// clears fail and 25 pass.
 		for (int i = 6; i < 56; i++) {//チュートリアルは含めない
-			if (save.missionClearRank [i] != MissionClearRank.None) {
+			if (save.missionClearRank [i] != MissionClearRank.NotCleared) {
 				clearMissionNum++;
 			}
 		}
@@ -422,7 +422,7 @@ public class AchievementManager : MonoBehaviour {
 		// All 56 slots, tutorial included, must be cleared; MissionMaster needs rank S in all of
 		// them.
 		for (int i = 0; i < 56; i++) {
-			if (save.missionClearRank [i] == MissionClearRank.None) {
+			if (save.missionClearRank [i] == MissionClearRank.NotCleared) {
 				return false;
 			}
 		}
@@ -464,7 +464,7 @@ public class AchievementManager : MonoBehaviour {
 	bool CheckUnlock_FiProMaster(){
 		var save = SaveData.GetInst ();
 
-		for (int i = 0; i < (int)AchievementEnum.Max; i++) {
+		for (int i = 0; i < (int)AchievementEnum.Num; i++) {
 			// FiProMaster is skipped, or it would need itself to unlock and could never pass.
 			if (i == (int)AchievementEnum.FiProMaster) {
 				continue; // ファイプロ博士自体の状態はここでの成否に含めない

@@ -4,9 +4,6 @@
 public enum CheerVoiceEnum
 {
 	Invalid = -1,
-	LoopCheer_S,
-	LoopCheer_M,
-	LoopCheer_L,
 	ONE,
 	TWO,
 	THREE,
@@ -17,5 +14,8 @@ public enum CheerVoiceEnum
 	Handclap,
 	Maraca,
 	BOOING,
+	LoopCheer_S,
+	LoopCheer_M,
+	LoopCheer_L,
 	Num,
 }

@@ -451,7 +451,7 @@ public class DebugMissionResult : MonoBehaviour
 		text_Res[(int)ResultItem.EscapeOrder].text = str;
 
 		// 勝ったか負けたか
-		if( clearRank == MissionClearRank.Failed )
+		if( clearRank == MissionClearRank.NotCleared )
 		{
 			text_Failed.gameObject.SetActive( true );
 		}

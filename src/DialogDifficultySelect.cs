@@ -57,7 +57,7 @@ public class DialogDifficultySelect : MonoBehaviour
 
     /// <summary>
     /// Order matters: index i finds the child object by this name and also takes its label from
-    /// StoryText.DialogDiffButtonEasy + i, so entries must stay in the same order as the text enum.
+    /// StoryText.DialogDiffEasy + i, so entries must stay in the same order as the text enum.
     /// </summary>
     string[] ButtonName = {
         "Easy",
@@ -93,7 +93,7 @@ public class DialogDifficultySelect : MonoBehaviour
 
             // Depends on the three difficulty text entries being consecutive in StoryText,
             // starting at DialogDiffButtonEasy.
-            Ngui_Lib.setText(m_ObjectLabel[i], StoryTextResource.GetText((StoryText)(StoryText.DialogDiffButtonEasy + i)));
+            Ngui_Lib.setText(m_ObjectLabel[i], StoryTextResource.GetText((StoryText)(StoryText.DialogDiffEasy + i)));
             Ngui.changeTexture(m_ObjectButton[i], "button_01_none_lightoff");
         }
 

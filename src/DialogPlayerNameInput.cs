@@ -149,7 +149,7 @@ public class DialogPlayerNameInput : MonoBehaviour
                 "BasePlane/" + button_name[2] + "/Label").gameObject;
             Obj_Button[4].transform.localPosition = new Vector3(305, 100, 0);
         }
-        // The title labels take StoryText.pageDialogNickName + i in this order, so those four text
+        // The title labels take StoryText.DialogNameNickName + i in this order, so those four text
         // entries must be consecutive and match it.
         string[] str = new string[]{
             "Name1",
@@ -160,7 +160,7 @@ public class DialogPlayerNameInput : MonoBehaviour
         for (int i = 0; i < str.Length; i++)
         {
             objTitle[i] = transform.Find("BasePlane/" + str[i] + "/Title_Label").gameObject;
-            Ngui_Lib.setText(objTitle[i], StoryTextResource.GetText((StoryText)(StoryText.pageDialogNickName + i)));
+            Ngui_Lib.setText(objTitle[i], StoryTextResource.GetText((StoryText)(StoryText.DialogNameNickName + i)));
         }
     }
 
@@ -733,7 +733,7 @@ public class DialogPlayerNameInput : MonoBehaviour
                     listnum = 1;
             }
             edit_dialog_inputText.Set_Label(
-                StoryTextResource.GetText((StoryText)(StoryText.DialogNameEnterName1 + listnum)));
+                StoryTextResource.GetText((StoryText)(StoryText.DialogNameEnterShortName + listnum)));
             edit_dialog_inputText.Set_ButtonLabel(StringData.Decide[lang], StringData.Cancel[lang]);
             edit_dialog_inputText.Set_TextLimit(flenge[listnum]);
             // Only the second name text allows an empty entry.

@@ -2129,7 +2129,7 @@ public class Menu_SceneManager : MonoBehaviour
 			var flg_changed = false;
 			for (int i = 0; i < 56; ++i)
 			{
-				if (SaveData.GetInst().missionClearRank[i] == MissionClearRank.Invalid)
+				if (SaveData.GetInst().missionClearRank[i] == MissionClearRank.NotCleared)
 				{
 					//Cにしといてやる
 					SaveData.GetInst().missionClearRank[i] = MissionClearRank.C ;

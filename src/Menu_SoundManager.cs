@@ -1038,7 +1038,7 @@ public class Menu_SoundManager : MonoBehaviour
 				g_ProgressBGM_Continue = false;
 
 				// Menu BGM-if 0 ~ 4
-				if (index <= MenuBGM.MENU5)
+				if (index <= MenuBGM.TITLE)
 				{   // Main menu BGM
 					_instance.StartCoroutine(CoChange_BGMandPlay(
 						"Sound/Bgm/" + info.fileName, SYSTEM_SOUND.BGM_PRGRESS, bStart));
@@ -1054,7 +1054,7 @@ public class Menu_SoundManager : MonoBehaviour
 				g_KeepBgmNumber = index;
 
 				BGMInfo info = BGMData.GetBGMInfo_Menu(index);
-				if (index <= MenuBGM.MENU5)
+				if (index <= MenuBGM.TITLE)
 				{   // Main menu BGM
 					AudioClip ac = Resources.Load("Sound/Bgm/" + info.fileName) as AudioClip;
 					audioClipInfo[(int)SYSTEM_SOUND.BGM_PRGRESS].Set(ac);
@@ -1099,7 +1099,7 @@ public class Menu_SoundManager : MonoBehaviour
 				g_ProgressBGM_Continue = false;
 
 				// Menu BGM-if 0 ~ 4
-				if (index <= MenuBGM.MENU5)
+				if (index <= MenuBGM.TITLE)
 				{   // Main menu BGM
 					yield return _instance.StartCoroutine(CoChange_BGMandPlay(
 						"Sound/Bgm/" + info.fileName, SYSTEM_SOUND.BGM_PRGRESS, bStart,
@@ -1125,7 +1125,7 @@ public class Menu_SoundManager : MonoBehaviour
 				g_KeepBgmNumber = index;
 
 				BGMInfo info = BGMData.GetBGMInfo_Menu(index);
-				if (index <= MenuBGM.MENU5)
+				if (index <= MenuBGM.TITLE)
 				{   // Main menu BGM
 					AudioClip ac = Resources.Load("Sound/Bgm/" + info.fileName) as AudioClip;
 					audioClipInfo[(int)SYSTEM_SOUND.BGM_PRGRESS].Set(ac);

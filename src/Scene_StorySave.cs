@@ -19,7 +19,7 @@ public class Scene_StorySave : MonoBehaviour
 		};
 
 		/// <summary>
-		/// Button count; labels come from StoryText.SaveMenu1 + i and guide texts from the
+		/// Button count; labels come from StoryText.SaveMenuSave + i and guide texts from the
 		/// MAX_BUTTON entries after them, so the text table order must match.
 		/// </summary>
 		private const int MAX_BUTTON = 4;
@@ -90,7 +90,7 @@ public class Scene_StorySave : MonoBehaviour
 						m_ObjectButton[i].transform.localPosition = Pos;
 
 						m_ObjectButtonSelect[i] = m_ObjectButton[i].GetComponent<ButtonSelect>();
-						m_ObjectButtonSelect[i].Set_Label( StoryTextResource.GetText( StoryText.SaveMenu1 + i ), Menu_SceneManager.MainMenuBtnType.BTN_TYPE_STOP );
+						m_ObjectButtonSelect[i].Set_Label( StoryTextResource.GetText( StoryText.SaveMenuSave + i ), Menu_SceneManager.MainMenuBtnType.BTN_TYPE_STOP );
 
 						Pos.y -= 40.0f;
 				}
@@ -154,15 +154,15 @@ public class Scene_StorySave : MonoBehaviour
 						return;
 				}
 
-				// Guide text index is SaveMenu1 + MAX_BUTTON + idx; for example idx 2 reads
-				// SaveMenu1 + 6. Only entry 0 is a format string and gets 256 inserted.
+				// Guide text index is SaveMenuSave + MAX_BUTTON + idx; for example idx 2 reads
+				// SaveMenuSave + 6. Only entry 0 is a format string and gets 256 inserted.
 				switch ( idx )
 				{
 				case 0:
-						m_guide.SetText( string.Format(StoryTextResource.GetText( StoryText.SaveMenu1 + MAX_BUTTON + idx ), 256 ));
+						m_guide.SetText( string.Format(StoryTextResource.GetText( StoryText.SaveMenuSave + MAX_BUTTON + idx ), 256 ));
 						break;
 				default:
-						m_guide.SetText( StoryTextResource.GetText( StoryText.SaveMenu1 + MAX_BUTTON + idx ) );
+						m_guide.SetText( StoryTextResource.GetText( StoryText.SaveMenuSave + MAX_BUTTON + idx ) );
 						break;
 				}
 		}

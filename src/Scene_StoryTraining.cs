@@ -19,8 +19,8 @@ public class Scene_StoryTraining : MonoBehaviour
 		};
 
 		/// <summary>
-		/// Cursor index also serves as StoryTrainingData.Type and selects TrainingMenu0 + i for
-		/// labels and TrainingMenu0 + 8 + i for guide texts, so both tables must follow the button
+		/// Cursor index also serves as StoryTrainingData.Type and selects MenuStrength + i for
+		/// labels and MenuStrength + 8 + i for guide texts, so both tables must follow the button
 		/// order.
 		/// </summary>
 		private const int MAX_BUTTON = 8;
@@ -70,7 +70,7 @@ public class Scene_StoryTraining : MonoBehaviour
 						m_ObjectButton[i].transform.localPosition = Pos;
 
 						m_ObjectButtonSelect[i] = m_ObjectButton[i].GetComponent<ButtonSelect>();
-						m_ObjectButtonSelect[i].Set_Label( StoryTextResource.GetText(StoryText.TrainingMenu0 + i) , Menu_SceneManager.MainMenuBtnType.BTN_TYPE_STOP );
+						m_ObjectButtonSelect[i].Set_Label( StoryTextResource.GetText(StoryText.MenuStrength + i) , Menu_SceneManager.MainMenuBtnType.BTN_TYPE_STOP );
 
 						Pos.y -= 40.0f;
 				}
@@ -204,7 +204,7 @@ public class Scene_StoryTraining : MonoBehaviour
 						{
 								m_CursorPos = MAX_BUTTON - 1;
 						}
-						m_Guide.SetText( StoryTextResource.GetText( StoryText.TrainingMenu0 + MAX_BUTTON + (int)m_CursorPos ) );
+						m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + (int)m_CursorPos ) );
 						return true;
 				}
 
@@ -220,7 +220,7 @@ public class Scene_StoryTraining : MonoBehaviour
 						{
 								m_CursorPos = 0;
 						}
-						m_Guide.SetText( StoryTextResource.GetText( StoryText.TrainingMenu0 + MAX_BUTTON + ( int )m_CursorPos ) );
+						m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + ( int )m_CursorPos ) );
 						return true;
 				}
 
@@ -277,7 +277,7 @@ public class Scene_StoryTraining : MonoBehaviour
 										m_MousePos = i;
 										m_CursorPos = i;
 										ChangeState();
-										m_Guide.SetText( StoryTextResource.GetText( StoryText.TrainingMenu0 + MAX_BUTTON + ( int )m_CursorPos ) );
+										m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + ( int )m_CursorPos ) );
 								}
 
 								if ( Input.GetMouseButtonDown( 0 ) )

@@ -165,7 +165,7 @@ public class StoryScpWork
 			for ( int j = 0 ; j < 5 ; j++ ) {
 				if ( mission_data.rewardSkills[j] == SkillID.Invalid ) continue ;
 				if ( num == mission_data.rewardSkills[j] ) {
-					if ( sd.missionClearRank[ i ] == eMissionClearRank.None ) {
+					if ( sd.missionClearRank[ i ] == MissionClearRank.NotCleared ) {
 						// ミッション未クリアなら報酬の特技は非表示.
 						return false ;
 					} else {

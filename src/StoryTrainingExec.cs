@@ -79,8 +79,8 @@ public class StoryTrainingExec : MonoBehaviour
 		m_Menu = Menu;
 
 		Ngui.changeTexture( m_ObjectIcon, StoryTrainingData.m_IconFileName[ (int)m_Menu ] );
-		Ngui_Lib.setText( m_ObjectTypeTitle, StoryTextResource .GetText( StoryText .TrainingTypeVoicing + (int)m_Type ));
-		Ngui_Lib.setText( m_ObjectMenuTitle, StoryTextResource .GetText( StoryText .TrainingCornerlup + (int)m_Menu ));
+		Ngui_Lib.setText( m_ObjectTypeTitle, StoryTextResource .GetText( StoryText .MenuStrength + (int)m_Type ));
+		Ngui_Lib.setText( m_ObjectMenuTitle, StoryTextResource .GetText( StoryText .Menu00 + (int)m_Menu ));
 
 		m_ParameterItemCount = 0;
 	}

@@ -188,7 +188,7 @@ public class StoryTrainingExecItem : MonoBehaviour
 			Ngui.changeTexture( m_ObjectLine, StoryTextResource.GetFileName( "exec_defense_line" ) );
 		}
 
-		m_ParamName  = StoryTextResource.GetText( StoryText.TrianingParamBase + (int)m_Param );
+		m_ParamName  = StoryTextResource.GetText( StoryText.SkillCritical + (int)m_Param );
 
 		m_Level  = StoryTrainingData.GetLevelFromIndex( m_Param );
 		m_MaxLevel = StoryTrainingData.m_ParamMaxLevel[ (int)m_Param ];

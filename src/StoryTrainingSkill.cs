@@ -84,7 +84,7 @@ public class StoryTrainingSkill : MonoBehaviour {
 			m_ObjectButton[i].transform.localPosition	= Position;
 			
 			m_ObjectButtonSelect[i]				= m_ObjectButton[i].GetComponent<ButtonSelect>();
-			m_ObjectButtonSelect[i].Set_Label( StoryTextResource.GetText( StoryText.STR_TRAINING_MENU0 + i ) , Menu_SceneManager.MainMenuBtnType.BTN_TYPE_STOP );
+			m_ObjectButtonSelect[i].Set_Label( StoryTextResource.GetText( StoryText.SkillMenuCritical + i ) , Menu_SceneManager.MainMenuBtnType.BTN_TYPE_STOP );
 			m_ObjectButtonSelect[i].SetDepth( 12 );
 			
 			Position.y				-= 40;
@@ -451,7 +451,7 @@ public class StoryTrainingSkill : MonoBehaviour {
 	private void SetTitle() {
 		// クリティカル・スペシャルなら表示.
 		if( 0 <= m_CursorPos && m_CursorPos <= 1 ) {
-			Ngui_Lib.setText( m_ObjectBaseTitle , StoryTextResource.GetText( StoryText.STR_TRAINING_MENU0 + m_CursorPos ) );
+			Ngui_Lib.setText( m_ObjectBaseTitle , StoryTextResource.GetText( StoryText.SkillMenuCritical + m_CursorPos ) );
 			m_ObjectBase.SetActive( true );
 		
 			if( m_CursorPos == 0 ) {

@@ -1346,7 +1346,7 @@ public class SaveData : MonoBehaviour
 
 		for( int i = 0; i < this.missionClearRank.Length; ++i )
 		{
-			if( this.missionClearRank[i] == MissionClearRank.None )
+			if( this.missionClearRank[i] == MissionClearRank.NotCleared )
 			{
 				continue;
 			}

@@ -682,8 +682,8 @@ public class GlobalParam
 	static bool flg_InMatch = false;
 
 	public static int BattleConfig_BGM_Progress = 0;
-	public static int BattleConfig_BGM_Battle = 0;
-	public static int BattleConfig_BGM_Admission = 0;
+	public static MatchBGM BattleConfig_BGM_Battle;
+	public static ThemeMusicID BattleConfig_BGM_Admission;
 
 	/// <summary>Working copy of SaveData.MatchConfig: [mode, rule, item].</summary>
 	static int[,,] m_BattleConfig = new int[CONFIG_MODE_NUM, CONFIG_RULE_NUM, CONFIG_VAL_NUM];

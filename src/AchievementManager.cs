@@ -115,7 +115,7 @@ public class AchievementManager : MonoBehaviour {
 			}
 		} else {
 
-			for (int i = 0; i < (int)PlID.Max; i++) {
+			for (int i = 0; i < Const.PlayerMax; i++) {
 				var plinfo = mset.matchWrestlerInfo [i];		//プレイヤー情報
 
 				//エントリーが存在せず、コントローラが誰も登録していない場合はCOMだから無理

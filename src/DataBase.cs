@@ -75,7 +75,7 @@ public class DataBase
 				break;
 			}
 		}
-		if( (int)skillID==SkillSlotAttr_Constants.EMPTY_SKILL_ID ) {
+		if( skillID==SkillID.Empty ) {
 			SkillInfo skillInfo = SkillInfoManager.inst.GetSkillInfo(SkillID.Empty);
 			return skillInfo.skillName[(int)SaveData.inst.optionSettings.language];	// 空の技は名前を持っているので返す
 		}
@@ -124,7 +124,7 @@ public class DataBase
 				break;
 			}
 		}
-		if( (int)skillID==SkillSlotAttr_Constants.EMPTY_SKILL_ID ) {
+		if( skillID==SkillID.Empty ) {
 			SkillInfo skillInfo = SkillInfoManager.inst.GetSkillInfo(SkillID.Empty);
 			return skillInfo.skillName[(int)SaveData.inst.optionSettings.language];	// 空の技は名前を持っているので返す
 		}

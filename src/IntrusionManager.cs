@@ -73,7 +73,7 @@ public class IntrusionManager : MonoBehaviour {
 
 	private static void DecideIntruder( CornerSide side ) {
 		MatchSetting setting = GlobalWork.inst.MatchSetting;
-		if( setting.intrusionRate[(int)side] == IntrusionTime.IntrusionTime_Off ) return;	/* 乱入オフ */
+		if( setting.intrusionRate[(int)side] == IntrusionRate.None ) return;	/* 乱入オフ */
 
 		/* 乱入させるために抜く一人 */
 		int cnt = setting.GetEntriedWrestlerNum( side );
@@ -188,7 +188,7 @@ public class IntrusionManager : MonoBehaviour {
 		} else {
 			enemy_side = CornerSide.Blue;
 		}
-		if( (alignment == WrestlerAlignmentEnum.Face) && (state[(int)enemy_side] == IntrusionState.Intruded) ) {
+		if( (alignment == WrestlerAlignmentEnum.Baby) && (state[(int)enemy_side] == IntrusionState.Intruded) ) {
 			alignment = WrestlerAlignmentEnum.Heel;
 		}
 

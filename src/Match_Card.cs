@@ -507,7 +507,7 @@ public class Match_Card : MonoBehaviour
 			else
 			// UIも変更
 			{
-				if(wres_ctrl[i] == MenuPadKind.None ||
+				if(wres_ctrl[i] == MenuPadKind.COM ||
 				   wres_ctrl[i] == MenuPadKind.Invalid){
 					ngui.changeTexture(nomal[i], "Player00s");
 				} else {
@@ -525,7 +525,7 @@ public class Match_Card : MonoBehaviour
 							// 中央へ移動(通常表示)
 							Ctrl_ChangePosition(nomal[j], 0);
 
-							if(wres_ctrl[j] == MenuPadKind.None ||
+							if(wres_ctrl[j] == MenuPadKind.COM ||
 							   wres_ctrl[j] == MenuPadKind.Invalid){
 								ngui.changeTexture(nomal[j], "Player00l");
 							} else {

@@ -374,8 +374,8 @@ public class Menu_SoundManager : MonoBehaviour
 
 		// BGM volume change
 		Change_BGM_Progress((MenuBGM)(GlobalParam.BattleConfig_BGM_Progress), false);
-		Change_BGM_Theme(GlobalParam.BattleConfig_BGM_Admission, false);
-		Change_BGM_Battle(GlobalParam.BattleConfig_BGM_Battle, false);
+		Change_BGM_Theme((ThemeMusicID)GlobalParam.BattleConfig_BGM_Admission, false);
+		Change_BGM_Battle((MatchBGM)GlobalParam.BattleConfig_BGM_Battle, false);
 	}
 
 	//-------------------------------------------------------------
@@ -444,9 +444,9 @@ public class Menu_SoundManager : MonoBehaviour
 			}
 
 			string fname = string.Empty;        // A path that goes through the Resouces to the Sound
-			// Everything from ENVIRONMENT_00 onward lives under Sound/ENVIRONMENT; everything
+			// Everything from Gong_1 onward lives under Sound/ENVIRONMENT; everything
 			// before it lives under Sound/BASE. The enum order must keep that split.
-			if (i >= (int)MatchSEEnum.ENVIRONMENT_00)
+			if (i >= (int)MatchSEEnum.Gong_1)
 			{
 				fname = "Sound/ENVIRONMENT/" + prm.fileName;
 			}
@@ -502,7 +502,7 @@ public class Menu_SoundManager : MonoBehaviour
 		{
 			return;
 		}
-		if (type < 0 || (int)type >= (int)WrestlerVoiceTypeEnum.NUM)
+		if (type < 0 || (int)type >= (int)WrestlerVoiceTypeEnum.Num)
 		{
 			return;
 		}
@@ -574,7 +574,7 @@ public class Menu_SoundManager : MonoBehaviour
 		{
 			yield break;
 		}
-		if (type < 0 || (int)type >= (int)WrestlerVoiceTypeEnum.NUM)
+		if (type < 0 || (int)type >= (int)WrestlerVoiceTypeEnum.Num)
 		{
 			yield break;
 		}
@@ -659,7 +659,7 @@ public class Menu_SoundManager : MonoBehaviour
 			{
 				continue;
 			}
-			if (lReq.type < 0 || (int)lReq.type >= (int)WrestlerVoiceTypeEnum.NUM)
+			if (lReq.type < 0 || (int)lReq.type >= (int)WrestlerVoiceTypeEnum.Num)
 			{
 				continue;
 			}
@@ -1007,8 +1007,8 @@ public class Menu_SoundManager : MonoBehaviour
 		// This is the same reload that Resume_State performs, without refreshing the saved volumes
 		// first.
 		Change_BGM_Progress((MenuBGM)GlobalParam.BattleConfig_BGM_Progress, false);
-		Change_BGM_Theme(GlobalParam.BattleConfig_BGM_Admission, false);
-		Change_BGM_Battle(GlobalParam.BattleConfig_BGM_Battle, false);
+		Change_BGM_Theme((ThemeMusicID)GlobalParam.BattleConfig_BGM_Admission, false);
+		Change_BGM_Battle((MatchBGM)GlobalParam.BattleConfig_BGM_Battle, false);
 	}
 
 	//-------------------------------------------------------------

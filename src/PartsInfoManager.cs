@@ -132,12 +132,12 @@ public class PartsInfoManager : MonoBehaviour {
 	private void Awake(){
 		inst = this;
 		// One list and one lookup table per body part, indexed by PartsTexEnum.
-		PartsInfoList = new List<CostumePartsInfo>[(int)PartsTexEnum.TypeNum];
-		for( int i = 0; i< (int)PartsTexEnum.TypeNum; i++ ){
+		PartsInfoList = new List<CostumePartsInfo>[(int)PartsTexEnum.Num];
+		for( int i = 0; i< (int)PartsTexEnum.Num; i++ ){
 			PartsInfoList[ i ] = new List<CostumePartsInfo>();
 		}
-		texIDToPartsInfo = new Dictionary<string, CostumePartsInfo>[(int)PartsTexEnum.TypeNum];
-		for( int i = 0; i< (int)PartsTexEnum.TypeNum; i++ ){
+		texIDToPartsInfo = new Dictionary<string, CostumePartsInfo>[(int)PartsTexEnum.Num];
+		for( int i = 0; i< (int)PartsTexEnum.Num; i++ ){
 			texIDToPartsInfo[ i ] = new Dictionary<string, CostumePartsInfo>();
 		}
 		LoadPartsInfoList();
@@ -162,7 +162,7 @@ public class PartsInfoManager : MonoBehaviour {
 		// directly to the enum.
 		string[]	tagTable = new string[]{"face", "chest", "body", "uarm", "farm", "shin", "thigh", "hand", "foot"};
 		tag = tag.Substring(1);		// 先頭の#を消す
-		for( int i = 0; i< (int)PartsTexEnum.TypeNum; i++ ){
+		for( int i = 0; i< (int)PartsTexEnum.Num; i++ ){
 			if( tag.Equals( tagTable[i] ) ){
 				return (PartsTexEnum)i;
 			}

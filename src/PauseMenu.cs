@@ -372,7 +372,7 @@ public class PauseMenu : MonoBehaviour
 					// 「機構」で遊ぶはトレーニングモード相当の操作を行う
 					MatchMain.inst.isFastForwardMatch = true;
 
-					for (int i = 0; i < (int)PlID.Max; ++i) {
+					for (int i = 0; i < Const.PlayerMax; ++i) {
 						var pl = PlayerMan.inst.GetPlObj (i);
 						if (!pl) {
 							continue;

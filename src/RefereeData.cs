@@ -46,6 +46,6 @@ public class RefereeData  {
 	public WrestlerAppearanceData appearanceData = new WrestlerAppearanceData();
 	public RefereeData() {
 		// New data is stamped with the current referee chunk version from SaveData.
-		ver = SaveData.ChunkDataVerList[(int)ChunkIndex.CI_LEFEREE_DATA];
+		ver = SaveData.ChunkDataVerList[(int)SaveDataChunkKind.EditReferee];
 	}
 }

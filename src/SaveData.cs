@@ -14,8 +14,13 @@ public class SaveData : MonoBehaviour
 	public const int MatchConfig_MAX			= 1000;
 	public const int MiscReservedSize			= 256;
 	public const int EDIT_WRESTLER_ID_MIN		= (int)WrestlerID.EditWrestlerIDTop;	///< これ以上のIDはエディットレスラー
+	public const int EDIT_REFEREE_ID_MIN		= (int)RefereeID.Edit;		///< これ以上のIDはエディットレフリー
+	public const int EDIT_RING_ID_MIN			= (int)RingID.Edit;			///< これ以上のIDはエディットリング
 	public const int COM_LVMAX					= 10;		///< COMレベル数
+	public const int LANGUAGE_NUM				= 2;		///< 日本語と英語
+	public const int BIRTHDAY_YEAR_UNKNOWN		= 1899;		///< 生年不明
 	public const int COSTUME_DATA_NUM			= 4;		///< レスラー一人のコスチューム数
+	public const int MAX_PARTS_TEX_LAYER_NUM	= 10;		///< パーツ一つのテクスチャレイヤー数（BASE と LAYER 1～9）
 	public const char CHAR_CSV_SEPARATOR		= ',';	///< DataBase の表の区切り
 	public const int WRESTLER_PHRASE_CSV_OFFSET	= 1;		///< 行見出しの次から値が並ぶ
 	public static bool isSaveDataIDIssued		= false;

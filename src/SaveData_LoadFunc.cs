@@ -1023,14 +1023,14 @@ public class SaveData_LoadFunc {
             // The counts come from BodyPartEnum.Max and TextureLayerEnum.Max. Changing either enum
             // changes how many strings and floats are read, and every later field in the chunk
             // would then be misread.
-            for (int j = 0; j < (int)(BodyPartEnum.Max); ++j) {
-                for (int k = 0; k < (int)(TextureLayerEnum.Max); ++k) {
+            for (int j = 0; j < (int)(PartsTexEnum.Num); ++j) {
+                for (int k = 0; k < SaveData.MAX_PARTS_TEX_LAYER_NUM; ++k) {
                     costumeData.layerTex[j, k] = reader.ReadString ();
                 }
             }
 
-            for (int j = 0; j < (int)(BodyPartEnum.Max); ++j) {
-                for (int k = 0; k < (int)(TextureLayerEnum.Max); ++k) {
+            for (int j = 0; j < (int)(PartsTexEnum.Num); ++j) {
+                for (int k = 0; k < SaveData.MAX_PARTS_TEX_LAYER_NUM; ++k) {
                     // Colour channels are stored in the order a, b, g, r, not r, g, b, a. The same
                     // order is used for every colour in this file and must match the writer.
                     costumeData.color [j, k].a = reader.ReadSingle ();
@@ -1060,8 +1060,8 @@ public class SaveData_LoadFunc {
             costumeData.partsScale[6] = num;        //boot
             costumeData.partsScale[8] = num;        //hands
 
-            for (int j = 0; j < (int)(BodyPartEnum.Max); ++j) {
-                for (int k = 0; k < (int)(TextureLayerEnum.Max); ++k) {
+            for (int j = 0; j < (int)(PartsTexEnum.Num); ++j) {
+                for (int k = 0; k < SaveData.MAX_PARTS_TEX_LAYER_NUM; ++k) {
                     costumeData.highlightIntensity[j, k] = reader.ReadSingle ();
                 }
             }
@@ -1082,14 +1082,14 @@ public class SaveData_LoadFunc {
             CostumeData costumeData = appearanceData.costumeData[i];
             costumeData.valid = reader.ReadBoolean();
 
-            for (int j = 0; j < (int)(BodyPartEnum.Max); ++j) {
-                for (int k = 0; k < (int)(TextureLayerEnum.Max); ++k) {
+            for (int j = 0; j < (int)(PartsTexEnum.Num); ++j) {
+                for (int k = 0; k < SaveData.MAX_PARTS_TEX_LAYER_NUM; ++k) {
                     costumeData.layerTex[j, k] = reader.ReadString ();
                 }
             }
 
-            for (int j = 0; j < (int)(BodyPartEnum.Max); ++j) {
-                for (int k = 0; k < (int)(TextureLayerEnum.Max); ++k) {
+            for (int j = 0; j < (int)(PartsTexEnum.Num); ++j) {
+                for (int k = 0; k < SaveData.MAX_PARTS_TEX_LAYER_NUM; ++k) {
                     costumeData.color [j, k].a = reader.ReadSingle ();
                     costumeData.color [j, k].b = reader.ReadSingle ();
                     costumeData.color [j, k].g = reader.ReadSingle ();
@@ -1099,12 +1099,12 @@ public class SaveData_LoadFunc {
 
             // From version 3 on, one scale is stored per body part, so the stream holds
             // BodyPartEnum.Max floats instead of the 5 used by version 0.
-            for (int j = 0; j < (int)(BodyPartEnum.Max); ++j) {
+            for (int j = 0; j < (int)(PartsTexEnum.Num); ++j) {
                 costumeData.partsScale[j] = reader.ReadSingle ();
             }
 
-            for (int j = 0; j < (int)(BodyPartEnum.Max); ++j) {
-                for (int k = 0; k < (int)(TextureLayerEnum.Max); ++k) {
+            for (int j = 0; j < (int)(PartsTexEnum.Num); ++j) {
+                for (int k = 0; k < SaveData.MAX_PARTS_TEX_LAYER_NUM; ++k) {
                     costumeData.highlightIntensity[j, k] = reader.ReadSingle ();
                 }
             }
@@ -1370,7 +1370,7 @@ public class SaveData_LoadFunc {
             // IDs are given by list position: the first edit wrestler gets WrestlerID.Edit, the
             // next Edit + 1, and so on. Any ID already on an entry is overwritten. Versions 0 to 5
             // do not store IDs, so this pass provides them.
-            data.editWrestlerID = (WrestlerID)((int)WrestlerID.Edit + i);
+            data.editWrestlerID = (WrestlerID)((int)WrestlerID.EditWrestlerIDTop + i);
         }
     }
 
@@ -1387,7 +1387,7 @@ public class SaveData_LoadFunc {
             // Preset wrestlers, meaning IDs below WrestlerID.Edit, are dropped when
             // PresetWrestlerDataMan does not know them, so the display order never holds a preset
             // that has no data. Edit IDs are always kept.
-            if((int)id < (int)WrestlerID.Edit) {    //プリセットレスラー
+            if((int)id < (int)WrestlerID.EditWrestlerIDTop) {    //プリセットレスラー
                 // The lookup runs per ID, so a repeated preset ID is kept each time it appears.
                 if (PresetWrestlerDataMan.inst.GetPresetWrestlerData(id) == null) {
                     continue;
@@ -1814,9 +1814,9 @@ public class SaveData_LoadFunc {
     public static bool Load_Mission_0(BinaryReader reader){
         SaveData SD = SaveData.inst;
 
-        // One Int32 is read per mission up to MissionID.Max, so adding a mission changes the size
+        // One Int32 is read per mission slot of missionClearRank, so adding a mission changes the size
         // of the chunk.
-        for(int i = 0; i < (int)(MissionID.Max);++i){
+        for(int i = 0; i < SD.missionClearRank.Length;++i){
             SD.missionClearRank[i] = (MissionClearRank)reader.ReadInt32();
         }
 
@@ -1961,8 +1961,8 @@ public class SaveData_LoadFunc {
     public static bool Load_Achievement_0(BinaryReader reader){
         SaveData SD = SaveData.inst;
 
-        // One byte is read per achievement up to AchievementID.Max.
-        for(int i = 0; i < (int)(AchievementID.Max);++i){
+        // One byte is read per achievement up to AchievementEnum.Num.
+        for(int i = 0; i < (int)(AchievementEnum.Num);++i){
             SD.achievementUnlocked [i] = reader.ReadBoolean ();
         }
 
@@ -2227,10 +2227,10 @@ public class SaveData_LoadFunc {
         SaveData.isSaveDataIDIssued = true;
 
         // Version 0 has no stored counters, so the next unused edit IDs are taken from how many
-        // entries are already loaded. With 3 edit wrestlers, the counter becomes WrestlerID.Edit +
+        // entries are already loaded. With 3 edit wrestlers, the counter becomes WrestlerID.EditWrestlerIDTop +
         // 3. This is only correct if the edit wrestler, referee and ring chunks are loaded before
         // Misc.
-        SD.unusedEditWrestlerIDCnt = (WrestlerID)((int)(WrestlerID.Edit) + SD.editWrestlerData.Count);
+        SD.unusedEditWrestlerIDCnt = (WrestlerID)((int)(WrestlerID.EditWrestlerIDTop) + SD.editWrestlerData.Count);
         SD.unusedEditRefereeIDCnt = (RefereeID)((int)(RefereeID.Edit) + SD.editRefereeData.Count);
         SD.unusedEditRingIDCnt = (RingID)((int)(RingID.Edit) + SD.editRingData.Count);
 

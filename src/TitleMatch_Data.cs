@@ -1278,7 +1278,7 @@ public class TitleMatch_Data
 			}
 			// IDs from EDIT_MALE upward are edit wrestlers and must still exist in the save. Lower
 			// IDs are skipped.
-			if ( id < WrestlerID.EDIT_MALE )
+			if ( id < WrestlerID.EditWrestlerIDTop )
 			{
 				// Not an edit wrestler.
 				continue;

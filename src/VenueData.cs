@@ -558,8 +558,8 @@ public class VenueData
     new VenueSetting(
 			"SCSスタジアム",
             "SCS Stadium",
-            ArenaModelEnum.SCSStadium,
-            AudienceModelEnum.SCSStadium,
+            ArenaModelEnum.CALLARELStadium,
+            AudienceModelEnum.CALLARELStadium,
             RingKind.Normal,
             RingObstructionKind.None,
             ColDataEnum_InsideRing.Normal,

@@ -78,7 +78,7 @@ public class WrestlerTexCache : MonoBehaviour
 			var time0 = Time.realtimeSinceStartup;
 
 			WrestlerAppearanceData ad = null;
-			if (wid >= WrestlerID.Edit001)
+			if (wid >= WrestlerID.EditWrestlerIDTop)
 			{
 				var d = SaveData.inst.GetEditWrestlerData(wid);
 				if (!IsValidCacheID(d.texCacheID)) d.texCacheID = IssueCacheID();
@@ -154,7 +154,7 @@ public class WrestlerTexCache : MonoBehaviour
 
 	static string GetCacheFileName(WrestlerID wid, int slot)
 	{
-		if (wid >= WrestlerID.Edit001)
+		if (wid >= WrestlerID.EditWrestlerIDTop)
 		{
 			var wdata = SaveData.inst.GetEditWrestlerData(wid);
 			var str = Application.temporaryCachePath + "/";
@@ -174,7 +174,7 @@ public class WrestlerTexCache : MonoBehaviour
 
 	static bool IsUpdateCache(WrestlerID wid)
 	{
-		if (wid >= WrestlerID.Edit001)
+		if (wid >= WrestlerID.EditWrestlerIDTop)
 		{
 			var d = SaveData.inst.GetEditWrestlerData(wid);
 			return d.invalidateTexCache;
@@ -241,7 +241,7 @@ public class WrestlerTexCache : MonoBehaviour
 	/// </summary>
 	public static void InvalidateTexCache(WrestlerID wid)
 	{
-		if (wid < WrestlerID.Edit001) return;
+		if (wid < WrestlerID.EditWrestlerIDTop) return;
 		var d = SaveData.inst.GetEditWrestlerData(wid);
 		d.invalidateTexCache = true;
 	}
@@ -330,7 +330,7 @@ public class WrestlerTexCache : MonoBehaviour
 		var time0 = Time.realtimeSinceStartup;
 
 		WrestlerAppearanceData ad = null;
-		if (wid >= WrestlerID.Edit001)
+		if (wid >= WrestlerID.EditWrestlerIDTop)
 		{
 			var d = SaveData.inst.GetEditWrestlerData(wid);
 			if (!IsValidCacheID(d.texCacheID)) d.texCacheID = IssueCacheID();
@@ -391,7 +391,7 @@ public class WrestlerTexCache : MonoBehaviour
 	public bool LoadTexFromCache(Texture2D[,] parts_tex, WrestlerID wid, int slot)
 	{
 		var time0 = Time.realtimeSinceStartup;
-		if (wid >= WrestlerID.Edit001)
+		if (wid >= WrestlerID.EditWrestlerIDTop)
 		{
 			var d = SaveData.inst.GetEditWrestlerData(wid);
 			if (!IsValidCacheID(d.texCacheID)) d.texCacheID = IssueCacheID();
@@ -404,7 +404,7 @@ public class WrestlerTexCache : MonoBehaviour
 		if (IsUpdateCache(wid))
 		{
 			for (int i = 0; i < 4; i++) DeleteCahceFile(wid, i);
-			if (wid >= WrestlerID.Edit001)
+			if (wid >= WrestlerID.EditWrestlerIDTop)
 			{
 				var d = SaveData.inst.GetEditWrestlerData(wid);
 				d.invalidateTexCache = false;
@@ -490,7 +490,7 @@ public class WrestlerTexCache : MonoBehaviour
 
 	public static ChacheMakeResult MakeTextureCache_EditWrestler(WrestlerID wid, bool remake)
 	{
-		if (wid < WrestlerID.Edit001) return ChacheMakeResult.Skipped;
+		if (wid < WrestlerID.EditWrestlerIDTop) return ChacheMakeResult.Skipped;
 		var wdata = SaveData.inst.GetEditWrestlerData(wid);
 
 		if (remake)

@@ -249,14 +249,12 @@ public class GlobalParam
 		infoh_065_00,			// team setting
 		infoh_067_00,			// promotion to transfer
 		infoh_067_01,			// team move
-		infoh_068_00,			// promotion of the wrestler to transfer
-		infoh_069_00,			// wrestler to re-order
+		infoh_069_00 = AIA_START + 21,	// wrestler to re-order
 		infoh_069_01,			// wrestler move
 		infoh_081_00,			// colour picker
 		infoh_082_00,			// design element
 		infoh_083_00,			// design element
-		infoh_083_01,			// shade and colour
-		infoh_099_00,			// start the finals
+		infoh_099_00 = AIA_START + 27,	// start the finals
 		infoh_099_01,			// display the winner
 		infoh_059_00,			// body size
 		infoh_059_01,			// finalize

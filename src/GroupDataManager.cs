@@ -106,8 +106,8 @@ public class GroupDataManager : MonoBehaviour {
 		return fpGroupInfoList;
 	}
 	public  PresetGroupInfo	GetPresetGroupInfo_FP( int group_id ){
-		// FP stable IDs begin at StableStartNumber, so that offset is subtracted to get the list
-		// position.
-		return fpGroupInfoList[ group_id - (int)FP_DefaultIDCnst.StableStartNumber ];
+		// FP stable IDs run on from the first row of FP_StableData, so that ID is subtracted to get
+		// the list position.
+		return fpGroupInfoList[ group_id - (int)fpGroupInfoList[0].groupID ];
 	}
 }

@@ -125,7 +125,7 @@ public class MyMusic
                 //タグ情報を取得する
                 PS4_MP3Reader.FileInfo info = PS4_MP3Reader.CheckImportFile(sr);
                 // Only files the reader reports as MP3 go in the list, whatever their extension.
-                if (info != null && info.fileType == PS4_MP3Reader.FILE_TYPE.MP3)
+                if (info != null && info.fileType == PS4_MP3Reader.eFileType.MP3)
                 {
                     //ディレクトリ情報の作成
                     DirectoryInfo dirInfo = new DirectoryInfo(file);

@@ -105,7 +105,7 @@ public class DialogPlayerNameInput : MonoBehaviour
         flg_Active = true;
 
         // プリセットの名前
-        PresetWrestlerData playerData = PresetWrestlerDataMan.inst.GetPresetWrestlerData(WrestlerID.StoryPlayer_DRARIREN_1);
+        PresetWrestlerData playerData = PresetWrestlerDataMan.inst.GetPresetWrestlerData(WrestlerID.StoryPlayer_NJPW_1);
         int langIdx = (int)SaveData.inst.optionSettings.language;
         // Every time the dialog opens, the story player's names are reset to the preset for the
         // current language, before anything is shown or edited.

@@ -688,7 +688,7 @@ public class Dialog_OpenLeagueSetting: MonoBehaviour {
 
 		// While focus is on the entry list, keys go to the list; only mouse hits on these buttons
 		// are handled.
-		if (script_Menu_OpenLeague_Setting.flg_ActiveSide == Menu_OpenLeague_Setting.MenuFocus.EntryList) {
+		if (script_Menu_OpenLeague_Setting.flg_ActiveSide == Menu_OpenLeague_Setting.MenuFocus.EntryTable) {
 			return false;
 		}
 

@@ -1149,7 +1149,7 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		string openleague_Name = LeagueController.OpenLeague_Data.league_name;
 		script_title_name.Set_TitleMatch_Name(openleague_Name);
 		script_title_name.Set_TitleMatch_NamePosition(new Vector3(-106f, 240f, 0f));
-		script_title_name.Set_TitleMatch_NameChange(flg: true);
+		script_title_name.Set_TitleMatch_NameChange(league: true);
 	}
 
 	/// <summary>

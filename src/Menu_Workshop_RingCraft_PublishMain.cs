@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using System;
 using System.IO;
-using SteamOLUtility;
 using Steamworks;
-using ExMessage;
 using PaintTool;
 
 public class Menu_Workshop_RingCraft_PublishMain : Menu_Workshop_MenuBase

@@ -72,7 +72,7 @@ public static class SUT
 	}
 	
 	//Depthを加算
-	public static void AddDepthNgui(GameObject obj, int add, bool child)
+	public static void AddDepthNgui(GameObject obj, int add, bool child = false)
 	{
 		if (!child)
 		{

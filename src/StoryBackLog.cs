@@ -143,9 +143,9 @@ public class StoryBackLog: StorySaveMenuBase
 
         // The voice AudioSource lives on its own object outside the menu hierarchy, which is why
         // OnDestroy destroys it explicitly.
-        GameObject obj = new GameObject("BacklogVoice");
+        GameObject voiceObj = new GameObject("BacklogVoice");
 
-        m_nowPlayVoice = obj.AddComponent<AudioSource>();
+        m_nowPlayVoice = voiceObj.AddComponent<AudioSource>();
 
         // The list opens scrolled to the last message. Passing true also sizes the scrollbar,
         // which Start has not done before this point.

@@ -23,7 +23,7 @@ public class StoryBranchPts_Choice
     {
         for( int i=0; i<ChoiceNum; i++ )
         {
-            branchPts[i] = new int[(int)StoryWork.GROUP_POINT.NUM];
+            branchPts[i] = new int[(int)StoryWork.GROUP_POINT.MAX];
         }
     }
 }
@@ -39,7 +39,7 @@ public class StoryBranchPtsDataManager : MonoBehaviour
     /// Rows run in TSchedule.Move order up to Test, which is excluded; a CSV with more data rows
     /// than that overflows the first index and throws.
     /// </summary>
-    int[,] storyBranchPts_Move = new int[(int)TSchedule.Move.Test,(int)StoryWork.GROUP_POINT.NUM];
+    int[,] storyBranchPts_Move = new int[(int)TSchedule.Move.Test,(int)StoryWork.GROUP_POINT.MAX];
 
 	/// <summary>
 	/// Sets inst and loads both tables in Awake, so code that reads inst before this object wakes
@@ -74,9 +74,9 @@ public class StoryBranchPtsDataManager : MonoBehaviour
 
     public int[] GetBranchPts_Move()
     {
-        int[] res = new int[(int)StoryWork.GROUP_POINT.NUM];
+        int[] res = new int[(int)StoryWork.GROUP_POINT.MAX];
 
-        for( int cnt=0; cnt<(int)StoryWork.GROUP_POINT.NUM; cnt++ )
+        for( int cnt=0; cnt<(int)StoryWork.GROUP_POINT.MAX; cnt++ )
         {
             for( int move=0; move<(int)TSchedule.Move.Test; move++ )
             {
@@ -141,7 +141,7 @@ public class StoryBranchPtsDataManager : MonoBehaviour
                 // 選択肢説明
                 pos++;
             
-                for( StoryWork.GROUP_POINT gp=StoryWork.GROUP_POINT.MAIN_FORCE; gp<StoryWork.GROUP_POINT.NUM; gp++ )
+                for( StoryWork.GROUP_POINT gp=StoryWork.GROUP_POINT.MAIN_FORCE; gp<StoryWork.GROUP_POINT.MAX; gp++ )
                 {
                     // int.Parse throws on an empty or non-numeric cell and on rows with too few
                     // columns.
@@ -190,7 +190,7 @@ public class StoryBranchPtsDataManager : MonoBehaviour
             pos++;
 
             // 値
-            for( StoryWork.GROUP_POINT gp=StoryWork.GROUP_POINT.MAIN_FORCE; gp<StoryWork.GROUP_POINT.NUM; gp++ )
+            for( StoryWork.GROUP_POINT gp=StoryWork.GROUP_POINT.MAIN_FORCE; gp<StoryWork.GROUP_POINT.MAX; gp++ )
             {
                 // The first column is skipped, so a row's place in the file alone decides which
                 // Move it belongs to.

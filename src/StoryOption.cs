@@ -703,7 +703,7 @@ public class StoryOption : MonoBehaviour {
 			SkillID id = SkillID.Empty;
 
 			id = SaveData.story_data.m_pc.wrestlerParam.skillSlot[i];
-			if( SaveData.story_data.m_pc.wrestlerParam.skillAttr[i] == SkillSlotAttr.Empty) continue;
+			if( SaveData.story_data.m_pc.wrestlerParam.skillAttr[i] == SkillSlotAttr.None) continue;
 			string s = DataBase.GetSkillName( id );
 
 			if( SaveData.story_data.m_pc.wrestlerParam.skillAttr[i] == SkillSlotAttr.SpecialMove ){

@@ -101,7 +101,7 @@ public class StoryTrainingExec : MonoBehaviour
 			return;
 
 		// Corner-up speed gets no row while the wrestler has no corner-post action.
-		var isDisableCornerUpSpeed = ParamIndex == StoryTrainingData.Param.CornerUpSpeed && SaveData.story_data .m_pc .storyWrestlerGrowthInfo .cornerPostActType == WrestlerHideBaseData.eCornerPostActType .NONE;
+		var isDisableCornerUpSpeed = ParamIndex == StoryTrainingData.Param.CornerUpSpeed && SaveData.story_data .m_pc .storyWrestlerGrowthInfo .cornerPostActType == CornerPostActTypeEnum.None;
 		if ( isDisableCornerUpSpeed )
 			return;
 
@@ -233,7 +233,7 @@ public class StoryTrainingExec : MonoBehaviour
 		m_Mode = Mode.TitleIn;
 
 		// Awake starts a fade-in, and input is only read once that fade has finished.
-		Fade.GetInst().FadeIn( Frame / 3, destroy : 0 );
+		Fade.GetInst().FadeIn( Frame / 3, wait : 0 );
 		Fade.GetInst().SetFadeColor( new Color( 0.0f, 0.0f, 0.0f, 1.0f ));
 		Fade.GetInst().SetDestColor( new Color( 0.0f, 0.0f, 0.0f, 0.0f ));
 	}

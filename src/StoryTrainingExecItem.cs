@@ -364,7 +364,7 @@ public class StoryTrainingExecItem : MonoBehaviour
 				string MessageEx = string.Empty;
 
 				// The first corner-up rank-up also announces the unlocked skill.
-				if ( m_Param == StoryTrainingData.Param.CornerUp && m_Level == 0 )
+				if ( m_Param == StoryTrainingData.Param.CornerUpSpeed && m_Level == 0 )
 				{
 					string MessageFormatEx = StoryTextResource.GetText( StoryText.FormatUnlock );
 					string MessageExSkill = StoryTextResource.GetText( StoryText.Skill12 );

@@ -252,6 +252,12 @@ namespace UnityEngine
 		public Vector2 size { get; set; } = Vector2.one;
 	}
 
+	public sealed class TextMesh : Component
+	{
+		public string text { get; set; }
+		public Color color { get; set; } = Color.white;
+	}
+
 	public sealed class LineRenderer : Renderer
 	{
 		Vector3[] m_Positions = new Vector3[2];

@@ -469,7 +469,12 @@ public enum ORG_EVENT
 	/// <summary>
 	/// NONE comes last with the highest value, not -1; entries added after it would shift past it.
 	/// </summary>
-	NONE
+	NONE,
+	// Broadcast renewal scenes (Dialog_Event); they have no event text.
+	BROADCAST_OFFER_KEEP,
+	BROADCAST_OFFER_KEEP_NEXT,
+	BROADCAST_OFFER_KEEP_FIRST,
+	BROADCAST_OFFER_KEEP_REGULAR
 }
 public enum ORG_MENU
 {

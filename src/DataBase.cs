@@ -456,7 +456,7 @@ public class DataBase
 		@brief	特定のレスラーが選択可能かをDLCの有効性で判定
 	*/
 	//------------------------------------------------------------------------------
-	public static bool IsAvailableWrestler_RegardingDLC( WrestlerID wid, bool is_edit_mode )
+	public static bool IsAvailableWrestler_RegardingDLC( WrestlerID wid, bool is_edit_mode = false )
 	{
 		if( (int)wid >= SaveData.EDIT_WRESTLER_ID_MIN ) {
 

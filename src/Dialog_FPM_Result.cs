@@ -286,7 +286,7 @@ public class Dialog_FPM_Result : AnimatorController {
 					pd.goods[i].State = FP_UserGoodsData.eState.No_stock;
 				}
 
-				int	iImport = sales_num * id.Price;
+				long	iImport = sales_num * id.Price;
 				if( iImport > 0 )
 				{
 					// Each goods line posts under its own event number, 1100 + ID. A zero sale

@@ -182,7 +182,7 @@ public class Dialog_TransferWrestler : MonoBehaviour {
             for (int j = 0; j < save.groupList.Count; j++) {
                 int grpID = save.dispOrder_Group[j];
                 if (grpID == 0) { continue; }
-                Group group = save.groupList[grpID];
+                GroupInfo group = save.groupList[grpID];
 
                 // The whole group display order is walked again for each organization, so a group
                 // appears only under the organization whose ID it stores.

@@ -1970,7 +1970,7 @@ public class Dialog_WrestlerSelect_Multi : MonoBehaviour {
 		}
 		
 		FP_WrestlerData wrestlerData = fpData.GetFPWrestlerData(wid);
-		if (wrestlerData.state == WrestlerState.Alive) {
+		if (wrestlerData.state == FP_WrestlerState.OK) {
 			return true;
 		} else {	
 			return false;

@@ -764,7 +764,7 @@ public class FPM_Menu_YearEnd : MonoBehaviour
 
 		case eState.resultAnnounce:
             // 「次へ」を押した場合
-            if (_rankFrameSum.GetPushBtn() == FPM_yearEnd_frameSum.MenuItem.Next)
+            if (_rankFrameSum.GetPushBtn() == FPM_yearEnd_frameSum.MenuItem.Yes)
             {
                 Fade.inst.FadeOut(10);
                 // Input is disabled so the button cannot be pushed again during the fade.

@@ -4,6 +4,13 @@ using UnityEngine;
 
 public class FPM_facility_matome : MonoBehaviour
 {
+    // 設備行の左（修繕）・右（拡張）ボタン
+    private enum Side
+    {
+        left,
+        right
+    }
+
     private enum eState
     {
         idle,

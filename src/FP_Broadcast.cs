@@ -270,6 +270,8 @@ public class FP_BroadcastEvent{
 	/// Zero after Clear means no kept programme.
 	/// </summary>
 	private static int _keepId;
+	/// <summary>Broadcast ID of an empty contract slot.</summary>
+	public const int None = 0;
 	public FP_BroadcastEvent(){
 	}
 	

@@ -286,7 +286,7 @@ public class FP_MatchCardMaker
 		ランダムで選ばれる選手の決定
 
 	------------------------------------------------------*/
-	public static List<FP_MatchData> RandomWrestlerSelect_Normal( int org_id , MatchType match_type , FP_Country ct , List<WrestlerID> except_list, bool is_cpu )
+	public static List<FP_MatchData> RandomWrestlerSelect_Normal( int org_id , MatchType match_type , FP_Country ct , List<WrestlerID> except_list = null, bool is_cpu = true )
 	{
 		FP_ProgressData	data = FP_ProgressData.GetCurrent();
 		List<FP_MatchData> match_list = new List<FP_MatchData>();
@@ -446,7 +446,7 @@ public class FP_MatchCardMaker
 		トーナメント用の対戦選手データの作成(ArmageddonArena用)
 
 	------------------------------------------------------*/
-	public static List<WrestlerID> MakeAvailableWrestlerList( int org_id, FP_Country ct, List<WrestlerID> except_list, bool is_cpu = false ) {
+	public static List<WrestlerID> MakeAvailableWrestlerList( int org_id, FP_Country ct, List<WrestlerID> except_list = null, bool is_cpu = false ) {
 		country = ct;
 		
 		//ランダムに組まれる選手を決定(Catrero型のArrayでGet)
@@ -491,7 +491,7 @@ public class FP_MatchCardMaker
 		ランダムで選ばれる選手の決定（トーナメント大会用）
 
 	------------------------------------------------------*/
-	public static List<FP_MatchData> RandomWrestlerSelect_Tournament( int org_id , MatchType match_type , FP_Country ct , TagType tt , List<WrestlerID> except_list, bool is_cpu, bool is_junior)
+	public static List<FP_MatchData> RandomWrestlerSelect_Tournament( int org_id , MatchType match_type , FP_Country ct , TagType tt , List<WrestlerID> except_list = null, bool is_cpu = true, bool is_junior = false)
 	{
 		FP_ProgressData	progress = FP_ProgressData.GetCurrent();
 		List<WrestlerEntry> entry_list = new List<WrestlerEntry>();
@@ -1025,7 +1025,7 @@ public class FP_MatchCardMaker
 		各選手に対して確率を決定し、状態が悪い選手を除外する
 	
 	---------------------------------------------------------*/
-	public static void ExcludeBadConditionWrestlers( List<GroupWrestlerList> group_wrestler_list, int min_wnum ){
+	public static void ExcludeBadConditionWrestlers( List<GroupWrestlerList> group_wrestler_list, int min_wnum = FP_CmnConst.MinEntryNum_Tournament_COM ){
 		FP_ProgressData	data = FP_ProgressData.GetCurrent();
 		List<RandomWrestler>	wrestler_list = new List<RandomWrestler>();
 		
@@ -1102,7 +1102,7 @@ public class FP_MatchCardMaker
 	}
 
 	//部門ごとにまとめた選手を作る
-	public static List<GroupWrestlerList> GetAvailableWrestlerList_EachGroup( int org_id, List<WrestlerID> exclude_list, bool only_junior ) {
+	public static List<GroupWrestlerList> GetAvailableWrestlerList_EachGroup( int org_id, List<WrestlerID> exclude_list = null, bool only_junior = false ) {
 		FP_ProgressData	data = FP_ProgressData.GetCurrent();
 		FP_OrgData		org_data = data.orgList[org_id];
 
@@ -1386,7 +1386,7 @@ public class FP_MatchCardMaker
 
 	---------------------------------------------------------*/
 	
-	public static TagType DecideTournamentTagMatchType( int wnum , MatchType match_type ) {
+	public static TagType DecideTournamentTagMatchType( int wnum , MatchType match_type = MatchType.Normal ) {
 
 		//他のタイトルマッチ、ハードコアデスマッチ、ストロングで強制的にこの大会が組まれた場合は、必ずシングルにする
 		if( match_type == MatchType.SWA ||

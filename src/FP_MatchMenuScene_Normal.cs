@@ -1239,7 +1239,7 @@ public class FP_MatchMenuScene_Normal : MonoBehaviour {
 		}
 
 		if ( menuType == FP_MatchMenuType.Booking ) {
-			if ( matchType == MatchType.Standard ) {
+			if ( matchType == MatchType.Normal ) {
 				for ( int i=0; i<10; i++ ) {
 					FP_MatchData	matchData	= matchBookingData.matchList[ i ];
 					// In Standard booking, the second slot of both corners on the first

@@ -923,7 +923,7 @@ public class FP_MatchMenuScene_Tournament : MonoBehaviour {
 
 	Dialog_Select.Result Update_ConfirmDialog(){
 		Dialog_Select.Result res = Dialog_Select.inst._GetResult();
-		if( res != Dialog_Select.Result.None ){
+		if( res != Dialog_Select.Result.Selecting ){
 			Destroy( Dialog_Select.inst.gameObject );
 		}
 		return res;

@@ -177,7 +177,7 @@ public class FP_NewGameSetting : MonoBehaviour
 				continue;
 			}
 			int gid = param.groupID;
-			if ((int)wid < (int)WrestlerID.EditDataTop)
+			if ((int)wid < (int)WrestlerID.EditWrestlerIDTop)
 			{
 				if (!DataBase.CheckValidation_DLCPresetWrestler(wid))
 				{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CustomLib;
 
 public class FP_NewOrgSetting : MonoBehaviour
 {

@@ -507,7 +507,7 @@ public class FP_ParamUtil
 		return list;
 	}
 
-	public static bool IsAvailableCrossPromotion(int org_id, bool wnum_check)
+	public static bool IsAvailableCrossPromotion(int org_id, bool wnum_check = true)
 	{
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
 		FP_OrgData fporgData = current.orgList[org_id];

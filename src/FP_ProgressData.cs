@@ -157,16 +157,16 @@ public class FP_ProgressData
 		vacation = FP_VacationType.None;
 		lastMonthVacation = FP_VacationType.None;
 
-		defeultMatchSetting_Normal = new FP_CustomMatchSetting[(int)MatchType.Max, 10];
-		for (MatchType n = MatchType.Normal; n < MatchType.Max; n++)
+		defeultMatchSetting_Normal = new FP_CustomMatchSetting[(int)MatchType.Num, 10];
+		for (MatchType n = MatchType.Normal; n < MatchType.Num; n++)
 		{
 			for (int i = 0; i < 10; i++)
 			{
 				defeultMatchSetting_Normal[(int)n, i] = FP_MatchSettingInitializer.InitCustomMatchSettings(FP_MatchKind.Normal, n);
 			}
 		}
-		defeultMatchSetting_Tournament = new FP_CustomMatchSetting[(int)MatchType.Max];
-		for (MatchType n = MatchType.Normal; n < MatchType.Max; n++)
+		defeultMatchSetting_Tournament = new FP_CustomMatchSetting[(int)MatchType.Num];
+		for (MatchType n = MatchType.Normal; n < MatchType.Num; n++)
 		{
 			defeultMatchSetting_Tournament[(int)n] = FP_MatchSettingInitializer.InitCustomMatchSettings(FP_MatchKind.Tournament, n);
 		}
@@ -285,7 +285,7 @@ public class FP_ProgressData
 			// Creates one belt of each kind from Heavy_Single up to but not including PR_Tag for
 			// every promotion; the current org_belt is passed so CreateBelt can see belts made so
 			// far.
-			for (FP_BeltData.FP_BeltKind j = FP_BeltData.FP_BeltKind.Heavy_Single; j < FP_BeltData.FP_BeltKind.PR_Tag; j++)
+			for (FP_BeltData.FP_BeltKind j = FP_BeltData.FP_BeltKind.Heavy_Single; j < FP_BeltData.FP_BeltKind.Num; j++)
 			{
 				FP_BeltData belt = FP_BeltData.CreateBelt(j, i, orgList[i].name[(int)ParamTextKind.Org], org_belt);
 				org_belt.Add(belt);
@@ -329,6 +329,9 @@ public class FP_ProgressData
 		}
 	}
 
+	/// <summary>Group of the player's promotion that holds the wrestlers of no stable (the main group, never removed).</summary>
+	public readonly int BelongingNoneStableGroupID = 0;
+
 	public FP_OrgData Get_playerOrganization()
 	{
 		return orgList[0];
@@ -347,7 +350,7 @@ public class FP_ProgressData
 	/// <summary>@brief 名前を取得する</summary>
 	public string GetWrestlerName(WrestlerID wid)
 	{
-		if ((int)wid < (int)WrestlerID.EditDataTop)
+		if ((int)wid < (int)WrestlerID.EditWrestlerIDTop)
 		{
 			return DataBase.GetWrestlerFullName(wid);
 		}
@@ -644,7 +647,7 @@ public class FP_ProgressData
 	/// <param name="name_type">名前の種類</param>
 	/// <param name="flg_window_view">ウィンドウ表示用フラグ</param>
 	/// <returns>団体名</returns>
-	public string Get_OrgName(int org_id, int name_type, bool flg_window_view = false)
+	public string Get_OrgName(int org_id, int name_type = 0, bool flg_window_view = false)
 	{
 		int lang_id = (int)SaveData.inst.optionSettings.language;
 
@@ -1707,7 +1710,7 @@ public class FP_ProgressData
 		for (int i = 0; i < wrestlerList.Count; i++)
 		{
 			WrestlerID wid = wrestlerList[i];
-			if ((int)wid >= (int)WrestlerID.EditDataTop)
+			if ((int)wid >= (int)WrestlerID.EditWrestlerIDTop)
 			{
 				// エディットにいなければ欠損とする
 				if (editWrestlers.IndexOf(wid) < 0)

@@ -85,7 +85,7 @@ public class MatchBookingData
 		matchList.Clear();
 	}
 
-	public void SetDefault(FP_MatchKind match_kind, MatchType match_type, int card_num)
+	public void SetDefault(FP_MatchKind match_kind, MatchType match_type, int card_num = FP_CmnConst.MatchCardMax_Normal)
 	{
         FP_ProgressData current_data = FP_ProgressData.GetCurrent();
 		FP_OrgData player_org_data = current_data.Get_playerOrganization();

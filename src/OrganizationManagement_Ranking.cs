@@ -226,7 +226,7 @@ public class OrganizationManagement_Ranking
     /// </summary>
     /// ---------------------------------------------------------------------------------------------
     public static string Get_RankingName( Ranking rank ){
-        SYSTEM_LANGUAGE lang = SaveData.GetLanguage();
+        Language lang = SaveData.GetLanguage();
         // FP_StringData.Ranking_ItemName is indexed by language first and then by Ranking.
         return FP_StringData.Ranking_ItemName[ (int)lang , (int)rank ];
     }

@@ -668,7 +668,7 @@ public class Organization_CpuLogic : MonoBehaviour
 				{
 					continue;
 				}
-				if (org_belt.data.playerNum == TagType.None)
+				if (org_belt.data.playerNum == TagType.Unknown)
 				{
 					num++;
 				}
@@ -712,7 +712,7 @@ public class Organization_CpuLogic : MonoBehaviour
 				if (scout_wrestler_list[0].id == item)
 				{
 					Rank averagePopularityRank_Org = fP_ProgressData.orgList[org_belt.originalOrgID].GetAveragePopularityRank_Org();
-					if (org_belt.data.playerNum == TagType.None)
+					if (org_belt.data.playerNum == TagType.Unknown)
 					{
 						num += (float)averagePopularityRank_Org * 2000000f;
 					}
@@ -1835,7 +1835,7 @@ public class Organization_CpuLogic : MonoBehaviour
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		foreach (FP_BeltData org_belt in fP_ProgressData.org_belt)
 		{
-			// playerNum 0 is compared as a single-title belt, as with TagType.None elsewhere.
+			// playerNum 0 is compared as a single-title belt, as with TagType.Unknown elsewhere.
 			if (!org_belt.flg_change_Holder || org_belt.data.playerNum != 0)
 			{
 				continue;

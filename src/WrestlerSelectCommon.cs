@@ -66,7 +66,7 @@ public class WrestlerSelectCommon {
             WrestlerParam param = DataBase.GetWrestlerParam(targetId);
             // IDs below WrestlerMAX are preset wrestlers; the rest are created ones looked up in
             // save data.
-            if (targetId < WrestlerID.WrestlerMAX)
+            if (targetId < WrestlerID.EditWrestlerIDTop)
             {
                 // 既存レスラーの場合
                 if (!PresetWrestlerDataMan.inst.isSelectableWrestler(targetId))
@@ -321,7 +321,7 @@ public class WrestlerSelectCommon {
                     FP_WrestlerData fp_wrestler_data = fp_data.GetFPWrestlerData(wrestler_id);
                     // The player's own promotion lists everyone; others list only wrestlers who
                     // are renting with rental_id 0.
-                    if (org_id != FP_ProgressData.OrgID_Player)
+                    if (org_id != FP_CmnConst.PlayerOrgIdx)
                     {
                         //自団体以外は貸出選手Noかつ貸出中の人のみ可能
                         if (fp_wrestler_data.state != FP_WrestlerState.Renting || fp_wrestler_data.rental_id != 0)
@@ -363,7 +363,7 @@ public class WrestlerSelectCommon {
                     if (only_belonging_player_org)
                     {
                         FP_WrestlerData fp_wrestler_data = fp_data.GetFPWrestlerData(wrestler_id);
-                        if (org_id != FP_ProgressData.OrgID_Player)
+                        if (org_id != FP_CmnConst.PlayerOrgIdx)
                         {
                             //自団体以外は貸出選手Noかつ貸出中の人のみ可能
                             if (fp_wrestler_data.state != FP_WrestlerState.Renting || fp_wrestler_data.rental_id != 0)

@@ -455,6 +455,7 @@ public class Menu_OnlineRoom : MonoBehaviour
 		GlobalParam.Lobby_PlayStyle = lobby.style;
 		GlobalParam.Lobby_MemberMax = lobby.num_player;
 		GlobalParam.Lobby_PlayerNo = network.Get_Lobby_MyNumber();
+		SetMatchSetting(network, lobby);
 		network.Init_MatchStart();
 		if (network.IsHost())
 		{
@@ -463,6 +464,36 @@ public class Menu_OnlineRoom : MonoBehaviour
 		}
 		m_State = State.Connecting;
 		m_Timer = 0f;
+	}
+
+	// The match takes the room's rules, and in each entry slot the member placed there with the
+	// wrestler he chose; a member's pad is his player id on the game server (his lobby slot).
+	private void SetMatchSetting(Network network, Lobby lobby)
+	{
+		if (lobby.mode == LOBBYINFO_PlayMode.Royal)
+		{
+			GlobalParam.m_BattleMode = GlobalParam.BattleMode.BattleRoyal;
+		}
+		int[] rules = (m_RulePanel != null) ? m_RulePanel.Get_RuleList() : lobby.Rule;
+		for (int i = 0; i < rules.Length; i++)
+		{
+			GlobalParam.Set_BattleConfig_Value((GlobalParam.CFG_VAL)i, rules[i]);
+		}
+		GlobalParam.Set_MatchSetting_Rule();
+
+		int[] slots = new int[GlobalDefine.PLAYER_NUM_MAX];
+		network.Online_Wrestler_CostumeSlot(slots);
+		for (int i = 0; i < slots.Length; i++)
+		{
+			int member = slots[i];
+			if (member < 0 || member >= lobby.LobbyMembers.Length || lobby.LobbyMembers[member] == null)
+			{
+				continue;
+			}
+			MenuPadKind ctrl = network.MatchMode_Logic() ? MenuPadKind.COM : (MenuPadKind)((int)MenuPadKind.Pad1 + member);
+			GlobalParam.Set_WrestlerData(i, ctrl, (WrestlerID)lobby.LobbyMembers[member].Wrestler_No, false);
+		}
+		GlobalParam.Set_MatchSetting_Wrestler(false);
 	}
 
 	private void StartDisconnect()

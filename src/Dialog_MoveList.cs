@@ -221,7 +221,7 @@ public class Dialog_MoveList : MonoBehaviour
 				{
 					continue;
 				}
-				if (SaveData.GetInst().missionClearRank[i] == (MissionManager.Rank)0)
+				if (SaveData.GetInst().missionClearRank[i] == MissionClearRank.NotCleared)
 				{
 					return false;
 				}
@@ -615,11 +615,11 @@ public class Dialog_MoveList : MonoBehaviour
 			Obj_Button[i].SetActive(value: false);
 			if (i == Active_Cursor && Menu_ChangeMoveName.select_mode == Menu_ChangeMoveName.MenuItem.MoveList)
 			{
-				buttonMoveName.ChangeState(enable: false, select: true);
+				buttonMoveName.ChangeState(change_flg: false, select_flg: true);
 			}
 			else
 			{
-				buttonMoveName.ChangeState(enable: false, select: false);
+				buttonMoveName.ChangeState(change_flg: false, select_flg: false);
 			}
 		}
 		int num = 0;
@@ -880,11 +880,11 @@ public class Dialog_MoveList : MonoBehaviour
 			script_CreateWrestlerDisp.Draw(flg);
 			if (flg)
 			{
-				script_CreateWrestlerDisp.Set(0, value: true);
-				script_CreateWrestlerDisp.Set(1, value: true);
-				script_CreateWrestlerDisp.Set(2, value: true);
-				script_CreateWrestlerDisp.Set(3, value: true);
-				script_CreateWrestlerDisp.WresterDirection(1, light: false);
+				script_CreateWrestlerDisp.Set(0, skill_viewer: true);
+				script_CreateWrestlerDisp.Set(1, skill_viewer: true);
+				script_CreateWrestlerDisp.Set(2, skill_viewer: true);
+				script_CreateWrestlerDisp.Set(3, skill_viewer: true);
+				script_CreateWrestlerDisp.WresterDirection(1, flg: false);
 				Player plObj = PlayerMan.GetInst().GetPlObj(0);
 				if ((bool)plObj)
 				{

@@ -2017,7 +2017,8 @@ public class GlobalParam
 		if (isInterruptedMatch)
 			return Return_ResultSceneAsync();
 
-		if (scene == "DebugMissionResult")
+		// Mission and promotion-mode matches are judged on the result screen.
+		if (scene == "DebugMissionResult" || Org_GlobalParam.isPlayOrg)
 			return "Scene_Result";
 
 		switch (m_BattleMode)

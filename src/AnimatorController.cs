@@ -69,7 +69,7 @@ public class AnimatorController : MonoBehaviour
     }
 
     //-------------------------------------------------------------
-    public void Play(string animStr, float normalizeTime, int layer = 0)
+    public void Play(string animStr, float normalizeTime = 0f, int layer = 0)
     {
         // A missing Animator or an empty state name makes Play do nothing instead of throwing.
         if (_animator != null)

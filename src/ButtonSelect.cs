@@ -85,7 +85,7 @@ public class ButtonSelect : MonoBehaviour
 		this.InitFade();
 	}
 
-	public void Set_Label(string text, Menu_SceneManager.MainMenuBtnType button_type)
+	public void Set_Label(string text, Menu_SceneManager.MainMenuBtnType button_type = Menu_SceneManager.MainMenuBtnType.Invalid)
 	{
 		this.Obj_Label.text = text;
 		this.Button_Type = button_type;

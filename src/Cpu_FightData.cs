@@ -131,7 +131,7 @@ public class Cpu_FightData : MonoBehaviour {
 
 		//スキルスロットに指定したわざ取得
 		for(int i = 0; i < param.skillAttr.Length; ++i){
-			if(param.skillAttr[i] == SkillSlotAttr.Invalid) continue;
+			if(param.skillAttr[i] == SkillSlotAttr.None) continue;
 
 			if(param.skillAttr[i] == SkillSlotAttr.SpecialMove){
 				move_list.Add(param.skillSlot[i]);

@@ -106,12 +106,12 @@ public class Dialog_OrgMonthlyClosing : MonoBehaviour {
     string date = string.Format(date_LabelList[(int)SaveData.inst.optionSettings.language], year, mname);
     Ngui_Lib.setText(obj_Date, date);
     
-    foreach ( var obj in obj_Income_Label) { 
-      Ngui_Lib.Change_FontColor(obj, Color.white, 1f);
+    foreach ( var label_obj in obj_Income_Label) { 
+      Ngui_Lib.Change_FontColor(label_obj, Color.white, 1f);
     }
-    foreach (var obj in obj_Expenses_Label)
+    foreach (var label_obj in obj_Expenses_Label)
     {
-      Ngui_Lib.Change_FontColor(obj, Color.red, 1f);
+      Ngui_Lib.Change_FontColor(label_obj, Color.red, 1f);
     }
     for (int i = 0; i < obj_Income_Label.Length; i++)
     { 

@@ -579,7 +579,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 		{
 			if (Input.GetMouseButton(0))
 			{
-				Menu_MouseInput.DragScrollBar(Obj_ScrollBar, resetPos: false);
+				Menu_MouseInput.DragScrollBar(Obj_ScrollBar, false);
 				// Converts the knob's offset from its top position back into rows, clamped to 13
 				// through button_max - 1.
 				float num = base_barpos.y - Obj_ScrollBar.transform.localPosition.y;

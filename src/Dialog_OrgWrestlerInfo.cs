@@ -373,7 +373,7 @@ public class Dialog_OrgWrestlerInfo : MonoBehaviour
 		{
 			SkillID skill_id = SkillID.Empty;
 			skill_id = param.skillSlot[i];
-			if (param.skillAttr[i] == SkillSlotAttr.Empty)
+			if (param.skillAttr[i] == SkillSlotAttr.None)
 			{
 				continue;
 			}

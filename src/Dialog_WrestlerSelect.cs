@@ -13,6 +13,7 @@ public class Dialog_WrestlerSelect : MonoBehaviour
 	// flags
 	public enum ExcludedWrestler
 	{
+		None					= 0,
 		FailedToOfferContract	= 1 << 0,	// 契約を持ちかけて断られた選手
 		FailedToInvite			= 1 << 1,	// 参戦交渉に失敗した選手
 		FailedToParticipate		= 1 << 2	// 参戦交渉をして参戦できなかった選手
@@ -257,8 +258,8 @@ public class Dialog_WrestlerSelect : MonoBehaviour
     /// </summary>
 	public void Init(MenuMode mode, PadPort menu_pad, MenuPadKind wres_pad, 
         WrestlerSelectCommon.PromoterListElm list_elm, ExcludedWrestler exc_wrestler, 
-        int init_page_org, int init_page_stable, WrestlerID init_page_wid,
-        bool is_second, bool is_edit_mode, bool is_multi, bool disable_decide, bool coutume_sel)
+        int init_page_org, int init_page_stable, WrestlerID init_page_wid = WrestlerID.Invalid,
+        bool is_second = false, bool is_edit_mode = false, bool is_multi = false, bool disable_decide = false, bool coutume_sel = false)
     {
 		menuMode = mode;
 		padPort = menu_pad;

@@ -950,7 +950,7 @@ public class FP_MainMenu_Event : MonoBehaviour
             Dialog_WrestlerSelect.MenuMode.FirePromoter,
             PadPort.Any,
             MenuPadKind.COM,
-            WrestlerSelectCommon.PromoterListElm.FailedToInvite,
+            WrestlerSelectCommon.PromoterListElm.Others,
             Dialog_WrestlerSelect.ExcludedWrestler.FailedToInvite,
             init_page_org,
             init_page_group

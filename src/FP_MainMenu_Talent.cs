@@ -386,7 +386,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
             FP_MainMenu.inst.SetGuidID(5);
             // Offers list only wrestlers the player may approach and exclude earlier failures. All
             // other items list the player's own roster.
-            Dialog_WrestlerSelect.inst.Init(Dialog_WrestlerSelect.MenuMode.FirePromoter, PadPort.Any, MenuPadKind.COM, WrestlerSelectCommon.PromoterListElm.FailedToOfferContract, Dialog_WrestlerSelect.ExcludedWrestler.FailedToOfferContract, this.org_id, this.group_id, this.wrestler_id, false, false, false, false, false);
+            Dialog_WrestlerSelect.inst.Init(Dialog_WrestlerSelect.MenuMode.FirePromoter, PadPort.Any, MenuPadKind.COM, WrestlerSelectCommon.PromoterListElm.Others, Dialog_WrestlerSelect.ExcludedWrestler.FailedToOfferContract, this.org_id, this.group_id, this.wrestler_id, false, false, false, false, false);
         }
         else
         {

@@ -54,7 +54,7 @@ public class OM_ConstMatchSetting {
         // Cards where the COM level cannot be chosen are forced to LV3.
         if(!Dialog_BattleConfig.IsEnableComLevelAtMatchData(md))
         {
-            cnfm.ComLevel = ComLevel.LV3;
+            cnfm.ComLevel = FP_CmnConst.DefaultComLevel;
         }
 
         for ( int w = 0; w < 8; w++ )

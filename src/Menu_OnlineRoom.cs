@@ -80,7 +80,9 @@ public class Menu_OnlineRoom : MonoBehaviour
 		m_Selectables[(int)Selection.Chat] = m_Chat;
 		m_Selectables[(int)Selection.Start] = FindObjectOfType<Menu_OnlineRoom_StartPanel>();
 		m_Selectables[(int)Selection.Exit] = FindObjectOfType<Menu_OnlineRoom_ExitPanel>();
+		// The settings rows stand in SettingType order under one parent.
 		m_SettingItems = FindObjectsOfType<Menu_OnlineRoom_SettingItem>();
+		System.Array.Sort(m_SettingItems, (a, b) => a.transform.GetSiblingIndex().CompareTo(b.transform.GetSiblingIndex()));
 
 		Lobby lobby = MonoSingleton<Network>.instance.GetLobbyData();
 		if (lobby != null)
@@ -140,6 +142,11 @@ public class Menu_OnlineRoom : MonoBehaviour
 				if (m_Selectables[(int)m_Focus] != null)
 				{
 					m_Selectables[(int)m_Focus].UpdateInput();
+					// The matching panel and open windows read the pad themselves; a plain panel is decided here.
+					if (!m_WindowOpen && m_Focus != Selection.Matching && GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm))
+					{
+						m_Selectables[(int)m_Focus].Decide();
+					}
 				}
 				// A rule the host changed goes to every member.
 				if (network.IsHost() && m_RulePanel != null && m_RulePanel.Is_Update())
@@ -255,7 +262,7 @@ public class Menu_OnlineRoom : MonoBehaviour
 		{
 			m_RulePanel.onDecide += m_RulePanel.ShowWindow;
 			m_RulePanel.onWindowFocus += () => m_WindowOpen = true;
-			m_RulePanel.onWindowLostFocus += () => { m_WindowOpen = false; m_RulePanel.HideWindow(); };
+			m_RulePanel.onWindowLostFocus += () => m_WindowOpen = false;
 		}
 
 		Menu_OnlineRoom_WrestlerPanel wrestler = m_Selectables[(int)Selection.Wrestler] as Menu_OnlineRoom_WrestlerPanel;
@@ -271,12 +278,11 @@ public class Menu_OnlineRoom : MonoBehaviour
 		if (player != null)
 		{
 			player.onDecide += player.ShowUserInfo;
-			player.onWindowFocus += () => m_WindowOpen = true;
-			player.onWindowLostFocus += () => { m_WindowOpen = false; player.HideUserInfo(); };
 		}
 
 		if (m_Chat != null)
 		{
+			m_Chat.username = network.MySteamName();
 			m_Chat.onDecide += m_Chat.Focus;
 			m_Chat.onFocus += () => m_WindowOpen = true;
 			m_Chat.onLostFocus += () => m_WindowOpen = false;
@@ -294,7 +300,7 @@ public class Menu_OnlineRoom : MonoBehaviour
 		{
 			exit.onDecide += exit.ShowWindow;
 			exit.onWindowFocus += () => m_WindowOpen = true;
-			exit.onWindowLostFocus += () => { m_WindowOpen = false; exit.HideWindow(); };
+			exit.onWindowLostFocus += () => m_WindowOpen = false;
 			exit.onExit += Leave;
 		}
 	}

@@ -613,7 +613,7 @@ public class Dialog_ArtsList : MonoBehaviour
 		}
 
 		//右クリックでキャンセル
-		if (Input.GetMouseButtonDown(MenuMouseButtonMan.MOUSE_RIGHT))
+		if (Input.GetMouseButtonDown(1))
 		{
 			//ガイド更新
 			if (GuideScript != null)
@@ -647,7 +647,7 @@ public class Dialog_ArtsList : MonoBehaviour
 			ScrollWheel();
 
 			//マウスクリック
-			if (Input.GetMouseButtonDown(MenuMouseButtonMan.MOUSE_LEFT))
+			if (Input.GetMouseButtonDown(0))
 			{
 				//現在カーソルに合ってないところをクリック
 				if (mouse_pos != worldCurPos)
@@ -705,7 +705,7 @@ public class Dialog_ArtsList : MonoBehaviour
 		if (Obj_ScrollBar == Menu_MouseInput.GetHiTObject())
 		{
 			//クリックしたなら掴んでいるフラグをON
-			if (Input.GetMouseButton(MenuMouseButtonMan.MOUSE_LEFT))
+			if (Input.GetMouseButton(0))
 			{
 				draggingScrollBar = true;
 			}
@@ -731,7 +731,7 @@ public class Dialog_ArtsList : MonoBehaviour
 		if (!draggingScrollBar) return;
 
 		//掴んでいる間
-		if (Input.GetMouseButton(MenuMouseButtonMan.MOUSE_LEFT))
+		if (Input.GetMouseButton(0))
 		{
 			//スクロールバーを指定座標に移動させる橋渡し
 			//① ドラッグ後のスクロールバーの座標を返す

@@ -511,7 +511,7 @@ public class Dialog_ArtsSet : MonoBehaviour {
 			for ( int j = 0; j < 5; j++ ) {
 				if ( say.rewardSkills[ j ] == SkillID.Invalid ) continue;
 				if ( num == say.rewardSkills[ j ] ) {
-					if ( SaveData.GetInst().missionClearRank[ i ] == MissionManager.CLEAR_RANK.INVALID ) return false;
+					if ( SaveData.GetInst().missionClearRank[ i ] == MissionClearRank.NotCleared ) return false;
 					return true;
 				}
 			}

@@ -711,7 +711,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 
 	/// <summary>
 	/// Counts other wrestlers in a group (group ID above 0) that share this weight class. The
-	/// wrestler being edited is excluded, and preset wrestlers below PlayerWrestlerStart are
+	/// wrestler being edited is excluded, and preset wrestlers below EditWrestlerIDTop are
 	/// counted only when selectable.
 	/// </summary>
 	private int GetWrestlerNumSpecifiedWeightClass(WeightClassEnum wclass)
@@ -721,7 +721,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		foreach (WrestlerID item in inst.wrestlerDispOrder)
 		{
 			WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(item);
-			if (item < WrestlerID.PlayerWrestlerStart && !PresetWrestlerDataMan.inst.isSelectableWrestler(item))
+			if (item < WrestlerID.EditWrestlerIDTop && !PresetWrestlerDataMan.inst.isSelectableWrestler(item))
 			{
 				continue;
 			}

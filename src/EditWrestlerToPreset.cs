@@ -124,7 +124,7 @@ public class EditWrestlerToPreset : MonoBehaviour
 	{
 		int menu_idx;
 		
-		if ((int)wid >= (int)WrestlerID.StartOfUserID)
+		if ((int)wid >= (int)WrestlerID.EditWrestlerIDTop)
 		{
 			int edit_wrestler_idx = SaveData.inst.GetEditWrestlerIdx(wid);
 			menu_idx = PresetWrestlerDataMan.inst.GetPresetWrestlerNum() + edit_wrestler_idx;

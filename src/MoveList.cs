@@ -250,7 +250,7 @@ public class MoveList : MonoBehaviour
 
             text_SlotName[i].text = ChangeCommand.ChangeCommandName(str_name);
 
-            if (skill == SkillID.SlotEmpty)
+            if (skill == SkillID.Empty)
             {
                 text_Attribute[i].text = "";
                 text_SkillName[i].text = "-";

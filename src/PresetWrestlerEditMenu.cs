@@ -98,7 +98,7 @@ public class PresetWrestlerEditMenu : MonoBehaviour
 	int WrestlerIDToMenuWrestlerIdx(WrestlerID wid)
 	{
 		int menu_idx;
-		if ((int)wid >= (int)WrestlerID.StartOfUserID)
+		if ((int)wid >= (int)WrestlerID.EditWrestlerIDTop)
 		{
 			int edit_wrestler_idx = SaveData.inst.GetEditWrestlerIdx(wid);
 			menu_idx = PresetWrestlerDataMan.inst.GetPresetWrestlerNum() + edit_wrestler_idx;

@@ -118,7 +118,7 @@ public class WrestlerDataWindow : MonoBehaviour
             //空白はスキップ
             SkillID skill_ID = SkillID.Empty;
             skill_ID =wrestlerParam.skillSlot[i];
-            if(wrestlerParam.skillAttr[i] == SkillSlotAttr.Empty)
+            if(wrestlerParam.skillAttr[i] == SkillSlotAttr.None)
             {
                 continue;
             }

@@ -167,9 +167,9 @@ public class WrestlerDraw : MonoBehaviour {
             Pl_Wrestler[slot_no].Init(param, cos, PadPort.Pad1, 0, app.formSize, app.stance);
 
             decalCos = null;
-            // IDs at or above ORG and the story player use their own costume for decals; lower IDs
+            // IDs at or above EditWrestlerIDTop and the story player use their own costume for decals; lower IDs
             // take the preset costume for that costume number.
-            if (wrestler_no >= WrestlerID.ORG || wrestler_no == WrestlerID.StoryPlayer)
+            if (wrestler_no >= WrestlerID.EditWrestlerIDTop || wrestler_no == WrestlerID.StoryPlayer)
             {
                 decalCos = cos;
             }
@@ -810,17 +810,17 @@ public class WrestlerDraw : MonoBehaviour {
         Obj_ParentWrestler.transform.localScale = new Vector3(zoom, zoom, zoom);
 
 
-        Pl_Wrestler = new Player[(int)DefineManager.MAX_FORM_NUM];
-        crSetWrestlerData = new Coroutine[(int)DefineManager.MAX_FORM_NUM];
-        Pl_Enable = new bool[(int)DefineManager.MAX_FORM_NUM];
+        Pl_Wrestler = new Player[(int)GlobalDefine.PLAYER_NUM_MAX];
+        crSetWrestlerData = new Coroutine[(int)GlobalDefine.PLAYER_NUM_MAX];
+        Pl_Enable = new bool[(int)GlobalDefine.PLAYER_NUM_MAX];
 
-        WrestlerLoadIcon = new GameObject[(int)DefineManager.MAX_FORM_NUM];
-        WrestlerLoadIconFrontPos = new Vector3[(int)DefineManager.MAX_FORM_NUM];
+        WrestlerLoadIcon = new GameObject[(int)GlobalDefine.PLAYER_NUM_MAX];
+        WrestlerLoadIconFrontPos = new Vector3[(int)GlobalDefine.PLAYER_NUM_MAX];
 
         //
         // Initialize
         //
-        for (int j = 0; j < (int)DefineManager.MAX_FORM_NUM; j++)
+        for (int j = 0; j < (int)GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             Pl_Wrestler[j] = null;
             Pl_Enable[j] = false;
@@ -871,7 +871,7 @@ public class WrestlerDraw : MonoBehaviour {
         // sorting order is applied.
         PriorityManager.inst.ClearSortKeys();
 
-        for (int j = 0; j < (int)DefineManager.MAX_FORM_NUM; j++)
+        for (int j = 0; j < (int)GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             Player pl = Pl_Wrestler[j];
 
@@ -892,7 +892,7 @@ public class WrestlerDraw : MonoBehaviour {
 
         PriorityManager.inst.SortFormPartsLayer();
 
-        for (int j = 0; j<(int)DefineManager.MAX_FORM_NUM; j++)
+        for (int j = 0; j<(int)GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             Player pl = Pl_Wrestler[j];
             if (!pl) continue;
@@ -919,7 +919,7 @@ public class WrestlerDraw : MonoBehaviour {
     //ワレスラー全員releaseStart
     public void ReleaseWrestler()
     {
-        for (int j = 0; j < (int)DefineManager.MAX_FORM_NUM; j++)
+        for (int j = 0; j < (int)GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             if(Pl_Wrestler[j] != null)
             {
@@ -996,7 +996,7 @@ public class WrestlerDraw : MonoBehaviour {
                     slot_no = c;
                     WrestlerLoadIcon[slot_no].SetActive(false);
                 }
-                else if (slot_no < (int)DefineManager.MAX_FORM_NUM / 2)
+                else if (slot_no < (int)GlobalDefine.PLAYER_NUM_MAX / 2)
                 {
                     if (countBack == -1)
                     {
@@ -1026,7 +1026,7 @@ public class WrestlerDraw : MonoBehaviour {
             if (countBack >= 0)
             {
                 int frontWrestlerNum = 0;
-                if (slot_no < (int)DefineManager.MAX_FORM_NUM / 2)
+                if (slot_no < (int)GlobalDefine.PLAYER_NUM_MAX / 2)
                 {
                     frontWrestlerNum = frontBlueWrestlerNum;
                 }

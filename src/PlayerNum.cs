@@ -1,0 +1,8 @@
+/// <summary>
+/// Player slots of the wrestler preview (PlayerMan.GetPlObj).
+/// </summary>
+public enum PlayerNum
+{
+	PL_1P = 0,
+	PL_2P,
+}

@@ -110,7 +110,7 @@ public class ButtonSelect : MonoBehaviour
 		{
 		case ButtonSelect.State.On:
 			this.Obj_Mark_Left.SetActive(true);
-			if (this.Button_Type == Menu_SceneManager.MainMenuBtnType.SCENARIO)
+			if (this.Button_Type == Menu_SceneManager.MainMenuBtnType.BTN_TYPE_NEXT)
 			{
 				this.Obj_Mark_Right.SetActive(true);
 			}
@@ -165,7 +165,7 @@ public class ButtonSelect : MonoBehaviour
 			Vector3 localScale = new Vector3(num, num, num);
 			this.Obj_Mark_Left.transform.localScale = localScale;
 			this.LeftMark_Scale *= 0.8f;
-			if (this.Button_Type == Menu_SceneManager.MainMenuBtnType.SCENARIO)
+			if (this.Button_Type == Menu_SceneManager.MainMenuBtnType.BTN_TYPE_NEXT)
 			{
 				Vector3 localPosition = this.RightMark_BasePos;
 				localPosition.x += this.RightMark_Offset;

@@ -558,11 +558,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
             this.script_WrestlerDraw.WrestlerLoadIcon[i].SetActive(false);
         }
         Menu_SoundManager.Play_SE(
-            soundNo: Menu_SoundManager.SYSTEM_SOUND.SELECT,
-            playType: Menu_SoundManager.PLAY_TYPE.ONCE,
-            volume: 1f,
-            delay: 0f,
-            pan: 0f);
+            snd_no: Menu_SoundManager.SYSTEM_SOUND.SELECT,
+            type: Menu_SoundManager.PLAY_TYPE.ONCE,
+            volume: 1f);
         // When a title belt holder is set, every slot except 4 is cleared, and slot 4 is put back
         // at entry position 0. Otherwise all slots are reset.
         if ( GlobalParam.TitleMatch_BeltData != null
@@ -603,11 +601,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
     {
         if (GamePadMan.GetButtonDown(padPort, ButtonAct.Start))
         {
-            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.SELECT,
-                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                volume: 1f,
-                delay: 0f,
-                pan: 0f );
+            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.SELECT,
+                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                volume: 1f);
             this.curPos_H = Menu_BattleRoyalSetting.CurPos_H.MatchSetting;
             this.Update_Contents();
             this.script_Dialog_BattleRoyalSettnig.SelectMatch();
@@ -629,11 +625,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
         }
         else if (GamePadMan.GetButtonRepeating(padPort, ButtonAct.CursorLeft))
         {
-            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
-                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                volume: 1f,
-                delay: 0f,
-                pan: 0f );
+            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
+                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                volume: 1f);
             // Horizontal movement wraps around the five positions. Going left from Control_Blue
             // reaches Control_Red, and going right from Control_Red reaches Control_Blue.
             this.curPos_H = (Menu_BattleRoyalSetting.CurPos_H)((int)this.curPos_H - 1);
@@ -647,11 +641,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
         }
         else if (GamePadMan.GetButtonRepeating(padPort, ButtonAct.CursorRight))
         {
-            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
-                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                volume: 1f,
-                delay: 0f,
-                pan: 0f );
+            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
+                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                volume: 1f);
             this.curPos_H = (Menu_BattleRoyalSetting.CurPos_H)((int)this.curPos_H + 1);
             if ((int)this.curPos_H >= 5)
             {
@@ -663,11 +655,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
         }
         else if (GamePadMan.GetButtonRepeating(padPort, ButtonAct.CursorUp))
         {
-            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
-                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                volume: 1f,
-                delay: 0f,
-                pan: 0f );
+            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
+                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                volume: 1f);
             // Vertical movement wraps within a corner over plates 0 to 3. This happens whatever
             // the current corner limit is.
             if (this.curPos_H == Menu_BattleRoyalSetting.CurPos_H.Control_Blue)
@@ -697,11 +687,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
         }
         else if (GamePadMan.GetButtonRepeating(padPort, ButtonAct.CursorDown))
         {
-            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
-                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                volume: 1f,
-                delay: 0f,
-                pan: 0f );
+            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
+                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                volume: 1f);
             if (this.curPos_H == Menu_BattleRoyalSetting.CurPos_H.Control_Blue)
             {
                 this.SelectLeftCursor++;
@@ -735,11 +723,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
             }
             else
             {
-                Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.SELECT,
-                    playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                    volume: 1f,
-                    delay: 0f,
-                    pan: 0f );
+                Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.SELECT,
+                    type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                    volume: 1f);
                 this.flg_open_dialog = true;
                 // CurPos_H value 0 is Control_Blue. Control positions open the pad list, and
                 // wrestler positions open wrestler selection for slot cursor or cursor+4.
@@ -781,11 +767,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
                 return;
             }
 
-            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.CANCEL,
-                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                volume: 1f,
-                delay: 0f,
-                pan: 0f );
+            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.CANCEL,
+                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                volume: 1f);
             this.m_SelectCursor = this.curPos_H;
             this.curPos_H = Menu_BattleRoyalSetting.CurPos_H.MatchSetting;
             this.script_Dialog_BattleRoyalSettnig.SelectReturn();
@@ -825,11 +809,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
                 this.mouse_control_pos = -1;
                 if ( UnityEngine.Input.GetMouseButtonDown(0) )
                 {
-                    Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.SELECT,
-                        playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                        volume: 1f,
-                        delay: 0f,
-                        pan: 0f );
+                    Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.SELECT,
+                        type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                        volume: 1f);
                     this.Check_MouseButton( i , false );
                     this.flg_open_dialog = true;
                     // Check_MouseButton has just set mouse_wrestler_pos to i, so the clicked plate
@@ -863,11 +845,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
                             && this.SelectRightCursor == i - 4 ) {}
                         else
                         {
-                            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
-                                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                                volume: 1f,
-                                delay: 0f,
-                                pan: 0f );
+                            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
+                                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                                volume: 1f);
                             this.Check_MouseButton( i , false );
                         }
                     }
@@ -882,11 +862,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
                 this.mouse_wrestler_pos = -1;
                 if ( UnityEngine.Input.GetMouseButtonDown(0) )
                 {
-                    Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.SELECT,
-                        playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                        volume: 1f,
-                        delay: 0f,
-                        pan: 0f );
+                    Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.SELECT,
+                        type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                        volume: 1f);
                     this.Check_MouseButton( i , true);
                     this.flg_open_dialog = true;
                     this.Wakeup_WrestlerSelect_Control();
@@ -908,11 +886,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
                         }
                         else
                         {
-                            Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
-                                playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-                                volume: 1f,
-                                delay: 0f,
-                                pan: 0f );
+                            Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.CURSOR,
+                                type: Menu_SoundManager.PLAY_TYPE.ONCE,
+                                volume: 1f);
                             this.Check_MouseButton( i , true );
                         }
                     }
@@ -977,11 +953,9 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
         }
 
         int SelectCursor;
-        Menu_SoundManager.Play_SE( soundNo: Menu_SoundManager.SYSTEM_SOUND.SELECT,
-            playType: Menu_SoundManager.PLAY_TYPE.ONCE ,
-            volume: 1f,
-            delay: 0f,
-            pan: 0f );
+        Menu_SoundManager.Play_SE( snd_no: Menu_SoundManager.SYSTEM_SOUND.SELECT,
+            type: Menu_SoundManager.PLAY_TYPE.ONCE,
+            volume: 1f);
         SelectCursor = this.SelectLeftCursor;
         if ( curPos_H == CurPos_H.Wrestler_Blue ) SelectCursor = this.SelectLeftCursor;
         else SelectCursor = 4 + SelectRightCursor;

@@ -1161,7 +1161,7 @@ public class Menu_Mission : MonoBehaviour {
 			Set_Label( obj, skill_text_get[(int)SaveData.inst.optionSettings.language] );
 
 			obj = Dialog_Reward.transform.Find("Label_PartsName").gameObject;
-			for( int j=0; j<(int)SkillSlotEnum.COUNT; j++ ) {
+			for( int j=0; j<(int)SkillSlotEnum.Num; j++ ) {
 				if( skill_info.sortingOrder[j] > 0 ) {
 					SkillSlotData skill_slot_data = SkillSlotDataMan.GetSkillSlotData( (SkillSlotEnum)j );
 

@@ -242,9 +242,9 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
 					hint.gameObject.SetActive(false);
 					this.m_story_hint = hint.gameObject;
 				}
-				// The post-fight hint is armed only when a story fight was actually fought.
+				// The post-fight hint is armed unless the story fight was won (as in Menu_Result).
 				// Without a mission panel it stays off, and IsStoryGetCheck never waits on it.
-				if (SaveData.story_work.m_fight_result != StoryWork.FIGHT_RESULT.NO_FIGHT) {
+				if (SaveData.story_work.m_fight_result != StoryWork.FIGHT_RESULT.WIN) {
 					this.m_story_check = true;
 				}
 			}

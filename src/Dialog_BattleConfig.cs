@@ -827,7 +827,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 	void CheckConsistency_CutPlay(){
 		FP_CustomMatchSetting cms = this.GetCurrentMatchSetting();
 
-		if(matchType != MatchType.Free){ return;}
+		if(matchType != MatchType.Normal){ return;}
 
 		// Tornado battle turns cut play off and makes that row inactive.
 		if(cms.isTornadoBattle){
@@ -848,7 +848,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 	}
 	void CheckConsistency_RingOutCount(){
 		FP_CustomMatchSetting cms = this.GetCurrentMatchSetting();
-		if(matchType != MatchType.Free && matchType != MatchType.SWA){ return;}
+		if(matchType != MatchType.Normal && matchType != MatchType.SWA){ return;}
 
 		// Lumberjack turns the ring-out count off and makes that row inactive.
 		if(cms.isLumberjack){
@@ -947,9 +947,9 @@ public class Dialog_BattleConfig : MonoBehaviour {
 		}
 
 		// カットプレイの有無
-		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.Free ||
-		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.Free ||
-		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.Free){
+		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.Normal ||
+		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.Normal ||
+		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.Normal){
 			bool Flg_On = false;
 			// Cut play can only be changed while tornado is at index 0. Otherwise it is set to 0
 			// and locked.
@@ -976,13 +976,13 @@ public class Dialog_BattleConfig : MonoBehaviour {
 		}
 
 		// リングアウトカウントの有無
-		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.Free ||
-		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.Free ||
-		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.Free ||
+		if(GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.Normal ||
+		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.Normal ||
+		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.Normal ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OneNightMatch && GlobalParam.m_BattleRule == MatchType.SWA ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.Tournament && GlobalParam.m_BattleRule == MatchType.SWA ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.OpenLeague && GlobalParam.m_BattleRule == MatchType.SWA ||
-		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.BattleRoyal && GlobalParam.m_BattleRule == MatchType.Free ||
+		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.BattleRoyal && GlobalParam.m_BattleRule == MatchType.Normal ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.BattleRoyal && GlobalParam.m_BattleRule == MatchType.BarbedWire ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.BattleRoyal && GlobalParam.m_BattleRule == MatchType.Landmine ||
 		   GlobalParam.m_BattleMode == GlobalParam.BattleMode.BattleRoyal && GlobalParam.m_BattleRule == MatchType.SWA){

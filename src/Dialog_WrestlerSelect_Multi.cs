@@ -486,9 +486,7 @@ public class Dialog_WrestlerSelect_Multi : MonoBehaviour {
         currentGroupIdx = -1;
  
 		WrestlerSelectCommon.MakeOrgList_FP (
-			(WrestlerSelectCommon.PromoterListElm.LeagueTag     |
-				WrestlerSelectCommon.PromoterListElm.Tournament |
-				WrestlerSelectCommon.PromoterListElm.All)
+			WrestlerSelectCommon.PromoterListElm.All
 		);
 
         UpdateOrgName(WrestlerSelectCommon.selectableOrgList[selectedOrg]);
@@ -775,8 +773,8 @@ public class Dialog_WrestlerSelect_Multi : MonoBehaviour {
                 mouse_pos = -1;
             }
 		
-            int org_id = WrestlerSelectCommon.selectableOrgList[selectedOrg];
-		    ChangePage_Org(org_id, -1);
+            int sel_org_id = WrestlerSelectCommon.selectableOrgList[selectedOrg];
+		    ChangePage_Org(sel_org_id, -1);
         }
 	}
 

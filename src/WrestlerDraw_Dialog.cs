@@ -165,7 +165,7 @@ public class WrestlerDraw_Dialog : MonoBehaviour
         Wrestler_Data[slot_no].player.SetSleep(flg);
     }
 
-    public void Draw_Wrestler(int slot_no, bool flg) {
+    public void Draw_Wrestler(int slot_no, bool flg = false) {
         if(Wrestler_Data[slot_no].player == null) { return; }
         Wrestler_Data[slot_no].player.SetSleep(!flg);
     }

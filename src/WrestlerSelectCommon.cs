@@ -155,7 +155,7 @@ public class WrestlerSelectCommon {
     /// Depends on MakeWrestlerList_Org having filled organization_wrestlerlist; sort_no values are
     /// kept from that build, so they may have gaps.
     /// </summary>
-    public static void MakeWrestlerList_Group(int group_no, bool flg_edit)
+    public static void MakeWrestlerList_Group(int group_no, bool flg_edit = false)
     {
         wrestlerlist.Clear();
         selectableWrestlerList.Clear();

@@ -272,7 +272,7 @@ public class Dialog_WrestlerInfo : MonoBehaviour
 
             //--------------------------------------
             //空ならスキップ
-            if (wp.skillAttr[i] == SkillSlotAttr.Empty)
+            if (wp.skillAttr[i] == SkillSlotAttr.None)
                 continue;
             //--------------------------------------
 

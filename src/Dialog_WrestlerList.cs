@@ -165,7 +165,7 @@ public class Dialog_WrestlerList : MonoBehaviour
 
 			//---------------------------------------------------------------
 			//!<	プレセットレスラーかのチェック
-			if ( wr_id < WrestlerID.Original_Wrestler_Start_ID ) {
+			if ( wr_id < WrestlerID.EditWrestlerIDTop ) {
 				if ( PresetWrestlerDataMan.inst.isSelectableWrestler(wr_id) == false ) {
 					continue;
 				}
@@ -231,7 +231,7 @@ public class Dialog_WrestlerList : MonoBehaviour
 
 			//---------------------------------------------------------------
 			//!<	プレセットレスラーかのチェック
-			if ( wr_id < WrestlerID.Original_Wrestler_Start_ID ) {
+			if ( wr_id < WrestlerID.EditWrestlerIDTop ) {
 				if ( PresetWrestlerDataMan.inst.isSelectableWrestler(wr_id) == false ) {
 					continue;
 				}

@@ -75,7 +75,7 @@ public class Dialog_WrestlerOrder:MonoBehaviour
 			WrestlerID	id=SaveData.GetInst().wrestlerDispOrder[index];
 
 			// 編集キャラ
-			if(id>=WrestlerID.CustomWrestler_Star){
+			if(id>=WrestlerID.EditWrestlerIDTop){
 				wrestler_list.Add(id);
 				continue;
 			}
@@ -553,7 +553,7 @@ public class Dialog_WrestlerOrder:MonoBehaviour
 		// 91 is taken as the skillAttr slot count. Special moves fill the four skill labels in
 		// order, and any other non-empty slot sets the critical move name.
 		for(int cnt=0; cnt<91; cnt=cnt+1){
-			if(param.skillAttr[cnt]==SkillSlotAttr.NULL)
+			if(param.skillAttr[cnt]==SkillSlotAttr.None)
 				continue;
 
 			string skill_name=DataBase.GetSkillName(param.skillSlot[cnt]);

@@ -46,9 +46,9 @@ public class EditWrestlerToPreset : MonoBehaviour
 
 	DebugMenuItem[] DebugMenuItemList = new DebugMenuItem[]
 	{
-		new DebugMenuItem("変換元エディットレスラー",	6,4, true),
-		new DebugMenuItem("変換先プリセットレスラー", 	6,5, true),
-		new DebugMenuItem("変換する", 6,6, true),
+		new DebugMenuItem("変換元エディットレスラー",	6,4, true, 0, 0),
+		new DebugMenuItem("変換先プリセットレスラー", 	6,5, true, 0, 0),
+		new DebugMenuItem("変換する", 6,6, true, 0, 0),
 	};
 
 	private Text[] text_MenuItem = new Text[(int)MenuItemEnum.Num];

@@ -30,7 +30,7 @@ public class Menu_Workshop_InputPublishInfo : Menu_Workshop_MenuBase
 
 	GameObject m_SelectedObject = null;
 
-	Workshop_Item m_Item = Workshop_Item.Null;		//登録アイテム
+	Workshop_Item m_Item = Workshop_Item.None;		//登録アイテム
 	int m_SubItem = 0;								//登録サブアイテム
 
 	//タグ

@@ -420,17 +420,10 @@ public class Menu_Workshop_PublishInfo
             {
                 result.Add(GetSubItemText());
             }
-            if (this.sub_item == (int)Workshop_SubItem_RingCraft.Rope)
-            {
-                result.Add(GetSubItemText());
-            }
         }
         else if (this.item == Workshop_Item.CharaCraft)
         {
-            if (this.sub_item != (int)Workshop_SubItem_CharaCraft.Prosthesis_Material)
-            {
-                result.Add(GetSubItemText());
-            }
+            result.Add(GetSubItemText());
         }
 
         if (this.style != Workshop_TagStyle.None)

@@ -179,22 +179,22 @@ public class Menu_Workshop_PublishInfoWindow : Menu_Workshop_MenuBase
 			this.m_Workshop_TagItem.gameObject.SetActive(false);
 
 			// アイテム用の画像を表示
-			if( info.GetSubItem() == (int)eRingCraftRegisterType.Mat )
+			if( info.GetSubItem() == (int)Workshop_SubItem_RingCraft.RingMat )
 			{
 				ChangeTagItemSprite(eSprite.RingMat);
 				this.m_Workshop_TagItem.gameObject.SetActive(true);
 			}
-			else if( info.GetSubItem() == (int)eRingCraftRegisterType.Curtain ) 
+			else if( info.GetSubItem() == (int)Workshop_SubItem_RingCraft.Curtain ) 
 			{
 				ChangeTagItemSprite(eSprite.Curtain);
 				this.m_Workshop_TagItem.gameObject.SetActive(true);
 			}
-			else if( info.GetSubItem() == (int)eRingCraftRegisterType.Cornermat )
+			else if( info.GetSubItem() == (int)Workshop_SubItem_RingCraft.Cornermat )
 			{
 				ChangeTagItemSprite(eSprite.Cornermat);
 				this.m_Workshop_TagItem.gameObject.SetActive(true);
 			}
-			else if( info.GetSubItem() == (int)eRingCraftRegisterType.Post )
+			else if( info.GetSubItem() == (int)Workshop_SubItem_RingCraft.Post )
 			{
 				ChangeTagItemSprite(eSprite.Post);
 				this.m_Workshop_TagItem.gameObject.SetActive(true);

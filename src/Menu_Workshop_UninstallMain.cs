@@ -1285,7 +1285,7 @@ public class Menu_Workshop_UninstallMain : Menu_Workshop_MenuBase {
             LeagueTournamentProgressData.ProgressDataMod progress_mod = SubscribeItemManager.GetInst().UninstallItem(m_SelectingSubscribeItem);
 
             // 特殊データがある場合
-            if (progress_mod != LeagueTournamentProgressData.ProgressDataMod.NONE)
+            if (progress_mod != LeagueTournamentProgressData.ProgressDataMod.None)
             {
                 // If the removal touched league/tournament progress, the progress file is saved.
                 // Otherwise the general save is used. Only one of the two is written.

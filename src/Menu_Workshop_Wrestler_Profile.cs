@@ -143,7 +143,7 @@ public class Menu_Workshop_Wrestler_Profile : MonoBehaviour {
 			SkillID sk_id = SkillID.Empty;
 			sk_id = wd.skillSlot[i];
 
-			if(wd.skillAttr[i] == SkillSlotAttr.Empty)
+			if(wd.skillAttr[i] == SkillSlotAttr.None)
 				continue;	//Skill未設定
 
 			sk_info = SkillInfoManager.inst.GetSkillInfo(sk_id);
@@ -169,7 +169,7 @@ public class Menu_Workshop_Wrestler_Profile : MonoBehaviour {
 				count_num++;
 				break;
 
-			case SkillSlotAttr.FinishMove:
+			case SkillSlotAttr.CriticalMove:
 				//フィニッシュ用は何もしない。
 				break;
 			}

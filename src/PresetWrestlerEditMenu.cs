@@ -42,7 +42,7 @@ public class PresetWrestlerEditMenu : MonoBehaviour
 
 	DebugMenuItem[] DebugMenuItemList = new DebugMenuItem[]
 	{
-		new DebugMenuItem("プリセットレスラー",	6,4, true),
+		new DebugMenuItem("プリセットレスラー",	6,4, true, 0, 0),
 	};
 
 	private Text[] text_MenuItem = new Text[(int)MenuItemEnum.Num];

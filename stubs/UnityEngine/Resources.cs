@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Resources reads files under Application.dataPath/Resources
-// (the text kinds Unity imports as TextAsset, PNG/JPG as Texture2D or Sprite, audio files as AudioClip); null when a
-// file is missing.
+// (the text kinds Unity imports as TextAsset, PNG/JPG as Texture2D or Sprite, audio files as AudioClip, a .prefab
+// placeholder as a GameObject, see PrefabPlaceholder); null when a file is missing.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -14,7 +14,9 @@ namespace UnityEngine
 		static readonly string[] s_AudioExt = { ".wav", ".ogg", ".mp3" };
 		static readonly string[] s_TextExt = { ".txt", ".html", ".htm", ".xml", ".bytes", ".json", ".csv", ".yaml", ".fnt" };
 
-		public static string folder { get { return Path.Combine(Application.dataPath, "Resources"); } }
+		static string s_Folder;
+		// The start points this at the data that ships with the code; by default dataPath/Resources.
+		public static string folder { get { return s_Folder ?? Path.Combine(Application.dataPath, "Resources"); } set { s_Folder = value; s_Cache.Clear(); } }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
@@ -57,6 +59,10 @@ namespace UnityEngine
 			else if (Array.IndexOf(s_AudioExt, ext) >= 0)
 			{
 				if (type.IsAssignableFrom(typeof(AudioClip))) o = AudioClip.FromFile(file);
+			}
+			else if (ext == ".prefab")
+			{
+				if (type.IsAssignableFrom(typeof(GameObject))) o = PrefabPlaceholder.Create(Path.GetFileNameWithoutExtension(file), File.ReadAllLines(file));
 			}
 			else if (Array.IndexOf(s_TextExt, ext) >= 0 && type.IsAssignableFrom(typeof(TextAsset)))
 			{

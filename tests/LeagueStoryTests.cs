@@ -1,0 +1,217 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The league job: the league is set up (Menu_OpenLeague_Setting, Dialog_OpenLeagueInitalize,
+// Dialog_OpenLeagueSetting -> LeagueController.InitLeague), each card is picked and fought as
+// Menu_OpenLeague_Play does, the match end goes through GlobalParam.LoadSceneAsync (the result into
+// LeagueController.PostProcessLeagueMatch, which ranks the block and checks its finalists).
+[Collection("SaveData")]
+public class LeagueTests
+{
+	static readonly WrestlerID[] Entrants =
+	{
+		WrestlerID.BlanFleming, WrestlerID.SamBlocks, WrestlerID.DagBoomer, (WrestlerID)3,
+	};
+
+	public LeagueTests()
+	{
+		if (GlobalWork.inst == null)
+			new GameObject("GlobalWork").AddComponent<GlobalWork>();
+		if (MatchEvaluation.inst == null)
+			new GameObject("MatchEvaluation").AddComponent<MatchEvaluation>();
+
+		// Main menu: open league, normal rules, 2-point scoring (config POINT_TYPE 0).
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.Tournament;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OpenLeague;
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		GlobalParam.flg_IsOnline = false;
+		GlobalParam.flg_Disp_Victory = false;
+		GlobalParam.Reset_BattleConfig_Value();
+
+		// Menu_OpenLeague_Setting.Start, Dialog_OpenLeagueInitalize (singles, one block, one
+		// finalist), Menu_OpenLeague_Setting.Set_OpenLeagueList.
+		LeagueController.OpenLeague_Data.flg_Initalize = false;
+		LeagueController.OpenLeague_Init();
+		LeagueController.isFinalLeague = false;
+		LeagueController.OpenLeague_SetParam(TagType.Single, 1, 1);
+		LeagueController.OpenLeague_Init_ScoreWork();
+
+		// Dialog_WrestlerSelect_Multi: four CPU entrants in block A.
+		GlobalParam.TOURNAMENT_REGIST_DATA[] entry = LeagueController.OpenLeague_Data.entryData[(int)LeagueKind.Normal][(int)LeagueBlock.A];
+		for (int i = 0; i < Entrants.Length; i++)
+		{
+			entry[i].wrestler_idx0 = Entrants[i];
+			entry[i].ctrl_idx0 = MenuPadKind.COM;
+			entry[i].costume_idx0 = 0;
+		}
+
+		// Dialog_OpenLeagueSetting, on start.
+		LeagueController.InitLeague();
+	}
+
+	// Menu_OpenLeague_Play: the next card of the league it shows (normal or final league).
+	static int[] NextCard()
+	{
+		LeagueKind kind = LeagueController.isFinalLeague ? LeagueKind.Final : LeagueKind.Normal;
+		return LeagueController.GetNextMatchCard(kind, LeagueBlock.A);
+	}
+
+	// Menu_OpenLeague_Play.Set_BattleParam, then the match (the loser's slots are 0-3 for the
+	// blue corner and 4-7 for the red) and its end.
+	static void PlayMatch(int blue, int red, int winner)
+	{
+		LeagueController.OpenLeague_Data.currentBlock = LeagueBlock.A;
+		GlobalParam.Set_MatchSetting_Rule();
+		LeagueController.SetMatchCard(blue, red);
+		GlobalParam.Call_BattleSceneAsync("Match");
+
+		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
+		MatchEvaluation.inst.PlResult[winner == blue ? 4 : 0].resultPosition = ResultPosition.Loser;
+		Assert.Equal("Scene_Result", GlobalParam.LoadSceneAsync("DebugMenu", false));
+	}
+
+	// The entrant (slot in the final league, or in the league) that wins a card: 0 beats 1, 1 beats
+	// 2, 2 beats 0 in the league, and everyone beats 3; in the final league the lower slot wins.
+	static int Winner(int a, int b)
+	{
+		if (LeagueController.isFinalLeague)
+			return Math.Min(a, b);
+		if (a == 3 || b == 3)
+			return a == 3 ? b : a;
+		int lo = Math.Min(a, b), hi = Math.Max(a, b);
+		return (lo == 0 && hi == 2) ? 2 : lo;
+	}
+
+	[Fact]
+	public void LeagueWithATieAtTheTopIsDecidedByItsFinalLeague()
+	{
+		List<string> played = new List<string>();
+		for (int guard = 0; guard < 12; guard++)
+		{
+			int[] card = NextCard();
+			if (card == null)
+				break;
+			bool final = LeagueController.isFinalLeague;
+			PlayMatch(card[0], card[1], Winner(card[0], card[1]));
+			played.Add((final ? "F" : "") + card[0] + "v" + card[1]);
+		}
+
+		// Six league cards, three of them first for the ones who played least; the three-way tie
+		// on 4 points sends 0, 1 and 2 to a final league of three cards.
+		Assert.Equal(9, played.Count);
+		Assert.Equal(6, played.FindAll(p => !p.StartsWith("F")).Count);
+		Assert.True(LeagueController.OpenLeague_Data.flg_FinalLeague);
+
+		// League points: 2 a win, so the three on top have 4 and entrant 3 has none.
+		List<LeagueController.RankingData> ranking = LeagueController.MakeRanking(LeagueKind.Normal, LeaguePointMode._2Points, LeagueBlock.A);
+		Assert.Equal(new[] { 4, 4, 4, 0 }, ranking.ConvertAll(r => r.point).ToArray());
+		Assert.Equal(3, ranking[3].entryIdx);
+
+		// The final league's order (0 beat both, 1 beat 2) settled the block's places, and the
+		// league ended; the victory screen takes the first place (Menu_Victory, one block).
+		Assert.True(GlobalParam.flg_Disp_Victory);
+		List<List<int>> places = LeagueController.OpenLeague_Data.rankingGroup[(int)LeagueBlock.A];
+		Assert.Equal(new[] { "0", "1", "2", "3" }, places.ConvertAll(g => string.Join(",", g)).ToArray());
+		Assert.Equal(Entrants[0], LeagueController.OpenLeague_Data.entryData[0][0][places[0][0]].wrestler_idx0);
+	}
+
+	[Fact]
+	public void LeagueWithOneLeaderNeedsNoFinalLeague()
+	{
+		// Everyone loses to the lower slot: 0 wins all three.
+		for (int guard = 0; guard < 6; guard++)
+		{
+			int[] card = NextCard();
+			PlayMatch(card[0], card[1], Math.Min(card[0], card[1]));
+		}
+		Assert.Null(NextCard());
+		Assert.False(LeagueController.isFinalLeague);
+		Assert.True(GlobalParam.flg_Disp_Victory);
+		Assert.False(LeagueController.CheckFinalist(LeagueBlock.A));
+		Assert.Equal(new[] { 0, 1, 2, 3 }, LeagueController.MakeRanking(LeagueKind.Normal, LeaguePointMode._2Points, LeagueBlock.A).ConvertAll(r => r.entryIdx).ToArray());
+		Assert.Equal(0, LeagueController.OpenLeague_Data.rankingGroup[(int)LeagueBlock.A][0][0]);
+	}
+}
+
+// The story job, behind its DLC gate (the story menu opens only when SaveData.IsDLCInstalled says
+// so; these tests start past it): Scene_StoryMain.GetNext walks the shipped flowcharts
+// (Interface/Story/flowchart_<route>) and names the scene each step opens.
+[Collection("SaveData")]
+public class StoryTests : IDisposable
+{
+	readonly string m_Dir;
+
+	// The data folder that ships with the game (data/ beside tests/).
+	static string DataFolder()
+	{
+		DirectoryInfo dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+		while (dir != null && !Directory.Exists(Path.Combine(dir.FullName, "data", "Resources")))
+		{
+			dir = dir.Parent;
+		}
+		return Path.Combine(dir.FullName, "data");
+	}
+
+	public StoryTests()
+	{
+		m_Dir = Path.Combine(Path.GetTempPath(), "StoryTests_" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(m_Dir);
+		Application.dataPath = DataFolder();
+		Application.persistentDataPath = m_Dir;
+
+		// What the boot (ResidentObj, SaveData.Awake) leaves for the story: the story player's preset
+		// and the story work in SaveData, and the branch point tables.
+		GameObject boot = new GameObject("ResidentObj");
+		boot.SetActive(false);
+		PresetWrestlerDataMan.inst = boot.AddComponent<PresetWrestlerDataMan>();
+		PresetWrestlerData player = new PresetWrestlerData();
+		player.id = WrestlerID.StoryPlayer_NJPW_1;
+		PresetWrestlerDataMan.inst.presetWrestlerList.Add(player);
+		SaveData.inst = boot.AddComponent<SaveData>();
+		SaveData.inst.smSaveData = new StoryWork();
+		new GameObject("StoryBranchPtsDataManager").AddComponent<StoryBranchPtsDataManager>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.StoryMode;
+	}
+
+	public void Dispose()
+	{
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+	}
+
+	[Fact]
+	public void StoryRunsFromJoiningToTheBranchRouteOfTheMostGroupPoints()
+	{
+		StoryWork.ScpData data = SaveData.story_data;
+		Assert.Equal(StoryWork.ROUTE.JOIN, data.m_route);
+		// Matches fought in training: rough moves count for the CHAOS group.
+		data.m_move_cnt[(int)SkillTypeEnum.Rough] = 100;
+
+		List<string> steps = new List<string>();
+		for (int guard = 0; guard < 12 && data.m_route != StoryWork.ROUTE.CHAOS; guard++)
+		{
+			string next = Scene_StoryMain.GetNext();
+			steps.Add(next == "Scene_StoryScp" ? StoryScpWork.m_scp_name : next);
+		}
+
+		// JOIN: two scripts; TRAINEE: a script and training; YOUNG_LION: a script, then the
+		// popularity branch (0 points: the third label) and the save; TRAINING: a script and
+		// training; then the branch route with the most group points opens with its first script.
+		Assert.Equal(new[] {
+			"1", "2",
+			"3", "Scene_StoryTraining",
+			"4", "4c", "Scene_StorySave",
+			"5", "Scene_StoryTraining",
+			"56a",
+		}, steps.ToArray());
+		Assert.Equal(StoryWork.ROUTE.CHAOS, data.m_route);
+		// 100 rough moves: one point per 10 for CHAOS, one per 50 for the others.
+		Assert.Equal(new ushort[] { 2, 10, 2, 2 }, data.m_group_point);
+		Assert.Equal(56, data.m_scp_num);
+		Assert.Equal(1, data.m_main_bg);
+		Assert.False(SaveData.story_work.m_is_training_before);
+	}
+}

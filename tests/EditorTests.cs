@@ -88,10 +88,13 @@ public class EditorTests : IDisposable
 		SaveData save = boot.AddComponent<SaveData>();
 		new GameObject("Skill_List").AddComponent<Skill_List>();
 
-		EditWrestlerData created = save.CreateEditWrestler_Sample();
-		WrestlerID wid = save.AddEditWrestlerData(created, true);
+		// A new wrestler from the create menu, saved as WrestlerSave's "new" choice saves it.
+		CreateMenu_SceneManager.Init_NewWrestler();
+		Assert.False(CreateMenu_SceneManager.flg_Overwrite);
+		WrestlerID wid = save.AddEditWrestlerData(CreateMenu_SceneManager.edit_data.Clone(), true);
 		save.Save();
 
+		// Loaded again from the create menu and changed in Dialog_Create.
 		CreateMenu_SceneManager.Init_LoadWrestler(save.GetEditWrestlerIdx(wid));
 		Assert.True(CreateMenu_SceneManager.flg_Overwrite);
 		Assert.Equal(wid, CreateMenu_SceneManager.editWrestlerID);

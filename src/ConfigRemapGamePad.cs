@@ -12,6 +12,5 @@ namespace RewiredConsts
 		Dash,
 		Breath,
 		Attack_A,
-		Fall,
 	}
 }

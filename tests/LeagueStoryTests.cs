@@ -59,10 +59,16 @@ public class LeagueTests
 		return LeagueController.GetNextMatchCard(kind, LeagueBlock.A);
 	}
 
-	// Menu_OpenLeague_Play.Set_BattleParam, then the match (the loser's slots are 0-3 for the
-	// blue corner and 4-7 for the red) and its end.
+	// Menu_OpenLeague_Play.Set_BattleParam (the lower slot takes the blue corner), then the match
+	// (the loser's slots are 0-3 for the blue corner and 4-7 for the red) and its end.
 	static void PlayMatch(int blue, int red, int winner)
 	{
+		if (blue > red)
+		{
+			int temp = red;
+			red = blue;
+			blue = temp;
+		}
 		LeagueController.OpenLeague_Data.currentBlock = LeagueBlock.A;
 		GlobalParam.Set_MatchSetting_Rule();
 		LeagueController.SetMatchCard(blue, red);
@@ -99,10 +105,9 @@ public class LeagueTests
 			played.Add((final ? "F" : "") + card[0] + "v" + card[1]);
 		}
 
-		// Six league cards, three of them first for the ones who played least; the three-way tie
+		// Six league cards, each next card for the ones who have played least; the three-way tie
 		// on 4 points sends 0, 1 and 2 to a final league of three cards.
-		Assert.Equal(9, played.Count);
-		Assert.Equal(6, played.FindAll(p => !p.StartsWith("F")).Count);
+		Assert.Equal("0v1 2v3 0v2 1v3 0v3 1v2 F0v1 F2v0 F1v2", string.Join(" ", played));
 		Assert.True(LeagueController.OpenLeague_Data.flg_FinalLeague);
 
 		// League points: 2 a win, so the three on top have 4 and entrant 3 has none.

@@ -109,24 +109,35 @@ public class PromotionTests : IDisposable
 		FP_Event_EndOfMonth.Set_Event();
 		Assert.True(FP_MainMenu.inst.flg_next);
 
+		// The rivals book their shows with the CPU card maker; the bouts (simulated in the game by
+		// Cpu_Fight, which needs the move tables) are settled here as well-rated wins of the blue
+		// corner, so the new month applies a good show to each rival.
+		int[] before = new int[pd.orgList.Count];
 		for (int org_id = 1; org_id < pd.orgList.Count; org_id++)
 		{
 			FP_OrgData org = pd.orgList[org_id];
 			MatchBookingData booking = new MatchBookingData();
 			booking.orgID = org_id;
 			booking.matchKind = FP_MatchKind.Normal;
+			booking.venue = FP_Venue.JAPAN_CITY;
 			booking.matchList = FP_MatchCardMaker.RandomWrestlerSelect_Normal(org_id, MatchType.Normal, org.country, null, true);
 			Assert.NotEmpty(booking.matchList);
 			foreach (FP_MatchData md in booking.matchList)
 			{
-				md.matchResult = Cpu_Fight.GetCPUMatchResult(md, -1, FP_MatchKind.Normal);
-				Assert.NotEqual(FP_MatchResult.Unknown, md.matchResult);
+				Assert.True(md.IsValid());
+				md.matchResult = FP_MatchResult.BlueWin;
+				md.matchEvaluation = 80;
 			}
 			pd.matchBookingData_LastMonth.Add(booking);
+			before[org_id] = org.popularity[(int)FP_Country.Japan];
 		}
 		pd.date.NextMonth();
 		FP_ParamUtil.Init_BeginningOfMonth();
 		Assert.Equal(2, pd.date.month);
+		for (int org_id = 1; org_id < pd.orgList.Count; org_id++)
+		{
+			Assert.True(pd.orgList[org_id].popularity[(int)FP_Country.Japan] > before[org_id]);
+		}
 
 		// Save and load.
 		MemoryStream stream = new MemoryStream();

@@ -15,7 +15,7 @@ public class DebugMenuItem
 	public int		max_val;
 	public int[]	valTbl;
 
-	public	DebugMenuItem( string nm, int px, int py, bool hasv, int min = 0, int max = 0, int[] tbl=null )
+	public	DebugMenuItem( string nm, int px, int py, bool hasv, int min, int max, int[] tbl=null )
 	{
 		name		= nm;
 		x			= px;

@@ -149,11 +149,12 @@ public class FP_NewGameSetting : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Forgets the set-up of the last confirmation, so the player can change it again.
+	/// Back from the play-period choice: the screen starts again from the player's promotion.
 	/// </summary>
 	public void ClearPreInfo()
 	{
-		FP_ProgressData.current = null;
+		cursor = 0;
+		SetButton();
 	}
 
 	//==================================================================

@@ -203,6 +203,34 @@ public class PromotionTests : IDisposable
 		Assert.Equal(5, free);
 	}
 
+	[Fact]
+	public void FacilitiesNeedTheGymAndLoseTheirEffectWhenBroken()
+	{
+		FP_ProgressData pd = StartNewPromotion();
+		FP_FacilityData.FP_Facility lounge = FP_FacilityData.FP_Facility.RefreshRoom;
+
+		// Without a gym nothing else can be raised, and the roster is capped at the base size.
+		Assert.False(FP_FacilityData.IsEnableLvUp(0, lounge, 1));
+		Assert.Equal(FP_FacilityData.cBaseWrestlerNum, FP_FacilityData.GetEnableOrgWrestlerNum(0));
+		FP_FacilityData.SetFacility(0, FP_FacilityData.FP_Facility.dojo, 1);
+		Assert.True(FP_FacilityData.IsEnableLvUp(0, lounge, 1));
+		Assert.False(FP_FacilityData.IsEnableLvUp(0, lounge, 2));
+		Assert.True(FP_FacilityData.GetEnableOrgWrestlerNum(0) > FP_FacilityData.cBaseWrestlerNum);
+
+		// The lounge softens trust losses until it wears down to broken; a repair brings it back.
+		FP_FacilityData.SetFacility(0, lounge, 1);
+		Assert.True(FacilityData.RefreshRoom_Effect(0, 10f) < 10);
+		FP_FacilityData fd = FP_FacilityData.GetFacilityData(0, lounge);
+		while (FP_FacilityData.GetFacilityState(fd) != FP_FacilityData.FP_Facility_State.breaking)
+		{
+			fd.durableVal += FP_FacilityData.GetAgingValue(pd.Get_playerOrganization().GetWrestlerNum());
+		}
+		Assert.Equal(10, FacilityData.RefreshRoom_Effect(0, 10f));
+		FP_FacilityData.RepairFacility(0, lounge, FP_FacilityData.cDurableMax);
+		Assert.Equal(FP_FacilityData.cDurableMax, fd.durableVal);
+		Assert.True(FacilityData.RefreshRoom_Effect(0, 10f) < 10);
+	}
+
 	static IEnumerator<object> Enumerate(System.Collections.IEnumerator e)
 	{
 		while (e.MoveNext())

@@ -7,7 +7,7 @@ public class FP_MatchSettingInitializer
 	public static FP_CustomMatchSetting InitCustomMatchSettings(FP_MatchKind match_kind, MatchType match_type)
 	{
 		FP_CustomMatchSetting setting;
-		CornerWeapon weapon = (CornerWeapon)0;
+		CornerWeapon weapon = CornerWeapon.BarbedWire;
 		switch (match_type)
 		{
 		case MatchType.Cage:

@@ -133,11 +133,11 @@ public class FP_VenueDataMan
 		case MatchType.BarbedWire:
 			return VenueEnum.BarbedWire;
 		case MatchType.Landmine:
-			if ((int)corner_weapon == 0)
+			if (corner_weapon == CornerWeapon.FluorescentLamp)
 			{
-				return VenueEnum.LandMine_BarbedWire;
+				return VenueEnum.LandMine_FluorescentLamp;
 			}
-			return VenueEnum.LandMine_FluorescentLamp;
+			return VenueEnum.LandMine_BarbedWire;
 		case MatchType.Gruesome:
 			return VenueEnum.Dodecagon;
 		}

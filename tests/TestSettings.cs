@@ -1,0 +1,4 @@
+using Xunit;
+
+// The game keeps its state in statics (GlobalParam, SaveData.inst, the Unity stand-in's scene), so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]

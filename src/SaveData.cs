@@ -20,7 +20,7 @@ public class SaveData : MonoBehaviour
 	public const int LANGUAGE_NUM				= 2;		///< 日本語と英語
 	public const int BIRTHDAY_YEAR_UNKNOWN		= 1899;		///< 生年不明
 	public const int COSTUME_DATA_NUM			= 4;		///< レスラー一人のコスチューム数
-	public const int MAX_PARTS_TEX_LAYER_NUM	= 10;		///< パーツ一つのテクスチャレイヤー数（BASE と LAYER 1～9）
+	public const int MAX_PARTS_TEX_LAYER_NUM	= 16;		///< パーツ一つのテクスチャレイヤー数（Write_CostumeData の 9x16）
 	public const char CHAR_CSV_SEPARATOR		= ',';	///< DataBase の表の区切り
 	public const int WRESTLER_PHRASE_CSV_OFFSET	= 1;		///< 行見出しの次から値が並ぶ
 	public static bool isSaveDataIDIssued		= false;

@@ -267,27 +267,27 @@ public class FP_WrestlerData
 	// 人気
 	//==================================================================
 	/// <summary>
-	/// Changes popularity in one country within 0..100. With spread, the other countries get a
-	/// fifth of the change as well.
+	/// Changes popularity in one country within 0..100. A gain is raised by the broadcaster of
+	/// the wrestler's promotion (BroadcasterData, wrestler rate) unless broadcast is false.
 	/// </summary>
-	public void Add_Popularity(FP_Country country, int val, bool spread = false)
+	public void Add_Popularity(FP_Country country, int val, bool broadcast = true)
 	{
 		if (country < FP_Country.USA || country >= FP_Country.Num)
 		{
 			return;
 		}
-		popularity[(int)country] = Mathf.Clamp(popularity[(int)country] + val, 0, ParamMax);
-		if (spread)
+		if (broadcast && val > 0)
 		{
-			int sub = val / 5;
-			for (FP_Country c = FP_Country.USA; c < FP_Country.Num; c++)
+			FP_ProgressData pd = FP_ProgressData.GetCurrent();
+			int org_id = (pd != null) ? pd.GetWrestlerOrgID(wrestlerID) : -1;
+			if (org_id >= 0)
 			{
-				if (c != country)
-				{
-					popularity[(int)c] = Mathf.Clamp(popularity[(int)c] + sub, 0, ParamMax);
-				}
+				FP_OrgData org = pd.orgList[org_id];
+				float rate = BroadcasterData.Get_AddPopularityPercent(org.country, org.broadcaster, country, false);
+				val = Mathf.RoundToInt(val * (1f + rate));
 			}
 		}
+		popularity[(int)country] = Mathf.Clamp(popularity[(int)country] + val, 0, ParamMax);
 	}
 
 	/// <summary>

@@ -1416,8 +1416,8 @@ public class Organization_PlayerEvent : MonoBehaviour {
 		{
 			return;
 		}
-		// A dome needs a main broadcaster whose area is at least in_nation.
-		if( broad_data.Area < FP_BroadcastData.eArea.in_nation)
+		// A dome needs a main broadcaster whose area is at least National.
+		if( broad_data.Area < FP_BroadcastData.eArea.National)
 		{
 			return;
 		}

@@ -103,7 +103,7 @@ public class FPM_OrgInfoWindow : MonoBehaviour
 			_btn.SetActive( org_idx == FP_CmnConst.PlayerOrgIdx );	// 今は見た目チェンジボタンしかないから
 		}
 
-		// The seven entries are read in the order of the Style_rate rows, from Orthodox through
+		// The seven entries are read in the order of the Style_rate rows, from Strong through
 		// Free, so ratio must hold at least seven values.
 		int[] ratio = org.GetWrestlerStyleRatio();
 

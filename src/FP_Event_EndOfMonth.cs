@@ -364,7 +364,7 @@ public class FP_Event_EndOfMonth {
 			dat.AddMpEvent( 25 , -3000000 , dat.date.month, false, false);
 			dat.orgList[opponentId].AddMP( 3000000 );
 			dat.costList[(int)CostKind.Overhead] += PENALTY_MP;
-			// Covers the countries from USA up to but not including MAX, so enum order matters.
+			// Covers the countries from USA up to but not including Num, so enum order matters.
 			for( FP_Country con = FP_Country.USA;con < FP_Country.Num;con++)
 			{
 				org.AddOrgPopularity( con , -5 , false );

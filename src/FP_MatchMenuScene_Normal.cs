@@ -1242,7 +1242,7 @@ public class FP_MatchMenuScene_Normal : MonoBehaviour {
 			if ( matchType == MatchType.Normal ) {
 				for ( int i=0; i<10; i++ ) {
 					FP_MatchData	matchData	= matchBookingData.matchList[ i ];
-					// In Standard booking, the second slot of both corners on the first
+					// In Normal booking, the second slot of both corners on the first
 					// tornado-battle card is set to COM; later cards are not checked.
 					if ( matchData.matchSetting.isTornadoBattle ) {
 						matchData.corner[ 0, 1 ].control	= MenuPadKind.COM;

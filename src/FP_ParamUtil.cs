@@ -596,7 +596,7 @@ public class FP_ParamUtil
 
 	/// <summary>
 	/// Two probability rolls must both pass for a loan. It fails at once when the friendship rank
-	/// is NoProblem.
+	/// is Estranged.
 	/// </summary>
 	public static bool IsSucccessedToLoan(WrestlerID wid, int org_id, int dest_org)
 	{

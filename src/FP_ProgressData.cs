@@ -282,7 +282,7 @@ public class FP_ProgressData
 		org_belt = new List<FP_BeltData>();
 		for (int i = 0; i < orgList.Count; i++)
 		{
-			// Creates one belt of each kind from Heavy_Single up to but not including PR_Tag for
+			// Creates one belt of each kind from Heavy_Single up to but not including Num for
 			// every promotion; the current org_belt is passed so CreateBelt can see belts made so
 			// far.
 			for (FP_BeltData.FP_BeltKind j = FP_BeltData.FP_BeltKind.Heavy_Single; j < FP_BeltData.FP_BeltKind.Num; j++)

@@ -64,7 +64,7 @@ public class WrestlerSelectCommon {
         {
             // 起用制限の判定
             WrestlerParam param = DataBase.GetWrestlerParam(targetId);
-            // IDs below WrestlerMAX are preset wrestlers; the rest are created ones looked up in
+            // IDs below EditWrestlerIDTop are preset wrestlers; the rest are created ones looked up in
             // save data.
             if (targetId < WrestlerID.EditWrestlerIDTop)
             {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -7,6 +8,7 @@ using Xunit;
 // picked and launched as Menu_Tournament_Play does; the match ends through
 // GlobalParam.LoadSceneAsync as MatchMain leaves the match, and the result screen returns with
 // GlobalParam.Return_ResultSceneAsync.
+[Collection("SaveData")]
 public class TournamentTests
 {
 	static readonly WrestlerID[] Entrants =
@@ -32,6 +34,7 @@ public class TournamentTests
 		// Menu_Tournament: a fresh 8-slot singles bracket.
 		GlobalParam.Tournament_Init();
 		GlobalParam.Tournament_SetParam(TagType.Single, 8);
+		GlobalParam.TournamentData.tournament_name = "Test Cup";
 
 		// Dialog_WrestlerSelect_Multi: six CPU entrants fill slots 0-5; slots 6 and 7 stay empty.
 		GlobalParam.TOURNAMENT_REGIST_DATA[] td = GlobalParam.TournamentData.RegistData;
@@ -129,5 +132,48 @@ public class TournamentTests
 		PlayMatch(0, 1, 1);
 		Assert.False(GlobalParam.flg_Tornament_Rematch);
 		Assert.Equal(new[] { 2, 3 }, NextPair());
+	}
+
+	// The tournament save (Menu_Tournament_Play's save button -> LeagueTournamentProgressData):
+	// a bracket saved after two matches is read back into a fresh GlobalParam and carries on from
+	// the third match to the same champion.
+	[Fact]
+	public void SavedTournamentResumesWhereItStopped()
+	{
+		GameObject boot = new GameObject("ResidentObj");
+		boot.SetActive(false);
+		SaveData.inst = boot.AddComponent<SaveData>();
+		LeagueController.OpenLeague_Data.flg_Initalize = false;
+		LeagueController.OpenLeague_Init();
+		LeagueController.OpenLeague_Init_ScoreWork();
+
+		int[] pair = NextPair();
+		PlayMatch(pair[0], pair[1], 0);
+		pair = NextPair();
+		PlayMatch(pair[0], pair[1], 0);
+
+		MemoryStream file = new MemoryStream();
+		LeagueTournamentProgressData.WriteProgressData(new BinaryWriter(file));
+
+		// The game is started again: the tournament is cleared, then the file is read.
+		GlobalParam.Tournament_Init();
+		file.Position = 0;
+		Assert.True(LeagueTournamentProgressData.ReadProgressData(new BinaryReader(file)));
+
+		Assert.True(GlobalParam.TournamentData.isValidSaveData_Tournament);
+		Assert.Equal(8, GlobalParam.TournamentData.FrameCount);
+		Assert.Equal(Entrants[4], GlobalParam.TournamentData.RegistData[4].wrestler_idx0);
+		Assert.False(GlobalParam.TournamentData.RegistData[6].isEntried);
+		Assert.Equal("Test Cup", GlobalParam.Tournament_CheckWrestler(Entrants[3]));
+
+		List<string> played = new List<string>();
+		while (!GlobalParam.Tournament_Check_FinalMatch() && played.Count < 8)
+		{
+			pair = NextPair();
+			played.Add(pair[0] + "v" + pair[1]);
+			PlayMatch(pair[0], pair[1], pair[0] < pair[1] ? 0 : 1);
+		}
+		Assert.Equal(new[] { "4v5", "1v3", "3v5" }, played.ToArray());
+		Assert.Equal(5, GlobalParam.Tournament_GetChampionEntryIdx());
 	}
 }

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class BootTests : IDisposable
+{
+	// The components ResidentObj adds by type name.
+	static readonly string[] Resident = {
+		"GamePadMan", "MouseMoveChecker", "GlobalWork", "SkillInfoManager", "FormDataMan", "SkillDataMan",
+		"PartsInfoManager", "GroupDataManager", "OrganizationDataManager", "PresetWrestlerDataMan",
+		"RefereeDataManager", "PresetBeltDataManager", "PresetRingDataManager", "SaveData", "PresetCostumeDataMan",
+		"MissionManager", "CutSceneScriptManager", "MatchEvaluation", "MatchEvaluationData", "AchievementManager",
+		"COMLevelDataManager", "BloodTexMan", "TextureSynthesizer", "WrestlerTexCache", "StoryMatchSettingManager",
+		"StoryBranchPtsDataManager", "WrestlerVoiceInfoManager", "ThemeMusicInfoManager", "CountryDataManager",
+		"FP_SaveFileListManager",
+	};
+
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "BootTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
+
+	public BootTests()
+	{
+		Application.logMessageReceived += OnLog;
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		FrameLoop.Reset();
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition);
+	}
+
+	// The first scene as the start runs it, on an empty data folder: every manager wakes on the
+	// shipped data, SaveData writes savedata.dat and the logo hands on to the title. A second boot
+	// (a fresh engine, as a new process has) reads that save back instead of the defaults.
+	[Fact]
+	public void BootWritesTheSaveReachesTheTitleAndReadsTheSaveBack()
+	{
+		FrameLoop.Reset();
+		GameObject scene = GameStart.Boot(m_Dir);
+		FrameLoop.Run(300);
+
+		Assert.Empty(m_Exceptions);
+		foreach (string name in Resident)
+			Assert.True(scene.GetComponent(Type.GetType(name + ", Game")) != null, name);
+		Assert.True(File.Exists(Path.Combine(m_Dir, "savedata.dat")));
+		Assert.Equal("Scene_Title", SceneManager.GetActiveScene().name);
+
+		SaveData.inst.optionSettings.seVol = 12;
+		SaveData.inst.Save();
+
+		FrameLoop.Reset();
+		GameStart.Boot(m_Dir);
+		FrameLoop.Run(300);
+
+		Assert.Empty(m_Exceptions);
+		Assert.Equal(12, SaveData.inst.optionSettings.seVol);
+		Assert.Equal("Scene_Title", SceneManager.GetActiveScene().name);
+	}
+}

@@ -43,12 +43,17 @@ public class DlcTests : IDisposable
 			save.dlcVersion[(int)pack] = 1;
 		}
 
-		DLCManager.Update();
-
+		// As the save loads, before the title screen runs DLCManager.Update.
 		foreach (DLCEnum pack in Packs)
 		{
 			Assert.False(DLCChecker.IsOwner(pack));
 			Assert.False(save.IsDLCInstalled(pack, false));
+		}
+
+		DLCManager.Update();
+
+		foreach (DLCEnum pack in Packs)
+		{
 			Assert.False(save.IsDLCInstalled(pack, true));
 		}
 	}

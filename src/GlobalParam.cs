@@ -906,6 +906,7 @@ public class GlobalParam
 		ms.isS1Rule				= rule == MatchType.S1;
 		ms.missionNo			= -1;
 		ms.isFastForwardMatch	= false;
+		ms.isPlayDemo			= false;
 		if (mode == BattleMode.BattleRoyal)
 		{
 			ms.BattleRoyalKind = (BattleRoyalKindEnum)rule;
@@ -1996,7 +1997,8 @@ public class GlobalParam
 	/// <summary>
 	/// The scene to load next. "DebugMenu" and "DebugMissionResult" stand for "leave this scene":
 	/// after a match that is the result screen (or the menu the match came from, when it was
-	/// broken off); from an editor it is the scene the editor was opened from.
+	/// broken off, or the title after its demo); from an editor it is the scene the editor was
+	/// opened from.
 	/// </summary>
 	public static string LoadSceneAsync(string scene, bool isInterruptedMatch = false)
 	{
@@ -2006,9 +2008,17 @@ public class GlobalParam
 		if (scene != "DebugMenu" && scene != "DebugMissionResult")
 			return scene;
 
+		// The title's attract match goes back to the scene the title named (Menu_Title.Set_MatchDemo).
+		GlobalWork work = GlobalWork.GetInst();
+		if (work != null && work.MatchSetting.isPlayDemo)
+		{
+			flg_InMatch = false;
+			return string.IsNullOrEmpty(keep_scene) ? "Scene_Title" : keep_scene;
+		}
+
 		if (!flg_InMatch)
 		{
-			string back = string.IsNullOrEmpty(befor_scene) || befor_scene == "Scene_Title" ? "Scene_MainMenu" : befor_scene;
+			string back = string.IsNullOrEmpty(befor_scene) ? "Scene_MainMenu" : befor_scene;
 			befor_scene = string.Empty;
 			return back;
 		}

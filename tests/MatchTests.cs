@@ -3,12 +3,21 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// The match: player states, the AI's level tables, the player cache and the wrestler's AI settings.
-public class MatchTests
+// The match: player states, the AI's level tables, the player cache, the wrestler's AI settings, and
+// two players in the ring with the shipped move data (strikes, grapples, the pin and its kick-out).
+[Collection("SaveData")]
+public class MatchTests : IDisposable
 {
+	readonly SaveData previousSave = SaveData.inst;
+
 	public MatchTests()
 	{
 		Application.dataPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
+	}
+
+	public void Dispose()
+	{
+		SaveData.inst = previousSave;
 	}
 
 	static T Inactive<T>() where T : Component
@@ -122,5 +131,141 @@ public class MatchTests
 		hit_hard.SetLastDamage(64f);
 		hit_hard.CalcDownTime();
 		Assert.Equal(before, hit_hard.DownTime);
+	}
+
+	static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+	static T Inactive<T>(string name) where T : Component { GameObject g = new GameObject(name); g.SetActive(false); return g.AddComponent<T>(); }
+	static T Held<T>(string name) where T : Component
+	{
+		T c = Inactive<T>(name);
+		var f = typeof(T).GetField("inst", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+		if (f != null) f.SetValue(null, c);
+		return c;
+	}
+	static void SetField(object o, string name, object v)
+	{
+		var f = o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+		f.SetValue(o, v);
+	}
+
+	static WrestlerParam Param(string name)
+	{
+		WrestlerParam wp = new WrestlerParam();
+		wp.name1 = name;
+		for (int i = 0; i < wp.skillSlot.Length; i++) wp.skillSlot[i] = SkillID.Empty;
+		wp.skillSlot[(int)SkillSlotEnum.Stand_X] = (SkillID)1;
+		wp.skillSlot[(int)SkillSlotEnum.Stand_A] = (SkillID)2;
+		wp.skillSlot[(int)SkillSlotEnum.Stand_B] = (SkillID)3;
+		wp.skillSlot[(int)SkillSlotEnum.Grapple_X] = (SkillID)4;
+		wp.skillSlot[(int)SkillSlotEnum.UFallHead] = (SkillID)9;
+		return wp;
+	}
+
+	Player[] Ring2()
+	{
+		Add<GlobalWork>("GlobalWork");
+		SaveData.inst = Inactive<SaveData>("SaveData");
+		Add<SkillInfoManager>("SkillInfoManager");
+		Add<FormDataMan>("FormDataMan");
+		Add<SkillDataMan>("SkillDataMan");
+		Add<COMLevelDataManager>("COMLevelDataManager");
+		SetField(Held<MatchMain>("MatchMain"), "TagDamageRate", 1f);
+		Held<Ring>("Ring").InitArena(VenueEnum.BigGardenArena, RingID.SWA);
+		Held<MatchEvaluation>("MatchEvaluation").Init(MatchEvaluationType.Showman_Main);
+
+		GameObject weapon = new GameObject("Weapon");
+		weapon.SetActive(false);
+		weapon.AddComponent<Weapon>().sprRen = weapon.AddComponent<SpriteRenderer>();
+		GameObject player = new GameObject("Player");
+		player.SetActive(false);
+		Player tmpl = player.AddComponent<Player>();
+		new GameObject("UserName").transform.SetParent(player.transform);
+		tmpl.Prefab_Shadow = new GameObject("Shadow");
+		PlayerMan pm = Add<PlayerMan>("PlayerMan");
+		pm.Prefab_Player = player;
+		SetField(pm, "prefab_Weapon", weapon);
+
+		Player[] pl = new Player[2];
+		int[] idx = { 0, 4 };
+		for (int k = 0; k < 2; k++)
+		{
+			player.SetActive(true);
+			pl[k] = pm.CreatePlayer(idx[k]);
+			player.SetActive(false);
+			pl[k].Init(Param("P" + k), new CostumeData(), PadPort.Num, k, FormSizeEnum.M, StanceEnum.Strong, false);
+			pl[k].InitAllWorks();
+			pl[k].SetPlayerController(PlayerControllerKind.NoControl);
+			pl[k].Zone = ZoneEnum.InRing;
+			pl[k].hasRight = true;
+		}
+		pl[0].PlPos = new Vector3(0f, 0f, 1f);
+		pl[1].PlPos = new Vector3(0.3f, 0f, 1f);
+		pl[0].PlDir = PlDirEnum.Left;
+		pl[1].PlDir = PlDirEnum.Right;
+		pl[0].TargetPlIdx = 4;
+		pl[1].TargetPlIdx = 0;
+
+		return pl;
+	}
+
+	[Fact]
+	public void StrikeHitsAnOpponentInReach()
+	{
+		Player[] pl = Ring2();
+		pl[0].animator.ReqSlotAnm(SkillSlotEnum.Stand_B);
+		for (int f = 0; f < 40; f++)
+		{
+			pl[0].AttackHitCheck();
+			pl[0].UpdatePlayer();
+			pl[1].UpdatePlayer();
+		}
+		Assert.True(pl[1].HP < 0xFFFF);
+	}
+
+	[Fact]
+	public void GrappleFloorsTheOpponentAndThePinHoldsUntilKickedOut()
+	{
+		Player[] pl = Ring2();
+		for (int k = 0; k < 2; k++) pl[k].SetPlayerController(PlayerControllerKind.External);
+		PlayerController a = pl[0].plController, d = pl[1].plController;
+		pl[1].PlPos = new Vector3(0.25f, 0f, 1f);
+
+		a.padPush = PadBtnEnum.Atk_L;
+		Step(pl);
+		a.padPush = PadBtnEnum.None;
+		Assert.Equal(PlStateEnum.Grapple, pl[0].State);
+		Assert.Equal(PlStateEnum.Grapple, pl[1].State);
+		for (int f = 0; f < 10; f++) Step(pl);
+		a.padPush = PadBtnEnum.Atk_L;
+		Step(pl);
+		a.padPush = PadBtnEnum.None;
+		for (int f = 0; f < 60 && pl[1].State != PlStateEnum.Down_FaceUp; f++) Step(pl);
+		Assert.Equal(PlStateEnum.Down_FaceUp, pl[1].State);
+		Assert.True(pl[1].HP < 0xFFFF);
+		Assert.True(pl[1].DownTime > 0);
+
+		a.padPush = PadBtnEnum.Fall;
+		Step(pl);
+		a.padPush = PadBtnEnum.None;
+		for (int f = 0; f < 90 && !pl[1].isPinfallDef; f++) Step(pl);
+		Assert.True(pl[0].isPinfallAtk);
+		Assert.True(pl[1].isPinfallDef);
+		for (int f = 0; f < 30; f++) Step(pl);
+		Assert.True(pl[1].isPinfallDef);		// held while the defender does nothing
+
+		for (int f = 0; f < 60 && pl[1].isPinfallDef; f++)
+		{
+			d.padPush = (f % 4 == 0) ? PadBtnEnum.Atk_M : PadBtnEnum.None;
+			Step(pl);
+		}
+		d.padPush = PadBtnEnum.None;
+		Assert.False(pl[1].isPinfallDef);
+		Assert.False(pl[0].isPinfallAtk);
+	}
+
+	static void Step(Player[] pl)
+	{
+		foreach (Player p in pl) p.AttackHitCheck();
+		foreach (Player p in pl) p.UpdatePlayer();
 	}
 }

@@ -101,7 +101,7 @@ public class ScpSound
 
         // If the bundle is missing, the message source keeps no clip and PlayMsgSe plays nothing
         // audible.
-        AssetBundle ab = AssetBundle.LoadFromFile(StoryScpWork.PATH_SND + "scp_msg_se");
+        AssetBundle ab = AssetBundle.LoadFromFile("dlc_assets/drariren_story1/audio/scp_msg_se");
         if (ab != null)
         {
             m_param_msg.m_source.clip = ab.LoadAsset<AudioClip>("scp_msg_se");

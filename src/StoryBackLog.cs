@@ -218,7 +218,7 @@ public class StoryBackLog: StorySaveMenuBase
 
                 // The clip is loaded from a per-voice asset bundle on every play. Unload(false)
                 // keeps the loaded clip alive while freeing the bundle.
-                AssetBundle assets = AssetBundle.LoadFromFile(StoryScpWork.PATH_SND + name);
+                AssetBundle assets = AssetBundle.LoadFromFile("dlc_assets/njpw_story1/audio/" + name);
                 if (assets != null)
                 {
                     m_nowPlayVoice.clip = assets.LoadAsset<AudioClip>(name);

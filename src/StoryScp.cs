@@ -1870,7 +1870,7 @@ public class StoryScp : MonoBehaviour
 	GameObject CreateBg_FromAssetBundle(int pic_id)
 	{
 		GameObject obj = m_bg;
-		string texAssetName = StoryScpWork.PATH_ASSETBUNDLE_IMG + "scp_bg" + String.Format("{0:D3}", pic_id);
+		string texAssetName = @"dlc_assets/njpw_story1/images/scp_bg" + String.Format("{0:D3}", pic_id);
 		
 		if(obj == null)
 		{
@@ -1920,7 +1920,7 @@ public class StoryScp : MonoBehaviour
 	GameObject CreateCg_FromAssetBundle(int pic_id)
 	{
 		GameObject obj = m_cg;
-		string texAssetName = StoryScpWork.PATH_ASSETBUNDLE_IMG + "scp_cg" + String.Format("{0:D3}", pic_id);
+		string texAssetName = @"dlc_assets/njpw_story1/images/scp_cg" + String.Format("{0:D3}", pic_id);
 		
 		if(obj == null)
 		{

@@ -6,6 +6,7 @@ using PaintTool.Paint;
 using UnityEngine;
 using Xunit;
 
+[Collection("SaveData")]
 public class EditorTests : IDisposable
 {
 	readonly string m_Dir;

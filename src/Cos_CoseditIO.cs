@@ -66,9 +66,9 @@ public static class Cos_CoseditIO
 		// パーツテクスチャ名
 		for (int i = 0; i < 9; ++i)
 		{
-			// Record layout: valid flag, then 9×16 length-prefixed strings, 9×16 RGBA floats, 9
-			// scale floats, and 9×16 highlight floats. The read order must match the writer
-			// exactly.
+			// Record layout: valid flag, then 9×16 length-prefixed strings, 9×16 colours stored
+			// a, b, g, r (as PresetCostumeDataMan.OutputCostumeData writes them), 9 scale floats,
+			// and 9×16 highlight floats. The read order must match the writer exactly.
 			for( int j=0; j < 16; ++j)
 			{
 				data.layerTex[i, j] = reader.ReadString();
@@ -79,10 +79,10 @@ public static class Cos_CoseditIO
 		{
 			for( int j=0; j < 16; ++j)
 			{
-				data.color[i, j].r				= reader.ReadSingle();
-				data.color[i, j].g				= reader.ReadSingle();
-				data.color[i, j].b				= reader.ReadSingle();
 				data.color[i, j].a				= reader.ReadSingle();
+				data.color[i, j].b				= reader.ReadSingle();
+				data.color[i, j].g				= reader.ReadSingle();
+				data.color[i, j].r				= reader.ReadSingle();
 			}
 		}
 		// パーツ大きさ

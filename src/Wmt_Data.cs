@@ -406,6 +406,7 @@ public class Wmt_Data : MonoBehaviour
 		disp.formOfsPos  = data.formOfsPos;  /* 形状位置補正値 */
 		disp.dispFrm     = data.dispFrm;     /* 表示ﾌﾚｰﾑ数:0で表示終了 */
 		disp.formPri     = data.formPri;     /* 形状の優先ﾚｲﾔｰ(aﾚｲﾔｰで処理(0:優先度低l32:優先度高)) */
+		disp.ringPri     = data.ringPri;
 		disp.dir_LR      = data.dir_LR;      /* 左右(右基準 1:左右反転する -1:=左右反転しない) */
 		disp.dir_UD      = data.dir_UD;      /* 上下(右基準 1:左右反転する -1:=左右反転しない) */
 		disp.altitude    = data.altitude;    /* 投影対象の高さ（0が地表） */

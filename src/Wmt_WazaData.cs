@@ -337,14 +337,18 @@ public class Wmt_WazaData : MonoBehaviour
 					FormPartsData part = form.formPartsList[k];
                     FormPartsData wOtherPartData = wotherFormData.formPartsList[k];
 
-					// The 16 stored values of each part (5 ints, then 11 floats) are read and
-					// discarded. They must still be consumed so the next form starts at the right
-					// place in the stream.
+					// The 21 stored values of each part (5 ints, then the angle, 10 position and 5
+					// scale floats, as WriteHSF writes them) are read and discarded. They must still
+					// be consumed so the next form starts at the right place in the stream.
 					br.ReadInt32();
 					br.ReadInt32();
 					br.ReadUInt32();
 					br.ReadInt32();
 					br.ReadInt32();
+					br.ReadSingle();
+					br.ReadSingle();
+					br.ReadSingle();
+					br.ReadSingle();
 					br.ReadSingle();
 					br.ReadSingle();
 					br.ReadSingle();
@@ -902,8 +906,6 @@ public class Wmt_WazaData : MonoBehaviour
 		bw.Write((int)sd.ropeEscapeDir);
 		bw.Write((int)sd.reversalSkillType);
 		bw.Write((int)sd.reversalRateType);
-		bw.Write(sd.hitDmgType_Single);
-		bw.Write(sd.hitDmgType_Combo);
 
 		for (int i = 0; i < sd.anmNum; i++)
 		{
@@ -970,7 +972,7 @@ public class Wmt_WazaData : MonoBehaviour
 					    bw.Write(part.pos[3].y);
 					    bw.Write(part.pos[4].x);
 					    bw.Write(part.pos[4].y);
-					    for(int l = 0; i < 5; l++)
+					    for(int l = 0; l < 5; l++)
 						{
 						    bw.Write(part.scale[l]);
 					    }

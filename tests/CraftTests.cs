@@ -76,6 +76,193 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	// Costume edit: a costume written in the costume file layout (version, stance, size, four
+	// slots; PresetCostumeDataMan.OutputCostumeData is the game's writer of it) is read back equal
+	// by Cos_CoseditIO, the costume editor's reader.
+	[Fact]
+	public void CostumeFileIsReadBackByTheCostumeEditor()
+	{
+		WrestlerAppearanceData ad = new WrestlerAppearanceData();
+		ad.stance = StanceEnum.LuchaLibre;
+		ad.formSize = FormSizeEnum.L;
+		for (int slot = 0; slot < 4; slot++)
+		{
+			CostumeData cd = ad.costumeData[slot];
+			cd.valid = slot != 2;
+			for (int i = 0; i < 9; i++)
+			{
+				cd.partsScale[i] = 1f + (slot * 9 + i) / 100f;
+				for (int j = 0; j < 16; j++)
+				{
+					cd.layerTex[i, j] = j < 2 ? "tex_" + slot + "_" + i + "_" + j : string.Empty;
+					cd.color[i, j] = new Color(0.1f * (slot + 1), 0.02f * i, 0.05f * j, 1f - 0.01f * j);
+					cd.highlightIntensity[i, j] = Cos_CmnConst.ContrastAlpha[(i + j) % 5];
+				}
+			}
+		}
+		string path = Path.Combine(m_Dir, "craft.cos");
+		PresetCostumeDataMan.OutputCostumeData(path, ad);
+
+		WrestlerAppearanceData back = new WrestlerAppearanceData();
+		Cos_CoseditIO.ReadCosData(path, back);
+		Assert.Equal(StanceEnum.LuchaLibre, back.stance);
+		Assert.Equal(FormSizeEnum.L, back.formSize);
+		for (int slot = 0; slot < 4; slot++)
+		{
+			AssertSameCostume(ad.costumeData[slot], back.costumeData[slot]);
+		}
+	}
+
+	static void SetField(object target, string name, object value)
+	{
+		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	static void CallStart(MonoBehaviour behaviour)
+	{
+		behaviour.GetType().GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(behaviour, null);
+	}
+
+	// Move craft ("waza_make"): a move in file bank 2 is written as a .hsf file (Wmt_WazaData's
+	// save below its dialog) and read into the selected bank 1 as the open dialog's .hsf branch
+	// does; the move reads back equal, its frames taking their parts from the shape they name.
+	[Fact]
+	public void MoveFileIsWrittenAndReadBackEqual()
+	{
+		// The tool scene's objects, inactive so only the set-up the test calls runs; the scene
+		// wires their serialized references.
+		GameObject scene = new GameObject("waza_make");
+		scene.SetActive(false);
+		Wmt_WindouwsMenuSetting menu = scene.AddComponent<Wmt_WindouwsMenuSetting>();
+		Wmt_FileBankList bankList = scene.AddComponent<Wmt_FileBankList>();
+		Wmt_Data data = scene.AddComponent<Wmt_Data>();
+		Wmt_WazaData waza = scene.AddComponent<Wmt_WazaData>();
+		SetField(data, "mFileBanklist", bankList);
+		SetField(waza, "mData", data);
+		SetField(waza, "mFileBankList", bankList);
+		CallStart(menu);
+		CallStart(data);
+
+		// The shape the frames show: two parts in the return area.
+		FormData shape = data.GetFormData(5);
+		shape.partsNum = 2;
+		shape.formPartsList[0].texKind = PartsTexEnum.Face;
+		shape.formPartsList[0].cellIdx = 12;
+		shape.formPartsList[0].pos[1] = new Vector2(3f, -4f);
+		shape.formPartsList[1].texKind = PartsTexEnum.Chest;
+		shape.formPartsList[1].cellIdx = 7;
+		shape.formPartsList[1].scale[2] = 1.5f;
+
+		SkillData move = data.GetWazaData(1);
+		move.ver = 3;
+		move.skillType = (SkillTypeEnum)2;
+		move.anmType = (SkillAnmTypeEnum)1;
+		move.anmNum = 2;
+		move.flags = SkillData.SkillFlags.Sexual;
+		move.atkStartDist = 40;
+		move.hitDmgType_Single = 5;
+		move.hitDmgType_Combo = 6;
+		move.atkPow_HP = 11;
+		move.atkPow_SP = 12;
+		move.atkPow_Neck = 13;
+		move.atkPow_Arm = 14;
+		move.atkPow_Waist = 15;
+		move.atkPow_Leg = 16;
+		move.atkPow_BP = 17;
+		move.atkPrmType_Main = (AtkPrmType)1;
+		move.atkPrmType_Sub = (AtkPrmType)2;
+		move.defPrmType_Main = (DefPrmType)3;
+		move.defPrmType_Sub = (DefPrmType)1;
+		move.suicideDamage_HP = 21;
+		move.suicideDamage_Leg = 26;
+		move.bleedingRate = 30;
+		move.anmLoopTimes = 2;
+		move.flyRangeDist = 50;
+		move.flyFrm = 18;
+		move.flyV0 = 9;
+		move.flyStartY = 1.25f;
+		move.flyEndY = -0.5f;
+		move.winningTechDispType = (WinningTechDispType)1;
+		move.artPoint = (SkillArtPoint)2;
+		move.cheerLevel = (SkillCheerLevel)3;
+		move.cheerType = (CheerType)1;
+		move.ropeEscapeDir = (SkillData.RopeEscapeDirFlags)1;
+		move.reversalSkillType = 4;
+		move.reversalRateType = 2;
+		for (int i = 0; i < 2; i++)
+		{
+			WrestlerAnmData anm = move.anmData[i];
+			anm.formNum = 2 - i;
+			anm.loopReturnPoint = 1 + i;
+			anm.fallTiming = 8 + i;
+			anm.terrainColType = (WrestlerAnmData.TerrainColTypeEnum)1;
+			anm.atkColPos = new Vector2(1.5f, 2.5f + i);
+			anm.atkColSize = new Vector2(4f, 5f);
+			anm.atkColAng = 30f;
+			anm.hitSE = 3;
+			anm.cheerLevel = 100;
+			anm.anmStartState = (WrestlerAnmData.AnmStartStateEnum)1;
+			anm.anmEndState = (WrestlerAnmData.AnmEndStateEnum)2;
+			for (int j = 0; j < anm.formNum; j++)
+			{
+				FormDispInfo form = anm.formDispList[j];
+				form.centerPos = new Vector2(10f + j, 20f);
+				form.formIdx = 5;
+				form.formOfsPos = new Vector2(-1f, 2f * j);
+				form.dispFrm = 4 + j;
+				form.formPri = 2;
+				form.ringPri = (SpecialPriProcessEnum)1;
+				form.dir_LR = -1;
+				form.dir_UD = 1;
+				form.altitude = 6;
+				form.seID = (MatchSEEnum)3;
+				form.effectID = 9;
+				form.ringVibration = 2;
+				form.flags = (FormDispInfo.FormDispFlags)1;
+				form.seLevel = 80;
+			}
+		}
+		string path = Path.Combine(m_Dir, "move.hsf");
+		waza.WriteHSF(path, move);
+		waza.ReadHSFData(path, bankList.GetSelecting());
+
+		SkillData back = data.GetWazaData(0);
+		foreach (FieldInfo field in typeof(SkillData).GetFields())
+		{
+			if (field.FieldType.IsValueType)
+			{
+				Assert.True(Equals(field.GetValue(move), field.GetValue(back)), field.Name);
+			}
+		}
+		for (int i = 0; i < 2; i++)
+		{
+			foreach (FieldInfo field in typeof(WrestlerAnmData).GetFields())
+			{
+				if (field.FieldType.IsValueType)
+				{
+					Assert.True(Equals(field.GetValue(move.anmData[i]), field.GetValue(back.anmData[i])), field.Name);
+				}
+			}
+			for (int j = 0; j < move.anmData[i].formNum; j++)
+			{
+				FormDispInfo form = back.anmData[i].formDispList[j];
+				foreach (FieldInfo field in typeof(FormDispInfo).GetFields())
+				{
+					if (field.FieldType.IsValueType)
+					{
+						Assert.True(Equals(field.GetValue(move.anmData[i].formDispList[j]), field.GetValue(form)), field.Name);
+					}
+				}
+				Assert.Equal(PartsTexEnum.Face, form.formPartsList[0].texKind);
+				Assert.Equal(12, form.formPartsList[0].cellIdx);
+				Assert.Equal(new Vector2(3f, -4f), form.formPartsList[0].pos[1]);
+				Assert.Equal(PartsTexEnum.Chest, form.formPartsList[1].texKind);
+				Assert.Equal(1.5f, form.formPartsList[1].scale[2]);
+				Assert.Equal(PartsTexEnum.Unknown, form.formPartsList[2].texKind);
+			}
+		}
+	}
+
 	// Referee edit: a new referee from Menu_RefereeCreate is saved through the edit menu's save
 	// dialog (RefereeSave's "new" row, then SaveData.Save) and read back by a fresh SaveData.
 	[Fact]

@@ -145,6 +145,9 @@ public class ResidentObj : MonoBehaviour {
 		if( AchievementManager.inst == false ){
 			gameObject.AddComponent( System.Type.GetType( "AchievementManager" ) );
 		}
+		if( SteamAchievement.GetInst( ) == false ){
+			gameObject.AddComponent( System.Type.GetType( "SteamAchievement" ) );
+		}
 
 		//	COMレベルデータ参照用（COMのみ）
 		if( COMLevelDataManager.inst == false ){

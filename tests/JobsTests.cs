@@ -1,0 +1,352 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Steamworks;
+using UnityEngine;
+using Xunit;
+
+// Titles, missions, the result screen, achievements, options and credits, on the booted game
+// (GameStart.Boot: the shipped data and the resident managers). Screens whose scenes are not in the
+// tree are driven by calling the step the scene would run (the result screen's analysis and belt
+// record, the options list's close), on a component that is not woken.
+[Collection("SaveData")]
+public class JobsTests : IDisposable
+{
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "JobsTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
+
+	public JobsTests()
+	{
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
+	}
+
+	// Nothing the game ran along the way threw.
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		FrameLoop.Reset();
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	void Boot()
+	{
+		FrameLoop.Reset();
+		GameStart.Boot(m_Dir);
+		FrameLoop.Run(300);
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.OneNightMatch;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.flg_IsOnline = false;
+		GlobalParam.is3GamesMatch = false;
+		GlobalParam.flg_Disp_Victory = false;
+		Org_GlobalParam.isPlayOrg = false;
+		GlobalWork.inst.MatchSetting.missionNo = -1;
+	}
+
+	static object Call(object target, string method)
+	{
+		return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
+	}
+
+	static void Set(object target, string field, object value)
+	{
+		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	static T Get<T>(object target, string field)
+	{
+		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+	}
+
+	// The match's end as the referee leaves it: the loser's corner (0: slots 0-3, 1: slots 4-7,
+	// -1 a draw) and how it ended.
+	static void EndMatch(WrestlerID blue, WrestlerID red, int loserSide, MatchResultEnum how)
+	{
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.Pad1, blue, false);
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, red, false);
+		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
+		MatchEvaluation.inst.ResultType = how;
+		PlayerMatchResult[] pr = MatchEvaluation.inst.PlResult;
+		if (loserSide < 0)
+		{
+			pr[0].resultPosition = ResultPosition.Draw;
+			pr[4].resultPosition = ResultPosition.Draw;
+		}
+		else
+		{
+			pr[loserSide == 0 ? 0 : 4].resultPosition = ResultPosition.Loser;
+			pr[loserSide == 0 ? 4 : 0].resultPosition = ResultPosition.Winner;
+		}
+	}
+
+	// Menu_Result.Start's win/lose analysis and, for a title match, its belt record.
+	static Menu_Result ResultScreen()
+	{
+		if (GameObject.Find("UI_Root/UI_Camera") == null)
+			new GameObject("UI_Camera").transform.SetParent(new GameObject("UI_Root").transform);
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		Menu_Result result = go.AddComponent<Menu_Result>();
+		Call(result, "AnalyzeWinLose");
+		if (GlobalParam.TitleMatch_BeltData != null)
+			Call(result, "TitleMatch_Record");
+		return result;
+	}
+
+	// Titles: a vacant belt goes to the winner of its title match; the champion, in the red
+	// corner, then defends it; the result screen's save keeps the reign and its defence.
+	[Fact]
+	public void TitleMatchCrownsTheWinnerThenCountsTheDefence()
+	{
+		Boot();
+		TitleMatch_Data belt = SaveData.inst.titleMatch_Data[0];
+		Assert.True(belt.IsVacant());
+		GlobalParam.TitleMatch_BeltData = belt;
+
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
+		ResultScreen();
+		Assert.Equal(TitleMatch_Data.BeltUpdateType.NewChampion, GlobalParam.beltUpdateType);
+		Assert.Equal(WrestlerID.BlanFleming, belt.wrestlerID[0]);
+		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.FirstChampion]);
+
+		EndMatch(WrestlerID.KartsRowdy, WrestlerID.BlanFleming, 0, MatchResultEnum.GiveUp);
+		ResultScreen();
+		Assert.Equal(TitleMatch_Data.BeltUpdateType.Defended, GlobalParam.beltUpdateType);
+		Assert.Equal(GlobalParam.TitleMatchPrdKind.FailedToTakeOver, GlobalParam.titleMatchPrdKind);
+		SaveData.inst.Save();
+
+		Boot();
+		belt = SaveData.inst.titleMatch_Data[0];
+		Assert.Equal(WrestlerID.BlanFleming, belt.wrestlerID[0]);
+		Assert.Single(belt.titleMatch_Record_Data);
+		Assert.Equal(2, belt.GetLatestMatchRecord().DefenseCount);
+		Assert.Equal(DataBase.GetWrestlerFullName(WrestlerID.BlanFleming), belt.GetLatestMatchRecord().Champion);
+	}
+
+	// The belt rules: a count-out or disqualification win never moves the belt, a draw leaves a
+	// vacant belt vacant, a challenger's clean win starts a new reign, and in a tournament the
+	// holders are recognised by who they are, in any order.
+	[Fact]
+	public void BeltMovesOnlyOnACleanWinAndTeamsAreMatchedByWhoTheyAre()
+	{
+		Boot();
+		TitleMatch_Data belt = new TitleMatch_Data();
+		GlobalParam.WRESTLER_DATA[] w = GlobalParam.Select_WrestlerData;
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
+
+		Assert.Equal(TitleMatch_Data.BeltUpdateType.None, belt.RecordData_Normal(w, CornerSide.Unknown, MatchResultEnum.TimeOutDraw, ""));
+		Assert.True(belt.IsVacant());
+
+		belt.UpdateChampion(CornerSide.Red, w, "");
+		Assert.Equal(TitleMatch_Data.BeltUpdateType.Defended, belt.RecordData_Normal(w, CornerSide.Blue, MatchResultEnum.RingOut, ""));
+		Assert.Equal(WrestlerID.KartsRowdy, belt.wrestlerID[0]);
+
+		Assert.Equal(TitleMatch_Data.BeltUpdateType.ChampionChanged, belt.RecordData_Normal(w, CornerSide.Blue, MatchResultEnum.KO, ""));
+		Assert.Equal(WrestlerID.BlanFleming, belt.wrestlerID[0]);
+		Assert.Equal(2, belt.titleMatch_Record_Data.Count);
+		Assert.Equal(1, belt.GetLatestMatchRecord().DefenseCount);
+
+		belt.wrestlerID[1] = WrestlerID.SamBlocks;
+		Assert.True(belt.IsMatchCurrentChampion(new[] { WrestlerID.SamBlocks, WrestlerID.BlanFleming }));
+		Assert.False(belt.IsMatchCurrentChampion(new[] { WrestlerID.SamBlocks, WrestlerID.SamBlocks }));
+		Assert.False(belt.IsMatchCurrentChampion(new[] { WrestlerID.BlanFleming }));
+	}
+
+	// Missions: the shipped mission (win by pinfall) set up as the mission screen starts it; a
+	// pinfall win meets its clear condition.
+	[Fact]
+	public void MissionIsClearedByAMatchThatMeetsItsCondition()
+	{
+		Boot();
+		MissionManager.inst.InitMatchSettingForMission(0);
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.Equal(0, ms.missionNo);
+		Assert.True(ms.matchWrestlerInfo[0].entry);
+		Assert.Equal(PadPort.Pad1, ms.matchWrestlerInfo[0].assignedPad);
+		Assert.Equal(WrestlerID.KartsRowdy, ms.matchWrestlerInfo[4].wrestlerID);
+		Assert.False(ms.matchWrestlerInfo[1].entry);
+
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
+		Assert.NotEqual(MissionClearRank.NotCleared, MissionManager.inst.GetMissionClearRank(0));
+	}
+
+	// Each clear condition can fail the mission on its own (losing, the wrong finish, a missing
+	// special-move finish), and a cleared mission is ranked by the first threshold its score meets.
+	[Fact]
+	public void MissionConditionsFailItAloneAndTheScoreRanksAClear()
+	{
+		Boot();
+		MissionManager mm = MissionManager.inst;
+		MissionData md = mm.GetMissionData(0);
+		Assert.Null(mm.GetMissionData(1));
+
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 0, MatchResultEnum.Fall);
+		Assert.Equal(MissionClearRank.NotCleared, mm.GetMissionClearRank(0));
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.GiveUp);
+		Assert.Equal(MissionClearRank.NotCleared, mm.GetMissionClearRank(0));
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
+		md.missionCond.cond_FinishMove = MissonCond_FinishMove.SpecialMove;
+		Assert.Equal(MissionClearRank.NotCleared, mm.GetMissionClearRank(0));
+		md.missionCond.cond_FinishMove = MissonCond_FinishMove.None;
+
+		int score = MatchEvaluation.inst.EvaluateMatch();
+		md.clearRank_S_Evaluation = score + 2;
+		md.clearRank_A_Evaluation = score;
+		md.clearRank_B_Evaluation = score;
+		Assert.Equal(MissionClearRank.A, mm.GetMissionClearRank(0));
+		md.clearRank_A_Evaluation = score + 1;
+		md.clearRank_B_Evaluation = score + 1;
+		Assert.Equal(MissionClearRank.C, mm.GetMissionClearRank(0));
+	}
+
+	// Result: the loser's corner decides the winner (a blue loser: red wins) and each plate's
+	// mark; a draw marks no side.
+	[Fact]
+	public void ResultScreenReadsTheWinnerFromTheLosersCorner()
+	{
+		Boot();
+		GlobalParam.TitleMatch_BeltData = null;
+
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 0, MatchResultEnum.KO);
+		Menu_Result result = ResultScreen();
+		Assert.Equal(2, Get<int>(result, "MatchResult"));
+		int[] marks = Get<int[]>(result, "MatchResult_Wrestler");
+		Assert.Equal(2, marks[0]);
+		Assert.Equal(1, marks[4]);
+
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, -1, MatchResultEnum.TimeOutDraw);
+		result = ResultScreen();
+		Assert.Equal(0, Get<int>(result, "MatchResult"));
+	}
+
+	// Achievements: a cage match unlocks its debut achievement in the save, and the main menu hands
+	// the unlocked ones to Steam once the stats have come in (the Steam stand-in turned on as it
+	// documents).
+	[Fact]
+	public void AchievementUnlockedInTheSaveReachesSteam()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		SteamUserStats.Achieved.Clear();
+		Boot();
+		Assert.True(SteamManager.Initialized);
+		Assert.True(MonoSingleton<Network>.instance.IsValid_UnlockArchivement());
+
+		GlobalWork.inst.MatchSetting.arena = VenueEnum.Cage;
+		AchievementManager.inst.CheckUnlock(AchievementEnum.CageMatchDebut);
+		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.CageMatchDebut]);
+
+		for (int i = 0; i < 32; i++)
+			if (SaveData.inst.achievementUnlocked[i])
+				MonoSingleton<Network>.instance.UnlockArchivement((AchievementEnum)i);
+		Assert.True(SteamUserStats.Achieved["ACH_NO_07"]);
+		Assert.False(SteamUserStats.Achieved.ContainsKey("ACH_NO_06"));
+	}
+
+	// The unlock rules: a win counts only for a wrestler someone plays, a met condition is not
+	// taken back, and the last achievement brings the master one with it.
+	[Fact]
+	public void AchievementsFollowTheirConditions()
+	{
+		Boot();
+		bool[] unlocked = SaveData.inst.achievementUnlocked;
+		MatchWrestlerInfo[] mi = GlobalWork.inst.MatchSetting.matchWrestlerInfo;
+		for (int i = 0; i < 8; i++)
+			mi[i].entry = false;
+		mi[0].entry = true;
+		mi[4].entry = true;
+		mi[0].assignedPad = PadPort.Num;
+		mi[4].assignedPad = PadPort.Pad1;
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
+		AchievementManager.inst.CheckUnlock(AchievementEnum.FirstWin);
+		Assert.False(unlocked[(int)AchievementEnum.FirstWin]);
+		mi[0].assignedPad = PadPort.Pad1;
+		AchievementManager.inst.CheckUnlock(AchievementEnum.FirstWin);
+		Assert.True(unlocked[(int)AchievementEnum.FirstWin]);
+
+		GlobalWork.inst.MatchSetting.arena = VenueEnum.Cage;
+		AchievementManager.inst.CheckUnlock(AchievementEnum.CageMatchDebut);
+		GlobalWork.inst.MatchSetting.arena = VenueEnum.BigGardenArena;
+		AchievementManager.inst.CheckUnlock(AchievementEnum.CageMatchDebut);
+		Assert.True(unlocked[(int)AchievementEnum.CageMatchDebut]);
+
+		for (int i = 0; i < (int)AchievementEnum.Num; i++)
+			unlocked[i] = i != (int)AchievementEnum.FirstChampion && i != (int)AchievementEnum.FiProMaster;
+		AchievementManager.inst.CheckUnlock(AchievementEnum.FirstChampion);
+		Assert.True(unlocked[(int)AchievementEnum.FiProMaster]);
+	}
+
+	// Options: the options menu's list closes on a new choice, which is set and saved, and the next
+	// boot reads it back.
+	[Fact]
+	public void OptionChangedInTheMenuIsSavedAndReadBack()
+	{
+		Boot();
+		Assert.False(SaveData.inst.optionSettings.isSkipEntranceScene);
+		GameObject go = new GameObject("Menu_SceneManager");
+		go.SetActive(false);
+		Menu_SceneManager menu = go.AddComponent<Menu_SceneManager>();
+
+		CloseList(menu, 2, 0, 1);		// entrance scene skip: opened on OFF, closed on ON
+		Assert.True(SaveData.inst.optionSettings.isSkipEntranceScene);
+
+		Boot();
+		Assert.True(SaveData.inst.optionSettings.isSkipEntranceScene);
+	}
+
+	// Menu_SceneManager.Check_Dialog_List on the controller settings page (depth 1) after the list
+	// dialog closed on row `result`, having opened on row `start`.
+	static void CloseList(Menu_SceneManager menu, int cursor, int start, int result)
+	{
+		GameObject listObj = new GameObject("Dialog_List");
+		listObj.SetActive(false);
+		Dialog_List list = listObj.AddComponent<Dialog_List>();
+		list.flg_Active = false;
+		list.regist_num = start;
+		list.result_num = result;
+		Set(menu, "Menu_Depth_Index", 1);
+		Set(menu, "active_cursor", cursor);
+		Set(menu, "Obj_Dialog_List", listObj);
+		Set(menu, "script_Dialog_List", list);
+		Set(menu, "flg_Dialog_List", true);
+		Assert.False((bool)Call(menu, "Check_Dialog_List"));
+	}
+
+	// Credits: the screen reads DataBase/Credit into its scrolling label; the line after
+	// "Recording Studio" names the studio, and the closing line takes the place of the last two.
+	[Fact]
+	public void CreditsScreenShowsTheShippedCredits()
+	{
+		Boot();
+		GameObject camera = new GameObject("UI_Camera");
+		GameObject panel = new GameObject("ScrollPanel");
+		panel.transform.SetParent(camera.transform);
+		panel.AddComponent<UIPanel>();
+		GameObject label = new GameObject("Label");
+		label.transform.SetParent(panel.transform);
+		label.AddComponent<UILabel>();
+		GameObject back = new GameObject("Obj_ScrollBarBack");
+		back.transform.SetParent(camera.transform);
+		GameObject cursor = new GameObject("Obj_ScrollBarCursor");
+		cursor.transform.SetParent(back.transform);
+		cursor.AddComponent<UISprite>();
+
+		new GameObject("Menu_Credit").AddComponent<Menu_Credit>();
+		FrameLoop.Run(2);
+
+		string text = label.GetComponent<UILabel>().text;
+		Assert.StartsWith("Staff Credits", text);
+		Assert.Contains("Producer", text);
+		Assert.Contains("Sound" + new string(' ', 30) + "Harbor Sound Inc.,", text);
+		Assert.Contains("KESTREL GAMES Inc.", text);
+		Assert.DoesNotContain("Publisher", text);
+		Assert.DoesNotContain("Copyright", text);
+	}
+}

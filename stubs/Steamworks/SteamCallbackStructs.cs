@@ -12,8 +12,6 @@ namespace Steamworks
 	public struct LobbyEnter_t
 	{
 		public ulong m_ulSteamIDLobby;
-		public uint m_rgfChatPermissions;
-		public bool m_bLocked;
 		public uint m_EChatRoomEnterResponse;	// an EChatRoomEnterResponse value
 	}
 
@@ -33,7 +31,6 @@ namespace Steamworks
 	{
 		public ulong m_ulSteamIDLobby;
 		public ulong m_ulSteamIDUserChanged;
-		public ulong m_ulSteamIDMakingChange;
 		public uint m_rgfChatMemberStateChange;	// EChatMemberStateChange flags
 	}
 

@@ -43,7 +43,6 @@ namespace UnityEngine
 		public float length { get; set; }
 		public float frameRate { get; set; } = 60f;
 		public WrapMode wrapMode { get; set; }
-		public bool legacy { get; set; }
 		public bool isLooping { get { return wrapMode == WrapMode.Loop; } }
 	}
 
@@ -71,7 +70,6 @@ namespace UnityEngine
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
 		public bool isInitialized { get { return true; } }
-		public Avatar avatar { get; set; }
 
 		// Unity hashes names with CRC-32.
 		public static int StringToHash(string name)
@@ -110,11 +108,6 @@ namespace UnityEngine
 			return new AnimatorStateInfo { m_FullPath = m_State, m_Name = m_State, m_Length = 1f, m_NormalizedTime = (Time.time - m_StateStart) * speed };
 		}
 		public void Update(float deltaTime) { m_StateStart -= deltaTime; }
-	}
-
-	public class Avatar : Object
-	{
-		public bool isValid { get { return true; } }
 	}
 
 	public sealed class AnimationState
@@ -215,7 +208,6 @@ namespace UnityEngine
 		public float duration { get; set; } = 5f;
 		public Color startColor { get; set; } = Color.white;
 		public float playbackSpeed { get; set; } = 1f;
-		public uint randomSeed { get; set; }
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { m_Playing = true; m_Paused = false; }

@@ -60,7 +60,6 @@ namespace UnityEngine
 		public static bool isFocused { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
 		public static string version { get; set; } = "1.0";
-		public static string identifier { get; set; } = "";
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.WindowsPlayer;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 

@@ -33,7 +33,6 @@ namespace UnityEngine
 		AudioClip() { }
 
 		public float length { get { return m_Frequency > 0 ? (float)m_Samples / m_Frequency : 0f; } }
-		public int samples { get { return m_Samples; } }
 		public int channels { get { return m_Channels; } }
 		public int frequency { get { return m_Frequency; } }
 		public AudioDataLoadState loadState { get { return AudioDataLoadState.Loaded; } }
@@ -115,7 +114,6 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public int priority { get; set; } = 128;
-		public float spread { get; set; }
 		public float maxDistance { get; set; } = 500f;
 
 		float Elapsed { get { return (m_Paused ? m_PausedAt : Time.unscaledTime) - m_StartedAt; } }
@@ -139,11 +137,6 @@ namespace UnityEngine
 				return loop ? t % clip.length : Math.Min(t, clip.length);
 			}
 			set { m_StartedAt = (m_Paused ? m_PausedAt : Time.unscaledTime) - value / Math.Max(0.0001f, Math.Abs(pitch)); }
-		}
-		public int timeSamples
-		{
-			get { return clip == null ? 0 : (int)(time * clip.frequency); }
-			set { if (clip != null) time = (float)value / clip.frequency; }
 		}
 
 		public void Play()
@@ -181,8 +174,5 @@ namespace UnityEngine.Audio
 {
 	public class AudioMixer : Object
 	{
-		readonly System.Collections.Generic.Dictionary<string, float> m_Params = new System.Collections.Generic.Dictionary<string, float>();
-		public bool SetFloat(string name, float value) { m_Params[name] = value; return true; }
-		public bool GetFloat(string name, out float value) { return m_Params.TryGetValue(name, out value); }
 	}
 }

@@ -430,7 +430,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float fixedTime { get { return time; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
 		public static float timeScale

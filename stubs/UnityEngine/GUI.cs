@@ -76,9 +76,7 @@ namespace UnityEngine
 
 		public bool shift { get { return (modifiers & EventModifiers.Shift) != 0; } set { Mod(EventModifiers.Shift, value); } }
 		public bool control { get { return (modifiers & EventModifiers.Control) != 0; } set { Mod(EventModifiers.Control, value); } }
-		public bool alt { get { return (modifiers & EventModifiers.Alt) != 0; } set { Mod(EventModifiers.Alt, value); } }
 		public bool command { get { return (modifiers & EventModifiers.Command) != 0; } set { Mod(EventModifiers.Command, value); } }
-		public bool numeric { get { return (modifiers & EventModifiers.Numeric) != 0; } set { Mod(EventModifiers.Numeric, value); } }
 
 		void Mod(EventModifiers m, bool on) { modifiers = on ? modifiers | m : modifiers & ~m; }
 
@@ -129,24 +127,12 @@ namespace UnityEngine
 		public bool wordWrap { get; set; }
 		public bool richText { get; set; } = true;
 		public TextClipping clipping { get; set; }
-		public float lineHeight { get { return fontSize > 0 ? fontSize * 1.15f : 16f; } }
 		public GUIStyleState normal { get; set; } = new GUIStyleState();
 		public GUIStyleState hover { get; set; } = new GUIStyleState();
 		public GUIStyleState active { get; set; } = new GUIStyleState();
 		public GUIStyleState focused { get; set; } = new GUIStyleState();
-		public GUIStyleState onNormal { get; set; } = new GUIStyleState();
 		public RectOffset border { get; set; } = new RectOffset();
-		public RectOffset margin { get; set; } = new RectOffset();
 		public RectOffset padding { get; set; } = new RectOffset();
-		public RectOffset overflow { get; set; } = new RectOffset();
-
-		// A rough measure: half the font size per character, one line height tall.
-		public Vector2 CalcSize(GUIContent content)
-		{
-			string t = content != null ? content.text ?? "" : "";
-			float size = fontSize > 0 ? fontSize : 13f;
-			return new Vector2(t.Length * size * 0.5f + padding.horizontal, lineHeight + padding.vertical);
-		}
 
 		public static implicit operator GUIStyle(string str) { return new GUIStyle { name = str }; }
 	}
@@ -166,14 +152,6 @@ namespace UnityEngine
 		public string tooltip { get; set; } = "";
 	}
 
-	public sealed class GUISkin : ScriptableObject
-	{
-		public Font font { get; set; }
-		public GUIStyle label { get; set; } = new GUIStyle();
-		public GUIStyle button { get; set; } = new GUIStyle();
-		public GUIStyle box { get; set; } = new GUIStyle();
-	}
-
 	public class GUI
 	{
 		public static Color color { get; set; } = Color.white;
@@ -182,7 +160,6 @@ namespace UnityEngine
 		public static bool changed { get; set; }
 		public static int depth { get; set; }
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-		public static GUISkin skin { get; set; }
 		public static string tooltip { get; set; } = "";
 
 		public static void Label(Rect position, string text) { }
@@ -196,9 +173,5 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style) { return false; }
 		public static bool Button(Rect position, Texture image) { return false; }
 		public static bool Toggle(Rect position, bool value, string text) { return value; }
-	}
-
-	public sealed class GUILayoutOption
-	{
 	}
 }

@@ -294,12 +294,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject go in s_All)
-				if (go.m_Tag == tag && go.activeInHierarchy) return go;
-			return null;
-		}
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> r = new List<GameObject>();

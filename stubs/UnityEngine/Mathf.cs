@@ -107,33 +107,11 @@ namespace UnityEngine
 		}
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Math.Abs(t - length); }
-		public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
-		public static float DeltaAngle(float current, float target)
-		{
-			float d = Repeat(target - current, 360f);
-			if (d > 180f) d -= 360f;
-			return d;
-		}
 		public static bool Approximately(float a, float b)
 		{
 			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
 		}
-		public static int NextPowerOfTwo(int value)
-		{
-			int p = 1;
-			while (p < value) p <<= 1;
-			return p;
-		}
 		public static float GammaToLinearSpace(float value) { return value <= 0.04045f ? value / 12.92f : Pow((value + 0.055f) / 1.055f, 2.4f); }
-		public static float LinearToGammaSpace(float value) { return value <= 0.0031308f ? value * 12.92f : 1.055f * Pow(value, 1f / 2.4f) - 0.055f; }
-
-		static float Grad(int x, int y, float dx, float dy)
-		{
-			int h = x * 374761393 + y * 668265263;
-			h = (h ^ (h >> 13)) * 1274126177;
-			double a = (h & 0xffff) / 65536.0 * Math.PI * 2.0;
-			return (float)(Math.Cos(a) * dx + Math.Sin(a) * dy);
-		}
 	}
 
 	public static class Random
@@ -186,24 +164,6 @@ namespace UnityEngine
 			if (min == max) return min;
 			if (min < max) return min + (int)(Next() % (uint)(max - min));
 			return min - (int)(Next() % (uint)(min - max));
-		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float a = value * Mathf.PI * 2f, r = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-			}
-		}
-
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				float z = Range(-1f, 1f), a = value * Mathf.PI * 2f, r = Mathf.Sqrt(1f - z * z);
-				return new Vector3(Mathf.Cos(a) * r, Mathf.Sin(a) * r, z);
-			}
 		}
 
 		public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }

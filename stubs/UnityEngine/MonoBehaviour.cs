@@ -12,8 +12,6 @@ namespace UnityEngine
 		[NonSerialized] internal bool m_OnEnableCalled;
 		[NonSerialized] internal bool m_Started;
 
-		public static void print(object message) { Debug.Log(message); }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");

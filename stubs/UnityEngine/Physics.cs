@@ -8,7 +8,6 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
 		public PhysicMaterial sharedMaterial { get; set; }
 		public PhysicMaterial material { get; set; }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
@@ -36,15 +35,6 @@ namespace UnityEngine
 	public class BoxCollider2D : Collider2D
 	{
 		public Vector2 size { get; set; } = Vector2.one;
-	}
-
-	public class Rigidbody : Component
-	{
-		public Vector3 velocity { get; set; }
-		public float drag { get; set; }
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-		public void Sleep() { }
 	}
 
 	public struct RaycastHit
@@ -75,7 +65,6 @@ namespace UnityEngine
 
 	public class Physics
 	{
-		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 
 		public static bool Raycast(Ray ray) { return false; }
 		public static bool Raycast(Ray ray, float maxDistance) { return false; }

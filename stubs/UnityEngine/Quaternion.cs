@@ -288,13 +288,6 @@ namespace UnityEngine
 				m10 * p.x + m11 * p.y + m12 * p.z + m13,
 				m20 * p.x + m21 * p.y + m22 * p.z + m23);
 		}
-		public Vector3 MultiplyVector(Vector3 v)
-		{
-			return new Vector3(
-				m00 * v.x + m01 * v.y + m02 * v.z,
-				m10 * v.x + m11 * v.y + m12 * v.z,
-				m20 * v.x + m21 * v.y + m22 * v.z);
-		}
 
 		public static Matrix4x4 Translate(Vector3 v) { Matrix4x4 m = identity; m.m03 = v.x; m.m13 = v.y; m.m23 = v.z; return m; }
 		public static Matrix4x4 Scale(Vector3 v) { Matrix4x4 m = identity; m.m00 = v.x; m.m11 = v.y; m.m22 = v.z; return m; }
@@ -324,16 +317,6 @@ namespace UnityEngine
 			m.m22 = (zFar + zNear) / (zNear - zFar); m.m23 = 2f * zFar * zNear / (zNear - zFar);
 			m.m32 = -1f;
 			return m;
-		}
-
-		public Matrix4x4 transpose
-		{
-			get
-			{
-				Matrix4x4 r = new Matrix4x4();
-				for (int i = 0; i < 4; i++) for (int j = 0; j < 4; j++) r[i, j] = this[j, i];
-				return r;
-			}
 		}
 
 		public Matrix4x4 inverse { get { return Inverse(this); } }

@@ -33,14 +33,6 @@ namespace UnityEngine
 			}
 		}
 		public static Camera current { get { return null; } }
-		public static Camera[] allCameras
-		{
-			get
-			{
-				s_Cameras.RemoveAll(c => c.m_Destroyed);
-				return s_Cameras.FindAll(c => c.isActiveAndEnabled).ToArray();
-			}
-		}
 
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
@@ -265,7 +257,6 @@ namespace UnityEngine
 		public float startWidth { get; set; } = 1f;
 		public float endWidth { get; set; } = 1f;
 		public Color startColor { get; set; } = Color.white;
-		public Color endColor { get; set; } = Color.white;
 		public bool useWorldSpace { get; set; } = true;
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
@@ -291,7 +282,6 @@ namespace UnityEngine
 		public int vertexCount { get { return m_Vertices.Length; } }
 		public Vector3[] normals { get; set; } = new Vector3[0];
 		public Vector2[] uv { get; set; } = new Vector2[0];
-		public Vector2[] uv2 { get; set; } = new Vector2[0];
 		public Color[] colors { get; set; } = new Color[0];
 		public int[] triangles { get; set; } = new int[0];
 		public Bounds bounds { get; set; }
@@ -326,20 +316,12 @@ namespace UnityEngine
 		Area = 3
 	}
 
-	public enum LightShadows
-	{
-		None = 0,
-		Hard = 1,
-		Soft = 2
-	}
-
 	public sealed class Light : Behaviour
 	{
 		public LightType type { get; set; } = LightType.Point;
 		public Color color { get; set; } = Color.white;
 		public float intensity { get; set; } = 1f;
 		public float range { get; set; } = 10f;
-		public LightShadows shadows { get; set; }
 		public int cullingMask { get; set; } = -1;
 	}
 

@@ -21,7 +21,6 @@ namespace UnityEngine.SceneManagement
 		internal int handle { get { return m_Handle; } }
 		public string name { get { return SceneManager.NameOf(m_Handle); } }
 		public string path { get { return name.Length == 0 ? "" : "Assets/Scenes/" + name + ".unity"; } }
-		public int buildIndex { get { return SceneManager.BuildIndexOf(name); } }
 		public bool IsValid() { return m_Handle != 0 && SceneManager.NameOf(m_Handle) != null; }
 
 		public GameObject[] GetRootGameObjects()
@@ -75,7 +74,6 @@ namespace UnityEngine.SceneManagement
 			return s_Loaded.TryGetValue(handle, out n) ? n : null;
 		}
 		internal static bool IsLoaded(int handle) { return handle == DontDestroyOnLoadHandle || s_Loaded.ContainsKey(handle); }
-		internal static int BuildIndexOf(string name) { return scenesInBuild.IndexOf(name); }
 
 		public static Scene GetActiveScene() { return new Scene(s_Active); }
 		public static Scene GetSceneByName(string name)

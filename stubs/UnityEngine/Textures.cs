@@ -378,7 +378,6 @@ namespace UnityEngine
 		public Vector2 pivot { get { return Vector2.Scale(m_Pivot, m_Rect.size); } }
 		public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
 		public Vector4 border { get { return m_Border; } }
-		public bool packed { get { return false; } }
 		public Bounds bounds
 		{
 			get
@@ -420,20 +419,11 @@ namespace UnityEngine
 
 	public sealed class Shader : Object
 	{
-		static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
-
 		Shader() { }
 
 		public static Shader Find(string name) { return new Shader { name = name }; }
-		public static int PropertyToID(string name)
-		{
-			int id;
-			if (!s_Ids.TryGetValue(name, out id)) { id = s_Ids.Count + 1; s_Ids[name] = id; }
-			return id;
-		}
 		internal static string IDToName(int id)
 		{
-			foreach (KeyValuePair<string, int> kv in s_Ids) if (kv.Value == id) return kv.Key;
 			return "#" + id;
 		}
 
@@ -443,7 +433,6 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
-		readonly HashSet<string> m_Keywords = new HashSet<string>();
 
 		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source)
@@ -460,12 +449,6 @@ namespace UnityEngine
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-
-		public string[] shaderKeywords
-		{
-			get { return new List<string>(m_Keywords).ToArray(); }
-			set { m_Keywords.Clear(); if (value != null) foreach (string k in value) m_Keywords.Add(k); }
-		}
 
 		T Get<T>(string name, T def)
 		{
@@ -497,16 +480,10 @@ namespace UnityEngine
 		public void SetTexture(int nameID, Texture value) { SetTexture(Shader.IDToName(nameID), value); }
 		public Texture GetTexture(string name) { return Get<Texture>(name, null); }
 		public Texture GetTexture(int nameID) { return GetTexture(Shader.IDToName(nameID)); }
-		public void SetTextureOffset(string name, Vector2 value) { m_Props[name + "_ST.offset"] = value; }
-		public Vector2 GetTextureOffset(string name) { return Get(name + "_ST.offset", Vector2.zero); }
-		public void SetTextureScale(string name, Vector2 value) { m_Props[name + "_ST.scale"] = value; }
-		public Vector2 GetTextureScale(string name) { return Get(name + "_ST.scale", Vector2.one); }
 
 		public void CopyPropertiesFromMaterial(Material mat)
 		{
 			foreach (KeyValuePair<string, object> kv in mat.m_Props) m_Props[kv.Key] = kv.Value;
-			m_Keywords.Clear();
-			foreach (string k in mat.m_Keywords) m_Keywords.Add(k);
 		}
 	}
 }

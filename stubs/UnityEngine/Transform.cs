@@ -243,8 +243,6 @@ namespace UnityEngine
 			int at = index < roots.Count ? GameObject.s_All.IndexOf(roots[index].m_GameObject) : GameObject.s_All.Count;
 			GameObject.s_All.Insert(at, m_GameObject);
 		}
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
 
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
 	}
@@ -339,11 +337,6 @@ namespace UnityEngine
 		public Vector2 anchorMin { get { return m_AnchorMin; } set { m_AnchorMin = value; } }
 		public Vector2 anchorMax { get { return m_AnchorMax; } set { m_AnchorMax = value; } }
 		public Vector2 anchoredPosition { get { return m_AnchoredPosition; } set { m_AnchoredPosition = value; } }
-		public Vector3 anchoredPosition3D
-		{
-			get { return new Vector3(m_AnchoredPosition.x, m_AnchoredPosition.y, m_LocalPosition.z); }
-			set { m_AnchoredPosition = new Vector2(value.x, value.y); m_LocalPosition.z = value.z; }
-		}
 		public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
 		public Vector2 pivot { get { return m_Pivot; } set { m_Pivot = value; } }
 

@@ -111,7 +111,6 @@ namespace UnityEngine
 		public float sqrMagnitude { get { return x * x + y * y + z * z; } }
 		public Vector3 normalized { get { return Normalize(this); } }
 
-		public static float Magnitude(Vector3 v) { return v.magnitude; }
 		public static Vector3 Normalize(Vector3 v)
 		{
 			float m = v.magnitude;
@@ -164,11 +163,6 @@ namespace UnityEngine
 		public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Project(Vector3 v, Vector3 onNormal)
-		{
-			float sq = Dot(onNormal, onNormal);
-			return sq < Mathf.Epsilon ? zero : onNormal * Dot(v, onNormal) / sq;
-		}
 		public static float Angle(Vector3 from, Vector3 to)
 		{
 			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);

@@ -263,6 +263,105 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	static void WaitCallResult(SteamWorkshop_UGC ugc)
+	{
+		for (int i = 0; i < 200 && ugc.IsWaitCallResult(); i++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.False(ugc.IsWaitCallResult());
+	}
+
+	// Workshop: an edit referee is published as Menu_Workshop_Referee_PublishMain's upload does it
+	// (thumbnail, item file, CreateItem -> StartItemUpdate -> Set* -> Submit) on the Steamworks
+	// stand-in; once subscribed, the title's download hands it to SubscribeItemManager.InstallItem,
+	// which adds it as a new edit referee and records the subscription.
+	[Fact]
+	public void PublishedRefereeInstallsFromTheWorkshop()
+	{
+		SaveData save = Boot();
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			Assert.True(SteamManager.Initialized);
+
+			RefereeData referee = new RefereeData();
+			RefereeDataManager.inst.SetDefaultRefereeData(referee);
+			referee.Prm.name = "Workshop Referee";
+			referee.Prm.outCount = 15;
+			referee.appearanceData.costumeData[0].color[0, 0] = new Color(1f, 0f, 0f, 1f);
+			save.AddEditReferee(referee, true);
+			int itemId = save.editRefereeData.Count - 1;
+
+			// The publish scene's object and the managers it carries.
+			GameObject scene = new GameObject("Scene_Workshop_PublishReferee");
+			Menu_Workshop_ThumbnailManager thumbnails = scene.AddComponent<Menu_Workshop_ThumbnailManager>();
+			Menu_Workshop_ItemFileManager files = scene.AddComponent<Menu_Workshop_ItemFileManager>();
+			SteamWorkshop_UGC ugc = scene.AddComponent<SteamWorkshop_UGC>();
+			Directory.CreateDirectory(Application.temporaryCachePath);
+
+			Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(Workshop_Item.Referee, itemId);
+			Assert.Equal("Workshop Referee", info.title);
+			info.visibility = Workshop_Visibility.Public;
+			info.LocalSave();
+
+			bool thumbnailDone = false;
+			thumbnails.onThumbnailSuccess = () => thumbnailDone = true;
+			thumbnails.StartCoroutine(thumbnails.CreateThumbnail(Workshop_Item.Referee, itemId, 640, 360));
+			for (int i = 0; i < 10 && !thumbnailDone; i++)
+			{
+				FrameLoop.Step();
+			}
+			Assert.True(thumbnails.IsThumbnailFile(itemId));
+
+			info = new Menu_Workshop_PublishInfo(Workshop_Item.Referee, itemId);
+			files.CreateFile(info);
+			Assert.False(info.IsOverwrite());
+			ugc.CreateItem();
+			WaitCallResult(ugc);
+			Steamworks.CreateItemResult_t created = ugc.GetCreateItemResult();
+			Assert.Equal(Steamworks.EResult.k_EResultOK, created.m_eResult);
+			info.SetServerId(created.m_nPublishedFileId.m_PublishedFileId);
+			info.LocalSave();
+
+			ugc.StartItemUpdate(info.GetServerId());
+			Assert.True(ugc.SetItemTitle(info.title));
+			Assert.True(ugc.SetItemDescription(info.description));
+			Assert.True(ugc.SetItemUpdateLanguage("english"));
+			Assert.True(ugc.SetItemTags(info.GetTags()));
+			Assert.True(ugc.SetItemVisibility(info.GetSteamVisibility()));
+			Assert.True(ugc.SetItemContent(files.GetFilePath()));
+			Assert.True(ugc.SetItemPreview(thumbnails.GetFilePath(info.GetClientId())));
+			ugc.SubmitItemUpdate(info.changeNotes);
+			WaitCallResult(ugc);
+			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetSumitItemUpdateResult().m_eResult);
+			thumbnails.DeleteFile(info.GetClientId());
+			files.DeleteFile();
+
+			// Subscribed in Steam; the title's download installs it.
+			Steamworks.SteamUGC.SubscribeItem(created.m_nPublishedFileId);
+			FrameLoop.Step();
+			ugc.onInstallItem = SubscribeItemManager.GetInst().InstallItem;
+			ugc.StartCoroutine(ugc.DownloadSubscribedItems(true));
+			FrameLoop.Step();
+			WaitCallResult(ugc);
+
+			Assert.Equal(itemId + 2, save.editRefereeData.Count);
+			RefereeData installed = save.editRefereeData[itemId + 1];
+			Assert.Equal("Workshop Referee", installed.Prm.name);
+			Assert.Equal(15, installed.Prm.outCount);
+			Assert.Equal(new Color(1f, 0f, 0f, 1f), installed.appearanceData.costumeData[0].color[0, 0]);
+			SubscribeItemInfo record = save.subscribeItemInfoData.Find(s => s.GetPublishFileId() == info.GetServerId());
+			Assert.NotNull(record);
+			Assert.Equal(Workshop_Item.Referee, record.GetItemType());
+			Assert.Equal(itemId + 1, record.GetItemId());
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
 	// Referee edit: a new referee from Menu_RefereeCreate is saved through the edit menu's save
 	// dialog (RefereeSave's "new" row, then SaveData.Save) and read back by a fresh SaveData.
 	[Fact]

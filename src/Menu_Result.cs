@@ -1455,6 +1455,7 @@ public class Menu_Result : MonoBehaviour {
         AchievementManager.inst.CheckUnlock(AchievementEnum.SWAMatchDebut);
         AchievementManager.inst.CheckUnlock(AchievementEnum.GruesomeDebut);
 
+        SaveData.GetInst().statistics.matchNum++;
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played10Matches);
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played50Matches);
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played100Matches);

@@ -258,6 +258,7 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
         //通常デビュー
         AchievementManager.inst.CheckUnlock(AchievementEnum.NormalMatchDebut);
         //10本試合終了.
+        SaveData.GetInst().statistics.matchNum++;
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played10Matches);
         //50本試合終了.
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played50Matches);

@@ -98,6 +98,7 @@ public class JobsTests : IDisposable
 		Call(result, "AnalyzeWinLose");
 		if (GlobalParam.TitleMatch_BeltData != null)
 			Call(result, "TitleMatch_Record");
+		Call(result, "CheckAchevement");
 		return result;
 	}
 
@@ -208,12 +209,14 @@ public class JobsTests : IDisposable
 	}
 
 	// Result: the loser's corner decides the winner (a blue loser: red wins) and each plate's
-	// mark; a draw marks no side.
+	// mark; a draw marks no side. Each finished match is counted, the tenth unlocking its
+	// achievement.
 	[Fact]
-	public void ResultScreenReadsTheWinnerFromTheLosersCorner()
+	public void ResultScreenReadsTheWinnerFromTheLosersCornerAndCountsTheMatch()
 	{
 		Boot();
 		GlobalParam.TitleMatch_BeltData = null;
+		SaveData.inst.statistics.matchNum = 8;
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 0, MatchResultEnum.KO);
 		Menu_Result result = ResultScreen();
@@ -221,10 +224,13 @@ public class JobsTests : IDisposable
 		int[] marks = Get<int[]>(result, "MatchResult_Wrestler");
 		Assert.Equal(2, marks[0]);
 		Assert.Equal(1, marks[4]);
+		Assert.False(SaveData.inst.achievementUnlocked[(int)AchievementEnum.Played10Matches]);
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, -1, MatchResultEnum.TimeOutDraw);
 		result = ResultScreen();
 		Assert.Equal(0, Get<int>(result, "MatchResult"));
+		Assert.Equal(10, SaveData.inst.statistics.matchNum);
+		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.Played10Matches]);
 	}
 
 	// Achievements: a cage match unlocks its debut achievement in the save, and the main menu hands

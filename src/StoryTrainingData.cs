@@ -90,7 +90,6 @@ public class StoryTrainingData
 	const int ATK_TOP = 15;
 	const int DEF_TOP = 27;
 	const int LEVEL_COLUMN = 12;
-	const int ICON_NUM = 6;
 	const int CRITICAL_NUM = 6;
 	const int SPECIAL_NUM = 22;
 	const int NEED_SKILL_NUM = 3;

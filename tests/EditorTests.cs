@@ -10,6 +10,8 @@ using Xunit;
 public class EditorTests : IDisposable
 {
 	readonly string m_Dir;
+	readonly string m_DataPath = Application.dataPath;
+	readonly string m_PersistentDataPath = Application.persistentDataPath;
 
 	public EditorTests()
 	{
@@ -30,6 +32,8 @@ public class EditorTests : IDisposable
 
 	public void Dispose()
 	{
+		Application.dataPath = m_DataPath;
+		Application.persistentDataPath = m_PersistentDataPath;
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
 	}
 

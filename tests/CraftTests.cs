@@ -272,10 +272,91 @@ public class CraftTests : IDisposable
 		Assert.False(ugc.IsWaitCallResult());
 	}
 
+	// Menu_Workshop_Referee_PublishMain.UploadItem's steps for one entry, on the publish scene's
+	// managers: the thumbnail (made when the entry is picked, written by the upload), the item
+	// file, CreateItem on a first publish, then StartItemUpdate -> Set* -> Submit, and the publish
+	// info saved as the upload saves it.
+	static ulong PublishReferee(GameObject scene, int itemId)
+	{
+		Menu_Workshop_ThumbnailManager thumbnails = scene.GetComponent<Menu_Workshop_ThumbnailManager>();
+		Menu_Workshop_ItemFileManager files = scene.GetComponent<Menu_Workshop_ItemFileManager>();
+		SteamWorkshop_UGC ugc = scene.GetComponent<SteamWorkshop_UGC>();
+
+		bool thumbnailDone = false;
+		thumbnails.onThumbnailSuccess = () => thumbnailDone = true;
+		thumbnails.StartCoroutine(thumbnails.CreateThumbnail(Workshop_Item.Referee, itemId, 640, 360));
+		for (int i = 0; i < 10 && !thumbnailDone; i++)
+		{
+			FrameLoop.Step();
+		}
+		thumbnails.FileWriteThumbnail(itemId);
+		Assert.True(thumbnails.IsThumbnailFile(itemId));
+
+		Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(Workshop_Item.Referee, itemId);
+		files.CreateFile(info);
+		if (!info.IsOverwrite())
+		{
+			ugc.CreateItem();
+			WaitCallResult(ugc);
+			Steamworks.CreateItemResult_t created = ugc.GetCreateItemResult();
+			Assert.Equal(Steamworks.EResult.k_EResultOK, created.m_eResult);
+			info.SetServerId(created.m_nPublishedFileId.m_PublishedFileId);
+		}
+		info.is_auto_edited = false;
+		info.LocalSave();
+
+		ugc.StartItemUpdate(info.GetServerId());
+		Assert.True(ugc.SetItemTitle(info.title));
+		Assert.True(ugc.SetItemDescription(info.description));
+		Assert.True(ugc.SetItemUpdateLanguage("english"));
+		Assert.True(ugc.SetItemTags(info.GetTags()));
+		Assert.True(ugc.SetItemVisibility(info.GetSteamVisibility()));
+		Assert.True(ugc.SetItemContent(files.GetFilePath()));
+		Assert.True(ugc.SetItemPreview(thumbnails.GetFilePath(info.GetClientId())));
+		ugc.SubmitItemUpdate(info.changeNotes);
+		WaitCallResult(ugc);
+		thumbnails.DeleteFile(info.GetClientId());
+		files.DeleteFile();
+		Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetSumitItemUpdateResult().m_eResult);
+
+		info.is_initial_publish_success = true;
+		info.LocalSave();
+		return info.GetServerId();
+	}
+
+	// The publish scene's object and the managers it carries; the title's workshop component hands
+	// installs to SubscribeItemManager as Menu_Title sets it up.
+	static GameObject WorkshopScene()
+	{
+		Directory.CreateDirectory(Application.temporaryCachePath);
+		GameObject scene = new GameObject("Scene_Workshop_PublishReferee");
+		scene.AddComponent<Menu_Workshop_ThumbnailManager>();
+		scene.AddComponent<Menu_Workshop_ItemFileManager>();
+		scene.AddComponent<SteamWorkshop_UGC>().onInstallItem = SubscribeItemManager.GetInst().InstallItem;
+		return scene;
+	}
+
+	// Menu_Title's download of the subscribed items.
+	static void DownloadSubscribedItems(GameObject scene)
+	{
+		SteamWorkshop_UGC ugc = scene.GetComponent<SteamWorkshop_UGC>();
+		ugc.StartCoroutine(ugc.DownloadSubscribedItems(true));
+		FrameLoop.Step();
+		WaitCallResult(ugc);
+	}
+
+	static RefereeData NewReferee(string name)
+	{
+		RefereeData referee = new RefereeData();
+		RefereeDataManager.inst.SetDefaultRefereeData(referee);
+		referee.Prm.name = name;
+		return referee;
+	}
+
 	// Workshop: an edit referee is published as Menu_Workshop_Referee_PublishMain's upload does it
-	// (thumbnail, item file, CreateItem -> StartItemUpdate -> Set* -> Submit) on the Steamworks
-	// stand-in; once subscribed, the title's download hands it to SubscribeItemManager.InstallItem,
-	// which adds it as a new edit referee and records the subscription.
+	// on the Steamworks stand-in (turned on as it documents); once subscribed, the title's download
+	// hands it to SubscribeItemManager.InstallItem, which adds it as a new edit referee and records
+	// the subscription.
 	[Fact]
 	public void PublishedRefereeInstallsFromTheWorkshop()
 	{
@@ -284,77 +365,67 @@ public class CraftTests : IDisposable
 		try
 		{
 			Assert.True(SteamManager.Initialized);
-
-			RefereeData referee = new RefereeData();
-			RefereeDataManager.inst.SetDefaultRefereeData(referee);
-			referee.Prm.name = "Workshop Referee";
+			RefereeData referee = NewReferee("Workshop Referee");
 			referee.Prm.outCount = 15;
 			referee.appearanceData.costumeData[0].color[0, 0] = new Color(1f, 0f, 0f, 1f);
 			save.AddEditReferee(referee, true);
 			int itemId = save.editRefereeData.Count - 1;
+			GameObject scene = WorkshopScene();
 
-			// The publish scene's object and the managers it carries.
-			GameObject scene = new GameObject("Scene_Workshop_PublishReferee");
-			Menu_Workshop_ThumbnailManager thumbnails = scene.AddComponent<Menu_Workshop_ThumbnailManager>();
-			Menu_Workshop_ItemFileManager files = scene.AddComponent<Menu_Workshop_ItemFileManager>();
-			SteamWorkshop_UGC ugc = scene.AddComponent<SteamWorkshop_UGC>();
-			Directory.CreateDirectory(Application.temporaryCachePath);
-
-			Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(Workshop_Item.Referee, itemId);
-			Assert.Equal("Workshop Referee", info.title);
-			info.visibility = Workshop_Visibility.Public;
-			info.LocalSave();
-
-			bool thumbnailDone = false;
-			thumbnails.onThumbnailSuccess = () => thumbnailDone = true;
-			thumbnails.StartCoroutine(thumbnails.CreateThumbnail(Workshop_Item.Referee, itemId, 640, 360));
-			for (int i = 0; i < 10 && !thumbnailDone; i++)
-			{
-				FrameLoop.Step();
-			}
-			Assert.True(thumbnails.IsThumbnailFile(itemId));
-
-			info = new Menu_Workshop_PublishInfo(Workshop_Item.Referee, itemId);
-			files.CreateFile(info);
-			Assert.False(info.IsOverwrite());
-			ugc.CreateItem();
-			WaitCallResult(ugc);
-			Steamworks.CreateItemResult_t created = ugc.GetCreateItemResult();
-			Assert.Equal(Steamworks.EResult.k_EResultOK, created.m_eResult);
-			info.SetServerId(created.m_nPublishedFileId.m_PublishedFileId);
-			info.LocalSave();
-
-			ugc.StartItemUpdate(info.GetServerId());
-			Assert.True(ugc.SetItemTitle(info.title));
-			Assert.True(ugc.SetItemDescription(info.description));
-			Assert.True(ugc.SetItemUpdateLanguage("english"));
-			Assert.True(ugc.SetItemTags(info.GetTags()));
-			Assert.True(ugc.SetItemVisibility(info.GetSteamVisibility()));
-			Assert.True(ugc.SetItemContent(files.GetFilePath()));
-			Assert.True(ugc.SetItemPreview(thumbnails.GetFilePath(info.GetClientId())));
-			ugc.SubmitItemUpdate(info.changeNotes);
-			WaitCallResult(ugc);
-			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetSumitItemUpdateResult().m_eResult);
-			thumbnails.DeleteFile(info.GetClientId());
-			files.DeleteFile();
-
-			// Subscribed in Steam; the title's download installs it.
-			Steamworks.SteamUGC.SubscribeItem(created.m_nPublishedFileId);
+			ulong published = PublishReferee(scene, itemId);
+			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
 			FrameLoop.Step();
-			ugc.onInstallItem = SubscribeItemManager.GetInst().InstallItem;
-			ugc.StartCoroutine(ugc.DownloadSubscribedItems(true));
-			FrameLoop.Step();
-			WaitCallResult(ugc);
+			DownloadSubscribedItems(scene);
 
 			Assert.Equal(itemId + 2, save.editRefereeData.Count);
 			RefereeData installed = save.editRefereeData[itemId + 1];
 			Assert.Equal("Workshop Referee", installed.Prm.name);
 			Assert.Equal(15, installed.Prm.outCount);
 			Assert.Equal(new Color(1f, 0f, 0f, 1f), installed.appearanceData.costumeData[0].color[0, 0]);
-			SubscribeItemInfo record = save.subscribeItemInfoData.Find(s => s.GetPublishFileId() == info.GetServerId());
+			SubscribeItemInfo record = save.subscribeItemInfoData.Find(s => s.GetPublishFileId() == published);
 			Assert.NotNull(record);
 			Assert.Equal(Workshop_Item.Referee, record.GetItemType());
 			Assert.Equal(itemId + 1, record.GetItemId());
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
+	// Workshop updates: publishing again updates the same item (no new one is created); the next
+	// download replaces the installed referee in place, keeping its slot and referee ID; a download
+	// with no newer update leaves the installed referee as it is.
+	[Fact]
+	public void WorkshopUpdateReplacesTheInstalledRefereeOnlyWhenNewer()
+	{
+		SaveData save = Boot();
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			Assert.True(SteamManager.Initialized);
+			save.AddEditReferee(NewReferee("First Cut"), true);
+			int itemId = save.editRefereeData.Count - 1;
+			GameObject scene = WorkshopScene();
+			ulong published = PublishReferee(scene, itemId);
+			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
+			FrameLoop.Step();
+			DownloadSubscribedItems(scene);
+			RefereeID installedId = save.editRefereeData[itemId + 1].editRefereeID;
+
+			save.editRefereeData[itemId].Prm.name = "Second Cut";
+			Assert.Equal(published, PublishReferee(scene, itemId));
+			Assert.Equal(1u, Steamworks.SteamUGC.GetNumSubscribedItems());
+			DownloadSubscribedItems(scene);
+			Assert.Equal(itemId + 2, save.editRefereeData.Count);
+			Assert.Equal("Second Cut", save.editRefereeData[itemId + 1].Prm.name);
+			Assert.Equal(installedId, save.editRefereeData[itemId + 1].editRefereeID);
+			Assert.Single(save.subscribeItemInfoData);
+
+			save.editRefereeData[itemId + 1].Prm.name = "Kept";
+			DownloadSubscribedItems(scene);
+			Assert.Equal(itemId + 2, save.editRefereeData.Count);
+			Assert.Equal("Kept", save.editRefereeData[itemId + 1].Prm.name);
 		}
 		finally
 		{

@@ -177,6 +177,9 @@ public class Menu_Mission : MonoBehaviour {
 		// プレイヤー初期化
 		script_WrestlerDraw_Dialog = gameObject.AddComponent<WrestlerDraw_Dialog>();
 
+		// バトルモードをミッションに設定
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.MissionMode;
+
 		// 日本語設定なら戻る変える
 		if( SaveData.inst.optionSettings.language == Language.EN ) return;
 		GameObject Obj_Return = GameObject.Find("Obj_Return/Label");
@@ -185,9 +188,6 @@ public class Menu_Mission : MonoBehaviour {
 		Ngui_Lib NguiLib = Menu_ResourceManager.Get_Ngui();
 		GameObject obj = GameObject.Find("UI_Root/UI_Camera/Panel_Dialog/Dialog_MissionOpen/UnderLine");
 		NguiLib.changeTexture(obj,"Mission_open_line_j");
-
-		// バトルモードをミッションに設定
-		GlobalParam.m_BattleMode = GlobalParam.BattleMode.MissionMode;
 	}
 
 	void Start () {

@@ -179,6 +179,32 @@ public class JobsTests : IDisposable
 		Assert.NotEqual(MissionClearRank.NotCleared, MissionManager.inst.GetMissionClearRank(0));
 	}
 
+	// The mission screen, in either language, makes the next match a mission match, so its result
+	// screen hands back to the mission screen (which records the clear).
+	[Fact]
+	public void MissionScreenTakesTheMatchResultBackInEnglish()
+	{
+		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer",
+			"TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText")).name = "Guide";
+		foreach (string name in new[] { "Obj_MatchFormat", "Obj_MatchOpponent", "Obj_MatchAdvice" })
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, "Label: UILabel")).name = name;
+		new GameObject("Obj_Return").AddComponent<UISprite>();
+		foreach (string name in new[] { "Panel_Dialog", "Obj_QuestInfomation", "Obj_CursorUp", "Obj_CursorDown" })
+			new GameObject(name);
+		GameObject scene = new GameObject("Scene_Manager");
+		scene.SetActive(false);
+		Menu_Mission menu = scene.AddComponent<Menu_Mission>();
+		menu.Obj_Dialog_MissionStart = new GameObject("Dialog_MissionStart");
+		menu.Obj_Dialog_MissionStart.SetActive(false);
+		menu.Obj_Dialog_MissionStart.AddComponent<Dialog_MissionStart>();
+		scene.SetActive(true);
+
+		Assert.Equal(GlobalParam.BattleMode.MissionMode, GlobalParam.m_BattleMode);
+		Assert.Equal("Scene_Mission", GlobalParam.Return_ResultSceneAsync());
+	}
+
 	// Each clear condition can fail the mission on its own (losing, the wrong finish, a missing
 	// special-move finish), and a cleared mission is ranked by the first threshold its score meets.
 	[Fact]

@@ -106,7 +106,7 @@ public class Wmt_PSkillDataIO : MonoBehaviour
     /// </summary>
     public void SavePSkill(string folderId,string skillName)
     {
-        var path = UnityEngine.Application.dataPath + Wmt_ToolSettingInfoDefine.path;
+        var path = Application.dataPath + Wmt_ToolSettingInfoDefine.path;
         if (!Directory.Exists(path))
         {
             Directory.CreateDirectory(path);

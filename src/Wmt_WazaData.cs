@@ -749,7 +749,7 @@ public class Wmt_WazaData : MonoBehaviour
 		string path = string.Empty;
 		int filebank = mFileBankList.GetSelecting();
 
-        path = UnityEngine.Application.dataPath + Wmt_ToolSettingInfoDefine.path;
+        path = Application.dataPath + Wmt_ToolSettingInfoDefine.path;
         if (Directory.Exists(path) == false)
         {
             Directory.CreateDirectory(path);
@@ -837,7 +837,7 @@ public class Wmt_WazaData : MonoBehaviour
 		if (string.IsNullOrEmpty(path))
 		{
 			int filebank										= mFileBankList.GetSelecting();
-			string directory01									= UnityEngine.Application.dataPath + "/../" + Wmt_FileConst.SkillFolderName;
+			string directory01									= Application.dataPath + "/../" + Wmt_FileConst.SkillFolderName;
 			if (Directory.Exists(directory01) == false)
 			{
 				Directory.CreateDirectory(directory01);

@@ -232,8 +232,8 @@ public class Wmt_AutoBackUp : MonoBehaviour
 		writer.Write(ffh.formNum);
 		writer.Write(ffh.startFormIdx);
 
-		// Writes formNum - 1 forms although formNum itself is stored in the header.
-		for (int idx = 0; idx < ffh.formNum - 1; idx++)
+		// Writes the formNum forms the header counts, as the form readers read them.
+		for (int idx = 0; idx < ffh.formNum; idx++)
 		{
 			FormData fd = new FormData();
 			fd = ffh.formList[idx];

@@ -263,6 +263,80 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	// Move craft's form files: Wmt_AutoBackUp writes the work areas (return area as frpform.hff,
+	// work areas as work_A.hwf, work_B.hwf) and the tool's form reader reads each back with every
+	// form it holds.
+	[Fact]
+	public void BackedUpWorkAreasAreReadBackByTheFormReader()
+	{
+		// The backup goes beside the game's data folder, here a temporary one.
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		Directory.CreateDirectory(Application.dataPath);
+		GameObject tool = new GameObject("Data");
+		Wmt_WindouwsMenuSetting menu = tool.AddComponent<Wmt_WindouwsMenuSetting>();
+		Wmt_Data data = tool.AddComponent<Wmt_Data>();
+		Wmt_AutoBackUp backUp = tool.AddComponent<Wmt_AutoBackUp>();
+		CallStart(menu);
+		CallStart(data);
+		CallStart(backUp);
+
+		Wmt_Data.WORKAREA[] areas = { Wmt_Data.WORKAREA.RETURNS, Wmt_Data.WORKAREA.WORKA, Wmt_Data.WORKAREA.WORKB };
+		foreach (Wmt_Data.WORKAREA area in areas)
+		{
+			Wmt_ToolFormFileHeader header = data.GetFormData(area);
+			for (int f = 0; f < 3; f++)
+			{
+				FormData form = header.formList[f];
+				form.partsNum = f + 1;
+				for (int p = 0; p < form.partsNum; p++)
+				{
+					FormPartsData part = form.formPartsList[p];
+					part.texKind = (PartsTexEnum)p;
+					part.cellIdx = 10 * f + p;
+					part.brightness = 3;
+					part.pri = p;
+					part.ang = 15f * f;
+					part.pos = new Vector2[] { new Vector2(f, p), new Vector2(1f, 2f), new Vector2(3f, 4f), new Vector2(5f, 6f), new Vector2(7f, (int)area) };
+					part.scale = new float[] { 1f, 1.1f, 1.2f, 1.3f, 1.4f + f };
+				}
+				data.AddFormNum(header.startFormIdx + f);
+			}
+		}
+		backUp.BackUp();
+
+		string folder = Application.dataPath + Wmt_ToolSettingInfoDefine.path + Wmt_ToolSettingInfoDefine.path2 + Wmt_ToolSettingInfoDefine.path3 + "/バックアップフォルダ１";
+		string[] files = { "/frpform.hff", "/work_A.hwf", "/work_B.hwf" };
+		Wmt_FromDataLoad reader = new GameObject("FormDataLoad").AddComponent<Wmt_FromDataLoad>();
+		for (int a = 0; a < areas.Length; a++)
+		{
+			Wmt_ToolFormFileHeader expected = data.GetFormData(areas[a]);
+			Wmt_ToolFormFileHeader back;
+			using (BinaryReader br = new BinaryReader(File.OpenRead(folder + files[a])))
+			{
+				back = reader.ToolFormDataRead(br);
+				Assert.Equal(br.BaseStream.Length, br.BaseStream.Position);
+			}
+			Assert.Equal(expected.startFormIdx, back.startFormIdx);
+			Assert.Equal(3, back.formNum);
+			for (int f = 0; f < 3; f++)
+			{
+				Assert.Equal(f + 1, back.formList[f].partsNum);
+				for (int p = 0; p <= f; p++)
+				{
+					FormPartsData want = expected.formList[f].formPartsList[p];
+					FormPartsData got = back.formList[f].formPartsList[p];
+					Assert.Equal(want.texKind, got.texKind);
+					Assert.Equal(want.cellIdx, got.cellIdx);
+					Assert.Equal(want.brightness, got.brightness);
+					Assert.Equal(want.pri, got.pri);
+					Assert.Equal(want.ang, got.ang);
+					Assert.Equal(want.pos, got.pos);
+					Assert.Equal(want.scale, got.scale);
+				}
+			}
+		}
+	}
+
 	static void WaitCallResult(SteamWorkshop_UGC ugc)
 	{
 		for (int i = 0; i < 200 && ugc.IsWaitCallResult(); i++)

@@ -547,6 +547,52 @@ public class CraftTests : IDisposable
 		AssertSameCostume(edited.appearanceData.costumeData[0], back.appearanceData.costumeData[0]);
 	}
 
+	// Referee edit, overwrite: a saved referee loaded in Menu_RefereeCreate, renamed and saved over
+	// its own row (RefereeSave's overwrite question answered yes) keeps its slot and referee ID.
+	[Fact]
+	public void OverwrittenEditRefereeKeepsItsSlotAndId()
+	{
+		SaveData save = Boot();
+		save.AddEditReferee(NewReferee("Old Name"), true);
+		int slot = save.editRefereeData.Count - 1;
+		RefereeID id = save.editRefereeData[slot].editRefereeID;
+		save.Save();
+
+		// Menu_RefereeCreate's load result: the edit copy of the saved referee.
+		Menu_RefereeCreate.referee_data = new RefereeData();
+		RefereeData temp = save.GetEditRefereeData_Idx(slot);
+		Menu_RefereeCreate.referee_data.Prm = temp.Prm.Clone();
+		Menu_RefereeCreate.referee_data.appearanceData.Set(temp.appearanceData);
+		Menu_RefereeCreate.referee_data.Prm.name = "New Name";
+
+		// The save dialog with the referee's row chosen and the overwrite question answered yes.
+		GameObject dialogObj = new GameObject("RefereeSave");
+		dialogObj.SetActive(false);
+		RefereeSave dialog = dialogObj.AddComponent<RefereeSave>();
+		GameObject questionObj = new GameObject("Dialog_Select");
+		questionObj.SetActive(false);
+		Dialog_Select question = questionObj.AddComponent<Dialog_Select>();
+		SetField(question, "curPos", Dialog_Select.MenuItem.Yes);
+		List<int> rows = new List<int>();
+		for (int i = 0; i < save.editRefereeData.Count; i++)
+		{
+			rows.Add(i);
+		}
+		SetField(dialog, "referee_list", rows);
+		SetField(dialog, "Active_Cursor", slot + 1);
+		SetField(dialog, "edit_dialog_select", question);
+		SetField(dialog, "flg_dialog", true);
+		dialog.flg_Active = true;
+		typeof(RefereeSave).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, null);
+		Assert.False(dialog.flg_Active);
+		save.Save();
+
+		SaveData reloaded = Reload(save);
+		Assert.Equal(slot + 1, reloaded.editRefereeData.Count);
+		Assert.Equal(id, reloaded.editRefereeData[slot].editRefereeID);
+		Assert.Equal("New Name", reloaded.editRefereeData[slot].Prm.name);
+	}
+
 	// Ring craft: Rng_Main's save window adds the edited ring (a clone, with a new ring ID) and
 	// saves; a fresh SaveData reads the same ring back under that ID.
 	[Fact]

@@ -1159,8 +1159,9 @@ public class MatchMisc
 		float ang = wad.atkColAng;
 		Vector3 p1 = new Vector3 (wad.atkColPos.x * Player.ONE_METER_DOT_NUM, -wad.atkColPos.y * Player.ONE_METER_DOT_NUM, 0.0f);
 		
-		// Directions from RightUp onward mirror on X, including the angle.
-		if (((int)pl_dir) >= (int)PlDirEnum.RightUp) {
+		// The right-facing directions (Right, RightUp, RightDown) mirror on X, including the angle, as
+		// the forms do (FormAnimator, UpdateForm).
+		if (((int)pl_dir) >= (int)PlDirEnum.Right) {
 			ret.x *= -1.0f;
 			p1.x *= -1.0f;
 			ang *= -1.0f;
@@ -1194,7 +1195,7 @@ public class MatchMisc
 		
 		Vector3 p1 = new Vector3 (wad.atkColPos.x * Player.ONE_METER_DOT_NUM, -wad.atkColPos.y * Player.ONE_METER_DOT_NUM, 0.0f);
 		
-		if (((int)atk.PlDir) >= (int)PlDirEnum.RightUp) {
+		if (((int)atk.PlDir) >= (int)PlDirEnum.Right) {
 			p1.x *= -1.0f;
 			ang *= -1.0f;
 			ofs.x *= -1.0f;

@@ -282,6 +282,10 @@ public partial class Player : MonoBehaviour
 		{
 			return;
 		}
+		if (StartPerformance(padPush))
+		{
+			return;
+		}
 		if ((padPush & PadBtnEnum.Fall) != 0 && StartPinfall())
 		{
 			return;
@@ -292,6 +296,18 @@ public partial class Player : MonoBehaviour
 		{
 			if (DistanceToTarget > GrappleDist * 0.75f)
 				v = ((Vector2)tgt.PlPos - (Vector2)PlPos).normalized;
+		}
+		else if ((padOn & PadBtnEnum.SpMove) != 0 && tgt != null && DistanceToTarget > 0.0001f)
+		{
+			// With the special button held the directions are the target's: up towards it, down away,
+			// left and right around it.
+			Vector2 fwd = ((Vector2)tgt.PlPos - (Vector2)PlPos).normalized;
+			Vector2 side = new Vector2(-fwd.y, fwd.x);
+			if ((padOn & PadBtnEnum.Dir_U) != 0) v += fwd;
+			if ((padOn & PadBtnEnum.Dir_D) != 0) v -= fwd;
+			if ((padOn & PadBtnEnum.Dir_L) != 0) v += side;
+			if ((padOn & PadBtnEnum.Dir_R) != 0) v -= side;
+			if (v != Vector2.zero) v.Normalize();
 		}
 		else
 		{
@@ -384,6 +400,24 @@ public partial class Player : MonoBehaviour
 		animator.isAttackHit = false;
 		animator.ReqSlotAnm(strike, false, TargetPlIdx);
 		return true;
+	}
+
+	static readonly PadBtnEnum[] PerformanceBtnTbl = { PadBtnEnum.Performance1, PadBtnEnum.Performance2, PadBtnEnum.Performance3, PadBtnEnum.Performance4 };
+
+	/// <summary>
+	/// A performance button plays the wrestler's performance of that slot.
+	/// </summary>
+	bool StartPerformance(PadBtnEnum push)
+	{
+		for (int i = 0; i < PerformanceBtnTbl.Length; ++i)
+		{
+			if ((push & PerformanceBtnTbl[i]) == 0) continue;
+			SkillSlotEnum slot = SkillSlotEnum.Performance_1 + i;
+			if (!mEquExistCehck(slot)) return false;
+			animator.ReqSlotAnm(slot);
+			return true;
+		}
+		return false;
 	}
 
 	void ReqSlotAttack(SkillSlotEnum slot, Player tgt)
@@ -603,9 +637,10 @@ public partial class Player : MonoBehaviour
 	void GoDown(bool face_up)
 	{
 		ChangeState(face_up ? PlStateEnum.Down_FaceUp : PlStateEnum.Down_FaceDown);
+		// The request clears the move flags (FormAnimator.InitAnmWork), so the down flags follow it.
+		animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp);
 		if (DownTime <= 0) CalcDownTime();
 		isDecDownTime = true;
-		animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp);
 	}
 
 	void ToFree()

@@ -142,6 +142,15 @@ public class MatchTests : IDisposable
 		if (f != null) f.SetValue(null, c);
 		return c;
 	}
+	static void ClearInst(params Type[] types)
+	{
+		foreach (Type t in types)
+		{
+			var f = t.GetField("inst", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			if (f != null) f.SetValue(null, null);
+		}
+	}
+
 	static void SetField(object o, string name, object v)
 	{
 		var f = o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
@@ -152,17 +161,22 @@ public class MatchTests : IDisposable
 	{
 		WrestlerParam wp = new WrestlerParam();
 		wp.name1 = name;
-		for (int i = 0; i < wp.skillSlot.Length; i++) wp.skillSlot[i] = SkillID.Empty;
-		wp.skillSlot[(int)SkillSlotEnum.Stand_X] = (SkillID)1;
-		wp.skillSlot[(int)SkillSlotEnum.Stand_A] = (SkillID)2;
-		wp.skillSlot[(int)SkillSlotEnum.Stand_B] = (SkillID)3;
-		wp.skillSlot[(int)SkillSlotEnum.Grapple_X] = (SkillID)4;
-		wp.skillSlot[(int)SkillSlotEnum.UFallHead] = (SkillID)9;
+		// Every slot holds a move (the AI may pick any): the shipped data has strikes (10, 20, 30),
+		// grapples (40, 50, 60), down attacks (70, 80) and a pin (90).
+		for (int i = 0; i < wp.skillSlot.Length; i++) wp.skillSlot[i] = (SkillID)20;
+		wp.skillSlot[(int)SkillSlotEnum.Stand_X] = (SkillID)10;
+		wp.skillSlot[(int)SkillSlotEnum.Stand_B] = (SkillID)30;
+		for (SkillSlotEnum sl = SkillSlotEnum.Grapple_X; sl <= SkillSlotEnum.Back_XA; sl++) wp.skillSlot[(int)sl] = (SkillID)50;
+		wp.skillSlot[(int)SkillSlotEnum.Grapple_X] = (SkillID)40;
+		for (SkillSlotEnum sl = SkillSlotEnum.UDownAtkHead_A; sl <= SkillSlotEnum.DDownAtkFoot_B; sl++) wp.skillSlot[(int)sl] = (SkillID)70;
+		for (SkillSlotEnum sl = SkillSlotEnum.UFallHead; sl <= SkillSlotEnum.DFallFoot; sl++) wp.skillSlot[(int)sl] = (SkillID)90;
 		return wp;
 	}
 
+	// Two wrestlers in the ring at BigGardenArena, no referee and no crowd.
 	Player[] Ring2()
 	{
+		ClearInst(typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost));
 		Add<GlobalWork>("GlobalWork");
 		SaveData.inst = Inactive<SaveData>("SaveData");
 		Add<SkillInfoManager>("SkillInfoManager");
@@ -200,8 +214,9 @@ public class MatchTests : IDisposable
 		}
 		pl[0].PlPos = new Vector3(0f, 0f, 1f);
 		pl[1].PlPos = new Vector3(0.3f, 0f, 1f);
-		pl[0].PlDir = PlDirEnum.Left;
-		pl[1].PlDir = PlDirEnum.Right;
+		// Facing each other: the one on the left looks right (+x).
+		pl[0].PlDir = PlDirEnum.Right;
+		pl[1].PlDir = PlDirEnum.Left;
 		pl[0].TargetPlIdx = 4;
 		pl[1].TargetPlIdx = 0;
 
@@ -267,5 +282,78 @@ public class MatchTests : IDisposable
 	{
 		foreach (Player p in pl) p.AttackHitCheck();
 		foreach (Player p in pl) p.UpdatePlayer();
+	}
+
+	// The referee of the match, with the crowd, the announcer and the count display he calls on.
+	static Referee StartReferee()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Add<Audience>("Audience");
+		Held<Announcer>("Announcer");
+		Held<MatchSEPlayer>("MatchSEPlayer");
+		Held<GenericCount>("GenericCount");
+		FallCount fc = Held<FallCount>("FallCount");
+		fc.gameObj_FallCount = new GameObject[] { new GameObject("F1"), new GameObject("F2"), new GameObject("F3"), new GameObject("F4") };
+		GameObject referee = new GameObject("Referee");
+		referee.SetActive(false);
+		referee.AddComponent<Referee>().Prefab_Shadow = new GameObject("RefereeShadow");
+		RefereeMan rm = Add<RefereeMan>("RefereeMan");
+		rm.Prefab_Referee = referee;
+		referee.SetActive(true);
+		Referee refe = rm.CreateReferee();
+		referee.SetActive(false);
+		// As MatchMain.InitReferee and the start of the match set him up.
+		refe.Init(new CostumeData(), FormSizeEnum.M);
+		refe.RefePrm = new RefereeParam();
+		refe.TargetPlIdx = -1;
+		refe.PlDir = PlDirEnum.Left;
+		refe.hasRight = true;
+		refe.InitRound(0);
+		refe.State = RefeStateEnum.CallBeforeMatch_1;
+		refe.ReqRefereeAnm(BasicSkillEnum.ROUNDF);
+		return refe;
+	}
+
+	[Fact]
+	public void RefereeCountsThreeOnAPinThatIsNotKickedOut()
+	{
+		Player[] pl = Ring2();
+		Referee refe = StartReferee();
+		for (int k = 0; k < 2; k++) pl[k].SetPlayerController(PlayerControllerKind.External);
+		PlayerController a = pl[0].plController;
+		pl[1].PlPos = new Vector3(0.25f, 0f, 1f);
+		a.padPush = PadBtnEnum.Atk_L; Step(pl); a.padPush = PadBtnEnum.None;
+		for (int f = 0; f < 10; f++) Step(pl);
+		a.padPush = PadBtnEnum.Atk_L; Step(pl); a.padPush = PadBtnEnum.None;
+		for (int f = 0; f < 60 && pl[1].State != PlStateEnum.Down_FaceUp; f++) Step(pl);
+		a.padPush = PadBtnEnum.Fall; Step(pl); a.padPush = PadBtnEnum.None;
+
+		for (int f = 0; f < 600 && refe.matchResult == MatchResultEnum.None; f++)
+		{
+			Step(pl);
+			refe.UpdateReferee();
+		}
+		Assert.Equal(MatchResultEnum.Fall, refe.matchResult);
+		Assert.Equal(3, refe.RefeCount);
+		Assert.True(pl[1].isLose);
+		Assert.False(pl[0].isLose);
+	}
+
+	[Fact]
+	public void TwoAIWrestlersFightUntilTheRefereeDecides()
+	{
+		Player[] pl = Ring2();
+		Referee refe = StartReferee();
+		Add<GrappleHost>("GrappleHost");
+		pl[1].PlPos = new Vector3(1.0f, 0f, 1f);
+		for (int k = 0; k < 2; k++) pl[k].SetPlayerController(PlayerControllerKind.AI);
+		for (int f = 0; f < 30000 && refe.matchResult == MatchResultEnum.None; f++)
+		{
+			foreach (Player p in pl) p.plController.Update();
+			Step(pl);
+			refe.UpdateReferee();
+		}
+		Assert.NotEqual(MatchResultEnum.None, refe.matchResult);
+		Assert.True(pl[0].isLose != pl[1].isLose);
 	}
 }

@@ -2024,6 +2024,8 @@ public class GlobalParam
 		}
 
 		flg_InMatch = false;
+		// A mission left from the pause menu counts as failed on the mission screen (Menu_Mission).
+		flg_ReturnPoseMenu = isInterruptedMatch && m_BattleMode == BattleMode.MissionMode;
 		if (isInterruptedMatch)
 			return Return_ResultSceneAsync();
 

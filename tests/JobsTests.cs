@@ -180,7 +180,8 @@ public class JobsTests : IDisposable
 	}
 
 	// The mission screen, in either language, makes the next match a mission match, so its result
-	// screen hands back to the mission screen (which records the clear).
+	// screen hands back to the mission screen (which records the clear, or the failure of a match
+	// quit from the pause menu).
 	[Fact]
 	public void MissionScreenTakesTheMatchResultBackInEnglish()
 	{
@@ -202,7 +203,17 @@ public class JobsTests : IDisposable
 		scene.SetActive(true);
 
 		Assert.Equal(GlobalParam.BattleMode.MissionMode, GlobalParam.m_BattleMode);
+		GlobalParam.keep_scene = string.Empty;
 		Assert.Equal("Scene_Mission", GlobalParam.Return_ResultSceneAsync());
+
+		// Quitting the mission match from the pause menu marks it failed for the mission screen;
+		// a match played out goes to the result screen unmarked.
+		GlobalParam.Call_BattleSceneAsync("Match");
+		GlobalParam.LoadSceneAsync("DebugMissionResult", true);
+		Assert.True(GlobalParam.flg_ReturnPoseMenu);
+		GlobalParam.Call_BattleSceneAsync("Match");
+		Assert.Equal("Scene_Result", GlobalParam.LoadSceneAsync("DebugMissionResult"));
+		Assert.False(GlobalParam.flg_ReturnPoseMenu);
 	}
 
 	// Each clear condition can fail the mission on its own (losing, the wrong finish, a missing

@@ -31,6 +31,7 @@ public class JobsTests : IDisposable
 	{
 		Application.logMessageReceived -= OnLog;
 		FrameLoop.Reset();
+		GlobalParam.TitleMatch_BeltData = null;
 		Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
 		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
@@ -87,7 +88,8 @@ public class JobsTests : IDisposable
 		}
 	}
 
-	// Menu_Result.Start's win/lose analysis and, for a title match, its belt record.
+	// Menu_Result.Start's win/lose analysis, the belt record of a title match and the achievement
+	// checks.
 	static Menu_Result ResultScreen()
 	{
 		if (GameObject.Find("UI_Root/UI_Camera") == null)

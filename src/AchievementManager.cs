@@ -348,9 +348,12 @@ public class AchievementManager : MonoBehaviour {
 		return false;
 	}
 
+	/// <summary>
+	/// This one passes at 58 or lower, so a score of 59 meets no evaluation achievement.
+	/// </summary>
 	bool CheckUnlock_AchievedEvaluation_LessThan58(){
 		int score = MatchEvaluation.GetInst ().EvaluateMatch ();
-		if (score < 58) {
+		if (score <= 58) {
 			return true;
 		}
 		return false;

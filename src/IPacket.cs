@@ -1,12 +1,8 @@
 /// <summary>
-/// A P2P message of the online match: its id, its payload as a value, and the payload's bytes as
-/// sent after the packet header (Network.Send, SteamGameServerFPW).
+/// A P2P message of the online match: the payload's bytes as Network.Send sends them after the
+/// packet header.
 /// </summary>
 public interface IPacket<T>
 {
-	ePacketId GetPacketId();
-
-	T GetPacket();
-
 	byte[] GetData();
 }

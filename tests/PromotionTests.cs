@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // Promotion mode (DLC). The DLC gate (SaveData.IsDLCInstalled on the main menu) stays in force;
@@ -14,13 +15,18 @@ public class PromotionTests : IDisposable
 
 	readonly SaveData previousSave = SaveData.inst;
 	readonly SaveData save;
+	readonly string bootDir = Path.Combine(Path.GetTempPath(), "PromotionTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> exceptions = new List<string>();
 
 	public PromotionTests()
 	{
+		FrameLoop.Reset();
+		Application.logMessageReceived += OnLog;
 		Application.dataPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
 
 		// Components are added to inactive objects, so their scene-bound Awake does not run.
 		save = Inactive<SaveData>();
+		UnityEngine.Object.DontDestroyOnLoad(save.gameObject);
 		SaveData.inst = save;
 		save.saveDataID = 1234;
 
@@ -59,8 +65,45 @@ public class PromotionTests : IDisposable
 
 	public void Dispose()
 	{
+		Application.logMessageReceived -= OnLog;
 		SaveData.inst = previousSave;
 		FP_ProgressData.current = null;
+		FrameLoop.Reset();
+		// The boot marks the pad manager as made for the whole process; a later boot starts as a new process does.
+		GamePadMan.initialized = false;
+		try { Directory.Delete(bootDir, true); } catch (IOException) { }
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace);
+	}
+
+	// The month-end scene (Scene_OrganizationManagement_CpuLogic) as FP_MainMenu loads it: engine
+	// scenes are not shipped, so its objects hold just what the scene's code looks up.
+	static void LoadCpuLogicScene()
+	{
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "UI_Camera/UI/Title: UISprite", "UI_Camera/UI/Organization", "UI_Camera/UI/Data")).name = "UI_Root";
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+		Guide guide = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer",
+			"TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText")).GetComponent<Guide>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Skill_List").AddComponent<Skill_List>();
+		GameObject manager = new GameObject("Scene_Manager");
+		typeof(OrganizationManagement_CpuLogicMain).GetField("_guide", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(manager.AddComponent<OrganizationManagement_CpuLogicMain>(), guide);
+	}
+
+	// Runs frames, clicking through the scene's windows, until it hands on to the next scene.
+	void RunScene(string next)
+	{
+		for (int frame = 0; frame < 3000 && SceneManager.GetActiveScene().name != next && exceptions.Count == 0; frame++)
+		{
+			Input.SetMouseButton(0, frame % 2 == 1);
+			FrameLoop.Step();
+		}
+		Input.SetMouseButton(0, false);
+		Assert.True(next == SceneManager.GetActiveScene().name, string.Join("\n", exceptions));
 	}
 
 	static T Inactive<T>() where T : Component
@@ -89,6 +132,10 @@ public class PromotionTests : IDisposable
 	[Fact]
 	public void NewPromotionRunsAMonthAndSurvivesSaveAndLoad()
 	{
+		// The resident managers wake on the shipped data as the start boots them.
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
 		FP_ProgressData pd = StartNewPromotion();
 
 		Assert.Equal(OrgNames.Length, pd.orgList.Count);
@@ -102,41 +149,34 @@ public class PromotionTests : IDisposable
 		Assert.NotEmpty(pd.org_belt);
 		Assert.Equal(FP_Difficulty.Normal, pd.difficulty);
 
-		// Month end: the player's events, the CPU promotions' shows, then the next month begins.
+		// Month end: the player's events; with no show of its own this month, the main menu hands on
+		// to the month-end scene, whose CPU logic books the rivals' shows and fights them (Cpu_Fight).
 		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
 		while (load.MoveNext()) { }
 		FP_MainMenu.inst = Inactive<FP_MainMenu>();
 		FP_Event_EndOfMonth.Set_Event();
 		Assert.True(FP_MainMenu.inst.flg_next);
-
-		// The rivals book their shows with the CPU card maker; the bouts (simulated in the game by
-		// Cpu_Fight, which needs the move tables) are settled here as well-rated wins of the blue
-		// corner, so the new month applies a good show to each rival.
-		int[] before = new int[pd.orgList.Count];
-		for (int org_id = 1; org_id < pd.orgList.Count; org_id++)
+		pd.matchBookingData_LastMonth.Clear();	// as FP_MainMenu clears it before the CPU scene
+		long[] mp = new long[pd.orgList.Count];
+		for (int i = 0; i < mp.Length; i++)
 		{
-			FP_OrgData org = pd.orgList[org_id];
-			MatchBookingData booking = new MatchBookingData();
-			booking.orgID = org_id;
-			booking.matchKind = FP_MatchKind.Normal;
-			booking.venue = FP_Venue.JAPAN_CITY;
-			booking.matchList = FP_MatchCardMaker.RandomWrestlerSelect_Normal(org_id, MatchType.Normal, org.country, null, true);
-			Assert.NotEmpty(booking.matchList);
-			foreach (FP_MatchData md in booking.matchList)
-			{
-				Assert.True(md.IsValid());
-				md.matchResult = FP_MatchResult.BlueWin;
-				md.matchEvaluation = 80;
-			}
-			pd.matchBookingData_LastMonth.Add(booking);
-			before[org_id] = org.popularity[(int)FP_Country.Japan];
+			mp[i] = pd.orgList[i].mp;
 		}
-		pd.date.NextMonth();
-		FP_ParamUtil.Init_BeginningOfMonth();
+		LoadCpuLogicScene();
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();	// the first step of the next scene (FPM_Menu_BeginningMonth)
+
+		Assert.Empty(exceptions);
 		Assert.Equal(2, pd.date.month);
 		for (int org_id = 1; org_id < pd.orgList.Count; org_id++)
 		{
-			Assert.True(pd.orgList[org_id].popularity[(int)FP_Country.Japan] > before[org_id]);
+			MatchBookingData booking = pd.matchBookingData_LastMonth.Find(b => b.orgID == org_id);
+			Assert.NotEmpty(booking.matchList);
+			foreach (FP_MatchData md in booking.matchList)
+			{
+				Assert.True(md.matchResult <= FP_MatchResult.Draw);
+			}
+			Assert.NotEqual(mp[org_id], pd.orgList[org_id].mp);
 		}
 
 		// Save and load.

@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine (UnityEngine): prefabs. No scene or prefab content exists here, so a prefab is a
 // blank placeholder holding just the named children and components that the code looks up on it. Each line is
-// "path/of/child: Component, Component" (an empty path is the root; a child path alone makes the child). The
-// template stays out of the scene, as a prefab asset does; Instantiate clones it and wakes the clone.
+// "path/of/child: Component, Component" (an empty path is the root; a child path alone makes the child);
+// "path: Component.field = other/path" sets a serialized reference to an object of the placeholder (or to its
+// component of the field's type; an array field takes a comma-separated list). The template stays out of the
+// scene, as a prefab asset does; Instantiate clones it (references follow the clone) and wakes the clone.
 using System;
 using System.Collections.Generic;
 
@@ -21,10 +23,42 @@ namespace UnityEngine
 				string path = (colon < 0 ? line : line.Substring(0, colon)).Trim();
 				GameObject go = path.Length == 0 ? root : Child(root, path);
 				if (colon < 0) continue;
+				if (line.IndexOf('=') > colon)
+				{
+					Reference(root, go, line.Substring(colon + 1));
+					continue;
+				}
 				foreach (string type in line.Substring(colon + 1).Split(','))
 					if (type.Trim().Length > 0) go.AddComponentSilently(FindType(type.Trim()));
 			}
 			return root;
+		}
+
+		static void Reference(GameObject root, GameObject go, string assignment)
+		{
+			int eq = assignment.IndexOf('=');
+			string member = assignment.Substring(0, eq).Trim();
+			string target = assignment.Substring(eq + 1).Trim();
+			int dot = member.LastIndexOf('.');
+			Component c = go.GetComponent(FindType(member.Substring(0, dot)));
+			System.Reflection.FieldInfo f = null;
+			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
+				f = t.GetField(member.Substring(dot + 1), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			if (!f.FieldType.IsArray)
+			{
+				f.SetValue(c, Value(root, target, f.FieldType));
+				return;
+			}
+			string[] targets = target.Split(',');
+			Array values = Array.CreateInstance(f.FieldType.GetElementType(), targets.Length);
+			for (int i = 0; i < targets.Length; i++) values.SetValue(Value(root, targets[i].Trim(), f.FieldType.GetElementType()), i);
+			f.SetValue(c, values);
+		}
+
+		static object Value(GameObject root, string path, Type type)
+		{
+			GameObject go = path.Length == 0 ? root : Child(root, path);
+			return type == typeof(GameObject) ? (object)go : go.GetComponent(type);
 		}
 
 		static GameObject Child(GameObject root, string path)

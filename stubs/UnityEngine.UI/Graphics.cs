@@ -85,8 +85,6 @@ namespace UnityEngine.UI
 		// Nothing rebuilds a mesh in the stand-in.
 		public virtual void SetVerticesDirty() { }
 
-		public virtual void SetNativeSize() { }
-
 		// No tweening: the target colour or alpha is set on the canvas renderer at once.
 		public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
 		{
@@ -134,25 +132,12 @@ namespace UnityEngine.UI
 				return s.texture;
 			}
 		}
-
-		// The rect takes the sprite's pixel size (at 100 pixels per unit, as a canvas reference).
-		public override void SetNativeSize()
-		{
-			var s = overrideSprite;
-			if (s == null || rectTransform == null)
-				return;
-			float pixelsPerUnit = s.pixelsPerUnit / 100f;
-			rectTransform.anchorMax = rectTransform.anchorMin;
-			rectTransform.sizeDelta = new Vector2(s.rect.width / pixelsPerUnit, s.rect.height / pixelsPerUnit);
-		}
 	}
 
 	public class RawImage : MaskableGraphic
 	{
 		[SerializeField]
 		Texture m_Texture;
-		[SerializeField]
-		Rect m_UVRect = new Rect(0f, 0f, 1f, 1f);
 
 		public override Texture mainTexture
 		{
@@ -168,21 +153,6 @@ namespace UnityEngine.UI
 		{
 			get { return m_Texture; }
 			set { m_Texture = value; }
-		}
-
-		public Rect uvRect
-		{
-			get { return m_UVRect; }
-			set { m_UVRect = value; }
-		}
-
-		public override void SetNativeSize()
-		{
-			var tex = mainTexture;
-			if (tex == null || rectTransform == null)
-				return;
-			rectTransform.anchorMax = rectTransform.anchorMin;
-			rectTransform.sizeDelta = new Vector2(tex.width * uvRect.width, tex.height * uvRect.height);
 		}
 	}
 

@@ -41,9 +41,7 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length { get; set; }
-		public float frameRate { get; set; } = 60f;
 		public WrapMode wrapMode { get; set; }
-		public bool isLooping { get { return wrapMode == WrapMode.Loop; } }
 	}
 
 	public struct AnimatorStateInfo
@@ -67,7 +65,6 @@ namespace UnityEngine
 		int m_State;
 		float m_StateStart;
 
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
 		public bool isInitialized { get { return true; } }
 
@@ -83,13 +80,9 @@ namespace UnityEngine
 			return (int)~crc;
 		}
 
-		T Get<T>(int id) { object v; return m_Params.TryGetValue(id, out v) && v is T ? (T)v : default(T); }
-
 		public void SetFloat(string name, float value) { m_Params[StringToHash(name)] = value; }
 		public void SetFloat(int id, float value) { m_Params[id] = value; }
 		public void SetFloat(string name, float value, float dampTime, float deltaTime) { SetFloat(name, value); }
-		public float GetFloat(string name) { return Get<float>(StringToHash(name)); }
-		public float GetFloat(int id) { return Get<float>(id); }
 
 		public void Play(string stateName) { Play(StringToHash(stateName), -1, 0f); }
 		public void Play(string stateName, int layer) { Play(StringToHash(stateName), layer, 0f); }
@@ -206,8 +199,6 @@ namespace UnityEngine
 		public bool loop { get; set; } = true;
 		public bool playOnAwake { get; set; } = true;
 		public float duration { get; set; } = 5f;
-		public Color startColor { get; set; } = Color.white;
-		public float playbackSpeed { get; set; } = 1f;
 
 		public void Play() { Play(true); }
 		public void Play(bool withChildren) { m_Playing = true; m_Paused = false; }

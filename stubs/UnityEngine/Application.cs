@@ -89,8 +89,6 @@ namespace UnityEngine
 		}
 		public static void Quit(int exitCode) { Quit(); }
 		public static void CancelQuit() { s_QuitRequested = false; }
-
-		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 	}
 
 	public static class Debug
@@ -128,17 +126,6 @@ namespace UnityEngine
 		Windowed = 3
 	}
 
-	public enum ScreenOrientation
-	{
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5,
-		Landscape = 3
-	}
-
 	public struct Resolution
 	{
 		public int width { get; set; }
@@ -164,7 +151,6 @@ namespace UnityEngine
 		public static bool fullScreen { get { return s_FullScreen; } set { s_FullScreen = value; } }
 		public static FullScreenMode fullScreenMode { get; set; } = FullScreenMode.FullScreenWindow;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static Resolution currentResolution { get { return new Resolution { width = s_Width, height = s_Height, refreshRate = 60 }; } }
 		public static Resolution[] resolutions
 		{

@@ -114,7 +114,6 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public int priority { get; set; } = 128;
-		public float maxDistance { get; set; } = 500f;
 
 		float Elapsed { get { return (m_Paused ? m_PausedAt : Time.unscaledTime) - m_StartedAt; } }
 

@@ -207,7 +207,6 @@ namespace UnityEngine
 			Vector3 lo = min, hi = max;
 			return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
 		}
-		public Vector3 ClosestPoint(Vector3 point) { return Vector3.Max(min, Vector3.Min(max, point)); }
 
 		public static bool operator ==(Bounds lhs, Bounds rhs) { return lhs.center == rhs.center && lhs.extents == rhs.extents; }
 		public static bool operator !=(Bounds lhs, Bounds rhs) { return !(lhs == rhs); }

@@ -151,11 +151,6 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(e => (object)e.owner == owner && (method == null || e.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return s_Invokes.Exists(e => (object)e.owner == owner && (method == null || e.method == method));
-		}
-
 		static void RunInvokes()
 		{
 			foreach (InvokeEntry e in s_Invokes.ToArray())

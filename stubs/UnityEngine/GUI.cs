@@ -131,7 +131,6 @@ namespace UnityEngine
 		public GUIStyleState hover { get; set; } = new GUIStyleState();
 		public GUIStyleState active { get; set; } = new GUIStyleState();
 		public GUIStyleState focused { get; set; } = new GUIStyleState();
-		public RectOffset border { get; set; } = new RectOffset();
 		public RectOffset padding { get; set; } = new RectOffset();
 
 		public static implicit operator GUIStyle(string str) { return new GUIStyle { name = str }; }
@@ -155,12 +154,10 @@ namespace UnityEngine
 	public class GUI
 	{
 		public static Color color { get; set; } = Color.white;
-		public static Color backgroundColor { get; set; } = Color.white;
 		public static bool enabled { get; set; } = true;
 		public static bool changed { get; set; }
 		public static int depth { get; set; }
 		public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-		public static string tooltip { get; set; } = "";
 
 		public static void Label(Rect position, string text) { }
 		public static void Label(Rect position, string text, GUIStyle style) { }

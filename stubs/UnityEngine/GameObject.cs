@@ -128,11 +128,6 @@ namespace UnityEngine
 					if (t.Name == type && !c.m_Destroyed) return c;
 			return null;
 		}
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = GetComponent<T>();
-			return component != null;
-		}
 		public T[] GetComponents<T>()
 		{
 			List<T> r = new List<T>();
@@ -232,37 +227,6 @@ namespace UnityEngine
 				r.AddRange(t.m_GameObject.GetComponents(type));
 			}
 			return (Component[])TypedArray(r, type, typeof(Component));
-		}
-
-		// ---- messages ----
-
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
-		{
-			bool received = false;
-			foreach (Component c in m_Components.ToArray())
-				if (c is MonoBehaviour && !c.m_Destroyed && Lifecycle.CallMessage(c, methodName, value)) received = true;
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-		{
-			for (Transform t = m_Transform; (object)t != null; t = t.m_Parent)
-				t.m_GameObject.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			if (!activeInHierarchy) return;
-			SendMessage(methodName, parameter, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform t in m_Transform.m_Children.ToArray())
-				t.m_GameObject.BroadcastMessage(methodName, parameter, options);
 		}
 
 		// ---- finding ----

@@ -15,9 +15,7 @@ namespace UnityEngine
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Tan(float f) { return (float)Math.Tan(f); }
-		public static float Asin(float f) { return (float)Math.Asin(f); }
 		public static float Acos(float f) { return (float)Math.Acos(f); }
-		public static float Atan(float f) { return (float)Math.Atan(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Abs(float f) { return Math.Abs(f); }
@@ -58,7 +56,6 @@ namespace UnityEngine
 		public static float Exp(float power) { return (float)Math.Exp(power); }
 		public static float Log(float f, float p) { return (float)Math.Log(f, p); }
 		public static float Log(float f) { return (float)Math.Log(f); }
-		public static float Log10(float f) { return (float)Math.Log10(f); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static float Round(float f) { return (float)Math.Round(f); }
@@ -71,11 +68,6 @@ namespace UnityEngine
 		public static float Clamp01(float value) { return value < 0f ? 0f : (value > 1f ? 1f : value); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 		public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-		public static float MoveTowards(float current, float target, float maxDelta)
-		{
-			if (Math.Abs(target - current) <= maxDelta) return target;
-			return current + Sign(target - current) * maxDelta;
-		}
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 		{
 			return SmoothDamp(current, target, ref currentVelocity, smoothTime, float.PositiveInfinity, Time.deltaTime);
@@ -106,7 +98,6 @@ namespace UnityEngine
 			return output;
 		}
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
-		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Math.Abs(t - length); }
 		public static bool Approximately(float a, float b)
 		{
 			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);

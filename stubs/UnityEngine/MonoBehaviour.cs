@@ -55,8 +55,6 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { FrameLoop.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { FrameLoop.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { FrameLoop.CancelInvoke(this, methodName); }
-		public bool IsInvoking() { return FrameLoop.IsInvoking(this, null); }
-		public bool IsInvoking(string methodName) { return FrameLoop.IsInvoking(this, methodName); }
 	}
 
 	// Calls the messages (Awake, OnEnable, Start, ...) as Unity does, by name.

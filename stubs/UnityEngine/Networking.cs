@@ -108,10 +108,6 @@ namespace UnityEngine
 		public Object LoadAsset(string name) { return null; }
 		public T LoadAsset<T>(string name) where T : Object { return null; }
 		public Object LoadAsset(string name, Type type) { return null; }
-		public AssetBundleRequest LoadAssetAsync<T>(string name) where T : Object { AssetBundleRequest r = new AssetBundleRequest(); r.Complete(); return r; }
-		public AssetBundleRequest LoadAssetAsync(string name, Type type) { AssetBundleRequest r = new AssetBundleRequest(); r.Complete(); return r; }
-		public Object[] LoadAllAssets() { return new Object[0]; }
-		public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
 		public bool Contains(string name) { return false; }
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}
@@ -120,10 +116,5 @@ namespace UnityEngine
 	{
 		internal AssetBundle m_Bundle;
 		public AssetBundle assetBundle { get { return m_Bundle; } }
-	}
-
-	public class AssetBundleRequest : AsyncOperation
-	{
-		public Object asset { get { return null; } }
 	}
 }

@@ -156,7 +156,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return gameObject.GetComponent(type); }
-		public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
 		public Component[] GetComponents(Type type) { return gameObject.GetComponents(type); }
 		public void GetComponents<T>(List<T> results) { gameObject.GetComponents(results); }
@@ -176,18 +175,6 @@ namespace UnityEngine
 		public T[] GetComponentsInParent<T>(bool includeInactive) { return gameObject.GetComponentsInParent<T>(includeInactive); }
 		public Component[] GetComponentsInParent(Type t) { return gameObject.GetComponentsInParent(t); }
 		public Component[] GetComponentsInParent(Type t, bool includeInactive) { return gameObject.GetComponentsInParent(t, includeInactive); }
-
-		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { gameObject.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { gameObject.SendMessage(methodName, options); }
-		public void SendMessageUpwards(string methodName) { gameObject.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { gameObject.SendMessageUpwards(methodName, value); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { gameObject.SendMessageUpwards(methodName, value, options); }
-		public void BroadcastMessage(string methodName) { gameObject.BroadcastMessage(methodName); }
-		public void BroadcastMessage(string methodName, object parameter) { gameObject.BroadcastMessage(methodName, parameter); }
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, parameter, options); }
-		public void BroadcastMessage(string methodName, SendMessageOptions options) { gameObject.BroadcastMessage(methodName, options); }
 
 		internal override void DestroyNow()
 		{
@@ -241,12 +228,6 @@ namespace UnityEngine
 			return so;
 		}
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
-	}
-
-	public enum SendMessageOptions
-	{
-		RequireReceiver = 0,
-		DontRequireReceiver = 1
 	}
 
 	// Copies objects as Instantiate does: a GameObject with its children and components; serialized fields

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public PhysicMaterial sharedMaterial { get; set; }
 		public PhysicMaterial material { get; set; }
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		public Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = new RaycastHit(); return false; }
 	}
 

@@ -256,7 +256,6 @@ namespace UnityEngine
 		public int positionCount { get { return m_Positions.Length; } set { Array.Resize(ref m_Positions, Math.Max(0, value)); } }
 		public float startWidth { get; set; } = 1f;
 		public float endWidth { get; set; } = 1f;
-		public Color startColor { get; set; } = Color.white;
 		public bool useWorldSpace { get; set; } = true;
 		public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
 		public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
@@ -322,7 +321,6 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 		public float intensity { get; set; } = 1f;
 		public float range { get; set; } = 10f;
-		public int cullingMask { get; set; } = -1;
 	}
 
 	public sealed class RenderSettings : Object

@@ -129,7 +129,5 @@ namespace UnityEngine
 			return op;
 		}
 
-		public static T[] FindObjectsOfTypeAll<T>() where T : Object { return Object.FindObjectsOfType<T>(); }
-		public static Object[] FindObjectsOfTypeAll(Type type) { return Object.FindObjectsOfType(type); }
 	}
 }

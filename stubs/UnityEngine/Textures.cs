@@ -427,7 +427,6 @@ namespace UnityEngine
 			return "#" + id;
 		}
 
-		public int renderQueue { get { return 2000; } }
 	}
 
 	public class Material : Object
@@ -439,13 +438,11 @@ namespace UnityEngine
 		{
 			shader = source.shader;
 			name = source.name;
-			renderQueue = source.renderQueue;
 			CopyPropertiesFromMaterial(source);
 		}
 		public Material(string contents) { shader = Shader.Find(contents); }
 
 		public Shader shader { get; set; }
-		public int renderQueue { get; set; } = 2000;
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
@@ -465,8 +462,6 @@ namespace UnityEngine
 		public Color GetColor(int nameID) { return GetColor(Shader.IDToName(nameID)); }
 		public void SetFloat(string name, float value) { m_Props[name] = value; }
 		public void SetFloat(int nameID, float value) { SetFloat(Shader.IDToName(nameID), value); }
-		public float GetFloat(string name) { return Get(name, 0f); }
-		public float GetFloat(int nameID) { return GetFloat(Shader.IDToName(nameID)); }
 		public void SetInt(string name, int value) { m_Props[name] = (float)value; }
 		public void SetInt(int nameID, int value) { SetInt(Shader.IDToName(nameID), value); }
 		public int GetInt(string name) { return (int)Get(name, 0f); }

@@ -39,13 +39,6 @@ namespace UnityEngine
 
 		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
 		public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t) { return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t); }
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			Vector2 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f) return target;
-			return current + d / m * maxDistanceDelta;
-		}
 		public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
 		public void Scale(Vector2 s) { x *= s.x; y *= s.y; }
 		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
@@ -133,13 +126,6 @@ namespace UnityEngine
 			rel.Normalize();
 			Vector3 dir = na * (float)Math.Cos(theta) + rel * (float)Math.Sin(theta);
 			return dir * (ma + (mb - ma) * t);
-		}
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			if (m <= maxDistanceDelta || m == 0f) return target;
-			return current + d / m * maxDistanceDelta;
 		}
 		public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 currentVelocity, float smoothTime)
 		{

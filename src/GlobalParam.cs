@@ -2018,9 +2018,9 @@ public class GlobalParam
 
 		if (!flg_InMatch)
 		{
-			string back = string.IsNullOrEmpty(befor_scene) ? "Scene_MainMenu" : befor_scene;
-			befor_scene = string.Empty;
-			return back;
+			// befor_scene stays set: the scene returned to reads it in its Awake and clears it
+			// (Menu_RefereeEdit and Dialog_Create take the edited costume back that way).
+			return string.IsNullOrEmpty(befor_scene) ? "Scene_MainMenu" : befor_scene;
 		}
 
 		flg_InMatch = false;

@@ -507,6 +507,29 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	// Costume edit hand-back: the costume editor is opened from the referee edit menu as a tool
+	// scene (Menu_RefereeEdit's load with GlobalParam.Call_ToolSceneAsync); when the editor leaves
+	// ("DebugMenu", routed by GlobalParam) the referee edit menu loads again, and its Awake must
+	// still see where the editor was opened from: that is what makes it take the edited costume
+	// back (Menu_RefereeEdit.GetCos; Dialog_Create does the same for wrestlers).
+	[Fact]
+	public void CostumeEditorReturnsToTheMenuThatOpenedIt()
+	{
+		typeof(GlobalParam).GetField("flg_InMatch", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+		GlobalParam.flg_CallDebugMenu = false;
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Scene_RefereeEdit");
+		FrameLoop.Step();
+		GlobalParam.Call_ToolSceneAsync("COSEDIT");
+		UnityEngine.SceneManagement.SceneManager.LoadScene("COSEDIT");
+		FrameLoop.Step();
+
+		string back = GlobalParam.LoadSceneAsync("DebugMenu", false);
+		Assert.Equal("Scene_RefereeEdit", back);
+		UnityEngine.SceneManagement.SceneManager.LoadScene(back);
+		FrameLoop.Step();
+		Assert.Equal("Scene_RefereeEdit", GlobalParam.befor_scene);
+	}
+
 	// Referee edit: a new referee from Menu_RefereeCreate is saved through the edit menu's save
 	// dialog (RefereeSave's "new" row, then SaveData.Save) and read back by a fresh SaveData.
 	[Fact]

@@ -129,9 +129,8 @@ public partial class Player : MonoBehaviour
 			break;
 		}
 
+		// MatchMain then keeps the player on the terrain (ResolveTerrainCollision).
 		animator.UpdateAnimation();
-
-		ResolveTerrainCollision();
 	}
 
 	/// <summary>

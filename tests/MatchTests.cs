@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -280,8 +281,10 @@ public class MatchTests : IDisposable
 
 	static void Step(Player[] pl)
 	{
+		// As MatchMain.Update_Match runs a frame: hit checks, players, then the terrain.
 		foreach (Player p in pl) p.AttackHitCheck();
 		foreach (Player p in pl) p.UpdatePlayer();
+		foreach (Player p in pl) p.ResolveTerrainCollision();
 	}
 
 	// The referee of the match, with the crowd, the announcer and the count display he calls on.
@@ -340,19 +343,56 @@ public class MatchTests : IDisposable
 	}
 
 	[Fact]
-	public void TwoAIWrestlersFightUntilTheRefereeDecides()
+	public void SinglesMatchBetweenTwoAIWrestlersEndsWithTheRefereesDecision()
 	{
+		// The Match scene's objects that MatchMain's frame calls on: the ring, two wrestlers, the
+		// referee with the crowd, and the scene's managers and displays.
 		Player[] pl = Ring2();
 		Referee refe = StartReferee();
 		Add<GrappleHost>("GrappleHost");
-		pl[1].PlPos = new Vector3(1.0f, 0f, 1f);
-		for (int k = 0; k < 2; k++) pl[k].SetPlayerController(PlayerControllerKind.AI);
-		for (int f = 0; f < 30000 && refe.matchResult == MatchResultEnum.None; f++)
+		Add<GamePadMan>("GamePadMan");
+		Held<Fade>("Fade");
+		Held<CutSceneController>("CutSceneController");
+		Held<IntrusionManager>("IntrusionManager");
+		Add<PriorityManager>("PriorityManager");
+		Held<WeaponMan>("WeaponMan");
+		Held<BloodstainManager>("BloodstainManager");
+		GameObject time = new GameObject("DispMatchTime");
+		time.SetActive(false);
+		foreach (string n in new[] { "Min_0", "Min_1", "Sec_0", "Sec_1" })
 		{
-			foreach (Player p in pl) p.plController.Update();
-			Step(pl);
-			refe.UpdateReferee();
+			GameObject c = new GameObject(n);
+			c.AddComponent<UnityEngine.UI.Image>();
+			c.transform.SetParent(time.transform);
 		}
+		time.AddComponent<DispMatchTime>();
+		time.SetActive(true);
+		Held<RingMat>("RingMat");
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		int[] slots = { 0, 4 };
+		for (int k = 0; k < 2; k++)
+		{
+			MatchWrestlerInfo mi = ms.matchWrestlerInfo[slots[k]];
+			mi.entry = true; mi.wrestlerID = (WrestlerID)((int)WrestlerID.EditWrestlerIDTop + k);
+			mi.assignedPad = PadPort.Num; mi.group = k; mi.param = pl[k].WresParam;
+		}
+		pl[1].PlPos = new Vector3(1.0f, 0f, 1f);
+		// No pad is assigned, so both wrestlers are the computer's (Player.Init).
+		for (int k = 0; k < 2; k++) pl[k].SetPlayerController(PlayerControllerKind.AI);
+		// What the Match scene has ready when MatchMain starts the match.
+		Menu_SoundManager.Sound_ClipMatchSE_List_Load_End = true;
+		LayerMan.Init();
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		MatchMain mm = MatchMain.inst;
+		BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+		typeof(MatchMain).GetMethod("InitMatch", bf).Invoke(mm, null);
+		mm.State = MatchMain.StateEnum.Exec;	// the match is on once the referee calls it
+		MethodInfo upd = typeof(MatchMain).GetMethod("Update", bf);
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) upd.Invoke(mm, null);
+
+		Assert.True(mm.isMatchEnd);
 		Assert.NotEqual(MatchResultEnum.None, refe.matchResult);
 		Assert.True(pl[0].isLose != pl[1].isLose);
 	}

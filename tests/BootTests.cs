@@ -45,6 +45,7 @@ public class BootTests : IDisposable
 	public void BootWritesTheSaveReachesTheTitleAndReadsTheSaveBack()
 	{
 		FrameLoop.Reset();
+		GamePadMan.initialized = false;	// as in a new process: an earlier test's boot set it
 		GameObject scene = GameStart.Boot(m_Dir);
 		FrameLoop.Run(300);
 

@@ -909,9 +909,15 @@ public class GlobalParam
 		ms.isPlayDemo			= false;
 		if (mode == BattleMode.BattleRoyal)
 		{
-			ms.BattleRoyalKind = (BattleRoyalKindEnum)rule;
+			ms.BattleRoyalKind = BattleRoyalKind_tbl[(int)rule];
 		}
 	}
+
+	/// <summary>The battle-royal kind of each BattleRule_BR.</summary>
+	static readonly BattleRoyalKindEnum[] BattleRoyalKind_tbl = {
+		BattleRoyalKindEnum.BattleRoyal, BattleRoyalKindEnum.WinFirst, BattleRoyalKindEnum.Endless,
+		BattleRoyalKindEnum.LoseOnRingOut, BattleRoyalKindEnum.RoyalRumble,
+	};
 
 	/// <summary>Venues picked from the menu list; deathmatch rules bring their own venue.</summary>
 	static VenueEnum GetVenue(MatchType rule, int list_idx)

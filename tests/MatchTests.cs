@@ -175,7 +175,7 @@ public class MatchTests : IDisposable
 	}
 
 	// Two wrestlers in the ring at BigGardenArena, no referee and no crowd.
-	Player[] Ring2()
+	Player[] Ring2(WrestlerParam[] prm = null)
 	{
 		ClearInst(typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost));
 		Add<GlobalWork>("GlobalWork");
@@ -207,7 +207,7 @@ public class MatchTests : IDisposable
 			player.SetActive(true);
 			pl[k] = pm.CreatePlayer(idx[k]);
 			player.SetActive(false);
-			pl[k].Init(Param("P" + k), new CostumeData(), PadPort.Num, k, FormSizeEnum.M, StanceEnum.Strong, false);
+			pl[k].Init(prm != null ? prm[k] : Param("P" + k), new CostumeData(), PadPort.Num, k, FormSizeEnum.M, StanceEnum.Strong, false);
 			pl[k].InitAllWorks();
 			pl[k].SetPlayerController(PlayerControllerKind.NoControl);
 			pl[k].Zone = ZoneEnum.InRing;
@@ -345,9 +345,13 @@ public class MatchTests : IDisposable
 	[Fact]
 	public void SinglesMatchBetweenTwoAIWrestlersEndsWithTheRefereesDecision()
 	{
+		// Two preset wrestlers (DataBase/PresetWrestlerList, PresetWrestlerData/pwd_0000 and 0001).
+		GameObject presets = new GameObject("PresetWrestlerDataMan");
+		presets.AddComponent<PresetWrestlerDataMan>();
+		WrestlerParam[] prm = { DataBase.GetWrestlerParam((WrestlerID)0), DataBase.GetWrestlerParam((WrestlerID)1) };
 		// The Match scene's objects that MatchMain's frame calls on: the ring, two wrestlers, the
 		// referee with the crowd, and the scene's managers and displays.
-		Player[] pl = Ring2();
+		Player[] pl = Ring2(prm);
 		Referee refe = StartReferee();
 		Add<GrappleHost>("GrappleHost");
 		Add<GamePadMan>("GamePadMan");
@@ -373,7 +377,7 @@ public class MatchTests : IDisposable
 		for (int k = 0; k < 2; k++)
 		{
 			MatchWrestlerInfo mi = ms.matchWrestlerInfo[slots[k]];
-			mi.entry = true; mi.wrestlerID = (WrestlerID)((int)WrestlerID.EditWrestlerIDTop + k);
+			mi.entry = true; mi.wrestlerID = (WrestlerID)k;
 			mi.assignedPad = PadPort.Num; mi.group = k; mi.param = pl[k].WresParam;
 		}
 		pl[1].PlPos = new Vector3(1.0f, 0f, 1f);

@@ -31,8 +31,8 @@ public static class Cos_CmnConst
 	/// <summary>コスチュームバンク数</summary>
 	public const int MaxBank = 4;
 
-	/// <summary>パーツ毎のレイヤー数 (ベース + レイヤー1～9)</summary>
-	public const int MaxMergeableLayer = 10;
+	/// <summary>パーツ毎のレイヤー数 (CostumeData の 9x16)</summary>
+	public const int MaxMergeableLayer = 16;
 
 	/// <summary>スタンスの名称</summary>
 	private static readonly string[] StanceNameEN =

@@ -680,4 +680,49 @@ public class CraftTests : IDisposable
 		Assert.Equal(belt.plateColor, back.plateColor);
 		Assert.Equal(save.titleMatch_Data[beltId].editDate, back.editDate);
 	}
+
+	// Costume edit on a wrestler: the create menu hands the edit wrestler's costume to the editor
+	// (Dialog_Create.SendCos: a new editor context starts on JohnSmith's base parts from the parts
+	// list, then takes the wrestler's banks), the editor's start takes that context as its own, a
+	// change made there goes back with Dialog_Create.GetCos, the costume is written as a .cos
+	// file and read back by Cos_CoseditIO, and the editor opens the read-back costume with the change.
+	[Fact]
+	public void CostumeEditorOpensAWrestlersCostumeAndItsChangeReadsBack()
+	{
+		Boot();
+		EditWrestlerData wrestler = new EditWrestlerData();
+		wrestler.wrestlerParam.Set(PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith));
+		wrestler.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData(WrestlerID.JohnSmith));
+		CreateMenu_SceneManager.edit_data = wrestler;
+		Dialog_Create.wparam = wrestler.wrestlerParam;
+		Dialog_Create.SendCos(wrestler);
+
+		// Cos_Main.Start's first steps (the rest wires the editor scene's UI).
+		typeof(Cos_Main).GetField("mGlobalContext", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, Dialog_Create.g_cos_data);
+		typeof(Cos_Main).GetMethod("LoadPreset", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(new GameObject("Cos_Main").AddComponent<Cos_Main>(), null);
+		Cos_GlobalContext context = Cos_Main.Context;
+		Assert.Equal("b_ch_0000_m", context.parts[0].layerTex[(int)PartsTexEnum.Chest, 0]);
+		Assert.True(context.bank.valid[0]);
+
+		Color red = new Color(0.75f, 0.125f, 0.25f, 1f);
+		context.parts[0].color[(int)PartsTexEnum.Chest, 0] = red;
+		context.parts[0].contrast[(int)PartsTexEnum.Chest, 0] = 2;
+		context.parameter[0].partsScale[(int)PartsTexEnum.Body] = 125;
+		Dialog_Create.GetCos(wrestler);
+
+		string path = Path.Combine(m_Dir, "wrestler.cos");
+		PresetCostumeDataMan.OutputCostumeData(path, CreateMenu_SceneManager.edit_data.appearanceData);
+		WrestlerAppearanceData back = new WrestlerAppearanceData();
+		Cos_CoseditIO.ReadCosData(path, back);
+		Assert.Equal(1.25f, back.costumeData[0].partsScale[(int)PartsTexEnum.Body]);
+
+		CreateMenu_SceneManager.edit_data.appearanceData = back;
+		Dialog_Create.SendCos(wrestler);
+		Cos_GlobalContext reopened = Dialog_Create.g_cos_data;
+		Assert.Equal("b_ch_0000_m", reopened.parts[0].layerTex[(int)PartsTexEnum.Chest, 0]);
+		Assert.Equal(red, reopened.parts[0].color[(int)PartsTexEnum.Chest, 0]);
+		Assert.Equal(2, reopened.parts[0].contrast[(int)PartsTexEnum.Chest, 0]);
+		Assert.Equal(125, reopened.parameter[0].partsScale[(int)PartsTexEnum.Body]);
+		Assert.Equal(wrestler.appearanceData.stance, (StanceEnum)reopened.kamae);
+	}
 }

@@ -876,7 +876,8 @@ public class GlobalParam
 	/// </summary>
 	public static void MakeMatchSetting_ForNormalMode(MatchSetting ms, BattleMode mode, MatchType rule)
 	{
-		ms.VictoryCondition		= (VictoryConditionEnum)GetConfigListValue(mode, rule, CFG_VAL.SETTLE1);
+		// The cage's menu sets the second settle list (with Escape); the other rules set the first.
+		ms.VictoryCondition		= (VictoryConditionEnum)GetConfigListValue(mode, rule, FindOptionKind(mode, rule, CFG_VAL.SETTLE2) != null ? CFG_VAL.SETTLE2 : CFG_VAL.SETTLE1);
 		ms.MatchTime			= GetConfigListValue(mode, rule, CFG_VAL.TIME);
 		ms.isDisableTimeCount	= ms.MatchTime == 0;
 		ms.is3GameMatch			= GetMatchSettingFlagFromMenuSetting(mode, rule, CFG_VAL.MATCH_COUNT);

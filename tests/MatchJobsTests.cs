@@ -87,4 +87,42 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal("Scene_MainMenu", SceneManager.GetActiveScene().name);
 		Assert.True(GlobalParam.flg_Disp_MakerLogo);
 	}
+
+	// Exhibition: the battle setting screen puts the picked wrestlers in GlobalParam and its match
+	// part (Dialog_BattleLocation) starts the match: the "Match" scene gets those wrestlers, their
+	// pads and the rule's settings (a cage match with the menu's first settle row, escape).
+	[Fact]
+	public void ExhibitionSetupHandsItsWrestlersAndRuleToTheMatch()
+	{
+		Boot();
+		SceneManager.LoadScene("Scene_BattleSetting");
+		FrameLoop.Step();
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.OneNightMatch;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.m_BattleRule = MatchType.Cage;
+		GlobalParam.Reset_BattleConfig_Value();
+		GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.TIME, 2);
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.Pad1, (WrestlerID)0, false, 0, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue);
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false, 0, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue);
+
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Dialog_BattleLocation location = new GameObject("Dialog_BattleLocation").AddComponent<Dialog_BattleLocation>();
+		location.SelectMatch();
+		FrameLoop.Step();
+
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		Assert.Equal("Scene_BattleSetting", GlobalParam.keep_scene);
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.True(ms.matchWrestlerInfo[0].entry);
+		Assert.Equal((WrestlerID)0, ms.matchWrestlerInfo[0].wrestlerID);
+		Assert.Equal(PadPort.Pad1, ms.matchWrestlerInfo[0].assignedPad);
+		Assert.Equal((WrestlerID)1, ms.matchWrestlerInfo[4].wrestlerID);
+		Assert.Equal(PadPort.AI, ms.matchWrestlerInfo[4].assignedPad);
+		Assert.False(ms.matchWrestlerInfo[1].entry);
+		Assert.Equal(VenueEnum.Cage, ms.arena);
+		Assert.Equal(VictoryConditionEnum.OnlyEscape, ms.VictoryCondition);
+		Assert.Equal(10, ms.MatchTime);
+		Assert.Equal(BattleRoyalKindEnum.Off, ms.BattleRoyalKind);
+	}
 }

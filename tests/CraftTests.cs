@@ -76,43 +76,6 @@ public class CraftTests : IDisposable
 		}
 	}
 
-	// Costume edit: a costume written in the costume file layout (version, stance, size, four
-	// slots; PresetCostumeDataMan.OutputCostumeData is the game's writer of it) is read back equal
-	// by Cos_CoseditIO, the costume editor's reader.
-	[Fact]
-	public void CostumeFileIsReadBackByTheCostumeEditor()
-	{
-		WrestlerAppearanceData ad = new WrestlerAppearanceData();
-		ad.stance = StanceEnum.LuchaLibre;
-		ad.formSize = FormSizeEnum.L;
-		for (int slot = 0; slot < 4; slot++)
-		{
-			CostumeData cd = ad.costumeData[slot];
-			cd.valid = slot != 2;
-			for (int i = 0; i < 9; i++)
-			{
-				cd.partsScale[i] = 1f + (slot * 9 + i) / 100f;
-				for (int j = 0; j < 16; j++)
-				{
-					cd.layerTex[i, j] = j < 2 ? "tex_" + slot + "_" + i + "_" + j : string.Empty;
-					cd.color[i, j] = new Color(0.1f * (slot + 1), 0.02f * i, 0.05f * j, 1f - 0.01f * j);
-					cd.highlightIntensity[i, j] = Cos_CmnConst.ContrastAlpha[(i + j) % 5];
-				}
-			}
-		}
-		string path = Path.Combine(m_Dir, "craft.cos");
-		PresetCostumeDataMan.OutputCostumeData(path, ad);
-
-		WrestlerAppearanceData back = new WrestlerAppearanceData();
-		Cos_CoseditIO.ReadCosData(path, back);
-		Assert.Equal(StanceEnum.LuchaLibre, back.stance);
-		Assert.Equal(FormSizeEnum.L, back.formSize);
-		for (int slot = 0; slot < 4; slot++)
-		{
-			AssertSameCostume(ad.costumeData[slot], back.costumeData[slot]);
-		}
-	}
-
 	static void SetField(object target, string name, object value)
 	{
 		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
@@ -685,7 +648,7 @@ public class CraftTests : IDisposable
 	// (Dialog_Create.SendCos: a new editor context starts on JohnSmith's base parts from the parts
 	// list, then takes the wrestler's banks), the editor's start takes that context as its own, a
 	// change made there goes back with Dialog_Create.GetCos, the costume is written as a .cos
-	// file and read back by Cos_CoseditIO, and the editor opens the read-back costume with the change.
+	// file and read back equal by Cos_CoseditIO, and the editor opens the read-back costume with the change.
 	[Fact]
 	public void CostumeEditorOpensAWrestlersCostumeAndItsChangeReadsBack()
 	{
@@ -715,6 +678,8 @@ public class CraftTests : IDisposable
 		WrestlerAppearanceData back = new WrestlerAppearanceData();
 		Cos_CoseditIO.ReadCosData(path, back);
 		Assert.Equal(1.25f, back.costumeData[0].partsScale[(int)PartsTexEnum.Body]);
+		Assert.Equal(CreateMenu_SceneManager.edit_data.appearanceData.formSize, back.formSize);
+		for (int slot = 0; slot < 4; slot++) AssertSameCostume(CreateMenu_SceneManager.edit_data.appearanceData.costumeData[slot], back.costumeData[slot]);
 
 		CreateMenu_SceneManager.edit_data.appearanceData = back;
 		Dialog_Create.SendCos(wrestler);

@@ -87,7 +87,7 @@ public partial class Player : MonoBehaviour
 
 	/// <summary>
 	/// One frame of the player: reads the controller (or the forced control), looks for the
-	/// target, runs the state, advances the animation and keeps the player on the terrain.
+	/// target, runs the state and advances the animation (MatchMain then keeps it on the terrain).
 	/// </summary>
 	public void UpdatePlayer()
 	{

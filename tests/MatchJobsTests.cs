@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -124,5 +125,140 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(VictoryConditionEnum.OnlyEscape, ms.VictoryCondition);
 		Assert.Equal(10, ms.MatchTime);
 		Assert.Equal(BattleRoyalKindEnum.Off, ms.BattleRoyalKind);
+	}
+
+	//---- The Match scene's objects (the scene itself is not in the tree), on the booted game ----
+
+	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+	static object Call(object target, Type type, string method, params object[] args)
+	{
+		return type.GetMethod(method, Any).Invoke(target, args);
+	}
+
+	// Runs a coroutine of the scene's start to its end, the nested ones with it.
+	static void Run(IEnumerator e)
+	{
+		while (e.MoveNext())
+			if (e.Current is IEnumerator) Run((IEnumerator)e.Current);
+	}
+
+	static T Held<T>(string name) where T : Component
+	{
+		GameObject g = new GameObject(name);
+		g.SetActive(false);
+		T c = g.AddComponent<T>();
+		FieldInfo f = typeof(T).GetField("inst", Any);
+		if (f != null) f.SetValue(null, c);
+		return c;
+	}
+
+	static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
+
+	// MatchMain's scene: the managers and displays its frame calls on, the player, weapon and
+	// referee prefabs, and the driver itself (not woken: its Start loads the arena's art).
+	static T MatchScene<T>() where T : MatchMain
+	{
+		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost), typeof(PlayerMan) })
+			t.GetField("inst", Any).SetValue(null, null);
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		T mm = Held<T>("MatchMain");
+		MatchMain.inst = mm;
+		PlayerMan pm = Add<PlayerMan>("PlayerMan");
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		Add<RefereeMan>("RefereeMan").Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		Add<Audience>("Audience");
+		Held<Announcer>("Announcer");
+		Held<MatchSEPlayer>("MatchSEPlayer");
+		Held<GenericCount>("GenericCount");
+		Held<FallCount>("FallCount").gameObj_FallCount = new GameObject[] { new GameObject("F1"), new GameObject("F2"), new GameObject("F3"), new GameObject("F4") };
+		Held<Ring>("Ring");
+		Add<GrappleHost>("GrappleHost");
+		Held<CutSceneController>("CutSceneController");
+		Held<IntrusionManager>("IntrusionManager");
+		Add<PriorityManager>("PriorityManager");
+		Held<WeaponMan>("WeaponMan");
+		Held<BloodstainManager>("BloodstainManager");
+		Held<RingMat>("RingMat");
+		Held<MatchCamera>("MatchCamera");
+		Held<DispRoundNum>("DispRoundNum");
+		Held<DispMatchCount>("DispMatchCount");
+		GameObject time = new GameObject("DispMatchTime");
+		time.SetActive(false);
+		foreach (string n in new[] { "Min_0", "Min_1", "Sec_0", "Sec_1" })
+		{
+			GameObject c = new GameObject(n);
+			c.AddComponent<UnityEngine.UI.Image>();
+			c.transform.SetParent(time.transform);
+		}
+		time.AddComponent<DispMatchTime>();
+		time.SetActive(true);
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		Menu_SoundManager.Sound_ClipMatchSE_List_Load_End = true;
+		LayerMan.Init();
+		return mm;
+	}
+
+	// What MatchMain.Start does before the match, less the arena's art: the wrestlers of the match
+	// setting, the referee, the ring, the rules and the evaluation. The wrestlers are the ones a
+	// last match kept in the player cache (their art is not in the tree, so no new one is drawn).
+	static void StartMatch(MatchMain mm)
+	{
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		for (int i = 0; i < GlobalDefine.PLAYER_NUM_MAX; i++)
+		{
+			MatchWrestlerInfo mi = ms.matchWrestlerInfo[i];
+			if (!mi.entry) continue;
+			WrestlerAppearanceData ad = PresetWrestlerDataMan.inst.GetPresetAppearanceData(mi.wrestlerID);
+			Player kept = PlayerMan.inst.CreatePlayer(i);
+			kept.Init(DataBase.GetWrestlerParam(mi.wrestlerID), ad.costumeData[mi.costume_no], PadPort.Num, 0, ad.formSize, ad.stance, false);
+			PlayerCache.RegistCache(kept, false);
+			PlayerMan.inst.SetPlayer(i, null);
+		}
+		Ring.inst.InitArena(ms.arena, ms.ringID);	// as Ring's Awake and the arena's set-up do
+		Run((IEnumerator)Call(mm, mm.GetType(), "CreatePlayers"));
+		Run((IEnumerator)Call(mm, mm.GetType(), "InitReferee"));
+		Call(mm, typeof(MatchMain), "InitMatch");
+		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
+		// The match's preparation step, less its displays (life gauges): the wrestlers wake and the
+		// first round is set up; the referee then calls the match.
+		for (int i = 0; i < GlobalDefine.PLAYER_NUM_MAX; i++)
+			if (PlayerMan.inst.GetPlObj(i) != null) PlayerMan.inst.GetPlObj(i).SetSleep(false);
+		Call(mm, typeof(MatchMain), "ProceedNextRound");
+		mm.State = MatchMain.StateEnum.WaitNetworkMatchPreparation;
+	}
+
+	// A CPU-only match (the promotion's skipped match, Scene_FP_MatchCP): MatchMainCp makes every
+	// wrestler the computer's, even one a pad was picked for, and plays the match fast-forwarded
+	// to the referee's decision.
+	[Fact]
+	public void CpuOnlyMatchPlaysToTheRefereesDecision()
+	{
+		Boot();
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		GlobalParam.Reset_BattleConfig_Value();
+		GlobalParam.Set_MatchSetting_Rule();
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.Pad1, (WrestlerID)0, false);
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
+		GlobalParam.Set_MatchSetting_Wrestler(false);
+		GlobalParam.Call_BattleScene("Scene_FP_MatchCP");
+		FrameLoop.Step();
+
+		MatchMainCp mm = MatchScene<MatchMainCp>();
+		Call(mm, typeof(MatchMainCp), "Awake");
+		Assert.True(mm.isFastForwardMatch);
+		StartMatch(mm);
+		Player[] pl = { PlayerMan.inst.GetPlObj(0), PlayerMan.inst.GetPlObj(4) };
+		Assert.All(pl, p => Assert.Equal(PlayerControllerKind.AI, p.plController.kind));
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) Call(mm, typeof(MatchMainCp), "Update");
+
+		Assert.True(mm.isMatchEnd);
+		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
+		Assert.True(pl[0].isLose != pl[1].isLose);
 	}
 }

@@ -919,7 +919,7 @@ public class MatchMisc
 			wy = 1;
 		}
 		
-		if (((int)def.PlDir) >= (int) PlDirEnum.RightUp) {
+		if (((int)def.PlDir) >= (int) PlDirEnum.Right) {
 			wy ^= 1;
 		}
 		

@@ -100,6 +100,10 @@ public partial class Player : MonoBehaviour
 		{
 			Process_EscapeFromHold();
 		}
+		else if ((isPinfallAtk || isSubmissionAtk) && (padPush & PadBtnEnum.Atk_M) != 0 && GetTarget() != null)
+		{
+			GetTarget().animator.isReqAnmLoopEnd = true;	// the holder lets go (the AI pushes Atk_M for it)
+		}
 
 		switch (State)
 		{
@@ -723,10 +727,11 @@ public partial class Player : MonoBehaviour
 		if ((fdi.flags & FormDispInfo.FormDispFlags.StrikingAtkCheck) == FormDispInfo.FormDispFlags.None) return;
 
 		SkillData sd = animator.CurrentSkill;
-		for (int i = EnemyGroupPlIdx_Start; i < EnemyGroupPlIdx_End; ++i)
+		for (int i = 0; i < 8; ++i)
 		{
 			Player def = PlayerMan.inst.GetPlObj(i);
 			if (def == null || def.isSleep || def.isLose) continue;
+			if ((i < EnemyGroupPlIdx_Start || i >= EnemyGroupPlIdx_End) && def.Group == Group) continue;	// as GatherInformation: the other corner, or (battle royal) another group
 			if (def.Zone != Zone) continue;
 			if (def.State == PlStateEnum.Down_FaceUp || def.State == PlStateEnum.Down_FaceDown) continue;
 			if (!MatchMisc.IsAttackHit(sd, animator.CurrentAnmIdx, PlIdx, i)) continue;

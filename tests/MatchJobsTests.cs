@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -220,7 +221,20 @@ public class MatchJobsTests : IDisposable
 		}
 		Ring.inst.InitArena(ms.arena, ms.ringID);	// as Ring's Awake and the arena's set-up do
 		Run((IEnumerator)Call(mm, mm.GetType(), "CreatePlayers"));
-		Run((IEnumerator)Call(mm, mm.GetType(), "InitReferee"));
+		if (mm is MatchMainCp)
+			Run((IEnumerator)Call(mm, typeof(MatchMainCp), "InitReferee"));
+		else
+		{
+			// MatchMain.InitReferee less the referee's art and voice.
+			Referee refe = RefereeMan.inst.CreateReferee();
+			refe.RefePrm = RefereeDataManager.inst.GetPresetRefereeParam(ms.RefereeID);
+			WrestlerAppearanceData rad = PresetCostumeDataMan.inst.GetPresetRefereeData(RefereeDataManager.inst.GetCostumeFileName(ms.RefereeID));
+			refe.Init(rad.costumeData[0], rad.formSize);
+			refe.TargetPlIdx = -1;
+			refe.PlDir = PlDirEnum.Left;
+			refe.hasRight = true;
+			refe.ReqRefereeAnm(BasicSkillEnum.STAND);
+		}
 		Call(mm, typeof(MatchMain), "InitMatch");
 		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
 		// The match's preparation step, less its displays (life gauges): the wrestlers wake and the
@@ -260,5 +274,79 @@ public class MatchJobsTests : IDisposable
 		Assert.True(mm.isMatchEnd);
 		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
 		Assert.True(pl[0].isLose != pl[1].isLose);
+	}
+
+	// Battle royal: the rule the main menu picks for the battle royal screen becomes the match's
+	// kind (a Normal rule is the plain battle royal, each wrestler on his own), the match is
+	// decided with one winner and goes on to the battle royal's result screen.
+	[Fact]
+	public void BattleRoyalIsDecidedWithOneWinnerAndGoesToItsResult()
+	{
+		Boot();
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.BattleRoyal;
+		GlobalParam.m_BattleRule = (MatchType)GlobalParam.BattleRule_BR.Normal;
+		GlobalParam.Reset_BattleConfig_Value();
+		GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.TIME, 8);	// no time limit
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.COM, (WrestlerID)0, false);
+		GlobalParam.Set_WrestlerData(1, MenuPadKind.COM, (WrestlerID)1, false);
+		GlobalParam.Set_WrestlerData(2, MenuPadKind.COM, (WrestlerID)0, false);
+		// As the battle royal setting starts the match (Dialog_BattleRoyalSettnig).
+		GlobalParam.Set_MatchSetting_Rule();
+		GlobalParam.Set_MatchSetting_Wrestler(false);
+		GlobalParam.Call_BattleScene();
+		FrameLoop.Step();
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.Equal(BattleRoyalKindEnum.BattleRoyal, ms.BattleRoyalKind);
+
+		MatchMain mm = MatchScene<MatchMain>();
+		StartMatch(mm);
+		Assert.Equal(new[] { 0, 1, 2 }, new[] { ms.matchWrestlerInfo[0].group, ms.matchWrestlerInfo[1].group, ms.matchWrestlerInfo[2].group });
+		for (int f = 0; f < 60000 && !mm.isMatchEnd; f++) Call(mm, typeof(MatchMain), "Update");
+
+		Assert.True(mm.isMatchEnd);
+		PlayerMatchResult[] pr = MatchEvaluation.inst.PlResult;
+		int winner = Array.FindIndex(pr, r => r.resultPosition == ResultPosition.Winner);
+		Assert.Equal(new[] { winner }, new[] { 0, 1, 2 }.Where(i => !PlayerMan.inst.GetPlObj(i).isLose));
+		int[] losers = new[] { 0, 1, 2 }.Where(i => i != winner).OrderBy(i => pr[i].finishTime.min * 100 + pr[i].finishTime.sec).ToArray();
+		// The match's end goes on to the battle royal's result (asked here first: the asking ends
+		// the match for GlobalParam) and keeps its wrestlers for the result screen.
+		Assert.Equal("Scene_Result_BattleRoyal", GlobalParam.LoadSceneAsync("DebugMenu"));
+		typeof(GlobalParam).GetField("flg_InMatch", Any).SetValue(null, true);
+		for (int f = 0; f < 6000 && mm.State != MatchMain.StateEnum.Finished; f++)
+		{
+			Call(mm, typeof(MatchMain), "Update");
+			Call(Fade.inst, typeof(Fade), "Update");
+		}
+		Assert.Equal(MatchMain.StateEnum.Finished, mm.State);
+
+		// Menu_Result_BattleRoyal's ranking: the winner on the first plate, then the others by the
+		// time they went out; the plates past the entrants are hidden.
+		new GameObject("UI_Camera").transform.SetParent(new GameObject("UI_Root").transform);
+		WrestlerDraw draw = Add<WrestlerDraw>("Scene_Manager");
+		GameObject screen = new GameObject("Result");
+		screen.SetActive(false);
+		Menu_Result_BattleRoyal result = screen.AddComponent<Menu_Result_BattleRoyal>();
+		string[] parts = { "Obj_Plane", "Obj_WrestlerName", "Obj_Time", "Obj_SkillName" };
+		GameObject[][] plates = parts.Select(n => new GameObject[8]).ToArray();
+		for (int k = 0; k < 8; k++)
+		{
+			GameObject plate = Place("Plate" + k, "Name/Label: UILabel", "Time/Label: UILabel", "SkillName/Label: UILabel");
+			plates[0][k] = plate;
+			plates[1][k] = plate.transform.Find("Name").gameObject;
+			plates[2][k] = plate.transform.Find("Time").gameObject;
+			plates[3][k] = plate.transform.Find("SkillName").gameObject;
+		}
+		for (int n = 0; n < parts.Length; n++) typeof(Menu_Result_BattleRoyal).GetField(parts[n], Any).SetValue(result, plates[n]);
+		typeof(Menu_Result_BattleRoyal).GetField("script_WrestlerDraw", Any).SetValue(result, draw);
+		Call(result, typeof(Menu_Result_BattleRoyal), "Update_WrestlerModel");
+
+		Func<int, int, string> label = (part, k) => plates[part][k].transform.Find("Label").GetComponent<UILabel>().text;
+		string[,] unit = (string[,])typeof(Menu_Result_BattleRoyal).GetField("time_label", Any).GetValue(null);
+		Func<int, string> timeOf = i => pr[i].finishTime.min + unit[(int)SaveData.GetLanguage(), 0] + pr[i].finishTime.sec + unit[(int)SaveData.GetLanguage(), 1];
+		Assert.Equal(GlobalParam.Get_WrestlerName(ms.matchWrestlerInfo[winner].wrestlerID), label(1, 0));
+		Assert.Equal(new[] { timeOf(losers[0]), timeOf(losers[1]) }, new[] { label(2, 1), label(2, 2) });
+		Assert.True(plates[0][2].activeSelf);
+		Assert.False(plates[0][3].activeSelf);
 	}
 }

@@ -152,6 +152,13 @@ public class MatchTests : IDisposable
 		}
 	}
 
+	static GameObject Place(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
 	static void SetField(object o, string name, object v)
 	{
 		var f = o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
@@ -295,6 +302,19 @@ public class MatchTests : IDisposable
 		Held<Announcer>("Announcer");
 		Held<MatchSEPlayer>("MatchSEPlayer");
 		Held<GenericCount>("GenericCount");
+		Held<EntranceScene>("EntranceScene");
+		Place("Stage");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject rope = PrefabPlaceholder.Create("RopeBundle", ": RopeBundle", "Rope_Top: RopeMesh, MeshFilter, MeshRenderer", "Rope_Middle: RopeMesh, MeshFilter, MeshRenderer", "Rope_Bottom: RopeMesh, MeshFilter, MeshRenderer",
+			"Shadow_Top: RopeMesh, MeshFilter, MeshRenderer", "Shadow_Middle: RopeMesh, MeshFilter, MeshRenderer", "Shadow_Bottom: RopeMesh, MeshFilter, MeshRenderer");
+		foreach (RopeMesh m in rope.GetComponentsInChildren<RopeMesh>(true)) { m.ropeTex = new Texture[4]; m.GetComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null); }
+		Place("Ring", ": Ring").GetComponent<Ring>().prefab_RopeBundle = rope;
+		Place("Canvas");
+		Held<MatchUI>("MatchUI").Prefab_Gauge = PrefabPlaceholder.Create("Gauge", "Base/Text_PlayerIdx: Text", "Base/Text_DownTime: Text",
+			"Gauge_HP: LifeGauge", "Gauge_HP/LifeBar_Yellow", "Gauge_HP/LifeBar_Red", "Gauge_SP: LifeGauge", "Gauge_SP/LifeBar_Yellow", "Gauge_SP/LifeBar_Red", "Gauge_BP: LifeGauge", "Gauge_BP/LifeBar_Yellow", "Gauge_BP/LifeBar_Red");
+		Held<DispContentAuthor>("DispContentAuthor");
+		Held<DispRoundNum>("DispRoundNum");
+		Held<DispMatchCount>("DispMatchCount");
 		FallCount fc = Held<FallCount>("FallCount");
 		fc.gameObj_FallCount = new GameObject[] { new GameObject("F1"), new GameObject("F2"), new GameObject("F3"), new GameObject("F4") };
 		GameObject referee = new GameObject("Referee");
@@ -345,59 +365,73 @@ public class MatchTests : IDisposable
 	[Fact]
 	public void SinglesMatchBetweenTwoAIWrestlersEndsWithTheRefereesDecision()
 	{
-		// Two preset wrestlers (DataBase/PresetWrestlerList, PresetWrestlerData/pwd_0000 and 0001).
-		GameObject presets = new GameObject("PresetWrestlerDataMan");
-		presets.AddComponent<PresetWrestlerDataMan>();
-		WrestlerParam[] prm = { DataBase.GetWrestlerParam((WrestlerID)0), DataBase.GetWrestlerParam((WrestlerID)1) };
-		// The Match scene's objects that MatchMain's frame calls on: the ring, two wrestlers, the
-		// referee with the crowd, and the scene's managers and displays.
-		Player[] pl = Ring2(prm);
-		Referee refe = StartReferee();
-		Add<GrappleHost>("GrappleHost");
-		Add<GamePadMan>("GamePadMan");
-		Held<Fade>("Fade");
-		Held<CutSceneController>("CutSceneController");
-		Held<IntrusionManager>("IntrusionManager");
-		Add<PriorityManager>("PriorityManager");
-		Held<WeaponMan>("WeaponMan");
-		Held<BloodstainManager>("BloodstainManager");
-		GameObject time = new GameObject("DispMatchTime");
-		time.SetActive(false);
-		foreach (string n in new[] { "Min_0", "Min_1", "Sec_0", "Sec_1" })
-		{
-			GameObject c = new GameObject(n);
-			c.AddComponent<UnityEngine.UI.Image>();
-			c.transform.SetParent(time.transform);
-		}
-		time.AddComponent<DispMatchTime>();
-		time.SetActive(true);
-		Held<RingMat>("RingMat");
-		MatchSetting ms = GlobalWork.inst.MatchSetting;
-		int[] slots = { 0, 4 };
-		for (int k = 0; k < 2; k++)
-		{
-			MatchWrestlerInfo mi = ms.matchWrestlerInfo[slots[k]];
-			mi.entry = true; mi.wrestlerID = (WrestlerID)k;
-			mi.assignedPad = PadPort.Num; mi.group = k; mi.param = pl[k].WresParam;
-		}
-		pl[1].PlPos = new Vector3(1.0f, 0f, 1f);
-		// No pad is assigned, so both wrestlers are the computer's (Player.Init).
-		for (int k = 0; k < 2; k++) pl[k].SetPlayerController(PlayerControllerKind.AI);
-		// What the Match scene has ready when MatchMain starts the match.
-		Menu_SoundManager.Sound_ClipMatchSE_List_Load_End = true;
-		LayerMan.Init();
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		MatchMain mm = MatchMain.inst;
-		BindingFlags bf = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-		typeof(MatchMain).GetMethod("InitMatch", bf).Invoke(mm, null);
-		mm.State = MatchMain.StateEnum.Exec;	// the match is on once the referee calls it
-		MethodInfo upd = typeof(MatchMain).GetMethod("Update", bf);
-		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) upd.Invoke(mm, null);
+		// The booted game sets up an exhibition singles match of two computer wrestlers, entrances skipped.
+		FrameLoop.Reset();
+		var errors = new System.Collections.Generic.List<string>();
+		Application.LogCallback log = (c, st, ty) => { if (ty == LogType.Exception || ty == LogType.Error) errors.Add(c + "\n" + st); };
+		Application.logMessageReceived += log;
+		GameStart.Boot(Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N")));
+		FrameLoop.Run(300);
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		GlobalParam.Reset_BattleConfig_Value();
+		GlobalParam.Set_MatchSetting_Rule();
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.COM, (WrestlerID)0, false);
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
+		GlobalParam.Set_MatchSetting_Wrestler(false);
+		GlobalWork.inst.MatchSetting.isSkipEntranceScene = true;
+		GlobalParam.Call_BattleScene();
+		FrameLoop.Step();
 
+		// The Match scene's objects that MatchMain and its Start find (engine scenes are not in the tree).
+		PlayerMan pm = Place("PlayerMan", ": PlayerMan").GetComponent<PlayerMan>();
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		Place("RefereeMan", ": RefereeMan").GetComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		GameObject rope = PrefabPlaceholder.Create("RopeBundle", ": RopeBundle");
+		foreach (string r in new[] { "Rope_Top", "Rope_Middle", "Rope_Bottom", "Shadow_Top", "Shadow_Middle", "Shadow_Bottom" })
+		{
+			RopeMesh m = PrefabPlaceholder.Create(r, ": RopeMesh, MeshFilter, MeshRenderer").GetComponent<RopeMesh>();
+			m.ropeTex = new Texture[4];
+			m.GetComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+			m.transform.SetParent(rope.transform);
+		}
+		Place("Stage");
+		Place("Ring", ": Ring").GetComponent<Ring>().prefab_RopeBundle = rope;
+		Place("Canvas");
+		Held<MatchUI>("MatchUI").Prefab_Gauge = PrefabPlaceholder.Create("Gauge", "Base/Text_PlayerIdx: Text", "Base/Text_DownTime: Text", "Gauge_HP: LifeGauge", "Gauge_SP: LifeGauge", "Gauge_BP: LifeGauge",
+			"Gauge_HP/LifeBar_Yellow", "Gauge_HP/LifeBar_Red", "Gauge_SP/LifeBar_Yellow", "Gauge_SP/LifeBar_Red", "Gauge_BP/LifeBar_Yellow", "Gauge_BP/LifeBar_Red");
+		Place("FallCount", ": FallCount", "Image_FallCount_1: Animator", "Image_FallCount_2: Animator", "Image_FallCount_3: Animator", "Image_FallCount_29: Animator");
+		Place("DispMatchTime", ": DispMatchTime", "Min_0: Image", "Min_1: Image", "Sec_0: Image", "Sec_1: Image");
+		Place("MatchCameraImage_0", ": RawImage");
+		Place("MatchCameraImage_1", ": RawImage");
+		Place("Main Camera", ": Camera").tag = "MainCamera";
+		Place("Image_TitleLogo");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(RingMat), typeof(GrappleHost), typeof(CutSceneController), typeof(IntrusionManager),
+			typeof(PriorityManager), typeof(WeaponMan), typeof(BloodstainManager), typeof(MatchCamera), typeof(MatchCameraManager), typeof(MatchEvaluation) })
+			Place(t.Name, ": " + t.Name);
+		// Those whose Awake takes the scene's art (sprites): present, not woken.
+		Held<GenericCount>("GenericCount");
+		Held<EntranceScene>("EntranceScene");
+		Held<DispContentAuthor>("DispContentAuthor");
+		Held<DispRoundNum>("DispRoundNum");
+		Held<DispMatchCount>("DispMatchCount");
+		// The ring model's mat is the 9x9 vertex grid that RingMat bends (its mesh is art, not in the tree).
+		Vector3[] grid = new Vector3[81];
+		for (int v = 0; v < 81; v++) grid[v] = new Vector3(v % 9 * 6.6428f / 8f - 3.3214f, v / 9 * 6.6428f / 8f - 3.3214f, 0f);
+		((GameObject)Resources.Load("Stage/Ring/ring_000")).transform.Find("Mat").GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = grid };
+
+		// MatchMain wakes and starts (wrestlers, referee, arena, rules); its frames then run the match.
+		MatchMain mm = new GameObject("MatchMain").AddComponent<MatchMain>();
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
+		Application.logMessageReceived -= log;
+
+		Player[] pl = { PlayerMan.inst.GetPlObj(0), PlayerMan.inst.GetPlObj(4) };
+		Assert.True(errors.Count == 0, string.Join("\n", errors));
 		Assert.True(mm.isMatchEnd);
-		Assert.NotEqual(MatchResultEnum.None, refe.matchResult);
+		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
 		Assert.True(pl[0].isLose != pl[1].isLose);
 	}
 }

@@ -267,7 +267,8 @@ namespace UnityEngine
 		public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
 		public Mesh mesh
 		{
-			get { return m_Mesh; }
+			// As Unity: a filter with no mesh gets a new, empty one.
+			get { if (m_Mesh == null) m_Mesh = new Mesh(); return m_Mesh; }
 			set { m_Mesh = value; }
 		}
 	}

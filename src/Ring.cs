@@ -514,7 +514,7 @@ public class Ring : MonoBehaviour
 		ResourceRequest entranceEffectResReq = null;
 		if(venueSetting.entranceSceneKind != EntranceSceneKind.None)
 		{
-			path = VenueData.FileName_EntranceEffect[(int)venueSetting.arenaModel];
+			path = VenueData.FileName_EntranceEffect[(int)venueSetting.entranceSceneKind];
 			if(path != null) {
 				entranceEffectResReq = Resources.LoadAsync("Stage/Entrance/"+path);
 			}
@@ -645,7 +645,7 @@ public class Ring : MonoBehaviour
 		ResourceRequest entranceEffectResReq = null;
 		if(venueSetting.entranceSceneKind != EntranceSceneKind.None)
 		{
-			path = VenueData.FileName_EntranceEffect[(int)venueSetting.arenaModel];
+			path = VenueData.FileName_EntranceEffect[(int)venueSetting.entranceSceneKind];
 			if(path != null) {
 				entranceEffectResReq = Resources.LoadAsync("Stage/Entrance/"+path);
 			}

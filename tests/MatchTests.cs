@@ -302,19 +302,6 @@ public class MatchTests : IDisposable
 		Held<Announcer>("Announcer");
 		Held<MatchSEPlayer>("MatchSEPlayer");
 		Held<GenericCount>("GenericCount");
-		Held<EntranceScene>("EntranceScene");
-		Place("Stage");
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		GameObject rope = PrefabPlaceholder.Create("RopeBundle", ": RopeBundle", "Rope_Top: RopeMesh, MeshFilter, MeshRenderer", "Rope_Middle: RopeMesh, MeshFilter, MeshRenderer", "Rope_Bottom: RopeMesh, MeshFilter, MeshRenderer",
-			"Shadow_Top: RopeMesh, MeshFilter, MeshRenderer", "Shadow_Middle: RopeMesh, MeshFilter, MeshRenderer", "Shadow_Bottom: RopeMesh, MeshFilter, MeshRenderer");
-		foreach (RopeMesh m in rope.GetComponentsInChildren<RopeMesh>(true)) { m.ropeTex = new Texture[4]; m.GetComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null); }
-		Place("Ring", ": Ring").GetComponent<Ring>().prefab_RopeBundle = rope;
-		Place("Canvas");
-		Held<MatchUI>("MatchUI").Prefab_Gauge = PrefabPlaceholder.Create("Gauge", "Base/Text_PlayerIdx: Text", "Base/Text_DownTime: Text",
-			"Gauge_HP: LifeGauge", "Gauge_HP/LifeBar_Yellow", "Gauge_HP/LifeBar_Red", "Gauge_SP: LifeGauge", "Gauge_SP/LifeBar_Yellow", "Gauge_SP/LifeBar_Red", "Gauge_BP: LifeGauge", "Gauge_BP/LifeBar_Yellow", "Gauge_BP/LifeBar_Red");
-		Held<DispContentAuthor>("DispContentAuthor");
-		Held<DispRoundNum>("DispRoundNum");
-		Held<DispMatchCount>("DispMatchCount");
 		FallCount fc = Held<FallCount>("FallCount");
 		fc.gameObj_FallCount = new GameObject[] { new GameObject("F1"), new GameObject("F2"), new GameObject("F3"), new GameObject("F4") };
 		GameObject referee = new GameObject("Referee");

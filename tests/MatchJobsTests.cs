@@ -221,20 +221,7 @@ public class MatchJobsTests : IDisposable
 		}
 		Ring.inst.InitArena(ms.arena, ms.ringID);	// as Ring's Awake and the arena's set-up do
 		Run((IEnumerator)Call(mm, mm.GetType(), "CreatePlayers"));
-		if (mm is MatchMainCp)
-			Run((IEnumerator)Call(mm, typeof(MatchMainCp), "InitReferee"));
-		else
-		{
-			// MatchMain.InitReferee less the referee's art and voice.
-			Referee refe = RefereeMan.inst.CreateReferee();
-			refe.RefePrm = RefereeDataManager.inst.GetPresetRefereeParam(ms.RefereeID);
-			WrestlerAppearanceData rad = PresetCostumeDataMan.inst.GetPresetRefereeData(RefereeDataManager.inst.GetCostumeFileName(ms.RefereeID));
-			refe.Init(rad.costumeData[0], rad.formSize);
-			refe.TargetPlIdx = -1;
-			refe.PlDir = PlDirEnum.Left;
-			refe.hasRight = true;
-			refe.ReqRefereeAnm(BasicSkillEnum.STAND);
-		}
+		Run((IEnumerator)Call(mm, mm.GetType(), "InitReferee"));
 		Call(mm, typeof(MatchMain), "InitMatch");
 		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
 		// The match's preparation step, less its displays (life gauges): the wrestlers wake and the

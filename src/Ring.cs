@@ -288,7 +288,7 @@ public class Ring : MonoBehaviour
 
 		// Only edit rings carry RingData. Preset rings leave it null, so code reading ringData
 		// must only run for edit IDs.
-		if (ring_id >= RingID.Edit0) {
+		if (ring_id >= RingID.Edit) {
 			ringData = SaveData.inst.GetEditRingData(ring_id);
 		} else {
 			ringData = null;
@@ -591,7 +591,7 @@ public class Ring : MonoBehaviour
 			RingMat.inst.Init(matObj);
 
 			// エディットリングで構成設定変更があるならセットしておく
-			if(ring_id >= RingID.Edit0)
+			if(ring_id >= RingID.Edit)
 			{
 				// For edit rings ringData comes from InitArena. ApplyEditRingColor reads it
 				// directly and needs the materials collected in InitRingModel.
@@ -718,7 +718,7 @@ public class Ring : MonoBehaviour
 			RingMat.inst.Init(matObj);
 
 			// エディットリングで構成設定変更があるならセットしておく
-			if(ring_id >= RingID.Edit0)
+			if(ring_id >= RingID.Edit)
 			{
 				ApplyEditRingColor(ringData);
 			}
@@ -750,7 +750,7 @@ public class Ring : MonoBehaviour
 		{
 			path += "Octagon";
 		}
-		else if(ring_id >= RingID.Edit0)
+		else if(ring_id >= RingID.Edit)
 		{
 			path += "Ring";
 		}
@@ -1073,7 +1073,7 @@ public class Ring : MonoBehaviour
 			{
 				cornerPostRootObj.SetActive(true);
 				// エディットリングならコーナーポストを変更する
-				if(ringID >= RingID.Edit0)
+				if(ringID >= RingID.Edit)
 				{
 					// An edit ring shows only the turnbuckle set picked by cornerMatType and hides
 					// the other two.

@@ -183,7 +183,7 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
         MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
         if (this.language == 0) {
             switch (matchSetting.BattleRoyalKind) {
-                case BattleRoyalKindEnum.Normal:
+                case BattleRoyalKindEnum.BattleRoyal:
                     title_val = "ノーマル";
                     break;
                 case BattleRoyalKindEnum.WinFirst:
@@ -202,7 +202,7 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
         }
         else {
             switch (matchSetting.BattleRoyalKind) {
-                case BattleRoyalKindEnum.Normal:
+                case BattleRoyalKindEnum.BattleRoyal:
                     title_val = "Normal";
                     break;
                 case BattleRoyalKindEnum.WinFirst:

@@ -2246,7 +2246,7 @@ public class Referee : MonoBehaviour
 			num++ ;
 		}
 
-		if ( ms.BattleRoyalKind == BattleRoyalKindEnum.Normal
+		if ( ms.BattleRoyalKind == BattleRoyalKindEnum.BattleRoyal
 		  || ms.BattleRoyalKind == BattleRoyalKindEnum.LoseOnRingOut
 		  || ms.BattleRoyalKind == BattleRoyalKindEnum.RoyalRumble
 		  || ms.BattleRoyalKind == BattleRoyalKindEnum.WinFirst )

@@ -97,6 +97,24 @@ public class FP_OrgData
 	/// <summary>
 	/// Sum of the monthly salaries of every wrestler in the promotion's groups.
 	/// </summary>
+	/// <summary>
+	/// The data of every wrestler in the promotion's groups (those with no data are skipped).
+	/// </summary>
+	IEnumerable<FP_WrestlerData> WrestlerData(FP_ProgressData pd)
+	{
+		foreach (FP_GroupData g in group)
+		{
+			foreach (WrestlerID wid in g.wrestler)
+			{
+				FP_WrestlerData wd = pd.GetFPWrestlerData(wid);
+				if (wd != null)
+				{
+					yield return wd;
+				}
+			}
+		}
+	}
+
 	public int Get_WrestlerAllSalary(FP_ProgressData pd = null)
 	{
 		if (pd == null)
@@ -104,17 +122,9 @@ public class FP_OrgData
 			pd = FP_ProgressData.GetCurrent();
 		}
 		long sum = 0;
-		foreach (FP_GroupData g in group)
+		foreach (FP_WrestlerData wd in WrestlerData(pd))
 		{
-			foreach (WrestlerID wid in g.wrestler)
-			{
-				FP_WrestlerData wd = pd.GetFPWrestlerData(wid);
-				if (wd == null)
-				{
-					continue;
-				}
-				sum += wd.Get_Saraly();
-			}
+			sum += wd.Get_Saraly();
 		}
 		return (int)sum;
 	}
@@ -212,18 +222,10 @@ public class FP_OrgData
 		FP_ProgressData pd = FP_ProgressData.GetCurrent();
 		int sum = 0;
 		int num = 0;
-		foreach (FP_GroupData g in group)
+		foreach (FP_WrestlerData wd in WrestlerData(pd))
 		{
-			foreach (WrestlerID wid in g.wrestler)
-			{
-				FP_WrestlerData wd = pd.GetFPWrestlerData(wid);
-				if (wd == null)
-				{
-					continue;
-				}
-				sum += wd.GetAveragePopularity();
-				num++;
-			}
+			sum += wd.GetAveragePopularity();
+			num++;
 		}
 		if (num == 0)
 		{
@@ -314,18 +316,10 @@ public class FP_OrgData
 		int[] ratio = new int[(int)FP_MatchStyle.Num];
 		FP_ProgressData pd = FP_ProgressData.GetCurrent();
 		int num = 0;
-		foreach (FP_GroupData g in group)
+		foreach (FP_WrestlerData wd in WrestlerData(pd))
 		{
-			foreach (WrestlerID wid in g.wrestler)
-			{
-				FP_WrestlerData wd = pd.GetFPWrestlerData(wid);
-				if (wd == null)
-				{
-					continue;
-				}
-				ratio[(int)wd.GetStyleByRank(0)]++;
-				num++;
-			}
+			ratio[(int)wd.GetStyleByRank(0)]++;
+			num++;
 		}
 		if (num > 0)
 		{

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Resources reads files under Application.dataPath/Resources
 // (the text kinds Unity imports as TextAsset, PNG/JPG as Texture2D or Sprite, audio files as AudioClip, a .prefab
-// placeholder as a GameObject, see PrefabPlaceholder); null when a file is missing.
+// placeholder as a GameObject, see PrefabPlaceholder); null when a file is missing. Paths match in any case, as
+// Unity's do.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,15 +25,27 @@ namespace UnityEngine
 		{
 			if (path == null) return null;
 			string baseName = Path.Combine(folder, path.Replace('\\', '/').TrimStart('/'));
-			string dir = Path.GetDirectoryName(baseName);
-			if (!Directory.Exists(dir)) return null;
+			string dir = FindDirectory(Path.GetDirectoryName(baseName));
+			if (dir == null) return null;
 			string stem = Path.GetFileName(baseName);
-			foreach (string file in Directory.GetFiles(dir, stem + ".*"))
+			foreach (string file in Directory.GetFiles(dir))
 			{
-				if (Path.GetFileNameWithoutExtension(file) != stem || file.EndsWith(".meta")) continue;
+				if (!string.Equals(Path.GetFileNameWithoutExtension(file), stem, StringComparison.OrdinalIgnoreCase) || file.EndsWith(".meta")) continue;
 				Object o = LoadFile(file, systemTypeInstance);
 				if (o != null) return o;
 			}
+			return null;
+		}
+
+		// The folder under Resources whose path matches in any case, or null.
+		static string FindDirectory(string dir)
+		{
+			dir = dir.TrimEnd('/');
+			if (Directory.Exists(dir)) return dir;
+			string parent = Path.GetDirectoryName(dir);
+			if (parent == null || parent.Length < folder.Length || (parent = FindDirectory(parent)) == null) return null;
+			foreach (string d in Directory.GetDirectories(parent))
+				if (string.Equals(Path.GetFileName(d), Path.GetFileName(dir), StringComparison.OrdinalIgnoreCase)) return d;
 			return null;
 		}
 
@@ -95,8 +108,8 @@ namespace UnityEngine
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			List<Object> r = new List<Object>();
-			string dir = Path.Combine(folder, (path ?? "").Replace('\\', '/').TrimStart('/'));
-			if (Directory.Exists(dir))
+			string dir = FindDirectory(Path.Combine(folder, (path ?? "").Replace('\\', '/').TrimStart('/')));
+			if (dir != null)
 			{
 				List<string> files = new List<string>(Directory.GetFiles(dir, "*", SearchOption.AllDirectories));
 				files.Sort(StringComparer.Ordinal);

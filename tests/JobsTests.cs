@@ -1,15 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using Steamworks;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
-// Titles, missions, the result screen, achievements, options and credits, on the booted game
-// (GameStart.Boot: the shipped data and the resident managers). Screens whose scenes are not in the
-// tree are driven by calling the step the scene would run (the result screen's analysis and belt
-// record, the options list's close), on a component that is not woken.
+// Titles, missions, the result screens, achievements, options and credits, on the booted game
+// (GameStart.Boot: the shipped data and the resident managers). A screen is woken in its scene with
+// only the objects it finds by name built around it, and driven by keys.
 [Collection("SaveData")]
 public class JobsTests : IDisposable
 {
@@ -47,6 +48,7 @@ public class JobsTests : IDisposable
 		GlobalParam.flg_IsOnline = false;
 		GlobalParam.is3GamesMatch = false;
 		GlobalParam.flg_Disp_Victory = false;
+		GlobalParam.keep_scene = string.Empty;
 		Org_GlobalParam.isPlayOrg = false;
 		GlobalWork.inst.MatchSetting.missionNo = -1;
 	}
@@ -88,9 +90,73 @@ public class JobsTests : IDisposable
 		}
 	}
 
-	// Menu_Result.Start's win/lose analysis, the belt record of a title match and the achievement
-	// checks.
-	static Menu_Result ResultScreen()
+	static GameObject Place(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	static void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(10);
+	}
+
+	// A result scene's named objects (the plates and telops given, the evaluation, the champion
+	// effect, the guide), its wrestler drawing and its driver T, woken.
+	static T ResultScene<T>(string scene, params string[] plates) where T : MonoBehaviour
+	{
+		SceneManager.LoadScene(scene);
+		FrameLoop.Step();
+		List<string> ui = new List<string>(plates) { "UI_Camera: Camera", "UI_Camera/Evaluate/Evaluate_Plate: UISprite", "UI_Camera/Label_SubTitle: UILabel",
+			"Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" };
+		foreach (string p in new[] { "Effect_Plane1", "Effect_Plane2: MeshRenderer", "Effect_Plane3", "Effect_Plane4", "Telop_Label: UISprite", "Telop_Flash", "FlashBg: MeshRenderer" })
+			ui.Add("UI_Camera/ResultProduct/" + p);
+		for (int i = 0; i < 3; i++)
+			ui.Add("UI_Camera/Evaluate/Evaluate_Num" + i + ": UISprite");
+		foreach (MeshRenderer r in Place("UI_Root", ui.ToArray()).GetComponentsInChildren<MeshRenderer>(true))
+			r.material = new Material((Shader)null);
+		Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		go.AddComponent<Menu_ResourceManager>();
+		go.AddComponent<WrestlerDraw>();
+		T driver = go.AddComponent<T>();
+		go.SetActive(true);
+		return driver;
+	}
+
+	// A result screen reads a key after its wait and loads the next scene.
+	static void LeaveResult(string next)
+	{
+		FrameLoop.Run(150);
+		Press(KeyCode.Z);
+		FrameLoop.Run(600);
+		Assert.Equal(next, SceneManager.GetActiveScene().name);
+	}
+
+	// The result screen (Scene_Result) on the match's end; it is left by a key for `next`.
+	static Menu_Result ResultScreen(string next = "Scene_BattleSetting")
+	{
+		List<string> ui = new List<string> { "UI_Camera/Telop_Issue_Left: UISprite", "UI_Camera/Telop_Issue_Right: UISprite", "UI_Camera/Plate_Victory",
+			"UI_Camera/Finish_SkillName/Label: UILabel" };
+		for (int i = 0; i < 3; i++)
+			ui.AddRange(new[] { "UI_Camera/MatchMark_L" + i + ": UISprite", "UI_Camera/MatchMark_R" + i + ": UISprite" });
+		foreach (string side in new[] { "Left", "Right" })
+			for (int i = 1; i <= 4; i++)
+				ui.AddRange(new[] { "UI_Camera/Player_" + side + i + "/Label: UILabel", "UI_Camera/Player_" + side + i + "/Mark_Issue: UISprite", "UI_Camera/Player_" + side + i + "/Mark_Ctrl: UISprite" });
+		Menu_Result result = ResultScene<Menu_Result>("Scene_Result", ui.ToArray());
+		LeaveResult(next);
+		return result;
+	}
+
+	// Until the result screen's champion effect can play: its belt record called as Start would.
+	static void TitleResult()
 	{
 		if (GameObject.Find("UI_Root/UI_Camera") == null)
 			new GameObject("UI_Camera").transform.SetParent(new GameObject("UI_Root").transform);
@@ -98,10 +164,8 @@ public class JobsTests : IDisposable
 		go.SetActive(false);
 		Menu_Result result = go.AddComponent<Menu_Result>();
 		Call(result, "AnalyzeWinLose");
-		if (GlobalParam.TitleMatch_BeltData != null)
-			Call(result, "TitleMatch_Record");
+		Call(result, "TitleMatch_Record");
 		Call(result, "CheckAchevement");
-		return result;
 	}
 
 	// Titles: a vacant belt goes to the winner of its title match; the champion, in the red
@@ -115,13 +179,13 @@ public class JobsTests : IDisposable
 		GlobalParam.TitleMatch_BeltData = belt;
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
-		ResultScreen();
+		TitleResult();
 		Assert.Equal(TitleMatch_Data.BeltUpdateType.NewChampion, GlobalParam.beltUpdateType);
 		Assert.Equal(WrestlerID.BlanFleming, belt.wrestlerID[0]);
 		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.FirstChampion]);
 
 		EndMatch(WrestlerID.KartsRowdy, WrestlerID.BlanFleming, 0, MatchResultEnum.GiveUp);
-		ResultScreen();
+		TitleResult();
 		Assert.Equal(TitleMatch_Data.BeltUpdateType.Defended, GlobalParam.beltUpdateType);
 		Assert.Equal(GlobalParam.TitleMatchPrdKind.FailedToTakeOver, GlobalParam.titleMatchPrdKind);
 		SaveData.inst.Save();
@@ -272,6 +336,39 @@ public class JobsTests : IDisposable
 		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.Played10Matches]);
 	}
 
+	// Battle royal: its result screen ranks the winner first, then the others by the time they went
+	// out, hides the plates past the entrants, and a key takes it back to the battle royal entry.
+	[Fact]
+	public void BattleRoyalResultRanksTheWinnerFirstThenByTime()
+	{
+		Boot();
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.BattleRoyal;
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		ms.BattleRoyalKind = BattleRoyalKindEnum.BattleRoyal;
+		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
+		PlayerMatchResult[] pr = MatchEvaluation.inst.PlResult;
+		for (int i = 0; i < 8; i++)
+		{
+			ms.matchWrestlerInfo[i].entry = i < 3;
+			ms.matchWrestlerInfo[i].wrestlerID = (WrestlerID)(i < 2 ? i : 20);
+			pr[i].resultPosition = ResultPosition.Loser;
+			pr[i].finishTime.min = 3 - i;
+		}
+		pr[2].resultPosition = ResultPosition.Winner;
+
+		string[] names = { "EntryList_Winner", "EntryList1", "EntryList2", "EntryList3", "EntryList4", "EntryList5", "EntryList6", "EntryList7" };
+		List<string> ui = new List<string> { "UI_Camera/ResultList/Telop_Issue_Left: UISprite", "UI_Camera/ResultList/Telop_Issue_Right: UISprite" };
+		foreach (string n in names)
+			foreach (string part in new[] { "Name", "Time", "SkillName" })
+				ui.Add("UI_Camera/ResultList/BasePlane/" + n + "/" + part + "/Label: UILabel");
+		ResultScene<Menu_Result_BattleRoyal>("Scene_Result_BattleRoyal", ui.ToArray());
+		FrameLoop.Step();
+		Func<int, string> name = k => GameObject.Find("BasePlane/" + names[k] + "/Name/Label").GetComponent<UILabel>().text;
+		Assert.Equal(new[] { (WrestlerID)20, WrestlerID.KartsRowdy, WrestlerID.BlanFleming }.Select(GlobalParam.Get_WrestlerName), new[] { name(0), name(1), name(2) });
+		Assert.Null(GameObject.Find("BasePlane/EntryList3"));
+		LeaveResult("Scene_BattleRoyalEntry");
+	}
+
 	// Achievements: a cage match unlocks its debut achievement in the save, and the main menu hands
 	// the unlocked ones to Steam once the stats have come in (the Steam stand-in turned on as it
 	// documents).
@@ -282,15 +379,12 @@ public class JobsTests : IDisposable
 		SteamUserStats.Achieved.Clear();
 		Boot();
 		Assert.True(SteamManager.Initialized);
-		Assert.True(MonoSingleton<Network>.instance.IsValid_UnlockArchivement());
 
 		GlobalWork.inst.MatchSetting.arena = VenueEnum.Cage;
 		AchievementManager.inst.CheckUnlock(AchievementEnum.CageMatchDebut);
 		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.CageMatchDebut]);
 
-		for (int i = 0; i < 32; i++)
-			if (SaveData.inst.achievementUnlocked[i])
-				MonoSingleton<Network>.instance.UnlockArchivement((AchievementEnum)i);
+		MainMenu();
 		Assert.True(SteamUserStats.Achieved["ACH_NO_07"]);
 		Assert.False(SteamUserStats.Achieved.ContainsKey("ACH_NO_06"));
 	}
@@ -328,40 +422,37 @@ public class JobsTests : IDisposable
 		Assert.True(unlocked[(int)AchievementEnum.FiProMaster]);
 	}
 
-	// Options: the options menu's list closes on a new choice, which is set and saved, and the next
-	// boot reads it back.
+	// The main menu (Scene_MainMenu) woken on its scene's named objects; it runs until it reads keys.
+	static void MainMenu()
+	{
+		SceneManager.LoadScene("Scene_MainMenu");
+		FrameLoop.Step();
+		Place("UI_Root", "UI_Camera: Camera", "UI_Camera/Panel_Parent/Obj_AchievementLabel", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject scene = new GameObject("Scene_Manager");
+		scene.SetActive(false);
+		scene.AddComponent<Menu_ResourceManager>();
+		scene.AddComponent<Menu_SceneManager>();
+		scene.SetActive(true);
+		FrameLoop.Run(60);
+	}
+
+	// Options: on the main menu, Options > Ring Entrance Skip's list is set to ON by keys; the
+	// setting is saved and the next boot reads it back.
 	[Fact]
 	public void OptionChangedInTheMenuIsSavedAndReadBack()
 	{
 		Boot();
 		Assert.False(SaveData.inst.optionSettings.isSkipEntranceScene);
-		GameObject go = new GameObject("Menu_SceneManager");
-		go.SetActive(false);
-		Menu_SceneManager menu = go.AddComponent<Menu_SceneManager>();
-
-		CloseList(menu, 2, 0, 1);		// entrance scene skip: opened on OFF, closed on ON
+		MainMenu();
+		foreach (KeyCode k in new[] { KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z })
+			Press(k);
+		FrameLoop.Run(40);
 		Assert.True(SaveData.inst.optionSettings.isSkipEntranceScene);
 
 		Boot();
 		Assert.True(SaveData.inst.optionSettings.isSkipEntranceScene);
-	}
-
-	// Menu_SceneManager.Check_Dialog_List on the controller settings page (depth 1) after the list
-	// dialog closed on row `result`, having opened on row `start`.
-	static void CloseList(Menu_SceneManager menu, int cursor, int start, int result)
-	{
-		GameObject listObj = new GameObject("Dialog_List");
-		listObj.SetActive(false);
-		Dialog_List list = listObj.AddComponent<Dialog_List>();
-		list.flg_Active = false;
-		list.regist_num = start;
-		list.result_num = result;
-		Set(menu, "Menu_Depth_Index", 1);
-		Set(menu, "active_cursor", cursor);
-		Set(menu, "Obj_Dialog_List", listObj);
-		Set(menu, "script_Dialog_List", list);
-		Set(menu, "flg_Dialog_List", true);
-		Assert.False((bool)Call(menu, "Check_Dialog_List"));
 	}
 
 	// Credits: the screen reads DataBase/Credit into its scrolling label; the line after

@@ -873,8 +873,9 @@ public class DataBase
 	public static bool CheckValidation_DLCBelt(PresetBeltID id)
 	{
 		PresetBeltData data = PresetBeltDataManager.inst.GetPresetBeltData(id);
-		// An entry whose dlc is Invalid is passed straight to IsDLCInstalled, so the result for
-		// such an entry depends on that call.
+		if( data.dlc == DLCEnum.Invalid ) {
+			return true;
+		}
 		return SaveData.inst.IsDLCInstalled( data.dlc, true );
 
 	}

@@ -105,29 +105,39 @@ public class JobsTests : IDisposable
 		FrameLoop.Run(10);
 	}
 
-	// A result scene's named objects (the plates and telops given, the evaluation, the champion
-	// effect, the guide), its wrestler drawing and its driver T, woken.
-	static T ResultScene<T>(string scene, params string[] plates) where T : MonoBehaviour
+	// A menu scene as the screens find it: UI_Root with its camera, the guide and the given objects,
+	// the dialog camera, the sound manager and Scene_Manager holding the menus' resources, the
+	// given parts and the driver T, woken.
+	static T Scene<T>(string scene, string[] ui, params Type[] parts) where T : MonoBehaviour
 	{
 		SceneManager.LoadScene(scene);
 		FrameLoop.Step();
-		List<string> ui = new List<string>(plates) { "UI_Camera: Camera", "UI_Camera/Evaluate/Evaluate_Plate: UISprite", "UI_Camera/Label_SubTitle: UILabel",
-			"Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" };
+		foreach (MeshRenderer r in Place("UI_Root", new[] { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/ScrollView/Label: UILabel, ScrollText" }.Concat(ui).ToArray()).GetComponentsInChildren<MeshRenderer>(true))
+			r.material = new Material((Shader)null);
+		Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		go.AddComponent<Menu_ResourceManager>();
+		foreach (Type t in parts)
+			go.AddComponent(t);
+		T driver = go.AddComponent<T>();
+		go.SetActive(true);
+		return driver;
+	}
+
+	// A result scene: the plates and telops given, the evaluation, the champion effect and the
+	// wrestler drawing.
+	static T ResultScene<T>(string scene, params string[] plates) where T : MonoBehaviour
+	{
+		List<string> ui = new List<string>(plates) { "UI_Camera/Evaluate/Evaluate_Plate: UISprite", "UI_Camera/Label_SubTitle: UILabel" };
 		foreach (string p in new[] { "Effect_Plane1", "Effect_Plane2: MeshRenderer", "Effect_Plane3", "Effect_Plane4", "Telop_Label: UISprite", "Telop_Flash", "FlashBg: MeshRenderer" })
 			ui.Add("UI_Camera/ResultProduct/" + p);
 		for (int i = 0; i < 3; i++)
 			ui.Add("UI_Camera/Evaluate/Evaluate_Num" + i + ": UISprite");
-		foreach (MeshRenderer r in Place("UI_Root", ui.ToArray()).GetComponentsInChildren<MeshRenderer>(true))
-			r.material = new Material((Shader)null);
-		Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
-		GameObject go = new GameObject("Scene_Manager");
-		go.SetActive(false);
-		go.AddComponent<Menu_ResourceManager>();
-		go.AddComponent<WrestlerDraw>();
-		T driver = go.AddComponent<T>();
-		go.SetActive(true);
+		T driver = Scene<T>(scene, ui.ToArray(), typeof(PlayerMan), typeof(WrestlerDraw));
+		PlayerMan.inst.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		return driver;
 	}
 
@@ -196,6 +206,32 @@ public class JobsTests : IDisposable
 		Assert.Single(belt.titleMatch_Record_Data);
 		Assert.Equal(2, belt.GetLatestMatchRecord().DefenseCount);
 		Assert.Equal(DataBase.GetWrestlerFullName(WrestlerID.BlanFleming), belt.GetLatestMatchRecord().Champion);
+	}
+
+	// Titles: the title viewer lists the save's belts with their holder; confirming one shows its
+	// reigns, a cancel closes them, and its return button goes back to the main menu.
+	[Fact]
+	public void TitleViewerListsABeltAndShowsItsReigns()
+	{
+		Boot();
+		TitleMatch_Data belt = SaveData.inst.titleMatch_Data[0];
+		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
+		belt.UpdateChampion(CornerSide.Blue, GlobalParam.Select_WrestlerData, "");
+		Scene<Menu_Match_Title>("Scene_MatchTitle", new string[0]);
+		FrameLoop.Run(60);
+
+		BeltListItem row = GameObject.Find("BeltRoot").GetComponentsInChildren<BeltListItem>()[0];
+		Assert.Equal(belt.titleName, row.transform.Find("Obj_TitleName/Label").GetComponent<UILabel>().text);
+		Assert.Equal(belt.GetCurrentTitleHolderName_WithOrdinalNumber(), row.transform.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
+		Press(KeyCode.Z);
+		Assert.True(Dialog_BeltDetails.inst.isActive);
+		Assert.Equal(DataBase.GetWrestlerFullName(WrestlerID.BlanFleming), GameObject.Find("Obj_DialogScroll").transform.GetChild(0).Find("Obj_Champion/Label").GetComponent<UILabel>().text);
+		Press(KeyCode.X);
+		Assert.False(Dialog_BeltDetails.inst.isActive);
+		Press(KeyCode.X);
+		Press(KeyCode.Z);
+		FrameLoop.Run(60);
+		Assert.Equal("Scene_MainMenu", SceneManager.GetActiveScene().name);
 	}
 
 	// The belt rules: a count-out or disqualification win never moves the belt, a draw leaves a
@@ -425,16 +461,7 @@ public class JobsTests : IDisposable
 	// The main menu (Scene_MainMenu) woken on its scene's named objects; it runs until it reads keys.
 	static void MainMenu()
 	{
-		SceneManager.LoadScene("Scene_MainMenu");
-		FrameLoop.Step();
-		Place("UI_Root", "UI_Camera: Camera", "UI_Camera/Panel_Parent/Obj_AchievementLabel", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
-			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText");
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		GameObject scene = new GameObject("Scene_Manager");
-		scene.SetActive(false);
-		scene.AddComponent<Menu_ResourceManager>();
-		scene.AddComponent<Menu_SceneManager>();
-		scene.SetActive(true);
+		Scene<Menu_SceneManager>("Scene_MainMenu", new[] { "UI_Camera/Panel_Parent/Obj_AchievementLabel" });
 		FrameLoop.Run(60);
 	}
 

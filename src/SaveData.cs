@@ -1098,7 +1098,7 @@ public class SaveData : MonoBehaviour
 	//初期レスラーのサンプル
 	private void InitWithSampleEditWrestler(EditWrestlerData se)
 	{
-		se.wrestlerParam										= PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith);
+		se.wrestlerParam.Set(PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith));
 		se.editPoint											= 380;
 		se.criticalMoveName										= string.Empty;
 		WrestlerAppearanceData wad								= PresetWrestlerDataMan.inst.GetPresetAppearanceData(WrestlerID.JohnSmith);

@@ -4,6 +4,8 @@ using System.Reflection;
 using PaintTool;
 using PaintTool.Paint;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
 using Xunit;
 
 [Collection("SaveData")]
@@ -12,6 +14,7 @@ public class EditorTests : IDisposable
 	readonly string m_Dir;
 	readonly string m_DataPath = Application.dataPath;
 	readonly string m_PersistentDataPath = Application.persistentDataPath;
+	readonly List<string> m_Exceptions = new List<string>();
 
 	public EditorTests()
 	{
@@ -123,5 +126,93 @@ public class EditorTests : IDisposable
 		Assert.Equal("Edit", back.wrestlerParam.name1);
 		Assert.Equal("Tester", back.wrestlerParam.name2);
 		Assert.Equal("Test Driver", back.criticalMoveName);
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + "\n" + stackTrace);
+	}
+
+	// Presses a key for one frame, then lets the screen run.
+	static void Press(KeyCode key, int frames = 30)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(frames);
+	}
+
+	// The objects an edit menu scene holds that its screens look up by name.
+	static void BuildMenuScene<T>() where T : Component
+	{
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+		new GameObject("Main Camera").AddComponent<Camera>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.SetActive(false);
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<T>();
+		manager.SetActive(true);
+	}
+
+	// Runs frames until the scene named next is active.
+	static void RunTo(string next)
+	{
+		for (int i = 0; i < 600 && SceneManager.GetActiveScene().name != next; i++) FrameLoop.Step();
+		Assert.Equal(next, SceneManager.GetActiveScene().name);
+		FrameLoop.Step();
+	}
+
+	// Wrestler edit, as a user goes: "Load" with nothing saved says so; "Create Wrestler" opens
+	// Dialog_Create on a new wrestler made from the preset John Smith, who keeps his own values
+	// when the new one is renamed.
+	[Fact]
+	public void CreateMenuOpensDialogCreateOnACopyOfJohnSmith()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			SaveData.inst.SetLanguage(Language.EN);
+			string johnSmith = PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1;
+
+			SceneManager.LoadScene("Scene_CreateMenu");
+			FrameLoop.Step();
+			BuildMenuScene<CreateMenu_SceneManager>();
+			FrameLoop.Run(60);
+			Press(KeyCode.DownArrow);
+			Press(KeyCode.Z);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("No wrestler data.", GameObject.Find("Dialog_Ok(Clone)/BasePlane/Label").GetComponent<UILabel>().text);
+			Press(KeyCode.Z, 90);
+			Assert.Null(GameObject.Find("Dialog_Ok(Clone)"));
+			Press(KeyCode.UpArrow);
+			Press(KeyCode.Z);
+			RunTo("Scene_WrestlerEditMenu");
+			BuildMenuScene<EditMenu_SceneManager>();
+			// The edit scene's wrestler display (CreateWrestlerDisp) draws through these.
+			PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
+			pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+			pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+			new GameObject("PriorityManager").AddComponent<PriorityManager>();
+			new GameObject("Ring").AddComponent<Ring>();
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			// The new wrestler starts from John Smith; renaming it (as the profile dialog writes
+			// Dialog_Create.wparam) leaves the preset as it was.
+			Assert.StartsWith(johnSmith, GameObject.Find("Dialog_Create(Clone)/BasePlane/WrestlerParam/BasePlane/Plane_CharacterInfo/Wrestler_Name").GetComponent<UILabel>().text);
+			Dialog_Create.wparam.name1 = "Marisol";
+			Assert.Equal("Marisol", CreateMenu_SceneManager.edit_data.wrestlerParam.name1);
+			Assert.Equal(johnSmith, PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1);
+		}
+		finally
+		{
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
 	}
 }

@@ -215,4 +215,84 @@ public class EditorTests : IDisposable
 			FrameLoop.Reset();
 		}
 	}
+
+	static void WaitCallResult(SteamWorkshop_UGC ugc)
+	{
+		for (int i = 0; i < 200 && ugc.IsWaitCallResult(); i++) FrameLoop.Step();
+		Assert.False(ugc.IsWaitCallResult());
+	}
+
+	// Menu_Title's download of the subscribed items.
+	static void DownloadSubscribedItems(SteamWorkshop_UGC ugc)
+	{
+		ugc.StartCoroutine(ugc.DownloadSubscribedItems(true));
+		FrameLoop.Step();
+		WaitCallResult(ugc);
+	}
+
+	// Workshop: an edit wrestler is published as Menu_Workshop_Wrestler_PublishMain.UploadItem
+	// does it (item file, CreateItem, StartItemUpdate -> Set* -> Submit) on the Steamworks
+	// stand-in; once subscribed, each title download installs it once, with its record; the
+	// uninstall unsubscribes it and removes the wrestler and the record.
+	[Fact]
+	public void PublishedWrestlerInstallsOnceAndUninstalls()
+	{
+		Application.logMessageReceived += OnLog;
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			Application.temporaryCachePath = Path.Combine(m_Dir, "Temp");
+			Directory.CreateDirectory(Application.temporaryCachePath);
+			SaveData save = SaveData.inst;
+			EditWrestlerData wrestler = save.CreateEditWrestler_Sample();
+			wrestler.wrestlerParam.name1 = "Workshop";
+			save.AddEditWrestlerData(wrestler, true);
+			int itemId = save.editWrestlerData.Count - 1;
+
+			GameObject scene = new GameObject("Scene_Workshop_PublishWrestler");
+			Menu_Workshop_ItemFileManager files = scene.AddComponent<Menu_Workshop_ItemFileManager>();
+			SteamWorkshop_UGC ugc = scene.AddComponent<SteamWorkshop_UGC>();
+			ugc.onInstallItem = SubscribeItemManager.GetInst().InstallItem;
+			Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(Workshop_Item.Wrestler, itemId);
+			files.CreateFile(info);
+			ugc.CreateItem();
+			WaitCallResult(ugc);
+			ulong published = ugc.GetCreateItemResult().m_nPublishedFileId.m_PublishedFileId;
+			ugc.StartItemUpdate(published);
+			Assert.True(ugc.SetItemTitle("Workshop"));
+			Assert.True(ugc.SetItemContent(files.GetFilePath()));
+			ugc.SubmitItemUpdate(string.Empty);
+			WaitCallResult(ugc);
+			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetSumitItemUpdateResult().m_eResult);
+
+			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
+			FrameLoop.Step();
+			DownloadSubscribedItems(ugc);
+			DownloadSubscribedItems(ugc);
+			Assert.Equal(itemId + 2, save.editWrestlerData.Count);
+			Assert.Equal("Workshop", save.editWrestlerData[itemId + 1].wrestlerParam.name1);
+			SubscribeItemInfo record = Assert.Single(save.subscribeItemInfoData);
+			Assert.Equal(published, record.GetPublishFileId());
+			Assert.Equal(Workshop_Item.Wrestler, record.GetItemType());
+			Assert.Equal(itemId + 1, record.GetItemId());
+
+			// Menu_Workshop_UninstallMain.UninstallItem's steps.
+			ugc.UnsubscribeItem(published);
+			WaitCallResult(ugc);
+			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetUnsubscribeItemResult().m_eResult);
+			SubscribeItemManager.GetInst().UninstallItem(record);
+			Assert.Equal(itemId + 1, save.editWrestlerData.Count);
+			Assert.Empty(save.subscribeItemInfoData);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
 }

@@ -155,6 +155,8 @@ public class Wmt_AutoBackUp : MonoBehaviour
 			mBackUpInfo.LastWriteFile = 6;
 		}
 
+		string infoFile = backupFile + "/BackUpInfo.dat";
+
 		// とりあえず必ず作る
 		switch (mBackUpInfo.LastWriteFile)
 		{
@@ -208,11 +210,9 @@ public class Wmt_AutoBackUp : MonoBehaviour
 			fswork.Close();
 		}
 
-		// The info file is written into the chosen slot folder, while it is read from the parent
-		// on the next run.
-		backupFile += "/BackUpInfo.dat";
+		// The info file goes beside the slot folders, where the next run reads it.
 		fs = new System.IO.FileStream(
-		backupFile, FileMode.Create, FileAccess.Write);
+		infoFile, FileMode.Create, FileAccess.Write);
 
 		SaveBackUpInfo(fs, mBackUpInfo);
 		fs.Dispose();

@@ -228,7 +228,7 @@ public class CraftTests : IDisposable
 
 	// Move craft's form files: Wmt_AutoBackUp writes the work areas (return area as frpform.hff,
 	// work areas as work_A.hwf, work_B.hwf) and the tool's form reader reads each back with every
-	// form it holds.
+	// form it holds; two backups land in two slots.
 	[Fact]
 	public void BackedUpWorkAreasAreReadBackByTheFormReader()
 	{
@@ -266,8 +266,11 @@ public class CraftTests : IDisposable
 			}
 		}
 		backUp.BackUp();
+		backUp.BackUp();
 
-		string folder = Application.dataPath + Wmt_ToolSettingInfoDefine.path + Wmt_ToolSettingInfoDefine.path2 + Wmt_ToolSettingInfoDefine.path3 + "/バックアップフォルダ１";
+		string slots = Application.dataPath + Wmt_ToolSettingInfoDefine.path + Wmt_ToolSettingInfoDefine.path2 + Wmt_ToolSettingInfoDefine.path3;
+		Assert.True(File.Exists(slots + "/バックアップフォルダ１/frpform.hff"));
+		string folder = slots + "/バックアップフォルダ２";
 		string[] files = { "/frpform.hff", "/work_A.hwf", "/work_B.hwf" };
 		Wmt_FromDataLoad reader = new GameObject("FormDataLoad").AddComponent<Wmt_FromDataLoad>();
 		for (int a = 0; a < areas.Length; a++)

@@ -179,6 +179,7 @@ public class FP_TopMenu : MonoBehaviour
 		// 予め作っておいたDLC向けファイルのうち、存在するもののリストを作っておく
 		FP_SaveFileListManager.inst.SynchronizeSaveDataList();
 		validSaveDataNum = FP_SaveFileListManager.inst.saveDataList.Count;
+		StartCoroutine( IsAbleToStartNewGame() );
 
 		FP_NewGameSetting.inst.gameObject.SetActive( false );
 

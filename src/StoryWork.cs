@@ -386,6 +386,7 @@ public class StoryWork {
 			}
 			m_data.m_exp[i] = start_exp[i];
 		}
+		StoryTrainingData.GetTrainingParamExp();
 		StoryTraining.UpdateParameter();
 	}
 	

@@ -47,6 +47,91 @@ public class StoryModeTests : IDisposable
 		Assert.True(done(), string.Join("\n", exceptions));
 	}
 
+	// The scene objects a story screen finds by name (the engine scenes are not in the tree).
+	static GameObject BuildStoryScene()
+	{
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.AddComponent<Menu_ResourceManager>();
+		Spawn("UI_Root", "UI_Camera: Camera");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		return manager;
+	}
+
+	static GameObject Spawn(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+
+	// A part whose Start turns it off until its loads are done.
+	static bool Opened<T>() where T : MonoBehaviour
+	{
+		T part = UnityEngine.Object.FindObjectOfType<T>();
+		return part != null && part.enabled;
+	}
+
+	// A story dialog is waiting for input once it has faded in (its step Seq is 1).
+	static bool Waiting<T>() where T : MonoBehaviour
+	{
+		T dialog = UnityEngine.Object.FindObjectOfType<T>();
+		return dialog != null && (int)typeof(T).GetField("Seq", Any).GetValue(dialog) == 1;
+	}
+
+	void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Step();
+	}
+
+	// The story main menu opens on New Game (no saves yet); New Game asks the difficulty and the
+	// player's name, then starts the story at the first step of the joining route.
+	[Fact]
+	public void MainMenuStartsANewStory()
+	{
+		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
+		RunUntil(() => menu.enabled && !Fade.GetInst().IsFade());
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogDifficultySelect>());
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogPlayerNameInput>());
+		// The name dialog's OK button (Button3): up to the bottom row, then across.
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+
+		Assert.Equal(StoryWork.ROUTE.JOIN, SaveData.story_data.m_route);
+		Assert.Equal((byte)1, SaveData.story_data.m_difficulty);
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Assert.Empty(exceptions);
+	}
+
+	// The training screen opens on its eight buttons and the training panel; its last button ends
+	// the training and hands on to the story's next step.
+	[Fact]
+	public void TrainingScreenOpensAndEndsTraining()
+	{
+		SaveData.story_work.NewStart();
+		GameObject manager = BuildStoryScene();
+		GameObject.Find("Guide").transform.parent = GameObject.Find("UI_Root").transform;
+		Scene_StoryTraining training = manager.AddComponent<Scene_StoryTraining>();
+		RunUntil(() => training.enabled && Opened<StoryTraining>() && !Fade.GetInst().IsFade());
+		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<StoryTrainingItem>().Length);
+
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Assert.Empty(exceptions);
+	}
+
 	// The sequel (the main menu's NewGame_Sequel, after the unit, popularity and difficulty dialogs)
 	// starts on the chosen unit's route with the preset experience turned into levels by the
 	// training tables; the route's flowchart plays its script, then its fight step sets the story

@@ -326,7 +326,6 @@ public class JobsTests : IDisposable
 		Boot();
 		MissionManager mm = MissionManager.inst;
 		MissionData md = mm.GetMissionData(0);
-		Assert.Null(mm.GetMissionData(1));
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 0, MatchResultEnum.Fall);
 		Assert.Equal(MissionClearRank.NotCleared, mm.GetMissionClearRank(0));

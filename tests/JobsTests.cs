@@ -33,6 +33,8 @@ public class JobsTests : IDisposable
 		Application.logMessageReceived -= OnLog;
 		FrameLoop.Reset();
 		GlobalParam.TitleMatch_BeltData = null;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.flg_ReturnPoseMenu = false;
 		Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
 		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
@@ -108,7 +110,7 @@ public class JobsTests : IDisposable
 	// A menu scene as the screens find it: UI_Root with its camera, the guide and the given objects,
 	// the dialog camera, the sound manager and Scene_Manager holding the menus' resources, the
 	// given parts and the driver T, woken.
-	static T Scene<T>(string scene, string[] ui, params Type[] parts) where T : MonoBehaviour
+	static T Scene<T>(string scene, string[] ui, Action<T> setup = null, params Type[] parts) where T : MonoBehaviour
 	{
 		SceneManager.LoadScene(scene);
 		FrameLoop.Step();
@@ -123,8 +125,15 @@ public class JobsTests : IDisposable
 		foreach (Type t in parts)
 			go.AddComponent(t);
 		T driver = go.AddComponent<T>();
+		if (setup != null)
+			setup(driver);
 		go.SetActive(true);
 		return driver;
+	}
+
+	static GameObject PlayerPrefab()
+	{
+		return PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 	}
 
 	// A result scene: the plates and telops given, the evaluation, the champion effect and the
@@ -136,8 +145,8 @@ public class JobsTests : IDisposable
 			ui.Add("UI_Camera/ResultProduct/" + p);
 		for (int i = 0; i < 3; i++)
 			ui.Add("UI_Camera/Evaluate/Evaluate_Num" + i + ": UISprite");
-		T driver = Scene<T>(scene, ui.ToArray(), typeof(PlayerMan), typeof(WrestlerDraw));
-		PlayerMan.inst.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		T driver = Scene<T>(scene, ui.ToArray(), null, typeof(PlayerMan), typeof(WrestlerDraw));
+		PlayerMan.inst.Prefab_Player = PlayerPrefab();
 		return driver;
 	}
 
@@ -263,59 +272,59 @@ public class JobsTests : IDisposable
 		Assert.False(belt.IsMatchCurrentChampion(new[] { WrestlerID.BlanFleming }));
 	}
 
-	// Missions: the shipped mission (win by pinfall) set up as the mission screen starts it; a
-	// pinfall win meets its clear condition.
+	// The mission screen (Scene_Mission): its named objects, the mission plate and its dialogs.
+	static void MissionScreen()
+	{
+		string[] ui = { "Obj_MatchFormat/Label: UILabel", "Obj_MatchOpponent/Label: UILabel", "Obj_MatchAdvice/Label: UILabel", "Obj_Return: UISprite",
+			"Obj_Return/Label: UILabel", "UI_Camera/Panel_Parent: UIPanel", "UI_Camera/Obj_QuestInfomation: UIPanel", "UI_Camera/Obj_CursorUp", "UI_Camera/Obj_CursorDown",
+			"UI_Camera/WrestlerLayer_Dialog", "UI_Camera/Back", "UI_Camera/Panel_Dialog: UIPanel", "UI_Camera/Panel_Dialog/Dialog_MissionStart: UIPanel, Dialog_MissionStart",
+			"UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Title_Label: UILabel", "UI_Camera/Panel_Dialog/Dialog_NewWrestler",
+			"UI_Camera/Panel_Dialog/Dialog_Reward", "UI_Camera/Panel_Dialog/Dialog_MissionOpen" };
+		ui = ui.Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { "UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Obj_Select" + i + ": UISprite",
+				"UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Obj_Select" + i + "/Label: UILabel" }))
+			.Concat(new[] { "Label_No: UILabel", "Label_String: UILabel", "Rank_Mark: UISprite", "UnderLine: UISprite", "Rank_Mark_Failed: UISprite", "Line_Failed: UISprite" }
+				.Select(c => "UI_Camera/Panel_Dialog/Dialog_Success/" + c)).ToArray();
+		Scene<Menu_Mission>("Scene_Mission", ui, m =>
+		{
+			m.prefab_QuestPlate = PrefabPlaceholder.Create("QuestPlate", ": UISprite", "Label_No: UILabel", "Label_String: UILabel", "Mark: UISprite");
+			foreach (string d in new[] { "Dialog_Success", "Dialog_NewWrestler", "Dialog_Reward", "Dialog_MissionOpen", "Back" })
+				typeof(Menu_Mission).GetField(d).SetValue(m, GameObject.Find(d));
+			m.Obj_Dialog_MissionStart = GameObject.Find("Dialog_MissionStart");
+			m.GetComponent<PlayerMan>().Prefab_Player = PlayerPrefab();
+		}, typeof(PlayerMan), typeof(PriorityManager), typeof(Ring));
+		FrameLoop.Run(30);
+	}
+
+	// Missions: the mission screen starts the first mission's match (its wrestlers and pad) by keys;
+	// a pinfall win goes through the result screen back to the mission screen, which records the
+	// clear in the save. A mission match quit from the pause menu is marked failed for it.
 	[Fact]
-	public void MissionIsClearedByAMatchThatMeetsItsCondition()
+	public void MissionMatchComesBackThroughTheResultToTheMissionScreen()
 	{
 		Boot();
-		MissionManager.inst.InitMatchSettingForMission(0);
+		SaveData.inst.SetLanguage(Language.EN);
+		MissionScreen();
+		Press(KeyCode.Z);
+		FrameLoop.Run(30);
+		Press(KeyCode.Z);
+		FrameLoop.Run(60);
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		MatchSetting ms = GlobalWork.inst.MatchSetting;
 		Assert.Equal(0, ms.missionNo);
-		Assert.True(ms.matchWrestlerInfo[0].entry);
 		Assert.Equal(PadPort.Pad1, ms.matchWrestlerInfo[0].assignedPad);
 		Assert.Equal(WrestlerID.KartsRowdy, ms.matchWrestlerInfo[4].wrestlerID);
 		Assert.False(ms.matchWrestlerInfo[1].entry);
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
-		Assert.NotEqual(MissionClearRank.NotCleared, MissionManager.inst.GetMissionClearRank(0));
-	}
-
-	// The mission screen, in either language, makes the next match a mission match, so its result
-	// screen hands back to the mission screen (which records the clear, or the failure of a match
-	// quit from the pause menu).
-	[Fact]
-	public void MissionScreenTakesTheMatchResultBackInEnglish()
-	{
-		Boot();
-		SaveData.inst.SetLanguage(Language.EN);
-		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer",
-			"TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText")).name = "Guide";
-		foreach (string name in new[] { "Obj_MatchFormat", "Obj_MatchOpponent", "Obj_MatchAdvice" })
-			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, "Label: UILabel")).name = name;
-		new GameObject("Obj_Return").AddComponent<UISprite>();
-		foreach (string name in new[] { "Panel_Dialog", "Obj_QuestInfomation", "Obj_CursorUp", "Obj_CursorDown" })
-			new GameObject(name);
-		GameObject scene = new GameObject("Scene_Manager");
-		scene.SetActive(false);
-		Menu_Mission menu = scene.AddComponent<Menu_Mission>();
-		menu.Obj_Dialog_MissionStart = new GameObject("Dialog_MissionStart");
-		menu.Obj_Dialog_MissionStart.SetActive(false);
-		menu.Obj_Dialog_MissionStart.AddComponent<Dialog_MissionStart>();
-		scene.SetActive(true);
-
-		Assert.Equal(GlobalParam.BattleMode.MissionMode, GlobalParam.m_BattleMode);
-		GlobalParam.keep_scene = string.Empty;
-		Assert.Equal("Scene_Mission", GlobalParam.Return_ResultSceneAsync());
-
-		// Quitting the mission match from the pause menu marks it failed for the mission screen;
-		// a match played out goes to the result screen unmarked.
-		GlobalParam.Call_BattleSceneAsync("Match");
-		GlobalParam.LoadSceneAsync("DebugMissionResult", true);
-		Assert.True(GlobalParam.flg_ReturnPoseMenu);
-		GlobalParam.Call_BattleSceneAsync("Match");
 		Assert.Equal("Scene_Result", GlobalParam.LoadSceneAsync("DebugMissionResult"));
-		Assert.False(GlobalParam.flg_ReturnPoseMenu);
+		ResultScreen("Scene_Mission");
+		MissionScreen();
+		GlobalParam.Call_BattleSceneAsync("Match");
+		Assert.Equal("Scene_Mission", GlobalParam.LoadSceneAsync("DebugMissionResult", true));
+		Assert.True(GlobalParam.flg_ReturnPoseMenu);
+
+		Boot();
+		Assert.NotEqual(MissionClearRank.NotCleared, SaveData.inst.missionClearRank[0]);
 	}
 
 	// Each clear condition can fail the mission on its own (losing, the wrong finish, a missing

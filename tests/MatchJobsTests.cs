@@ -90,28 +90,75 @@ public class MatchJobsTests : IDisposable
 		Assert.True(GlobalParam.flg_Disp_MakerLogo);
 	}
 
-	// Exhibition: the battle setting screen puts the picked wrestlers in GlobalParam and its match
-	// part (Dialog_BattleLocation) starts the match: the "Match" scene gets those wrestlers, their
-	// pads and the rule's settings (a cage match with the menu's first settle row, escape).
+	static void Key(KeyCode key, int frames = 30)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(frames);
+	}
+
+	// Scene_BattleSetting's objects that Menu_BattleSetting, its guide and portraits find by name;
+	// the screen then wakes and starts.
+	static Menu_BattleSetting BattleSetting()
+	{
+		SceneManager.LoadScene("Scene_BattleSetting");
+		FrameLoop.Step();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject root = Place("UI_Root", "UI_Camera: Camera");
+		Place("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").transform.SetParent(root.transform);
+		Place("Label_SubTitle", ": UILabel");
+		foreach (string corner in new[] { "Corner_Left_Base", "Corner_Right_Base" })
+			Place(corner, new[] { ": UISprite" }.Concat(Enumerable.Range(1, 4).SelectMany(k => new[] { "Plate" + k + ": UISprite", "Plate" + k + "/Mark: UISprite", "Plate" + k + "/Name: UILabel", "Plate" + k + "/Mark_Second: UISprite" })).ToArray());
+		new GameObject("Dialog_BattleLocation").AddComponent<Dialog_BattleLocation>();
+		Add<PriorityManager>("PriorityManager");
+		Add<Ring>("Ring");
+		PlayerMan pm = Add<PlayerMan>("PlayerMan");
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		GameObject scene = new GameObject("Scene_Manager");
+		scene.SetActive(false);
+		scene.AddComponent<Menu_ResourceManager>();
+		scene.AddComponent<WrestlerDraw>();
+		Menu_BattleSetting screen = scene.AddComponent<Menu_BattleSetting>();
+		scene.SetActive(true);
+		FrameLoop.Run(120);
+		return screen;
+	}
+
+	// Exhibition: on the battle setting screen a wrestler is picked for each corner through the
+	// wrestler select dialog, and the start key hands them to the match (Dialog_BattleLocation):
+	// the "Match" scene gets those wrestlers, their pads and the rule's settings.
 	[Fact]
 	public void ExhibitionSetupHandsItsWrestlersAndRuleToTheMatch()
 	{
 		Boot();
-		SceneManager.LoadScene("Scene_BattleSetting");
-		FrameLoop.Step();
 		GlobalParam.m_SceneMode = GlobalParam.SceneMode.OneNightMatch;
 		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
-		GlobalParam.m_BattleRule = MatchType.Cage;
+		GlobalParam.m_BattleRule = MatchType.Normal;
 		GlobalParam.Reset_BattleConfig_Value();
 		GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.TIME, 2);
 		GlobalParam.Init_WrestlerData();
-		GlobalParam.Set_WrestlerData(0, MenuPadKind.Pad1, (WrestlerID)0, false, 0, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue);
-		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false, 0, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue);
+		Menu_BattleSetting screen = BattleSetting();
+		Assert.True(screen.enabled);
 
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		Dialog_BattleLocation location = new GameObject("Dialog_BattleLocation").AddComponent<Dialog_BattleLocation>();
-		location.SelectMatch();
-		FrameLoop.Step();
+		Key(KeyCode.LeftArrow);		// the blue corner's first slot
+		Key(KeyCode.Z);				// the wrestler select dialog
+		Assert.NotNull(Dialog_WrestlerSelect.inst);
+		Key(KeyCode.Z);
+		FrameLoop.Run(60);
+		Key(KeyCode.LeftArrow);		// its pad: the list's second row, 1P
+		Key(KeyCode.Z);
+		Key(KeyCode.DownArrow);
+		Key(KeyCode.Z, 60);
+		Key(KeyCode.RightArrow);
+		Key(KeyCode.RightArrow);
+		Key(KeyCode.RightArrow);	// the red corner's first slot
+		Key(KeyCode.Z);
+		Key(KeyCode.RightArrow);	// the next wrestler
+		Key(KeyCode.Z);
+		FrameLoop.Run(60);
+		Key(KeyCode.Escape);
 
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		Assert.Equal("Scene_BattleSetting", GlobalParam.keep_scene);
@@ -122,8 +169,7 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal((WrestlerID)1, ms.matchWrestlerInfo[4].wrestlerID);
 		Assert.Equal(PadPort.AI, ms.matchWrestlerInfo[4].assignedPad);
 		Assert.False(ms.matchWrestlerInfo[1].entry);
-		Assert.Equal(VenueEnum.Cage, ms.arena);
-		Assert.Equal(VictoryConditionEnum.OnlyEscape, ms.VictoryCondition);
+		Assert.Equal(VenueEnum.BigGardenArena, ms.arena);
 		Assert.Equal(10, ms.MatchTime);
 		Assert.Equal(BattleRoyalKindEnum.Off, ms.BattleRoyalKind);
 	}

@@ -221,6 +221,8 @@ namespace UnityEngine
 				if (c.WaitsFor(finished) && !c.m_Owner.m_Destroyed) c.Advance();
 		}
 
+		internal static bool InFrame { get { return s_InFrame; } }
+
 		internal static int NextEndOfFrame() { return s_InFrame && !s_EndOfFramePhase ? Time.frameCount : Time.frameCount + 1; }
 	}
 
@@ -381,9 +383,10 @@ namespace UnityEngine
 	{
 		internal bool m_IsDone;
 		internal float m_Progress;
+		internal int m_ReadyFrame;
 		Action<AsyncOperation> m_Completed;
 
-		public bool isDone { get { return m_IsDone; } }
+		public bool isDone { get { return m_IsDone && Time.frameCount >= m_ReadyFrame; } }
 		public float progress { get { return m_IsDone ? 1f : m_Progress; } }
 		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
@@ -409,8 +412,11 @@ namespace UnityEngine
 		}
 	}
 
+	// As in Unity, an asynchronous load asked for within a frame is not done before the next one
+	// (a coroutine started on it runs on until its first wait, and the caller goes on after that).
 	public class ResourceRequest : AsyncOperation
 	{
+		public ResourceRequest() { if (FrameLoop.InFrame) m_ReadyFrame = Time.frameCount + 1; }
 		internal Object m_Asset;
 		public Object asset { get { return m_Asset; } }
 	}

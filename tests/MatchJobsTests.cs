@@ -278,6 +278,50 @@ public class MatchJobsTests : IDisposable
 		mm.State = MatchMain.StateEnum.WaitNetworkMatchPreparation;
 	}
 
+	// The Match scene's objects that MatchMain (or MatchMainCp) and its Start find by name, as the
+	// singles match test builds them; the driver then wakes and starts in it.
+	static T MatchSceneWith<T>() where T : MatchMain
+	{
+		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost), typeof(PlayerMan) })
+			t.GetField("inst", Any).SetValue(null, null);
+		PlayerMan pm = Add<PlayerMan>("PlayerMan");
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		Add<RefereeMan>("RefereeMan").Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		GameObject rope = PrefabPlaceholder.Create("RopeBundle", ": RopeBundle");
+		foreach (string r in new[] { "Rope_Top", "Rope_Middle", "Rope_Bottom", "Shadow_Top", "Shadow_Middle", "Shadow_Bottom" })
+		{
+			RopeMesh m = PrefabPlaceholder.Create(r, ": RopeMesh, MeshFilter, MeshRenderer").GetComponent<RopeMesh>();
+			m.ropeTex = new Texture[4];
+			m.GetComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+			m.transform.SetParent(rope.transform);
+		}
+		Place("Stage");
+		Place("Ring", ": Ring").GetComponent<Ring>().prefab_RopeBundle = rope;
+		Place("Canvas", "Fight/Image_Fight: Animator", "Fight/Thunder_Test: Animator", "Image_Critical: Animator");
+		Place("MatchUI", ": MatchUI").GetComponent<MatchUI>().Prefab_Gauge = PrefabPlaceholder.Create("Gauge", "Base/Text_PlayerIdx: Text", "Base/Text_DownTime: Text", "Gauge_HP: LifeGauge", "Gauge_SP: LifeGauge", "Gauge_BP: LifeGauge",
+			"Gauge_HP/LifeBar_Yellow", "Gauge_HP/LifeBar_Red", "Gauge_SP/LifeBar_Yellow", "Gauge_SP/LifeBar_Red", "Gauge_BP/LifeBar_Yellow", "Gauge_BP/LifeBar_Red");
+		Place("FallCount", ": FallCount", "Image_FallCount_1: Animator", "Image_FallCount_2: Animator", "Image_FallCount_3: Animator", "Image_FallCount_29: Animator");
+		Place("DispMatchTime", ": DispMatchTime", "Min_0: Image", "Min_1: Image", "Sec_0: Image", "Sec_1: Image");
+		Place("MatchCameraImage_0", ": RawImage");
+		Place("MatchCameraImage_1", ": RawImage");
+		Place("Main Camera", ": Camera").tag = "MainCamera";
+		Place("Image_TitleLogo");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(RingMat), typeof(GrappleHost), typeof(CutSceneController), typeof(IntrusionManager),
+			typeof(PriorityManager), typeof(WeaponMan), typeof(BloodstainManager), typeof(MatchCamera), typeof(MatchCameraManager), typeof(MatchEvaluation) })
+			Place(t.Name, ": " + t.Name);
+		Held<GenericCount>("GenericCount");
+		Held<EntranceScene>("EntranceScene");
+		Held<DispContentAuthor>("DispContentAuthor");
+		Held<DispRoundNum>("DispRoundNum");
+		Held<DispMatchCount>("DispMatchCount");
+		Vector3[] grid = new Vector3[81];
+		for (int v = 0; v < 81; v++) grid[v] = new Vector3(v % 9 * 6.6428f / 8f - 3.3214f, v / 9 * 6.6428f / 8f - 3.3214f, 0f);
+		((GameObject)Resources.Load("Stage/Ring/ring_000")).transform.Find("Mat").GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = grid };
+		return new GameObject("MatchMain").AddComponent<T>();
+	}
+
 	// A CPU-only match (the promotion's skipped match, Scene_FP_MatchCP): MatchMainCp makes every
 	// wrestler the computer's, even one a pad was picked for, and plays the match fast-forwarded
 	// to the referee's decision.
@@ -296,14 +340,15 @@ public class MatchJobsTests : IDisposable
 		GlobalParam.Call_BattleScene("Scene_FP_MatchCP");
 		FrameLoop.Step();
 
-		MatchMainCp mm = MatchScene<MatchMainCp>();
-		Call(mm, typeof(MatchMainCp), "Awake");
+		Add<Menu_CtrlBG>("Menu_CtrlBG");
+		Held<DispOkiteYaburi>("DispOkiteYaburi");
+		MatchMainCp mm = MatchSceneWith<MatchMainCp>();
+		FrameLoop.Step();
 		Assert.True(mm.isFastForwardMatch);
-		StartMatch(mm);
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
+
 		Player[] pl = { PlayerMan.inst.GetPlObj(0), PlayerMan.inst.GetPlObj(4) };
 		Assert.All(pl, p => Assert.Equal(PlayerControllerKind.AI, p.plController.kind));
-		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) Call(mm, typeof(MatchMainCp), "Update");
-
 		Assert.True(mm.isMatchEnd);
 		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
 		Assert.True(pl[0].isLose != pl[1].isLose);

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The tournament job: entries are registered (Menu_Tournament, Dialog_WrestlerSelect_Multi), the
@@ -175,5 +177,217 @@ public class TournamentTests
 		}
 		Assert.Equal(new[] { "4v5", "1v3", "3v5" }, played.ToArray());
 		Assert.Equal(5, GlobalParam.Tournament_GetChampionEntryIdx());
+	}
+}
+
+// The tournament's screens on the booted game (GameStart.Boot), each scene holding only the objects
+// its driver finds by name: the entry screen (Menu_Tournament with its setting dialogs) fills the
+// bracket and starts it, the play screen (Menu_Tournament_Play) sends each match off on a key, the
+// match's end is handed over as the match leaves it, the result screen (Menu_Result) is left by a
+// key, and after the final the victory screen (Menu_Victory) shows the champion.
+[Collection("SaveData")]
+public class TournamentScreenTests : IDisposable
+{
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "TournamentScreenTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
+
+	public TournamentScreenTests()
+	{
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		FrameLoop.Reset();
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	[Fact]
+	public void TournamentIsPlayedThroughItsScreensToTheVictoryScreen()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.Tournament;
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		SceneManager.LoadScene("Scene_TournamentEntry");
+		FrameLoop.Step();
+		CompetitionScreens.Open<Menu_Tournament>();
+		FrameLoop.Run(30);
+
+		// The size and format dialog: four slots picked from the entry count's list, then OK; the
+		// entry menu: the open slots filled at random (the booted game's three wrestlers), then the
+		// entry is closed and the bracket starts.
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+		Assert.Equal(4, GlobalParam.TournamentData.FrameCount);
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.UpArrow, KeyCode.Z);
+		Assert.Equal(3, GlobalParam.Tournament_Get_RegistNum());
+		CompetitionScreens.RunTo("Scene_TournamentPlay");
+
+		// Each match: the play screen opens on the bracket with the next pair picked and a key sends
+		// it to the match; the blue corner loses; the result screen is left by a key, after the
+		// final for the victory screen.
+		List<string> played = new List<string>();
+		while (SceneManager.GetActiveScene().name == "Scene_TournamentPlay" && played.Count < 3)
+		{
+			CompetitionScreens.Open<Menu_Tournament_Play>(CompetitionScreens.PlayMenu);
+			FrameLoop.Run(30);
+			CompetitionScreens.Press(KeyCode.Z);
+			CompetitionScreens.RunTo("Match");
+			played.Add(CompetitionScreens.EndMatch());
+			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
+		}
+		WrestlerID[] slots = Array.ConvertAll(GlobalParam.TournamentData.RegistData, r => r.wrestler_idx0);
+		Assert.Equal(new[] { slots[0] + "v" + slots[1], slots[1] + "v" + slots[2] }, played.ToArray());
+		Assert.Equal(2, GlobalParam.Tournament_GetChampionEntryIdx());
+
+		// The victory screen shows the champion, then goes back to the play screen, whose one
+		// button leaves for the main menu.
+		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);
+		CompetitionScreens.Result<Menu_Victory>("UI_Camera/Obj_WrestlerName/Label: UILabel");
+		FrameLoop.Step();
+		Assert.Equal(GlobalParam.CheckFullName_Newline(slots[2]), GameObject.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
+		CompetitionScreens.RunTo("Scene_TournamentPlay");
+		CompetitionScreens.Open<Menu_Tournament_Play>(CompetitionScreens.PlayMenu);
+		FrameLoop.Run(30);
+		CompetitionScreens.Press(KeyCode.Z);
+		CompetitionScreens.RunTo("Scene_MainMenu");
+	}
+}
+
+// Builds the scene around a competition screen's driver (the objects it finds by name) and drives
+// it by keys.
+static class CompetitionScreens
+{
+	// The play screen's menu (Menu_Tournament_Play, Menu_OpenLeague_Play...): auto, save, back; the
+	// lone return button once the final is decided.
+	public static readonly string[] PlayMenu = {
+		"UI_Camera/Dialog_TournamentPlay/BasePlane/BG_Plane: UISprite", "UI_Camera/Dialog_TournamentPlay/BasePlane/CancelAuto",
+		"UI_Camera/Dialog_TournamentPlay/BasePlane/Button1: UISprite", "UI_Camera/Dialog_TournamentPlay/BasePlane/Button1/Label: UILabel",
+		"UI_Camera/Dialog_TournamentPlay/BasePlane/Button2: UISprite", "UI_Camera/Dialog_TournamentPlay/BasePlane/Button2/Label: UILabel",
+		"UI_Camera/Dialog_TournamentPlay/BasePlane/Button3: UISprite", "UI_Camera/Dialog_TournamentPlay/BasePlane/Button3/Label: UILabel",
+		"UI_Camera/Dialog_TournamentPlay/BasePlane/Button4: UISprite", "UI_Camera/Dialog_TournamentPlay/BasePlane/Button4/Label: UILabel" };
+
+	public static void Boot(string dir)
+	{
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		GameStart.Boot(dir);
+		FrameLoop.Run(300);
+		GlobalParam.flg_IsOnline = false;
+		GlobalParam.flg_Disp_Victory = false;
+		Org_GlobalParam.isPlayOrg = false;
+		GlobalWork.inst.MatchSetting.missionNo = -1;
+	}
+
+	public static GameObject Place(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	// Each key pressed on one frame and let go on the next.
+	public static void Press(params KeyCode[] keys)
+	{
+		foreach (KeyCode key in keys)
+		{
+			Input.SetKey(key, true);
+			FrameLoop.Step();
+			Input.SetKey(key, false);
+			FrameLoop.Run(30);
+		}
+	}
+
+	// The match's end as the referee leaves it (the blue corner loses), handed to GlobalParam as
+	// the match leaves; returns the card.
+	public static string EndMatch()
+	{
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
+		MatchEvaluation.inst.PlResult[0].resultPosition = ResultPosition.Loser;
+		MatchEvaluation.inst.PlResult[4].resultPosition = ResultPosition.Winner;
+		Assert.Equal("Scene_Result", GlobalParam.LoadSceneAsync("DebugMenu", false));
+		SceneManager.LoadScene("Scene_Result");
+		FrameLoop.Step();
+		return ms.matchWrestlerInfo[0].wrestlerID + "v" + ms.matchWrestlerInfo[4].wrestlerID;
+	}
+
+	// The result screen's plates (Menu_Result).
+	public static string[] ResultPlates()
+	{
+		List<string> ui = new List<string> { "UI_Camera/Telop_Issue_Left: UISprite", "UI_Camera/Telop_Issue_Right: UISprite", "UI_Camera/Finish_SkillName/Label: UILabel" };
+		for (int i = 0; i < 3; i++)
+			ui.AddRange(new[] { "UI_Camera/MatchMark_L" + i + ": UISprite", "UI_Camera/MatchMark_R" + i + ": UISprite" });
+		foreach (string side in new[] { "Left", "Right" })
+			for (int i = 1; i <= 4; i++)
+				ui.AddRange(new[] { "UI_Camera/Player_" + side + i + "/Label: UILabel", "UI_Camera/Player_" + side + i + "/Mark_Issue: UISprite", "UI_Camera/Player_" + side + i + "/Mark_Ctrl: UISprite" });
+		return ui.ToArray();
+	}
+
+	// A result scene (Menu_Result, Menu_Victory): its named objects (the plates given, the champion
+	// effect, the evaluation, the guide), the wrestlers' drawing and its driver, woken; the result
+	// screen is then left by a key.
+	public static T Result<T>(params string[] plates) where T : MonoBehaviour
+	{
+		List<string> ui = new List<string>(plates) { "UI_Camera: Camera", "UI_Camera/Plate_Victory", "UI_Camera/Evaluate/Evaluate_Plate: UISprite", "UI_Camera/Label_SubTitle: UILabel",
+			"Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" };
+		foreach (string p in new[] { "Effect_Plane1", "Effect_Plane2: MeshRenderer", "Effect_Plane3", "Effect_Plane4", "Telop_Label: UISprite", "Telop_Flash", "FlashBg: MeshRenderer" })
+			ui.Add("UI_Camera/ResultProduct/" + p);
+		for (int i = 0; i < 3; i++)
+			ui.Add("UI_Camera/Evaluate/Evaluate_Num" + i + ": UISprite");
+		foreach (MeshRenderer r in Place("UI_Root", ui.ToArray()).GetComponentsInChildren<MeshRenderer>(true))
+			r.material = new Material((Shader)null);
+		Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		go.AddComponent<Menu_ResourceManager>();
+		go.AddComponent<WrestlerDraw>();
+		T driver = go.AddComponent<T>();
+		go.SetActive(true);
+		if (typeof(T) == typeof(Menu_Result))
+		{
+			string scene = SceneManager.GetActiveScene().name;
+			FrameLoop.Run(150);
+			Press(KeyCode.Z);
+			for (int f = 0; f < 600 && SceneManager.GetActiveScene().name == scene; f++)
+				FrameLoop.Step();
+		}
+		return driver;
+	}
+
+	public static void RunTo(string scene)
+	{
+		for (int f = 0; f < 600 && SceneManager.GetActiveScene().name != scene; f++)
+			FrameLoop.Step();
+		Assert.Equal(scene, SceneManager.GetActiveScene().name);
+	}
+
+	// The menu scene's named objects (UI root and camera, guide, bracket list, scroll cursors,
+	// subtitle, sound), then the driver woken on Scene_Manager beside the resource manager.
+	public static T Open<T>(params string[] more) where T : MonoBehaviour
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		List<string> lines = new List<string> {
+			"UI_Camera: Camera", "UI_Camera/Scroll_List/Corner_Left_Base/Mark_Top", "UI_Camera/Obj_CursorUp",
+			"UI_Camera/Obj_CursorDown", "UI_Camera/Label_SubTitle: UILabel", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" };
+		lines.AddRange(more);
+		Place("UI_Root", lines.ToArray());
+		GameObject scene = new GameObject("Scene_Manager");
+		scene.SetActive(false);
+		scene.AddComponent<Menu_ResourceManager>();
+		scene.AddComponent<WrestlerDraw>();
+		T screen = scene.AddComponent<T>();
+		scene.SetActive(true);
+		return screen;
 	}
 }

@@ -268,7 +268,7 @@ public class PartsInfoManager : MonoBehaviour {
 			info.previewCellIdx = int.Parse( textCell[idx++] );
 			// DLCフラグ
 			info.dlc[(int)DLCEnum.PiledrivingOnly] = Parse_DLCInfo( textCell[idx++] );		// パイルドライビングＦセット
-			// Fills dlc[0..4]; PiledrivingOnly is read first and occupies a column before these.
+			// The five DLC columns that follow fill dlc[0..4], below PiledrivingOnly (dlc[5]).
 			for( int i = 0; i<5; i++ ){
 				info.dlc[i] = Parse_DLCInfo( textCell[idx++] );				// 各DLCセット
 			}

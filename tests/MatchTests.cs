@@ -421,4 +421,20 @@ public class MatchTests : IDisposable
 		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
 		Assert.True(pl[0].isLose != pl[1].isLose);
 	}
+
+	static void Boot(string dir)
+	{
+		FrameLoop.Reset();
+		GameStart.Boot(dir);
+		FrameLoop.Run(300);
+	}
+
+	[Fact]
+	public void EditWrestlerOfTheShippedPartsPassesTheDLCCheck()
+	{
+		// A new edit wrestler copies John Smith, whose costume is made of the shipped parts.
+		Boot(Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N")));
+		WrestlerID wid = SaveData.inst.AddEditWrestlerData(SaveData.inst.CreateEditWrestler_Preset(WrestlerID.JohnSmith), true);
+		Assert.True(DataBase.IsAvailableWrestler_RegardingDLC(wid));
+	}
 }

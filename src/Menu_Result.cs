@@ -1456,6 +1456,7 @@ public class Menu_Result : MonoBehaviour {
         AchievementManager.inst.CheckUnlock(AchievementEnum.GruesomeDebut);
 
         SaveData.GetInst().statistics.matchNum++;
+        SaveData.GetInst().Save();
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played10Matches);
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played50Matches);
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played100Matches);

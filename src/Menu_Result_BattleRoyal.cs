@@ -259,6 +259,7 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
         AchievementManager.inst.CheckUnlock(AchievementEnum.NormalMatchDebut);
         //10本試合終了.
         SaveData.GetInst().statistics.matchNum++;
+        SaveData.GetInst().Save();
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played10Matches);
         //50本試合終了.
         AchievementManager.inst.CheckUnlock(AchievementEnum.Played50Matches);

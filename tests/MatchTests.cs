@@ -430,6 +430,20 @@ public class MatchTests : IDisposable
 	}
 
 	[Fact]
+	public void FinishedMatchesAreCountedInTheSaveAfterANewBoot()
+	{
+		string dir = Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N"));
+		Boot(dir);
+		SaveData.inst.statistics.matchNum = 4;
+		// The result screen counts the finished match (the battle royal's does the same in its Start).
+		GameObject screen = new GameObject("Scene_Manager");
+		screen.SetActive(false);
+		typeof(Menu_Result).GetMethod("CheckAchevement", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(screen.AddComponent<Menu_Result>(), null);
+		Boot(dir);
+		Assert.Equal(5, SaveData.inst.statistics.matchNum);
+	}
+
+	[Fact]
 	public void EditWrestlerOfTheShippedPartsPassesTheDLCCheck()
 	{
 		// A new edit wrestler copies John Smith, whose costume is made of the shipped parts.

@@ -87,7 +87,8 @@ public partial class Player : MonoBehaviour
 
 	/// <summary>
 	/// One frame of the player: reads the controller (or the forced control), looks for the
-	/// target, runs the state and advances the animation (MatchMain then keeps it on the terrain).
+	/// target, runs the state and advances the animation, then walks it over a zone's edge
+	/// (MatchMain then keeps it on the terrain).
 	/// </summary>
 	public void UpdatePlayer()
 	{
@@ -135,6 +136,7 @@ public partial class Player : MonoBehaviour
 
 		// MatchMain then keeps the player on the terrain (ResolveTerrainCollision).
 		animator.UpdateAnimation();
+		WalkOverZoneEdge();
 	}
 
 	/// <summary>
@@ -281,6 +283,10 @@ public partial class Player : MonoBehaviour
 			PlDir = MatchMisc.GetForwardPlDir((Vector2)PlPos, (Vector2)tgt.PlPos);
 		}
 
+		if ((padPush & (PadBtnEnum.Atk_L | PadBtnEnum.Atk_M)) != 0 && State != PlStateEnum.Run && ClimbOver(padPush))
+		{
+			return;
+		}
 		if ((padPush & PadBtnEnum.AllAtk) != 0 && StartAttack(padPush))
 		{
 			return;
@@ -363,6 +369,68 @@ public partial class Player : MonoBehaviour
 			if (State != PlStateEnum.Stand) ChangeState(PlStateEnum.Free);
 			ReqStandAnm();
 		}
+	}
+
+	/// <summary>
+	/// The climbing buttons with a direction, as the forced control and the AI press them: beside
+	/// the ring, towards it, Atk_M climbs onto the apron and Atk_L straight into the ring; on the
+	/// apron Atk_M steps through the ropes and Atk_L, outwards, drops to the floor; at the ropes,
+	/// outwards, Atk_M steps onto the apron and Atk_L out to the floor; beside a level runway Atk_L
+	/// climbs onto it.
+	/// </summary>
+	bool ClimbOver(PadBtnEnum push)
+	{
+		Ring r = Ring.inst;
+		Vector2 p = PlPos, dir = Vector2.zero;
+		if ((padOn & PadBtnEnum.Dir_L) != 0) dir.x -= 1f;
+		if ((padOn & PadBtnEnum.Dir_R) != 0) dir.x += 1f;
+		if ((padOn & PadBtnEnum.Dir_U) != 0) dir.y += 1f;
+		if ((padOn & PadBtnEnum.Dir_D) != 0) dir.y -= 1f;
+		bool l = (push & PadBtnEnum.Atk_L) != 0, in_dir = Vector2.Dot(dir, p) < 0f, out_dir = Vector2.Dot(dir, p) > 0f;
+		ZoneEnum to = Zone;
+		if (Zone == ZoneEnum.OutOfRing && in_dir && r.IsInsideAroundRing(p, 1f / 24f)) to = l ? ZoneEnum.InRing : ZoneEnum.Apron;
+		else if (Zone == ZoneEnum.OutOfRing && l && r.TestCollision_OutsideHorizontalRunway(0.062499996f, p)) to = ZoneEnum.HorizontalRunway;
+		else if (Zone == ZoneEnum.Apron && !l && in_dir) to = ZoneEnum.InRing;
+		else if (Zone == ZoneEnum.Apron && l && out_dir) to = ZoneEnum.OutOfRing;
+		else if (Zone == ZoneEnum.InRing && out_dir && r.TestCollision_OctagonEdge_InRing(1f / 48f, p)) to = l ? ZoneEnum.OutOfRing : ZoneEnum.Apron;
+		if (to == Zone) return false;
+
+		switch (to)
+		{
+		case ZoneEnum.InRing: p = r.TestCollision_InsideOctagon(p, r.colData_InsideRing); break;
+		case ZoneEnum.Apron: p = r.TestCollision_InApron(p); break;
+		case ZoneEnum.HorizontalRunway: p = r.TestCollision_InsideHorizontalRunway(p); break;
+		default: p = r.TestCollision_OutsideRhombus(r.colData_AroundRing, p.x, p.y); break;
+		}
+		Zone = to;
+		PlPos = new Vector3(p.x, p.y, to == ZoneEnum.OutOfRing ? Ring.Height_OutOfRingFloor : Ring.Height_RingFloor);
+		return true;
+	}
+
+	/// <summary>
+	/// Walking over a zone's edge: from the front of the stage onto its runway and back, down a
+	/// sloping runway onto the floor (its height following the slope) and back, along a level
+	/// runway onto the apron and back. Outside the runway's width the edges hold (the terrain).
+	/// </summary>
+	void WalkOverZoneEdge()
+	{
+		Ring r = Ring.inst;
+		Vector2 p = PlPos;
+		RunwayKindEnum kind = r.venueSetting.runwayKind;
+		bool slope = kind == RunwayKindEnum.Slope;
+		bool on_runway = slope ? !r.TestCollision_InsideSlopeRunway(p, 0) && !r.TestCollision_InsideSlopeRunway(p, 3)
+			: !r.TestCollision_InsideHorizontalRunway(p, 0) && !r.TestCollision_InsideHorizontalRunway(p, 3);
+		if (kind == RunwayKindEnum.None || !on_runway) return;
+
+		ZoneEnum runway = slope ? ZoneEnum.SlopeRunway : ZoneEnum.HorizontalRunway;
+		float floor_edge = r.colData_OutOfRing.y1 + r.colData_OutOfRing.x3;
+		if (Zone == ZoneEnum.Stage && r.TestCollision_InsideStage(p, 2)) Zone = runway;
+		else if (Zone == runway && (slope ? r.TestCollision_InsideSlopeRunway(p, 1) : r.TestCollision_InsideHorizontalRunway(p, 1))) Zone = ZoneEnum.Stage;
+		else if (Zone == ZoneEnum.SlopeRunway && r.TestCollision_InsideSlopeRunway(p, 2)) Zone = ZoneEnum.OutOfRing;
+		else if (Zone == ZoneEnum.OutOfRing && slope && p.y + p.x > floor_edge) Zone = ZoneEnum.SlopeRunway;
+		else if (Zone == ZoneEnum.HorizontalRunway && r.TestCollision_InsideHorizontalRunway(p, 2)) Zone = ZoneEnum.Apron;
+		else if (Zone == ZoneEnum.Apron && !slope && r.IsInsideHorizontalRunway(0f, p)) Zone = ZoneEnum.HorizontalRunway;
+		if (Zone == ZoneEnum.SlopeRunway) PlPos.z = Ring.Height_Stage * Mathf.Clamp01((p.x + p.y - floor_edge) / (r.colData_Stage.intercept_LD - floor_edge));
 	}
 
 	/// <summary>

@@ -349,25 +349,25 @@ public class MatchTests : IDisposable
 		Assert.False(pl[0].isLose);
 	}
 
-	[Fact]
-	public void SinglesMatchBetweenTwoAIWrestlersEndsWithTheRefereesDecision()
+	// An exhibition match of computer wrestlers (blue corner first, then red; four make a tag match)
+	// set up by the booted game as its menus do, with the player's entrance option, then MatchMain
+	// woken with the Match scene's objects and its frames run to the referee's decision.
+	static MatchMain PlayMatch(bool skip_entrance, params WrestlerID[] wid)
 	{
-		// The booted game sets up an exhibition singles match of two computer wrestlers, entrances skipped.
-		FrameLoop.Reset();
 		var errors = new System.Collections.Generic.List<string>();
 		Application.LogCallback log = (c, st, ty) => { if (ty == LogType.Exception || ty == LogType.Error) errors.Add(c + "\n" + st); };
 		Application.logMessageReceived += log;
-		GameStart.Boot(Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N")));
-		FrameLoop.Run(300);
+		Boot(Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N")));
+		Menu_SoundManager.Destroy_Match_SeData(false);	// as a last match's exit does
 		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
 		GlobalParam.m_BattleRule = MatchType.Normal;
 		GlobalParam.Reset_BattleConfig_Value();
 		GlobalParam.Set_MatchSetting_Rule();
 		GlobalParam.Init_WrestlerData();
-		GlobalParam.Set_WrestlerData(0, MenuPadKind.COM, (WrestlerID)0, false);
-		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
+		int[] slot = wid.Length == 2 ? new[] { 0, 4 } : new[] { 0, 1, 4, 5 };
+		for (int k = 0; k < wid.Length; k++) GlobalParam.Set_WrestlerData(slot[k], MenuPadKind.COM, wid[k], false);
 		GlobalParam.Set_MatchSetting_Wrestler(false);
-		GlobalWork.inst.MatchSetting.isSkipEntranceScene = true;
+		GlobalWork.inst.MatchSetting.isSkipEntranceScene = skip_entrance;
 		GlobalParam.Call_BattleScene();
 		FrameLoop.Step();
 
@@ -397,11 +397,13 @@ public class MatchTests : IDisposable
 		Place("Image_TitleLogo");
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(RingMat), typeof(GrappleHost), typeof(CutSceneController), typeof(IntrusionManager),
-			typeof(PriorityManager), typeof(WeaponMan), typeof(BloodstainManager), typeof(MatchCamera), typeof(MatchCameraManager), typeof(MatchEvaluation) })
+			typeof(PriorityManager), typeof(WeaponMan), typeof(BloodstainManager), typeof(MatchCamera), typeof(MatchCameraManager), typeof(MatchEvaluation), typeof(EntranceSceneCamera) })
 			Place(t.Name, ": " + t.Name);
+		// The entrance's name plates.
+		foreach (string n in new[] { "NamePlate_Blue", "NamePlate_Red" }) Place(n, "Text_Name: Text", "Text_Title: Text", "TeamLogo: Image");
+		Place("EntranceScene", ": EntranceScene");
 		// Those whose Awake takes the scene's art (sprites): present, not woken.
 		Held<GenericCount>("GenericCount");
-		Held<EntranceScene>("EntranceScene");
 		Held<DispContentAuthor>("DispContentAuthor");
 		Held<DispRoundNum>("DispRoundNum");
 		Held<DispMatchCount>("DispMatchCount");
@@ -415,11 +417,28 @@ public class MatchTests : IDisposable
 		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
 		Application.logMessageReceived -= log;
 
-		Player[] pl = { PlayerMan.inst.GetPlObj(0), PlayerMan.inst.GetPlObj(4) };
 		Assert.True(errors.Count == 0, string.Join("\n", errors));
 		Assert.True(mm.isMatchEnd);
 		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
+		return mm;
+	}
+
+	[Fact]
+	public void SinglesMatchWithEntrancesSkippedEndsWithTheRefereesDecision()
+	{
+		PlayMatch(true, (WrestlerID)0, (WrestlerID)1);
+		Player[] pl = { PlayerMan.inst.GetPlObj(0), PlayerMan.inst.GetPlObj(4) };
 		Assert.True(pl[0].isLose != pl[1].isLose);
+	}
+
+	[Fact]
+	public void SinglesAndTagMatchesPlayFromTheirEntrancesToTheDecision()
+	{
+		// Each entrant walks from the stage down the runway to the floor, climbs onto the apron and
+		// into the ring; a tag partner then steps out onto the apron.
+		PlayMatch(false, (WrestlerID)0, (WrestlerID)1);
+		PlayMatch(false, (WrestlerID)0, (WrestlerID)1, (WrestlerID)1, (WrestlerID)0);
+		Assert.Equal(ZoneEnum.Apron, PlayerMan.inst.GetPlObj(5).Zone);
 	}
 
 	static void Boot(string dir)

@@ -441,6 +441,13 @@ public class MatchTests : IDisposable
 		Assert.Equal(ZoneEnum.Apron, PlayerMan.inst.GetPlObj(5).Zone);
 	}
 
+	[Fact]
+	public void MatchWithJohnSmithEnds()
+	{
+		// The shipped John Smith, whom a new edit wrestler copies, has moves to fight with.
+		PlayMatch(true, WrestlerID.JohnSmith, (WrestlerID)1);
+	}
+
 	static void Boot(string dir)
 	{
 		FrameLoop.Reset();

@@ -903,7 +903,8 @@ public class GlobalParam
 		ms.entranceSceneMode	= (EntranceSceneMode)GetConfigListValue(mode, rule, CFG_VAL.ENTRANCE_MODE);
 		ms.ringID				= (RingID)Get_BattleConfig_Value(mode, rule, CFG_VAL.RING);
 		ms.RefereeID			= (RefereeID)Get_BattleConfig_Value(mode, rule, CFG_VAL.REFEREE);
-		ms.arena				= GetVenue(rule, Get_BattleConfig_Value(mode, rule, CFG_VAL.VENUE));
+		// A battle royal's rule is its BattleRule_BR index, not a deathmatch that brings its own venue.
+		ms.arena				= GetVenue(mode == BattleMode.BattleRoyal ? MatchType.Normal : rule, Get_BattleConfig_Value(mode, rule, CFG_VAL.VENUE));
 		ms.isS1Rule				= rule == MatchType.S1;
 		ms.missionNo			= -1;
 		ms.isFastForwardMatch	= false;

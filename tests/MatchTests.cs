@@ -456,6 +456,19 @@ public class MatchTests : IDisposable
 	}
 
 	[Fact]
+	public void FirstWinBattleRoyalIsFoughtAtTheChosenVenue()
+	{
+		Boot(Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N")));
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.BattleRoyal;
+		GlobalParam.m_BattleRule = (MatchType)GlobalParam.BattleRule_BR.ReadyToWin;
+		GlobalParam.Reset_BattleConfig_Value();
+		GlobalParam.Set_MatchSetting_Rule();
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.Equal(BattleRoyalKindEnum.WinFirst, ms.BattleRoyalKind);
+		Assert.Equal((VenueEnum)GlobalParam.Get_BattleConfig_Value(GlobalParam.CFG_VAL.VENUE), ms.arena);
+	}
+
+	[Fact]
 	public void FinishedMatchesAreCountedInTheSaveAfterANewBoot()
 	{
 		string dir = Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N"));

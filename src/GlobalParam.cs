@@ -909,6 +909,7 @@ public class GlobalParam
 		ms.missionNo			= -1;
 		ms.isFastForwardMatch	= false;
 		ms.isPlayDemo			= false;
+		ms.isSkipEntranceScene	= SaveData.inst.optionSettings.isSkipEntranceScene;
 		if (mode == BattleMode.BattleRoyal)
 		{
 			ms.BattleRoyalKind = BattleRoyalKind_tbl[(int)rule];

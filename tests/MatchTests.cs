@@ -359,6 +359,7 @@ public class MatchTests : IDisposable
 		Application.logMessageReceived += log;
 		Boot(Path.Combine(Path.GetTempPath(), "MatchTests_" + Guid.NewGuid().ToString("N")));
 		Menu_SoundManager.Destroy_Match_SeData(false);	// as a last match's exit does
+		SaveData.inst.optionSettings.isSkipEntranceScene = skip_entrance;
 		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
 		GlobalParam.m_BattleRule = MatchType.Normal;
 		GlobalParam.Reset_BattleConfig_Value();
@@ -367,7 +368,6 @@ public class MatchTests : IDisposable
 		int[] slot = wid.Length == 2 ? new[] { 0, 4 } : new[] { 0, 1, 4, 5 };
 		for (int k = 0; k < wid.Length; k++) GlobalParam.Set_WrestlerData(slot[k], MenuPadKind.COM, wid[k], false);
 		GlobalParam.Set_MatchSetting_Wrestler(false);
-		GlobalWork.inst.MatchSetting.isSkipEntranceScene = skip_entrance;
 		GlobalParam.Call_BattleScene();
 		FrameLoop.Step();
 
@@ -414,6 +414,8 @@ public class MatchTests : IDisposable
 
 		// MatchMain wakes and starts (wrestlers, referee, arena, rules); its frames then run the match.
 		MatchMain mm = new GameObject("MatchMain").AddComponent<MatchMain>();
+		FrameLoop.Step();
+		Assert.Equal(skip_entrance ? MatchMain.StateEnum.PrepareMatch : MatchMain.StateEnum.ReqEntranceScene, mm.State);
 		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
 		Application.logMessageReceived -= log;
 
@@ -426,6 +428,7 @@ public class MatchTests : IDisposable
 	[Fact]
 	public void SinglesMatchWithEntrancesSkippedEndsWithTheRefereesDecision()
 	{
+		// The player's "Ring Entrance Skip" option reaches the match: it starts without entrances.
 		PlayMatch(true, (WrestlerID)0, (WrestlerID)1);
 		Player[] pl = { PlayerMan.inst.GetPlObj(0), PlayerMan.inst.GetPlObj(4) };
 		Assert.True(pl[0].isLose != pl[1].isLose);

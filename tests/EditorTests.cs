@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using PaintTool;
 using PaintTool.Paint;
 using UnityEngine;
@@ -76,58 +75,6 @@ public class EditorTests : IDisposable
 		Assert.Equal(canvas.GetPixels(), back.GetPixels());
 	}
 
-	// Wrestler edit: a saved edit wrestler is loaded in the create menu, changed, and written by
-	// Dialog_Create's overwrite (SaveData.SetEditWrestlerData, SaveData.Save); a fresh SaveData
-	// then reads it back from savedata.dat.
-	[Fact]
-	public void EditedWrestlerIsSavedToSaveDataAndLoadedBack()
-	{
-		Application.dataPath = DataFolder();
-		Application.persistentDataPath = m_Dir;
-		// The managers SaveData's Awake reads, added in ResidentObj's order; SaveData writes a new
-		// savedata.dat because the folder is empty.
-		GameObject boot = new GameObject("ResidentObj");
-		boot.AddComponent<GroupDataManager>();
-		boot.AddComponent<OrganizationDataManager>();
-		boot.AddComponent<PresetWrestlerDataMan>();
-		boot.AddComponent<RefereeDataManager>();
-		boot.AddComponent<PresetBeltDataManager>();
-		boot.AddComponent<PresetRingDataManager>();
-		SaveData save = boot.AddComponent<SaveData>();
-		new GameObject("Skill_List").AddComponent<Skill_List>();
-
-		// A new wrestler from the create menu, saved as WrestlerSave's "new" choice saves it.
-		CreateMenu_SceneManager.Init_NewWrestler();
-		Assert.False(CreateMenu_SceneManager.flg_Overwrite);
-		WrestlerID wid = save.AddEditWrestlerData(CreateMenu_SceneManager.edit_data.Clone(), true);
-		save.Save();
-
-		// Loaded again from the create menu and changed in Dialog_Create.
-		CreateMenu_SceneManager.Init_LoadWrestler(save.GetEditWrestlerIdx(wid));
-		Assert.True(CreateMenu_SceneManager.flg_Overwrite);
-		Assert.Equal(wid, CreateMenu_SceneManager.editWrestlerID);
-
-		WrestlerParam param = CreateMenu_SceneManager.edit_data.wrestlerParam.Clone();
-		param.name1 = "Edit";
-		param.name2 = "Tester";
-		Dialog_Create.critical_arts_name = "Test Driver";
-
-		// Dialog_Create's overwrite, on an inactive object so its scene set-up does not run.
-		GameObject dialogObj = new GameObject("Dialog_Create");
-		dialogObj.SetActive(false);
-		Dialog_Create dialog = dialogObj.AddComponent<Dialog_Create>();
-		typeof(Dialog_Create).GetMethod("OverWrite_Wrestler", BindingFlags.Instance | BindingFlags.NonPublic)
-			.Invoke(dialog, new object[] { param });
-
-		// A new SaveData reads savedata.dat again.
-		UnityEngine.Object.DestroyImmediate(save);
-		SaveData reloaded = new GameObject("SaveData").AddComponent<SaveData>();
-		EditWrestlerData back = reloaded.GetEditWrestlerData(wid);
-		Assert.Equal("Edit", back.wrestlerParam.name1);
-		Assert.Equal("Tester", back.wrestlerParam.name2);
-		Assert.Equal("Test Driver", back.criticalMoveName);
-	}
-
 	void OnLog(string condition, string stackTrace, LogType type)
 	{
 		if (type == LogType.Exception) m_Exceptions.Add(condition + "\n" + stackTrace);
@@ -157,6 +104,30 @@ public class EditorTests : IDisposable
 		manager.SetActive(true);
 	}
 
+	// Scene_WrestlerEditMenu: the menu scene and what its wrestler display (CreateWrestlerDisp)
+	// draws through.
+	static void BuildEditScene()
+	{
+		BuildMenuScene<EditMenu_SceneManager>();
+		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		FrameLoop.Run(60);
+	}
+
+	// The workshop's uGUI menus: the cursor moved to a button and submit pressed on it, as the
+	// EventSystem's input module sends them.
+	static void Submit(string path)
+	{
+		GameObject button = GameObject.Find(path);
+		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(button);
+		FrameLoop.Run(10);
+		UnityEngine.EventSystems.ExecuteEvents.Execute<UnityEngine.EventSystems.ISubmitHandler>(button, new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current), (h, d) => h.OnSubmit(d));
+		FrameLoop.Run(30);
+	}
+
 	// Runs frames until the scene named next is active.
 	static void RunTo(string next)
 	{
@@ -167,9 +138,10 @@ public class EditorTests : IDisposable
 
 	// Wrestler edit, as a user goes: "Load" with nothing saved says so; "Create Wrestler" opens
 	// Dialog_Create on a new wrestler made from the preset John Smith, who keeps his own values
-	// when the new one is renamed.
+	// when the new one is renamed; the saved wrestler is loaded again, renamed and overwritten
+	// through Dialog_Create, and a new SaveData reads that back from savedata.dat.
 	[Fact]
-	public void CreateMenuOpensDialogCreateOnACopyOfJohnSmith()
+	public void NewWrestlerIsMadeAndOverwrittenThroughTheEditScreens()
 	{
 		Application.logMessageReceived += OnLog;
 		try
@@ -193,20 +165,40 @@ public class EditorTests : IDisposable
 			Press(KeyCode.UpArrow);
 			Press(KeyCode.Z);
 			RunTo("Scene_WrestlerEditMenu");
-			BuildMenuScene<EditMenu_SceneManager>();
-			// The edit scene's wrestler display (CreateWrestlerDisp) draws through these.
-			PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
-			pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
-			pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
-			new GameObject("PriorityManager").AddComponent<PriorityManager>();
-			new GameObject("Ring").AddComponent<Ring>();
-			FrameLoop.Run(60);
+			BuildEditScene();
 			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
 			// The new wrestler starts from John Smith; renaming it (as the profile dialog writes
 			// Dialog_Create.wparam) leaves the preset as it was.
 			Assert.StartsWith(johnSmith, GameObject.Find("Dialog_Create(Clone)/BasePlane/WrestlerParam/BasePlane/Plane_CharacterInfo/Wrestler_Name").GetComponent<UILabel>().text);
 			Dialog_Create.wparam.name1 = "Marisol";
 			Assert.Equal("Marisol", CreateMenu_SceneManager.edit_data.wrestlerParam.name1);
+			Assert.Equal(johnSmith, PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1);
+
+			// Saved as WrestlerSave's "NEW SAVE" adds it (the group list that follows it is left
+			// out here); "Return" leaves for the main menu. Loaded as the create menu's load list
+			// loads it, Dialog_Create offers "Overwrite"; renamed again and overwritten, the save
+			// holds the new name.
+			WrestlerID wid = SaveData.inst.AddEditWrestlerData(CreateMenu_SceneManager.edit_data.Clone(), true);
+			SaveData.inst.Save();
+			Press(KeyCode.X);
+			Press(KeyCode.X);
+			Press(KeyCode.LeftArrow);
+			Press(KeyCode.Z, 90);
+			RunTo("Scene_MainMenu");
+			CreateMenu_SceneManager.Init_LoadWrestler(SaveData.inst.GetEditWrestlerIdx(wid));
+			SceneManager.LoadScene("Scene_WrestlerEditMenu");
+			FrameLoop.Step();
+			BuildEditScene();
+			Assert.Equal("Overwrite", GameObject.Find("Dialog_Create(Clone)/BasePlane/Button0/Label").GetComponent<UILabel>().text);
+			Dialog_Create.wparam.name1 = "Marisol2";
+			Press(KeyCode.Z);
+			Press(KeyCode.LeftArrow);
+			Press(KeyCode.Z, 90);
+			RunTo("Scene_CreateMenu");
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			UnityEngine.Object.DestroyImmediate(SaveData.inst);
+			SaveData reloaded = new GameObject("SaveData").AddComponent<SaveData>();
+			Assert.Equal("Marisol2", reloaded.GetEditWrestlerData(wid).wrestlerParam.name1);
 			Assert.Equal(johnSmith, PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1);
 		}
 		finally
@@ -291,6 +283,40 @@ public class EditorTests : IDisposable
 		finally
 		{
 			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
+
+	// Workshop: the main menu opens on the booted game with its scene's objects, and "Publish
+	// Item" then "Wrestler" lead to the wrestler publish scene.
+	[Fact]
+	public void WorkshopMenuOpensAndLeadsToTheWrestlerPublishScreen()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			SceneManager.LoadScene("Scene_Workshop_Main");
+			FrameLoop.Step();
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera/Obj_Title: UISprite", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+			new GameObject("Canvas").AddComponent<Canvas>();
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			new GameObject("Scene_Manager").AddComponent<Menu_Workshop_Main>();
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("View Workshop", UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name);
+			Submit("Canvas/Menu(Clone)/Publish Item");
+			Submit("Canvas/SelectItemCategory(Clone)/Wrestler");
+			RunTo("Scene_Workshop_PublishWrestler");
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+		}
+		finally
+		{
 			Application.logMessageReceived -= OnLog;
 			FrameLoop.Reset();
 		}

@@ -104,17 +104,23 @@ public class EditorTests : IDisposable
 		manager.SetActive(true);
 	}
 
-	// Scene_WrestlerEditMenu: the menu scene and what its wrestler display (CreateWrestlerDisp)
-	// draws through.
+	// Scene_WrestlerEditMenu.
 	static void BuildEditScene()
 	{
 		BuildMenuScene<EditMenu_SceneManager>();
+		BuildWrestlerDisplay();
+		FrameLoop.Run(60);
+	}
+
+	// The scene objects a menu's wrestler display (CreateWrestlerDisp, WrestlerDraw_Dialog) draws
+	// through.
+	static void BuildWrestlerDisplay()
+	{
 		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
 		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
 		new GameObject("PriorityManager").AddComponent<PriorityManager>();
 		new GameObject("Ring").AddComponent<Ring>();
-		FrameLoop.Run(60);
 	}
 
 	// The workshop's uGUI menus: the cursor moved to a button and submit pressed on it, as the
@@ -225,7 +231,8 @@ public class EditorTests : IDisposable
 	// Workshop: an edit wrestler is published as Menu_Workshop_Wrestler_PublishMain.UploadItem
 	// does it (item file, CreateItem, StartItemUpdate -> Set* -> Submit) on the Steamworks
 	// stand-in; once subscribed, each title download installs it once, with its record; the
-	// uninstall unsubscribes it and removes the wrestler and the record.
+	// uninstall screen (Menu_Workshop_UninstallMain) unsubscribes it and removes the wrestler and
+	// the record.
 	[Fact]
 	public void PublishedWrestlerInstallsOnceAndUninstalls()
 	{
@@ -271,11 +278,30 @@ public class EditorTests : IDisposable
 			Assert.Equal(Workshop_Item.Wrestler, record.GetItemType());
 			Assert.Equal(itemId + 1, record.GetItemId());
 
-			// Menu_Workshop_UninstallMain.UninstallItem's steps.
-			ugc.UnsubscribeItem(published);
-			WaitCallResult(ugc);
-			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetUnsubscribeItemResult().m_eResult);
-			SubscribeItemManager.GetInst().UninstallItem(record);
+			// The uninstall screen: "Wrestler", the installed wrestler, "Uninstall".
+			SceneManager.LoadScene("Scene_Workshop_Uninstall");
+			FrameLoop.Step();
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+			new GameObject("Canvas").AddComponent<Canvas>();
+			new GameObject("Canvas3D").AddComponent<Canvas>();
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			BuildWrestlerDisplay();
+			new GameObject("RefereeMan").AddComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+			GameObject manager = new GameObject("Scene_Manager");
+			manager.SetActive(false);
+			manager.AddComponent<Menu_ResourceManager>();
+			manager.AddComponent<SteamWorkshop_UGC>();
+			manager.AddComponent<Menu_Workshop_UninstallMain>();
+			manager.SetActive(true);
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Submit("Canvas/UninstallMenu(Clone)/Wrestler");
+			Press(KeyCode.Z);
+			Submit("Canvas/Dialog_UninstallDecide(Clone)/Btn_Uninstall");
+			FrameLoop.Run(600);
 			Assert.Equal(itemId + 1, save.editWrestlerData.Count);
 			Assert.Empty(save.subscribeItemInfoData);
 			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));

@@ -753,14 +753,15 @@ public class Rng_RingDesign : Rng_MenuBase
 
 	/// <summary>
 	/// データを更新
+	/// Runs while the window is hidden (New and Load), so the lookups include inactive children.
 	/// </summary>
 	public void RefreshPanel(Rng_Ring ring)
 	{
-		transform.Find("SettingPanel/RingName/Content").GetComponentInChildren<Text>().text = ring.ringName;
+		transform.Find("SettingPanel/RingName/Content").GetComponentInChildren<Text>(true).text = ring.ringName;
 		m_InputWindow.text = ring.ringName;
 		// Dropdown values are cast straight from the ring's enums, so option order must match
 		// CornerMatType and MatColorPattern.
-		transform.Find("SettingPanel/CornerMat/Content").GetComponentInChildren<Cos_Dropdown>().value = (int)ring.cornerMat;
+		transform.Find("SettingPanel/CornerMat/Content").GetComponentInChildren<Cos_Dropdown>(true).value = (int)ring.cornerMat;
 		transform.Find("SettingPanel/RingMat/Content").GetComponent<Cos_Dropdown>().value = (int)ring.ringMat;
 
 		// Colour slots 0 to 3 follow the Corner enum order of Left, Top, Bottom, Right.
@@ -802,7 +803,7 @@ public class Rng_RingDesign : Rng_MenuBase
 		}
 		// This writes the Label directly rather than setting the dropdown value, so the dropdown's
 		// value is not changed here.
-		transform.Find("SettingPanel/RingMat_Texture/Content/Label").GetComponentInChildren<Text>().text = t;
+		transform.Find("SettingPanel/RingMat_Texture/Content/Label").GetComponentInChildren<Text>(true).text = t;
 		t = ring.CustomTextureName(RingCustomTex.MatSide_L);
 		if(t == string.Empty)
 		{
@@ -812,7 +813,7 @@ public class Rng_RingDesign : Rng_MenuBase
 		{
 			t = Misc_String.TrimFileName(t, TRIM_FILENAME_NUM - 4);
 		}
-		transform.Find("SettingPanel/RingMat_Left_Texture/Content/Label").GetComponentInChildren<Text>().text = t;
+		transform.Find("SettingPanel/RingMat_Left_Texture/Content/Label").GetComponentInChildren<Text>(true).text = t;
 		t = ring.CustomTextureName(RingCustomTex.MatSide_R);
 		if(t == string.Empty)
 		{
@@ -822,7 +823,7 @@ public class Rng_RingDesign : Rng_MenuBase
 		{
 			t = Misc_String.TrimFileName(t, TRIM_FILENAME_NUM - 4);
 		}
-		transform.Find("SettingPanel/RingMat_Right_Texture/Content/Label").GetComponentInChildren<Text>().text = t;
+		transform.Find("SettingPanel/RingMat_Right_Texture/Content/Label").GetComponentInChildren<Text>(true).text = t;
 		t = ring.CustomTextureName(RingCustomTex.CornerMat);
 		if(t == string.Empty)
 		{
@@ -832,7 +833,7 @@ public class Rng_RingDesign : Rng_MenuBase
 		{
 			t = Misc_String.TrimFileName(t, TRIM_FILENAME_NUM - 4);
 		}
-		transform.Find("SettingPanel/RingMat_Cornermat_Texture/Content/Label").GetComponentInChildren<Text>().text = t;
+		transform.Find("SettingPanel/RingMat_Cornermat_Texture/Content/Label").GetComponentInChildren<Text>(true).text = t;
 		t = ring.CustomTextureName(RingCustomTex.Pillar);
 		if(t == string.Empty)
 		{
@@ -842,7 +843,7 @@ public class Rng_RingDesign : Rng_MenuBase
 		{
 			t = Misc_String.TrimFileName(t, TRIM_FILENAME_NUM - 4);
 		}
-		transform.Find("SettingPanel/RingMat_Post_Texture/Content/Label").GetComponentInChildren<Text>().text = t;
+		transform.Find("SettingPanel/RingMat_Post_Texture/Content/Label").GetComponentInChildren<Text>(true).text = t;
 
 		//AlertDialog
 		m_Obj_DecalTexture_AlertDialog.SetActive(false);

@@ -3,15 +3,18 @@ using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 // The craft jobs: costume files, edit referees, rings and belts, move files, workshop publishing.
 public class CraftTests : IDisposable
 {
 	readonly string m_Dir;
+	readonly List<string> m_Exceptions = new List<string>();
 
 	public CraftTests()
 	{
+		Application.logMessageReceived += OnLog;
 		FrameLoop.Reset();
 		m_Dir = Path.Combine(Path.GetTempPath(), "CraftTests_" + Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(m_Dir);
@@ -20,10 +23,66 @@ public class CraftTests : IDisposable
 		Application.temporaryCachePath = Path.Combine(m_Dir, "Temp");
 	}
 
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
+	}
+
+	// Nothing the game ran along the way threw.
 	public void Dispose()
 	{
+		Application.logMessageReceived -= OnLog;
 		FrameLoop.Reset();
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	// The booted game (GameStart.Boot: the shipped data and the resident managers) in the test's folder.
+	void BootGame()
+	{
+		GameStart.Boot(m_Dir);
+		FrameLoop.Run(300);
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+	}
+
+	// The editors' guide character (UI_Root/Guide in their scenes).
+	static void Guide()
+	{
+		GameObject root = GameObject.Find("UI_Root") ?? new GameObject("UI_Root");
+		GameObject guide = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer",
+			"TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText"));
+		guide.name = "Guide";
+		guide.transform.SetParent(root.transform);
+	}
+
+	// Presses a key for one frame.
+	static void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Step();
+	}
+
+	// The UGUI editors' input module: submit (or cancel) goes to the selected control, as the scene's
+	// EventSystem module sends it on the confirm (cancel) key; then the frames run.
+	// The pointer moves onto a control (it becomes the selected one) and, if asked, submits it.
+	static void Point(string path, bool submit)
+	{
+		EventSystem.current.SetSelectedGameObject(GameObject.Find(path));
+		if (submit) Send(true);
+	}
+
+	static void Send(bool submit)
+	{
+		EventSystem ev = EventSystem.current;
+		foreach (Component c in ev.currentSelectedGameObject.GetComponents<Component>())
+		{
+			if (c is Behaviour && !((Behaviour)c).isActiveAndEnabled) continue;
+			if (submit && c is ISubmitHandler) ((ISubmitHandler)c).OnSubmit(new BaseEventData(ev));
+			if (!submit && c is ICancelHandler) ((ICancelHandler)c).OnCancel(new BaseEventData(ev));
+		}
+		FrameLoop.Run(30);
 	}
 
 	// The data folder that ships with the game (data/ beside tests/).
@@ -582,34 +641,57 @@ public class CraftTests : IDisposable
 		Assert.Equal("New Name", reloaded.editRefereeData[slot].Prm.name);
 	}
 
-	// Ring craft: Rng_Main's save window adds the edited ring (a clone, with a new ring ID) and
-	// saves; a fresh SaveData reads the same ring back under that ID.
+	// Ring craft: Rng_Main opens on its scene's objects; New, a turnbuckle style picked in the design
+	// window, then Save and the save window's new row add the ring and save; a fresh SaveData reads
+	// it back.
 	[Fact]
-	public void NewEditRingIsSavedAndReadBack()
+	public void RingCraftSavesANewRingThroughItsSaveWindow()
 	{
-		SaveData save = Boot();
-		RingData ring = save.CreateEditRingData();
-		ring.name = "Craft Ring";
-		ring.date = new int[] { 2026, 12, 14, 1, 2 };
-		ring.matColorPattern = MatColorPattern.Edge;
-		ring.cornerMatType = CornerMatType.Triangle2;
-		ring.color[2] = new Color(0.1f, 0.2f, 0.3f, 1f);
-		ring.color[14] = new Color(0.9f, 0.8f, 0.7f, 0.5f);
-		ring.customTexFileName[(int)RingCustomTex.Mat] = "mat.png";
+		BootGame();
+		Guide();
+		// The decal folders beside the game's data folder, as installed.
+		foreach (string decal in new[] { "Mat", "Apron", "Cornermat", "Post" })
+			Directory.CreateDirectory(Path.Combine(Application.dataPath, "..", "Decal", decal));
+		new GameObject("Canvas");
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		// The ring model's named materials are art that its placeholder does not hold.
+		foreach (MeshRenderer r in ((GameObject)Resources.Load("Stage/Ring/Ring")).GetComponentsInChildren<MeshRenderer>(true))
+		{
+			string[] names = r.name != "Mat" ? new[] { r.name.TrimEnd('A', 'B', 'C').TrimEnd('_') } : new[] { "Mat_West_In", "Mat_East_In", "Mat_West_Down", "Mat_East_Down", "Mat_West_Out", "Mat_East_Out" };
+			r.sharedMaterials = Array.ConvertAll(names, n => new Material((Shader)null) { name = n });
+		}
+		GameObject rope = PrefabPlaceholder.Create("RopeBundle", ": RopeBundle");
+		foreach (string r in new[] { "Rope_Top", "Rope_Middle", "Rope_Bottom", "Shadow_Top", "Shadow_Middle", "Shadow_Bottom" })
+		{
+			RopeMesh m = PrefabPlaceholder.Create(r, ": RopeMesh, MeshFilter, MeshRenderer").GetComponent<RopeMesh>();
+			m.ropeTex = new Texture[4];
+			m.GetComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+			m.transform.SetParent(rope.transform);
+		}
+		GameObject scene = new GameObject("Rng_Main");
+		scene.SetActive(false);
+		Rng_Main main = scene.AddComponent<Rng_Main>();
+		main.prefab_RopeBundle = rope;
+		SetField(main, "m_Title", new[] { new GameObject("Title"), new GameObject("Title_Signboard") });
+		scene.SetActive(true);
+		FrameLoop.Run(60);
+		int before = SaveData.inst.editRingData.Count;
 
-		RingID id = save.AddEditRing(ring.Clone(), true);
-		save.Save();
+		Send(true);
+		Point("Canvas/SubMenu(Clone)/Menu/Items/RingDesign", true);
+		GameObject.Find("Canvas/RingDesign(Clone)/SettingPanel/CornerMat/Content").GetComponent<Cos_Dropdown>().value = (int)CornerMatType.Triangle2;
+		Point("Canvas/RingDesign(Clone)/Decide", true);
+		Point("Canvas/SubMenu(Clone)/Menu/Items/Save", true);
+		Send(true);
 
-		SaveData reloaded = Reload(save);
-		RingData back = reloaded.GetEditRingData(id);
-		Assert.NotNull(back);
-		Assert.Equal(id, back.editRingID);
-		Assert.Equal("Craft Ring", back.name);
-		Assert.Equal(ring.date, back.date);
-		Assert.Equal(ring.matColorPattern, back.matColorPattern);
-		Assert.Equal(ring.cornerMatType, back.cornerMatType);
-		Assert.Equal(ring.color, back.color);
-		Assert.Equal(ring.customTexFileName, back.customTexFileName);
+		SaveData reloaded = Reload(SaveData.inst);
+		Assert.Equal(before + 1, reloaded.editRingData.Count);
+		Assert.Equal(Rng_TextResources.GetText(Rng_Text.NewSaveData), reloaded.editRingData[before].name);
+		Assert.Equal(CornerMatType.Triangle2, reloaded.editRingData[before].cornerMatType);
+		Assert.Equal("New", EventSystem.current.currentSelectedGameObject.name);
 	}
 
 	// Belt craft: Blt_Main's "new save" adds the belt held by Blt_Belt (its config window's values)

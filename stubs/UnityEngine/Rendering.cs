@@ -203,7 +203,7 @@ namespace UnityEngine
 			get
 			{
 				if (m_Materials.Length == 0) return null;
-				if (!m_Instanced[0]) { m_Materials[0] = new Material(m_Materials[0]); m_Instanced[0] = true; }
+				if (!m_Instanced[0]) { m_Materials[0] = Instance(m_Materials[0]); m_Instanced[0] = true; }
 				return m_Materials[0];
 			}
 			set { m_Materials = new Material[] { value }; m_Instanced = new bool[1]; }
@@ -214,12 +214,14 @@ namespace UnityEngine
 			set { m_Materials = new Material[] { value }; m_Instanced = new bool[1]; }
 		}
 		bool[] m_Instanced = new bool[0];
+		// The renderer's own copy of a shared material, named as Unity names it; a copy given back stays as it is.
+		static Material Instance(Material shared) { return shared.name.EndsWith(" (Instance)") ? shared : new Material(shared) { name = shared.name + " (Instance)" }; }
 		public Material[] materials
 		{
 			get
 			{
 				for (int i = 0; i < m_Materials.Length; i++)
-					if (!m_Instanced[i] && m_Materials[i] != null) { m_Materials[i] = new Material(m_Materials[i]); m_Instanced[i] = true; }
+					if (!m_Instanced[i] && m_Materials[i] != null) { m_Materials[i] = Instance(m_Materials[i]); m_Instanced[i] = true; }
 				return (Material[])m_Materials.Clone();
 			}
 			set { m_Materials = (Material[])(value ?? new Material[0]).Clone(); m_Instanced = new bool[m_Materials.Length]; }

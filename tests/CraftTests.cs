@@ -362,6 +362,40 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	// Move craft ("waza_make"): the built-in move list (Wmt_BuiltInDataLoad) starts on the booted game
+	// and lists the moves of the shipped SkillInfo in the first category; its two previews start on
+	// the preset costume. The tool's other panels stay unstarted, as in the tests above.
+	[Fact]
+	public void MoveCraftListsTheShippedMovesOfACategory()
+	{
+		BootGame();
+		GameObject data = new GameObject("Data");
+		data.AddComponent<Wmt_Data>();
+		data.AddComponent<Wmt_WazaData>();
+		new GameObject("FileBankList").AddComponent<Wmt_FileBankList>();
+		GameObject previews = new GameObject("SkillDataPreview");
+		new GameObject("1").transform.SetParent(previews.transform);
+		new GameObject("2").transform.SetParent(previews.transform);
+
+		// The panel's serialized children and item templates.
+		GameObject panel = new GameObject("BuiltInDataLoad");
+		panel.SetActive(false);
+		Wmt_BuiltInDataLoad list = panel.AddComponent<Wmt_BuiltInDataLoad>();
+		GameObject skills = new GameObject("Skills");
+		SetField(list, "mCateListParent", new GameObject("Category"));
+		SetField(list, "mFilterParent", new GameObject("Filter", typeof(RectTransform)));
+		SetField(list, "mSkillListParent", skills);
+		SetField(list, "mSkillListContent", skills.AddComponent<RectTransform>());
+		SetField(list, "mCategoryPre", PrefabPlaceholder.Create("Category", ": RectTransform", "Text: Text", "Mraker"));
+		SetField(list, "mFilterPre", PrefabPlaceholder.Create("Filter", ": RectTransform", "Toggle/Label: Text"));
+		SetField(list, "mSkillNamePre", PrefabPlaceholder.Create("SkillName", ": RectTransform", "Text: Text", "Mraker"));
+		CallStart(list);
+
+		List<string> names = new List<string>();
+		foreach (Transform row in skills.transform) names.Add(row.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(new[] { "チョップ" }, names);
+	}
+
 	static void WaitCallResult(SteamWorkshop_UGC ugc)
 	{
 		for (int i = 0; i < 200 && ugc.IsWaitCallResult(); i++)

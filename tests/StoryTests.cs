@@ -95,10 +95,10 @@ public class StoryModeTests : IDisposable
 	public void MainMenuStartsANewStory()
 	{
 		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
-		RunUntil(() => menu.enabled && !Fade.GetInst().IsFade());
+		RunUntil(() => menu.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
 		Press(KeyCode.Return);
 		RunUntil(() => Waiting<DialogDifficultySelect>());
-		Press(KeyCode.RightArrow);
+		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		RunUntil(() => Waiting<DialogPlayerNameInput>());
 		// The name dialog's OK button (Button3): up to the bottom row, then across.

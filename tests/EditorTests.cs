@@ -4,6 +4,8 @@ using System.Reflection;
 using PaintTool;
 using PaintTool.Paint;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
 using Xunit;
 
 [Collection("SaveData")]
@@ -12,6 +14,7 @@ public class EditorTests : IDisposable
 	readonly string m_Dir;
 	readonly string m_DataPath = Application.dataPath;
 	readonly string m_PersistentDataPath = Application.persistentDataPath;
+	readonly List<string> m_Exceptions = new List<string>();
 
 	public EditorTests()
 	{
@@ -123,5 +126,173 @@ public class EditorTests : IDisposable
 		Assert.Equal("Edit", back.wrestlerParam.name1);
 		Assert.Equal("Tester", back.wrestlerParam.name2);
 		Assert.Equal("Test Driver", back.criticalMoveName);
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + "\n" + stackTrace);
+	}
+
+	// Presses a key for one frame, then lets the screen run.
+	static void Press(KeyCode key, int frames = 30)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(frames);
+	}
+
+	// The objects an edit menu scene holds that its screens look up by name.
+	static void BuildMenuScene<T>() where T : Component
+	{
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+		new GameObject("Main Camera").AddComponent<Camera>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.SetActive(false);
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<T>();
+		manager.SetActive(true);
+	}
+
+	// Runs frames until the scene named next is active.
+	static void RunTo(string next)
+	{
+		for (int i = 0; i < 600 && SceneManager.GetActiveScene().name != next; i++) FrameLoop.Step();
+		Assert.Equal(next, SceneManager.GetActiveScene().name);
+		FrameLoop.Step();
+	}
+
+	// Wrestler edit, as a user goes: "Load" with nothing saved says so; "Create Wrestler" opens
+	// Dialog_Create on a new wrestler made from the preset John Smith, who keeps his own values
+	// when the new one is renamed.
+	[Fact]
+	public void CreateMenuOpensDialogCreateOnACopyOfJohnSmith()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			SaveData.inst.SetLanguage(Language.EN);
+			string johnSmith = PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1;
+
+			SceneManager.LoadScene("Scene_CreateMenu");
+			FrameLoop.Step();
+			BuildMenuScene<CreateMenu_SceneManager>();
+			FrameLoop.Run(60);
+			Press(KeyCode.DownArrow);
+			Press(KeyCode.Z);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("No wrestler data.", GameObject.Find("Dialog_Ok(Clone)/BasePlane/Label").GetComponent<UILabel>().text);
+			Press(KeyCode.Z, 90);
+			Assert.Null(GameObject.Find("Dialog_Ok(Clone)"));
+			Press(KeyCode.UpArrow);
+			Press(KeyCode.Z);
+			RunTo("Scene_WrestlerEditMenu");
+			BuildMenuScene<EditMenu_SceneManager>();
+			// The edit scene's wrestler display (CreateWrestlerDisp) draws through these.
+			PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
+			pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+			pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+			new GameObject("PriorityManager").AddComponent<PriorityManager>();
+			new GameObject("Ring").AddComponent<Ring>();
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			// The new wrestler starts from John Smith; renaming it (as the profile dialog writes
+			// Dialog_Create.wparam) leaves the preset as it was.
+			Assert.StartsWith(johnSmith, GameObject.Find("Dialog_Create(Clone)/BasePlane/WrestlerParam/BasePlane/Plane_CharacterInfo/Wrestler_Name").GetComponent<UILabel>().text);
+			Dialog_Create.wparam.name1 = "Marisol";
+			Assert.Equal("Marisol", CreateMenu_SceneManager.edit_data.wrestlerParam.name1);
+			Assert.Equal(johnSmith, PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1);
+		}
+		finally
+		{
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
+
+	static void WaitCallResult(SteamWorkshop_UGC ugc)
+	{
+		for (int i = 0; i < 200 && ugc.IsWaitCallResult(); i++) FrameLoop.Step();
+		Assert.False(ugc.IsWaitCallResult());
+	}
+
+	// Menu_Title's download of the subscribed items.
+	static void DownloadSubscribedItems(SteamWorkshop_UGC ugc)
+	{
+		ugc.StartCoroutine(ugc.DownloadSubscribedItems(true));
+		FrameLoop.Step();
+		WaitCallResult(ugc);
+	}
+
+	// Workshop: an edit wrestler is published as Menu_Workshop_Wrestler_PublishMain.UploadItem
+	// does it (item file, CreateItem, StartItemUpdate -> Set* -> Submit) on the Steamworks
+	// stand-in; once subscribed, each title download installs it once, with its record; the
+	// uninstall unsubscribes it and removes the wrestler and the record.
+	[Fact]
+	public void PublishedWrestlerInstallsOnceAndUninstalls()
+	{
+		Application.logMessageReceived += OnLog;
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			Application.temporaryCachePath = Path.Combine(m_Dir, "Temp");
+			Directory.CreateDirectory(Application.temporaryCachePath);
+			SaveData save = SaveData.inst;
+			EditWrestlerData wrestler = save.CreateEditWrestler_Sample();
+			wrestler.wrestlerParam.name1 = "Workshop";
+			save.AddEditWrestlerData(wrestler, true);
+			int itemId = save.editWrestlerData.Count - 1;
+
+			GameObject scene = new GameObject("Scene_Workshop_PublishWrestler");
+			Menu_Workshop_ItemFileManager files = scene.AddComponent<Menu_Workshop_ItemFileManager>();
+			SteamWorkshop_UGC ugc = scene.AddComponent<SteamWorkshop_UGC>();
+			ugc.onInstallItem = SubscribeItemManager.GetInst().InstallItem;
+			Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(Workshop_Item.Wrestler, itemId);
+			files.CreateFile(info);
+			ugc.CreateItem();
+			WaitCallResult(ugc);
+			ulong published = ugc.GetCreateItemResult().m_nPublishedFileId.m_PublishedFileId;
+			ugc.StartItemUpdate(published);
+			Assert.True(ugc.SetItemTitle("Workshop"));
+			Assert.True(ugc.SetItemContent(files.GetFilePath()));
+			ugc.SubmitItemUpdate(string.Empty);
+			WaitCallResult(ugc);
+			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetSumitItemUpdateResult().m_eResult);
+
+			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
+			FrameLoop.Step();
+			DownloadSubscribedItems(ugc);
+			DownloadSubscribedItems(ugc);
+			Assert.Equal(itemId + 2, save.editWrestlerData.Count);
+			Assert.Equal("Workshop", save.editWrestlerData[itemId + 1].wrestlerParam.name1);
+			SubscribeItemInfo record = Assert.Single(save.subscribeItemInfoData);
+			Assert.Equal(published, record.GetPublishFileId());
+			Assert.Equal(Workshop_Item.Wrestler, record.GetItemType());
+			Assert.Equal(itemId + 1, record.GetItemId());
+
+			// Menu_Workshop_UninstallMain.UninstallItem's steps.
+			ugc.UnsubscribeItem(published);
+			WaitCallResult(ugc);
+			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetUnsubscribeItemResult().m_eResult);
+			SubscribeItemManager.GetInst().UninstallItem(record);
+			Assert.Equal(itemId + 1, save.editWrestlerData.Count);
+			Assert.Empty(save.subscribeItemInfoData);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
 	}
 }

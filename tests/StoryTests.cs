@@ -132,6 +132,23 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
+	// The save screen opens on its four buttons; Continue hands on to the story's next step.
+	[Fact]
+	public void SaveScreenOpensAndContinuesTheStory()
+	{
+		SaveData.story_work.NewStart();
+		Scene_StorySave save = BuildStoryScene().AddComponent<Scene_StorySave>();
+		RunUntil(() => save.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
+		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<ButtonSelect>().Length);
+
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Assert.Empty(exceptions);
+	}
+
 	// The sequel (the main menu's NewGame_Sequel, after the unit, popularity and difficulty dialogs)
 	// starts on the chosen unit's route with the preset experience turned into levels by the
 	// training tables; the route's flowchart plays its script, then its fight step sets the story

@@ -113,6 +113,71 @@ public class PromotionTests : IDisposable
 		return holder.AddComponent<T>();
 	}
 
+	static GameObject Spawn(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	// The promotion top menu's scene (Scene_OrganizationManagement_TopMenu) as far as its code looks
+	// it up: the roots, the new-game set-up and wrestler list it drives, and the menu itself with its
+	// new-game condition window.
+	static FP_TopMenu OpenTopMenu()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		Spawn("RefereeMan", ": RefereeMan").GetComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		Spawn("UI_Root", "UI_Camera: Camera");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Spawn("UI_Root_Peculiar", "UI_PeculiarCamera: Camera");
+		Spawn("UI_Root2", "UI_Camera: Camera");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		Spawn("FP_NewGameSetting", ": FP_NewGameSetting");
+		Spawn("Dialog_FPM_WrestlerList", ": Dialog_FPM_WrestlerList, WrestlerDraw_Dialog", "BasePlane/ScrollView/BasePlane", "BasePlane/Title/Label: UILabel",
+			"BasePlane/Plane_CharacterInfo: UISprite", "BasePlane/Plane_CharacterInfo/Wrestler_Name: UILabel", "BasePlane/Plane_CharacterInfo/Wrestler_ShortName: UILabel",
+			"BasePlane/Plane_CharacterInfo/Label_BirthPlace: UILabel", "BasePlane/Plane_CharacterInfo/Label_BirthDay: UILabel", "BasePlane/Plane_CharacterInfo/Label_HeightWeight: UILabel",
+			"BasePlane/Plane_CharacterInfo/SkillSp_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill1_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill2_Label: UILabel",
+			"BasePlane/Plane_CharacterInfo/Skill3_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill4_Label: UILabel");
+		List<string> menu = new List<string> { ": FP_TopMenu", "window/window_top/label: UILabel" };
+		for (int i = 1; i <= 3; i++)
+		{
+			menu.Add("window/window" + i + ": UISprite");
+			menu.Add("window/window" + i + "/label: UILabel");
+			menu.Add("window/window" + i + "/select: UISprite");
+			menu.Add("window/window" + i + "/select/check: UISprite");
+		}
+		return Spawn("FP_TopMenu", menu.ToArray()).GetComponent<FP_TopMenu>();
+	}
+
+	// The top menu opens on the save's promotions and checks the new-game conditions as it opens:
+	// three promotions are fewer than the four a new game needs, so New Game is shown disabled.
+	[Fact]
+	public void TopMenuOpensAndDisablesNewGameWithTooFewPromotions()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_TopMenu top = OpenTopMenu();
+		for (int frame = 0; frame < 300 && !(top.enabled && FP_OrgSelectInfo.inst != null && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(top.enabled);
+
+		// The cursor leaves New Game (which starts on it, with no saves yet): the button is drawn
+		// disabled.
+		Input.SetKey(KeyCode.DownArrow, true);
+		FrameLoop.Step();
+		Input.SetKey(KeyCode.DownArrow, false);
+		FrameLoop.Run(5);
+		GameObject newGame = top.GetComponentsInChildren<ButtonSelect>()[(int)FP_TopMenu.MenuItem.NewGame].transform.Find("BasePlane").gameObject;
+		Assert.Equal("button_01_none_lightoff", newGame.GetComponent<UISprite>().spriteName);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
 	static FP_ProgressData StartNewPromotion()
 	{
 		FP_TopMenu top = Inactive<FP_TopMenu>();

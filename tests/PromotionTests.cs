@@ -160,6 +160,7 @@ public class PromotionTests : IDisposable
 		RunScene("Scene_Title");
 		SaveData.inst = save;
 		FP_TopMenu top = OpenTopMenu();
+		FrameLoop.Step();
 		for (int frame = 0; frame < 300 && !(top.enabled && FP_OrgSelectInfo.inst != null && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
 		{
 			FrameLoop.Step();
@@ -176,6 +177,44 @@ public class PromotionTests : IDisposable
 		GameObject newGame = top.GetComponentsInChildren<ButtonSelect>()[(int)FP_TopMenu.MenuItem.NewGame].transform.Find("BasePlane").gameObject;
 		Assert.Equal("button_01_none_lightoff", newGame.GetComponent<UISprite>().spriteName);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as far as its code
+	// looks it up: the roots, the month's data labels and the five sub-menus the hub drives.
+	static FP_MainMenu OpenMainMenu()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
+		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		Spawn("Menu_Event", ": FP_MainMenu_Event");
+		Spawn("Menu_Manage", ": FP_MainMenu_Manage");
+		Spawn("Menu_Talent", ": FP_MainMenu_Talent");
+		Spawn("Menu_Stable", ": FP_MainMenu_Stable");
+		Spawn("Menu_Records", ": FP_MainMenu_Records");
+		return Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+	}
+
+	[Fact]
+	public void MainMenuOpensOnANewPromotion()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		StartNewPromotion();
+		FP_MainMenu menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(menu.enabled);
+		Assert.NotNull(FP_SaveDataInfo.inst);
+		Assert.True(menu.GetComponentsInChildren<ButtonSelect>().Length > 0);
 	}
 
 	static FP_ProgressData StartNewPromotion()

@@ -217,6 +217,52 @@ public class PromotionTests : IDisposable
 		Assert.True(menu.GetComponentsInChildren<ButtonSelect>().Length > 0);
 	}
 
+	// The booking screen's scene (FP_MatchMenuScene_Normal in its Booking set-up) as far as its code
+	// looks it up: the roots, the card list, the menu beside it and the attendance panel.
+	static FP_MatchMenuScene_Normal OpenBooking()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Cursor/Up: UISprite", "UI_Camera/Cursor/Down: UISprite", "UI_Camera/Card_Scroll/Base_Scroll");
+		Spawn("AutoMatchCancelIcon", ": AutoMatchCancelIcon", "Label: UILabel", "Button: UISprite");
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<WrestlerDraw>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		List<string> arrow = new List<string> { ": Cursor_Arrow" };
+		foreach (string part in new[] { "0", "1", "2", "10", "11", "12", "13", "14" })
+		{
+			arrow.Add("Obj_Arrow" + part + ": UISprite");
+		}
+		Spawn("Cursor_Arrow", arrow.ToArray());
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Spawn("Label_SubTitle", ": UILabel");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		Spawn("EntryList", ": FP_MatchBookEntryList_Normal", "Obj_Cursor: UISprite", "Obj_Cursor2: UISprite", "Obj_Cursor3: UISprite", "Obj_Cursor4: UISprite");
+		Spawn("MatchMenu", ": FP_MatchMenu", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite");
+		Spawn("AttendanceInfo", ": FP_AttendanceInfo", "Attendance: UILabel", "AvEvaluation: UILabel", "AttEffect: UILabel", "AvEffect: UILabel");
+		return Spawn("FP_MatchMenuScene", ": FP_MatchMenuScene_Normal").GetComponent<FP_MatchMenuScene_Normal>();
+	}
+
+	[Fact]
+	public void BookingScreenOpensOnANewPromotion()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		StartNewPromotion();
+		FP_MatchMenuScene_Normal booking = OpenBooking();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(booking.enabled);
+		Assert.Equal(10, FP_MatchBookEntryList_Normal.inst.obj_Card.Length);
+		Assert.NotNull(FP_MatchBookEntryList_Normal.inst.obj_Card[9]);
+	}
+
 	static FP_ProgressData StartNewPromotion()
 	{
 		FP_TopMenu top = Inactive<FP_TopMenu>();

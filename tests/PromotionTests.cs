@@ -198,13 +198,23 @@ public class PromotionTests : IDisposable
 		return Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
 	}
 
+	void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(20);
+	}
+
+	// The main menu opens on a new promotion with its opening message; past it, Save writes the
+	// promotion to a new slot, and a new boot lists that save and loads it back.
 	[Fact]
-	public void MainMenuOpensOnANewPromotion()
+	public void MainMenuSavesThePromotionAndANewBootLoadsIt()
 	{
 		GameStart.Boot(bootDir);
 		RunScene("Scene_Title");
 		SaveData.inst = save;
-		StartNewPromotion();
+		FP_ProgressData pd = StartNewPromotion();
 		FP_MainMenu menu = OpenMainMenu();
 		FrameLoop.Step();
 		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
@@ -212,9 +222,39 @@ public class PromotionTests : IDisposable
 			FrameLoop.Step();
 		}
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
-		Assert.True(menu.enabled);
-		Assert.NotNull(FP_SaveDataInfo.inst);
 		Assert.True(menu.GetComponentsInChildren<ButtonSelect>().Length > 0);
+		// From Next Month down to Save, then the window's new-save row.
+		for (int i = 0; i < 5; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.Single(FP_SaveFileListManager.inst.saveDataList);
+
+		// A new boot on the same folder: the top menu lists the save, starts on Load, and loads it.
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		FP_ProgressData.current = null;
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_TopMenu top = OpenTopMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(top.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FP_ProgressData loaded = FP_ProgressData.GetCurrent();
+		Assert.NotSame(pd, loaded);
+		Assert.Equal(pd.date.year, loaded.date.year);
+		Assert.Equal(pd.date.month, loaded.date.month);
+		Assert.Equal(pd.Get_playerOrganization().name, loaded.Get_playerOrganization().name);
+		Assert.Equal(pd.wrestlerList.Count, loaded.wrestlerList.Count);
 	}
 
 	// The booking screen's scene (FP_MatchMenuScene_Normal in its Booking set-up) as far as its code

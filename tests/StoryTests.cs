@@ -95,10 +95,10 @@ public class StoryModeTests : IDisposable
 	public void MainMenuStartsANewStory()
 	{
 		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
-		RunUntil(() => menu.enabled && !Fade.GetInst().IsFade());
+		RunUntil(() => menu.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
 		Press(KeyCode.Return);
 		RunUntil(() => Waiting<DialogDifficultySelect>());
-		Press(KeyCode.RightArrow);
+		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		RunUntil(() => Waiting<DialogPlayerNameInput>());
 		// The name dialog's OK button (Button3): up to the bottom row, then across.
@@ -126,6 +126,23 @@ public class StoryModeTests : IDisposable
 		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<StoryTrainingItem>().Length);
 
 		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Assert.Empty(exceptions);
+	}
+
+	// The save screen opens on its four buttons; Continue hands on to the story's next step.
+	[Fact]
+	public void SaveScreenOpensAndContinuesTheStory()
+	{
+		SaveData.story_work.NewStart();
+		Scene_StorySave save = BuildStoryScene().AddComponent<Scene_StorySave>();
+		RunUntil(() => save.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
+		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<ButtonSelect>().Length);
+
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
 		Assert.Equal("1", StoryScpWork.m_scp_name);

@@ -99,6 +99,11 @@ public class Menu_OnlineRoom : MonoBehaviour
 
 	void Start()
 	{
+		// The online menu faded out; the pads take no input while the fade stands.
+		if (!Fade.inst.IsFadeIn())
+		{
+			Fade.GetInst().FadeIn(10, 0);
+		}
 		Network network = MonoSingleton<Network>.instance;
 		Lobby lobby = network.GetLobbyData();
 		if (lobby == null)
@@ -141,9 +146,13 @@ public class Menu_OnlineRoom : MonoBehaviour
 				}
 				if (m_Selectables[(int)m_Focus] != null)
 				{
-					m_Selectables[(int)m_Focus].UpdateInput();
-					// The matching panel and open windows read the pad themselves; a plain panel is decided here.
-					if (!m_WindowOpen && m_Focus != Selection.Matching && GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm))
+					// The matching panel and open windows read the pad themselves (a closed window
+					// takes none); a plain panel is decided here.
+					if (m_WindowOpen || m_Focus == Selection.Matching)
+					{
+						m_Selectables[(int)m_Focus].UpdateInput();
+					}
+					else if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm))
 					{
 						m_Selectables[(int)m_Focus].Decide();
 					}
@@ -446,9 +455,10 @@ public class Menu_OnlineRoom : MonoBehaviour
 			}
 			network.Send_RoomTextData_WrestlerCombination(list, list_wrestler);
 		}
-		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_MATCH_START, MATCH_START);
 		Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
 		BeginMatch(network);
+		// After BeginMatch: its Init_MatchStart clears the start flag.
+		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_MATCH_START, MATCH_START);
 	}
 
 	// Both sides: the match takes the room's settings; the host opens its game server to the

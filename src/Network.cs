@@ -1700,7 +1700,16 @@ public class Network : MonoSingleton<Network> {
     }
 
 	public void SendGrappleInputInfo(int plIdx, GrappleInput gi) {
-
+        SyncGame_GrappleInput payload = new SyncGame_GrappleInput();
+        payload.playerId = m_PlayerId;
+        payload.PlIdx = plIdx;
+        payload.opponentPlIdx = gi.opponentPlIdx;
+        payload.opponentPlIdx_3P = gi.opponentPlIdx_3P;
+        payload.opponentPlIdx_4P = gi.opponentPlIdx_4P;
+        payload.time = gi.time;
+        payload.padPush = (int)gi.padPush;
+        payload.padOn = (int)gi.padOn;
+        this.Send<SyncGame_GrappleInput>(ePacketId.SyncGame_GrappleInput, new SyncGame_GrappleInputPacket(payload));
 	}
 
     // 同期入力取得

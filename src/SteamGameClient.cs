@@ -1221,6 +1221,8 @@ public class SteamGameClient : MonoBehaviour
         {
             string json = JsonUtility.ToJson(send_data, flg_SHAPING_JSON);
             byte[] bytes_data = System.Text.Encoding.UTF8.GetBytes(json);
+            // A shorter text fills the first segment up with NULs, where the reader stops.
+            Array.Resize(ref bytes_data, Math.Max(bytes_data.Length, WRESTLER_DATA_SEGMENT_DATA));
 
             byte[]  chunk   = new byte[WRESTLER_DATA_SEGMENT_SIZE];
             byte[]  header  = new byte[WRESTLER_DATA_SEGMENT_HEADER];

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using Steamworks;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // Online rooms run on the Steamworks stand-in, turned on as it documents (STEAM_STANDIN=1 before
@@ -12,6 +15,8 @@ public class OnlineTests : IDisposable
 {
 	readonly SaveData previous = SaveData.inst;
 	readonly List<GameObject> objects = new List<GameObject>();
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "OnlineTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
 
 	public OnlineTests()
 	{
@@ -27,6 +32,12 @@ public class OnlineTests : IDisposable
 			UnityEngine.Object.DestroyImmediate(SteamManager.s_instance.gameObject);
 		}
 		Assert.True(SteamManager.Initialized);
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
 	}
 
 	public void Dispose()
@@ -45,6 +56,42 @@ public class OnlineTests : IDisposable
 		UnityEngine.Object.DestroyImmediate(SteamManager.Instance.gameObject);
 		Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
 		SaveData.inst = previous;
+		GlobalParam.flg_IsOnline = false;
+		GlobalParam.flg_Online_Start = false;
+		Application.logMessageReceived -= OnLog;
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	// The booted game (GameStart.Boot) with the stand-in's Steam signed in.
+	void Boot()
+	{
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		GameStart.Boot(m_Dir);
+		Frames(300);
+		Assert.True(SteamManager.Initialized);
+	}
+
+	static GameObject Place(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	// Scene_Online_Menu's named objects around its driver, Menu_Online_Main.
+	Menu_Online_Main OpenOnlineMenu()
+	{
+		SceneManager.LoadScene("Scene_Online_Menu");
+		Frames(1);
+		Place("Canvas", ": Canvas");
+		Place("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Menu_Online_Main main = new GameObject("Menu_Online_Main").AddComponent<Menu_Online_Main>();
+		Frames(30);
+		return main;
 	}
 
 	static void Frames(int n)
@@ -190,5 +237,162 @@ public class OnlineTests : IDisposable
 		Assert.Equal(input.PlayerId, read.PlayerId);
 		Assert.Equal(input.DCount, read.DCount);
 		Assert.Equal(input.PadDatas, read.PadDatas);
+	}
+
+	static void Submit(GameObject go)
+	{
+		ExecuteEvents.Execute<ISubmitHandler>(go, new BaseEventData(EventSystem.current), (h, d) => h.OnSubmit(d));
+		Frames(1);
+	}
+
+	static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Frames(1);
+		Input.SetKey(key, false);
+		Frames(1);
+	}
+
+	// Runs what another user does on his own machine: the stand-in's Steam signed in as him.
+	static void As(CSteamID user, Action action)
+	{
+		CSteamID self = SteamStandIn.LocalUser;
+		SteamStandIn.LocalUser = user;
+		try { action(); } finally { SteamStandIn.LocalUser = self; }
+	}
+
+	static readonly CSteamID Guest = CSteamID.Make(2, 1, CSteamID.AccountTypeIndividual);
+
+	// A room message from the guest, written as the game writes them.
+	static void GuestSays(CSteamID lobby, object message)
+	{
+		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(message));
+		As(Guest, () => Assert.True(SteamMatchmaking.SendLobbyChatMsg(lobby, bytes, bytes.Length)));
+	}
+
+	// The lobby chat messages of the given type, as the other side reads them.
+	static List<string> ChatMessages(CSteamID lobby, string type)
+	{
+		List<string> found = new List<string>();
+		byte[] buffer = new byte[4096];
+		for (int i = 0; i < SteamMatchmaking.Lobbies[lobby].Chat.Count; i++)
+		{
+			CSteamID sender;
+			EChatEntryType kind;
+			int size = SteamMatchmaking.GetLobbyChatEntry(lobby, i, out sender, buffer, buffer.Length, out kind);
+			string text = System.Text.Encoding.UTF8.GetString(buffer, 0, size);
+			if (text.StartsWith("{\"type\":\"" + type + "\"")) found.Add(text);
+		}
+		return found;
+	}
+
+	// Scene_Online_Room's named parts around its driver, Menu_OnlineRoom: the chat, the rule panel
+	// (its window is the RuleWindow prefab) and the start panel.
+	Menu_OnlineRoom OpenRoom()
+	{
+		Place("CanvasOverlay", ": Canvas");
+		Place("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		Place("Chat", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_Chat", "Username: Text",
+			"InputField: Menu_OnlineRoom_InputField", "Scroll: ScrollRect", "Scroll/Content", "Scroll/Scrollbar: Scrollbar",
+			"Scroll: ScrollRect.m_VerticalScrollbar = Scroll/Scrollbar", "RoomLog: Menu_OnlineRoom_RoomLog",
+			"RoomLog/Username: Text", "RoomLog/Log: Text", ": Menu_OnlineRoom_Chat.m_RoomLogParent = Scroll/Content", ": Menu_OnlineRoom_Chat.m_RoomLogPrefab = RoomLog");
+		Place("Rule", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_RulePanel", "Text: Text");
+		Place("Start", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_StartPanel", "Text: Text");
+		Menu_OnlineRoom room = new GameObject("Menu_OnlineRoom").AddComponent<Menu_OnlineRoom>();
+		Frames(15);
+		return room;
+	}
+
+	// The online menu opens on the booted game; the host makes a room through its Create menu, a
+	// second user finds it and joins, and the host sees him; a chat line and a rule change reach
+	// the other side; after Start both load the Match scene with each wrestler's data, and the
+	// guest's grapple input reaches the host's game server.
+	[Fact]
+	public void TwoUsersMeetInARoomChatChangeARuleAndStartTheMatch()
+	{
+		Boot();
+		OpenOnlineMenu();
+		GameObject create = GameObject.Find("Create");
+		Assert.True(create.activeInHierarchy);
+
+		// The host makes a room from the Create menu's defaults and goes to the room screen.
+		Submit(create);
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_CreateRoom>().GetGameObject(9));
+		Frames(40);
+		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		Network network = MonoSingleton<Network>.instance;
+		Assert.True(network.IsHost());
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		OpenRoom();
+
+		// The second user finds the room and joins; the host sees him.
+		As(Guest, () => {
+			SteamMatchmaking.RequestLobbyList();
+			Assert.Contains(lobby, SteamMatchmaking.LastLobbyList);
+			SteamMatchmaking.JoinLobby(lobby);
+			SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "1");
+		});
+		Frames(3);
+		Assert.Equal("2", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
+		Assert.Equal(Guest, network.Get_Lobby_GetSlot_SteamID(1));
+
+		// The guest's room screen sends his record, then a chat line: the host's room log shows it.
+		GuestSays(lobby, new Send_MatchRecord { type = "MREC", record = "", slot_no = 1 });
+		GuestSays(lobby, new Send_ChatData { type = "CHAT", user_name = "Guest", lobby_no = 1, message = "Hello from the guest" });
+		Frames(4);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == "Hello from the guest");
+
+		// The host changes a rule in the rule window; the change reaches the guest.
+		Menu_OnlineRoom_RulePanel rules = Menu_OnlineRoom_RulePanel.inst;
+		int[] before = (int[])rules.Get_RuleList().Clone();
+		rules.Select();
+		Key(KeyCode.Return);
+		Menu_OnlineRoom_SettingItem item = Array.Find(GameObject.Find("CanvasOverlay").GetComponentsInChildren<Menu_OnlineRoom_SettingItem>(true), i => i.dropdown.enabled);
+		item.dropdown.value = item.dropdown.value == 0 ? 1 : 0;
+		Frames(2);
+		List<string> sent = ChatMessages(lobby, "RULE");
+		int[] received = JsonUtility.FromJson<Send_MatchRules>(sent[sent.Count - 1]).rules;
+		Assert.NotEqual(before, received);
+		Assert.Equal(rules.Get_RuleList(), received);
+		Key(KeyCode.X);
+		Key(KeyCode.X);
+		Frames(15);
+
+		// Both choose their wrestler and are ready; the host starts.
+		network.Send_RoomTextData_WrestlerData((WrestlerID)0, 0);
+		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
+		As(Guest, () => SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_STATE, "3"));
+		Frames(2);
+		UnityEngine.Object.FindObjectOfType<Menu_OnlineRoom_StartPanel>().Select();
+		Key(KeyCode.Return);
+		Frames(5);
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[0].wrestlerID);
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[1].wrestlerID);
+
+		// The guest sees the start, and the host's game server gives him his player id.
+		CSteamID host = SteamMatchmaking.Lobbies[lobby].Owner;
+		Assert.Equal("START", SteamMatchmaking.GetLobbyMemberData(lobby, host, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START));
+		uint ip = 0;
+		ushort port = 0;
+		CSteamID server;
+		Assert.True(SteamMatchmaking.GetLobbyGameServer(lobby, ref ip, ref port, out server));
+		Header request = new Header(ePacketId.GameServerConnectRequest);
+		As(Guest, () => Assert.True(SteamNetworking.SendP2PPacket(server, request.GetData(), (uint)request.GetSize(), EP2PSend.k_EP2PSendReliable)));
+		Frames(2);
+		byte[] response = new byte[1400];
+		uint size = 0;
+		CSteamID from = CSteamID.Nil;
+		As(Guest, () => Assert.True(SteamNetworking.ReadP2PPacket(response, (uint)response.Length, out size, out from)));
+		byte[] payload = new byte[size - Marshal.SizeOf(typeof(PacketHeader))];
+		Buffer.BlockCopy(response, Marshal.SizeOf(typeof(PacketHeader)), payload, 0, payload.Length);
+		Assert.Equal(1, new GameServerConnectResponsePacket(payload).GetPacket().PlayerId);
+
+		// A networked player's grapple input reaches the host's game server.
+		GrappleInput grapple = new GrappleInput { opponentPlIdx = 0, time = 12, padPush = PadBtnEnum.Atk_H };
+		network.SendGrappleInputInfo(4, grapple);
+		Frames(2);
+		Assert.Equal(12, network.GetGrappleInput(4).time);
+		Assert.Equal(0, network.GetGrappleInput(4).opponentPlIdx);
 	}
 }

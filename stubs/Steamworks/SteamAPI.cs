@@ -97,6 +97,21 @@ namespace Steamworks
 			}
 		}
 
+		// Queues a callback that only the user who asked hears (Steam answers a lobby list, create or join to
+		// him alone): it is handed out while he is still the local user.
+		public static void PostToCaller<T>(T value)
+		{
+			if (!Running)
+			{
+				return;
+			}
+			CSteamID caller = LocalUser;
+			lock (Gate)
+			{
+				Pending.Enqueue(delegate { if (LocalUser == caller) Callback<T>.Dispatch(value); });
+			}
+		}
+
 		// Queues a call result for the CallResult<T> set on the returned handle.
 		public static SteamAPICall_t PostResult<T>(T value)
 		{

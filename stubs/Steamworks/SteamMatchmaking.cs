@@ -1,6 +1,6 @@
 // Stand-in for Steamworks.NET's SteamMatchmaking: lobbies kept in memory in this process (create, list, join,
 // leave, lobby and member data, members, chat, game server). Results come as callbacks on SteamAPI.RunCallbacks,
-// to the local user when it is a member. There is no lobby server: only this process's lobbies are listed.
+// to the local user when it is a member (a list, create or join answer only to the user who asked). There is no lobby server: only this process's lobbies are listed.
 using System;
 using System.Collections.Generic;
 
@@ -57,8 +57,8 @@ namespace Steamworks
 
 			created.m_eResult = EResult.k_EResultOK;
 			created.m_ulSteamIDLobby = lobby.Id.m_SteamID;
-			SteamStandIn.Post(created);
-			SteamStandIn.Post(Entered(lobby.Id, EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess));
+			SteamStandIn.PostToCaller(created);
+			SteamStandIn.PostToCaller(Entered(lobby.Id, EChatRoomEnterResponse.k_EChatRoomEnterResponseSuccess));
 			return SteamStandIn.PostResult(created);
 		}
 
@@ -75,7 +75,7 @@ namespace Steamworks
 			}
 			LobbyMatchList_t list = new LobbyMatchList_t();
 			list.m_nLobbiesMatching = (uint)LastLobbyList.Count;
-			SteamStandIn.Post(list);
+			SteamStandIn.PostToCaller(list);
 			return SteamStandIn.PostResult(list);
 		}
 
@@ -105,10 +105,11 @@ namespace Steamworks
 				else
 				{
 					lobby.Members.Add(SteamStandIn.LocalUser);
+					PostChatUpdate(lobby, EChatMemberStateChange.k_EChatMemberStateChangeEntered);
 				}
 			}
 			LobbyEnter_t entered = Entered(steamIDLobby, response);
-			SteamStandIn.Post(entered);
+			SteamStandIn.PostToCaller(entered);
 			return SteamStandIn.PostResult(entered);
 		}
 
@@ -129,6 +130,7 @@ namespace Steamworks
 			{
 				lobby.Owner = lobby.Members[0];
 			}
+			PostChatUpdate(lobby, EChatMemberStateChange.k_EChatMemberStateChangeLeft);
 		}
 
 		public static string GetLobbyData(CSteamID steamIDLobby, string pchKey)
@@ -277,6 +279,16 @@ namespace Steamworks
 			entered.m_ulSteamIDLobby = steamIDLobby.m_SteamID;
 			entered.m_EChatRoomEnterResponse = (uint)response;
 			return entered;
+		}
+
+		// The lobby's members hear that the local user entered or left.
+		public static void PostChatUpdate(LobbyRecord lobby, EChatMemberStateChange change)
+		{
+			LobbyChatUpdate_t update = new LobbyChatUpdate_t();
+			update.m_ulSteamIDLobby = lobby.Id.m_SteamID;
+			update.m_ulSteamIDUserChanged = SteamStandIn.LocalUser.m_SteamID;
+			update.m_rgfChatMemberStateChange = (uint)change;
+			SteamStandIn.Post(update);
 		}
 
 		public static void PostDataUpdate(LobbyRecord lobby, CSteamID member)

@@ -24,6 +24,7 @@ namespace UnityEngine
 
 namespace UnityEngine.UI
 {
+	[RequireComponent(typeof(RectTransform))]
 	public abstract class Graphic : UIBehaviour
 	{
 		static Material s_DefaultUI;

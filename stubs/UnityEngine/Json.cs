@@ -29,6 +29,8 @@ namespace UnityEngine
 		public static T FromJson<T>(string json) { return (T)FromJson(json, typeof(T)); }
 		public static object FromJson(string json, Type type)
 		{
+			// Unity reads the text up to the first NUL.
+			if (json != null && json.IndexOf('\0') >= 0) json = json.Substring(0, json.IndexOf('\0'));
 			if (string.IsNullOrEmpty(json)) return type.IsValueType ? Activator.CreateInstance(type) : null;
 			if (type == null) throw new ArgumentNullException("type");
 			object parsed = new Parser(json).ParseRoot();

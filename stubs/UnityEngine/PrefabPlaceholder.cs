@@ -2,7 +2,8 @@
 // blank placeholder holding just the named children and components that the code looks up on it. Each line is
 // "path/of/child: Component, Component" (an empty path is the root; a child path alone makes the child);
 // "path: Component.field = other/path" sets a serialized reference to an object of the placeholder (or to its
-// component of the field's type; an array field takes a comma-separated list). The template stays out of the
+// component of the field's type; an array field takes a comma-separated list); "path: Component.field = {json}" sets
+// a serialized value, read as JsonUtility reads it (a dropdown's options). The template stays out of the
 // scene, as a prefab asset does; Instantiate clones it (references follow the clone) and wakes the clone.
 using System;
 using System.Collections.Generic;
@@ -44,6 +45,11 @@ namespace UnityEngine
 			System.Reflection.FieldInfo f = null;
 			for (Type t = c.GetType(); f == null && t != null; t = t.BaseType)
 				f = t.GetField(member.Substring(dot + 1), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			if (target.StartsWith("{"))
+			{
+				f.SetValue(c, JsonUtility.FromJson(target, f.FieldType));
+				return;
+			}
 			if (!f.FieldType.IsArray)
 			{
 				f.SetValue(c, Value(root, target, f.FieldType));

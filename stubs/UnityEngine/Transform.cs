@@ -200,6 +200,8 @@ namespace UnityEngine
 			foreach (string part in n.Split('/'))
 			{
 				if (part.Length == 0) continue;
+				// ".." is the parent, as in Unity's paths.
+				if (part == "..") { t = t.m_Parent; if ((object)t == null) return null; continue; }
 				Transform found = null;
 				foreach (Transform c in t.m_Children)
 					if (c.m_GameObject.m_Name == part) { found = c; break; }

@@ -17,6 +17,7 @@ public class OnlineTests : IDisposable
 	readonly List<GameObject> objects = new List<GameObject>();
 	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "OnlineTests_" + Guid.NewGuid().ToString("N"));
 	readonly List<string> m_Exceptions = new List<string>();
+	bool m_Booted;
 
 	public OnlineTests()
 	{
@@ -42,6 +43,10 @@ public class OnlineTests : IDisposable
 
 	public void Dispose()
 	{
+		if (m_Booted)
+		{
+			FrameLoop.Reset();
+		}
 		Network network = UnityEngine.Object.FindObjectOfType<Network>();
 		if (network != null)
 		{
@@ -49,6 +54,9 @@ public class OnlineTests : IDisposable
 			network.Destroy_Network();
 			FrameLoop.Step();
 		}
+		SteamMatchmaking.Lobbies.Clear();
+		// The destroyed clients' Steam callbacks go with them.
+		GC.Collect();
 		foreach (GameObject go in objects)
 		{
 			UnityEngine.Object.DestroyImmediate(go);
@@ -66,6 +74,7 @@ public class OnlineTests : IDisposable
 	// The booted game (GameStart.Boot) with the stand-in's Steam signed in.
 	void Boot()
 	{
+		m_Booted = true;
 		FrameLoop.Reset();
 		GamePadMan.initialized = false;
 		GameStart.Boot(m_Dir);
@@ -303,6 +312,33 @@ public class OnlineTests : IDisposable
 		return room;
 	}
 
+	// On the booted game, the host's room made through the search window, with the guest joined.
+	Network HostRoomWithGuest()
+	{
+		Boot();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Menu_Online_SearchWindow window = SearchWindow();
+		window.onJoinSuccess = () => { };
+		window.StartCoroutine(window.CreateRoom(new Menu_Online_Room(0, lock_: false, string.Empty, string.Empty, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 4)));
+		Frames(5);
+		Network network = MonoSingleton<Network>.instance;
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		As(Guest, () => SteamMatchmaking.JoinLobby(lobby));
+		Frames(2);
+		return network;
+	}
+
+	// The host makes a room from the online menu's Create menu and is taken to the room screen.
+	Network CreateRoomFromMenu()
+	{
+		OpenOnlineMenu();
+		Submit(GameObject.Find("Create"));
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_CreateRoom>().GetGameObject(9));
+		Frames(40);
+		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		return MonoSingleton<Network>.instance;
+	}
+
 	// The online menu opens on the booted game; the host makes a room through its Create menu, a
 	// second user finds it and joins, and the host sees him; a chat line and a rule change reach
 	// the other side; after Start both load the Match scene with each wrestler's data, and the
@@ -311,16 +347,8 @@ public class OnlineTests : IDisposable
 	public void TwoUsersMeetInARoomChatChangeARuleAndStartTheMatch()
 	{
 		Boot();
-		OpenOnlineMenu();
-		GameObject create = GameObject.Find("Create");
-		Assert.True(create.activeInHierarchy);
-
 		// The host makes a room from the Create menu's defaults and goes to the room screen.
-		Submit(create);
-		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_CreateRoom>().GetGameObject(9));
-		Frames(40);
-		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
-		Network network = MonoSingleton<Network>.instance;
+		Network network = CreateRoomFromMenu();
 		Assert.True(network.IsHost());
 		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
 		OpenRoom();
@@ -394,5 +422,80 @@ public class OnlineTests : IDisposable
 		Frames(2);
 		Assert.Equal(12, network.GetGrappleInput(4).time);
 		Assert.Equal(0, network.GetGrappleInput(4).opponentPlIdx);
+	}
+
+	// Steam tells the lobby's members of each join and leave: the host counts the guest in and out.
+	[Fact]
+	public void TheHostSeesTheGuestJoinAndLeave()
+	{
+		Network network = HostRoomWithGuest();
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		Assert.Equal("2", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
+		Assert.Equal(Guest, network.Get_Lobby_GetSlot_SteamID(1));
+
+		As(Guest, () => SteamMatchmaking.LeaveLobby(lobby));
+		Frames(2);
+		Assert.Equal("1", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
+		Assert.Equal(CSteamID.Nil, network.Get_Lobby_GetSlot_SteamID(1));
+	}
+
+	// A room message is read from the whole chat receive buffer, its text ending at the first NUL.
+	[Fact]
+	public void ARoomMessageIsReadFromTheChatReceiveBuffer()
+	{
+		Network network = HostRoomWithGuest();
+		GuestSays(network.GetLobbyData().SteamIDLobby, new Send_ChatData { type = "CHAT", user_name = "Guest", lobby_no = 1, message = "Hello" });
+		Frames(2);
+		Assert.Equal(CHAT_MESSAGE_TYPE.CHAT_TEXT, network.Get_UpdateRoomInfomation());
+		Assert.Equal("Hello", network.ChatData.message);
+	}
+
+	// The host's start flag is set after the match start reset, so the guests read it.
+	[Fact]
+	public void TheHostsStartFlagOutlastsTheMatchStartReset()
+	{
+		Boot();
+		Network network = CreateRoomFromMenu();
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		OpenRoom();
+		As(Guest, () => {
+			SteamMatchmaking.JoinLobby(lobby);
+			SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_STATE, "3");
+		});
+		GuestSays(lobby, new Send_MatchRecord { type = "MREC", record = "", slot_no = 1 });
+		Frames(3);
+		UnityEngine.Object.FindObjectOfType<Menu_OnlineRoom_StartPanel>().Select();
+		Key(KeyCode.Return);
+		Assert.Equal("START", SteamMatchmaking.GetLobbyMemberData(lobby, SteamStandIn.LocalUser, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START));
+	}
+
+	// A wrestler's data shorter than the first segment is sent whole and read back on the other side.
+	[Fact]
+	public void AWrestlerShorterThanTheFirstSegmentIsSentAndRead()
+	{
+		Boot();
+		Network network = CreateRoomFromMenu();
+		network.Send_RoomTextData_WrestlerData((WrestlerID)0, 0);
+		Frames(2);
+		for (int i = 0; i < 3; i++)
+		{
+			network.Get_UpdateRoomInfomation();
+		}
+		Assert.Equal(Online_WrestlerData.OL_Send_WretlerData((WrestlerID)0).wrestlerParam.name1, Online_WrestlerData.Online_EditWrestler[0].wrestlerParam.name1);
+	}
+
+	// A networked player's grapple input goes to the host's game server as a SyncGame_GrappleInput.
+	[Fact]
+	public void AGrappleInputReachesTheHostsGameServer()
+	{
+		Network network = HostRoomWithGuest();
+		network.ConnectGameServer();
+		Frames(3);
+		network.SendGrappleInputInfo(4, new GrappleInput { opponentPlIdx = 0, time = 12, padPush = PadBtnEnum.Atk_H });
+		Frames(2);
+		GrappleInput received = network.GetGrappleInput(4);
+		Assert.Equal(12, received.time);
+		Assert.Equal(0, received.opponentPlIdx);
+		Assert.Equal(PadBtnEnum.Atk_H, received.padPush);
 	}
 }

@@ -451,7 +451,7 @@ public class Menu_OnlineRoom : MonoBehaviour
 			m_Matching.Get_WrestlerCombination(list);
 			for (int i = 0; i < 4; i++)
 			{
-				list_wrestler[i] = (lobby.LobbyMembers[i] != null) ? lobby.LobbyMembers[i].Wrestler_No : -1;
+				list_wrestler[i] = (i < lobby.LobbyMembers.Length && lobby.LobbyMembers[i] != null) ? lobby.LobbyMembers[i].Wrestler_No : -1;
 			}
 			network.Send_RoomTextData_WrestlerCombination(list, list_wrestler);
 		}

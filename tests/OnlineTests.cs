@@ -295,8 +295,9 @@ public class OnlineTests : IDisposable
 		return found;
 	}
 
-	// Scene_Online_Room's named parts around its driver, Menu_OnlineRoom: the chat, the rule panel
-	// (its window is the RuleWindow prefab) and the start panel.
+	// Scene_Online_Room's named parts around its driver, Menu_OnlineRoom: the chat, the panels of the
+	// room name, rules, start and exit (their windows are the RoomNameInputWindow, RuleWindow and
+	// ExitWindow prefabs) and the matching panel (its plates are MatchingWrestler prefabs).
 	Menu_OnlineRoom OpenRoom()
 	{
 		Place("CanvasOverlay", ": Canvas");
@@ -307,6 +308,11 @@ public class OnlineTests : IDisposable
 			"RoomLog/Username: Text", "RoomLog/Log: Text", ": Menu_OnlineRoom_Chat.m_RoomLogParent = Scroll/Content", ": Menu_OnlineRoom_Chat.m_RoomLogPrefab = RoomLog");
 		Place("Rule", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_RulePanel", "Text: Text");
 		Place("Start", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_StartPanel", "Text: Text");
+		Place("RoomName", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_RoomNamePanel", "Text: Text");
+		Place("Exit", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_ExitPanel", "Text: Text");
+		Place("Matching", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_Matching", "Blocker",
+			"2Player/Blue/Background/Question: Image", "2Player/Blue/Background: Image", "2Player/Red/Background/Question: Image", "2Player/Red/Background: Image",
+			"4Player/Blue/Tag: Image", "4Player/Red/Tag: Image");
 		Menu_OnlineRoom room = new GameObject("Menu_OnlineRoom").AddComponent<Menu_OnlineRoom>();
 		Frames(15);
 		return room;

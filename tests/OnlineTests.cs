@@ -430,6 +430,45 @@ public class OnlineTests : IDisposable
 		Assert.Equal(0, network.GetGrappleInput(4).opponentPlIdx);
 	}
 
+	// The other side: the game is the guest. It finds the other player's room through the online
+	// menu's search and room list, joins it, and loads the Match scene once the host starts and
+	// his game server gives the guest a player id.
+	[Fact]
+	public void TheGuestJoinsFromTheRoomListAndLoadsTheMatchOnTheHostsStart()
+	{
+		Boot();
+		CSteamID host = CSteamID.Make(3, 1, CSteamID.AccountTypeIndividual);
+		CSteamID lobby = CSteamID.Nil;
+		As(host, () => {
+			lobby = OtherPlayersRoom("Host Room");
+			SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
+		});
+		OpenOnlineMenu();
+		Submit(GameObject.Find("Search"));
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_SearchMenu>().GetGameObject(7));
+		Frames(10);
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_RoomListWindow>().GetListTopObject());
+		Frames(40);
+		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		Network network = MonoSingleton<Network>.instance;
+		Assert.False(network.IsHost());
+		OpenRoom();
+		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "1");
+
+		// The host starts: his start flag, then his game server in the lobby.
+		As(host, () => SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START, "START"));
+		Frames(3);
+		SteamGameServerFPW server = new GameObject("HostGameServer").AddComponent<SteamGameServerFPW>();
+		objects.Add(server.gameObject);
+		server.SetMemberData(new Lobby(lobby));
+		As(host, () => SteamMatchmaking.SetLobbyGameServer(lobby, 0, 0, server.GetSteamID()));
+		Frames(5);
+		Assert.Equal(1, network.GetPlayerNo());
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[0].wrestlerID);
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[1].wrestlerID);
+	}
+
 	// Steam tells the lobby's members of each join and leave: the host counts the guest in and out.
 	[Fact]
 	public void TheHostSeesTheGuestJoinAndLeave()

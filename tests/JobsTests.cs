@@ -55,16 +55,6 @@ public class JobsTests : IDisposable
 		GlobalWork.inst.MatchSetting.missionNo = -1;
 	}
 
-	static object Call(object target, string method)
-	{
-		return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
-	}
-
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-	}
-
 	static T Get<T>(object target, string field)
 	{
 		return (T)target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
@@ -150,17 +140,21 @@ public class JobsTests : IDisposable
 		return driver;
 	}
 
-	// A result screen reads a key after its wait and loads the next scene.
-	static void LeaveResult(string next)
+	// A result screen reads a key after its wait (then, past the champion's effect, the given keys)
+	// and loads the next scene.
+	static void LeaveResult(string next, params KeyCode[] keys)
 	{
 		FrameLoop.Run(150);
 		Press(KeyCode.Z);
-		FrameLoop.Run(600);
+		FrameLoop.Run(300);
+		foreach (KeyCode k in keys)
+			Press(k);
+		FrameLoop.Run(300);
 		Assert.Equal(next, SceneManager.GetActiveScene().name);
 	}
 
-	// The result screen (Scene_Result) on the match's end; it is left by a key for `next`.
-	static Menu_Result ResultScreen(string next = "Scene_BattleSetting")
+	// The result screen (Scene_Result) on the match's end; it is left by keys for `next`.
+	static Menu_Result ResultScreen(string next = "Scene_BattleSetting", params KeyCode[] keys)
 	{
 		List<string> ui = new List<string> { "UI_Camera/Telop_Issue_Left: UISprite", "UI_Camera/Telop_Issue_Right: UISprite", "UI_Camera/Plate_Victory",
 			"UI_Camera/Finish_SkillName/Label: UILabel" };
@@ -170,25 +164,13 @@ public class JobsTests : IDisposable
 			for (int i = 1; i <= 4; i++)
 				ui.AddRange(new[] { "UI_Camera/Player_" + side + i + "/Label: UILabel", "UI_Camera/Player_" + side + i + "/Mark_Issue: UISprite", "UI_Camera/Player_" + side + i + "/Mark_Ctrl: UISprite" });
 		Menu_Result result = ResultScene<Menu_Result>("Scene_Result", ui.ToArray());
-		LeaveResult(next);
+		LeaveResult(next, keys);
 		return result;
 	}
 
-	// Until the result screen's champion effect can play: its belt record called as Start would.
-	static void TitleResult()
-	{
-		if (GameObject.Find("UI_Root/UI_Camera") == null)
-			new GameObject("UI_Camera").transform.SetParent(new GameObject("UI_Root").transform);
-		GameObject go = new GameObject("Scene_Manager");
-		go.SetActive(false);
-		Menu_Result result = go.AddComponent<Menu_Result>();
-		Call(result, "AnalyzeWinLose");
-		Call(result, "TitleMatch_Record");
-		Call(result, "CheckAchevement");
-	}
-
 	// Titles: a vacant belt goes to the winner of its title match; the champion, in the red
-	// corner, then defends it; the result screen's save keeps the reign and its defence.
+	// corner, then defends it; after the champion's effect (and the new champion's user name, left
+	// as it is), the result screen saves the reign and its defence.
 	[Fact]
 	public void TitleMatchCrownsTheWinnerThenCountsTheDefence()
 	{
@@ -198,16 +180,15 @@ public class JobsTests : IDisposable
 		GlobalParam.TitleMatch_BeltData = belt;
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
-		TitleResult();
+		ResultScreen("Scene_BattleSetting", KeyCode.X, KeyCode.X);
 		Assert.Equal(TitleMatch_Data.BeltUpdateType.NewChampion, GlobalParam.beltUpdateType);
 		Assert.Equal(WrestlerID.BlanFleming, belt.wrestlerID[0]);
 		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.FirstChampion]);
 
 		EndMatch(WrestlerID.KartsRowdy, WrestlerID.BlanFleming, 0, MatchResultEnum.GiveUp);
-		TitleResult();
+		ResultScreen();
 		Assert.Equal(TitleMatch_Data.BeltUpdateType.Defended, GlobalParam.beltUpdateType);
 		Assert.Equal(GlobalParam.TitleMatchPrdKind.FailedToTakeOver, GlobalParam.titleMatchPrdKind);
-		SaveData.inst.Save();
 
 		Boot();
 		belt = SaveData.inst.titleMatch_Data[0];

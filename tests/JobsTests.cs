@@ -394,6 +394,35 @@ public class JobsTests : IDisposable
 		LeaveResult("Scene_BattleRoyalEntry");
 	}
 
+	// Battle royal setting: with fewer than three entrants, the start key shows the notice that three
+	// are needed (an OK dialog that a key closes) and the screen stays.
+	[Fact]
+	public void BattleRoyalNeedsThreeEntrants()
+	{
+		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		List<string> dialog = new List<string> { ": Dialog_BattleRoyalSettnig", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite" };
+		foreach (string b in new[] { "Button1", "Button2", "Button3", "Button3_1", "Button4", "Button4_1", "Button5", "Button5_1", "Button6", "Button7", "Button8", "Button9" })
+			dialog.AddRange(new[] { "BasePlane/" + b + ": UISprite", "BasePlane/" + b + "/Label: UILabel" });
+		List<string> ui = new List<string> { "UI_Camera/Label_SubTitle: UILabel", "UI_Camera/Corner_Left_Base: UISprite", "UI_Camera/Corner_Right_Base: UISprite" };
+		foreach (string side in new[] { "Left", "Right" })
+			for (int i = 1; i <= 4; i++)
+				ui.AddRange(new[] { "UI_Camera/Corner_" + side + "_Base/Plate" + i + ": UISprite", "UI_Camera/Corner_" + side + "_Base/Plate" + i + "/Mark: UISprite",
+					"UI_Camera/Corner_" + side + "_Base/Plate" + i + "/Mark_Second: UISprite", "UI_Camera/Corner_" + side + "_Base/Plate" + i + "/Name: UILabel" });
+		Scene<Menu_BattleRoyalSetting>("Scene_BattleRoyalEntry", ui.ToArray(), m => m.GetComponent<PlayerMan>().Prefab_Player = PlayerPrefab(),
+			typeof(PlayerMan), typeof(WrestlerDraw));
+		Place("Dialog_BattleRoyal", dialog.ToArray());
+		FrameLoop.Run(60);
+		Press(KeyCode.Escape);
+		Dialog_OK notice = UnityEngine.Object.FindObjectOfType<Dialog_OK>();
+		Assert.Equal("At least three participants required.", notice.transform.Find("BasePlane/Label").GetComponent<UILabel>().text);
+		Press(KeyCode.Z);
+		FrameLoop.Run(30);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_OK>());
+		Assert.Equal("Scene_BattleRoyalEntry", SceneManager.GetActiveScene().name);
+	}
+
 	// Achievements: a cage match unlocks its debut achievement in the save, and the main menu hands
 	// the unlocked ones to Steam once the stats have come in (the Steam stand-in turned on as it
 	// documents).

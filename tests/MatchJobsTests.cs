@@ -174,6 +174,38 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(BattleRoyalKindEnum.Off, ms.BattleRoyalKind);
 	}
 
+	// A cage match from the battle setting (settled by a 3 count): the start key starts it,
+	// MatchMain sets up the cage venue (the cage model on the ring) and plays it to the referee's
+	// decision.
+	[Fact]
+	public void CageMatchGoesFromTheBattleSettingToTheRefereesDecision()
+	{
+		Boot();
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.OneNightMatch;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.m_BattleRule = MatchType.Cage;
+		GlobalParam.Reset_BattleConfig_Value();
+		GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.SETTLE2, 1);	// the cage's settle row 3 count (row 0 is escape)
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.COM, (WrestlerID)0, false);
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
+		BattleSetting();
+		Key(KeyCode.Escape, 1);
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.Equal(VenueEnum.Cage, ms.arena);
+		Assert.Equal(VictoryConditionEnum.Count3, ms.VictoryCondition);
+		ms.isSkipEntranceScene = true;
+
+		MatchMain mm = MatchSceneWith<MatchMain>();
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
+
+		Assert.NotNull(GameObject.Find("Stage/Cage(Clone)"));
+		Assert.True(mm.isMatchEnd);
+		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
+		Assert.True(PlayerMan.inst.GetPlObj(0).isLose != PlayerMan.inst.GetPlObj(4).isLose);
+	}
+
 	//---- The Match scene's objects (the scene itself is not in the tree), on the booted game ----
 
 	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;

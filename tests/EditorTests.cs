@@ -1,9 +1,10 @@
 using System;
 using System.IO;
-using System.Reflection;
 using PaintTool;
 using PaintTool.Paint;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using System.Collections.Generic;
 using Xunit;
 
 [Collection("SaveData")]
@@ -12,6 +13,7 @@ public class EditorTests : IDisposable
 	readonly string m_Dir;
 	readonly string m_DataPath = Application.dataPath;
 	readonly string m_PersistentDataPath = Application.persistentDataPath;
+	readonly List<string> m_Exceptions = new List<string>();
 
 	public EditorTests()
 	{
@@ -73,55 +75,276 @@ public class EditorTests : IDisposable
 		Assert.Equal(canvas.GetPixels(), back.GetPixels());
 	}
 
-	// Wrestler edit: a saved edit wrestler is loaded in the create menu, changed, and written by
-	// Dialog_Create's overwrite (SaveData.SetEditWrestlerData, SaveData.Save); a fresh SaveData
-	// then reads it back from savedata.dat.
-	[Fact]
-	public void EditedWrestlerIsSavedToSaveDataAndLoadedBack()
+	void OnLog(string condition, string stackTrace, LogType type)
 	{
-		Application.dataPath = DataFolder();
-		Application.persistentDataPath = m_Dir;
-		// The managers SaveData's Awake reads, added in ResidentObj's order; SaveData writes a new
-		// savedata.dat because the folder is empty.
-		GameObject boot = new GameObject("ResidentObj");
-		boot.AddComponent<GroupDataManager>();
-		boot.AddComponent<OrganizationDataManager>();
-		boot.AddComponent<PresetWrestlerDataMan>();
-		boot.AddComponent<RefereeDataManager>();
-		boot.AddComponent<PresetBeltDataManager>();
-		boot.AddComponent<PresetRingDataManager>();
-		SaveData save = boot.AddComponent<SaveData>();
-		new GameObject("Skill_List").AddComponent<Skill_List>();
+		if (type == LogType.Exception) m_Exceptions.Add(condition + "\n" + stackTrace);
+	}
 
-		// A new wrestler from the create menu, saved as WrestlerSave's "new" choice saves it.
-		CreateMenu_SceneManager.Init_NewWrestler();
-		Assert.False(CreateMenu_SceneManager.flg_Overwrite);
-		WrestlerID wid = save.AddEditWrestlerData(CreateMenu_SceneManager.edit_data.Clone(), true);
-		save.Save();
+	// Presses a key for one frame, then lets the screen run.
+	static void Press(KeyCode key, int frames = 30)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(frames);
+	}
 
-		// Loaded again from the create menu and changed in Dialog_Create.
-		CreateMenu_SceneManager.Init_LoadWrestler(save.GetEditWrestlerIdx(wid));
-		Assert.True(CreateMenu_SceneManager.flg_Overwrite);
-		Assert.Equal(wid, CreateMenu_SceneManager.editWrestlerID);
+	// The objects an edit menu scene holds that its screens look up by name.
+	static void BuildMenuScene<T>() where T : Component
+	{
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+		new GameObject("Main Camera").AddComponent<Camera>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.SetActive(false);
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<T>();
+		manager.SetActive(true);
+	}
 
-		WrestlerParam param = CreateMenu_SceneManager.edit_data.wrestlerParam.Clone();
-		param.name1 = "Edit";
-		param.name2 = "Tester";
-		Dialog_Create.critical_arts_name = "Test Driver";
+	// Scene_WrestlerEditMenu.
+	static void BuildEditScene()
+	{
+		BuildMenuScene<EditMenu_SceneManager>();
+		BuildWrestlerDisplay();
+		FrameLoop.Run(60);
+	}
 
-		// Dialog_Create's overwrite, on an inactive object so its scene set-up does not run.
-		GameObject dialogObj = new GameObject("Dialog_Create");
-		dialogObj.SetActive(false);
-		Dialog_Create dialog = dialogObj.AddComponent<Dialog_Create>();
-		typeof(Dialog_Create).GetMethod("OverWrite_Wrestler", BindingFlags.Instance | BindingFlags.NonPublic)
-			.Invoke(dialog, new object[] { param });
+	// The scene objects a menu's wrestler display (CreateWrestlerDisp, WrestlerDraw_Dialog) draws
+	// through.
+	static void BuildWrestlerDisplay()
+	{
+		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+	}
 
-		// A new SaveData reads savedata.dat again.
-		UnityEngine.Object.DestroyImmediate(save);
-		SaveData reloaded = new GameObject("SaveData").AddComponent<SaveData>();
-		EditWrestlerData back = reloaded.GetEditWrestlerData(wid);
-		Assert.Equal("Edit", back.wrestlerParam.name1);
-		Assert.Equal("Tester", back.wrestlerParam.name2);
-		Assert.Equal("Test Driver", back.criticalMoveName);
+	// The workshop's uGUI menus: the cursor moved to a button and submit pressed on it, as the
+	// EventSystem's input module sends them.
+	static void Submit(string path)
+	{
+		GameObject button = GameObject.Find(path);
+		UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(button);
+		FrameLoop.Run(10);
+		UnityEngine.EventSystems.ExecuteEvents.Execute<UnityEngine.EventSystems.ISubmitHandler>(button, new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current), (h, d) => h.OnSubmit(d));
+		FrameLoop.Run(30);
+	}
+
+	// Runs frames until the scene named next is active.
+	static void RunTo(string next)
+	{
+		for (int i = 0; i < 600 && SceneManager.GetActiveScene().name != next; i++) FrameLoop.Step();
+		Assert.Equal(next, SceneManager.GetActiveScene().name);
+		FrameLoop.Step();
+	}
+
+	// Wrestler edit, as a user goes: "Load" with nothing saved says so; "Create Wrestler" opens
+	// Dialog_Create on a new wrestler made from the preset John Smith, who keeps his own values
+	// when the new one is renamed; the saved wrestler is loaded again, renamed and overwritten
+	// through Dialog_Create, and a new SaveData reads that back from savedata.dat.
+	[Fact]
+	public void NewWrestlerIsMadeAndOverwrittenThroughTheEditScreens()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			SaveData.inst.SetLanguage(Language.EN);
+			string johnSmith = PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1;
+
+			SceneManager.LoadScene("Scene_CreateMenu");
+			FrameLoop.Step();
+			BuildMenuScene<CreateMenu_SceneManager>();
+			FrameLoop.Run(60);
+			Press(KeyCode.DownArrow);
+			Press(KeyCode.Z);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("No wrestler data.", GameObject.Find("Dialog_Ok(Clone)/BasePlane/Label").GetComponent<UILabel>().text);
+			Press(KeyCode.Z, 90);
+			Assert.Null(GameObject.Find("Dialog_Ok(Clone)"));
+			Press(KeyCode.UpArrow);
+			Press(KeyCode.Z);
+			RunTo("Scene_WrestlerEditMenu");
+			BuildEditScene();
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			// The new wrestler starts from John Smith; renaming it (as the profile dialog writes
+			// Dialog_Create.wparam) leaves the preset as it was.
+			Assert.StartsWith(johnSmith, GameObject.Find("Dialog_Create(Clone)/BasePlane/WrestlerParam/BasePlane/Plane_CharacterInfo/Wrestler_Name").GetComponent<UILabel>().text);
+			Dialog_Create.wparam.name1 = "Marisol";
+			Assert.Equal("Marisol", CreateMenu_SceneManager.edit_data.wrestlerParam.name1);
+			Assert.Equal(johnSmith, PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1);
+
+			// Saved as WrestlerSave's "NEW SAVE" adds it (the group list that follows it is left
+			// out here); "Return" leaves for the main menu. Loaded as the create menu's load list
+			// loads it, Dialog_Create offers "Overwrite"; renamed again and overwritten, the save
+			// holds the new name.
+			WrestlerID wid = SaveData.inst.AddEditWrestlerData(CreateMenu_SceneManager.edit_data.Clone(), true);
+			SaveData.inst.Save();
+			Press(KeyCode.X);
+			Press(KeyCode.X);
+			Press(KeyCode.LeftArrow);
+			Press(KeyCode.Z, 90);
+			RunTo("Scene_MainMenu");
+			CreateMenu_SceneManager.Init_LoadWrestler(SaveData.inst.GetEditWrestlerIdx(wid));
+			SceneManager.LoadScene("Scene_WrestlerEditMenu");
+			FrameLoop.Step();
+			BuildEditScene();
+			Assert.Equal("Overwrite", GameObject.Find("Dialog_Create(Clone)/BasePlane/Button0/Label").GetComponent<UILabel>().text);
+			Dialog_Create.wparam.name1 = "Marisol2";
+			Press(KeyCode.Z);
+			Press(KeyCode.LeftArrow);
+			Press(KeyCode.Z, 90);
+			RunTo("Scene_CreateMenu");
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			UnityEngine.Object.DestroyImmediate(SaveData.inst);
+			SaveData reloaded = new GameObject("SaveData").AddComponent<SaveData>();
+			Assert.Equal("Marisol2", reloaded.GetEditWrestlerData(wid).wrestlerParam.name1);
+			Assert.Equal(johnSmith, PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1);
+		}
+		finally
+		{
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
+
+	static void WaitCallResult(SteamWorkshop_UGC ugc)
+	{
+		for (int i = 0; i < 200 && ugc.IsWaitCallResult(); i++) FrameLoop.Step();
+		Assert.False(ugc.IsWaitCallResult());
+	}
+
+	// Menu_Title's download of the subscribed items.
+	static void DownloadSubscribedItems(SteamWorkshop_UGC ugc)
+	{
+		ugc.StartCoroutine(ugc.DownloadSubscribedItems(true));
+		FrameLoop.Step();
+		WaitCallResult(ugc);
+	}
+
+	// Workshop: an edit wrestler is published as Menu_Workshop_Wrestler_PublishMain.UploadItem
+	// does it (item file, CreateItem, StartItemUpdate -> Set* -> Submit) on the Steamworks
+	// stand-in; once subscribed, each title download installs it once, with its record; the
+	// uninstall screen (Menu_Workshop_UninstallMain) unsubscribes it and removes the wrestler and
+	// the record.
+	[Fact]
+	public void PublishedWrestlerInstallsOnceAndUninstalls()
+	{
+		Application.logMessageReceived += OnLog;
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			Application.temporaryCachePath = Path.Combine(m_Dir, "Temp");
+			Directory.CreateDirectory(Application.temporaryCachePath);
+			SaveData save = SaveData.inst;
+			EditWrestlerData wrestler = save.CreateEditWrestler_Sample();
+			wrestler.wrestlerParam.name1 = "Workshop";
+			save.AddEditWrestlerData(wrestler, true);
+			int itemId = save.editWrestlerData.Count - 1;
+
+			GameObject scene = new GameObject("Scene_Workshop_PublishWrestler");
+			Menu_Workshop_ItemFileManager files = scene.AddComponent<Menu_Workshop_ItemFileManager>();
+			SteamWorkshop_UGC ugc = scene.AddComponent<SteamWorkshop_UGC>();
+			ugc.onInstallItem = SubscribeItemManager.GetInst().InstallItem;
+			Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(Workshop_Item.Wrestler, itemId);
+			files.CreateFile(info);
+			ugc.CreateItem();
+			WaitCallResult(ugc);
+			ulong published = ugc.GetCreateItemResult().m_nPublishedFileId.m_PublishedFileId;
+			ugc.StartItemUpdate(published);
+			Assert.True(ugc.SetItemTitle("Workshop"));
+			Assert.True(ugc.SetItemContent(files.GetFilePath()));
+			ugc.SubmitItemUpdate(string.Empty);
+			WaitCallResult(ugc);
+			Assert.Equal(Steamworks.EResult.k_EResultOK, ugc.GetSumitItemUpdateResult().m_eResult);
+
+			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
+			FrameLoop.Step();
+			DownloadSubscribedItems(ugc);
+			DownloadSubscribedItems(ugc);
+			Assert.Equal(itemId + 2, save.editWrestlerData.Count);
+			Assert.Equal("Workshop", save.editWrestlerData[itemId + 1].wrestlerParam.name1);
+			SubscribeItemInfo record = Assert.Single(save.subscribeItemInfoData);
+			Assert.Equal(published, record.GetPublishFileId());
+			Assert.Equal(Workshop_Item.Wrestler, record.GetItemType());
+			Assert.Equal(itemId + 1, record.GetItemId());
+
+			// The uninstall screen: "Wrestler", the installed wrestler, "Uninstall".
+			SceneManager.LoadScene("Scene_Workshop_Uninstall");
+			FrameLoop.Step();
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+			new GameObject("Canvas").AddComponent<Canvas>();
+			new GameObject("Canvas3D").AddComponent<Canvas>();
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			BuildWrestlerDisplay();
+			new GameObject("RefereeMan").AddComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+			GameObject manager = new GameObject("Scene_Manager");
+			manager.SetActive(false);
+			manager.AddComponent<Menu_ResourceManager>();
+			manager.AddComponent<SteamWorkshop_UGC>();
+			manager.AddComponent<Menu_Workshop_UninstallMain>();
+			manager.SetActive(true);
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Submit("Canvas/UninstallMenu(Clone)/Wrestler");
+			Press(KeyCode.Z);
+			Submit("Canvas/Dialog_UninstallDecide(Clone)/Btn_Uninstall");
+			FrameLoop.Run(600);
+			Assert.Equal(itemId + 1, save.editWrestlerData.Count);
+			Assert.Empty(save.subscribeItemInfoData);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
+
+	// Workshop: the main menu opens on the booted game with its scene's objects, and "Publish
+	// Item" then "Wrestler" lead to the wrestler publish scene.
+	[Fact]
+	public void WorkshopMenuOpensAndLeadsToTheWrestlerPublishScreen()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			SceneManager.LoadScene("Scene_Workshop_Main");
+			FrameLoop.Step();
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera/Obj_Title: UISprite", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+			new GameObject("Canvas").AddComponent<Canvas>();
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			new GameObject("Scene_Manager").AddComponent<Menu_Workshop_Main>();
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("View Workshop", UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name);
+			Submit("Canvas/Menu(Clone)/Publish Item");
+			Submit("Canvas/SelectItemCategory(Clone)/Wrestler");
+			RunTo("Scene_Workshop_PublishWrestler");
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+		}
+		finally
+		{
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
 	}
 }

@@ -113,6 +113,196 @@ public class PromotionTests : IDisposable
 		return holder.AddComponent<T>();
 	}
 
+	static GameObject Spawn(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	// The promotion top menu's scene (Scene_OrganizationManagement_TopMenu) as far as its code looks
+	// it up: the roots, the new-game set-up and wrestler list it drives, and the menu itself with its
+	// new-game condition window.
+	static FP_TopMenu OpenTopMenu()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		Spawn("RefereeMan", ": RefereeMan").GetComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		Spawn("UI_Root", "UI_Camera: Camera");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Spawn("UI_Root_Peculiar", "UI_PeculiarCamera: Camera");
+		Spawn("UI_Root2", "UI_Camera: Camera");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		Spawn("FP_NewGameSetting", ": FP_NewGameSetting");
+		Spawn("Dialog_FPM_WrestlerList", ": Dialog_FPM_WrestlerList, WrestlerDraw_Dialog", "BasePlane/ScrollView/BasePlane", "BasePlane/Title/Label: UILabel",
+			"BasePlane/Plane_CharacterInfo: UISprite", "BasePlane/Plane_CharacterInfo/Wrestler_Name: UILabel", "BasePlane/Plane_CharacterInfo/Wrestler_ShortName: UILabel",
+			"BasePlane/Plane_CharacterInfo/Label_BirthPlace: UILabel", "BasePlane/Plane_CharacterInfo/Label_BirthDay: UILabel", "BasePlane/Plane_CharacterInfo/Label_HeightWeight: UILabel",
+			"BasePlane/Plane_CharacterInfo/SkillSp_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill1_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill2_Label: UILabel",
+			"BasePlane/Plane_CharacterInfo/Skill3_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill4_Label: UILabel");
+		List<string> menu = new List<string> { ": FP_TopMenu", "window/window_top/label: UILabel" };
+		for (int i = 1; i <= 3; i++)
+		{
+			menu.Add("window/window" + i + ": UISprite");
+			menu.Add("window/window" + i + "/label: UILabel");
+			menu.Add("window/window" + i + "/select: UISprite");
+			menu.Add("window/window" + i + "/select/check: UISprite");
+		}
+		return Spawn("FP_TopMenu", menu.ToArray()).GetComponent<FP_TopMenu>();
+	}
+
+	// The top menu opens on the save's promotions and checks the new-game conditions as it opens:
+	// three promotions are fewer than the four a new game needs, so New Game is shown disabled.
+	[Fact]
+	public void TopMenuOpensAndDisablesNewGameWithTooFewPromotions()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_TopMenu top = OpenTopMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(top.enabled && FP_OrgSelectInfo.inst != null && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(top.enabled);
+
+		// The cursor leaves New Game (which starts on it, with no saves yet): the button is drawn
+		// disabled.
+		Input.SetKey(KeyCode.DownArrow, true);
+		FrameLoop.Step();
+		Input.SetKey(KeyCode.DownArrow, false);
+		FrameLoop.Run(5);
+		GameObject newGame = top.GetComponentsInChildren<ButtonSelect>()[(int)FP_TopMenu.MenuItem.NewGame].transform.Find("BasePlane").gameObject;
+		Assert.Equal("button_01_none_lightoff", newGame.GetComponent<UISprite>().spriteName);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as far as its code
+	// looks it up: the roots, the month's data labels and the five sub-menus the hub drives.
+	static FP_MainMenu OpenMainMenu()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
+		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		Spawn("Menu_Event", ": FP_MainMenu_Event");
+		Spawn("Menu_Manage", ": FP_MainMenu_Manage");
+		Spawn("Menu_Talent", ": FP_MainMenu_Talent");
+		Spawn("Menu_Stable", ": FP_MainMenu_Stable");
+		Spawn("Menu_Records", ": FP_MainMenu_Records");
+		return Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+	}
+
+	void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(20);
+	}
+
+	// The main menu opens on a new promotion with its opening message; past it, Save writes the
+	// promotion to a new slot, and a new boot lists that save and loads it back.
+	[Fact]
+	public void MainMenuSavesThePromotionAndANewBootLoadsIt()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_ProgressData pd = StartNewPromotion();
+		FP_MainMenu menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(menu.GetComponentsInChildren<ButtonSelect>().Length > 0);
+		// From Next Month down to Save, then the window's new-save row.
+		for (int i = 0; i < 5; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.Single(FP_SaveFileListManager.inst.saveDataList);
+
+		// A new boot on the same folder: the top menu lists the save, starts on Load, and loads it.
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		FP_ProgressData.current = null;
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_TopMenu top = OpenTopMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(top.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FP_ProgressData loaded = FP_ProgressData.GetCurrent();
+		Assert.NotSame(pd, loaded);
+		Assert.Equal(pd.date.year, loaded.date.year);
+		Assert.Equal(pd.date.month, loaded.date.month);
+		Assert.Equal(pd.Get_playerOrganization().name, loaded.Get_playerOrganization().name);
+		Assert.Equal(pd.wrestlerList.Count, loaded.wrestlerList.Count);
+	}
+
+	// The booking screen's scene (FP_MatchMenuScene_Normal in its Booking set-up) as far as its code
+	// looks it up: the roots, the card list, the menu beside it and the attendance panel.
+	static FP_MatchMenuScene_Normal OpenBooking()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Cursor/Up: UISprite", "UI_Camera/Cursor/Down: UISprite", "UI_Camera/Card_Scroll/Base_Scroll");
+		Spawn("AutoMatchCancelIcon", ": AutoMatchCancelIcon", "Label: UILabel", "Button: UISprite");
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<WrestlerDraw>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		List<string> arrow = new List<string> { ": Cursor_Arrow" };
+		foreach (string part in new[] { "0", "1", "2", "10", "11", "12", "13", "14" })
+		{
+			arrow.Add("Obj_Arrow" + part + ": UISprite");
+		}
+		Spawn("Cursor_Arrow", arrow.ToArray());
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Spawn("Label_SubTitle", ": UILabel");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		Spawn("EntryList", ": FP_MatchBookEntryList_Normal", "Obj_Cursor: UISprite", "Obj_Cursor2: UISprite", "Obj_Cursor3: UISprite", "Obj_Cursor4: UISprite");
+		Spawn("MatchMenu", ": FP_MatchMenu", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite");
+		Spawn("AttendanceInfo", ": FP_AttendanceInfo", "Attendance: UILabel", "AvEvaluation: UILabel", "AttEffect: UILabel", "AvEffect: UILabel");
+		return Spawn("FP_MatchMenuScene", ": FP_MatchMenuScene_Normal").GetComponent<FP_MatchMenuScene_Normal>();
+	}
+
+	[Fact]
+	public void BookingScreenOpensOnANewPromotion()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		StartNewPromotion();
+		FP_MatchMenuScene_Normal booking = OpenBooking();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(booking.enabled);
+		Assert.Equal(10, FP_MatchBookEntryList_Normal.inst.obj_Card.Length);
+		Assert.NotNull(FP_MatchBookEntryList_Normal.inst.obj_Card[9]);
+	}
+
 	static FP_ProgressData StartNewPromotion()
 	{
 		FP_TopMenu top = Inactive<FP_TopMenu>();

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The story mode's screens and its match, on the booted game. The DLC gate (the main menu shows the
+// story only when SaveData.IsDLCInstalled says so) stays in force: these tests start behind it, at
+// the mode's own scenes.
+[Collection("SaveData")]
+public class StoryModeTests : IDisposable
+{
+	readonly string bootDir = Path.Combine(Path.GetTempPath(), "StoryModeTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> exceptions = new List<string>();
+
+	public StoryModeTests()
+	{
+		FrameLoop.Reset();
+		Application.logMessageReceived += OnLog;
+		GameStart.Boot(bootDir);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_Title");
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.StoryMode;
+		// Every story scene holds its sound manager.
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		try { Directory.Delete(bootDir, true); } catch (IOException) { }
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace);
+	}
+
+	void RunUntil(Func<bool> done)
+	{
+		for (int frame = 0; frame < 600 && !done() && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(done(), string.Join("\n", exceptions));
+	}
+
+	// The scene objects a story screen finds by name (the engine scenes are not in the tree).
+	static GameObject BuildStoryScene()
+	{
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.AddComponent<Menu_ResourceManager>();
+		Spawn("UI_Root", "UI_Camera: Camera");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		return manager;
+	}
+
+	static GameObject Spawn(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	const System.Reflection.BindingFlags Any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public;
+
+	// A part whose Start turns it off until its loads are done.
+	static bool Opened<T>() where T : MonoBehaviour
+	{
+		T part = UnityEngine.Object.FindObjectOfType<T>();
+		return part != null && part.enabled;
+	}
+
+	// A story dialog is waiting for input once it has faded in (its step Seq is 1).
+	static bool Waiting<T>() where T : MonoBehaviour
+	{
+		T dialog = UnityEngine.Object.FindObjectOfType<T>();
+		return dialog != null && (int)typeof(T).GetField("Seq", Any).GetValue(dialog) == 1;
+	}
+
+	void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Step();
+	}
+
+	// The story main menu opens on New Game (no saves yet); New Game asks the difficulty and the
+	// player's name, then starts the story at the first step of the joining route.
+	[Fact]
+	public void MainMenuStartsANewStory()
+	{
+		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
+		RunUntil(() => menu.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogDifficultySelect>());
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogPlayerNameInput>());
+		// The name dialog's OK button (Button3): up to the bottom row, then across.
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+
+		Assert.Equal(StoryWork.ROUTE.JOIN, SaveData.story_data.m_route);
+		Assert.Equal((byte)1, SaveData.story_data.m_difficulty);
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Assert.Empty(exceptions);
+	}
+
+	// The training screen opens on its eight buttons and the training panel; its last button ends
+	// the training and hands on to the story's next step.
+	[Fact]
+	public void TrainingScreenOpensAndEndsTraining()
+	{
+		SaveData.story_work.NewStart();
+		GameObject manager = BuildStoryScene();
+		GameObject.Find("Guide").transform.parent = GameObject.Find("UI_Root").transform;
+		Scene_StoryTraining training = manager.AddComponent<Scene_StoryTraining>();
+		RunUntil(() => training.enabled && Opened<StoryTraining>() && !Fade.GetInst().IsFade());
+		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<StoryTrainingItem>().Length);
+
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Assert.Empty(exceptions);
+	}
+
+	// The save screen opens on its four buttons; Continue hands on to the story's next step.
+	[Fact]
+	public void SaveScreenOpensAndContinuesTheStory()
+	{
+		SaveData.story_work.NewStart();
+		Scene_StorySave save = BuildStoryScene().AddComponent<Scene_StorySave>();
+		RunUntil(() => save.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
+		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<ButtonSelect>().Length);
+
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Assert.Empty(exceptions);
+	}
+
+	// The sequel (the main menu's NewGame_Sequel, after the unit, popularity and difficulty dialogs)
+	// starts on the chosen unit's route with the preset experience turned into levels by the
+	// training tables; the route's flowchart plays its script, then its fight step sets the story
+	// match up and hands on to the battle setting, whose match part starts the Match scene.
+	[Fact]
+	public void SequelStartsTrainedAndItsFlowchartSetsUpAStoryMatch()
+	{
+		SaveData.story_work.SecondStart(StoryWork.ROUTE.MAIN_FORCE);
+		for (int i = 0; i < 39; i++)
+		{
+			int level = StoryTrainingData.GetLevelFromIndex((StoryTrainingData.Param)i);
+			Assert.InRange(level, 0, StoryTrainingData.m_ParamMaxLevel[i]);
+		}
+
+		Assert.Equal("Scene_StoryScp", Scene_StoryMain.GetNext());
+		Assert.Equal("Scene_BattleSetting", Scene_StoryMain.GetNext());
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.Equal(0, ms.storyMatchID);
+		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
+		Assert.Equal(PadPort.Pad1, ms.matchWrestlerInfo[0].assignedPad);
+		Assert.Equal((WrestlerID)1, ms.matchWrestlerInfo[4].wrestlerID);
+		Assert.False(ms.matchWrestlerInfo[1].entry);
+		Assert.Equal(10, ms.MatchTime);
+		Assert.Equal(GlobalParam.BattleMode.OneNightMatch, GlobalParam.m_BattleMode);
+
+		// Menu_BattleSetting.SetStoryModeData: the story's entrants fill the screen's slots.
+		SceneManager.LoadScene("Scene_BattleSetting");
+		FrameLoop.Step();
+		for (int i = 0; i < 8; i++)
+		{
+			MatchWrestlerInfo info = ms.matchWrestlerInfo[i];
+			if (info.entry)
+				GlobalParam.Set_WrestlerData(i, (MenuPadKind)((int)info.assignedPad == 0 ? 1 : 0), info.wrestlerID, false, info.costume_no, info.HP, info.SP, info.HP_Neck, info.HP_Arm, info.HP_Waist, info.HP_Leg);
+			else
+				GlobalParam.Set_WrestlerData(i, MenuPadKind.Invalid, WrestlerID.Invalid, false, 0, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue);
+		}
+		new GameObject("Dialog_BattleLocation").AddComponent<Dialog_BattleLocation>().SelectMatch();
+		FrameLoop.Step();
+
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		Assert.Equal(0, ms.storyMatchID);
+		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
+		Assert.Empty(exceptions);
+	}
+}

@@ -41,6 +41,10 @@ public class MatchJobsTests : IDisposable
 		GamePadMan.initialized = false;
 		GameStart.Boot(m_Dir);
 		FrameLoop.Run(300);
+		// As in a new process: out of the promotion mode and no match sounds loaded (a test left in
+		// mid-match keeps them, and the next match's sound manager would wait for them for ever).
+		Org_GlobalParam.isPlayOrg = false;
+		Menu_SoundManager.Destroy_Match_SeData(false);
 	}
 
 	static GameObject Place(string name, params string[] lines)
@@ -176,7 +180,7 @@ public class MatchJobsTests : IDisposable
 
 	// A cage match from the battle setting (settled by a 3 count): the start key starts it,
 	// MatchMain sets up the cage venue (the cage model on the ring) and plays it to the referee's
-	// decision.
+	// decision; the result screen then takes it back to the battle setting, which keeps its wrestlers.
 	[Fact]
 	public void CageMatchGoesFromTheBattleSettingToTheRefereesDecision()
 	{
@@ -203,7 +207,48 @@ public class MatchJobsTests : IDisposable
 		Assert.NotNull(GameObject.Find("Stage/Cage(Clone)"));
 		Assert.True(mm.isMatchEnd);
 		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
-		Assert.True(PlayerMan.inst.GetPlObj(0).isLose != PlayerMan.inst.GetPlObj(4).isLose);
+		bool blueWon = PlayerMan.inst.GetPlObj(4).isLose;
+		Assert.True(PlayerMan.inst.GetPlObj(0).isLose != blueWon);
+
+		// The match hands on to the result screen, which marks the blue corner (1 won, 2 lost) and goes
+		// back on a key.
+		for (int f = 0; f < 3000 && SceneManager.GetActiveScene().name == "Match"; f++) FrameLoop.Step();
+		Assert.Equal("Scene_Result", SceneManager.GetActiveScene().name);
+		Menu_Result result = ResultScreen();
+		FrameLoop.Run(150);
+		Assert.Equal(blueWon ? 1 : 2, ((int[])typeof(Menu_Result).GetField("MatchResult_Wrestler", Any).GetValue(result))[0]);
+		Key(KeyCode.Z, 600);
+		Assert.Equal("Scene_BattleSetting", SceneManager.GetActiveScene().name);
+		BattleSetting();
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[4].wrestlerID);
+	}
+
+	// Scene_Result's objects that Menu_Result, its effects and portraits find by name; the screen
+	// then wakes and starts.
+	static Menu_Result ResultScreen()
+	{
+		List<string> ui = new List<string> { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/ScrollView/Label: UILabel, ScrollText", "UI_Camera/Telop_Issue_Left: UISprite", "UI_Camera/Telop_Issue_Right: UISprite", "UI_Camera/Plate_Victory",
+			"UI_Camera/Finish_SkillName/Label: UILabel", "UI_Camera/Evaluate/Evaluate_Plate: UISprite", "UI_Camera/Label_SubTitle: UILabel" };
+		for (int i = 0; i < 3; i++)
+			ui.AddRange(new[] { "UI_Camera/MatchMark_L" + i + ": UISprite", "UI_Camera/MatchMark_R" + i + ": UISprite", "UI_Camera/Evaluate/Evaluate_Num" + i + ": UISprite" });
+		foreach (string side in new[] { "Left", "Right" })
+			for (int i = 1; i <= 4; i++)
+				ui.AddRange(new[] { "UI_Camera/Player_" + side + i + "/Label: UILabel", "UI_Camera/Player_" + side + i + "/Mark_Issue: UISprite", "UI_Camera/Player_" + side + i + "/Mark_Ctrl: UISprite" });
+		foreach (string p in new[] { "Effect_Plane1", "Effect_Plane2: MeshRenderer", "Effect_Plane3", "Effect_Plane4", "Telop_Label: UISprite", "Telop_Flash", "FlashBg: MeshRenderer" })
+			ui.Add("UI_Camera/ResultProduct/" + p);
+		foreach (MeshRenderer r in Place("UI_Root", ui.ToArray()).GetComponentsInChildren<MeshRenderer>(true))
+			r.material = new Material((Shader)null);
+		Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject scene = new GameObject("Scene_Manager");
+		scene.SetActive(false);
+		scene.AddComponent<Menu_ResourceManager>();
+		scene.AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		scene.AddComponent<WrestlerDraw>();
+		Menu_Result result = scene.AddComponent<Menu_Result>();
+		scene.SetActive(true);
+		return result;
 	}
 
 	//---- The Match scene's objects (the scene itself is not in the tree), on the booted game ----

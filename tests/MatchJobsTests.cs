@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -9,7 +8,8 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 // The jobs around a match on the booted game (GameStart.Boot): the title hands on to the main menu,
-// an exhibition match's setup reaches the match, a CPU-only match and a battle royal reach a result.
+// the battle setting picks an exhibition's wrestlers and starts it, a cage match goes from the battle
+// setting through the match and its result back, a CPU-only match and a battle royal reach a result.
 // Engine scenes are not in the tree: a test builds the objects its scene's driver looks up by name.
 [Collection("SaveData")]
 public class MatchJobsTests : IDisposable
@@ -201,7 +201,7 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(VictoryConditionEnum.Count3, ms.VictoryCondition);
 		ms.isSkipEntranceScene = true;
 
-		MatchMain mm = MatchSceneWith<MatchMain>();
+		MatchMain mm = MatchScene<MatchMain>();
 		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
 
 		Assert.NotNull(GameObject.Find("Stage/Cage(Clone)"));
@@ -255,18 +255,6 @@ public class MatchJobsTests : IDisposable
 
 	const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
-	static object Call(object target, Type type, string method, params object[] args)
-	{
-		return type.GetMethod(method, Any).Invoke(target, args);
-	}
-
-	// Runs a coroutine of the scene's start to its end, the nested ones with it.
-	static void Run(IEnumerator e)
-	{
-		while (e.MoveNext())
-			if (e.Current is IEnumerator) Run((IEnumerator)e.Current);
-	}
-
 	static T Held<T>(string name) where T : Component
 	{
 		GameObject g = new GameObject(name);
@@ -279,85 +267,9 @@ public class MatchJobsTests : IDisposable
 
 	static T Add<T>(string name) where T : Component { return new GameObject(name).AddComponent<T>(); }
 
-	// MatchMain's scene: the managers and displays its frame calls on, the player, weapon and
-	// referee prefabs, and the driver itself (not woken: its Start loads the arena's art).
-	static T MatchScene<T>() where T : MatchMain
-	{
-		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost), typeof(PlayerMan) })
-			t.GetField("inst", Any).SetValue(null, null);
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		T mm = Held<T>("MatchMain");
-		MatchMain.inst = mm;
-		PlayerMan pm = Add<PlayerMan>("PlayerMan");
-		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
-		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
-		Add<RefereeMan>("RefereeMan").Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
-		Add<Audience>("Audience");
-		Held<Announcer>("Announcer");
-		Held<MatchSEPlayer>("MatchSEPlayer");
-		Held<GenericCount>("GenericCount");
-		Held<FallCount>("FallCount").gameObj_FallCount = new GameObject[] { new GameObject("F1"), new GameObject("F2"), new GameObject("F3"), new GameObject("F4") };
-		Held<Ring>("Ring");
-		Add<GrappleHost>("GrappleHost");
-		Held<CutSceneController>("CutSceneController");
-		Held<IntrusionManager>("IntrusionManager");
-		Add<PriorityManager>("PriorityManager");
-		Held<WeaponMan>("WeaponMan");
-		Held<BloodstainManager>("BloodstainManager");
-		Held<RingMat>("RingMat");
-		Held<MatchCamera>("MatchCamera");
-		Held<DispRoundNum>("DispRoundNum");
-		Held<DispMatchCount>("DispMatchCount");
-		GameObject time = new GameObject("DispMatchTime");
-		time.SetActive(false);
-		foreach (string n in new[] { "Min_0", "Min_1", "Sec_0", "Sec_1" })
-		{
-			GameObject c = new GameObject(n);
-			c.AddComponent<UnityEngine.UI.Image>();
-			c.transform.SetParent(time.transform);
-		}
-		time.AddComponent<DispMatchTime>();
-		time.SetActive(true);
-		GameObject cam = new GameObject("Main Camera");
-		cam.tag = "MainCamera";
-		cam.AddComponent<Camera>();
-		Menu_SoundManager.Sound_ClipMatchSE_List_Load_End = true;
-		LayerMan.Init();
-		return mm;
-	}
-
-	// What MatchMain.Start does before the match, less the arena's art: the wrestlers of the match
-	// setting, the referee, the ring, the rules and the evaluation. The wrestlers are the ones a
-	// last match kept in the player cache (their art is not in the tree, so no new one is drawn).
-	static void StartMatch(MatchMain mm)
-	{
-		MatchSetting ms = GlobalWork.inst.MatchSetting;
-		for (int i = 0; i < GlobalDefine.PLAYER_NUM_MAX; i++)
-		{
-			MatchWrestlerInfo mi = ms.matchWrestlerInfo[i];
-			if (!mi.entry) continue;
-			WrestlerAppearanceData ad = PresetWrestlerDataMan.inst.GetPresetAppearanceData(mi.wrestlerID);
-			Player kept = PlayerMan.inst.CreatePlayer(i);
-			kept.Init(DataBase.GetWrestlerParam(mi.wrestlerID), ad.costumeData[mi.costume_no], PadPort.Num, 0, ad.formSize, ad.stance, false);
-			PlayerCache.RegistCache(kept, false);
-			PlayerMan.inst.SetPlayer(i, null);
-		}
-		Ring.inst.InitArena(ms.arena, ms.ringID);	// as Ring's Awake and the arena's set-up do
-		Run((IEnumerator)Call(mm, mm.GetType(), "CreatePlayers"));
-		Run((IEnumerator)Call(mm, mm.GetType(), "InitReferee"));
-		Call(mm, typeof(MatchMain), "InitMatch");
-		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
-		// The match's preparation step, less its displays (life gauges): the wrestlers wake and the
-		// first round is set up; the referee then calls the match.
-		for (int i = 0; i < GlobalDefine.PLAYER_NUM_MAX; i++)
-			if (PlayerMan.inst.GetPlObj(i) != null) PlayerMan.inst.GetPlObj(i).SetSleep(false);
-		Call(mm, typeof(MatchMain), "ProceedNextRound");
-		mm.State = MatchMain.StateEnum.WaitNetworkMatchPreparation;
-	}
-
 	// The Match scene's objects that MatchMain (or MatchMainCp) and its Start find by name, as the
 	// singles match test builds them; the driver then wakes and starts in it.
-	static T MatchSceneWith<T>() where T : MatchMain
+	static T MatchScene<T>() where T : MatchMain
 	{
 		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost), typeof(PlayerMan) })
 			t.GetField("inst", Any).SetValue(null, null);
@@ -419,7 +331,7 @@ public class MatchJobsTests : IDisposable
 
 		Add<Menu_CtrlBG>("Menu_CtrlBG");
 		Held<DispOkiteYaburi>("DispOkiteYaburi");
-		MatchMainCp mm = MatchSceneWith<MatchMainCp>();
+		MatchMainCp mm = MatchScene<MatchMainCp>();
 		FrameLoop.Step();
 		Assert.True(mm.isFastForwardMatch);
 		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
@@ -432,8 +344,8 @@ public class MatchJobsTests : IDisposable
 	}
 
 	// Battle royal: the rule the main menu picks for the battle royal screen becomes the match's
-	// kind (a Normal rule is the plain battle royal, each wrestler on his own), the match is
-	// decided with one winner and goes on to the battle royal's result screen.
+	// kind (a Normal rule is the plain battle royal, each wrestler on his own); MatchMain plays it
+	// to one winner and goes on to the battle royal's result screen.
 	[Fact]
 	public void BattleRoyalIsDecidedWithOneWinnerAndGoesToItsResult()
 	{
@@ -455,53 +367,14 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal(BattleRoyalKindEnum.BattleRoyal, ms.BattleRoyalKind);
 
 		MatchMain mm = MatchScene<MatchMain>();
-		StartMatch(mm);
+		for (int f = 0; f < 60000 && !mm.isMatchEnd; f++) FrameLoop.Step();
 		Assert.Equal(new[] { 0, 1, 2 }, new[] { ms.matchWrestlerInfo[0].group, ms.matchWrestlerInfo[1].group, ms.matchWrestlerInfo[2].group });
-		for (int f = 0; f < 60000 && !mm.isMatchEnd; f++) Call(mm, typeof(MatchMain), "Update");
-
 		Assert.True(mm.isMatchEnd);
 		PlayerMatchResult[] pr = MatchEvaluation.inst.PlResult;
 		int winner = Array.FindIndex(pr, r => r.resultPosition == ResultPosition.Winner);
 		Assert.Equal(new[] { winner }, new[] { 0, 1, 2 }.Where(i => !PlayerMan.inst.GetPlObj(i).isLose));
-		int[] losers = new[] { 0, 1, 2 }.Where(i => i != winner).OrderBy(i => pr[i].finishTime.min * 100 + pr[i].finishTime.sec).ToArray();
-		// The match's end goes on to the battle royal's result (asked here first: the asking ends
-		// the match for GlobalParam) and keeps its wrestlers for the result screen.
-		Assert.Equal("Scene_Result_BattleRoyal", GlobalParam.LoadSceneAsync("DebugMenu"));
-		typeof(GlobalParam).GetField("flg_InMatch", Any).SetValue(null, true);
-		for (int f = 0; f < 6000 && mm.State != MatchMain.StateEnum.Finished; f++)
-		{
-			Call(mm, typeof(MatchMain), "Update");
-			Call(Fade.inst, typeof(Fade), "Update");
-		}
-		Assert.Equal(MatchMain.StateEnum.Finished, mm.State);
-
-		// Menu_Result_BattleRoyal's ranking: the winner on the first plate, then the others by the
-		// time they went out; the plates past the entrants are hidden.
-		new GameObject("UI_Camera").transform.SetParent(new GameObject("UI_Root").transform);
-		WrestlerDraw draw = Add<WrestlerDraw>("Scene_Manager");
-		GameObject screen = new GameObject("Result");
-		screen.SetActive(false);
-		Menu_Result_BattleRoyal result = screen.AddComponent<Menu_Result_BattleRoyal>();
-		string[] parts = { "Obj_Plane", "Obj_WrestlerName", "Obj_Time", "Obj_SkillName" };
-		GameObject[][] plates = parts.Select(n => new GameObject[8]).ToArray();
-		for (int k = 0; k < 8; k++)
-		{
-			GameObject plate = Place("Plate" + k, "Name/Label: UILabel", "Time/Label: UILabel", "SkillName/Label: UILabel");
-			plates[0][k] = plate;
-			plates[1][k] = plate.transform.Find("Name").gameObject;
-			plates[2][k] = plate.transform.Find("Time").gameObject;
-			plates[3][k] = plate.transform.Find("SkillName").gameObject;
-		}
-		for (int n = 0; n < parts.Length; n++) typeof(Menu_Result_BattleRoyal).GetField(parts[n], Any).SetValue(result, plates[n]);
-		typeof(Menu_Result_BattleRoyal).GetField("script_WrestlerDraw", Any).SetValue(result, draw);
-		Call(result, typeof(Menu_Result_BattleRoyal), "Update_WrestlerModel");
-
-		Func<int, int, string> label = (part, k) => plates[part][k].transform.Find("Label").GetComponent<UILabel>().text;
-		string[,] unit = (string[,])typeof(Menu_Result_BattleRoyal).GetField("time_label", Any).GetValue(null);
-		Func<int, string> timeOf = i => pr[i].finishTime.min + unit[(int)SaveData.GetLanguage(), 0] + pr[i].finishTime.sec + unit[(int)SaveData.GetLanguage(), 1];
-		Assert.Equal(GlobalParam.Get_WrestlerName(ms.matchWrestlerInfo[winner].wrestlerID), label(1, 0));
-		Assert.Equal(new[] { timeOf(losers[0]), timeOf(losers[1]) }, new[] { label(2, 1), label(2, 2) });
-		Assert.True(plates[0][2].activeSelf);
-		Assert.False(plates[0][3].activeSelf);
+		// The match's end goes on to the battle royal's result screen (JobsTests ranks it there).
+		for (int f = 0; f < 3000 && SceneManager.GetActiveScene().name == "Match"; f++) FrameLoop.Step();
+		Assert.Equal("Scene_Result_BattleRoyal", SceneManager.GetActiveScene().name);
 	}
 }

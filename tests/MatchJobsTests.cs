@@ -180,7 +180,7 @@ public class MatchJobsTests : IDisposable
 
 	// A cage match from the battle setting (settled by a 3 count): the start key starts it,
 	// MatchMain sets up the cage venue (the cage model on the ring) and plays it to the referee's
-	// decision; the result screen then takes it back to the battle setting, which keeps its wrestlers.
+	// decision; the result screen then takes it back to the battle setting, which shows its wrestlers again.
 	[Fact]
 	public void CageMatchGoesFromTheBattleSettingToTheRefereesDecision()
 	{
@@ -199,7 +199,6 @@ public class MatchJobsTests : IDisposable
 		MatchSetting ms = GlobalWork.inst.MatchSetting;
 		Assert.Equal(VenueEnum.Cage, ms.arena);
 		Assert.Equal(VictoryConditionEnum.Count3, ms.VictoryCondition);
-		ms.isSkipEntranceScene = true;
 
 		MatchMain mm = MatchScene<MatchMain>();
 		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
@@ -220,7 +219,7 @@ public class MatchJobsTests : IDisposable
 		Key(KeyCode.Z, 600);
 		Assert.Equal("Scene_BattleSetting", SceneManager.GetActiveScene().name);
 		BattleSetting();
-		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[4].wrestlerID);
+		Assert.Equal(GlobalParam.CheckFullName_Newline((WrestlerID)1), GameObject.Find("Corner_Right_Base/Plate1/Name").GetComponent<UILabel>().text);
 	}
 
 	// Scene_Result's objects that Menu_Result, its effects and portraits find by name; the screen

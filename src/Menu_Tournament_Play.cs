@@ -95,7 +95,6 @@ public class Menu_Tournament_Play : MonoBehaviour
         this.icon_AutoCancel = menu_root.Find("CancelAuto").gameObject;
         this.Obj_SelectMenu = new GameObject[SELECT_MAX];
         this.Obj_SelectMenu[0] = menu_root.Find("Button1").gameObject;
-        this.Obj_Button1 = this.Obj_SelectMenu[0];
         this.Obj_SelectMenu[1] = menu_root.Find("Button2").gameObject;
         this.Obj_SelectMenu[2] = menu_root.Find("Button3").gameObject;
 

@@ -244,7 +244,7 @@ namespace UnityEngine
 			string[] parts = name.Trim('/').Split('/');
 			foreach (GameObject go in s_All)
 			{
-				if (go.m_Name != parts[parts.Length - 1] || !go.activeInHierarchy) continue;
+				if (go.m_Name != parts[parts.Length - 1]) continue;
 				Transform t = go.m_Transform;
 				bool ok = true;
 				for (int i = parts.Length - 2; i >= 0; i--)
@@ -252,6 +252,9 @@ namespace UnityEngine
 					t = t.m_Parent;
 					if ((object)t == null || t.m_GameObject.m_Name != parts[i]) { ok = false; break; }
 				}
+				// As in Unity, only the path's first object must be active: the rest is walked as
+				// Transform.Find walks it, inactive children included.
+				if (ok && !t.m_GameObject.activeInHierarchy) ok = false;
 				if (ok && absolute && (object)t.m_Parent != null) ok = false;
 				if (ok) return go;
 			}

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // The league job: the league is set up (Menu_OpenLeague_Setting, Dialog_OpenLeagueInitalize,
@@ -138,6 +139,106 @@ public class LeagueTests
 		Assert.False(LeagueController.CheckFinalist(LeagueBlock.A));
 		Assert.Equal(new[] { 0, 1, 2, 3 }, LeagueController.MakeRanking(LeagueKind.Normal, LeaguePointMode._2Points, LeagueBlock.A).ConvertAll(r => r.entryIdx).ToArray());
 		Assert.Equal(0, LeagueController.OpenLeague_Data.rankingGroup[(int)LeagueBlock.A][0][0]);
+	}
+}
+
+// The league's screens on the booted game, each scene holding only the objects its driver finds by
+// name: the setting screen (Menu_OpenLeague_Setting with its dialogs) fills one block and starts the
+// league, the play screen (Menu_OpenLeague_Play, its entry list and table) sends each card to the
+// match on a key, the result screen is left by a key, and after the last card the victory screen
+// shows the winner; the finished league's ranking opens on the play screen.
+[Collection("SaveData")]
+public class LeagueScreenTests : IDisposable
+{
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "LeagueScreenTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
+
+	public LeagueScreenTests()
+	{
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		FrameLoop.Reset();
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	// The play screen's objects: block name and arrows, the next card's corners, the table
+	// (OpenLeague_List with its header), the menu and the dialog camera.
+	static readonly string[] PlayScene = {
+		"UI_Camera/Obj_BlockName: UILabel", "UI_Camera/Obj_BlockName/Obj_BlockBasePlane: UISprite", "UI_Camera/Obj_BlockButtonLeft: UISprite",
+		"UI_Camera/Obj_BlockButtonRight: UISprite", "UI_Camera/Obj_Corner_Blue/WrestlerName: UILabel", "UI_Camera/Obj_Corner_Red/WrestlerName: UILabel",
+		"UI_Camera/Obj_WrestlerName_Left: UILabel", "UI_Camera/Obj_WrestlerName_Right: UILabel", "UI_Camera/VS_anim",
+		"UI_Camera/OpenLeague_List: Generate_OpenLeagueList", "UI_Camera/OpenLeague_List/Corner_Right_Base", "UI_Camera/OpenLeague_List_Header/Corner_Right_Base",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/BG_Plane: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/CancelAuto",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button1: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button1/Label: UILabel",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button2: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button2/Label: UILabel",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button3: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button3/Label: UILabel",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button4: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button4/Label: UILabel",
+		"UI_DialogCamera: Camera" };
+
+	[Fact]
+	public void LeagueIsPlayedThroughItsScreensToTheVictoryScreen()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.Tournament;
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		SceneManager.LoadScene("Scene_OpenLeagueEntry");
+		FrameLoop.Step();
+		CompetitionScreens.Open<Menu_OpenLeague_Setting>("UI_Camera/Sprite_Title_Block: UISprite", "UI_Camera/Sprite_Title_Block/Title: UILabel",
+			"UI_Camera/Sprite_Title_Block/Mark_Left: UISprite", "UI_Camera/Sprite_Title_Block/Mark_Right: UISprite");
+		FrameLoop.Run(30);
+
+		// The league's first dialog: up to OK (singles, one block); the entry menu: the block's 64
+		// slots filled at random (from the booted game's three wrestlers), the erase mode clears all
+		// but the first four (a block's least) from the bottom up, and the entry is closed.
+		CompetitionScreens.Press(KeyCode.UpArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		for (int i = 0; i < 60; i++)
+			CompetitionScreens.Tap(KeyCode.UpArrow, KeyCode.Z);
+		CompetitionScreens.Press(KeyCode.X, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z);
+		Assert.Equal(4, LeagueController.OpenLeague_Get_RegistNum(LeagueKind.Normal, LeagueBlock.A));
+		CompetitionScreens.RunTo("Scene_OpenLeaguePlay");
+
+		// Each card: the play screen opens on the table with the next card picked and a key sends
+		// it to the match; the blue corner loses; the result screen is left by a key.
+		List<string> played = new List<string>();
+		while (SceneManager.GetActiveScene().name == "Scene_OpenLeaguePlay" && played.Count < 7)
+		{
+			CompetitionScreens.Open<Menu_OpenLeague_Play>(PlayScene);
+			FrameLoop.Run(30);
+			CompetitionScreens.Press(KeyCode.Z);
+			CompetitionScreens.RunTo("Match");
+			played.Add(CompetitionScreens.EndMatch());
+			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
+		}
+		Assert.Equal(6, played.Count);
+
+		// The victory screen shows the block's winner, then goes back to the play screen.
+		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);
+		CompetitionScreens.Result<Menu_Victory>("UI_Camera/Obj_WrestlerName/Label: UILabel");
+		FrameLoop.Step();
+		GlobalParam.TOURNAMENT_REGIST_DATA[] entry = LeagueController.OpenLeague_Data.entryData[0][0];
+		Assert.Equal(GlobalParam.CheckFullName_Newline(entry[3].wrestler_idx0), GameObject.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
+		CompetitionScreens.RunTo("Scene_OpenLeaguePlay");
+
+		// The finished league: its ranking (the higher slot won each card) opens on a key and closes on
+		// another; down to quit leaves for the main menu.
+		CompetitionScreens.Open<Menu_OpenLeague_Play>(PlayScene);
+		FrameLoop.Run(30);
+		CompetitionScreens.Press(KeyCode.Z);
+		Assert.Equal("4", GameObject.Find("Dialog_Ranking(Clone)/BasePlane/scroll_list").transform.GetChild(0).Find("No/Label").GetComponent<UILabel>().text);
+		CompetitionScreens.Press(KeyCode.X, KeyCode.DownArrow, KeyCode.Z);
+		CompetitionScreens.RunTo("Scene_MainMenu");
 	}
 }
 

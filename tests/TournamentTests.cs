@@ -305,6 +305,18 @@ static class CompetitionScreens
 		}
 	}
 
+	// Keys pressed quickly, one frame each.
+	public static void Tap(params KeyCode[] keys)
+	{
+		foreach (KeyCode key in keys)
+		{
+			Input.SetKey(key, true);
+			FrameLoop.Step();
+			Input.SetKey(key, false);
+			FrameLoop.Step();
+		}
+	}
+
 	// The match's end as the referee leaves it (the blue corner loses), handed to GlobalParam as
 	// the match leaves; returns the card.
 	public static string EndMatch()

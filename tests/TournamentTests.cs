@@ -221,13 +221,17 @@ public class TournamentScreenTests : IDisposable
 		FrameLoop.Run(30);
 
 		// The size and format dialog: four slots picked from the entry count's list, then OK; the
-		// entry menu: the open slots filled at random (the booted game's three wrestlers), then the
-		// entry is closed and the bracket starts.
+		// entry menu: the open slots filled at random (the booted game's three wrestlers), the first
+		// two swapped by the swap arrow, then the entry is closed and the bracket starts.
 		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);
 		FrameLoop.Run(60);
 		Assert.Equal(4, GlobalParam.TournamentData.FrameCount);
-		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.UpArrow, KeyCode.Z);
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.Z);
 		Assert.Equal(3, GlobalParam.Tournament_Get_RegistNum());
+		WrestlerID first = GlobalParam.TournamentData.RegistData[0].wrestler_idx0;
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.Z, KeyCode.Z);
+		Assert.Equal(first, GlobalParam.TournamentData.RegistData[1].wrestler_idx0);
+		CompetitionScreens.Press(KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z);
 		CompetitionScreens.RunTo("Scene_TournamentPlay");
 
 		// Each match: the play screen opens on the bracket with the next pair picked and a key sends

@@ -314,10 +314,10 @@ public class EditorTests : IDisposable
 		}
 	}
 
-	// Workshop: the main menu opens on the booted game with its scene's objects, and "Publish
-	// Item" then "Wrestler" lead to the wrestler publish scene.
+	// Workshop: the main menu opens on the booted game with its scene's objects; "Publish Item"
+	// then "Wrestler" lead to the wrestler publish screen, which lists the edit wrestler.
 	[Fact]
-	public void WorkshopMenuOpensAndLeadsToTheWrestlerPublishScreen()
+	public void WorkshopMenuLeadsToTheWrestlerPublishScreenListingTheEditWrestler()
 	{
 		Application.logMessageReceived += OnLog;
 		try
@@ -325,6 +325,10 @@ public class EditorTests : IDisposable
 			FrameLoop.Reset();
 			GameStart.Boot(m_Dir);
 			FrameLoop.Run(300);
+			SaveData.inst.SetLanguage(Language.EN);
+			EditWrestlerData wrestler = SaveData.inst.CreateEditWrestler_Sample();
+			wrestler.wrestlerParam.name1 = "Listed";
+			SaveData.inst.AddEditWrestlerData(wrestler, true);
 			SceneManager.LoadScene("Scene_Workshop_Main");
 			FrameLoop.Step();
 			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera/Obj_Title: UISprite", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
@@ -340,6 +344,26 @@ public class EditorTests : IDisposable
 			Submit("Canvas/SelectItemCategory(Clone)/Wrestler");
 			RunTo("Scene_Workshop_PublishWrestler");
 			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+
+			// The publish scene lists the edit wrestlers that may be published.
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+			new GameObject("Canvas").AddComponent<Canvas>();
+			new GameObject("Canvas3D").AddComponent<Canvas>();
+			BuildWrestlerDisplay();
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			GameObject manager = new GameObject("Scene_Manager");
+			manager.SetActive(false);
+			manager.AddComponent<Menu_ResourceManager>();
+			manager.AddComponent<Menu_Workshop_ThumbnailManager>();
+			manager.AddComponent<Menu_Workshop_ItemFileManager>();
+			manager.AddComponent<SteamWorkshop_UGC>();
+			manager.AddComponent<Menu_Workshop_Wrestler_PublishMain>();
+			manager.SetActive(true);
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("Listed Smith", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
 		}
 		finally
 		{

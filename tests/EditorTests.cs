@@ -371,4 +371,67 @@ public class EditorTests : IDisposable
 			FrameLoop.Reset();
 		}
 	}
+
+	// The paint tool's start menu (Pnt_StartMenu): its scene's menus and windows, as the character
+	// craft opens it from the main menu; "Blank" and a part type lead to the paint scene.
+	[Fact]
+	public void PaintStartMenuOpensAndABlankPartLeadsToThePaintScene()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			Pnt_PaintToolGlobal.GetInst().craftType = CraftTypeEnum.CharaCraft;
+			SceneManager.LoadScene("Pnt_StartMenu");
+			FrameLoop.Step();
+			string[] fileList = { "FileListWindow: PaintTool.StartMenu.Pnt_FileListWindow", "FileListWindow/Cursor: RectTransform",
+				"FileListWindow/Scrollbar: Scrollbar", "FileListWindow/ScrollUp: Image", "FileListWindow/ScrollDown: Image",
+				"FileListWindow/Item: PaintTool.StartMenu.Pnt_FileListItem", "FileListWindow/Item/Name: Text", "FileListWindow/Item/Slash: Text", "FileListWindow/Item/Date: Text" };
+			List<string> chara = new List<string>(fileList);
+			chara.AddRange(new[] { ": PaintTool.StartMenu.Pnt_CharaCraftMenu", "MenuWindow: PaintTool.StartMenu.Pnt_CharaCraftMenuWindow", "MenuWindow/Cursor: PaintTool.StartMenu.Pnt_MenuCursor",
+				"MenuWindow/Items/LoadWorkData: Image, PaintTool.StartMenu.Pnt_MainMenuItem", "MenuWindow/Items/LoadPreset: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"MenuWindow/Items/LoadWrestler: Image, PaintTool.StartMenu.Pnt_MainMenuItem", "MenuWindow/Items/LoadExternalImage: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"MenuWindow/Items/Blank: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"PresetPartsWindow: PaintTool.StartMenu.Pnt_SelectPresetPartsWindow", "PresetPartsWindow/Scroll View: ScrollRect", "PresetPartsWindow/Scroll View/Viewport/Content: RectTransform",
+				"PresetPartsWindow/Scroll View/Viewport/Content/Cursor: RectTransform", "PresetPartsWindow/Scroll View/Viewport/Content/Item: RectTransform, GridLayoutGroup",
+				"PresetPartsWindow/Scroll View: ScrollRect.m_Content = PresetPartsWindow/Scroll View/Viewport/Content",
+				"WrestlerWindow: PaintTool.StartMenu.Pnt_SelectWrestlerWindow", "WrestlerWindow/Profile/Form", "WrestlerWindow/Country/Text: Text", "WrestlerWindow/Country/LB", "WrestlerWindow/Country/RB",
+				"WrestlerWindow/WrestlerList/List: GridLayoutGroup", "WrestlerWindow/WrestlerList/List/0: Image", "WrestlerWindow/Scrollbar: Scrollbar" });
+			foreach (string t in new[] { "Name", "Nickname", "Class", "Sex", "BirthPlace", "Birthday", "HeightWeight", "KillerTechnique/Name", "FavoriteTechnique/Name_0",
+				"FavoriteTechnique/Name_1", "FavoriteTechnique/Name_2", "FavoriteTechnique/Name_3" })
+				chara.Add("WrestlerWindow/Profile/" + t + ": Text");
+			foreach (string w in new[] { "SelectPartsTypeWindow", "SelectPartsTypeWindowWithWrestler" })
+			{
+				chara.Add(w + ": PaintTool.StartMenu.Pnt_SelectPartsTypeWindow");
+				chara.Add(w + "/Cursor: RectTransform");
+				foreach (string part in new[] { "Face", "Chest", "Body", "UpperArm", "ForeArm", "Shin", "Thigh", "Hand", "Foot" })
+					chara.Add(w + "/Items/" + part + ": RectTransform");
+			}
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("CharaCraftMenu", chara.ToArray())).name = "CharaCraftMenu";
+			List<string> signboard = new List<string>(fileList);
+			signboard.AddRange(new[] { ": PaintTool.StartMenu.Pnt_SignboardCraftMenu", "MenuWindow: PaintTool.StartMenu.Pnt_SignboardCraftMenuWindow", "MenuWindow/Cursor: PaintTool.StartMenu.Pnt_MenuCursor",
+				"MenuWindow/Items/LoadWorkData: Image, PaintTool.StartMenu.Pnt_MainMenuItem", "MenuWindow/Items/LoadExternalImage: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"MenuWindow/Items/Blank: Image, PaintTool.StartMenu.Pnt_MainMenuItem" });
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("SignboardCraftMenu", signboard.ToArray())).name = "SignboardCraftMenu";
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			new GameObject("StartMenuMain").AddComponent<PaintTool.StartMenu.Pnt_StartMenuMain>();
+			FrameLoop.Run(90);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Null(GameObject.Find("SignboardCraftMenu"));
+			for (int i = 0; i < 4; i++) Press(KeyCode.DownArrow, 5);
+			Press(KeyCode.Z);
+			Press(KeyCode.Z);
+			RunTo("Pnt_Paint");
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal(PartsTypeEnum.Face, Pnt_PaintToolGlobal.GetInst().workData.partsType);
+			Assert.Equal(532, Pnt_PaintToolGlobal.GetInst().workData.textureWidth);
+		}
+		finally
+		{
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
 }

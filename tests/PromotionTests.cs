@@ -68,6 +68,7 @@ public class PromotionTests : IDisposable
 		Application.logMessageReceived -= OnLog;
 		SaveData.inst = previousSave;
 		FP_ProgressData.current = null;
+		Org_GlobalParam.isPlayOrg = false;	// as FP_TopMenu.Awake left it
 		FrameLoop.Reset();
 		// The boot marks the pad manager as made for the whole process; a later boot starts as a new process does.
 		GamePadMan.initialized = false;

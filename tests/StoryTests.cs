@@ -13,6 +13,7 @@ public class StoryModeTests : IDisposable
 {
 	readonly string bootDir = Path.Combine(Path.GetTempPath(), "StoryModeTests_" + Guid.NewGuid().ToString("N"));
 	readonly List<string> exceptions = new List<string>();
+	readonly GlobalParam.SceneMode sceneMode = GlobalParam.m_SceneMode;
 
 	public StoryModeTests()
 	{
@@ -28,6 +29,7 @@ public class StoryModeTests : IDisposable
 	public void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
+		GlobalParam.m_SceneMode = sceneMode;
 		FrameLoop.Reset();
 		GamePadMan.initialized = false;
 		try { Directory.Delete(bootDir, true); } catch (IOException) { }

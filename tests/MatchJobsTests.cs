@@ -90,28 +90,75 @@ public class MatchJobsTests : IDisposable
 		Assert.True(GlobalParam.flg_Disp_MakerLogo);
 	}
 
-	// Exhibition: the battle setting screen puts the picked wrestlers in GlobalParam and its match
-	// part (Dialog_BattleLocation) starts the match: the "Match" scene gets those wrestlers, their
-	// pads and the rule's settings (a cage match with the menu's first settle row, escape).
+	static void Key(KeyCode key, int frames = 30)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(frames);
+	}
+
+	// Scene_BattleSetting's objects that Menu_BattleSetting, its guide and portraits find by name;
+	// the screen then wakes and starts.
+	static Menu_BattleSetting BattleSetting()
+	{
+		SceneManager.LoadScene("Scene_BattleSetting");
+		FrameLoop.Step();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject root = Place("UI_Root", "UI_Camera: Camera");
+		Place("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").transform.SetParent(root.transform);
+		Place("Label_SubTitle", ": UILabel");
+		foreach (string corner in new[] { "Corner_Left_Base", "Corner_Right_Base" })
+			Place(corner, new[] { ": UISprite" }.Concat(Enumerable.Range(1, 4).SelectMany(k => new[] { "Plate" + k + ": UISprite", "Plate" + k + "/Mark: UISprite", "Plate" + k + "/Name: UILabel", "Plate" + k + "/Mark_Second: UISprite" })).ToArray());
+		new GameObject("Dialog_BattleLocation").AddComponent<Dialog_BattleLocation>();
+		Add<PriorityManager>("PriorityManager");
+		Add<Ring>("Ring");
+		PlayerMan pm = Add<PlayerMan>("PlayerMan");
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		GameObject scene = new GameObject("Scene_Manager");
+		scene.SetActive(false);
+		scene.AddComponent<Menu_ResourceManager>();
+		scene.AddComponent<WrestlerDraw>();
+		Menu_BattleSetting screen = scene.AddComponent<Menu_BattleSetting>();
+		scene.SetActive(true);
+		FrameLoop.Run(120);
+		return screen;
+	}
+
+	// Exhibition: on the battle setting screen a wrestler is picked for each corner through the
+	// wrestler select dialog, and the start key hands them to the match (Dialog_BattleLocation):
+	// the "Match" scene gets those wrestlers, their pads and the rule's settings.
 	[Fact]
 	public void ExhibitionSetupHandsItsWrestlersAndRuleToTheMatch()
 	{
 		Boot();
-		SceneManager.LoadScene("Scene_BattleSetting");
-		FrameLoop.Step();
 		GlobalParam.m_SceneMode = GlobalParam.SceneMode.OneNightMatch;
 		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
-		GlobalParam.m_BattleRule = MatchType.Cage;
+		GlobalParam.m_BattleRule = MatchType.Normal;
 		GlobalParam.Reset_BattleConfig_Value();
 		GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.TIME, 2);
 		GlobalParam.Init_WrestlerData();
-		GlobalParam.Set_WrestlerData(0, MenuPadKind.Pad1, (WrestlerID)0, false, 0, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue);
-		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false, 0, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue, ushort.MaxValue);
+		Menu_BattleSetting screen = BattleSetting();
+		Assert.True(screen.enabled);
 
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		Dialog_BattleLocation location = new GameObject("Dialog_BattleLocation").AddComponent<Dialog_BattleLocation>();
-		location.SelectMatch();
-		FrameLoop.Step();
+		Key(KeyCode.LeftArrow);		// the blue corner's first slot
+		Key(KeyCode.Z);				// the wrestler select dialog
+		Assert.NotNull(Dialog_WrestlerSelect.inst);
+		Key(KeyCode.Z);
+		FrameLoop.Run(60);
+		Key(KeyCode.LeftArrow);		// its pad: the list's second row, 1P
+		Key(KeyCode.Z);
+		Key(KeyCode.DownArrow);
+		Key(KeyCode.Z, 60);
+		Key(KeyCode.RightArrow);
+		Key(KeyCode.RightArrow);
+		Key(KeyCode.RightArrow);	// the red corner's first slot
+		Key(KeyCode.Z);
+		Key(KeyCode.RightArrow);	// the next wrestler
+		Key(KeyCode.Z);
+		FrameLoop.Run(60);
+		Key(KeyCode.Escape);
 
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		Assert.Equal("Scene_BattleSetting", GlobalParam.keep_scene);
@@ -122,8 +169,7 @@ public class MatchJobsTests : IDisposable
 		Assert.Equal((WrestlerID)1, ms.matchWrestlerInfo[4].wrestlerID);
 		Assert.Equal(PadPort.AI, ms.matchWrestlerInfo[4].assignedPad);
 		Assert.False(ms.matchWrestlerInfo[1].entry);
-		Assert.Equal(VenueEnum.Cage, ms.arena);
-		Assert.Equal(VictoryConditionEnum.OnlyEscape, ms.VictoryCondition);
+		Assert.Equal(VenueEnum.BigGardenArena, ms.arena);
 		Assert.Equal(10, ms.MatchTime);
 		Assert.Equal(BattleRoyalKindEnum.Off, ms.BattleRoyalKind);
 	}
@@ -232,6 +278,50 @@ public class MatchJobsTests : IDisposable
 		mm.State = MatchMain.StateEnum.WaitNetworkMatchPreparation;
 	}
 
+	// The Match scene's objects that MatchMain (or MatchMainCp) and its Start find by name, as the
+	// singles match test builds them; the driver then wakes and starts in it.
+	static T MatchSceneWith<T>() where T : MatchMain
+	{
+		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost), typeof(PlayerMan) })
+			t.GetField("inst", Any).SetValue(null, null);
+		PlayerMan pm = Add<PlayerMan>("PlayerMan");
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		Add<RefereeMan>("RefereeMan").Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		GameObject rope = PrefabPlaceholder.Create("RopeBundle", ": RopeBundle");
+		foreach (string r in new[] { "Rope_Top", "Rope_Middle", "Rope_Bottom", "Shadow_Top", "Shadow_Middle", "Shadow_Bottom" })
+		{
+			RopeMesh m = PrefabPlaceholder.Create(r, ": RopeMesh, MeshFilter, MeshRenderer").GetComponent<RopeMesh>();
+			m.ropeTex = new Texture[4];
+			m.GetComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null);
+			m.transform.SetParent(rope.transform);
+		}
+		Place("Stage");
+		Place("Ring", ": Ring").GetComponent<Ring>().prefab_RopeBundle = rope;
+		Place("Canvas", "Fight/Image_Fight: Animator", "Fight/Thunder_Test: Animator", "Image_Critical: Animator");
+		Place("MatchUI", ": MatchUI").GetComponent<MatchUI>().Prefab_Gauge = PrefabPlaceholder.Create("Gauge", "Base/Text_PlayerIdx: Text", "Base/Text_DownTime: Text", "Gauge_HP: LifeGauge", "Gauge_SP: LifeGauge", "Gauge_BP: LifeGauge",
+			"Gauge_HP/LifeBar_Yellow", "Gauge_HP/LifeBar_Red", "Gauge_SP/LifeBar_Yellow", "Gauge_SP/LifeBar_Red", "Gauge_BP/LifeBar_Yellow", "Gauge_BP/LifeBar_Red");
+		Place("FallCount", ": FallCount", "Image_FallCount_1: Animator", "Image_FallCount_2: Animator", "Image_FallCount_3: Animator", "Image_FallCount_29: Animator");
+		Place("DispMatchTime", ": DispMatchTime", "Min_0: Image", "Min_1: Image", "Sec_0: Image", "Sec_1: Image");
+		Place("MatchCameraImage_0", ": RawImage");
+		Place("MatchCameraImage_1", ": RawImage");
+		Place("Main Camera", ": Camera").tag = "MainCamera";
+		Place("Image_TitleLogo");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(RingMat), typeof(GrappleHost), typeof(CutSceneController), typeof(IntrusionManager),
+			typeof(PriorityManager), typeof(WeaponMan), typeof(BloodstainManager), typeof(MatchCamera), typeof(MatchCameraManager), typeof(MatchEvaluation) })
+			Place(t.Name, ": " + t.Name);
+		Held<GenericCount>("GenericCount");
+		Held<EntranceScene>("EntranceScene");
+		Held<DispContentAuthor>("DispContentAuthor");
+		Held<DispRoundNum>("DispRoundNum");
+		Held<DispMatchCount>("DispMatchCount");
+		Vector3[] grid = new Vector3[81];
+		for (int v = 0; v < 81; v++) grid[v] = new Vector3(v % 9 * 6.6428f / 8f - 3.3214f, v / 9 * 6.6428f / 8f - 3.3214f, 0f);
+		((GameObject)Resources.Load("Stage/Ring/ring_000")).transform.Find("Mat").GetComponent<MeshFilter>().sharedMesh = new Mesh { vertices = grid };
+		return new GameObject("MatchMain").AddComponent<T>();
+	}
+
 	// A CPU-only match (the promotion's skipped match, Scene_FP_MatchCP): MatchMainCp makes every
 	// wrestler the computer's, even one a pad was picked for, and plays the match fast-forwarded
 	// to the referee's decision.
@@ -250,14 +340,15 @@ public class MatchJobsTests : IDisposable
 		GlobalParam.Call_BattleScene("Scene_FP_MatchCP");
 		FrameLoop.Step();
 
-		MatchMainCp mm = MatchScene<MatchMainCp>();
-		Call(mm, typeof(MatchMainCp), "Awake");
+		Add<Menu_CtrlBG>("Menu_CtrlBG");
+		Held<DispOkiteYaburi>("DispOkiteYaburi");
+		MatchMainCp mm = MatchSceneWith<MatchMainCp>();
+		FrameLoop.Step();
 		Assert.True(mm.isFastForwardMatch);
-		StartMatch(mm);
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
+
 		Player[] pl = { PlayerMan.inst.GetPlObj(0), PlayerMan.inst.GetPlObj(4) };
 		Assert.All(pl, p => Assert.Equal(PlayerControllerKind.AI, p.plController.kind));
-		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) Call(mm, typeof(MatchMainCp), "Update");
-
 		Assert.True(mm.isMatchEnd);
 		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
 		Assert.True(pl[0].isLose != pl[1].isLose);

@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using Steamworks;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 // Online rooms run on the Steamworks stand-in, turned on as it documents (STEAM_STANDIN=1 before
@@ -12,6 +15,9 @@ public class OnlineTests : IDisposable
 {
 	readonly SaveData previous = SaveData.inst;
 	readonly List<GameObject> objects = new List<GameObject>();
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "OnlineTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
+	bool m_Booted;
 
 	public OnlineTests()
 	{
@@ -27,10 +33,20 @@ public class OnlineTests : IDisposable
 			UnityEngine.Object.DestroyImmediate(SteamManager.s_instance.gameObject);
 		}
 		Assert.True(SteamManager.Initialized);
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
 	}
 
 	public void Dispose()
 	{
+		if (m_Booted)
+		{
+			FrameLoop.Reset();
+		}
 		Network network = UnityEngine.Object.FindObjectOfType<Network>();
 		if (network != null)
 		{
@@ -38,6 +54,9 @@ public class OnlineTests : IDisposable
 			network.Destroy_Network();
 			FrameLoop.Step();
 		}
+		SteamMatchmaking.Lobbies.Clear();
+		// The destroyed clients' Steam callbacks go with them.
+		GC.Collect();
 		foreach (GameObject go in objects)
 		{
 			UnityEngine.Object.DestroyImmediate(go);
@@ -45,6 +64,43 @@ public class OnlineTests : IDisposable
 		UnityEngine.Object.DestroyImmediate(SteamManager.Instance.gameObject);
 		Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
 		SaveData.inst = previous;
+		GlobalParam.flg_IsOnline = false;
+		GlobalParam.flg_Online_Start = false;
+		Application.logMessageReceived -= OnLog;
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	// The booted game (GameStart.Boot) with the stand-in's Steam signed in.
+	void Boot()
+	{
+		m_Booted = true;
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		GameStart.Boot(m_Dir);
+		Frames(300);
+		Assert.True(SteamManager.Initialized);
+	}
+
+	static GameObject Place(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	// Scene_Online_Menu's named objects around its driver, Menu_Online_Main.
+	Menu_Online_Main OpenOnlineMenu()
+	{
+		SceneManager.LoadScene("Scene_Online_Menu");
+		Frames(1);
+		Place("Canvas", ": Canvas");
+		Place("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Menu_Online_Main main = new GameObject("Menu_Online_Main").AddComponent<Menu_Online_Main>();
+		Frames(30);
+		return main;
 	}
 
 	static void Frames(int n)
@@ -190,5 +246,301 @@ public class OnlineTests : IDisposable
 		Assert.Equal(input.PlayerId, read.PlayerId);
 		Assert.Equal(input.DCount, read.DCount);
 		Assert.Equal(input.PadDatas, read.PadDatas);
+	}
+
+	static void Submit(GameObject go)
+	{
+		ExecuteEvents.Execute<ISubmitHandler>(go, new BaseEventData(EventSystem.current), (h, d) => h.OnSubmit(d));
+		Frames(1);
+	}
+
+	static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Frames(1);
+		Input.SetKey(key, false);
+		Frames(1);
+	}
+
+	// Runs what another user does on his own machine: the stand-in's Steam signed in as him.
+	static void As(CSteamID user, Action action)
+	{
+		CSteamID self = SteamStandIn.LocalUser;
+		SteamStandIn.LocalUser = user;
+		try { action(); } finally { SteamStandIn.LocalUser = self; }
+	}
+
+	static readonly CSteamID Guest = CSteamID.Make(2, 1, CSteamID.AccountTypeIndividual);
+
+	// A room message from the guest, written as the game writes them.
+	static void GuestSays(CSteamID lobby, object message)
+	{
+		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(message));
+		As(Guest, () => Assert.True(SteamMatchmaking.SendLobbyChatMsg(lobby, bytes, bytes.Length)));
+	}
+
+	// The lobby chat messages of the given type, as the other side reads them.
+	static List<string> ChatMessages(CSteamID lobby, string type)
+	{
+		List<string> found = new List<string>();
+		byte[] buffer = new byte[4096];
+		for (int i = 0; i < SteamMatchmaking.Lobbies[lobby].Chat.Count; i++)
+		{
+			CSteamID sender;
+			EChatEntryType kind;
+			int size = SteamMatchmaking.GetLobbyChatEntry(lobby, i, out sender, buffer, buffer.Length, out kind);
+			string text = System.Text.Encoding.UTF8.GetString(buffer, 0, size);
+			if (text.StartsWith("{\"type\":\"" + type + "\"")) found.Add(text);
+		}
+		return found;
+	}
+
+	// Scene_Online_Room's named parts around its driver, Menu_OnlineRoom: the chat, the panels of the
+	// room name, rules, start and exit (their windows are the RoomNameInputWindow, RuleWindow and
+	// ExitWindow prefabs) and the matching panel (its plates are MatchingWrestler prefabs).
+	Menu_OnlineRoom OpenRoom()
+	{
+		Place("CanvasOverlay", ": Canvas");
+		Place("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		Place("Chat", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_Chat", "Username: Text",
+			"InputField: Menu_OnlineRoom_InputField", "Scroll: ScrollRect", "Scroll/Content", "Scroll/Scrollbar: Scrollbar",
+			"Scroll: ScrollRect.m_VerticalScrollbar = Scroll/Scrollbar", "RoomLog: Menu_OnlineRoom_RoomLog",
+			"RoomLog/Username: Text", "RoomLog/Log: Text", ": Menu_OnlineRoom_Chat.m_RoomLogParent = Scroll/Content", ": Menu_OnlineRoom_Chat.m_RoomLogPrefab = RoomLog");
+		Place("Rule", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_RulePanel", "Text: Text");
+		Place("Start", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_StartPanel", "Text: Text");
+		Place("RoomName", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_RoomNamePanel", "Text: Text");
+		Place("Exit", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_ExitPanel", "Text: Text");
+		Place("Matching", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_Matching", "Blocker",
+			"2Player/Blue/Background/Question: Image", "2Player/Blue/Background: Image", "2Player/Red/Background/Question: Image", "2Player/Red/Background: Image",
+			"4Player/Blue/Tag: Image", "4Player/Red/Tag: Image");
+		Menu_OnlineRoom room = new GameObject("Menu_OnlineRoom").AddComponent<Menu_OnlineRoom>();
+		Frames(15);
+		return room;
+	}
+
+	// On the booted game, the host's room made through the search window, with the guest joined.
+	Network HostRoomWithGuest()
+	{
+		Boot();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Menu_Online_SearchWindow window = SearchWindow();
+		window.onJoinSuccess = () => { };
+		window.StartCoroutine(window.CreateRoom(new Menu_Online_Room(0, lock_: false, string.Empty, string.Empty, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 4)));
+		Frames(5);
+		Network network = MonoSingleton<Network>.instance;
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		As(Guest, () => SteamMatchmaking.JoinLobby(lobby));
+		Frames(2);
+		return network;
+	}
+
+	// The host makes a room from the online menu's Create menu and is taken to the room screen.
+	Network CreateRoomFromMenu()
+	{
+		OpenOnlineMenu();
+		Submit(GameObject.Find("Create"));
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_CreateRoom>().GetGameObject(9));
+		Frames(40);
+		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		return MonoSingleton<Network>.instance;
+	}
+
+	// The online menu opens on the booted game; the host makes a room through its Create menu, a
+	// second user finds it and joins, and the host sees him; a chat line and a rule change reach
+	// the other side; after Start both load the Match scene with each wrestler's data, and the
+	// guest's grapple input reaches the host's game server.
+	[Fact]
+	public void TwoUsersMeetInARoomChatChangeARuleAndStartTheMatch()
+	{
+		Boot();
+		// The host makes a room from the Create menu's defaults and goes to the room screen.
+		Network network = CreateRoomFromMenu();
+		Assert.True(network.IsHost());
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		OpenRoom();
+
+		// The second user finds the room and joins; the host sees him.
+		As(Guest, () => {
+			SteamMatchmaking.RequestLobbyList();
+			Assert.Contains(lobby, SteamMatchmaking.LastLobbyList);
+			SteamMatchmaking.JoinLobby(lobby);
+			SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "1");
+		});
+		Frames(3);
+		Assert.Equal("2", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
+		Assert.Equal(Guest, network.Get_Lobby_GetSlot_SteamID(1));
+
+		// The guest's room screen sends his record, then a chat line: the host's room log shows it.
+		GuestSays(lobby, new Send_MatchRecord { type = "MREC", record = "", slot_no = 1 });
+		GuestSays(lobby, new Send_ChatData { type = "CHAT", user_name = "Guest", lobby_no = 1, message = "Hello from the guest" });
+		Frames(4);
+		Assert.Contains(UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>(), t => t.text == "Hello from the guest");
+
+		// The host changes a rule in the rule window; the change reaches the guest.
+		Menu_OnlineRoom_RulePanel rules = Menu_OnlineRoom_RulePanel.inst;
+		int[] before = (int[])rules.Get_RuleList().Clone();
+		rules.Select();
+		Key(KeyCode.Return);
+		Menu_OnlineRoom_SettingItem item = Array.Find(GameObject.Find("CanvasOverlay").GetComponentsInChildren<Menu_OnlineRoom_SettingItem>(true), i => i.dropdown.enabled);
+		item.dropdown.value = item.dropdown.value == 0 ? 1 : 0;
+		Frames(2);
+		List<string> sent = ChatMessages(lobby, "RULE");
+		int[] received = JsonUtility.FromJson<Send_MatchRules>(sent[sent.Count - 1]).rules;
+		Assert.NotEqual(before, received);
+		Assert.Equal(rules.Get_RuleList(), received);
+		Key(KeyCode.X);
+		Key(KeyCode.X);
+		Frames(15);
+
+		// Both choose their wrestler and are ready; the host starts.
+		network.Send_RoomTextData_WrestlerData((WrestlerID)0, 0);
+		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
+		As(Guest, () => SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_STATE, "3"));
+		Frames(2);
+		UnityEngine.Object.FindObjectOfType<Menu_OnlineRoom_StartPanel>().Select();
+		Key(KeyCode.Return);
+		Frames(5);
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[0].wrestlerID);
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[1].wrestlerID);
+
+		// The guest sees the start, and the host's game server gives him his player id.
+		CSteamID host = SteamMatchmaking.Lobbies[lobby].Owner;
+		Assert.Equal("START", SteamMatchmaking.GetLobbyMemberData(lobby, host, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START));
+		uint ip = 0;
+		ushort port = 0;
+		CSteamID server;
+		Assert.True(SteamMatchmaking.GetLobbyGameServer(lobby, ref ip, ref port, out server));
+		Header request = new Header(ePacketId.GameServerConnectRequest);
+		As(Guest, () => Assert.True(SteamNetworking.SendP2PPacket(server, request.GetData(), (uint)request.GetSize(), EP2PSend.k_EP2PSendReliable)));
+		Frames(2);
+		byte[] response = new byte[1400];
+		uint size = 0;
+		CSteamID from = CSteamID.Nil;
+		As(Guest, () => Assert.True(SteamNetworking.ReadP2PPacket(response, (uint)response.Length, out size, out from)));
+		byte[] payload = new byte[size - Marshal.SizeOf(typeof(PacketHeader))];
+		Buffer.BlockCopy(response, Marshal.SizeOf(typeof(PacketHeader)), payload, 0, payload.Length);
+		Assert.Equal(1, new GameServerConnectResponsePacket(payload).GetPacket().PlayerId);
+
+		// A networked player's grapple input reaches the host's game server.
+		GrappleInput grapple = new GrappleInput { opponentPlIdx = 0, time = 12, padPush = PadBtnEnum.Atk_H };
+		network.SendGrappleInputInfo(4, grapple);
+		Frames(2);
+		Assert.Equal(12, network.GetGrappleInput(4).time);
+		Assert.Equal(0, network.GetGrappleInput(4).opponentPlIdx);
+	}
+
+	// The other side: the game is the guest. It finds the other player's room through the online
+	// menu's search and room list, joins it, and loads the Match scene once the host starts and
+	// his game server gives the guest a player id.
+	[Fact]
+	public void TheGuestJoinsFromTheRoomListAndLoadsTheMatchOnTheHostsStart()
+	{
+		Boot();
+		CSteamID host = CSteamID.Make(3, 1, CSteamID.AccountTypeIndividual);
+		CSteamID lobby = CSteamID.Nil;
+		As(host, () => {
+			lobby = OtherPlayersRoom("Host Room");
+			SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
+		});
+		OpenOnlineMenu();
+		Submit(GameObject.Find("Search"));
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_SearchMenu>().GetGameObject(7));
+		Frames(10);
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_RoomListWindow>().GetListTopObject());
+		Frames(40);
+		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		Network network = MonoSingleton<Network>.instance;
+		Assert.False(network.IsHost());
+		OpenRoom();
+		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "1");
+
+		// The host starts: his start flag, then his game server in the lobby.
+		As(host, () => SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START, "START"));
+		Frames(3);
+		SteamGameServerFPW server = new GameObject("HostGameServer").AddComponent<SteamGameServerFPW>();
+		objects.Add(server.gameObject);
+		server.SetMemberData(new Lobby(lobby));
+		As(host, () => SteamMatchmaking.SetLobbyGameServer(lobby, 0, 0, server.GetSteamID()));
+		Frames(5);
+		Assert.Equal(1, network.GetPlayerNo());
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[0].wrestlerID);
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[1].wrestlerID);
+	}
+
+	// Steam tells the lobby's members of each join and leave: the host counts the guest in and out.
+	[Fact]
+	public void TheHostSeesTheGuestJoinAndLeave()
+	{
+		Network network = HostRoomWithGuest();
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		Assert.Equal("2", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
+		Assert.Equal(Guest, network.Get_Lobby_GetSlot_SteamID(1));
+
+		As(Guest, () => SteamMatchmaking.LeaveLobby(lobby));
+		Frames(2);
+		Assert.Equal("1", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
+		Assert.Equal(CSteamID.Nil, network.Get_Lobby_GetSlot_SteamID(1));
+	}
+
+	// A room message is read from the whole chat receive buffer, its text ending at the first NUL.
+	[Fact]
+	public void ARoomMessageIsReadFromTheChatReceiveBuffer()
+	{
+		Network network = HostRoomWithGuest();
+		GuestSays(network.GetLobbyData().SteamIDLobby, new Send_ChatData { type = "CHAT", user_name = "Guest", lobby_no = 1, message = "Hello" });
+		Frames(2);
+		Assert.Equal(CHAT_MESSAGE_TYPE.CHAT_TEXT, network.Get_UpdateRoomInfomation());
+		Assert.Equal("Hello", network.ChatData.message);
+	}
+
+	// The host's start flag is set after the match start reset, so the guests read it.
+	[Fact]
+	public void TheHostsStartFlagOutlastsTheMatchStartReset()
+	{
+		Boot();
+		Network network = CreateRoomFromMenu();
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		OpenRoom();
+		As(Guest, () => {
+			SteamMatchmaking.JoinLobby(lobby);
+			SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_STATE, "3");
+		});
+		GuestSays(lobby, new Send_MatchRecord { type = "MREC", record = "", slot_no = 1 });
+		Frames(3);
+		UnityEngine.Object.FindObjectOfType<Menu_OnlineRoom_StartPanel>().Select();
+		Key(KeyCode.Return);
+		Assert.Equal("START", SteamMatchmaking.GetLobbyMemberData(lobby, SteamStandIn.LocalUser, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START));
+	}
+
+	// A wrestler's data shorter than the first segment is sent whole and read back on the other side.
+	[Fact]
+	public void AWrestlerShorterThanTheFirstSegmentIsSentAndRead()
+	{
+		Boot();
+		Network network = CreateRoomFromMenu();
+		network.Send_RoomTextData_WrestlerData((WrestlerID)0, 0);
+		Frames(2);
+		for (int i = 0; i < 3; i++)
+		{
+			network.Get_UpdateRoomInfomation();
+		}
+		Assert.Equal(Online_WrestlerData.OL_Send_WretlerData((WrestlerID)0).wrestlerParam.name1, Online_WrestlerData.Online_EditWrestler[0].wrestlerParam.name1);
+	}
+
+	// A networked player's grapple input goes to the host's game server as a SyncGame_GrappleInput.
+	[Fact]
+	public void AGrappleInputReachesTheHostsGameServer()
+	{
+		Network network = HostRoomWithGuest();
+		network.ConnectGameServer();
+		Frames(3);
+		network.SendGrappleInputInfo(4, new GrappleInput { opponentPlIdx = 0, time = 12, padPush = PadBtnEnum.Atk_H });
+		Frames(2);
+		GrappleInput received = network.GetGrappleInput(4);
+		Assert.Equal(12, received.time);
+		Assert.Equal(0, received.opponentPlIdx);
+		Assert.Equal(PadBtnEnum.Atk_H, received.padPush);
 	}
 }

@@ -69,6 +69,7 @@ public class PromotionTests : IDisposable
 		SaveData.inst = previousSave;
 		FP_ProgressData.current = null;
 		Org_GlobalParam.isPlayOrg = false;	// as FP_TopMenu.Awake left it
+		FPM_Menu_BeginningMonth._startGame = false;
 		FrameLoop.Reset();
 		// The boot marks the pad manager as made for the whole process; a later boot starts as a new process does.
 		GamePadMan.initialized = false;
@@ -197,6 +198,42 @@ public class PromotionTests : IDisposable
 		Spawn("Menu_Stable", ": FP_MainMenu_Stable");
 		Spawn("Menu_Records", ": FP_MainMenu_Records");
 		return Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+	}
+
+	// The new-game set-up's last step: the play-period dialog (Dialog_OrgSetYear, which the set-up
+	// opens once the player's promotion has its members) starts the new game for the chosen term,
+	// and the top menu hands on to the year-end scene that opens the first year.
+	[Fact]
+	public void PlayPeriodDialogStartsTheNewGame()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_TopMenu top = OpenTopMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(top.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		// What the top menu's new-game dialogs chose.
+		top.isNewOrgCreated = false;
+		top.SelectOrganizationID = 0;
+		top.SelectDifficulty = (int)FP_Difficulty.Normal;
+		top.SelectOrgCount = 8;
+		// As New Game opens the set-up, which opens the dialog at its end.
+		FP_NewGameSetting.inst.gameObject.SetActive(true);
+		FP_NewGameSetting.inst.InitForOrgSelect();
+		top.Show(false);
+		UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Interface/OrganizationManagement/prefab/Dialog_OrgSetYear"), GameObject.Find("UI_Root_Dialog/UI_DialogCamera").transform, false);
+
+		// The second term (5 years).
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_YearEnd");
+		FP_ProgressData pd = FP_ProgressData.GetCurrent();
+		Assert.Equal(5, pd.yearTerm);
+		Assert.Equal(OrgNames.Length, pd.orgList.Count);
+		Assert.True(FPM_Menu_BeginningMonth._startGame);
 	}
 
 	void Press(KeyCode key)

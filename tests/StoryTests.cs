@@ -134,14 +134,25 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
-	// The save screen opens on its four buttons; Continue hands on to the story's next step.
+	// The save screen opens on its four buttons: Save opens the save list, whose new-save row
+	// (submitted as the event system's input module does) writes the story to a new slot; then
+	// Continue hands on to the story's next step.
 	[Fact]
-	public void SaveScreenOpensAndContinuesTheStory()
+	public void SaveScreenSavesAndContinuesTheStory()
 	{
 		SaveData.story_work.NewStart();
+		new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
 		Scene_StorySave save = BuildStoryScene().AddComponent<Scene_StorySave>();
 		RunUntil(() => save.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
 		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<ButtonSelect>().Length);
+
+		Press(KeyCode.Return);
+		RunUntil(() => Opened<StorySaveWindow>());
+		StorySaveListItem newSave = UnityEngine.Object.FindObjectOfType<StorySaveListItem>();
+		Assert.Equal(-1, newSave.SaveID);
+		newSave.GetComponent<StoryUIEventHandler>().OnSubmit(new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current));
+		Assert.Single(SaveData.story_work.GetScpDataList());
+		FrameLoop.Run(5);
 
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);

@@ -90,7 +90,11 @@ public class Dialog_BattleLocation : MonoBehaviour
 
 		GlobalParam.Check_EditRing();
 		GlobalParam.Check_EditReferee();
-		GlobalParam.Set_MatchSetting_Rule();
+		// A story match keeps the rules its flowchart step set (StoryMatchSettingManager.ApplyStoryMatchSetting).
+		if (!GlobalParam.IsStoryMode())
+		{
+			GlobalParam.Set_MatchSetting_Rule();
+		}
 		GlobalParam.Set_MatchSetting_Wrestler(false);
 
 		isLaunching = true;

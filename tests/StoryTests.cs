@@ -203,6 +203,7 @@ public class StoryModeTests : IDisposable
 
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		Assert.Equal(0, ms.storyMatchID);
+		Assert.Equal(10, ms.MatchTime);
 		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
 		Assert.Empty(exceptions);
 	}

@@ -165,7 +165,8 @@ public class StoryModeTests : IDisposable
 	// The sequel (the main menu's NewGame_Sequel, after the unit, popularity and difficulty dialogs)
 	// starts on the chosen unit's route with the preset experience turned into levels by the
 	// training tables; the route's flowchart plays its script, then its fight step sets the story
-	// match up and hands on to the battle setting, whose match part starts the Match scene.
+	// match up and hands on to the battle setting, whose match part starts the Match scene with the
+	// story match's own rules.
 	[Fact]
 	public void SequelStartsTrainedAndItsFlowchartSetsUpAStoryMatch()
 	{

@@ -390,7 +390,7 @@ public class JobsTests : IDisposable
 		FrameLoop.Step();
 		Func<int, string> name = k => GameObject.Find("BasePlane/" + names[k] + "/Name/Label").GetComponent<UILabel>().text;
 		Assert.Equal(new[] { (WrestlerID)20, WrestlerID.KartsRowdy, WrestlerID.BlanFleming }.Select(GlobalParam.Get_WrestlerName), new[] { name(0), name(1), name(2) });
-		Assert.Null(GameObject.Find("BasePlane/EntryList3"));
+		Assert.False(GameObject.Find("BasePlane/EntryList3").activeSelf);
 		LeaveResult("Scene_BattleRoyalEntry");
 	}
 

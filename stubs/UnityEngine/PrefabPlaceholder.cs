@@ -3,8 +3,9 @@
 // "path/of/child: Component, Component" (an empty path is the root; a child path alone makes the child);
 // "path: Component.field = other/path" sets a serialized reference to an object of the placeholder (or to its
 // component of the field's type; an array field takes a comma-separated list); "path: Component.field = {json}" sets
-// a serialized value, read as JsonUtility reads it (a dropdown's options). The template stays out of the
-// scene, as a prefab asset does; Instantiate clones it (references follow the clone) and wakes the clone.
+// a serialized value, read as JsonUtility reads it (a dropdown's options; "= [json]" an array of values, its
+// length as the prefab serialized it). The template stays out of the scene, as a prefab asset does; Instantiate
+// clones it (references follow the clone) and wakes the clone.
 using System;
 using System.Collections.Generic;
 
@@ -50,6 +51,12 @@ namespace UnityEngine
 				f.SetValue(c, JsonUtility.FromJson(target, f.FieldType));
 				return;
 			}
+			if (target.StartsWith("["))
+			{
+				object box = JsonUtility.FromJson("{\"value\":" + target + "}", typeof(SerializedArray<>).MakeGenericType(f.FieldType));
+				f.SetValue(c, box.GetType().GetField("value").GetValue(box));
+				return;
+			}
 			if (!f.FieldType.IsArray)
 			{
 				f.SetValue(c, Value(root, target, f.FieldType));
@@ -60,6 +67,9 @@ namespace UnityEngine
 			for (int i = 0; i < targets.Length; i++) values.SetValue(Value(root, targets[i].Trim(), f.FieldType.GetElementType()), i);
 			f.SetValue(c, values);
 		}
+
+		[Serializable]
+		class SerializedArray<T> { public T value; }
 
 		static object Value(GameObject root, string path, Type type)
 		{

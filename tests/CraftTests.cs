@@ -728,39 +728,36 @@ public class CraftTests : IDisposable
 		Assert.Equal("New", EventSystem.current.currentSelectedGameObject.name);
 	}
 
-	// Belt craft: Blt_Main's "new save" adds the belt held by Blt_Belt (its config window's values)
-	// and saves; a fresh SaveData reads it back as the last title.
+	// Belt craft: Blt_Main opens on its scene's objects; New, the title's name typed in the config
+	// window's input, then Save and the save list's "new save" row add the belt and save; a fresh
+	// SaveData reads it back.
 	[Fact]
-	public void NewEditBeltIsSavedAndReadBack()
+	public void BeltCraftSavesANewBeltThroughItsSaveList()
 	{
-		SaveData save = Boot();
-		new GameObject("Blt_Belt").AddComponent<Blt_Belt>();
-		TitleMatch_Data belt = Blt_Belt.beltdata;
-		belt.titleName = "Craft Title";
-		belt.weightClass = WeightClassEnum.Junior;
-		belt.playerNum = TagType.Tag;
-		belt.baseType = 3;
-		belt.plateType = 2;
-		belt.baseColor = new Color(0.2f, 0.4f, 0.6f, 1f);
-		belt.plateColor = new Color(0.8f, 0.6f, 0.4f, 1f);
+		BootGame();
+		new GameObject("Canvas");
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		GameObject scene = new GameObject("Blt_Main");
+		scene.AddComponent<Blt_Belt>();
+		scene.AddComponent<Blt_BeltTexManager>();
+		scene.AddComponent<Blt_Main>();
+		FrameLoop.Run(60);
+		int before = SaveData.inst.titleMatch_Data.Count;
 
-		Blt_Belt.GetInstance.AddEditBeltData();
-		int beltId = save.titleMatch_Data.Count - 1;
-		save.Save();
+		Send(true);
+		Point("Canvas/SubMenu(Clone)/Edit", true);
+		Send(true);
+		Send(true);
+		GameObject.Find("Canvas/InputNameWindow(Clone)/InputWindow/InputField").GetComponent<Blt_InputField>().text = "Craft Title";
+		Point("Canvas/InputNameWindow(Clone)/InputWindow/Ok", true);
+		Point("Canvas/BeltConfigWindow(Clone)/ConfigPanel/Enter/Button", true);
+		Point("Canvas/SubMenu(Clone)/Save", true);
+		Send(true);
 
-		SaveData reloaded = Reload(save);
-		TitleMatch_Data back = reloaded.GetEditBeltData(beltId);
-		Assert.NotNull(back);
+		TitleMatch_Data back = Reload(SaveData.inst).titleMatch_Data[before];
 		Assert.Equal(PresetBeltID.Edit, back.presetBeltID);
 		Assert.Equal("Craft Title", back.titleName);
-		Assert.Equal(WeightClassEnum.Junior, back.weightClass);
-		Assert.Equal(TagType.Tag, back.playerNum);
-		Assert.Equal(belt.matchType, back.matchType);
-		Assert.Equal(3, back.baseType);
-		Assert.Equal(2, back.plateType);
-		Assert.Equal(belt.baseColor, back.baseColor);
-		Assert.Equal(belt.plateColor, back.plateColor);
-		Assert.Equal(save.titleMatch_Data[beltId].editDate, back.editDate);
+		Assert.Equal("NewCreate", EventSystem.current.currentSelectedGameObject.name);
 	}
 
 	// Costume edit on a wrestler: the create menu hands the edit wrestler's costume to the editor

@@ -314,10 +314,10 @@ public class EditorTests : IDisposable
 		}
 	}
 
-	// Workshop: the main menu opens on the booted game with its scene's objects, and "Publish
-	// Item" then "Wrestler" lead to the wrestler publish scene.
+	// Workshop: the main menu opens on the booted game with its scene's objects; "Publish Item"
+	// then "Wrestler" lead to the wrestler publish screen, which lists the edit wrestler.
 	[Fact]
-	public void WorkshopMenuOpensAndLeadsToTheWrestlerPublishScreen()
+	public void WorkshopMenuLeadsToTheWrestlerPublishScreenListingTheEditWrestler()
 	{
 		Application.logMessageReceived += OnLog;
 		try
@@ -325,6 +325,10 @@ public class EditorTests : IDisposable
 			FrameLoop.Reset();
 			GameStart.Boot(m_Dir);
 			FrameLoop.Run(300);
+			SaveData.inst.SetLanguage(Language.EN);
+			EditWrestlerData wrestler = SaveData.inst.CreateEditWrestler_Sample();
+			wrestler.wrestlerParam.name1 = "Listed";
+			SaveData.inst.AddEditWrestlerData(wrestler, true);
 			SceneManager.LoadScene("Scene_Workshop_Main");
 			FrameLoop.Step();
 			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera/Obj_Title: UISprite", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
@@ -340,6 +344,89 @@ public class EditorTests : IDisposable
 			Submit("Canvas/SelectItemCategory(Clone)/Wrestler");
 			RunTo("Scene_Workshop_PublishWrestler");
 			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+
+			// The publish scene lists the edit wrestlers that may be published.
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+			new GameObject("Canvas").AddComponent<Canvas>();
+			new GameObject("Canvas3D").AddComponent<Canvas>();
+			BuildWrestlerDisplay();
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			GameObject manager = new GameObject("Scene_Manager");
+			manager.SetActive(false);
+			manager.AddComponent<Menu_ResourceManager>();
+			manager.AddComponent<Menu_Workshop_ThumbnailManager>();
+			manager.AddComponent<Menu_Workshop_ItemFileManager>();
+			manager.AddComponent<SteamWorkshop_UGC>();
+			manager.AddComponent<Menu_Workshop_Wrestler_PublishMain>();
+			manager.SetActive(true);
+			FrameLoop.Run(60);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("Listed Smith", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
+		}
+		finally
+		{
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
+
+	// The paint tool's start menu (Pnt_StartMenu): its scene's menus and windows, as the character
+	// craft opens it from the main menu; "Blank" and a part type lead to the paint scene.
+	[Fact]
+	public void PaintStartMenuOpensAndABlankPartLeadsToThePaintScene()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			Pnt_PaintToolGlobal.GetInst().craftType = CraftTypeEnum.CharaCraft;
+			SceneManager.LoadScene("Pnt_StartMenu");
+			FrameLoop.Step();
+			string[] fileList = { "FileListWindow: PaintTool.StartMenu.Pnt_FileListWindow", "FileListWindow/Cursor: RectTransform",
+				"FileListWindow/Scrollbar: Scrollbar", "FileListWindow/ScrollUp: Image", "FileListWindow/ScrollDown: Image",
+				"FileListWindow/Item: PaintTool.StartMenu.Pnt_FileListItem", "FileListWindow/Item/Name: Text", "FileListWindow/Item/Slash: Text", "FileListWindow/Item/Date: Text" };
+			List<string> chara = new List<string>(fileList);
+			chara.AddRange(new[] { ": PaintTool.StartMenu.Pnt_CharaCraftMenu", "MenuWindow: PaintTool.StartMenu.Pnt_CharaCraftMenuWindow", "MenuWindow/Cursor: PaintTool.StartMenu.Pnt_MenuCursor",
+				"MenuWindow/Items/LoadWorkData: Image, PaintTool.StartMenu.Pnt_MainMenuItem", "MenuWindow/Items/LoadPreset: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"MenuWindow/Items/LoadWrestler: Image, PaintTool.StartMenu.Pnt_MainMenuItem", "MenuWindow/Items/LoadExternalImage: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"MenuWindow/Items/Blank: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"PresetPartsWindow: PaintTool.StartMenu.Pnt_SelectPresetPartsWindow", "PresetPartsWindow/Scroll View: ScrollRect", "PresetPartsWindow/Scroll View/Viewport/Content: RectTransform",
+				"PresetPartsWindow/Scroll View/Viewport/Content/Cursor: RectTransform", "PresetPartsWindow/Scroll View/Viewport/Content/Item: RectTransform, GridLayoutGroup",
+				"PresetPartsWindow/Scroll View: ScrollRect.m_Content = PresetPartsWindow/Scroll View/Viewport/Content",
+				"WrestlerWindow: PaintTool.StartMenu.Pnt_SelectWrestlerWindow", "WrestlerWindow/Profile/Form", "WrestlerWindow/Country/Text: Text", "WrestlerWindow/Country/LB", "WrestlerWindow/Country/RB",
+				"WrestlerWindow/WrestlerList/List: GridLayoutGroup", "WrestlerWindow/WrestlerList/List/0: Image", "WrestlerWindow/Scrollbar: Scrollbar" });
+			foreach (string t in new[] { "Name", "Nickname", "Class", "Sex", "BirthPlace", "Birthday", "HeightWeight", "KillerTechnique/Name", "FavoriteTechnique/Name_0",
+				"FavoriteTechnique/Name_1", "FavoriteTechnique/Name_2", "FavoriteTechnique/Name_3" })
+				chara.Add("WrestlerWindow/Profile/" + t + ": Text");
+			foreach (string w in new[] { "SelectPartsTypeWindow", "SelectPartsTypeWindowWithWrestler" })
+			{
+				chara.Add(w + ": PaintTool.StartMenu.Pnt_SelectPartsTypeWindow");
+				chara.Add(w + "/Cursor: RectTransform");
+				foreach (string part in new[] { "Face", "Chest", "Body", "UpperArm", "ForeArm", "Shin", "Thigh", "Hand", "Foot" })
+					chara.Add(w + "/Items/" + part + ": RectTransform");
+			}
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("CharaCraftMenu", chara.ToArray())).name = "CharaCraftMenu";
+			List<string> signboard = new List<string>(fileList);
+			signboard.AddRange(new[] { ": PaintTool.StartMenu.Pnt_SignboardCraftMenu", "MenuWindow: PaintTool.StartMenu.Pnt_SignboardCraftMenuWindow", "MenuWindow/Cursor: PaintTool.StartMenu.Pnt_MenuCursor",
+				"MenuWindow/Items/LoadWorkData: Image, PaintTool.StartMenu.Pnt_MainMenuItem", "MenuWindow/Items/LoadExternalImage: Image, PaintTool.StartMenu.Pnt_MainMenuItem",
+				"MenuWindow/Items/Blank: Image, PaintTool.StartMenu.Pnt_MainMenuItem" });
+			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("SignboardCraftMenu", signboard.ToArray())).name = "SignboardCraftMenu";
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			new GameObject("StartMenuMain").AddComponent<PaintTool.StartMenu.Pnt_StartMenuMain>();
+			FrameLoop.Run(90);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Null(GameObject.Find("SignboardCraftMenu"));
+			for (int i = 0; i < 4; i++) Press(KeyCode.DownArrow, 5);
+			Press(KeyCode.Z);
+			Press(KeyCode.Z);
+			RunTo("Pnt_Paint");
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal(PartsTypeEnum.Face, Pnt_PaintToolGlobal.GetInst().workData.partsType);
+			Assert.Equal(532, Pnt_PaintToolGlobal.GetInst().workData.textureWidth);
 		}
 		finally
 		{

@@ -33,6 +33,8 @@ public class JobsTests : IDisposable
 		Application.logMessageReceived -= OnLog;
 		FrameLoop.Reset();
 		GlobalParam.TitleMatch_BeltData = null;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.flg_ReturnPoseMenu = false;
 		Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
 		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
@@ -51,16 +53,6 @@ public class JobsTests : IDisposable
 		GlobalParam.keep_scene = string.Empty;
 		Org_GlobalParam.isPlayOrg = false;
 		GlobalWork.inst.MatchSetting.missionNo = -1;
-	}
-
-	static object Call(object target, string method)
-	{
-		return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, null);
-	}
-
-	static void Set(object target, string field, object value)
-	{
-		target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
 	static T Get<T>(object target, string field)
@@ -108,7 +100,7 @@ public class JobsTests : IDisposable
 	// A menu scene as the screens find it: UI_Root with its camera, the guide and the given objects,
 	// the dialog camera, the sound manager and Scene_Manager holding the menus' resources, the
 	// given parts and the driver T, woken.
-	static T Scene<T>(string scene, string[] ui, params Type[] parts) where T : MonoBehaviour
+	static T Scene<T>(string scene, string[] ui, Action<T> setup = null, params Type[] parts) where T : MonoBehaviour
 	{
 		SceneManager.LoadScene(scene);
 		FrameLoop.Step();
@@ -123,8 +115,15 @@ public class JobsTests : IDisposable
 		foreach (Type t in parts)
 			go.AddComponent(t);
 		T driver = go.AddComponent<T>();
+		if (setup != null)
+			setup(driver);
 		go.SetActive(true);
 		return driver;
+	}
+
+	static GameObject PlayerPrefab()
+	{
+		return PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 	}
 
 	// A result scene: the plates and telops given, the evaluation, the champion effect and the
@@ -136,22 +135,26 @@ public class JobsTests : IDisposable
 			ui.Add("UI_Camera/ResultProduct/" + p);
 		for (int i = 0; i < 3; i++)
 			ui.Add("UI_Camera/Evaluate/Evaluate_Num" + i + ": UISprite");
-		T driver = Scene<T>(scene, ui.ToArray(), typeof(PlayerMan), typeof(WrestlerDraw));
-		PlayerMan.inst.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		T driver = Scene<T>(scene, ui.ToArray(), null, typeof(PlayerMan), typeof(WrestlerDraw));
+		PlayerMan.inst.Prefab_Player = PlayerPrefab();
 		return driver;
 	}
 
-	// A result screen reads a key after its wait and loads the next scene.
-	static void LeaveResult(string next)
+	// A result screen reads a key after its wait (then, past the champion's effect, the given keys)
+	// and loads the next scene.
+	static void LeaveResult(string next, params KeyCode[] keys)
 	{
 		FrameLoop.Run(150);
 		Press(KeyCode.Z);
-		FrameLoop.Run(600);
+		FrameLoop.Run(300);
+		foreach (KeyCode k in keys)
+			Press(k);
+		FrameLoop.Run(300);
 		Assert.Equal(next, SceneManager.GetActiveScene().name);
 	}
 
-	// The result screen (Scene_Result) on the match's end; it is left by a key for `next`.
-	static Menu_Result ResultScreen(string next = "Scene_BattleSetting")
+	// The result screen (Scene_Result) on the match's end; it is left by keys for `next`.
+	static Menu_Result ResultScreen(string next = "Scene_BattleSetting", params KeyCode[] keys)
 	{
 		List<string> ui = new List<string> { "UI_Camera/Telop_Issue_Left: UISprite", "UI_Camera/Telop_Issue_Right: UISprite", "UI_Camera/Plate_Victory",
 			"UI_Camera/Finish_SkillName/Label: UILabel" };
@@ -161,25 +164,13 @@ public class JobsTests : IDisposable
 			for (int i = 1; i <= 4; i++)
 				ui.AddRange(new[] { "UI_Camera/Player_" + side + i + "/Label: UILabel", "UI_Camera/Player_" + side + i + "/Mark_Issue: UISprite", "UI_Camera/Player_" + side + i + "/Mark_Ctrl: UISprite" });
 		Menu_Result result = ResultScene<Menu_Result>("Scene_Result", ui.ToArray());
-		LeaveResult(next);
+		LeaveResult(next, keys);
 		return result;
 	}
 
-	// Until the result screen's champion effect can play: its belt record called as Start would.
-	static void TitleResult()
-	{
-		if (GameObject.Find("UI_Root/UI_Camera") == null)
-			new GameObject("UI_Camera").transform.SetParent(new GameObject("UI_Root").transform);
-		GameObject go = new GameObject("Scene_Manager");
-		go.SetActive(false);
-		Menu_Result result = go.AddComponent<Menu_Result>();
-		Call(result, "AnalyzeWinLose");
-		Call(result, "TitleMatch_Record");
-		Call(result, "CheckAchevement");
-	}
-
 	// Titles: a vacant belt goes to the winner of its title match; the champion, in the red
-	// corner, then defends it; the result screen's save keeps the reign and its defence.
+	// corner, then defends it; after the champion's effect (and the new champion's user name, left
+	// as it is), the result screen saves the reign and its defence.
 	[Fact]
 	public void TitleMatchCrownsTheWinnerThenCountsTheDefence()
 	{
@@ -189,16 +180,15 @@ public class JobsTests : IDisposable
 		GlobalParam.TitleMatch_BeltData = belt;
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
-		TitleResult();
+		ResultScreen("Scene_BattleSetting", KeyCode.X, KeyCode.X);
 		Assert.Equal(TitleMatch_Data.BeltUpdateType.NewChampion, GlobalParam.beltUpdateType);
 		Assert.Equal(WrestlerID.BlanFleming, belt.wrestlerID[0]);
 		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.FirstChampion]);
 
 		EndMatch(WrestlerID.KartsRowdy, WrestlerID.BlanFleming, 0, MatchResultEnum.GiveUp);
-		TitleResult();
+		ResultScreen();
 		Assert.Equal(TitleMatch_Data.BeltUpdateType.Defended, GlobalParam.beltUpdateType);
 		Assert.Equal(GlobalParam.TitleMatchPrdKind.FailedToTakeOver, GlobalParam.titleMatchPrdKind);
-		SaveData.inst.Save();
 
 		Boot();
 		belt = SaveData.inst.titleMatch_Data[0];
@@ -263,59 +253,59 @@ public class JobsTests : IDisposable
 		Assert.False(belt.IsMatchCurrentChampion(new[] { WrestlerID.BlanFleming }));
 	}
 
-	// Missions: the shipped mission (win by pinfall) set up as the mission screen starts it; a
-	// pinfall win meets its clear condition.
+	// The mission screen (Scene_Mission): its named objects, the mission plate and its dialogs.
+	static void MissionScreen()
+	{
+		string[] ui = { "Obj_MatchFormat/Label: UILabel", "Obj_MatchOpponent/Label: UILabel", "Obj_MatchAdvice/Label: UILabel", "Obj_Return: UISprite",
+			"Obj_Return/Label: UILabel", "UI_Camera/Panel_Parent: UIPanel", "UI_Camera/Obj_QuestInfomation: UIPanel", "UI_Camera/Obj_CursorUp", "UI_Camera/Obj_CursorDown",
+			"UI_Camera/WrestlerLayer_Dialog", "UI_Camera/Back", "UI_Camera/Panel_Dialog: UIPanel", "UI_Camera/Panel_Dialog/Dialog_MissionStart: UIPanel, Dialog_MissionStart",
+			"UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Title_Label: UILabel", "UI_Camera/Panel_Dialog/Dialog_NewWrestler",
+			"UI_Camera/Panel_Dialog/Dialog_Reward", "UI_Camera/Panel_Dialog/Dialog_MissionOpen" };
+		ui = ui.Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { "UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Obj_Select" + i + ": UISprite",
+				"UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Obj_Select" + i + "/Label: UILabel" }))
+			.Concat(new[] { "Label_No: UILabel", "Label_String: UILabel", "Rank_Mark: UISprite", "UnderLine: UISprite", "Rank_Mark_Failed: UISprite", "Line_Failed: UISprite" }
+				.Select(c => "UI_Camera/Panel_Dialog/Dialog_Success/" + c)).ToArray();
+		Scene<Menu_Mission>("Scene_Mission", ui, m =>
+		{
+			m.prefab_QuestPlate = PrefabPlaceholder.Create("QuestPlate", ": UISprite", "Label_No: UILabel", "Label_String: UILabel", "Mark: UISprite");
+			foreach (string d in new[] { "Dialog_Success", "Dialog_NewWrestler", "Dialog_Reward", "Dialog_MissionOpen", "Back" })
+				typeof(Menu_Mission).GetField(d).SetValue(m, GameObject.Find(d));
+			m.Obj_Dialog_MissionStart = GameObject.Find("Dialog_MissionStart");
+			m.GetComponent<PlayerMan>().Prefab_Player = PlayerPrefab();
+		}, typeof(PlayerMan), typeof(PriorityManager), typeof(Ring));
+		FrameLoop.Run(30);
+	}
+
+	// Missions: the mission screen starts the first mission's match (its wrestlers and pad) by keys;
+	// a pinfall win goes through the result screen back to the mission screen, which records the
+	// clear in the save. A mission match quit from the pause menu is marked failed for it.
 	[Fact]
-	public void MissionIsClearedByAMatchThatMeetsItsCondition()
+	public void MissionMatchComesBackThroughTheResultToTheMissionScreen()
 	{
 		Boot();
-		MissionManager.inst.InitMatchSettingForMission(0);
+		SaveData.inst.SetLanguage(Language.EN);
+		MissionScreen();
+		Press(KeyCode.Z);
+		FrameLoop.Run(30);
+		Press(KeyCode.Z);
+		FrameLoop.Run(60);
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		MatchSetting ms = GlobalWork.inst.MatchSetting;
 		Assert.Equal(0, ms.missionNo);
-		Assert.True(ms.matchWrestlerInfo[0].entry);
 		Assert.Equal(PadPort.Pad1, ms.matchWrestlerInfo[0].assignedPad);
 		Assert.Equal(WrestlerID.KartsRowdy, ms.matchWrestlerInfo[4].wrestlerID);
 		Assert.False(ms.matchWrestlerInfo[1].entry);
 
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
-		Assert.NotEqual(MissionClearRank.NotCleared, MissionManager.inst.GetMissionClearRank(0));
-	}
-
-	// The mission screen, in either language, makes the next match a mission match, so its result
-	// screen hands back to the mission screen (which records the clear, or the failure of a match
-	// quit from the pause menu).
-	[Fact]
-	public void MissionScreenTakesTheMatchResultBackInEnglish()
-	{
-		Boot();
-		SaveData.inst.SetLanguage(Language.EN);
-		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer",
-			"TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText")).name = "Guide";
-		foreach (string name in new[] { "Obj_MatchFormat", "Obj_MatchOpponent", "Obj_MatchAdvice" })
-			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, "Label: UILabel")).name = name;
-		new GameObject("Obj_Return").AddComponent<UISprite>();
-		foreach (string name in new[] { "Panel_Dialog", "Obj_QuestInfomation", "Obj_CursorUp", "Obj_CursorDown" })
-			new GameObject(name);
-		GameObject scene = new GameObject("Scene_Manager");
-		scene.SetActive(false);
-		Menu_Mission menu = scene.AddComponent<Menu_Mission>();
-		menu.Obj_Dialog_MissionStart = new GameObject("Dialog_MissionStart");
-		menu.Obj_Dialog_MissionStart.SetActive(false);
-		menu.Obj_Dialog_MissionStart.AddComponent<Dialog_MissionStart>();
-		scene.SetActive(true);
-
-		Assert.Equal(GlobalParam.BattleMode.MissionMode, GlobalParam.m_BattleMode);
-		GlobalParam.keep_scene = string.Empty;
-		Assert.Equal("Scene_Mission", GlobalParam.Return_ResultSceneAsync());
-
-		// Quitting the mission match from the pause menu marks it failed for the mission screen;
-		// a match played out goes to the result screen unmarked.
-		GlobalParam.Call_BattleSceneAsync("Match");
-		GlobalParam.LoadSceneAsync("DebugMissionResult", true);
-		Assert.True(GlobalParam.flg_ReturnPoseMenu);
-		GlobalParam.Call_BattleSceneAsync("Match");
 		Assert.Equal("Scene_Result", GlobalParam.LoadSceneAsync("DebugMissionResult"));
-		Assert.False(GlobalParam.flg_ReturnPoseMenu);
+		ResultScreen("Scene_Mission");
+		MissionScreen();
+		GlobalParam.Call_BattleSceneAsync("Match");
+		Assert.Equal("Scene_Mission", GlobalParam.LoadSceneAsync("DebugMissionResult", true));
+		Assert.True(GlobalParam.flg_ReturnPoseMenu);
+
+		Boot();
+		Assert.NotEqual(MissionClearRank.NotCleared, SaveData.inst.missionClearRank[0]);
 	}
 
 	// Each clear condition can fail the mission on its own (losing, the wrong finish, a missing
@@ -400,8 +390,37 @@ public class JobsTests : IDisposable
 		FrameLoop.Step();
 		Func<int, string> name = k => GameObject.Find("BasePlane/" + names[k] + "/Name/Label").GetComponent<UILabel>().text;
 		Assert.Equal(new[] { (WrestlerID)20, WrestlerID.KartsRowdy, WrestlerID.BlanFleming }.Select(GlobalParam.Get_WrestlerName), new[] { name(0), name(1), name(2) });
-		Assert.Null(GameObject.Find("BasePlane/EntryList3"));
+		Assert.False(GameObject.Find("BasePlane/EntryList3").activeSelf);
 		LeaveResult("Scene_BattleRoyalEntry");
+	}
+
+	// Battle royal setting: with fewer than three entrants, the start key shows the notice that three
+	// are needed (an OK dialog that a key closes) and the screen stays.
+	[Fact]
+	public void BattleRoyalNeedsThreeEntrants()
+	{
+		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		List<string> dialog = new List<string> { ": Dialog_BattleRoyalSettnig", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite" };
+		foreach (string b in new[] { "Button1", "Button2", "Button3", "Button3_1", "Button4", "Button4_1", "Button5", "Button5_1", "Button6", "Button7", "Button8", "Button9" })
+			dialog.AddRange(new[] { "BasePlane/" + b + ": UISprite", "BasePlane/" + b + "/Label: UILabel" });
+		List<string> ui = new List<string> { "UI_Camera/Label_SubTitle: UILabel", "UI_Camera/Corner_Left_Base: UISprite", "UI_Camera/Corner_Right_Base: UISprite" };
+		foreach (string side in new[] { "Left", "Right" })
+			for (int i = 1; i <= 4; i++)
+				ui.AddRange(new[] { "UI_Camera/Corner_" + side + "_Base/Plate" + i + ": UISprite", "UI_Camera/Corner_" + side + "_Base/Plate" + i + "/Mark: UISprite",
+					"UI_Camera/Corner_" + side + "_Base/Plate" + i + "/Mark_Second: UISprite", "UI_Camera/Corner_" + side + "_Base/Plate" + i + "/Name: UILabel" });
+		Scene<Menu_BattleRoyalSetting>("Scene_BattleRoyalEntry", ui.ToArray(), m => m.GetComponent<PlayerMan>().Prefab_Player = PlayerPrefab(),
+			typeof(PlayerMan), typeof(WrestlerDraw));
+		Place("Dialog_BattleRoyal", dialog.ToArray());
+		FrameLoop.Run(60);
+		Press(KeyCode.Escape);
+		Dialog_OK notice = UnityEngine.Object.FindObjectOfType<Dialog_OK>();
+		Assert.Equal("At least three participants required.", notice.transform.Find("BasePlane/Label").GetComponent<UILabel>().text);
+		Press(KeyCode.Z);
+		FrameLoop.Run(30);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_OK>());
+		Assert.Equal("Scene_BattleRoyalEntry", SceneManager.GetActiveScene().name);
 	}
 
 	// Achievements: a cage match unlocks its debut achievement in the save, and the main menu hands

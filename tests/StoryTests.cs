@@ -13,6 +13,7 @@ public class StoryModeTests : IDisposable
 {
 	readonly string bootDir = Path.Combine(Path.GetTempPath(), "StoryModeTests_" + Guid.NewGuid().ToString("N"));
 	readonly List<string> exceptions = new List<string>();
+	readonly GlobalParam.SceneMode sceneMode = GlobalParam.m_SceneMode;
 
 	public StoryModeTests()
 	{
@@ -28,6 +29,7 @@ public class StoryModeTests : IDisposable
 	public void Dispose()
 	{
 		Application.logMessageReceived -= OnLog;
+		GlobalParam.m_SceneMode = sceneMode;
 		FrameLoop.Reset();
 		GamePadMan.initialized = false;
 		try { Directory.Delete(bootDir, true); } catch (IOException) { }
@@ -132,14 +134,25 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
-	// The save screen opens on its four buttons; Continue hands on to the story's next step.
+	// The save screen opens on its four buttons: Save opens the save list, whose new-save row
+	// (submitted as the event system's input module does) writes the story to a new slot; then
+	// Continue hands on to the story's next step.
 	[Fact]
-	public void SaveScreenOpensAndContinuesTheStory()
+	public void SaveScreenSavesAndContinuesTheStory()
 	{
 		SaveData.story_work.NewStart();
+		new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
 		Scene_StorySave save = BuildStoryScene().AddComponent<Scene_StorySave>();
 		RunUntil(() => save.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
 		Assert.Equal(4, UnityEngine.Object.FindObjectsOfType<ButtonSelect>().Length);
+
+		Press(KeyCode.Return);
+		RunUntil(() => Opened<StorySaveWindow>());
+		StorySaveListItem newSave = UnityEngine.Object.FindObjectOfType<StorySaveListItem>();
+		Assert.Equal(-1, newSave.SaveID);
+		newSave.GetComponent<StoryUIEventHandler>().OnSubmit(new UnityEngine.EventSystems.BaseEventData(UnityEngine.EventSystems.EventSystem.current));
+		Assert.Single(SaveData.story_work.GetScpDataList());
+		FrameLoop.Run(5);
 
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);
@@ -152,7 +165,8 @@ public class StoryModeTests : IDisposable
 	// The sequel (the main menu's NewGame_Sequel, after the unit, popularity and difficulty dialogs)
 	// starts on the chosen unit's route with the preset experience turned into levels by the
 	// training tables; the route's flowchart plays its script, then its fight step sets the story
-	// match up and hands on to the battle setting, whose match part starts the Match scene.
+	// match up and hands on to the battle setting, whose match part starts the Match scene with the
+	// story match's own rules.
 	[Fact]
 	public void SequelStartsTrainedAndItsFlowchartSetsUpAStoryMatch()
 	{
@@ -190,6 +204,7 @@ public class StoryModeTests : IDisposable
 
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		Assert.Equal(0, ms.storyMatchID);
+		Assert.Equal(10, ms.MatchTime);
 		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
 		Assert.Empty(exceptions);
 	}

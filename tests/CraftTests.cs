@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -55,13 +56,13 @@ public class CraftTests : IDisposable
 		guide.transform.SetParent(root.transform);
 	}
 
-	// Presses a key for one frame.
+	// Presses a key for one frame, then lets the screen run.
 	static void Press(KeyCode key)
 	{
 		Input.SetKey(key, true);
 		FrameLoop.Step();
 		Input.SetKey(key, false);
-		FrameLoop.Step();
+		FrameLoop.Run(30);
 	}
 
 	// The UGUI editors' input module: submit (or cancel) goes to the selected control, as the scene's
@@ -589,90 +590,113 @@ public class CraftTests : IDisposable
 		Assert.Equal("Scene_RefereeEdit", GlobalParam.befor_scene);
 	}
 
-	// Referee edit: a new referee from Menu_RefereeCreate is saved through the edit menu's save
-	// dialog (RefereeSave's "new" row, then SaveData.Save) and read back by a fresh SaveData.
+	static void MainCamera()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+	}
+
+	// The objects a referee menu scene holds that its screens look up by name, and its driver.
+	static void RefereeScene<T>(params string[] basePlane) where T : Component
+	{
+		string[] lines = { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" };
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", lines.Concat(basePlane).ToArray())).name = "UI_Root";
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+		MainCamera();
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.SetActive(false);
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<T>();
+		manager.SetActive(true);
+	}
+
+	// Runs frames until the scene named next is active.
+	static void RunTo(string next)
+	{
+		for (int i = 0; i < 600 && UnityEngine.SceneManagement.SceneManager.GetActiveScene().name != next; i++) FrameLoop.Step();
+		Assert.Equal(next, UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		FrameLoop.Step();
+	}
+
+	// Referee create: the booted game's Menu_RefereeCreate, "Create Referee", then the edit menu
+	// (Menu_RefereeEdit) on the new referee with its scene's objects.
+	static void OpenRefereeEdit()
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Scene_CreateReferee");
+		FrameLoop.Step();
+		RefereeScene<Menu_RefereeCreate>();
+		FrameLoop.Run(60);
+		Press(KeyCode.Z);
+		RunTo("Scene_RefereeEdit");
+		List<string> plane = new List<string> { "UI_Camera/BasePlane: UISprite", "UI_Camera/BasePlane/RefereeView", "UI_Camera/BasePlane/RefereeView/RefereeName: UILabel" };
+		for (int i = 0; i < 5; i++) plane.Add("UI_Camera/BasePlane/Curosr" + i + "/BasePlane: UISprite");
+		for (int i = 0; i < 5; i++) plane.Add("UI_Camera/BasePlane/Curosr" + i + "/BasePlane/Label: UILabel");
+		GameObject referee = new GameObject("RefereeMan");
+		referee.SetActive(false);
+		referee.AddComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		referee.SetActive(true);
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		RefereeScene<Menu_RefereeEdit>(plane.ToArray());
+		FrameLoop.Run(60);
+	}
+
+	// Referee create and edit, as a user goes: "Create Referee" opens the edit menu on a new
+	// referee; its name and skills dialog sets the fall count from its list; Save's new row adds
+	// the referee; a fresh SaveData reads it back.
 	[Fact]
 	public void NewEditRefereeIsSavedAndReadBack()
 	{
-		SaveData save = Boot();
-		int before = save.editRefereeData.Count;
+		BootGame();
+		int before = SaveData.inst.editRefereeData.Count;
+		OpenRefereeEdit();
+		int fallCount = Menu_RefereeCreate.referee_data.Prm.fallCount;
 
-		Menu_RefereeCreate.referee_data = new RefereeData();
-		RefereeDataManager.inst.SetDefaultRefereeData(Menu_RefereeCreate.referee_data);
-		RefereeData edited = Menu_RefereeCreate.referee_data;
-		edited.Prm.name = "Referee Tester";
-		edited.Prm.fallCount = 2;
-		edited.Prm.walkSpeed = 7;
-		edited.appearanceData.costumeData[0].color[1, 0] = new Color(0.25f, 0.5f, 0.75f, 1f);
-		edited.appearanceData.costumeData[0].partsScale[2] = 1.125f;
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Z);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Z);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Z);
+		Press(KeyCode.X);
+		Press(KeyCode.X);
+		FrameLoop.Run(30);
+		Assert.Null(GameObject.Find("Dialog_RefereeSkil(Clone)"));
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Z);
+		Press(KeyCode.Z);
 
-		// The save dialog's "new" row, on an inactive object so its scene set-up does not run.
-		GameObject dialogObj = new GameObject("RefereeSave");
-		dialogObj.SetActive(false);
-		RefereeSave dialog = dialogObj.AddComponent<RefereeSave>();
-		bool decided = (bool)typeof(RefereeSave).GetMethod("Check_OverWrite", BindingFlags.Instance | BindingFlags.NonPublic)
-			.Invoke(dialog, null);
-		Assert.True(decided);
-		Assert.Equal(before, Menu_RefereeCreate.select_data_num);
-		save.Save();
-
-		SaveData reloaded = Reload(save);
-		Assert.Equal(before + 1, reloaded.editRefereeData.Count);
-		RefereeData back = reloaded.GetEditRefereeData_Idx(before);
-		Assert.Equal(save.editRefereeData[before].editRefereeID, back.editRefereeID);
-		Assert.Equal("Referee Tester", back.Prm.name);
-		Assert.Equal(2, back.Prm.fallCount);
-		Assert.Equal(7, back.Prm.walkSpeed);
-		Assert.Equal(edited.Prm.downTime, back.Prm.downTime);
-		Assert.Equal(edited.Prm.voiceType, back.Prm.voiceType);
+		RefereeData back = Reload(SaveData.inst).GetEditRefereeData_Idx(before);
+		Assert.Equal(RefereeDataManager.inst.GetPresetRefereeParam(RefereeID.MrJudgement).name, back.Prm.name);
+		Assert.Equal(fallCount + 1, back.Prm.fallCount);
 		Assert.Equal(StanceEnum.Referee, back.appearanceData.stance);
-		AssertSameCostume(edited.appearanceData.costumeData[0], back.appearanceData.costumeData[0]);
 	}
 
-	// Referee edit, overwrite: a saved referee loaded in Menu_RefereeCreate, renamed and saved over
-	// its own row (RefereeSave's overwrite question answered yes) keeps its slot and referee ID.
+	// Referee edit, overwrite: a new referee saved over a saved one's row (the save list's row,
+	// the overwrite question answered yes) takes its place and keeps its slot and referee ID.
 	[Fact]
 	public void OverwrittenEditRefereeKeepsItsSlotAndId()
 	{
-		SaveData save = Boot();
-		save.AddEditReferee(NewReferee("Old Name"), true);
-		int slot = save.editRefereeData.Count - 1;
-		RefereeID id = save.editRefereeData[slot].editRefereeID;
-		save.Save();
+		BootGame();
+		SaveData.inst.AddEditReferee(NewReferee("Old Name"), true);
+		int slot = SaveData.inst.editRefereeData.Count - 1;
+		RefereeID id = SaveData.inst.editRefereeData[slot].editRefereeID;
+		SaveData.inst.Save();
+		OpenRefereeEdit();
 
-		// Menu_RefereeCreate's load result: the edit copy of the saved referee.
-		Menu_RefereeCreate.referee_data = new RefereeData();
-		RefereeData temp = save.GetEditRefereeData_Idx(slot);
-		Menu_RefereeCreate.referee_data.Prm = temp.Prm.Clone();
-		Menu_RefereeCreate.referee_data.appearanceData.Set(temp.appearanceData);
-		Menu_RefereeCreate.referee_data.Prm.name = "New Name";
+		Press(KeyCode.Z);
+		for (int i = 0; i <= slot; i++) Press(KeyCode.DownArrow);
+		Press(KeyCode.Z);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Z);
+		FrameLoop.Run(30);
 
-		// The save dialog with the referee's row chosen and the overwrite question answered yes.
-		GameObject dialogObj = new GameObject("RefereeSave");
-		dialogObj.SetActive(false);
-		RefereeSave dialog = dialogObj.AddComponent<RefereeSave>();
-		GameObject questionObj = new GameObject("Dialog_Select");
-		questionObj.SetActive(false);
-		Dialog_Select question = questionObj.AddComponent<Dialog_Select>();
-		SetField(question, "curPos", Dialog_Select.MenuItem.Yes);
-		List<int> rows = new List<int>();
-		for (int i = 0; i < save.editRefereeData.Count; i++)
-		{
-			rows.Add(i);
-		}
-		SetField(dialog, "referee_list", rows);
-		SetField(dialog, "Active_Cursor", slot + 1);
-		SetField(dialog, "edit_dialog_select", question);
-		SetField(dialog, "flg_dialog", true);
-		dialog.flg_Active = true;
-		typeof(RefereeSave).GetMethod("Update", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, null);
-		Assert.False(dialog.flg_Active);
-		save.Save();
-
-		SaveData reloaded = Reload(save);
+		SaveData reloaded = Reload(SaveData.inst);
 		Assert.Equal(slot + 1, reloaded.editRefereeData.Count);
 		Assert.Equal(id, reloaded.editRefereeData[slot].editRefereeID);
-		Assert.Equal("New Name", reloaded.editRefereeData[slot].Prm.name);
+		Assert.Equal(RefereeDataManager.inst.GetPresetRefereeParam(RefereeID.MrJudgement).name, reloaded.editRefereeData[slot].Prm.name);
 	}
 
 	// Ring craft: Rng_Main opens on its scene's objects; New, a turnbuckle style picked in the design
@@ -688,9 +712,7 @@ public class CraftTests : IDisposable
 			Directory.CreateDirectory(Path.Combine(Application.dataPath, "..", "Decal", decal));
 		new GameObject("Canvas");
 		new GameObject("EventSystem").AddComponent<EventSystem>();
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 		// The ring model's named materials are art that its placeholder does not hold.
 		foreach (MeshRenderer r in ((GameObject)Resources.Load("Stage/Ring/Ring")).GetComponentsInChildren<MeshRenderer>(true))
 		{

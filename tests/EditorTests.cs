@@ -180,17 +180,15 @@ public class EditorTests : IDisposable
 			Assert.Equal("Marisol", CreateMenu_SceneManager.edit_data.wrestlerParam.name1);
 			Assert.Equal(johnSmith, PresetWrestlerDataMan.inst.GetPresetWrestlerParam(WrestlerID.JohnSmith).name1);
 
-			// Saved as WrestlerSave's "NEW SAVE" adds it (the group list that follows it is left
-			// out here); "Return" leaves for the main menu. Loaded as the create menu's load list
-			// loads it, Dialog_Create offers "Overwrite"; renamed again and overwritten, the save
-			// holds the new name.
-			WrestlerID wid = SaveData.inst.AddEditWrestlerData(CreateMenu_SceneManager.edit_data.Clone(), true);
-			SaveData.inst.Save();
-			Press(KeyCode.X);
-			Press(KeyCode.X);
-			Press(KeyCode.LeftArrow);
-			Press(KeyCode.Z, 90);
-			RunTo("Scene_MainMenu");
+			// Saved through WrestlerSave's "NEW SAVE"; the transfer list that follows is cancelled
+			// (the wrestler stays retired) and Dialog_Create saves and goes back to the create menu.
+			// Loaded as the create menu's load list loads it, Dialog_Create offers "Overwrite";
+			// renamed again and overwritten, the save holds the new name.
+			Press(KeyCode.Z);
+			Press(KeyCode.Z);
+			Press(KeyCode.X, 90);
+			RunTo("Scene_CreateMenu");
+			WrestlerID wid = CreateMenu_SceneManager.editWrestlerID;
 			CreateMenu_SceneManager.Init_LoadWrestler(SaveData.inst.GetEditWrestlerIdx(wid));
 			SceneManager.LoadScene("Scene_WrestlerEditMenu");
 			FrameLoop.Step();

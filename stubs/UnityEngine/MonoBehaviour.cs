@@ -114,6 +114,9 @@ namespace UnityEngine
 			if (mb.m_Destroyed) return;
 			if (!mb.m_Awoken)
 			{
+				// As in Unity, a behaviour is queued for Start before its Awake runs, so one that an
+				// Awake instantiates gets its Start after the one being awoken.
+				if (mb.m_Enabled && mb.m_GameObject.activeInHierarchy) FrameLoop.Register(mb);
 				mb.m_Awoken = true;
 				CallMessage(mb, "Awake");
 			}

@@ -323,12 +323,14 @@ public class PromotionTests : IDisposable
 	}
 
 	[Fact]
-	public void BookingScreenOpensOnANewPromotion()
+	public void BookingScreenBooksTheMonthsShow()
 	{
 		GameStart.Boot(bootDir);
 		RunScene("Scene_Title");
 		SaveData.inst = save;
 		StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());	// as the top menu loads it
+		while (load.MoveNext()) { }
 		FP_MatchMenuScene_Normal booking = OpenBooking();
 		FrameLoop.Step();
 		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
@@ -339,6 +341,21 @@ public class PromotionTests : IDisposable
 		Assert.True(booking.enabled);
 		Assert.Equal(10, FP_MatchBookEntryList_Normal.inst.obj_Card.Length);
 		Assert.NotNull(FP_MatchBookEntryList_Normal.inst.obj_Card[9]);
+
+		// Past the first month's message: Random Entry fills the cards, Finish books the show and
+		// hands back to the main menu.
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_MainMenu");
+		FP_ProgressData pd = FP_ProgressData.GetCurrent();
+		Assert.Equal(FP_MatchKind.Normal, pd.myMatchBookingData.matchKind);
+		Assert.NotEqual(WrestlerID.Invalid, pd.myMatchBookingData.matchList[0].corner[0, 0].wrestlerID);
 	}
 
 	static FP_ProgressData StartNewPromotion()

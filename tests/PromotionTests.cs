@@ -342,12 +342,21 @@ public class PromotionTests : IDisposable
 		Assert.Equal(10, FP_MatchBookEntryList_Normal.inst.obj_Card.Length);
 		Assert.NotNull(FP_MatchBookEntryList_Normal.inst.obj_Card[9]);
 
-		// Past the first month's message: Random Entry fills the cards, Finish books the show and
-		// hands back to the main menu.
+		// Past the first month's message.
 		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
 		{
 			Press(KeyCode.Return);
 		}
+		// Into the card list: a blank card opens the tag-type dialog, whose cancel leaves the card
+		// blank; Left goes back to the menu.
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
+		Press(KeyCode.X);
+		FrameLoop.Run(30);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
+		Press(KeyCode.LeftArrow);
+		// Random Entry fills the cards; Finish books the show and hands back to the main menu.
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		Press(KeyCode.UpArrow);

@@ -365,6 +365,23 @@ public class PromotionTests : IDisposable
 		FP_ProgressData pd = FP_ProgressData.GetCurrent();
 		Assert.Equal(FP_MatchKind.Normal, pd.myMatchBookingData.matchKind);
 		Assert.NotEqual(WrestlerID.Invalid, pd.myMatchBookingData.matchList[0].corner[0, 0].wrestlerID);
+
+		// The main menu, past its first-month message: Next Month, confirmed, closes the month and,
+		// with the show booked, hands on to the show's title scene.
+		FP_MainMenu menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.LeftArrow);	// Yes
+		Press(KeyCode.Return);
+		RunScene("Scene_OM_Match_Title");
 	}
 
 	static FP_ProgressData StartNewPromotion()

@@ -115,10 +115,10 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
-	// The training screen opens on its eight buttons and the training panel; its last button ends
-	// the training and hands on to the story's next step.
+	// The training screen opens on its eight buttons and the training panel, runs a drill, and its
+	// last button ends the training and hands on to the story's next step.
 	[Fact]
-	public void TrainingScreenOpensAndEndsTraining()
+	public void TrainingScreenRunsADrillAndEndsTraining()
 	{
 		SaveData.story_work.NewStart();
 		GameObject manager = BuildStoryScene();
@@ -126,6 +126,23 @@ public class StoryModeTests : IDisposable
 		Scene_StoryTraining training = manager.AddComponent<Scene_StoryTraining>();
 		RunUntil(() => training.enabled && Opened<StoryTraining>() && !Fade.GetInst().IsFade());
 		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<StoryTrainingItem>().Length);
+
+		// A drill: the first button opens the training panel, whose first menu runs, paid from the
+		// points a won match awards; its result rows are clicked through and the experience lands.
+		SaveData.story_work.m_data.m_tra_point = 100;
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingExec>() != null);
+		for (int i = 0; i < 50 && UnityEngine.Object.FindObjectOfType<StoryTrainingExec>() != null && exceptions.Count == 0; i++)
+		{
+			Press(KeyCode.Return);
+			FrameLoop.Run(10);
+		}
+		StoryTraining panel = UnityEngine.Object.FindObjectOfType<StoryTraining>();
+		RunUntil(() => typeof(StoryTraining).GetField("m_Mode", Any).GetValue(panel).ToString() == "Menu");
+		Assert.True(SaveData.story_work.m_data.m_tra_point < 100);
+		Assert.Contains(SaveData.story_work.m_data.m_exp, e => e > 0);
+		Press(KeyCode.X);
 
 		Press(KeyCode.UpArrow);
 		Press(KeyCode.Return);

@@ -382,6 +382,14 @@ public class PromotionTests : IDisposable
 		Press(KeyCode.LeftArrow);	// Yes
 		Press(KeyCode.Return);
 		RunScene("Scene_OM_Match_Title");
+		// The show's title scene (its parts are scene objects) hands on to the show's matches.
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		foreach (string part in new[] { "Obj_Title", "Obj_Event_Month", "Obj_Event_Open", "Obj_MatchMode" })
+		{
+			Spawn(part, ": UISprite");
+		}
+		new GameObject("Scene_Manager").AddComponent<OM_Match_Title>();
+		RunScene("Scene_FP_Match_Normal");
 	}
 
 	static FP_ProgressData StartNewPromotion()

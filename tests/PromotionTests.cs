@@ -323,12 +323,14 @@ public class PromotionTests : IDisposable
 	}
 
 	[Fact]
-	public void BookingScreenOpensOnANewPromotion()
+	public void BookingScreenBooksTheMonthsShow()
 	{
 		GameStart.Boot(bootDir);
 		RunScene("Scene_Title");
 		SaveData.inst = save;
 		StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());	// as the top menu loads it
+		while (load.MoveNext()) { }
 		FP_MatchMenuScene_Normal booking = OpenBooking();
 		FrameLoop.Step();
 		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
@@ -339,6 +341,55 @@ public class PromotionTests : IDisposable
 		Assert.True(booking.enabled);
 		Assert.Equal(10, FP_MatchBookEntryList_Normal.inst.obj_Card.Length);
 		Assert.NotNull(FP_MatchBookEntryList_Normal.inst.obj_Card[9]);
+
+		// Past the first month's message.
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		// Into the card list: a blank card opens the tag-type dialog, whose cancel leaves the card
+		// blank; Left goes back to the menu.
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
+		Press(KeyCode.X);
+		FrameLoop.Run(30);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
+		Press(KeyCode.LeftArrow);
+		// Random Entry fills the cards; Finish books the show and hands back to the main menu.
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_MainMenu");
+		FP_ProgressData pd = FP_ProgressData.GetCurrent();
+		Assert.Equal(FP_MatchKind.Normal, pd.myMatchBookingData.matchKind);
+		Assert.NotEqual(WrestlerID.Invalid, pd.myMatchBookingData.matchList[0].corner[0, 0].wrestlerID);
+
+		// The main menu, past its first-month message: Next Month, confirmed, closes the month and,
+		// with the show booked, hands on to the show's title scene.
+		FP_MainMenu menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.LeftArrow);	// Yes
+		Press(KeyCode.Return);
+		RunScene("Scene_OM_Match_Title");
+		// The show's title scene (its parts are scene objects) hands on to the show's matches.
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		foreach (string part in new[] { "Obj_Title", "Obj_Event_Month", "Obj_Event_Open", "Obj_MatchMode" })
+		{
+			Spawn(part, ": UISprite");
+		}
+		new GameObject("Scene_Manager").AddComponent<OM_Match_Title>();
+		RunScene("Scene_FP_Match_Normal");
 	}
 
 	static FP_ProgressData StartNewPromotion()

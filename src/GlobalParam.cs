@@ -1721,6 +1721,8 @@ public class GlobalParam
 			return;
 		}
 		Tournament_DecideCard(idx, winner);
+		// Byes left after this card are decided now, so a final with a bye is known as this match ends.
+		Tournament_Get_NextMatch_ConditionJudgment();
 	}
 
 	/// <summary>True once the final has a winner.</summary>

@@ -121,6 +121,21 @@ public class TournamentTests
 		Assert.Equal(0, issue[6]);
 	}
 
+	// Three entrants in eight slots: the byes after the last match are decided as it ends, so the
+	// result screen knows the final is over.
+	[Fact]
+	public void FinalWithAByeIsDecidedByTheLastMatch()
+	{
+		for (int i = 3; i < Entrants.Length; i++)
+			GlobalParam.TournamentData.RegistData[i].isEntried = false;
+		GlobalParam.InitTournament();
+		PlayMatch(0, 1, 0);
+		Assert.Equal(new[] { 1, 2 }, NextPair());
+		PlayMatch(1, 2, 0);
+		Assert.True(GlobalParam.Tournament_Check_FinalMatch());
+		Assert.Equal(2, GlobalParam.Tournament_GetChampionEntryIdx());
+	}
+
 	[Fact]
 	public void DrawnMatchIsFoughtAgain()
 	{

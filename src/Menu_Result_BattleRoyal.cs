@@ -1093,14 +1093,14 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
                     // 操作間隔管理.
                     this.Delay -= Time.deltaTime;
                     // This runs once, on the frame the countdown crosses zero. Story and
-                    // organisation play skip the name entry. A new champion, or a first belt
-                    // (None), asks for the champion name; any other belt result waits 1 s and
+                    // organisation play skip the name entry. A new or changed champion asks for
+                    // the champion name, as Menu_Result does; any other belt result waits 1 s and
                     // moves on.
                     if (this.Delay < 0) {
                         if (!GlobalParam.IsStoryMode() &&
                             !Org_GlobalParam.isPlayOrg) { 
                             if (GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.ChampionChanged ||
-                                (int)GlobalParam.beltUpdateType == (int)TitleMatch_Data.BeltUpdateType.None) {
+                                GlobalParam.beltUpdateType == TitleMatch_Data.BeltUpdateType.NewChampion) {
 								this.Generate_InputDialog();
                                 this.seq = Seq.InputName;
                             } else {
@@ -1111,7 +1111,7 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
                             this.seq = Seq.NextScene_NoPrd;
                         }
                         //初タイトル処理.
-                        if( (int)GlobalParam.beltUpdateType==(int)TitleMatch_Data.BeltUpdateType.None){
+                        if( GlobalParam.beltUpdateType==TitleMatch_Data.BeltUpdateType.NewChampion){
                             AchievementManager.inst.CheckUnlock(AchievementEnum.FirstChampion);
                         }
                     }

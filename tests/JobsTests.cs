@@ -362,20 +362,24 @@ public class JobsTests : IDisposable
 	}
 
 	// Battle royal: its result screen ranks the winner first, then the others by the time they went
-	// out, hides the plates past the entrants, and a key takes it back to the battle royal entry.
+	// out, hides the plates past the entrants, crowns the winner of a vacant belt (the name dialog,
+	// the first title's achievement), and a key takes it back to the battle royal entry.
 	[Fact]
 	public void BattleRoyalResultRanksTheWinnerFirstThenByTime()
 	{
 		Boot();
+		GlobalParam.TitleMatch_BeltData = SaveData.inst.titleMatch_Data[0];
 		GlobalParam.m_BattleMode = GlobalParam.BattleMode.BattleRoyal;
 		MatchSetting ms = GlobalWork.inst.MatchSetting;
 		ms.BattleRoyalKind = BattleRoyalKindEnum.BattleRoyal;
 		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
 		PlayerMatchResult[] pr = MatchEvaluation.inst.PlResult;
+		GlobalParam.Init_WrestlerData();
 		for (int i = 0; i < 8; i++)
 		{
 			ms.matchWrestlerInfo[i].entry = i < 3;
 			ms.matchWrestlerInfo[i].wrestlerID = (WrestlerID)(i < 2 ? i : 20);
+			if (i < 3) GlobalParam.Set_WrestlerData(i, MenuPadKind.COM, ms.matchWrestlerInfo[i].wrestlerID, false);
 			pr[i].resultPosition = ResultPosition.Loser;
 			pr[i].finishTime.min = 3 - i;
 		}
@@ -391,7 +395,9 @@ public class JobsTests : IDisposable
 		Func<int, string> name = k => GameObject.Find("BasePlane/" + names[k] + "/Name/Label").GetComponent<UILabel>().text;
 		Assert.Equal(new[] { (WrestlerID)20, WrestlerID.KartsRowdy, WrestlerID.BlanFleming }.Select(GlobalParam.Get_WrestlerName), new[] { name(0), name(1), name(2) });
 		Assert.False(GameObject.Find("BasePlane/EntryList3").activeSelf);
-		LeaveResult("Scene_BattleRoyalEntry");
+		LeaveResult("Scene_BattleRoyalEntry", KeyCode.X, KeyCode.X);
+		Assert.Equal((WrestlerID)20, SaveData.inst.titleMatch_Data[0].wrestlerID[0]);
+		Assert.True(SaveData.inst.achievementUnlocked[(int)AchievementEnum.FirstChampion]);
 	}
 
 	// Battle royal setting: with fewer than three entrants, the start key shows the notice that three

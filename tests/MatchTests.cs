@@ -414,13 +414,17 @@ public class MatchTests : IDisposable
 
 		// MatchMain wakes and starts (wrestlers, referee, arena, rules); its frames then run the match.
 		MatchMain mm = new GameObject("MatchMain").AddComponent<MatchMain>();
-		FrameLoop.Step();
-		Assert.Equal(skip_entrance ? MatchMain.StateEnum.PrepareMatch : MatchMain.StateEnum.ReqEntranceScene, mm.State);
-		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
+		bool entrance = false;
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++)
+		{
+			FrameLoop.Step();
+			entrance |= mm.State == MatchMain.StateEnum.EntranceScene;
+		}
 		Application.logMessageReceived -= log;
 
 		Assert.True(errors.Count == 0, string.Join("\n", errors));
 		Assert.True(mm.isMatchEnd);
+		Assert.Equal(!skip_entrance, entrance);
 		Assert.NotEqual(MatchResultEnum.None, RefereeMan.inst.GetRefereeObj().matchResult);
 		return mm;
 	}
@@ -451,11 +455,16 @@ public class MatchTests : IDisposable
 		PlayMatch(true, WrestlerID.JohnSmith, (WrestlerID)1);
 	}
 
+	// The game booted as a new process has it: the modes other tests leave set are put back.
 	static void Boot(string dir)
 	{
 		FrameLoop.Reset();
+		GamePadMan.initialized = false;
 		GameStart.Boot(dir);
 		FrameLoop.Run(300);
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.OneNightMatch;
+		GlobalParam.flg_IsOnline = false;
+		Org_GlobalParam.isPlayOrg = false;
 	}
 
 	[Fact]

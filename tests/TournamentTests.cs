@@ -25,6 +25,10 @@ public class TournamentTests
 			new GameObject("GlobalWork").AddComponent<GlobalWork>();
 		if (MatchEvaluation.inst == null)
 			new GameObject("MatchEvaluation").AddComponent<MatchEvaluation>();
+		// The save the booted game holds (the match setting reads its options).
+		GameObject boot = new GameObject("ResidentObj");
+		boot.SetActive(false);
+		SaveData.inst = boot.AddComponent<SaveData>();
 
 		// Main menu: one-night tournament, normal rules (Menu_SceneManager.Set_SelectScene).
 		GlobalParam.m_SceneMode = GlobalParam.SceneMode.Tournament;
@@ -157,9 +161,6 @@ public class TournamentTests
 	[Fact]
 	public void SavedTournamentResumesWhereItStopped()
 	{
-		GameObject boot = new GameObject("ResidentObj");
-		boot.SetActive(false);
-		SaveData.inst = boot.AddComponent<SaveData>();
 		LeagueController.OpenLeague_Data.flg_Initalize = false;
 		LeagueController.OpenLeague_Init();
 		LeagueController.OpenLeague_Init_ScoreWork();

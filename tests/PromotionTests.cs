@@ -297,8 +297,20 @@ public class PromotionTests : IDisposable
 
 	// The booking screen's scene (FP_MatchMenuScene_Normal in its Booking set-up) as far as its code
 	// looks it up: the roots, the card list, the menu beside it and the attendance panel.
-	static FP_MatchMenuScene_Normal OpenBooking()
+	static FP_MatchMenuScene_Normal OpenBooking(FP_MatchMenuType menuType = FP_MatchMenuType.Booking)
 	{
+		// The screen's mode is a scene-serialized field of its driver, card list and menu.
+		Func<string, string[], GameObject> spawn = (name, lines) =>
+		{
+			GameObject prefab = PrefabPlaceholder.Create(name, lines);
+			foreach (MonoBehaviour c in prefab.GetComponents<MonoBehaviour>())
+			{
+				c.GetType().GetField("menuType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(c, menuType);
+			}
+			GameObject go = UnityEngine.Object.Instantiate(prefab);
+			go.name = name;
+			return go;
+		};
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Cursor/Up: UISprite", "UI_Camera/Cursor/Down: UISprite", "UI_Camera/Card_Scroll/Base_Scroll");
 		Spawn("AutoMatchCancelIcon", ": AutoMatchCancelIcon", "Label: UILabel", "Button: UISprite");
@@ -316,10 +328,10 @@ public class PromotionTests : IDisposable
 		Spawn("Label_SubTitle", ": UILabel");
 		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
 		new GameObject("Canvas").AddComponent<Canvas>();
-		Spawn("EntryList", ": FP_MatchBookEntryList_Normal", "Obj_Cursor: UISprite", "Obj_Cursor2: UISprite", "Obj_Cursor3: UISprite", "Obj_Cursor4: UISprite");
-		Spawn("MatchMenu", ": FP_MatchMenu", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite");
+		spawn("EntryList", new[] { ": FP_MatchBookEntryList_Normal", "Obj_Cursor: UISprite", "Obj_Cursor2: UISprite", "Obj_Cursor3: UISprite", "Obj_Cursor4: UISprite" });
+		spawn("MatchMenu", new[] { ": FP_MatchMenu", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite" });
 		Spawn("AttendanceInfo", ": FP_AttendanceInfo", "Attendance: UILabel", "AvEvaluation: UILabel", "AttEffect: UILabel", "AvEffect: UILabel");
-		return Spawn("FP_MatchMenuScene", ": FP_MatchMenuScene_Normal").GetComponent<FP_MatchMenuScene_Normal>();
+		return spawn("FP_MatchMenuScene", new[] { ": FP_MatchMenuScene_Normal" }).GetComponent<FP_MatchMenuScene_Normal>();
 	}
 
 	[Fact]
@@ -390,6 +402,19 @@ public class PromotionTests : IDisposable
 		}
 		new GameObject("Scene_Manager").AddComponent<OM_Match_Title>();
 		RunScene("Scene_FP_Match_Normal");
+
+		// The show's match screen (the booking screen in its Match mode): Skip Match plays the
+		// current card as a CPU-only match.
+		Org_GlobalParam.isPlayOrg = true;	// as FP_TopMenu.Awake set it
+		booking = OpenBooking(FP_MatchMenuType.Match);
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_MatchCP");
 	}
 
 	static FP_ProgressData StartNewPromotion()

@@ -731,7 +731,8 @@ public class MatchBookingData
 		{
 			foreach(FP_MatchData match in matchList)
 			{
-				if (match.matchResult == FP_MatchResult.Unknown)
+				// A card left empty at booking is never played, so it does not keep the show open.
+				if (match.matchResult == FP_MatchResult.Unknown && match.GetWrestlerNum(CornerSide.Blue) > 0)
 				{ // 最後まで消化していない
 					return false;
 				}

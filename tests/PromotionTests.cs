@@ -337,9 +337,19 @@ public class PromotionTests : IDisposable
 	[Fact]
 	public void BookingScreenBooksTheMonthsShow()
 	{
+		SaveData.inst = null;	// the boot makes its save, whose pad settings a match applies
 		GameStart.Boot(bootDir);
 		RunScene("Scene_Title");
+		save.remapData_GamePad = SaveData.inst.remapData_GamePad;
+		save.remapData_Keyboard = SaveData.inst.remapData_Keyboard;
 		SaveData.inst = save;
+		foreach (EditWrestlerData ewd in save.editWrestlerData)
+		{
+			// As the editor dresses them and gives them moves.
+			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillSlot.CopyTo(ewd.wrestlerParam.skillSlot, 0);
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillAttr.CopyTo(ewd.wrestlerParam.skillAttr, 0);
+		}
 		StartNewPromotion();
 		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());	// as the top menu loads it
 		while (load.MoveNext()) { }
@@ -404,17 +414,42 @@ public class PromotionTests : IDisposable
 		RunScene("Scene_FP_Match_Normal");
 
 		// The show's match screen (the booking screen in its Match mode): Skip Match plays the
-		// current card as a CPU-only match.
+		// current card as a CPU-only match, whose result screen records it; once every card is
+		// played, the screen's one button hands on to the show's result.
 		Org_GlobalParam.isPlayOrg = true;	// as FP_TopMenu.Awake set it
-		booking = OpenBooking(FP_MatchMenuType.Match);
-		FrameLoop.Step();
-		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		MatchBookingData show = pd.myMatchBookingData;
+		for (int card = 0; card <= show.matchList.Count; card++)
 		{
+			booking = OpenBooking(FP_MatchMenuType.Match);
 			FrameLoop.Step();
+			for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+			{
+				FrameLoop.Step();
+			}
+			if (show.IsAllMatchesFinished())
+			{
+				break;
+			}
+			Press(KeyCode.DownArrow);
+			Press(KeyCode.Return);
+			RunScene("Scene_FP_MatchCP");
+			new GameObject("Menu_CtrlBG").AddComponent<Menu_CtrlBG>();
+			DispOkiteYaburi.inst = Inactive<DispOkiteYaburi>();
+			typeof(MatchJobsTests).GetMethod("MatchScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.MakeGenericMethod(typeof(MatchMainCp)).Invoke(null, null);
+			RunScene("Scene_Result");
+			// Menu_Result sends a Normal show's result on to the tournament screen (it tests for
+			// FP_MatchKind.TitleMatch, which nothing sets, where OM_Match_Title tests for Normal);
+			// the show goes on at its own screen.
+			typeof(JobsTests).GetMethod("ResultScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.Invoke(null, new object[] { "Scene_FP_Match_Tournament", new KeyCode[0] });
+			SceneManager.LoadScene("Scene_FP_Match_Normal");
+			FrameLoop.Step();
+			Assert.NotEqual(FP_MatchResult.Unknown, show.matchList[show.currentMatchCardIdx].matchResult);
 		}
-		Press(KeyCode.DownArrow);
+		Assert.True(show.IsAllMatchesFinished());
 		Press(KeyCode.Return);
-		RunScene("Scene_FP_MatchCP");
+		RunScene("Scene_FP_Match_Result");
 	}
 
 	static FP_ProgressData StartNewPromotion()

@@ -450,6 +450,33 @@ public class PromotionTests : IDisposable
 		Assert.True(show.IsAllMatchesFinished());
 		Press(KeyCode.Return);
 		RunScene("Scene_FP_Match_Result");
+		// The show's result scene (its panels are scene objects): past the month's events it
+		// counts up the show's figures and hands on to the month-end CPU logic.
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Menu_CtrlBG").AddComponent<Menu_CtrlBG>();
+		List<string> result = new List<string> { ": FPM_Menu_MatchResult, Organization_PlayerEvent", "DialogBack", "Title: FPM_matchResult_title, UISprite", "Window: FPM_matchResult_window",
+			"Window/Comment: UILabel, TypewriterEffect", "Contents: FPM_matchResult_contents", ": FPM_Menu_MatchResult._contents = Contents", ": FPM_Menu_MatchResult._successTitle = Title",
+			": FPM_Menu_MatchResult._window = Window", ": FPM_Menu_MatchResult._dialogBack = DialogBack", "Title: FPM_matchResult_title._titleSpr = Title",
+			"Window: FPM_matchResult_window._comment = Window/Comment", "Window: FPM_matchResult_window._typewriter = Window/Comment" };
+		foreach (string part in new[] { "nowAudience", "maxAudience", "satisfaction", "matchForm", "venue", "month", "rightUpperLabel" })
+		{
+			result.Add("Contents/" + part + ": UILabel, UISprite");
+			result.Add("Contents: FPM_matchResult_contents._" + part + " = Contents/" + part);
+		}
+		foreach (string part in new[] { "audienceSpr", "satisfactionSpr", "formSpr", "venueSpr" })
+		{
+			result.Add("Contents/" + part + ": UISprite");
+			result.Add("Contents: FPM_matchResult_contents._" + part + " = Contents/" + part);
+		}
+		Spawn("Scene_Manager", result.ToArray());
+		RunScene("Scene_OrganizationManagement_CpuLogic");
+		LoadCpuLogicScene();
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();	// the first step of the next scene (FPM_Menu_BeginningMonth)
+		Assert.Equal(2, pd.date.month);
+		MatchBookingData played = pd.matchBookingData_LastMonth.Find(b => b.orgID == 0);
+		Assert.True(played.IsAllMatchesFinished());
+		Assert.Contains(played.matchList, md => md.matchResult <= FP_MatchResult.Draw);
 	}
 
 	static FP_ProgressData StartNewPromotion()

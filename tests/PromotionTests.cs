@@ -70,6 +70,7 @@ public class PromotionTests : IDisposable
 		FP_ProgressData.current = null;
 		Org_GlobalParam.isPlayOrg = false;	// as FP_TopMenu.Awake left it
 		FPM_Menu_BeginningMonth._startGame = false;
+		GlobalParam.keep_scene = string.Empty;	// a promotion match leaves it set (its result screen hands on by itself)
 		FrameLoop.Reset();
 		// The boot marks the pad manager as made for the whole process; a later boot starts as a new process does.
 		GamePadMan.initialized = false;
@@ -261,6 +262,18 @@ public class PromotionTests : IDisposable
 		}
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 		Assert.True(menu.GetComponentsInChildren<ButtonSelect>().Length > 0);
+		FP_ProgressData loaded = SaveAndLoadInANewBoot();
+		Assert.NotSame(pd, loaded);
+		Assert.Equal(pd.date.year, loaded.date.year);
+		Assert.Equal(pd.date.month, loaded.date.month);
+		Assert.Equal(pd.Get_playerOrganization().name, loaded.Get_playerOrganization().name);
+		Assert.Equal(pd.wrestlerList.Count, loaded.wrestlerList.Count);
+	}
+
+	// On the opened main menu: Save writes the promotion to a new slot; a new boot on the same
+	// folder lists it on the top menu, which starts on Load, and loads it.
+	FP_ProgressData SaveAndLoadInANewBoot()
+	{
 		// From Next Month down to Save, then the window's new-save row.
 		for (int i = 0; i < 5; i++)
 		{
@@ -287,12 +300,7 @@ public class PromotionTests : IDisposable
 		Press(KeyCode.Return);
 		Press(KeyCode.Return);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
-		FP_ProgressData loaded = FP_ProgressData.GetCurrent();
-		Assert.NotSame(pd, loaded);
-		Assert.Equal(pd.date.year, loaded.date.year);
-		Assert.Equal(pd.date.month, loaded.date.month);
-		Assert.Equal(pd.Get_playerOrganization().name, loaded.Get_playerOrganization().name);
-		Assert.Equal(pd.wrestlerList.Count, loaded.wrestlerList.Count);
+		return FP_ProgressData.GetCurrent();
 	}
 
 	// The booking screen's scene (FP_MatchMenuScene_Normal in its Booking set-up) as far as its code
@@ -334,8 +342,11 @@ public class PromotionTests : IDisposable
 		return spawn("FP_MatchMenuScene", new[] { ": FP_MatchMenuScene_Normal" }).GetComponent<FP_MatchMenuScene_Normal>();
 	}
 
+	// A month as the player runs it: the booking screen books the show, Next Month starts it, each
+	// card is played through the match screen, the show's result hands on to the month-end CPU
+	// logic, and the next month's save loads back in a new boot.
 	[Fact]
-	public void BookingScreenBooksTheMonthsShow()
+	public void BookedShowIsPlayedTheMonthClosesAndItsSaveLoadsBack()
 	{
 		SaveData.inst = null;	// the boot makes its save, whose pad settings a match applies
 		GameStart.Boot(bootDir);
@@ -477,6 +488,24 @@ public class PromotionTests : IDisposable
 		MatchBookingData played = pd.matchBookingData_LastMonth.Find(b => b.orgID == 0);
 		Assert.True(played.IsAllMatchesFinished());
 		Assert.Contains(played.matchList, md => md.matchResult <= FP_MatchResult.Draw);
+
+		// The next month's main menu saves it, and a new boot loads it back.
+		SceneManager.LoadScene("Scene_FP_MainMenu");
+		FrameLoop.Step();
+		menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		FP_ProgressData loaded = SaveAndLoadInANewBoot();
+		Assert.Equal(2, loaded.date.month);
+		Assert.Equal(pd.matchBookingData_LastMonth.Count, loaded.matchBookingData_LastMonth.Count);
+		Assert.Equal(played.matchList.ConvertAll(md => md.matchResult), loaded.matchBookingData_LastMonth.Find(b => b.orgID == 0).matchList.ConvertAll(md => md.matchResult));
 	}
 
 	static FP_ProgressData StartNewPromotion()

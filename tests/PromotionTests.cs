@@ -70,6 +70,7 @@ public class PromotionTests : IDisposable
 		FP_ProgressData.current = null;
 		Org_GlobalParam.isPlayOrg = false;	// as FP_TopMenu.Awake left it
 		FPM_Menu_BeginningMonth._startGame = false;
+		GlobalParam.keep_scene = string.Empty;	// a promotion match leaves it set (its result screen hands on by itself)
 		FrameLoop.Reset();
 		// The boot marks the pad manager as made for the whole process; a later boot starts as a new process does.
 		GamePadMan.initialized = false;
@@ -261,6 +262,18 @@ public class PromotionTests : IDisposable
 		}
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 		Assert.True(menu.GetComponentsInChildren<ButtonSelect>().Length > 0);
+		FP_ProgressData loaded = SaveAndLoadInANewBoot();
+		Assert.NotSame(pd, loaded);
+		Assert.Equal(pd.date.year, loaded.date.year);
+		Assert.Equal(pd.date.month, loaded.date.month);
+		Assert.Equal(pd.Get_playerOrganization().name, loaded.Get_playerOrganization().name);
+		Assert.Equal(pd.wrestlerList.Count, loaded.wrestlerList.Count);
+	}
+
+	// On the opened main menu: Save writes the promotion to a new slot; a new boot on the same
+	// folder lists it on the top menu, which starts on Load, and loads it.
+	FP_ProgressData SaveAndLoadInANewBoot()
+	{
 		// From Next Month down to Save, then the window's new-save row.
 		for (int i = 0; i < 5; i++)
 		{
@@ -287,18 +300,25 @@ public class PromotionTests : IDisposable
 		Press(KeyCode.Return);
 		Press(KeyCode.Return);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
-		FP_ProgressData loaded = FP_ProgressData.GetCurrent();
-		Assert.NotSame(pd, loaded);
-		Assert.Equal(pd.date.year, loaded.date.year);
-		Assert.Equal(pd.date.month, loaded.date.month);
-		Assert.Equal(pd.Get_playerOrganization().name, loaded.Get_playerOrganization().name);
-		Assert.Equal(pd.wrestlerList.Count, loaded.wrestlerList.Count);
+		return FP_ProgressData.GetCurrent();
 	}
 
 	// The booking screen's scene (FP_MatchMenuScene_Normal in its Booking set-up) as far as its code
 	// looks it up: the roots, the card list, the menu beside it and the attendance panel.
-	static FP_MatchMenuScene_Normal OpenBooking()
+	static FP_MatchMenuScene_Normal OpenBooking(FP_MatchMenuType menuType = FP_MatchMenuType.Booking)
 	{
+		// The screen's mode is a scene-serialized field of its driver, card list and menu.
+		Func<string, string[], GameObject> spawn = (name, lines) =>
+		{
+			GameObject prefab = PrefabPlaceholder.Create(name, lines);
+			foreach (MonoBehaviour c in prefab.GetComponents<MonoBehaviour>())
+			{
+				c.GetType().GetField("menuType", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.SetValue(c, menuType);
+			}
+			GameObject go = UnityEngine.Object.Instantiate(prefab);
+			go.name = name;
+			return go;
+		};
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Cursor/Up: UISprite", "UI_Camera/Cursor/Down: UISprite", "UI_Camera/Card_Scroll/Base_Scroll");
 		Spawn("AutoMatchCancelIcon", ": AutoMatchCancelIcon", "Label: UILabel", "Button: UISprite");
@@ -316,18 +336,31 @@ public class PromotionTests : IDisposable
 		Spawn("Label_SubTitle", ": UILabel");
 		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
 		new GameObject("Canvas").AddComponent<Canvas>();
-		Spawn("EntryList", ": FP_MatchBookEntryList_Normal", "Obj_Cursor: UISprite", "Obj_Cursor2: UISprite", "Obj_Cursor3: UISprite", "Obj_Cursor4: UISprite");
-		Spawn("MatchMenu", ": FP_MatchMenu", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite");
+		spawn("EntryList", new[] { ": FP_MatchBookEntryList_Normal", "Obj_Cursor: UISprite", "Obj_Cursor2: UISprite", "Obj_Cursor3: UISprite", "Obj_Cursor4: UISprite" });
+		spawn("MatchMenu", new[] { ": FP_MatchMenu", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite" });
 		Spawn("AttendanceInfo", ": FP_AttendanceInfo", "Attendance: UILabel", "AvEvaluation: UILabel", "AttEffect: UILabel", "AvEffect: UILabel");
-		return Spawn("FP_MatchMenuScene", ": FP_MatchMenuScene_Normal").GetComponent<FP_MatchMenuScene_Normal>();
+		return spawn("FP_MatchMenuScene", new[] { ": FP_MatchMenuScene_Normal" }).GetComponent<FP_MatchMenuScene_Normal>();
 	}
 
+	// A month as the player runs it: the booking screen books the show, Next Month starts it, each
+	// card is played through the match screen, the show's result hands on to the month-end CPU
+	// logic, and the next month's save loads back in a new boot.
 	[Fact]
-	public void BookingScreenBooksTheMonthsShow()
+	public void BookedShowIsPlayedTheMonthClosesAndItsSaveLoadsBack()
 	{
+		SaveData.inst = null;	// the boot makes its save, whose pad settings a match applies
 		GameStart.Boot(bootDir);
 		RunScene("Scene_Title");
+		save.remapData_GamePad = SaveData.inst.remapData_GamePad;
+		save.remapData_Keyboard = SaveData.inst.remapData_Keyboard;
 		SaveData.inst = save;
+		foreach (EditWrestlerData ewd in save.editWrestlerData)
+		{
+			// As the editor dresses them and gives them moves.
+			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillSlot.CopyTo(ewd.wrestlerParam.skillSlot, 0);
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillAttr.CopyTo(ewd.wrestlerParam.skillAttr, 0);
+		}
 		StartNewPromotion();
 		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());	// as the top menu loads it
 		while (load.MoveNext()) { }
@@ -390,6 +423,89 @@ public class PromotionTests : IDisposable
 		}
 		new GameObject("Scene_Manager").AddComponent<OM_Match_Title>();
 		RunScene("Scene_FP_Match_Normal");
+
+		// The show's match screen (the booking screen in its Match mode): Skip Match plays the
+		// current card as a CPU-only match, whose result screen records it; once every card is
+		// played, the screen's one button hands on to the show's result.
+		Org_GlobalParam.isPlayOrg = true;	// as FP_TopMenu.Awake set it
+		MatchBookingData show = pd.myMatchBookingData;
+		for (int card = 0; card <= show.matchList.Count; card++)
+		{
+			booking = OpenBooking(FP_MatchMenuType.Match);
+			FrameLoop.Step();
+			for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+			{
+				FrameLoop.Step();
+			}
+			if (show.IsAllMatchesFinished())
+			{
+				break;
+			}
+			Press(KeyCode.DownArrow);
+			Press(KeyCode.Return);
+			RunScene("Scene_FP_MatchCP");
+			new GameObject("Menu_CtrlBG").AddComponent<Menu_CtrlBG>();
+			DispOkiteYaburi.inst = Inactive<DispOkiteYaburi>();
+			typeof(MatchJobsTests).GetMethod("MatchScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.MakeGenericMethod(typeof(MatchMainCp)).Invoke(null, null);
+			RunScene("Scene_Result");
+			// Menu_Result sends a Normal show's result on to the tournament screen (it tests for
+			// FP_MatchKind.TitleMatch, which nothing sets, where OM_Match_Title tests for Normal);
+			// the show goes on at its own screen.
+			typeof(JobsTests).GetMethod("ResultScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.Invoke(null, new object[] { "Scene_FP_Match_Tournament", new KeyCode[0] });
+			SceneManager.LoadScene("Scene_FP_Match_Normal");
+			FrameLoop.Step();
+			Assert.NotEqual(FP_MatchResult.Unknown, show.matchList[show.currentMatchCardIdx].matchResult);
+		}
+		Assert.True(show.IsAllMatchesFinished());
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_Match_Result");
+		// The show's result scene (its panels are scene objects): past the month's events it
+		// counts up the show's figures and hands on to the month-end CPU logic.
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Menu_CtrlBG").AddComponent<Menu_CtrlBG>();
+		List<string> result = new List<string> { ": FPM_Menu_MatchResult, Organization_PlayerEvent", "DialogBack", "Title: FPM_matchResult_title, UISprite", "Window: FPM_matchResult_window",
+			"Window/Comment: UILabel, TypewriterEffect", "Contents: FPM_matchResult_contents", ": FPM_Menu_MatchResult._contents = Contents", ": FPM_Menu_MatchResult._successTitle = Title",
+			": FPM_Menu_MatchResult._window = Window", ": FPM_Menu_MatchResult._dialogBack = DialogBack", "Title: FPM_matchResult_title._titleSpr = Title",
+			"Window: FPM_matchResult_window._comment = Window/Comment", "Window: FPM_matchResult_window._typewriter = Window/Comment" };
+		foreach (string part in new[] { "nowAudience", "maxAudience", "satisfaction", "matchForm", "venue", "month", "rightUpperLabel" })
+		{
+			result.Add("Contents/" + part + ": UILabel, UISprite");
+			result.Add("Contents: FPM_matchResult_contents._" + part + " = Contents/" + part);
+		}
+		foreach (string part in new[] { "audienceSpr", "satisfactionSpr", "formSpr", "venueSpr" })
+		{
+			result.Add("Contents/" + part + ": UISprite");
+			result.Add("Contents: FPM_matchResult_contents._" + part + " = Contents/" + part);
+		}
+		Spawn("Scene_Manager", result.ToArray());
+		RunScene("Scene_OrganizationManagement_CpuLogic");
+		LoadCpuLogicScene();
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();	// the first step of the next scene (FPM_Menu_BeginningMonth)
+		Assert.Equal(2, pd.date.month);
+		MatchBookingData played = pd.matchBookingData_LastMonth.Find(b => b.orgID == 0);
+		Assert.True(played.IsAllMatchesFinished());
+		Assert.Contains(played.matchList, md => md.matchResult <= FP_MatchResult.Draw);
+
+		// The next month's main menu saves it, and a new boot loads it back.
+		SceneManager.LoadScene("Scene_FP_MainMenu");
+		FrameLoop.Step();
+		menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		FP_ProgressData loaded = SaveAndLoadInANewBoot();
+		Assert.Equal(2, loaded.date.month);
+		Assert.Equal(pd.matchBookingData_LastMonth.Count, loaded.matchBookingData_LastMonth.Count);
+		Assert.Equal(played.matchList.ConvertAll(md => md.matchResult), loaded.matchBookingData_LastMonth.Find(b => b.orgID == 0).matchList.ConvertAll(md => md.matchResult));
 	}
 
 	static FP_ProgressData StartNewPromotion()

@@ -1301,10 +1301,10 @@ public class Menu_Result : MonoBehaviour {
 
         }
 
-        if (pd.myMatchBookingData.matchKind == FP_MatchKind.TitleMatch)
+        if (pd.myMatchBookingData.matchKind == FP_MatchKind.Normal)
         {
-            // Title matches record as a normal defence or change. Other match kinds record as a
-            // tournament win of the belt.
+            // A normal show's title match records as a defence or change; a tournament show
+            // records a tournament win of the belt.
             GlobalParam.beltUpdateType = tmd.RecordData_Normal(wd, cs, res_type, "USER NAME");  // データを記録させる
         }
         else
@@ -2375,7 +2375,7 @@ public class Menu_Result : MonoBehaviour {
             return;
         }
 
-        if (pd.myMatchBookingData.matchKind == FP_MatchKind.TitleMatch)
+        if (pd.myMatchBookingData.matchKind == FP_MatchKind.Normal)
         {
             GlobalParam.titleMatchPrdKind = GlobalParam.TitleMatchPrdKind.None;
             FP_MatchData md = pd.myMatchBookingData.matchList[fpCurrentMatchCardIdx];
@@ -3046,7 +3046,7 @@ public class Menu_Result : MonoBehaviour {
                         if( Org_GlobalParam.isPlayOrg )
                         {
                             FP_ProgressData pd = FP_ProgressData.GetCurrent();
-                            if( pd.myMatchBookingData.matchKind == FP_MatchKind.TitleMatch && GlobalParam.titleMatchPrdKind != GlobalParam.TitleMatchPrdKind.None )
+                            if( pd.myMatchBookingData.matchKind == FP_MatchKind.Normal && GlobalParam.titleMatchPrdKind != GlobalParam.TitleMatchPrdKind.None )
                             {
                                 // ここでリザルトプロダクト処理に移行
                                 seq = Seq.StartChampionPrd;
@@ -3216,10 +3216,11 @@ public class Menu_Result : MonoBehaviour {
                             {
                                 FP_ProgressData pd = FP_ProgressData.GetCurrent();
 
-                                if (pd.myMatchBookingData.matchKind == FP_MatchKind.TitleMatch)
+                                if (pd.myMatchBookingData.matchKind == FP_MatchKind.Normal)
                                 {
-                                    // In a promoter title series that goes on, the next game loads
-                                    // either the CPU-only match scene or the playable match scene.
+                                    // In a normal show, a three-game series that goes on loads
+                                    // either the CPU-only match scene or the playable match scene;
+                                    // otherwise the show goes on at its match screen.
                                     if (GlobalParam.is3GamesMatch && GlobalParam.Process3GameMatch())
                                     {
                                         if (Org_GlobalParam.flg_SkipMatch_FP)

@@ -154,7 +154,7 @@ public class JobsTests : IDisposable
 	}
 
 	// The result screen (Scene_Result) on the match's end; it is left by keys for `next`.
-	static Menu_Result ResultScreen(string next = "Scene_BattleSetting", params KeyCode[] keys)
+	internal static Menu_Result ResultScreen(string next = "Scene_BattleSetting", params KeyCode[] keys)
 	{
 		List<string> ui = new List<string> { "UI_Camera/Telop_Issue_Left: UISprite", "UI_Camera/Telop_Issue_Right: UISprite", "UI_Camera/Plate_Victory",
 			"UI_Camera/Finish_SkillName/Label: UILabel" };

@@ -268,7 +268,7 @@ public class MatchJobsTests : IDisposable
 
 	// The Match scene's objects that MatchMain (or MatchMainCp) and its Start find by name, as the
 	// singles match test builds them; the driver then wakes and starts in it.
-	static T MatchScene<T>() where T : MatchMain
+	internal static T MatchScene<T>() where T : MatchMain
 	{
 		foreach (Type t in new[] { typeof(Audience), typeof(Announcer), typeof(MatchSEPlayer), typeof(FallCount), typeof(GenericCount), typeof(RefereeMan), typeof(GrappleHost), typeof(PlayerMan) })
 			t.GetField("inst", Any).SetValue(null, null);

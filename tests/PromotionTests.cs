@@ -446,16 +446,9 @@ public class PromotionTests : IDisposable
 			RunScene("Scene_FP_MatchCP");
 			new GameObject("Menu_CtrlBG").AddComponent<Menu_CtrlBG>();
 			DispOkiteYaburi.inst = Inactive<DispOkiteYaburi>();
-			typeof(MatchJobsTests).GetMethod("MatchScene", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-				.MakeGenericMethod(typeof(MatchMainCp)).Invoke(null, null);
+			MatchJobsTests.MatchScene<MatchMainCp>();
 			RunScene("Scene_Result");
-			// Menu_Result sends a Normal show's result on to the tournament screen (it tests for
-			// FP_MatchKind.TitleMatch, which nothing sets, where OM_Match_Title tests for Normal);
-			// the show goes on at its own screen.
-			typeof(JobsTests).GetMethod("ResultScreen", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
-				.Invoke(null, new object[] { "Scene_FP_Match_Tournament", new KeyCode[0] });
-			SceneManager.LoadScene("Scene_FP_Match_Normal");
-			FrameLoop.Step();
+			JobsTests.ResultScreen("Scene_FP_Match_Normal");
 			Assert.NotEqual(FP_MatchResult.Unknown, show.matchList[show.currentMatchCardIdx].matchResult);
 		}
 		Assert.True(show.IsAllMatchesFinished());

@@ -424,7 +424,7 @@ public class Menu_OnlineRoom : MonoBehaviour
 		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_SLOT, cos_slot_no.ToString());
 		if (m_Matching != null)
 		{
-			m_Matching.SetWrestlerNo((ePlayer)network.Wrestler_Combination[network.Get_Lobby_MyNumber()], (int)wrestlerNo, cos_slot_no);
+			m_Matching.SetWrestlerNo((ePlayer)network.Get_Lobby_MyNumber(), (int)wrestlerNo, cos_slot_no);
 		}
 	}
 
@@ -446,9 +446,11 @@ public class Menu_OnlineRoom : MonoBehaviour
 		}
 		if (m_Matching != null)
 		{
-			int[] list = new int[4];
+			int[] list = { -1, -1, -1, -1 };
 			int[] list_wrestler = new int[4];
 			m_Matching.Get_WrestlerCombination(list);
+			// The host's match takes the line-up now; the members read it from the message sent here.
+			list.CopyTo(network.Wrestler_Combination, 0);
 			for (int i = 0; i < 4; i++)
 			{
 				list_wrestler[i] = (i < lobby.LobbyMembers.Length && lobby.LobbyMembers[i] != null) ? lobby.LobbyMembers[i].Wrestler_No : -1;

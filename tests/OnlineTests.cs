@@ -266,8 +266,9 @@ public class OnlineTests : IDisposable
 	static void As(CSteamID user, Action action)
 	{
 		CSteamID self = SteamStandIn.LocalUser;
+		string name = SteamStandIn.LocalName;
 		SteamStandIn.LocalUser = user;
-		try { action(); } finally { SteamStandIn.LocalUser = self; }
+		try { action(); } finally { SteamStandIn.LocalUser = self; SteamStandIn.LocalName = name; }
 	}
 
 	static readonly CSteamID Guest = CSteamID.Make(2, 1, CSteamID.AccountTypeIndividual);
@@ -312,7 +313,10 @@ public class OnlineTests : IDisposable
 		Place("Exit", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_ExitPanel", "Text: Text");
 		Place("Matching", ": Image, Menu_OnlineRoom_MouseEventHandler, Menu_OnlineRoom_SpriteSwap, Menu_OnlineRoom_Matching", "Blocker",
 			"2Player/Blue/Background/Question: Image", "2Player/Blue/Background: Image", "2Player/Red/Background/Question: Image", "2Player/Red/Background: Image",
-			"4Player/Blue/Tag: Image", "4Player/Red/Tag: Image");
+			"4Player/Blue/Tag: Image", "4Player/Red/Tag: Image", "4Player/Blue/Player/Background/Question: Image", "4Player/Blue/Player/Background: Image",
+			"4Player/Blue/Second/Background/Question: Image", "4Player/Blue/Second/Background: Image", "4Player/Red/Player/Background/Question: Image",
+			"4Player/Red/Player/Background: Image", "4Player/Red/Second/Background/Question: Image", "4Player/Red/Second/Background: Image");
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		Menu_OnlineRoom room = new GameObject("Menu_OnlineRoom").AddComponent<Menu_OnlineRoom>();
 		Frames(15);
 		return room;
@@ -329,7 +333,7 @@ public class OnlineTests : IDisposable
 		Frames(5);
 		Network network = MonoSingleton<Network>.instance;
 		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
-		As(Guest, () => SteamMatchmaking.JoinLobby(lobby));
+		As(Guest, () => { SteamStandIn.LocalName = "Guest"; SteamMatchmaking.JoinLobby(lobby); });
 		Frames(2);
 		return network;
 	}
@@ -401,8 +405,10 @@ public class OnlineTests : IDisposable
 		Key(KeyCode.Return);
 		Frames(5);
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		// The line-up the matching panel shows: the host blue, the guest red (entry slot 4).
 		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[0].wrestlerID);
-		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[1].wrestlerID);
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[4].wrestlerID);
+		Assert.Equal(new[] { 0, -1, 1, -1 }, JsonUtility.FromJson<Send_UpdateWrestlerCombination>(ChatMessages(lobby, "WCMB")[0]).slot);
 
 		// The guest sees the start, and the host's game server gives him his player id.
 		CSteamID host = SteamMatchmaking.Lobbies[lobby].Owner;
@@ -455,7 +461,9 @@ public class OnlineTests : IDisposable
 		OpenRoom();
 		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "1");
 
-		// The host starts: his start flag, then his game server in the lobby.
+		// The host starts: the line-up his matching panel shows, his start flag, then his game server in the lobby.
+		byte[] lineUp = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(new Send_UpdateWrestlerCombination { type = "WCMB", slot = new[] { 0, -1, 1, -1 } }));
+		As(host, () => SteamMatchmaking.SendLobbyChatMsg(lobby, lineUp, lineUp.Length));
 		As(host, () => SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START, "START"));
 		Frames(3);
 		SteamGameServerFPW server = new GameObject("HostGameServer").AddComponent<SteamGameServerFPW>();
@@ -466,10 +474,63 @@ public class OnlineTests : IDisposable
 		Assert.Equal(1, network.GetPlayerNo());
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[0].wrestlerID);
-		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[1].wrestlerID);
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[4].wrestlerID);
 	}
 
-	// Steam tells the lobby's members of each join and leave: the host counts the guest in and out.
+	// A four-player tag room: the host swaps two plates on the matching panel, and his START
+	// puts each member in the entry slot his plate shows and sends that line-up to the members.
+	[Fact]
+	public void AFourPlayerTagRoomStartsWithTheLineUpTheMatchingPanelShows()
+	{
+		Boot();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Menu_Online_SearchWindow window = SearchWindow();
+		window.onJoinSuccess = () => { };
+		window.StartCoroutine(window.CreateRoom(new Menu_Online_Room(0, lock_: false, string.Empty, string.Empty, 4, 1, 0, 0, (int)LOBBYINFO_PlayMode.Tag, 0, 0, 0, 0, 0, 4)));
+		Frames(5);
+		Network network = MonoSingleton<Network>.instance;
+		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
+		OpenRoom();
+		int[] wrestlers = { 0, 1, 20, 1 };
+		for (uint member = 1; member < 4; member++)
+		{
+			string wrestler = wrestlers[member].ToString();
+			As(CSteamID.Make(10 + member, 1, CSteamID.AccountTypeIndividual), () => {
+				SteamMatchmaking.JoinLobby(lobby);
+				SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, wrestler);
+				SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_STATE, "3");
+				byte[] record = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(new Send_MatchRecord { type = "MREC", record = "", slot_no = (int)member }));
+				SteamMatchmaking.SendLobbyChatMsg(lobby, record, record.Length);
+			});
+		}
+		Frames(3);
+
+		// The host swaps the blue second with the red player, as the panel's confirm does (its key
+		// cursor starts on no plate, so the swap is called here).
+		UnityEngine.Object.FindObjectOfType<Menu_OnlineRoom_Matching>().SwapWrestler(Menu_OnlineRoom_Matching.MatchingSlot.Blue_Second, Menu_OnlineRoom_Matching.MatchingSlot.Red_Player);
+		Menu_OnlineRoom_MatchingWrestler[] plates = new Menu_OnlineRoom_MatchingWrestler[4];
+		foreach (Menu_OnlineRoom_MatchingWrestler plate in UnityEngine.Object.FindObjectsOfType<Menu_OnlineRoom_MatchingWrestler>())
+			plates[plate.transform.parent.name == "Player" ? (plate.transform.parent.parent.name == "Blue" ? 0 : 2) : (plate.transform.parent.parent.name == "Blue" ? 1 : 3)] = plate;
+		Assert.Equal(Menu_OnlineRoom.ePlayer.Player3, plates[1].player);
+
+		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
+		Frames(2);
+		UnityEngine.Object.FindObjectOfType<Menu_OnlineRoom_StartPanel>().Select();
+		Key(KeyCode.Return);
+		Frames(5);
+		Assert.Equal("Match", SceneManager.GetActiveScene().name);
+		int[] entrySlot = { 0, 1, 4, 5 };
+		List<string> sent = ChatMessages(lobby, "WCMB");
+		int[] lineUp = JsonUtility.FromJson<Send_UpdateWrestlerCombination>(sent[sent.Count - 1]).slot;
+		for (int i = 0; i < 4; i++)
+		{
+			Assert.Equal((int)plates[i].player, lineUp[i]);
+			Assert.Equal((WrestlerID)wrestlers[(int)plates[i].player], GlobalParam.Select_WrestlerData[entrySlot[i]].wrestlerID);
+		}
+	}
+
+	// Steam tells the lobby's members of each join and leave: the host counts the guest in and out,
+	// and the room log names him each time.
 	[Fact]
 	public void TheHostSeesTheGuestJoinAndLeave()
 	{
@@ -477,11 +538,13 @@ public class OnlineTests : IDisposable
 		CSteamID lobby = network.GetLobbyData().SteamIDLobby;
 		Assert.Equal("2", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
 		Assert.Equal(Guest, network.Get_Lobby_GetSlot_SteamID(1));
+		Assert.Contains("[Guest]", network.Get_RoomManager().message);
 
 		As(Guest, () => SteamMatchmaking.LeaveLobby(lobby));
 		Frames(2);
 		Assert.Equal("1", SteamMatchmaking.GetLobbyData(lobby, Lobby.LOBBY_DATA_NOW_PLAYER));
 		Assert.Equal(CSteamID.Nil, network.Get_Lobby_GetSlot_SteamID(1));
+		Assert.Contains("[Guest]", network.Get_RoomManager().message);
 	}
 
 	// A room message is read from the whole chat receive buffer, its text ending at the first NUL.

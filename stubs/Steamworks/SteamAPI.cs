@@ -72,6 +72,8 @@ namespace Steamworks
 		public static volatile bool Running;
 		public static CSteamID LocalUser = CSteamID.Nil;
 		public static string LocalName = string.Empty;
+		// The name each user had when he created or entered a lobby.
+		public static readonly Dictionary<CSteamID, string> Names = new Dictionary<CSteamID, string>();
 		public static AppId_t AppId;
 
 		public static ulong LastHandle;

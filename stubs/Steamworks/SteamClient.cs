@@ -28,10 +28,20 @@ namespace Steamworks
 			return SteamStandIn.Running ? SteamStandIn.LocalName : string.Empty;
 		}
 
-		// Only the local user is known to the stand-in; Steam answers an empty name for an unknown user.
+		// Steam names the local user and any user met in a lobby (by the name he entered it with); an unknown
+		// user gets an empty name.
 		public static string GetFriendPersonaName(CSteamID steamIDFriend)
 		{
-			return (SteamStandIn.Running && steamIDFriend == SteamStandIn.LocalUser) ? SteamStandIn.LocalName : string.Empty;
+			string name;
+			if (!SteamStandIn.Running)
+			{
+				return string.Empty;
+			}
+			if (steamIDFriend == SteamStandIn.LocalUser)
+			{
+				return SteamStandIn.LocalName;
+			}
+			return SteamStandIn.Names.TryGetValue(steamIDFriend, out name) ? name : string.Empty;
 		}
 
 		public static void ActivateGameOverlayToWebPage(string pchURL)

@@ -53,6 +53,7 @@ namespace Steamworks
 			lobby.MemberLimit = cMaxMembers;
 			lobby.Owner = SteamStandIn.LocalUser;
 			lobby.Members.Add(SteamStandIn.LocalUser);
+			SteamStandIn.Names[SteamStandIn.LocalUser] = SteamStandIn.LocalName;
 			Lobbies[lobby.Id] = lobby;
 
 			created.m_eResult = EResult.k_EResultOK;
@@ -105,6 +106,7 @@ namespace Steamworks
 				else
 				{
 					lobby.Members.Add(SteamStandIn.LocalUser);
+					SteamStandIn.Names[SteamStandIn.LocalUser] = SteamStandIn.LocalName;
 					PostChatUpdate(lobby, EChatMemberStateChange.k_EChatMemberStateChangeEntered);
 				}
 			}

@@ -2,7 +2,8 @@
 // blank placeholder holding just the named children and components that the code looks up on it. Each line is
 // "path/of/child: Component, Component" (an empty path is the root; a child path alone makes the child);
 // "path: Component.field = other/path" sets a serialized reference to an object of the placeholder (or to its
-// component of the field's type; an array field takes a comma-separated list); "path: Component.field = {json}" sets
+// component of the field's type; an array field takes a comma-separated list; "@Resources/path" names another
+// prefab asset, as a prefab's field can reference one); "path: Component.field = {json}" sets
 // a serialized value, read as JsonUtility reads it (a dropdown's options; "= [json]" an array of values, its
 // length as the prefab serialized it). The template stays out of the scene, as a prefab asset does; Instantiate
 // clones it (references follow the clone) and wakes the clone.
@@ -73,7 +74,7 @@ namespace UnityEngine
 
 		static object Value(GameObject root, string path, Type type)
 		{
-			GameObject go = path.Length == 0 ? root : Child(root, path);
+			GameObject go = path.StartsWith("@") ? Resources.Load<GameObject>(path.Substring(1)) : path.Length == 0 ? root : Child(root, path);
 			return type == typeof(GameObject) ? (object)go : go.GetComponent(type);
 		}
 

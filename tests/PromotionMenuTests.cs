@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Promotion mode (DLC) menus: the top menu's new-game dialogs and the main menu's own screens. The DLC
+// gate stays in force; these tests start behind it, loading the mode's scenes as its menus load them.
+[Collection("SaveData")]
+public class PromotionMenuTests : IDisposable
+{
+	const int WrestlersPerOrg = 8;
+	static readonly string[] OrgNames = { "Alpha", "Bravo", "Charlie", "Delta", "Echo" };
+
+	readonly SaveData previousSave = SaveData.inst;
+	readonly SaveData save;
+	readonly string bootDir = Path.Combine(Path.GetTempPath(), "PromotionMenuTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> exceptions = new List<string>();
+
+	public PromotionMenuTests()
+	{
+		FrameLoop.Reset();
+		Application.logMessageReceived += OnLog;
+		Application.dataPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
+
+		// Five promotions with a full group each: the first is the save's own, the other four meet
+		// the new game's conditions.
+		GameObject holder = new GameObject("SaveData");
+		holder.SetActive(false);
+		save = holder.AddComponent<SaveData>();
+		UnityEngine.Object.DontDestroyOnLoad(holder);
+		SaveData.inst = save;
+		save.saveDataID = 1234;
+		int wid = (int)WrestlerID.EditWrestlerIDTop;
+		for (int org = 0; org < OrgNames.Length; org++)
+		{
+			OrganizationInfo oi = new OrganizationInfo();
+			oi.longName = OrgNames[org] + " Pro Wrestling";
+			oi.shortName = OrgNames[org];
+			save.organizationList.Add(oi);
+			save.dispOrder_Organization.Add(org);
+			GroupInfo gi = new GroupInfo();
+			gi.organizationID = org;
+			gi.longName = OrgNames[org] + " Army";
+			gi.shortName = OrgNames[org] + "A";
+			save.groupList.Add(gi);
+			save.dispOrder_Group.Add(org);
+			for (int i = 0; i < WrestlersPerOrg; i++, wid++)
+			{
+				EditWrestlerData ewd = new EditWrestlerData();
+				ewd.editWrestlerID = (WrestlerID)wid;
+				WrestlerParam wp = ewd.wrestlerParam;
+				wp.name1 = OrgNames[org] + i;
+				wp.name2 = "Test";
+				wp.groupID = org;
+				wp.birthYear = 1990 + i;
+				wp.wrestlerRank = (RankEnum)(i % 5);
+				wp.charismaRank = (RankEnum)((i + org) % 5);
+				save.editWrestlerData.Add(ewd);
+				save.wrestlerDispOrder.Add((WrestlerID)wid);
+			}
+		}
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		SaveData.inst = previousSave;
+		FP_ProgressData.current = null;
+		Org_GlobalParam.isPlayOrg = false;
+		FPM_Menu_BeginningMonth._startGame = false;
+		GlobalParam.keep_scene = string.Empty;
+		Input.inputString = "";
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		try { Directory.Delete(bootDir, true); } catch (IOException) { }
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace);
+	}
+
+	void Boot()
+	{
+		GameStart.Boot(bootDir);
+		for (int frame = 0; frame < 3000 && SceneManager.GetActiveScene().name != "Scene_Title" && exceptions.Count == 0; frame++)
+		{
+			Input.SetMouseButton(0, frame % 2 == 1);
+			FrameLoop.Step();
+		}
+		Input.SetMouseButton(0, false);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		SaveData.inst = save;
+	}
+
+	static GameObject Spawn(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(20);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	void Type(string text)
+	{
+		Input.inputString = text;
+		FrameLoop.Step();
+		Input.inputString = "";
+		FrameLoop.Run(5);
+	}
+
+	// The promotion top menu's scene (Scene_OrganizationManagement_TopMenu) as PromotionTests
+	// builds it: the roots, the new-game set-up and wrestler list, and the menu itself.
+	FP_TopMenu OpenTopMenu()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		Spawn("RefereeMan", ": RefereeMan").GetComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		Spawn("UI_Root", "UI_Camera: Camera");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Spawn("UI_Root_Peculiar", "UI_PeculiarCamera: Camera");
+		Spawn("UI_Root2", "UI_Camera: Camera");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		Spawn("FP_NewGameSetting", ": FP_NewGameSetting");
+		Spawn("Dialog_FPM_WrestlerList", ": Dialog_FPM_WrestlerList, WrestlerDraw_Dialog", "BasePlane/ScrollView/BasePlane", "BasePlane/Title/Label: UILabel",
+			"BasePlane/Plane_CharacterInfo: UISprite", "BasePlane/Plane_CharacterInfo/Wrestler_Name: UILabel", "BasePlane/Plane_CharacterInfo/Wrestler_ShortName: UILabel",
+			"BasePlane/Plane_CharacterInfo/Label_BirthPlace: UILabel", "BasePlane/Plane_CharacterInfo/Label_BirthDay: UILabel", "BasePlane/Plane_CharacterInfo/Label_HeightWeight: UILabel",
+			"BasePlane/Plane_CharacterInfo/SkillSp_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill1_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill2_Label: UILabel",
+			"BasePlane/Plane_CharacterInfo/Skill3_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill4_Label: UILabel");
+		List<string> menu = new List<string> { ": FP_TopMenu", "window/window_top/label: UILabel" };
+		for (int i = 1; i <= 3; i++)
+		{
+			menu.Add("window/window" + i + ": UISprite");
+			menu.Add("window/window" + i + "/label: UILabel");
+			menu.Add("window/window" + i + "/select: UISprite");
+			menu.Add("window/window" + i + "/select/check: UISprite");
+		}
+		FP_TopMenu top = Spawn("FP_TopMenu", menu.ToArray()).GetComponent<FP_TopMenu>();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(top.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		return top;
+	}
+
+	// New Game, New Promotion: its set-up names it (an emptied name cannot be confirmed: the input
+	// dialog's own check keeps OK out of reach, and its cancel keeps the name before), the
+	// confirmation creates it, and the difficulty and entry dialogs choose the game's; the top menu
+	// hands on to the new game's set-up with the choices.
+	[Fact]
+	public void NewPromotionIsNamedAndItsDifficultyAndEntryChosen()
+	{
+		Boot();
+		FP_TopMenu top = OpenTopMenu();
+		Press(KeyCode.Return);	// New Game
+		Press(KeyCode.Return);	// New Promotion
+		FP_NewOrgSetting setting = UnityEngine.Object.FindObjectOfType<FP_NewOrgSetting>();
+		Assert.NotNull(setting);
+		FrameLoop.Run(20);
+
+		// The short name: emptied, the dialog answers Return on it with Cancel, and the name stays.
+		Press(KeyCode.Return);
+		Dialog_InputText input = setting.GetComponentInChildren<Dialog_InputText>();
+		Assert.NotNull(input);
+		Type("\b\b\b\b\b\b");
+		Type("\r");
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		FrameLoop.Run(40);
+		Assert.Null(setting.GetComponentInChildren<Dialog_InputText>());
+		Assert.NotEqual(string.Empty, setting.Org_Name_Short);
+		string before = setting.Org_Name_Short;
+
+		// Typed, submitted and confirmed, it is the promotion's short name.
+		Press(KeyCode.Return);
+		Type(new string('\b', before.Length) + "NEW");
+		Type("\r");
+		Press(KeyCode.Return);	// OK
+		FrameLoop.Run(40);
+		Assert.Equal("NEW", setting.Org_Name_Short);
+
+		// Up to OK (the cursor wraps round), confirmed; the confirmation's Yes opens the difficulty
+		// dialog.
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		FrameLoop.Run(40);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		FrameLoop.Run(20);
+		Assert.True(top.isNewOrgCreated);
+		Assert.Equal("NEW", top.NewOrgNameShort);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FP_Dialog_DifficultySelect>());
+		FrameLoop.Run(20);
+		Press(KeyCode.DownArrow);	// Normal
+		Press(KeyCode.Return);
+		FrameLoop.Run(40);
+		Assert.Equal((int)FP_Difficulty.Normal, top.SelectDifficulty);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_EntrySelect>());
+		FrameLoop.Run(20);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);	// 8 promotions
+		Press(KeyCode.Return);
+		FrameLoop.Run(40);
+		Assert.Equal(8, top.SelectOrgCount);
+		Assert.True(FP_NewGameSetting.inst.gameObject.activeSelf);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+}

@@ -218,4 +218,105 @@ public class PromotionMenuTests : IDisposable
 		Assert.True(FP_NewGameSetting.inst.gameObject.activeSelf);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
+
+	// A new game of the first promotion, as the top menu's dialogs and the set-up leave it.
+	static FP_ProgressData StartNewPromotion()
+	{
+		GameObject holder = new GameObject("FP_TopMenu");
+		holder.SetActive(false);
+		FP_TopMenu top = FP_TopMenu.inst = holder.AddComponent<FP_TopMenu>();
+		top.isNewOrgCreated = false;
+		top.SelectOrganizationID = 0;
+		top.SelectDifficulty = (int)FP_Difficulty.Normal;
+		top.SelectOrgCount = 8;
+		holder = new GameObject("FP_NewGameSetting");
+		holder.SetActive(false);
+		FP_NewGameSetting setting = FP_NewGameSetting.inst = holder.AddComponent<FP_NewGameSetting>();
+		setting.InitForOrgSelect();
+		setting.PrepareForStartNewGame();
+		return FP_ProgressData.GetCurrent();
+	}
+
+	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as far as its code and
+	// its screens look it up: the roots, the month's data labels and the five sub-menus, which sit
+	// under the UI camera (the facilities and goods screens hand back to UI_Root/UI_Camera/Management_Menu).
+	FP_MainMenu OpenMainMenu()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture", "UI_Camera/Event_Menu: FP_MainMenu_Event",
+			"UI_Camera/Management_Menu: FP_MainMenu_Manage", "UI_Camera/Talent_Menu: FP_MainMenu_Talent", "UI_Camera/Stable_Menu: FP_MainMenu_Stable",
+			"UI_Camera/Records_Menu: FP_MainMenu_Records");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
+		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		FP_MainMenu menu = Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		// Past the first month's message.
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		return menu;
+	}
+
+	// Closes the event message a screen shows after its choice.
+	void PassEvents()
+	{
+		FrameLoop.Run(20);
+		for (int i = 0; i < 10 && Dialog_Event.inst != null && Dialog_Event.inst.flg_Active; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		FrameLoop.Run(20);
+	}
+
+	// Business, from the main menu's own buttons: the facilities screen builds the gym (its
+	// expansion, confirmed, charges the month's expenses), and the goods screen produces the first
+	// product; each screen's Return hands back to the business menu.
+	[Fact]
+	public void BusinessMenuBuildsAFacilityAndProducesGoods()
+	{
+		Boot();
+		FP_ProgressData pd = StartNewPromotion();
+		OpenMainMenu();
+		Assert.Null(FP_FacilityData.GetFacilityData(0, FP_FacilityData.FP_Facility.dojo));
+		long spent = pd.GetSubMpEventSum(pd.date.month);
+
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Business
+		Press(KeyCode.Return);	// Expand the gym
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FPM_facility_matome>());
+		Press(KeyCode.Return);	// the gym's expansion
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);	// Yes
+		PassEvents();
+		Assert.Equal(1, FP_FacilityData.GetFacilityData(0, FP_FacilityData.FP_Facility.dojo).lv);
+		Assert.True(pd.GetSubMpEventSum(pd.date.month) < spent);	// expenses are kept negative
+		Press(KeyCode.X);
+		Press(KeyCode.X);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<FPM_facility_matome>());
+
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Produce goods
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FPM_Goods_matome>());
+		Press(KeyCode.Return);	// the first product
+		FrameLoop.Run(20);
+		Press(KeyCode.DownArrow);	// OK
+		Press(KeyCode.Return);
+		PassEvents();
+		Assert.Equal(FP_UserGoodsData.eState.Sale, pd.goods[0].State);
+		Assert.Equal(1000, pd.goods[0].Stock);
+		Press(KeyCode.X);
+		Press(KeyCode.X);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<FPM_Goods_matome>());
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
 }

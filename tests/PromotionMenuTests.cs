@@ -239,13 +239,13 @@ public class PromotionMenuTests : IDisposable
 
 	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as far as its code and
 	// its screens look it up: the roots, the month's data labels and the five sub-menus, which sit
-	// under the UI camera (the facilities and goods screens hand back to UI_Root/UI_Camera/Management_Menu).
+	// under the UI camera (the screens hand back to them there by name).
 	FP_MainMenu OpenMainMenu()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
 		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture", "UI_Camera/Event_Menu: FP_MainMenu_Event",
-			"UI_Camera/Management_Menu: FP_MainMenu_Manage", "UI_Camera/Talent_Menu: FP_MainMenu_Talent", "UI_Camera/Stable_Menu: FP_MainMenu_Stable",
+			"UI_Camera/Management_Menu: FP_MainMenu_Manage", "UI_Camera/Personnel_Menu: FP_MainMenu_Talent", "UI_Camera/Group_Menu: FP_MainMenu_Stable",
 			"UI_Camera/Records_Menu: FP_MainMenu_Records");
 		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
 		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
@@ -317,6 +317,44 @@ public class PromotionMenuTests : IDisposable
 		Press(KeyCode.X);
 		Press(KeyCode.X);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<FPM_Goods_matome>());
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// Personnel, from the main menu's own buttons: the scouting screen sends the first scout (its
+	// status pulled down to a request, then OK and Yes), who is booked with his cost for the month.
+	[Fact]
+	public void PersonnelMenuSendsAScout()
+	{
+		Boot();
+		FP_ProgressData pd = StartNewPromotion();
+		OpenMainMenu();
+		Assert.Equal(0, pd.scout[0].scout_count);
+		long spent = pd.GetSubMpEventSum(pd.date.month);
+
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Personnel
+		Press(KeyCode.Return);	// Scout
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_OrgScout>());
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.RightArrow);
+		}
+		Press(KeyCode.Return);	// the first scout's status
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// request
+		FrameLoop.Run(30);
+		Press(KeyCode.UpArrow);	// OK
+		Press(KeyCode.Return);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);	// Yes
+		PassEvents();
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_OrgScout>());
+		Assert.True(pd.scout[0].scout_count > 0);
+		Assert.True(pd.GetSubMpEventSum(pd.date.month) < spent);
+		Assert.True(FP_MainMenu_Talent.inst.enabled);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 }

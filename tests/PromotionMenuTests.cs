@@ -93,6 +93,11 @@ public class PromotionMenuTests : IDisposable
 		Input.SetMouseButton(0, false);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 		SaveData.inst = save;
+		foreach (EditWrestlerData ewd in save.editWrestlerData)
+		{
+			// As the editor dresses them, so their pictures can be drawn.
+			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
+		}
 	}
 
 	static GameObject Spawn(string name, params string[] lines)
@@ -238,12 +243,15 @@ public class PromotionMenuTests : IDisposable
 	}
 
 	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as far as its code and
-	// its screens look it up: the roots, the month's data labels and the five sub-menus, which sit
+	// its screens look it up: the roots, the wrestlers' pictures and draw order, the month's data labels and the five sub-menus, which sit
 	// under the UI camera (the screens hand back to them there by name).
 	FP_MainMenu OpenMainMenu()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture", "UI_Camera/Event_Menu: FP_MainMenu_Event",
 			"UI_Camera/Management_Menu: FP_MainMenu_Manage", "UI_Camera/Personnel_Menu: FP_MainMenu_Talent", "UI_Camera/Group_Menu: FP_MainMenu_Stable",
 			"UI_Camera/Records_Menu: FP_MainMenu_Records");
@@ -355,6 +363,45 @@ public class PromotionMenuTests : IDisposable
 		Assert.True(pd.scout[0].scout_count > 0);
 		Assert.True(pd.GetSubMpEventSum(pd.date.month) < spent);
 		Assert.True(FP_MainMenu_Talent.inst.enabled);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// Personnel, from the main menu's own buttons: Training Expedition picks a wrestler of the
+	// promotion, whose training dialog (beside his information panel) sends him abroad for the fee.
+	[Fact]
+	public void PersonnelMenuSendsAWrestlerTraining()
+	{
+		Boot();
+		FP_ProgressData pd = StartNewPromotion();
+		OpenMainMenu();
+		long spent = pd.GetSubMpEventSum(pd.date.month);
+
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Personnel
+		for (int i = 0; i < 4; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Training Expedition
+		Assert.NotNull(Dialog_WrestlerSelect.inst);
+		Press(KeyCode.Return);	// the first wrestler
+		FrameLoop.Run(30);
+		Assert.NotNull(Dialog_OrgWarriorTraining.inst);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_OrgWrestlerInfo>());
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.RightArrow);	// OK
+		Press(KeyCode.Return);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);	// Yes
+		PassEvents();
+		FP_WrestlerData trained = pd.wrestlerList.Find(w => w.state == FP_WrestlerState.Training);
+		Assert.NotNull(trained);
+		Assert.Equal(1, trained.period);
+		Assert.True(pd.GetSubMpEventSum(pd.date.month) < spent);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 }

@@ -404,4 +404,43 @@ public class PromotionMenuTests : IDisposable
 		Assert.True(pd.GetSubMpEventSum(pd.date.month) < spent);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
+
+	// Personnel, from the main menu's own buttons: Offer Contract picks another promotion's
+	// wrestler, whose summary (the talent screen) stands beside the event choice; Yes pays the
+	// negotiation fee, the middle amount is offered and confirmed, and the month's offer is spent.
+	[Fact]
+	public void PersonnelMenuOffersAContract()
+	{
+		Boot();
+		FP_ProgressData pd = StartNewPromotion();
+		OpenMainMenu();
+		long spent = pd.GetSubMpEventSum(pd.date.month);
+
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Personnel
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Offer Contract
+		Assert.NotNull(Dialog_WrestlerSelect.inst);
+		Press(KeyCode.Return);	// the first wrestler listed
+		FrameLoop.Run(30);
+		Assert.NotNull(Dialog_EventSelect.inst);
+		Dialog_WrestlerInfoSimple summary = UnityEngine.Object.FindObjectOfType<Dialog_WrestlerInfoSimple>();
+		Assert.NotNull(summary);
+		Assert.NotEqual(string.Empty, summary.transform.Find("Label_Name").GetComponent<UILabel>().text);
+		Press(KeyCode.RightArrow);	// Yes
+		Press(KeyCode.Return);
+		FrameLoop.Run(30);
+		Press(KeyCode.DownArrow);	// the middle amount
+		Press(KeyCode.Return);
+		FrameLoop.Run(30);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);	// Yes
+		PassEvents();
+		Assert.True(pd.CheckFlag(FP_ProgressFlag.WrestlerOfferContract));
+		Assert.True(pd.GetSubMpEventSum(pd.date.month) < spent);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
 }

@@ -224,6 +224,55 @@ public class PromotionMenuTests : IDisposable
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
+	// Going back through the new game's dialogs: the entry dialog's cancel reopens the difficulty
+	// dialog, whose cancel reopens the new promotion's set-up with its typed name kept (not reset to
+	// the defaults); the set-up's Return leaves no promotion created.
+	[Fact]
+	public void NewPromotionDialogsGoBackKeepingTheName()
+	{
+		Boot();
+		FP_TopMenu top = OpenTopMenu();
+		Press(KeyCode.Return);	// New Game
+		Press(KeyCode.Return);	// New Promotion
+		FrameLoop.Run(20);
+		FP_NewOrgSetting setting = UnityEngine.Object.FindObjectOfType<FP_NewOrgSetting>();
+		Press(KeyCode.Return);
+		Type(new string('\b', setting.Org_Name_Short.Length) + "NEW");
+		Type("\r");
+		Press(KeyCode.Return);	// OK
+		FrameLoop.Run(40);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		FrameLoop.Run(40);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);	// Yes
+		FrameLoop.Run(40);
+		Press(KeyCode.Return);	// Easy
+		FrameLoop.Run(40);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_EntrySelect>());
+
+		Press(KeyCode.X);
+		FrameLoop.Run(40);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_EntrySelect>());
+		Assert.Equal(-1, top.SelectOrgCount);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FP_Dialog_DifficultySelect>());
+		Press(KeyCode.X);
+		FrameLoop.Run(40);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<FP_Dialog_DifficultySelect>());
+		Assert.Equal(-1, top.SelectDifficulty);
+		Assert.Equal("NEW", setting.Org_Name_Short);
+		Assert.False(setting.IsEnd());
+
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.LeftArrow);	// Return
+		Press(KeyCode.Return);
+		FrameLoop.Run(40);
+		Assert.True(setting.IsReturn());
+		Assert.False(top.isNewOrgCreated);
+		Assert.False(FP_NewGameSetting.inst.gameObject.activeSelf);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
 	// A new game of the first promotion, as the top menu's dialogs and the set-up leave it.
 	static FP_ProgressData StartNewPromotion()
 	{

@@ -125,7 +125,8 @@ public class PromotionMenuTests : IDisposable
 	}
 
 	// The promotion top menu's scene (Scene_OrganizationManagement_TopMenu) as PromotionTests
-	// builds it: the roots, the new-game set-up and wrestler list, and the menu itself.
+	// builds it (its helper is private there): the roots, the new-game set-up and wrestler list, and
+	// the menu itself, opened.
 	FP_TopMenu OpenTopMenu()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
@@ -292,8 +293,9 @@ public class PromotionMenuTests : IDisposable
 	}
 
 	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as far as its code and
-	// its screens look it up: the roots, the wrestlers' pictures and draw order, the month's data labels and the five sub-menus, which sit
-	// under the UI camera (the screens hand back to them there by name).
+	// its screens look it up: the roots, the wrestlers' pictures and draw order, the month's data
+	// labels and the five sub-menus, which sit under the UI camera (the screens hand back to them
+	// there by name).
 	FP_MainMenu OpenMainMenu()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();

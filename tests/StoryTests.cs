@@ -92,9 +92,10 @@ public class StoryModeTests : IDisposable
 	}
 
 	// The story main menu opens on New Game (no saves yet); New Game asks the difficulty and the
-	// player's name, then starts the story at the first step of the joining route.
+	// player's name, then starts the story at the first step of the joining route, whose script
+	// screen runs the first script to its end and hands on to the next step.
 	[Fact]
-	public void MainMenuStartsANewStory()
+	public void MainMenuStartsANewStoryAndItsFirstScriptRuns()
 	{
 		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
 		RunUntil(() => menu.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
@@ -112,7 +113,26 @@ public class StoryModeTests : IDisposable
 		Assert.Equal(StoryWork.ROUTE.JOIN, SaveData.story_data.m_route);
 		Assert.Equal((byte)1, SaveData.story_data.m_difficulty);
 		Assert.Equal("1", StoryScpWork.m_scp_name);
+
+		// The script screen runs the first script: its message waits for a key, then the script
+		// ends and the route's next step (the second script) follows by itself.
+		StoryScp scp = BuildScpScene();
+		RunUntil(() => SaveData.story_work.m_msg_log.Count == 1);
+		FrameLoop.Run(30);
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		RunUntil(() => StoryScpWork.m_scp_name == "2" && scp == null);
+		Assert.Equal("Scene_StoryScp", SceneManager.GetActiveScene().name);
 		Assert.Empty(exceptions);
+	}
+
+	// The script screen's scene: its cameras, the guide and the script runner.
+	static StoryScp BuildScpScene()
+	{
+		GameObject manager = BuildStoryScene();
+		Spawn("UI_NocapCamera", ": Camera");
+		return manager.AddComponent<StoryScp>();
 	}
 
 	// The training screen opens on its eight buttons and the training panel, runs a drill, and its

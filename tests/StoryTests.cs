@@ -203,10 +203,11 @@ public class StoryModeTests : IDisposable
 	// starts on the chosen unit's route with the preset experience turned into levels by the
 	// training tables; the route's flowchart plays its script, then its fight step sets the story
 	// match up and hands on to the battle setting, whose match part starts the Match scene with the
-	// story match's own rules.
+	// story match's own rules; the match is played and its result goes back to the flowchart.
 	[Fact]
-	public void SequelStartsTrainedAndItsFlowchartSetsUpAStoryMatch()
+	public void SequelStartsTrainedAndItsStoryMatchIsPlayedBackToTheFlowchart()
 	{
+		SaveData.inst.optionSettings.isSkipEntranceScene = true;	// the player's "Ring Entrance Skip"
 		SaveData.story_work.SecondStart(StoryWork.ROUTE.MAIN_FORCE);
 		for (int i = 0; i < 39; i++)
 		{
@@ -243,6 +244,19 @@ public class StoryModeTests : IDisposable
 		Assert.Equal(0, ms.storyMatchID);
 		Assert.Equal(10, ms.MatchTime);
 		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
+
+		// The match is played (the player's pad left alone) to the referee's decision; its result
+		// goes to the story, and the result screen (its earned points clicked through) hands on to
+		// the flowchart, whose route ends.
+		SaveData.story_work.m_fight_result = StoryWork.FIGHT_RESULT.DRAW_NG;
+		MatchMain mm = MatchJobsTests.MatchScene<MatchMain>();
+		for (int f = 0; f < 30000 && !mm.isMatchEnd && exceptions.Count == 0; f++) FrameLoop.Step();
+		Assert.True(mm.isMatchEnd, string.Join("\n", exceptions));
+		for (int f = 0; f < 3000 && SceneManager.GetActiveScene().name == "Match"; f++) FrameLoop.Step();
+		Assert.Equal("Scene_Result", SceneManager.GetActiveScene().name);
+		Assert.NotEqual(StoryWork.FIGHT_RESULT.DRAW_NG, SaveData.story_work.m_fight_result);
+		JobsTests.ResultScreen("Scene_StoryMainMenu", KeyCode.Z, KeyCode.Z, KeyCode.Z);
+		Assert.True(SaveData.story_work.m_root_clear);
 		Assert.Empty(exceptions);
 	}
 }

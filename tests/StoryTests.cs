@@ -199,24 +199,39 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
-	// The sequel (the main menu's NewGame_Sequel, after the unit, popularity and difficulty dialogs)
-	// starts on the chosen unit's route with the preset experience turned into levels by the
-	// training tables; the route's flowchart plays its script, then its fight step sets the story
+	// The sequel (the main menu's button once a route is cleared): its unit, popularity and
+	// difficulty dialogs start it on the chosen unit's route with the preset experience turned into
+	// levels by the training tables; the route's script runs, then its fight step sets the story
 	// match up and hands on to the battle setting, whose match part starts the Match scene with the
 	// story match's own rules; the match is played and its result goes back to the flowchart.
 	[Fact]
 	public void SequelStartsTrainedAndItsStoryMatchIsPlayedBackToTheFlowchart()
 	{
 		SaveData.inst.optionSettings.isSkipEntranceScene = true;	// the player's "Ring Entrance Skip"
-		SaveData.story_work.SecondStart(StoryWork.ROUTE.MAIN_FORCE);
+		SaveData.story_work.ScpRootClear();
+		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
+		RunUntil(() => menu.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogUnitSelect>());
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogPopularSelect>());
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogDifficultySelect>());
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+		Assert.Equal(StoryWork.ROUTE.MAIN_FORCE, SaveData.story_data.m_route);
+		Assert.Equal((byte)50, SaveData.story_data.m_pop_point);
+		Assert.Equal("32", StoryScpWork.m_scp_name);
 		for (int i = 0; i < 39; i++)
 		{
 			int level = StoryTrainingData.GetLevelFromIndex((StoryTrainingData.Param)i);
 			Assert.InRange(level, 0, StoryTrainingData.m_ParamMaxLevel[i]);
 		}
 
-		Assert.Equal("Scene_StoryScp", Scene_StoryMain.GetNext());
-		Assert.Equal("Scene_BattleSetting", Scene_StoryMain.GetNext());
+		BuildScpScene();
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_BattleSetting");
 		MatchSetting ms = GlobalWork.inst.MatchSetting;
 		Assert.Equal(0, ms.storyMatchID);
 		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
@@ -256,7 +271,8 @@ public class StoryModeTests : IDisposable
 		Assert.Equal("Scene_Result", SceneManager.GetActiveScene().name);
 		Assert.NotEqual(StoryWork.FIGHT_RESULT.DRAW_NG, SaveData.story_work.m_fight_result);
 		JobsTests.ResultScreen("Scene_StoryMainMenu", KeyCode.Z, KeyCode.Z, KeyCode.Z);
-		Assert.True(SaveData.story_work.m_root_clear);
+		Assert.True(SaveData.story_data.m_pop_point > 50);
+		Assert.Equal(0, SaveData.story_work.m_prog_fight[0]);
 		Assert.Empty(exceptions);
 	}
 }

@@ -124,7 +124,7 @@ public class StoryTrainingData
 	public static readonly string[] m_CriticalFileName = MakeNames("skill_critical_", CRITICAL_NUM);
 	public static readonly string[] m_SpecialSkillFileName = MakeNames("skill_special_", SPECIAL_NUM);
 
-	/// <summary>Skill of each row of the skill list: [0, row] criticals, [1, row] special skills, -1 for none.</summary>
+	/// <summary>Skill of each row of the skill list: [0, row] criticals (the first three rows of each 11-row column), [1, row] special skills, [2, row] none (the Exit button), -1 for none.</summary>
 	public static readonly int[,] m_SkillTable = MakeSkillTable();
 
 	/// <summary>Training points a menu costs.</summary>
@@ -181,10 +181,11 @@ public class StoryTrainingData
 
 	static int[,] MakeSkillTable()
 	{
-		int[,] table = new int[2, SPECIAL_NUM];
+		int[,] table = new int[3, SPECIAL_NUM];
 		for (int i = 0; i < SPECIAL_NUM; i++) {
-			table[0, i] = i < CRITICAL_NUM ? i : -1;
+			table[0, i] = i % 11 < 3 ? i / 11 * 3 + i % 11 : -1;
 			table[1, i] = i;
+			table[2, i] = -1;
 		}
 		return table;
 	}

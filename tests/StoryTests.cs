@@ -135,10 +135,10 @@ public class StoryModeTests : IDisposable
 		return manager.AddComponent<StoryScp>();
 	}
 
-	// The training screen opens on its eight buttons and the training panel, runs a drill, and its
-	// last button ends the training and hands on to the story's next step.
+	// The training screen opens on its eight buttons and the training panel, runs a drill, learns a
+	// skill, and its last button ends the training and hands on to the story's next step.
 	[Fact]
-	public void TrainingScreenRunsADrillAndEndsTraining()
+	public void TrainingScreenRunsADrillLearnsASkillAndEndsTraining()
 	{
 		SaveData.story_work.NewStart();
 		GameObject manager = BuildStoryScene();
@@ -164,7 +164,35 @@ public class StoryModeTests : IDisposable
 		Assert.Contains(SaveData.story_work.m_data.m_exp, e => e > 0);
 		Press(KeyCode.X);
 
+		// A skill: the sixth button opens the skill panel; its criticals list offers the second
+		// critical for the experience it costs, the learn dialog's OK learns it (through the white
+		// fade and its picture) and it becomes the player's critical.
+		SaveData.story_work.m_data.m_exp[0] = 400;
 		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Opened<StoryTrainingSkill>());
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillDialog>() != null);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillGet>() != null && !Fade.GetInst().IsFade());
+		Press(KeyCode.Return);
+		Assert.Equal((CriticalTypeEnum)1, SaveData.story_data.m_pc.wrestlerParam.criticalType);
+		Assert.True(SaveData.story_data.m_pc.storyWrestlerGrowthInfo.criticalType[1]);
+		Assert.Equal(70, SaveData.story_work.m_data.m_exp[0]);
+		// Back to the panel's menu, down past the special skills' list to its Exit.
+		Press(KeyCode.X);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkill>() == null);
+
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
 		Assert.Equal("1", StoryScpWork.m_scp_name);

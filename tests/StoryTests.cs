@@ -127,6 +127,25 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
+	// The script screen's jump: a middle click on a waiting message opens the skip-to-end button,
+	// whose confirm skips the rest of the script, and the next step follows.
+	[Fact]
+	public void ScriptScreenJumpsToItsEnd()
+	{
+		SaveData.story_work.NewStart();
+		Assert.Equal("Scene_StoryScp", Scene_StoryMain.GetNext());
+		StoryScp scp = BuildScpScene();
+		RunUntil(() => SaveData.story_work.m_msg_log.Count == 1);
+		FrameLoop.Run(30);
+		Input.SetMouseButton(2, true);
+		FrameLoop.Step();
+		Input.SetMouseButton(2, false);
+		RunUntil(() => scp.m_ScenarioJump != null);
+		Press(KeyCode.Return);
+		RunUntil(() => StoryScpWork.m_scp_name == "2" && scp == null);
+		Assert.Empty(exceptions);
+	}
+
 	// The script screen's scene: its cameras, the guide and the script runner.
 	static StoryScp BuildScpScene()
 	{

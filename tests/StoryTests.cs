@@ -146,6 +146,29 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
+	// The script screen's option screen opens on a waiting message with the story player's plate,
+	// is closed by its Close button, and the message goes on.
+	[Fact]
+	public void ScriptScreenOpensItsOptionScreen()
+	{
+		SaveData.story_work.NewStart();
+		Assert.Equal("Scene_StoryScp", Scene_StoryMain.GetNext());
+		StoryScp scp = BuildScpScene();
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		RunUntil(() => SaveData.story_work.m_msg_log.Count == 1);
+		FrameLoop.Run(30);
+		Press(KeyCode.V);
+		RunUntil(() => Opened<StoryOption>());
+		Assert.Equal(GameObject.Find("Plane_CharacterInfo/Wrestler_ShortName").GetComponent<UILabel>().text, SaveData.story_data.m_pc.wrestlerParam.nickName);
+		Press(KeyCode.X);
+		Press(KeyCode.X);
+		RunUntil(() => scp.m_StoryOption == null);
+		Press(KeyCode.Return);
+		RunUntil(() => StoryScpWork.m_scp_name == "2" && scp == null);
+		Assert.Empty(exceptions);
+	}
+
 	// The script screen's scene: its cameras, the guide and the script runner.
 	static StoryScp BuildScpScene()
 	{

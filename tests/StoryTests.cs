@@ -169,6 +169,30 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
+	// The back log (the scene the script screen adds on its back log key, built here on its own):
+	// its sheet lists the logged messages, the last one at the bottom.
+	[Fact]
+	public void BackLogListsTheLoggedMessages()
+	{
+		SaveData.story_work.NewStart();
+		List<StoryWork.ScpMsgLog> log = new List<StoryWork.ScpMsgLog> {
+			new StoryWork.ScpMsgLog("", "First.", new List<int>()),
+			new StoryWork.ScpMsgLog("", "Second.", new List<int>()),
+		};
+		StoryBackLog.SetBackLogText(log);
+		SceneManager.LoadScene("Scene_BackLog");
+		FrameLoop.Step();
+		new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+		new GameObject("Canvas").AddComponent<Canvas>();
+		new GameObject("BackLog").AddComponent<StoryBackLog>();
+		FrameLoop.Run(5);
+		List<string> rows = new List<string>();
+		foreach (TextMesh text in GameObject.Find("Canvas").GetComponentsInChildren<TextMesh>())
+			if (text.name == "TextMesh" && !string.IsNullOrEmpty(text.text)) rows.Add(text.text);
+		Assert.Equal(new[] { "First.", "Second." }, rows.FindAll(r => r.Trim().Length > 0).ToArray());
+		Assert.Empty(exceptions);
+	}
+
 	// The script screen's scene: its cameras, the guide and the script runner.
 	static StoryScp BuildScpScene()
 	{

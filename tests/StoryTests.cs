@@ -92,9 +92,10 @@ public class StoryModeTests : IDisposable
 	}
 
 	// The story main menu opens on New Game (no saves yet); New Game asks the difficulty and the
-	// player's name, then starts the story at the first step of the joining route.
+	// player's name, then starts the story at the first step of the joining route, whose script
+	// screen runs the first script to its end and hands on to the next step.
 	[Fact]
-	public void MainMenuStartsANewStory()
+	public void MainMenuStartsANewStoryAndItsFirstScriptRuns()
 	{
 		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
 		RunUntil(() => menu.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
@@ -112,13 +113,98 @@ public class StoryModeTests : IDisposable
 		Assert.Equal(StoryWork.ROUTE.JOIN, SaveData.story_data.m_route);
 		Assert.Equal((byte)1, SaveData.story_data.m_difficulty);
 		Assert.Equal("1", StoryScpWork.m_scp_name);
+
+		// The script screen runs the first script: its message waits for a key, then the script
+		// ends and the route's next step (the second script) follows by itself.
+		StoryScp scp = BuildScpScene();
+		RunUntil(() => SaveData.story_work.m_msg_log.Count == 1);
+		FrameLoop.Run(30);
+		Assert.Equal("1", StoryScpWork.m_scp_name);
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		RunUntil(() => StoryScpWork.m_scp_name == "2" && scp == null);
+		Assert.Equal("Scene_StoryScp", SceneManager.GetActiveScene().name);
 		Assert.Empty(exceptions);
 	}
 
-	// The training screen opens on its eight buttons and the training panel, runs a drill, and its
-	// last button ends the training and hands on to the story's next step.
+	// The script screen's jump: a middle click on a waiting message opens the skip-to-end button,
+	// whose confirm skips the rest of the script, and the next step follows.
 	[Fact]
-	public void TrainingScreenRunsADrillAndEndsTraining()
+	public void ScriptScreenJumpsToItsEnd()
+	{
+		SaveData.story_work.NewStart();
+		Assert.Equal("Scene_StoryScp", Scene_StoryMain.GetNext());
+		StoryScp scp = BuildScpScene();
+		RunUntil(() => SaveData.story_work.m_msg_log.Count == 1);
+		FrameLoop.Run(30);
+		Input.SetMouseButton(2, true);
+		FrameLoop.Step();
+		Input.SetMouseButton(2, false);
+		RunUntil(() => scp.m_ScenarioJump != null);
+		Press(KeyCode.Return);
+		RunUntil(() => StoryScpWork.m_scp_name == "2" && scp == null);
+		Assert.Empty(exceptions);
+	}
+
+	// The script screen's option screen opens on a waiting message with the story player's plate,
+	// is closed by its Close button, and the message goes on.
+	[Fact]
+	public void ScriptScreenOpensItsOptionScreen()
+	{
+		SaveData.story_work.NewStart();
+		Assert.Equal("Scene_StoryScp", Scene_StoryMain.GetNext());
+		StoryScp scp = BuildScpScene();
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		RunUntil(() => SaveData.story_work.m_msg_log.Count == 1);
+		FrameLoop.Run(30);
+		Press(KeyCode.V);
+		RunUntil(() => Opened<StoryOption>());
+		Assert.Equal(GameObject.Find("Plane_CharacterInfo/Wrestler_ShortName").GetComponent<UILabel>().text, SaveData.story_data.m_pc.wrestlerParam.nickName);
+		Press(KeyCode.X);
+		Press(KeyCode.X);
+		RunUntil(() => scp.m_StoryOption == null);
+		Press(KeyCode.Return);
+		RunUntil(() => StoryScpWork.m_scp_name == "2" && scp == null);
+		Assert.Empty(exceptions);
+	}
+
+	// The back log (the scene the script screen adds on its back log key, built here on its own):
+	// its sheet lists the logged messages, the last one at the bottom.
+	[Fact]
+	public void BackLogListsTheLoggedMessages()
+	{
+		SaveData.story_work.NewStart();
+		List<StoryWork.ScpMsgLog> log = new List<StoryWork.ScpMsgLog> {
+			new StoryWork.ScpMsgLog("", "First.", new List<int>()),
+			new StoryWork.ScpMsgLog("", "Second.", new List<int>()),
+		};
+		StoryBackLog.SetBackLogText(log);
+		SceneManager.LoadScene("Scene_BackLog");
+		FrameLoop.Step();
+		new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+		new GameObject("Canvas").AddComponent<Canvas>();
+		new GameObject("BackLog").AddComponent<StoryBackLog>();
+		FrameLoop.Run(5);
+		List<string> rows = new List<string>();
+		foreach (TextMesh text in GameObject.Find("Canvas").GetComponentsInChildren<TextMesh>())
+			if (text.name == "TextMesh" && !string.IsNullOrEmpty(text.text)) rows.Add(text.text);
+		Assert.Equal(new[] { "First.", "Second." }, rows.FindAll(r => r.Trim().Length > 0).ToArray());
+		Assert.Empty(exceptions);
+	}
+
+	// The script screen's scene: its cameras, the guide and the script runner.
+	static StoryScp BuildScpScene()
+	{
+		GameObject manager = BuildStoryScene();
+		Spawn("UI_NocapCamera", ": Camera");
+		return manager.AddComponent<StoryScp>();
+	}
+
+	// The training screen opens on its eight buttons and the training panel, runs a drill, learns a
+	// skill, and its last button ends the training and hands on to the story's next step.
+	[Fact]
+	public void TrainingScreenRunsADrillLearnsASkillAndEndsTraining()
 	{
 		SaveData.story_work.NewStart();
 		GameObject manager = BuildStoryScene();
@@ -144,7 +230,35 @@ public class StoryModeTests : IDisposable
 		Assert.Contains(SaveData.story_work.m_data.m_exp, e => e > 0);
 		Press(KeyCode.X);
 
+		// A skill: the sixth button opens the skill panel; its criticals list offers the second
+		// critical for the experience it costs, the learn dialog's OK learns it (through the white
+		// fade and its picture) and it becomes the player's critical.
+		SaveData.story_work.m_data.m_exp[0] = 400;
 		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Opened<StoryTrainingSkill>());
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillDialog>() != null);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillGet>() != null && !Fade.GetInst().IsFade());
+		Press(KeyCode.Return);
+		Assert.Equal((CriticalTypeEnum)1, SaveData.story_data.m_pc.wrestlerParam.criticalType);
+		Assert.True(SaveData.story_data.m_pc.storyWrestlerGrowthInfo.criticalType[1]);
+		Assert.Equal(70, SaveData.story_work.m_data.m_exp[0]);
+		// Back to the panel's menu, down past the special skills' list to its Exit.
+		Press(KeyCode.X);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkill>() == null);
+
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);
 		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
 		Assert.Equal("1", StoryScpWork.m_scp_name);
@@ -179,23 +293,39 @@ public class StoryModeTests : IDisposable
 		Assert.Empty(exceptions);
 	}
 
-	// The sequel (the main menu's NewGame_Sequel, after the unit, popularity and difficulty dialogs)
-	// starts on the chosen unit's route with the preset experience turned into levels by the
-	// training tables; the route's flowchart plays its script, then its fight step sets the story
+	// The sequel (the main menu's button once a route is cleared): its unit, popularity and
+	// difficulty dialogs start it on the chosen unit's route with the preset experience turned into
+	// levels by the training tables; the route's script runs, then its fight step sets the story
 	// match up and hands on to the battle setting, whose match part starts the Match scene with the
-	// story match's own rules.
+	// story match's own rules; the match is played and its result goes back to the flowchart.
 	[Fact]
-	public void SequelStartsTrainedAndItsFlowchartSetsUpAStoryMatch()
+	public void SequelStartsTrainedAndItsStoryMatchIsPlayedBackToTheFlowchart()
 	{
-		SaveData.story_work.SecondStart(StoryWork.ROUTE.MAIN_FORCE);
+		SaveData.inst.optionSettings.isSkipEntranceScene = true;	// the player's "Ring Entrance Skip"
+		SaveData.story_work.ScpRootClear();
+		Scene_StoryMainMenu menu = BuildStoryScene().AddComponent<Scene_StoryMainMenu>();
+		RunUntil(() => menu.enabled && UnityEngine.Object.FindObjectOfType<ScenarioClearRate>() != null && !Fade.GetInst().IsFade());
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogUnitSelect>());
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogPopularSelect>());
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Waiting<DialogDifficultySelect>());
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
+		Assert.Equal(StoryWork.ROUTE.MAIN_FORCE, SaveData.story_data.m_route);
+		Assert.Equal((byte)50, SaveData.story_data.m_pop_point);
+		Assert.Equal("32", StoryScpWork.m_scp_name);
 		for (int i = 0; i < 39; i++)
 		{
 			int level = StoryTrainingData.GetLevelFromIndex((StoryTrainingData.Param)i);
 			Assert.InRange(level, 0, StoryTrainingData.m_ParamMaxLevel[i]);
 		}
 
-		Assert.Equal("Scene_StoryScp", Scene_StoryMain.GetNext());
-		Assert.Equal("Scene_BattleSetting", Scene_StoryMain.GetNext());
+		BuildScpScene();
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_BattleSetting");
 		MatchSetting ms = GlobalWork.inst.MatchSetting;
 		Assert.Equal(0, ms.storyMatchID);
 		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
@@ -223,6 +353,20 @@ public class StoryModeTests : IDisposable
 		Assert.Equal(0, ms.storyMatchID);
 		Assert.Equal(10, ms.MatchTime);
 		Assert.Equal(WrestlerID.StoryPlayer, ms.matchWrestlerInfo[0].wrestlerID);
+
+		// The match is played (the player's pad left alone) to the referee's decision; its result
+		// goes to the story, and the result screen (its earned points clicked through) hands on to
+		// the flowchart, whose route ends.
+		SaveData.story_work.m_fight_result = StoryWork.FIGHT_RESULT.DRAW_NG;
+		MatchMain mm = MatchJobsTests.MatchScene<MatchMain>();
+		for (int f = 0; f < 30000 && !mm.isMatchEnd && exceptions.Count == 0; f++) FrameLoop.Step();
+		Assert.True(mm.isMatchEnd, string.Join("\n", exceptions));
+		for (int f = 0; f < 3000 && SceneManager.GetActiveScene().name == "Match"; f++) FrameLoop.Step();
+		Assert.Equal("Scene_Result", SceneManager.GetActiveScene().name);
+		Assert.NotEqual(StoryWork.FIGHT_RESULT.DRAW_NG, SaveData.story_work.m_fight_result);
+		JobsTests.ResultScreen("Scene_StoryMainMenu", KeyCode.Z, KeyCode.Z, KeyCode.Z);
+		Assert.True(SaveData.story_data.m_pop_point > 50);
+		Assert.Equal(0, SaveData.story_work.m_prog_fight[0]);
 		Assert.Empty(exceptions);
 	}
 }

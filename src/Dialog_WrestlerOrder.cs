@@ -261,7 +261,7 @@ public class Dialog_WrestlerOrder:MonoBehaviour
 			bottom=scroll_limit_num+1;
 		}
 		ChangeScroll(top,bottom);
-		for (int cnt = top ; cnt < bottom ; cnt++)
+		for (int cnt = top ; cnt < bottom && cnt < button_max ; cnt++)
 		{
 			edit_button_team	=Obj_Button[cnt].GetComponent<Button_TeamList>();
 			edit_button_team.CursorActive(CURSOR.NONE);

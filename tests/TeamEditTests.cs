@@ -97,6 +97,21 @@ public class TeamEditTests : IDisposable
 		SaveData.inst.SetLanguage(Language.EN);
 	}
 
+	// Create New Team from the team edit menu's first row: team size Stable, Create (up from the
+	// first row), then the team-move dialog that follows confirms the place it opens on.
+	static void CreateStable()
+	{
+		Keys(KeyCode.Z, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z, KeyCode.UpArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+	}
+
+	// A Dialog_Select (it opens on No) answered Yes, and let fade out.
+	static void Yes()
+	{
+		Keys(KeyCode.LeftArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+	}
+
 	// The rows' labels of the team list an open dialog shows (Button_TeamList under its scroll view).
 	static List<string> Rows(string dialog)
 	{
@@ -167,6 +182,55 @@ public class TeamEditTests : IDisposable
 		FromMainMenu();
 		Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
 		Assert.Equal(new List<string> { "NJPW", "Main Squad", "Stable00", "Free", "Tohoku Local", "Retire" }, Rows("Dialog_TeamSetting(Clone)"));
+		NoExceptions();
+	}
+
+	// Team Settings > a stable > Delete Team, answered Yes (the dialog opens on No) to each
+	// question. A stable with no members goes at once: the save's groups after it move down one
+	// index, their wrestlers with them. A stable whose members would leave no junior and heavy
+	// wrestler outside it and the retired slot is refused, and keeps its members.
+	[Fact]
+	public void DeletedStableShiftsTheTeamsAfterItAndOneThatWouldEmptyAClassIsRefused()
+	{
+		Boot(m_Dir);
+		SaveData save = SaveData.inst;
+		WrestlerID first = save.wrestlerDispOrder[0];
+		FromMainMenu();
+		CreateStable();
+		Keys(KeyCode.Z);
+		FrameLoop.Run(60);
+		CreateStable();
+		Keys(KeyCode.Z);
+		FrameLoop.Run(60);
+		Assert.Equal(new List<int> { 0, 4, 3, 1, 2 }, save.dispOrder_Group);
+		// The first wrestler of Main Squad (the fourth row) to the second stable (the first group row).
+		Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.Z, KeyCode.Z, KeyCode.X);
+		FrameLoop.Run(60);
+		Assert.Equal(4, save.GetWrestlerGroupID(first));
+		NoExceptions();
+
+		// Team Settings: the first stable (third row) is deleted.
+		Keys(KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z);
+		Assert.Equal(new List<string> { "NJPW", "Stable01", "Stable00", "Main Squad", "Free", "Tohoku Local" }, Rows("Dialog_TeamSetting(Clone)"));
+		Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		Assert.NotNull(GameObject.Find("Dialog_TeamInformation(Clone)"));
+		Keys(KeyCode.UpArrow, KeyCode.Z);
+		Yes();
+		NoExceptions();
+		Assert.Equal(new List<string> { "Retire", "Main Squad", "Tohoku Local", "Stable01" }, save.groupList.ConvertAll(g => g.longName));
+		Assert.Equal(new List<int> { 0, 3, 1, 2 }, save.dispOrder_Group);
+		Assert.Equal(3, save.GetWrestlerGroupID(first));
+
+		// The second stable (second row) holds the first wrestler; the other is Main Squad's only one.
+		Keys(KeyCode.UpArrow, KeyCode.Z);
+		Keys(KeyCode.UpArrow, KeyCode.Z);
+		Yes();
+		Yes();
+		NoExceptions();
+		Assert.Equal("Cannot delete current team.\nEach class must have at least 1 wrestler.", GameObject.Find("Dialog_Ok(Clone)/BasePlane/Label").GetComponent<UILabel>().text);
+		Keys(KeyCode.Z);
+		Assert.Equal(4, save.groupList.Count);
+		Assert.Equal(3, save.GetWrestlerGroupID(first));
 		NoExceptions();
 	}
 }

@@ -27,6 +27,10 @@ public class TeamEditTests : IDisposable
 	{
 		Application.logMessageReceived -= OnLog;
 		FrameLoop.Reset();
+		// The team edit entry leaves the main menu set to come back to the edit page.
+		GlobalParam.flg_ReturnMainMenu = false;
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.TitleView;
+		GlobalParam.m_CraftMode = GlobalParam.CraftMode.Edit_Wrestler;
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
 	}
 

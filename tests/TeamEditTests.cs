@@ -61,7 +61,7 @@ public class TeamEditTests : IDisposable
 	}
 
 	// Scene_TeamEdit: the six menu buttons and the wrestler display the dialogs draw through.
-	static Menu_TeamEdit_Manager TeamEdit()
+	static void TeamEdit()
 	{
 		List<string> ui = new List<string> { "UI_Camera/BasePlane: UISprite" };
 		for (int i = 0; i < 6; i++)
@@ -70,9 +70,8 @@ public class TeamEditTests : IDisposable
 		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		new GameObject("PriorityManager").AddComponent<PriorityManager>();
 		new GameObject("Ring").AddComponent<Ring>();
-		Menu_TeamEdit_Manager manager = Scene<Menu_TeamEdit_Manager>(ui.ToArray());
+		Scene<Menu_TeamEdit_Manager>(ui.ToArray());
 		FrameLoop.Run(60);
-		return manager;
 	}
 
 	static void Keys(params KeyCode[] keys)
@@ -81,7 +80,7 @@ public class TeamEditTests : IDisposable
 	}
 
 	// From the main menu (Edit Mode > Team Edit) to the team edit screen.
-	static Menu_TeamEdit_Manager FromMainMenu()
+	static void FromMainMenu()
 	{
 		SceneManager.LoadScene("Scene_MainMenu");
 		FrameLoop.Step();
@@ -90,7 +89,7 @@ public class TeamEditTests : IDisposable
 		Keys(KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
 		CompetitionScreens.RunTo("Scene_TeamEdit");
 		FrameLoop.Step();
-		return TeamEdit();
+		TeamEdit();
 	}
 
 	static void Boot(string dir)

@@ -401,8 +401,8 @@ public class Blt_Main : MonoBehaviour
                 ShowOKMessage(Msg_NoData[(int)lang], objError);
                 return;
             }
-            m_FileListWindow.UpdataFileList();
             m_FileListWindow.SetActive(true);
+            m_FileListWindow.UpdataFileList();
             m_FileListWindow.SetPreviewActive(true);
 
             GameObject nObj = m_FileListWindow.GetListTopObj();
@@ -529,6 +529,7 @@ public class Blt_Main : MonoBehaviour
             m_BeltConfigWindow.UpdateBeltData();
 
 
+            m_SaveListWindow.SetActive(true);
             m_SaveListWindow.UpdataFileList ();
 
             m_SaveListWindow.SetNewCreateNavi();
@@ -536,7 +537,6 @@ public class Blt_Main : MonoBehaviour
             m_BeltConfigWindow.SetActive (false);
             m_BeltOptionPreview.SetActive (false);
 
-            m_SaveListWindow.SetActive(true);
             m_SaveListWindow.SetPreviewActive(true);
             m_SubMenu.SetBlockerActive(false);
 

@@ -751,12 +751,36 @@ public class CraftTests : IDisposable
 	}
 
 	// Belt craft: Blt_Main opens on its scene's objects; New, the title's name typed in the config
-	// window's input, then Save and the save list's "new save" row add the belt and save; a fresh
-	// SaveData reads it back.
+	// window's input, then Save and the save list's "new save" row add the belt and save. A second
+	// belt is saved the same way over a list that now holds a row; a new boot reads both back, and
+	// the load list lists them.
 	[Fact]
-	public void BeltCraftSavesANewBeltThroughItsSaveList()
+	public void BeltCraftSavesTwoNewBeltsThroughItsSaveList()
 	{
 		BootGame();
+		int before = SaveData.inst.titleMatch_Data.Count;
+		BeltScene();
+		SaveBelt("Craft Title");
+		Assert.Equal("NewCreate", EventSystem.current.currentSelectedGameObject.name);
+		SaveBelt("Second Title");
+
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		BootGame();
+		List<TitleMatch_Data> back = SaveData.inst.titleMatch_Data;
+		Assert.Equal(before + 2, back.Count);
+		Assert.Equal(PresetBeltID.Edit, back[before].presetBeltID);
+		Assert.Equal("Craft Title", back[before].titleName);
+		Assert.Equal("Second Title", back[before + 1].titleName);
+		BeltScene();
+		Point("Canvas/MainMenu(Clone)/DataLoad", true);
+		Transform row = EventSystem.current.currentSelectedGameObject.transform.parent;
+		Assert.Equal("Craft Title", row.Find("Button/name").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("Second Title", row.parent.Find("1/Button/name").GetComponent<UnityEngine.UI.Text>().text);
+	}
+
+	static void BeltScene()
+	{
 		new GameObject("Canvas");
 		new GameObject("EventSystem").AddComponent<EventSystem>();
 		GameObject scene = new GameObject("Blt_Main");
@@ -764,22 +788,20 @@ public class CraftTests : IDisposable
 		scene.AddComponent<Blt_BeltTexManager>();
 		scene.AddComponent<Blt_Main>();
 		FrameLoop.Run(60);
-		int before = SaveData.inst.titleMatch_Data.Count;
+	}
 
-		Send(true);
+	// From the main menu's New: the config window, the name typed, Save, the "new save" row.
+	static void SaveBelt(string title)
+	{
+		Point("Canvas/MainMenu(Clone)/NewCreate", true);
 		Point("Canvas/SubMenu(Clone)/Edit", true);
 		Send(true);
 		Send(true);
-		GameObject.Find("Canvas/InputNameWindow(Clone)/InputWindow/InputField").GetComponent<Blt_InputField>().text = "Craft Title";
+		GameObject.Find("Canvas/InputNameWindow(Clone)/InputWindow/InputField").GetComponent<Blt_InputField>().text = title;
 		Point("Canvas/InputNameWindow(Clone)/InputWindow/Ok", true);
 		Point("Canvas/BeltConfigWindow(Clone)/ConfigPanel/Enter/Button", true);
 		Point("Canvas/SubMenu(Clone)/Save", true);
 		Send(true);
-
-		TitleMatch_Data back = Reload(SaveData.inst).titleMatch_Data[before];
-		Assert.Equal(PresetBeltID.Edit, back.presetBeltID);
-		Assert.Equal("Craft Title", back.titleName);
-		Assert.Equal("NewCreate", EventSystem.current.currentSelectedGameObject.name);
 	}
 
 	// Costume edit on a wrestler: the create menu hands the edit wrestler's costume to the editor

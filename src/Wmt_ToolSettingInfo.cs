@@ -248,6 +248,78 @@ public class Wmt_ToolSettingInfo : MonoBehaviour
 
     void WriteToolConfig(ToolConfig _config)
     {
+        string path = Application.dataPath + Wmt_ToolSettingInfoDefine.path + Wmt_ToolSettingInfoDefine.path2 + Wmt_ToolSettingInfoDefine.path3;
+        Directory.CreateDirectory(path);
+        using (BinaryWriter bw = new BinaryWriter(new FileStream(path + Wmt_ToolSettingInfoDefine.fileName, FileMode.Create, FileAccess.Write)))
+        {
+            Wmt_WindowsMenuContext.MenuInfo menu = _config.WindowaMenu;
+            bw.Write(menu.workNo);
+            for (int count = 0; count < 4; count++)
+            {
+                bw.Write((int)menu.texKind[count]);
+            }
+            bw.Write(menu.weapon);
+            bw.Write(menu.partsMark);
+            bw.Write(menu.selectWrestler);
+            bw.Write(menu.flagFram);
+            bw.Write(menu.AtkRang);
+            bw.Write(menu.workareanum);
+            bw.Write(menu.checker);
+            bw.Write(menu.time);
+            bw.Write(menu.se);
+            bw.Write(menu.ringLine);
+            Wmt_ToolFormFileHeader[] forms = new Wmt_ToolFormFileHeader[menu.workareanum + 1];
+            GetFormDataConfig(forms);
+            foreach (Wmt_ToolFormFileHeader form in forms)
+            {
+                WriteFormHeader(bw, form);
+            }
+            bw.Write(_config.Filebank.number);
+            bw.Write(_config.Filebank.swirch);
+            for (int count = 0; count < Wmt_FileBankDefine.FileBankMax; count++)
+            {
+                bw.Write(_config.Filebank.bank[count].path);
+                bw.Write(_config.Filebank.bank[count].name);
+                WriteWazaData(bw, _config.Filebank.bank[count].waza);
+            }
+            bw.Write((int)_config.Filebank.fromFpr);
+            bw.Write(_config.Category);
+            bw.Write(_config.CategoryKind);
+            bw.Write(_config.AnimBank.number);
+            for (int count = 0; count < 4; count++)
+            {
+                bw.Write(_config.AnimBank.no[count]);
+                bw.Write(_config.AnimBank.valid[count]);
+            }
+            bw.Write(_config.ConfigWindow);
+            bw.Write(_config.Config.numLoop);
+            bw.Write(_config.Config.fallTime);
+            bw.Write(_config.Config.repeatWait);
+            bw.Write(_config.Config.viewPosH);
+            bw.Write(_config.Config.viewPosV);
+            bw.Write(_config.Config.ringPosX);
+            bw.Write(_config.Config.ringPosY);
+            bw.Write(_config.Config.gridOn);
+            bw.Write(_config.Config.gridSize);
+            bw.Write(_config.Config.shadowOn);
+            bw.Write((int)_config.Config.ringDraw);
+            bw.Write(_config.Config.zoom);
+            for (int count = 0; count < 4; count++)
+            {
+                bw.Write(_config.AnimPlaying[count]);
+            }
+            bw.Write((int)_config.WrestlerSize);
+            bw.Write(_config.StatusWindow);
+            bw.Write(_config.FormBank.active);
+            bw.Write(_config.FormBank.number);
+            for (int count = 0; count < Wmt_FormBankDefine.BankMax; count++)
+            {
+                bw.Write(_config.FormBank.formNo[count]);
+            }
+            bw.Write(_config.Form_Idx);
+        }
+        FindObjectOfType<Wmt_AutoBackUp>().BackUp();
+        mSaved = true;
     }
 
     void WriteFormHeader(BinaryWriter bw, Wmt_ToolFormFileHeader header)

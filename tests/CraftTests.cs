@@ -363,6 +363,113 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	static void SetStatic(Type type, string name, object value)
+	{
+		type.GetField(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+	}
+
+	// The move craft's objects that its exit and its tool settings go through: "Data" (Wmt_Data, the
+	// backup), the file bank with its ten named slots (unstarted: the scene wires its slots), and the
+	// object holding the settings and the exit window. The setting windows are stood for by the
+	// contexts their Starts make.
+	static Wmt_ToolSettingInfo MoveCraftExitScene()
+	{
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		GameObject data = new GameObject("Data");
+		data.AddComponent<Wmt_WindouwsMenuSetting>();
+		Wmt_Data wmtData = data.AddComponent<Wmt_Data>();
+		data.AddComponent<Wmt_AutoBackUp>();
+		GameObject bank = new GameObject("FileBankList");
+		bank.SetActive(false);
+		Wmt_FileBankList bankList = bank.AddComponent<Wmt_FileBankList>();
+		bank.AddComponent<Wmt_ReadFromFPRSkill>();
+		Type slot = typeof(Wmt_FileBankList).GetNestedType("Bank", BindingFlags.NonPublic);
+		Array slots = Array.CreateInstance(slot, 10);
+		for (int i = 0; i < 10; i++)
+		{
+			object s = Activator.CreateInstance(slot);
+			slot.GetField("text").SetValue(s, new GameObject((i + 1).ToString()).AddComponent<UnityEngine.UI.Text>());
+			slot.GetField("path").SetValue(s, string.Empty);
+			slots.SetValue(s, i);
+		}
+		SetField(bankList, "mBank", slots);
+		SetField(wmtData, "mFileBanklist", bankList);
+		SetStatic(typeof(Wmt_FileBankList), "mContext", new Wmt_FileBankListContext());
+		SetStatic(typeof(Wmt_SoubiCategorySetting), "mSoubiCategoryContext", new Wmt_SoubiCategoryContext());
+		SetStatic(typeof(Wmt_CategoryKindSetting), "mCategoryKindContext", new Wmt_CategoryKindContext());
+		SetStatic(typeof(Wmt_AnimBankSetting), "context", new Wmt_AnimBankContext());
+		SetStatic(typeof(Wmt_ConfigWindowSetting), "context", new Wmt_ConfigWindowContext());
+		SetStatic(typeof(Wmt_CommandList), "context", new Wmt_CommandListContext());
+		SetStatic(typeof(Wmt_WrestlerSize), "mContext", new Wmt_WrestlerSizeContext());
+		SetStatic(typeof(Wmt_StatusWindowSetting), "mStatusWindowContext", new Wmt_StatusWindowContext());
+		SetStatic(typeof(Wmt_FormBankSetting), "mFormBankContext", new Wmt_FormBankContext());
+		SetStatic(typeof(Wmt_FormNumber), "mContext", new Wmt_FormNumberContext());
+
+		GameObject tool = PrefabPlaceholder.Create("Exit", "ExitWindow/OK: Button", "ExitWindow/Cancel: Button", "Blocker");
+		tool.SetActive(false);
+		Wmt_ToolSettingInfo settings = tool.AddComponent<Wmt_ToolSettingInfo>();
+		SetField(settings, "mFileBankList", bank);
+		SetField(settings, "mData", wmtData);
+		SetField(settings, "mRingOnLine", new GameObject("RingOnLine"));
+		tool.AddComponent<Wmt_ExitTool>();
+		tool.SetActive(true);
+		FrameLoop.Run(2);
+		return settings;
+	}
+
+	// Move craft ("waza_make"), leaving: Escape saves the tool settings to ToolConfig.dat and backs
+	// the work areas up; once saved, the exit window opens and its OK quits (no fade in the tool
+	// scene). The next start's read of ToolConfig.dat gives the settings, the file bank's move and
+	// the work area's form back.
+	[Fact]
+	public void MoveCraftEscapeSavesTheToolSettingsBacksUpAndExits()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		Directory.CreateDirectory(Application.dataPath);
+		Wmt_ToolSettingInfo settings = MoveCraftExitScene();
+		Wmt_Data data = GameObject.Find("Data").GetComponent<Wmt_Data>();
+		Wmt_WindouwsMenuSetting.Context.menu.weapon = 3;
+		Wmt_WindouwsMenuSetting.Context.menu.ringLine = true;
+		Wmt_ConfigWindowSetting.context.config.zoom = 150;
+		Wmt_SoubiCategorySetting.Context.value = 2;
+		Wmt_CommandList.context.playing[1] = true;
+		Wmt_FormBankSetting.Context.bank.formNo[1] = 7;
+		Wmt_WrestlerSize.Context.Size = (FormSizeEnum)1;
+		data.GetWazaData(2).atkPow_HP = 33;
+		FormData form = data.GetFormData(Wmt_Data.WORKAREA.RETURNS).formList[0];
+		form.partsNum = 1;
+		form.formPartsList[0].cellIdx = 9;
+		data.AddFormNum(0);
+
+		Press(KeyCode.Escape);
+		Assert.True(settings.GetSaveEnd());
+		Assert.True(settings.transform.Find("ExitWindow").gameObject.activeSelf);
+		string folder = Application.dataPath + Wmt_ToolSettingInfoDefine.path + Wmt_ToolSettingInfoDefine.path2 + Wmt_ToolSettingInfoDefine.path3;
+		Assert.True(File.Exists(folder + "/バックアップフォルダ１/frpform.hff"));
+		EventSystem.current.SetSelectedGameObject(settings.transform.Find("ExitWindow/OK").gameObject);
+		Send(true);
+		Assert.Equal(0, FrameLoop.Run(5));
+
+		// The next start.
+		FrameLoop.Reset();
+		Wmt_Data next = new GameObject("Data").AddComponent<Wmt_Data>();
+		next.gameObject.AddComponent<Wmt_WindouwsMenuSetting>();
+		FrameLoop.Run(1);
+		Wmt_ToolSettingInfo reader = new GameObject("Settings").AddComponent<Wmt_ToolSettingInfo>();
+		SetField(reader, "mData", next);
+		ToolConfig back = (ToolConfig)typeof(Wmt_ToolSettingInfo).GetMethod("ReadToolConfig", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reader, null);
+		Assert.Equal(3, back.WindowaMenu.weapon);
+		Assert.True(back.WindowaMenu.ringLine);
+		Assert.Equal(150, back.Config.zoom);
+		Assert.Equal(2, back.Category);
+		Assert.Equal(new[] { false, true, false, false }, back.AnimPlaying);
+		Assert.Equal(7, back.FormBank.formNo[1]);
+		Assert.Equal((FormSizeEnum)1, back.WrestlerSize);
+		Assert.Equal(33, back.Filebank.bank[2].waza.atkPow_HP);
+		Assert.Equal(1, next.GetFormData(0).partsNum);
+		Assert.Equal(9, next.GetFormData(0).formPartsList[0].cellIdx);
+	}
+
 	// Move craft ("waza_make"): the built-in move list (Wmt_BuiltInDataLoad) starts on the booted game
 	// and lists the moves of the shipped SkillInfo in the first category; its two previews start on
 	// the preset costume. The tool's other panels stay unstarted, as in the tests above.

@@ -470,6 +470,42 @@ public class CraftTests : IDisposable
 		Assert.Equal(9, next.GetFormData(0).formPartsList[0].cellIdx);
 	}
 
+	// Move craft, saving by keys: Ctrl+S writes the selected bank's move over its own file; Ctrl+Shift+S
+	// (save as) goes to the save dialog alone and leaves that file as it was. The dialog cannot open
+	// without a display: its failure is the one exception expected.
+	[Fact]
+	public void MoveCraftSaveAsLeavesTheFirstMovesFileAsItWas()
+	{
+		Environment.SetEnvironmentVariable("DISPLAY", null);
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		MoveCraftExitScene();
+		Wmt_Data data = GameObject.Find("Data").GetComponent<Wmt_Data>();
+		Wmt_FileBankList bankList = (Wmt_FileBankList)data.GetType().GetField("mFileBanklist", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(data);
+		Wmt_WazaData waza = data.gameObject.AddComponent<Wmt_WazaData>();
+		SetField(waza, "mData", data);
+		SetField(waza, "mFileBankList", bankList);
+		string first = Path.Combine(m_Dir, "first.hsf");
+		waza.WriteHSF(first, data.GetWazaData(0));
+		bankList.SetPathBank(0, first);
+		byte[] empty = File.ReadAllBytes(first);
+
+		data.GetWazaData(0).atkPow_HP = 20;
+		Input.SetKey(KeyCode.LeftControl, true);
+		Press(KeyCode.S);
+		byte[] saved = File.ReadAllBytes(first);
+		Assert.NotEqual(empty, saved);
+
+		data.GetWazaData(0).atkPow_HP = 30;
+		Input.SetKey(KeyCode.LeftShift, true);
+		Press(KeyCode.S);
+		Input.SetKey(KeyCode.LeftShift, false);
+		Input.SetKey(KeyCode.LeftControl, false);
+		Assert.Equal(saved, File.ReadAllBytes(first));
+		string dialog = Assert.Single(m_Exceptions);
+		Assert.Contains("SaveHSFAs", dialog);
+		m_Exceptions.Clear();
+	}
+
 	// Move craft ("waza_make"): the built-in move list (Wmt_BuiltInDataLoad) starts on the booted game
 	// and lists the moves of the shipped SkillInfo in the first category; its two previews start on
 	// the preset costume. The tool's other panels stay unstarted, as in the tests above.

@@ -710,6 +710,98 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	static void Submit(string path)
+	{
+		EventSystem.current.SetSelectedGameObject(GameObject.Find(path));
+		FrameLoop.Run(10);
+		Send(true);
+	}
+
+	// A workshop screen's scene: the objects it finds by name, the wrestler and referee display, and
+	// its manager object with the workshop managers and the screen's driver T.
+	static void WorkshopScreen<T>(string scene) where T : Component
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+		FrameLoop.Step();
+		Directory.CreateDirectory(Application.temporaryCachePath);
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+		new GameObject("Canvas").AddComponent<Canvas>();
+		new GameObject("Canvas3D").AddComponent<Canvas>();
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		MainCamera();
+		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		new GameObject("RefereeMan").AddComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.SetActive(false);
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<Menu_Workshop_ThumbnailManager>();
+		manager.AddComponent<Menu_Workshop_ItemFileManager>();
+		manager.AddComponent<SteamWorkshop_UGC>();
+		manager.AddComponent<T>();
+		manager.SetActive(true);
+		FrameLoop.Run(60);
+	}
+
+	// A publish screen, by its keys and buttons: the first listed item, its publish information
+	// finalized (the thumbnail is made), Add, the decision's Add, then the result closed; returns
+	// the item's published id.
+	static ulong PublishFirstItem(Workshop_Item item, int itemId)
+	{
+		Press(KeyCode.Z);
+		Submit("Canvas/Dialog_InputPublishInfo(Clone)/Btn_FinalizeRevision");
+		FrameLoop.Run(30);
+		Submit("Canvas/PublishMenu(Clone)/AddItem");
+		Submit("Canvas/Dialog_PublishDecide(Clone)/Btn_AddItem");
+		FrameLoop.Run(600);
+		Press(KeyCode.Z);
+		Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(item, itemId);
+		Assert.True(info.is_initial_publish_success);
+		return info.GetServerId();
+	}
+
+	// Workshop, referee: the referee publish screen lists the edit referee and publishes it by its
+	// keys and buttons on the Steamworks stand-in; subscribed, the title's download installs it as a
+	// new edit referee; the uninstall screen ("Referee", the row, "Uninstall") removes it and its record.
+	[Fact]
+	public void RefereeIsPublishedInstalledAndUninstalledThroughTheWorkshopScreens()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			BootGame();
+			SaveData save = SaveData.inst;
+			save.AddEditReferee(NewReferee("Workshop Referee"), true);
+			int itemId = save.editRefereeData.Count - 1;
+			WorkshopScreen<Menu_Workshop_Referee_PublishMain>("Scene_Workshop_PublishReferee");
+			Assert.Equal("Workshop Referee", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item" + itemId + "/Name").GetComponent<UnityEngine.UI.Text>().text);
+			ulong published = PublishFirstItem(Workshop_Item.Referee, itemId);
+
+			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
+			FrameLoop.Step();
+			DownloadSubscribedItems(WorkshopScene());
+			Assert.Equal(itemId + 2, save.editRefereeData.Count);
+			Assert.Equal("Workshop Referee", save.editRefereeData[itemId + 1].Prm.name);
+			Assert.Equal(Workshop_Item.Referee, Assert.Single(save.subscribeItemInfoData).GetItemType());
+
+			WorkshopScreen<Menu_Workshop_UninstallMain>("Scene_Workshop_Uninstall");
+			Submit("Canvas/UninstallMenu(Clone)/Referee");
+			Press(KeyCode.Z);
+			Submit("Canvas/Dialog_UninstallDecide(Clone)/Btn_Uninstall");
+			FrameLoop.Run(600);
+			Assert.Equal(itemId + 1, save.editRefereeData.Count);
+			Assert.Empty(save.subscribeItemInfoData);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
 	// Costume edit hand-back: the costume editor is opened from the referee edit menu as a tool
 	// scene (Menu_RefereeEdit's load with GlobalParam.Call_ToolSceneAsync); when the editor leaves
 	// ("DebugMenu", routed by GlobalParam) the referee edit menu loads again, and its Awake must

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using PaintTool;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -630,46 +631,6 @@ public class CraftTests : IDisposable
 		return referee;
 	}
 
-	// Workshop: an edit referee is published as Menu_Workshop_Referee_PublishMain's upload does it
-	// on the Steamworks stand-in (turned on as it documents); once subscribed, the title's download
-	// hands it to SubscribeItemManager.InstallItem, which adds it as a new edit referee and records
-	// the subscription.
-	[Fact]
-	public void PublishedRefereeInstallsFromTheWorkshop()
-	{
-		SaveData save = Boot();
-		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
-		try
-		{
-			Assert.True(SteamManager.Initialized);
-			RefereeData referee = NewReferee("Workshop Referee");
-			referee.Prm.outCount = 15;
-			referee.appearanceData.costumeData[0].color[0, 0] = new Color(1f, 0f, 0f, 1f);
-			save.AddEditReferee(referee, true);
-			int itemId = save.editRefereeData.Count - 1;
-			GameObject scene = WorkshopScene();
-
-			ulong published = PublishReferee(scene, itemId);
-			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
-			FrameLoop.Step();
-			DownloadSubscribedItems(scene);
-
-			Assert.Equal(itemId + 2, save.editRefereeData.Count);
-			RefereeData installed = save.editRefereeData[itemId + 1];
-			Assert.Equal("Workshop Referee", installed.Prm.name);
-			Assert.Equal(15, installed.Prm.outCount);
-			Assert.Equal(new Color(1f, 0f, 0f, 1f), installed.appearanceData.costumeData[0].color[0, 0]);
-			SubscribeItemInfo record = save.subscribeItemInfoData.Find(s => s.GetPublishFileId() == published);
-			Assert.NotNull(record);
-			Assert.Equal(Workshop_Item.Referee, record.GetItemType());
-			Assert.Equal(itemId + 1, record.GetItemId());
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
-		}
-	}
-
 	// Workshop updates: publishing again updates the same item (no new one is created); the next
 	// download replaces the installed referee in place, keeping its slot and referee ID; a download
 	// with no newer update leaves the installed referee as it is.
@@ -749,8 +710,8 @@ public class CraftTests : IDisposable
 
 	// A publish screen, by its keys and buttons: the first listed item, its publish information
 	// finalized (the thumbnail is made), Add, the decision's Add, then the result closed; returns
-	// the item's published id.
-	static ulong PublishFirstItem(Workshop_Item item, int itemId)
+	// the item's published id, read from its publish information.
+	static ulong PublishFirstItem(Func<Menu_Workshop_PublishInfo> info)
 	{
 		Press(KeyCode.Z);
 		Submit("Canvas/Dialog_InputPublishInfo(Clone)/Btn_FinalizeRevision");
@@ -759,14 +720,33 @@ public class CraftTests : IDisposable
 		Submit("Canvas/Dialog_PublishDecide(Clone)/Btn_AddItem");
 		FrameLoop.Run(600);
 		Press(KeyCode.Z);
-		Menu_Workshop_PublishInfo info = new Menu_Workshop_PublishInfo(item, itemId);
-		Assert.True(info.is_initial_publish_success);
-		return info.GetServerId();
+		Assert.True(info().is_initial_publish_success);
+		return info().GetServerId();
+	}
+
+	// The title's download of a subscribed item, then the uninstall screen: the item's category, its
+	// row, "Uninstall".
+	static void InstallAndUninstall(ulong published, string category, Action installed)
+	{
+		Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
+		FrameLoop.Step();
+		DownloadSubscribedItems(WorkshopScene());
+		Assert.Equal(published, Assert.Single(SaveData.inst.subscribeItemInfoData).GetPublishFileId());
+		installed();
+
+		WorkshopScreen<Menu_Workshop_UninstallMain>("Scene_Workshop_Uninstall");
+		Submit("Canvas/UninstallMenu(Clone)/" + category);
+		Press(KeyCode.Z);
+		Submit("Canvas/Dialog_UninstallDecide(Clone)/Btn_Uninstall");
+		FrameLoop.Run(600);
+		Assert.Empty(SaveData.inst.subscribeItemInfoData);
 	}
 
 	// Workshop, referee: the referee publish screen lists the edit referee and publishes it by its
-	// keys and buttons on the Steamworks stand-in; subscribed, the title's download installs it as a
-	// new edit referee; the uninstall screen ("Referee", the row, "Uninstall") removes it and its record.
+	// keys and buttons on the Steamworks stand-in (turned on as it documents); subscribed, the title's
+	// download hands it to SubscribeItemManager.InstallItem, which adds it as a new edit referee and
+	// records the subscription; the uninstall screen ("Referee", the row, "Uninstall") removes it
+	// and its record.
 	[Fact]
 	public void RefereeIsPublishedInstalledAndUninstalledThroughTheWorkshopScreens()
 	{
@@ -775,26 +755,82 @@ public class CraftTests : IDisposable
 		{
 			BootGame();
 			SaveData save = SaveData.inst;
-			save.AddEditReferee(NewReferee("Workshop Referee"), true);
+			RefereeData referee = NewReferee("Workshop Referee");
+			referee.Prm.outCount = 4;
+			referee.appearanceData.costumeData[0].color[0, 0] = new Color(1f, 0f, 0f, 1f);
+			save.AddEditReferee(referee, true);
 			int itemId = save.editRefereeData.Count - 1;
 			WorkshopScreen<Menu_Workshop_Referee_PublishMain>("Scene_Workshop_PublishReferee");
 			Assert.Equal("Workshop Referee", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item" + itemId + "/Name").GetComponent<UnityEngine.UI.Text>().text);
-			ulong published = PublishFirstItem(Workshop_Item.Referee, itemId);
-
-			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
-			FrameLoop.Step();
-			DownloadSubscribedItems(WorkshopScene());
-			Assert.Equal(itemId + 2, save.editRefereeData.Count);
-			Assert.Equal("Workshop Referee", save.editRefereeData[itemId + 1].Prm.name);
-			Assert.Equal(Workshop_Item.Referee, Assert.Single(save.subscribeItemInfoData).GetItemType());
-
-			WorkshopScreen<Menu_Workshop_UninstallMain>("Scene_Workshop_Uninstall");
-			Submit("Canvas/UninstallMenu(Clone)/Referee");
-			Press(KeyCode.Z);
-			Submit("Canvas/Dialog_UninstallDecide(Clone)/Btn_Uninstall");
-			FrameLoop.Run(600);
+			ulong published = PublishFirstItem(() => new Menu_Workshop_PublishInfo(Workshop_Item.Referee, itemId));
+			InstallAndUninstall(published, "Referee", () =>
+			{
+				Assert.Equal(itemId + 2, save.editRefereeData.Count);
+				RefereeData installed = save.editRefereeData[itemId + 1];
+				Assert.Equal("Workshop Referee", installed.Prm.name);
+				Assert.Equal(4, installed.Prm.outCount);
+				Assert.Equal(new Color(1f, 0f, 0f, 1f), installed.appearanceData.costumeData[0].color[0, 0]);
+				Assert.Equal(Workshop_Item.Referee, save.subscribeItemInfoData[0].GetItemType());
+				Assert.Equal(itemId + 1, save.subscribeItemInfoData[0].GetItemId());
+			});
 			Assert.Equal(itemId + 1, save.editRefereeData.Count);
-			Assert.Empty(save.subscribeItemInfoData);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
+	// Workshop, ring craft: a ring mat picture in the Decal/Mat folder is listed by the ring craft
+	// publish screen and published by its keys and buttons; subscribed, the title's download installs
+	// it under the workshop's name beside it; the uninstall screen ("RingCraft") removes that file
+	// and the record, and leaves the player's own picture.
+	[Fact]
+	public void RingCraftIsPublishedInstalledAndUninstalledThroughTheWorkshopScreens()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			BootGame();
+			string folder = Pnt_PaintToolGlobal.GetExternalImagePath(EditTexKindEnum.Ring_Mat);
+			Directory.CreateDirectory(folder);
+			File.WriteAllBytes(folder + "MyMat.png", new Texture2D(8, 8).EncodeToPNG());
+			WorkshopScreen<Menu_Workshop_RingCraft_PublishMain>("Scene_Workshop_PublishRingCraft");
+			Assert.Equal("MyMat", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
+			ulong published = PublishFirstItem(() => new Menu_Workshop_PublishInfo(Workshop_Item.RingCraft, (int)Workshop_SubItem_RingCraft.RingMat, "MyMat"));
+			InstallAndUninstall(published, "RingCraft", () => Assert.Equal(2, Directory.GetFiles(folder).Length));
+			Assert.Equal(new[] { folder + "MyMat.png" }, Directory.GetFiles(folder));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
+	// Workshop, character craft: a face texture saved as the paint tool's game data (.pttex) is
+	// listed by the character craft publish screen and published by its keys and buttons;
+	// subscribed, the title's download installs its picture in the paint tool's image folder; the
+	// uninstall screen ("CharaCraft") removes it and the record.
+	[Fact]
+	public void CharaCraftIsPublishedInstalledAndUninstalledThroughTheWorkshopScreens()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			BootGame();
+			string folder = Pnt_PaintToolGlobal.GetGameDataPath(CraftTypeEnum.CharaCraft);
+			Directory.CreateDirectory(folder);
+			Pnt_UserTexture face = new Pnt_UserTexture();
+			face.kind = (int)EditTexKindEnum.Parts_Face;
+			face.image = ZipLib.Compress("MyFace", new Texture2D(8, 8).EncodeToPNG());
+			face.size = face.image.Length;
+			Pnt_PaintToolIO.SaveAsGameData(folder + "MyFace.pttex", face);
+			WorkshopScreen<Menu_Workshop_CharaCraft_PublishMain>("Scene_Workshop_PublishCharaCraft");
+			Assert.Equal("MyFace", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
+			ulong published = PublishFirstItem(() => new Menu_Workshop_PublishInfo(Workshop_Item.CharaCraft, (int)Workshop_SubItem_CharaCraft.Parts_Face, "MyFace"));
+			string images = Pnt_PaintToolGlobal.GetExternalImagePath(EditTexKindEnum.Parts_Face);
+			InstallAndUninstall(published, "CharaCraft", () => Assert.Single(Directory.GetFiles(images)));
+			Assert.Empty(Directory.GetFiles(images));
 		}
 		finally
 		{

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using PaintTool;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
@@ -363,6 +364,149 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	static void SetStatic(Type type, string name, object value)
+	{
+		type.GetField(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).SetValue(null, value);
+	}
+
+	// The move craft's objects that its exit and its tool settings go through: "Data" (Wmt_Data, the
+	// backup), the file bank with its ten named slots (unstarted: the scene wires its slots), and the
+	// object holding the settings and the exit window. The setting windows are stood for by the
+	// contexts their Starts make.
+	static Wmt_ToolSettingInfo MoveCraftExitScene()
+	{
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		GameObject data = new GameObject("Data");
+		data.AddComponent<Wmt_WindouwsMenuSetting>();
+		Wmt_Data wmtData = data.AddComponent<Wmt_Data>();
+		data.AddComponent<Wmt_AutoBackUp>();
+		GameObject bank = new GameObject("FileBankList");
+		bank.SetActive(false);
+		Wmt_FileBankList bankList = bank.AddComponent<Wmt_FileBankList>();
+		bank.AddComponent<Wmt_ReadFromFPRSkill>();
+		Type slot = typeof(Wmt_FileBankList).GetNestedType("Bank", BindingFlags.NonPublic);
+		Array slots = Array.CreateInstance(slot, 10);
+		for (int i = 0; i < 10; i++)
+		{
+			object s = Activator.CreateInstance(slot);
+			slot.GetField("text").SetValue(s, new GameObject((i + 1).ToString()).AddComponent<UnityEngine.UI.Text>());
+			slot.GetField("path").SetValue(s, string.Empty);
+			slots.SetValue(s, i);
+		}
+		SetField(bankList, "mBank", slots);
+		SetField(wmtData, "mFileBanklist", bankList);
+		SetStatic(typeof(Wmt_FileBankList), "mContext", new Wmt_FileBankListContext());
+		SetStatic(typeof(Wmt_SoubiCategorySetting), "mSoubiCategoryContext", new Wmt_SoubiCategoryContext());
+		SetStatic(typeof(Wmt_CategoryKindSetting), "mCategoryKindContext", new Wmt_CategoryKindContext());
+		SetStatic(typeof(Wmt_AnimBankSetting), "context", new Wmt_AnimBankContext());
+		SetStatic(typeof(Wmt_ConfigWindowSetting), "context", new Wmt_ConfigWindowContext());
+		SetStatic(typeof(Wmt_CommandList), "context", new Wmt_CommandListContext());
+		SetStatic(typeof(Wmt_WrestlerSize), "mContext", new Wmt_WrestlerSizeContext());
+		SetStatic(typeof(Wmt_StatusWindowSetting), "mStatusWindowContext", new Wmt_StatusWindowContext());
+		SetStatic(typeof(Wmt_FormBankSetting), "mFormBankContext", new Wmt_FormBankContext());
+		SetStatic(typeof(Wmt_FormNumber), "mContext", new Wmt_FormNumberContext());
+
+		GameObject tool = PrefabPlaceholder.Create("Exit", "ExitWindow/OK: Button", "ExitWindow/Cancel: Button", "Blocker");
+		tool.SetActive(false);
+		Wmt_ToolSettingInfo settings = tool.AddComponent<Wmt_ToolSettingInfo>();
+		SetField(settings, "mFileBankList", bank);
+		SetField(settings, "mData", wmtData);
+		SetField(settings, "mRingOnLine", new GameObject("RingOnLine"));
+		tool.AddComponent<Wmt_ExitTool>();
+		tool.SetActive(true);
+		FrameLoop.Run(2);
+		return settings;
+	}
+
+	// Move craft ("waza_make"), leaving: Escape saves the tool settings to ToolConfig.dat and backs
+	// the work areas up; once saved, the exit window opens and its OK quits (no fade in the tool
+	// scene). The next start's read of ToolConfig.dat gives the settings, the file bank's move and
+	// the work area's form back.
+	[Fact]
+	public void MoveCraftEscapeSavesTheToolSettingsBacksUpAndExits()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		Directory.CreateDirectory(Application.dataPath);
+		Wmt_ToolSettingInfo settings = MoveCraftExitScene();
+		Wmt_Data data = GameObject.Find("Data").GetComponent<Wmt_Data>();
+		Wmt_WindouwsMenuSetting.Context.menu.weapon = 3;
+		Wmt_WindouwsMenuSetting.Context.menu.ringLine = true;
+		Wmt_ConfigWindowSetting.context.config.zoom = 150;
+		Wmt_SoubiCategorySetting.Context.value = 2;
+		Wmt_CommandList.context.playing[1] = true;
+		Wmt_FormBankSetting.Context.bank.formNo[1] = 7;
+		Wmt_WrestlerSize.Context.Size = (FormSizeEnum)1;
+		data.GetWazaData(2).atkPow_HP = 33;
+		FormData form = data.GetFormData(Wmt_Data.WORKAREA.RETURNS).formList[0];
+		form.partsNum = 1;
+		form.formPartsList[0].cellIdx = 9;
+		data.AddFormNum(0);
+
+		Press(KeyCode.Escape);
+		Assert.True(settings.GetSaveEnd());
+		Assert.True(settings.transform.Find("ExitWindow").gameObject.activeSelf);
+		string folder = Application.dataPath + Wmt_ToolSettingInfoDefine.path + Wmt_ToolSettingInfoDefine.path2 + Wmt_ToolSettingInfoDefine.path3;
+		Assert.True(File.Exists(folder + "/バックアップフォルダ１/frpform.hff"));
+		EventSystem.current.SetSelectedGameObject(settings.transform.Find("ExitWindow/OK").gameObject);
+		Send(true);
+		Assert.Equal(0, FrameLoop.Run(5));
+
+		// The next start.
+		FrameLoop.Reset();
+		Wmt_Data next = new GameObject("Data").AddComponent<Wmt_Data>();
+		next.gameObject.AddComponent<Wmt_WindouwsMenuSetting>();
+		FrameLoop.Run(1);
+		Wmt_ToolSettingInfo reader = new GameObject("Settings").AddComponent<Wmt_ToolSettingInfo>();
+		SetField(reader, "mData", next);
+		ToolConfig back = (ToolConfig)typeof(Wmt_ToolSettingInfo).GetMethod("ReadToolConfig", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reader, null);
+		Assert.Equal(3, back.WindowaMenu.weapon);
+		Assert.True(back.WindowaMenu.ringLine);
+		Assert.Equal(150, back.Config.zoom);
+		Assert.Equal(2, back.Category);
+		Assert.Equal(new[] { false, true, false, false }, back.AnimPlaying);
+		Assert.Equal(7, back.FormBank.formNo[1]);
+		Assert.Equal((FormSizeEnum)1, back.WrestlerSize);
+		Assert.Equal(33, back.Filebank.bank[2].waza.atkPow_HP);
+		Assert.Equal(1, next.GetFormData(0).partsNum);
+		Assert.Equal(9, next.GetFormData(0).formPartsList[0].cellIdx);
+	}
+
+	// Move craft, saving by keys: Ctrl+S writes the selected bank's move over its own file; Ctrl+Shift+S
+	// (save as) goes to the save dialog alone and leaves that file as it was. The dialog cannot open
+	// without a display: its failure is the one exception expected.
+	[Fact]
+	public void MoveCraftSaveAsLeavesTheFirstMovesFileAsItWas()
+	{
+		Environment.SetEnvironmentVariable("DISPLAY", null);
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		MoveCraftExitScene();
+		Wmt_Data data = GameObject.Find("Data").GetComponent<Wmt_Data>();
+		Wmt_FileBankList bankList = (Wmt_FileBankList)data.GetType().GetField("mFileBanklist", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(data);
+		Wmt_WazaData waza = data.gameObject.AddComponent<Wmt_WazaData>();
+		SetField(waza, "mData", data);
+		SetField(waza, "mFileBankList", bankList);
+		string first = Path.Combine(m_Dir, "first.hsf");
+		waza.WriteHSF(first, data.GetWazaData(0));
+		bankList.SetPathBank(0, first);
+		byte[] empty = File.ReadAllBytes(first);
+
+		data.GetWazaData(0).atkPow_HP = 20;
+		Input.SetKey(KeyCode.LeftControl, true);
+		Press(KeyCode.S);
+		byte[] saved = File.ReadAllBytes(first);
+		Assert.NotEqual(empty, saved);
+
+		data.GetWazaData(0).atkPow_HP = 30;
+		Input.SetKey(KeyCode.LeftShift, true);
+		Press(KeyCode.S);
+		Input.SetKey(KeyCode.LeftShift, false);
+		Input.SetKey(KeyCode.LeftControl, false);
+		Assert.Equal(saved, File.ReadAllBytes(first));
+		string dialog = Assert.Single(m_Exceptions);
+		Assert.Contains("SaveHSFAs", dialog);
+		m_Exceptions.Clear();
+	}
+
 	// Move craft ("waza_make"): the built-in move list (Wmt_BuiltInDataLoad) starts on the booted game
 	// and lists the moves of the shipped SkillInfo in the first category; its two previews start on
 	// the preset costume. The tool's other panels stay unstarted, as in the tests above.
@@ -487,46 +631,6 @@ public class CraftTests : IDisposable
 		return referee;
 	}
 
-	// Workshop: an edit referee is published as Menu_Workshop_Referee_PublishMain's upload does it
-	// on the Steamworks stand-in (turned on as it documents); once subscribed, the title's download
-	// hands it to SubscribeItemManager.InstallItem, which adds it as a new edit referee and records
-	// the subscription.
-	[Fact]
-	public void PublishedRefereeInstallsFromTheWorkshop()
-	{
-		SaveData save = Boot();
-		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
-		try
-		{
-			Assert.True(SteamManager.Initialized);
-			RefereeData referee = NewReferee("Workshop Referee");
-			referee.Prm.outCount = 15;
-			referee.appearanceData.costumeData[0].color[0, 0] = new Color(1f, 0f, 0f, 1f);
-			save.AddEditReferee(referee, true);
-			int itemId = save.editRefereeData.Count - 1;
-			GameObject scene = WorkshopScene();
-
-			ulong published = PublishReferee(scene, itemId);
-			Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
-			FrameLoop.Step();
-			DownloadSubscribedItems(scene);
-
-			Assert.Equal(itemId + 2, save.editRefereeData.Count);
-			RefereeData installed = save.editRefereeData[itemId + 1];
-			Assert.Equal("Workshop Referee", installed.Prm.name);
-			Assert.Equal(15, installed.Prm.outCount);
-			Assert.Equal(new Color(1f, 0f, 0f, 1f), installed.appearanceData.costumeData[0].color[0, 0]);
-			SubscribeItemInfo record = save.subscribeItemInfoData.Find(s => s.GetPublishFileId() == published);
-			Assert.NotNull(record);
-			Assert.Equal(Workshop_Item.Referee, record.GetItemType());
-			Assert.Equal(itemId + 1, record.GetItemId());
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
-		}
-	}
-
 	// Workshop updates: publishing again updates the same item (no new one is created); the next
 	// download replaces the installed referee in place, keeping its slot and referee ID; a download
 	// with no newer update leaves the installed referee as it is.
@@ -560,6 +664,207 @@ public class CraftTests : IDisposable
 			DownloadSubscribedItems(scene);
 			Assert.Equal(itemId + 2, save.editRefereeData.Count);
 			Assert.Equal("Kept", save.editRefereeData[itemId + 1].Prm.name);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
+	static void Submit(string path)
+	{
+		EventSystem.current.SetSelectedGameObject(GameObject.Find(path));
+		FrameLoop.Run(10);
+		Send(true);
+	}
+
+	// A workshop screen's scene: the objects it finds by name, the wrestler and referee display, and
+	// its manager object with the workshop managers and the screen's driver T.
+	static void WorkshopScreen<T>(string scene) where T : Component
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
+		FrameLoop.Step();
+		Directory.CreateDirectory(Application.temporaryCachePath);
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText")).name = "UI_Root";
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
+		new GameObject("Canvas").AddComponent<Canvas>();
+		new GameObject("Canvas3D").AddComponent<Canvas>();
+		new GameObject("EventSystem").AddComponent<EventSystem>();
+		MainCamera();
+		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		new GameObject("RefereeMan").AddComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		GameObject manager = new GameObject("Scene_Manager");
+		manager.SetActive(false);
+		manager.AddComponent<Menu_ResourceManager>();
+		manager.AddComponent<Menu_Workshop_ThumbnailManager>();
+		manager.AddComponent<Menu_Workshop_ItemFileManager>();
+		manager.AddComponent<SteamWorkshop_UGC>();
+		manager.AddComponent<T>();
+		manager.SetActive(true);
+		FrameLoop.Run(60);
+	}
+
+	// A publish screen, by its keys and buttons: the first listed item, its publish information
+	// finalized (the thumbnail is made), Add, the decision's Add, then the result closed; returns
+	// the item's published id, read from its publish information.
+	static ulong PublishFirstItem(Func<Menu_Workshop_PublishInfo> info)
+	{
+		Press(KeyCode.Z);
+		Submit("Canvas/Dialog_InputPublishInfo(Clone)/Btn_FinalizeRevision");
+		FrameLoop.Run(30);
+		Submit("Canvas/PublishMenu(Clone)/AddItem");
+		Submit("Canvas/Dialog_PublishDecide(Clone)/Btn_AddItem");
+		FrameLoop.Run(600);
+		Press(KeyCode.Z);
+		Assert.True(info().is_initial_publish_success);
+		return info().GetServerId();
+	}
+
+	static GameObject Place(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	// The title's first visit with its scene's objects (Menu_Title): it downloads the subscribed items.
+	static void TitleDownload()
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene("Scene_Title");
+		FrameLoop.Step();
+		GlobalParam.flg_Disp_MakerLogo = false;
+		Place("Obj_StartButton", ": UISprite");
+		Place("MainCamera", ": Camera");
+		GameObject ui = Place("UI_Camera", ": Camera", "Obj_Version: UILabel", "Dialog_Ok: StaticDialog_OK",
+			"Dialog_Ok/BasePlane: UISprite", "Dialog_Ok/BasePlane/Button_OK: UISprite", "Dialog_Ok/BasePlane/Label: UILabel");
+		GameObject movie = new GameObject("MovieTexture");
+		movie.SetActive(false);
+		Material mat = new Material((Shader)null);
+		mat.mainTexture = new MovieTexture();
+		movie.AddComponent<MeshRenderer>().materials = new[] { mat };
+		movie.AddComponent<Movie_Texture>();
+		movie.transform.SetParent(ui.transform);
+		movie.SetActive(true);
+		Place("Canvas", "CacheAbortMessage/Text: Text");
+		GameObject scene = new GameObject("Scene_Manager");
+		scene.SetActive(false);
+		scene.AddComponent<Menu_ResourceManager>();
+		scene.AddComponent<Menu_Title>();
+		scene.SetActive(true);
+		FrameLoop.Run(900);
+	}
+
+	// The title's download of a subscribed item, then the uninstall screen: the item's category, its
+	// row, "Uninstall".
+	static void InstallAndUninstall(ulong published, string category, Action installed)
+	{
+		Steamworks.SteamUGC.SubscribeItem(new Steamworks.PublishedFileId_t(published));
+		FrameLoop.Step();
+		TitleDownload();
+		Assert.Equal(published, Assert.Single(SaveData.inst.subscribeItemInfoData).GetPublishFileId());
+		installed();
+
+		WorkshopScreen<Menu_Workshop_UninstallMain>("Scene_Workshop_Uninstall");
+		Submit("Canvas/UninstallMenu(Clone)/" + category);
+		Press(KeyCode.Z);
+		Submit("Canvas/Dialog_UninstallDecide(Clone)/Btn_Uninstall");
+		FrameLoop.Run(600);
+		Assert.Empty(SaveData.inst.subscribeItemInfoData);
+	}
+
+	// Workshop, referee: the referee publish screen lists the edit referee and publishes it by its
+	// keys and buttons on the Steamworks stand-in (turned on as it documents); subscribed, the title's
+	// download hands it to SubscribeItemManager.InstallItem, which adds it as a new edit referee and
+	// records the subscription; the uninstall screen ("Referee", the row, "Uninstall") removes it
+	// and its record.
+	[Fact]
+	public void RefereeIsPublishedInstalledAndUninstalledThroughTheWorkshopScreens()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			BootGame();
+			SaveData save = SaveData.inst;
+			RefereeData referee = NewReferee("Workshop Referee");
+			referee.Prm.outCount = 4;
+			referee.appearanceData.costumeData[0].color[0, 0] = new Color(1f, 0f, 0f, 1f);
+			save.AddEditReferee(referee, true);
+			int itemId = save.editRefereeData.Count - 1;
+			WorkshopScreen<Menu_Workshop_Referee_PublishMain>("Scene_Workshop_PublishReferee");
+			Assert.Equal("Workshop Referee", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item" + itemId + "/Name").GetComponent<UnityEngine.UI.Text>().text);
+			ulong published = PublishFirstItem(() => new Menu_Workshop_PublishInfo(Workshop_Item.Referee, itemId));
+			InstallAndUninstall(published, "Referee", () =>
+			{
+				Assert.Equal(itemId + 2, save.editRefereeData.Count);
+				RefereeData installed = save.editRefereeData[itemId + 1];
+				Assert.Equal("Workshop Referee", installed.Prm.name);
+				Assert.Equal(4, installed.Prm.outCount);
+				Assert.Equal(new Color(1f, 0f, 0f, 1f), installed.appearanceData.costumeData[0].color[0, 0]);
+				Assert.Equal(Workshop_Item.Referee, save.subscribeItemInfoData[0].GetItemType());
+				Assert.Equal(itemId + 1, save.subscribeItemInfoData[0].GetItemId());
+			});
+			Assert.Equal(itemId + 1, save.editRefereeData.Count);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
+	// Workshop, ring craft: a ring mat picture in the Decal/Mat folder is listed by the ring craft
+	// publish screen and published by its keys and buttons; subscribed, the title's download installs
+	// it under the workshop's name beside it; the uninstall screen ("RingCraft") removes that file
+	// and the record, and leaves the player's own picture.
+	[Fact]
+	public void RingCraftIsPublishedInstalledAndUninstalledThroughTheWorkshopScreens()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			BootGame();
+			string folder = Pnt_PaintToolGlobal.GetExternalImagePath(EditTexKindEnum.Ring_Mat);
+			Directory.CreateDirectory(folder);
+			File.WriteAllBytes(folder + "MyMat.png", new Texture2D(8, 8).EncodeToPNG());
+			WorkshopScreen<Menu_Workshop_RingCraft_PublishMain>("Scene_Workshop_PublishRingCraft");
+			Assert.Equal("MyMat", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
+			ulong published = PublishFirstItem(() => new Menu_Workshop_PublishInfo(Workshop_Item.RingCraft, (int)Workshop_SubItem_RingCraft.RingMat, "MyMat"));
+			InstallAndUninstall(published, "RingCraft", () => Assert.Equal(2, Directory.GetFiles(folder).Length));
+			Assert.Equal(new[] { folder + "MyMat.png" }, Directory.GetFiles(folder));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
+	// Workshop, character craft: a face texture saved as the paint tool's game data (.pttex) is
+	// listed by the character craft publish screen and published by its keys and buttons;
+	// subscribed, the title's download installs its picture in the paint tool's image folder; the
+	// uninstall screen ("CharaCraft") removes it and the record.
+	[Fact]
+	public void CharaCraftIsPublishedInstalledAndUninstalledThroughTheWorkshopScreens()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			BootGame();
+			string folder = Pnt_PaintToolGlobal.GetGameDataPath(CraftTypeEnum.CharaCraft);
+			Directory.CreateDirectory(folder);
+			Pnt_UserTexture face = new Pnt_UserTexture();
+			face.kind = (int)EditTexKindEnum.Parts_Face;
+			face.image = ZipLib.Compress("MyFace", new Texture2D(8, 8).EncodeToPNG());
+			face.size = face.image.Length;
+			Pnt_PaintToolIO.SaveAsGameData(folder + "MyFace.pttex", face);
+			WorkshopScreen<Menu_Workshop_CharaCraft_PublishMain>("Scene_Workshop_PublishCharaCraft");
+			Assert.Equal("MyFace", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
+			ulong published = PublishFirstItem(() => new Menu_Workshop_PublishInfo(Workshop_Item.CharaCraft, (int)Workshop_SubItem_CharaCraft.Parts_Face, "MyFace"));
+			string images = Pnt_PaintToolGlobal.GetExternalImagePath(EditTexKindEnum.Parts_Face);
+			InstallAndUninstall(published, "CharaCraft", () => Assert.Single(Directory.GetFiles(images)));
+			Assert.Empty(Directory.GetFiles(images));
 		}
 		finally
 		{
@@ -751,12 +1056,36 @@ public class CraftTests : IDisposable
 	}
 
 	// Belt craft: Blt_Main opens on its scene's objects; New, the title's name typed in the config
-	// window's input, then Save and the save list's "new save" row add the belt and save; a fresh
-	// SaveData reads it back.
+	// window's input, then Save and the save list's "new save" row add the belt and save. A second
+	// belt is saved the same way over a list that now holds a row; a new boot reads both back, and
+	// the load list lists them.
 	[Fact]
-	public void BeltCraftSavesANewBeltThroughItsSaveList()
+	public void BeltCraftSavesTwoNewBeltsThroughItsSaveList()
 	{
 		BootGame();
+		int before = SaveData.inst.titleMatch_Data.Count;
+		BeltScene();
+		SaveBelt("Craft Title");
+		Assert.Equal("NewCreate", EventSystem.current.currentSelectedGameObject.name);
+		SaveBelt("Second Title");
+
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		BootGame();
+		List<TitleMatch_Data> back = SaveData.inst.titleMatch_Data;
+		Assert.Equal(before + 2, back.Count);
+		Assert.Equal(PresetBeltID.Edit, back[before].presetBeltID);
+		Assert.Equal("Craft Title", back[before].titleName);
+		Assert.Equal("Second Title", back[before + 1].titleName);
+		BeltScene();
+		Point("Canvas/MainMenu(Clone)/DataLoad", true);
+		Transform row = EventSystem.current.currentSelectedGameObject.transform.parent;
+		Assert.Equal("Craft Title", row.Find("Button/name").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal("Second Title", row.parent.Find("1/Button/name").GetComponent<UnityEngine.UI.Text>().text);
+	}
+
+	static void BeltScene()
+	{
 		new GameObject("Canvas");
 		new GameObject("EventSystem").AddComponent<EventSystem>();
 		GameObject scene = new GameObject("Blt_Main");
@@ -764,22 +1093,20 @@ public class CraftTests : IDisposable
 		scene.AddComponent<Blt_BeltTexManager>();
 		scene.AddComponent<Blt_Main>();
 		FrameLoop.Run(60);
-		int before = SaveData.inst.titleMatch_Data.Count;
+	}
 
-		Send(true);
+	// From the main menu's New: the config window, the name typed, Save, the "new save" row.
+	static void SaveBelt(string title)
+	{
+		Point("Canvas/MainMenu(Clone)/NewCreate", true);
 		Point("Canvas/SubMenu(Clone)/Edit", true);
 		Send(true);
 		Send(true);
-		GameObject.Find("Canvas/InputNameWindow(Clone)/InputWindow/InputField").GetComponent<Blt_InputField>().text = "Craft Title";
+		GameObject.Find("Canvas/InputNameWindow(Clone)/InputWindow/InputField").GetComponent<Blt_InputField>().text = title;
 		Point("Canvas/InputNameWindow(Clone)/InputWindow/Ok", true);
 		Point("Canvas/BeltConfigWindow(Clone)/ConfigPanel/Enter/Button", true);
 		Point("Canvas/SubMenu(Clone)/Save", true);
 		Send(true);
-
-		TitleMatch_Data back = Reload(SaveData.inst).titleMatch_Data[before];
-		Assert.Equal(PresetBeltID.Edit, back.presetBeltID);
-		Assert.Equal("Craft Title", back.titleName);
-		Assert.Equal("NewCreate", EventSystem.current.currentSelectedGameObject.name);
 	}
 
 	// Costume edit on a wrestler: the create menu hands the edit wrestler's costume to the editor

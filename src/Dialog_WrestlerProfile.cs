@@ -144,6 +144,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	private void Awake()
 	{
 		ngui = Menu_ResourceManager.Get_Ngui();
+		flg_Active = true;
 	}
 
 	private void WParamInitialize(WrestlerParam wparam)
@@ -1006,7 +1007,6 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		prefab_DialogList = (GameObject)Resources.Load("Interface/Prefab/Dialog_SelectList", typeof(GameObject));
 		prefab_DialogInput = (GameObject)Resources.Load("Interface/Prefab/Dialog_InputText", typeof(GameObject));
 		prefab_DialogScroll = (GameObject)Resources.Load("Interface/Prefab/Dialog_Scroll", typeof(GameObject));
-		flg_Active = true;
 		birth_num = new int[2] { 1, 1 };
 		if (!GlobalParam.IsStoryMode())
 		{

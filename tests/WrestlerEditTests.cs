@@ -1,0 +1,239 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The wrestler edit's sub-dialogs (profile, parameter, skill, moves, CPU logic) and the Change
+// Move Name screen, reached from the main menu by keys.
+[Collection("SaveData")]
+public class WrestlerEditTests : IDisposable
+{
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "WrestlerEditTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
+
+	public WrestlerEditTests()
+	{
+		Directory.CreateDirectory(m_Dir);
+		Application.logMessageReceived += OnLog;
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		FrameLoop.Reset();
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception || type == LogType.Error) m_Exceptions.Add(condition + "\n" + stackTrace);
+	}
+
+	void NoExceptions()
+	{
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	// Each key pressed on one frame and let go on the next, then the screen runs (a dialog's
+	// close takes about 40 frames).
+	static void Press(params KeyCode[] keys)
+	{
+		foreach (KeyCode key in keys)
+		{
+			Input.SetKey(key, true);
+			FrameLoop.Step();
+			Input.SetKey(key, false);
+			FrameLoop.Run(60);
+		}
+	}
+
+	// Text typed into the selected input field on one frame.
+	static void Type(string text)
+	{
+		Input.inputString = text;
+		FrameLoop.Step();
+		Input.inputString = "";
+		FrameLoop.Run(10);
+	}
+
+	void Boot()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		SaveData.inst.SetLanguage(Language.EN);
+	}
+
+	// A menu scene's named objects and its driver on Scene_Manager beside the resource manager.
+	static T Scene<T>(params string[] ui) where T : MonoBehaviour
+	{
+		foreach (MeshRenderer r in CompetitionScreens.Place("UI_Root", new[] { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" }.Concat(ui).ToArray()).GetComponentsInChildren<MeshRenderer>(true))
+			r.material = new Material((Shader)null);
+		CompetitionScreens.Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		CompetitionScreens.Place("UI_Root_Peculiar", "UI_PeculiarCamera: Camera");
+		new GameObject("Main Camera").AddComponent<Camera>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		go.AddComponent<Menu_ResourceManager>();
+		T driver = go.AddComponent<T>();
+		go.SetActive(true);
+		FrameLoop.Run(60);
+		return driver;
+	}
+
+	// Main menu (Online Play is hidden offline) > Edit Mode > the edit menu's item at row.
+	static void EditMode(int row)
+	{
+		SceneManager.LoadScene("Scene_MainMenu");
+		FrameLoop.Step();
+		Scene<Menu_SceneManager>("UI_Camera/Panel_Parent/Obj_AchievementLabel");
+		Press(KeyCode.DownArrow, KeyCode.Z);
+		for (int i = 0; i < row; i++) Press(KeyCode.DownArrow);
+		Press(KeyCode.Z);
+	}
+
+	// Scene_WrestlerEditMenu: the wrestler display the dialogs draw through, then Dialog_Create.
+	static void EditScene()
+	{
+		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
+		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		Scene<EditMenu_SceneManager>();
+	}
+
+	// The input dialog's cursor: 0 the field, 1 Cancel, 2 OK.
+	static int InputCursor()
+	{
+		return (int)typeof(Dialog_InputText).GetField("Active_Cursor", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<Dialog_InputText>());
+	}
+
+	static string Label(string path)
+	{
+		return GameObject.Find(path).GetComponent<UILabel>().text;
+	}
+
+	// A new wrestler, from the main menu: named in the profile dialog (an emptied last name is
+	// refilled by the input dialog's own check), given an ability, a skill, a move and a CPU logic
+	// value through their dialogs, saved, and read back after a new boot.
+	[Fact]
+	public void NewWrestlerIsEditedThroughEachDialogAndReadBack()
+	{
+		Boot();
+		EditMode(0);
+		CompetitionScreens.RunTo("Scene_CreateMenu");
+		FrameLoop.Step();
+		Scene<CreateMenu_SceneManager>();
+		Press(KeyCode.Z);
+		CompetitionScreens.RunTo("Scene_WrestlerEditMenu");
+		FrameLoop.Step();
+		EditScene();
+		NoExceptions();
+
+		// Wrestler Name and Profile.
+		Press(KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		// First Name: emptied and submitted, the input dialog moves to Cancel and the name stays;
+		// typed and submitted, OK writes it.
+		string first = Dialog_Create.wparam.name1;
+		Press(KeyCode.DownArrow, KeyCode.Z);
+		Type(new string('\b', 20));
+		Type("\n");
+		Assert.Equal(1, InputCursor());
+		Press(KeyCode.RightArrow);
+		Assert.Equal(1, InputCursor());
+		Press(KeyCode.Z);
+		NoExceptions();
+		Assert.Equal(first, Dialog_Create.wparam.name1);
+		Press(KeyCode.Z);
+		Type(new string('\b', 20) + "Marisol\n");
+		Assert.Equal(2, InputCursor());
+		Press(KeyCode.Z);
+		Assert.Equal("Marisol", Dialog_Create.wparam.name1);
+		Press(KeyCode.X, KeyCode.X);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_WrestlerProfile(Clone)"));
+		Assert.StartsWith("Marisol", Label("Dialog_Create(Clone)/BasePlane/WrestlerParam/BasePlane/Plane_CharacterInfo/Wrestler_Name"));
+
+		// Parameter: the first rating set to its least in the number dialog (left, confirm), then
+		// the dialog is left by cancel twice.
+		Assert.NotEqual(0, Dialog_Create.wparam.atkParam[0]);
+		Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		Press(KeyCode.Z, KeyCode.LeftArrow, KeyCode.Z);
+		Assert.Equal("1", Label("Dialog_Parameter(Clone)/BasePlane/Button_Parameter0/ButtonNum/Label"));
+		Press(KeyCode.X, KeyCode.X);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_Parameter(Clone)"));
+		Assert.Equal(0, Dialog_Create.wparam.atkParam[0]);
+
+		// Skill: the wrestler rank's list opened, the next rank picked, and the dialog left (it
+		// waits a second for the theme music before it closes).
+		RankEnum rank = Dialog_Create.wparam.wrestlerRank;
+		Press(KeyCode.UpArrow, KeyCode.Z);
+		NoExceptions();
+		Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		Press(KeyCode.X, KeyCode.X);
+		FrameLoop.Run(120);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_Skill(Clone)"));
+		Assert.Equal(rank + 1, Dialog_Create.wparam.wrestlerRank);
+
+		// Moves: the first slot's move picked from the picker's list of all moves (Not Used, listed
+		// twice, Chop, Elbow, Knuckle Punch).
+		SkillID move = Dialog_Create.wparam.skillSlot[0];
+		Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		Press(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Z);
+		NoExceptions();
+		Assert.NotNull(GameObject.Find("Dialog_ArtsSet(Clone)"));
+		Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_ArtsSet(Clone)"));
+		Assert.Equal((SkillID)20, Dialog_Create.wparam.skillSlot[0]);
+		Press(KeyCode.X, KeyCode.X);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_ArtsSetting(Clone)"));
+		Assert.Equal((SkillID)20, Dialog_Create.wparam.skillSlot[0]);
+
+		// CPU logic: John Smith's tables are all 0%, so the first situation's table gives its first
+		// action 100% in both damage columns (right sets the most), and then closes on cancel
+		// with both totals at 100.
+		Assert.Equal(0, Dialog_Create.wparam.aiParam.far_LDmg[0]);
+		Press(KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		Assert.NotNull(GameObject.Find("Dialog_TableType2(Clone)"));
+		Press(KeyCode.Z);
+		Press(KeyCode.Z, KeyCode.RightArrow, KeyCode.Z);
+		Press(KeyCode.RightArrow, KeyCode.Z, KeyCode.RightArrow, KeyCode.Z);
+		NoExceptions();
+		Press(KeyCode.X);
+		NoExceptions();
+		Assert.Equal(100, Dialog_Create.wparam.aiParam.far_LDmg[0]);
+		Assert.Equal(100, Dialog_Create.wparam.aiParam.far_HDmg[0]);
+		Press(KeyCode.X, KeyCode.X);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_CpuLogic(Clone)"));
+
+		// Saved through "Save" (a new save; the transfer list after it is cancelled), then read
+		// back after a new boot.
+		for (int i = 0; i < 6; i++) Press(KeyCode.UpArrow);
+		Press(KeyCode.Z, KeyCode.Z, KeyCode.X);
+		CompetitionScreens.RunTo("Scene_CreateMenu");
+		NoExceptions();
+		WrestlerID wid = CreateMenu_SceneManager.editWrestlerID;
+		Boot();
+		WrestlerParam saved = SaveData.inst.GetEditWrestlerData(wid).wrestlerParam;
+		Assert.Equal("Marisol", saved.name1);
+		Assert.Equal(0, saved.atkParam[0]);
+		Assert.Equal(rank + 1, saved.wrestlerRank);
+		Assert.Equal((SkillID)20, saved.skillSlot[0]);
+		Assert.Equal(100, saved.aiParam.far_LDmg[0]);
+		Assert.Equal(100, saved.aiParam.far_HDmg[0]);
+	}
+}

@@ -63,16 +63,29 @@ public class WrestlerEditTests : IDisposable
 	{
 		CompetitionScreens.Boot(m_Dir);
 		SaveData.inst.SetLanguage(Language.EN);
+		// A new start opens the main menu at its top, not where the last test left it.
+		GlobalParam.flg_ReturnMainMenu = false;
 	}
 
 	// A menu scene's named objects and its driver on Scene_Manager beside the resource manager.
 	static T Scene<T>(params string[] ui) where T : MonoBehaviour
 	{
-		foreach (MeshRenderer r in CompetitionScreens.Place("UI_Root", new[] { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
-				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" }.Concat(ui).ToArray()).GetComponentsInChildren<MeshRenderer>(true))
-			r.material = new Material((Shader)null);
+		return Scene<T>(null, ui);
+	}
+
+	// The same, with the scene's own components (parts) added under UI_Root before it wakes.
+	static T Scene<T>(Action<Transform> parts, params string[] ui) where T : MonoBehaviour
+	{
 		CompetitionScreens.Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
 		CompetitionScreens.Place("UI_Root_Peculiar", "UI_PeculiarCamera: Camera");
+		GameObject root = CompetitionScreens.Place("UI_Root", new[] { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
+				"Guide/TextObj/Sprite: SpriteRenderer", "Guide/TextObj/ScrollView/Label: UILabel, ScrollText" }.Concat(ui).ToArray());
+		if (parts != null)
+		{
+			root.SetActive(false);
+			parts(root.transform);
+			root.SetActive(true);
+		}
 		new GameObject("Main Camera").AddComponent<Camera>();
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		GameObject go = new GameObject("Scene_Manager");
@@ -84,7 +97,8 @@ public class WrestlerEditTests : IDisposable
 		return driver;
 	}
 
-	// Main menu (Online Play is hidden offline) > Edit Mode > the edit menu's item at row.
+	// Main menu > Edit Mode > the edit menu's item row keys down (offline, the cursor passes over
+	// Online Play and Workshop).
 	static void EditMode(int row)
 	{
 		SceneManager.LoadScene("Scene_MainMenu");
@@ -98,12 +112,18 @@ public class WrestlerEditTests : IDisposable
 	// Scene_WrestlerEditMenu: the wrestler display the dialogs draw through, then Dialog_Create.
 	static void EditScene()
 	{
+		WrestlerDisplay();
+		Scene<EditMenu_SceneManager>();
+	}
+
+	// The scene objects a wrestler preview draws through.
+	static void WrestlerDisplay()
+	{
 		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
 		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
 		new GameObject("PriorityManager").AddComponent<PriorityManager>();
 		new GameObject("Ring").AddComponent<Ring>();
-		Scene<EditMenu_SceneManager>();
 	}
 
 	// The input dialog's cursor: 0 the field, 1 Cancel, 2 OK.
@@ -185,7 +205,7 @@ public class WrestlerEditTests : IDisposable
 		Assert.Equal(rank + 1, Dialog_Create.wparam.wrestlerRank);
 
 		// Moves: the first slot's move picked from the picker's list of all moves (Not Used, listed
-		// twice, Chop, Elbow, Knuckle Punch).
+		// twice, Chop, Knuckle Punch).
 		SkillID move = Dialog_Create.wparam.skillSlot[0];
 		Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
 		NoExceptions();
@@ -195,11 +215,11 @@ public class WrestlerEditTests : IDisposable
 		Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
 		NoExceptions();
 		Assert.Null(GameObject.Find("Dialog_ArtsSet(Clone)"));
-		Assert.Equal((SkillID)20, Dialog_Create.wparam.skillSlot[0]);
+		Assert.Equal((SkillID)2097, Dialog_Create.wparam.skillSlot[0]);
 		Press(KeyCode.X, KeyCode.X);
 		NoExceptions();
 		Assert.Null(GameObject.Find("Dialog_ArtsSetting(Clone)"));
-		Assert.Equal((SkillID)20, Dialog_Create.wparam.skillSlot[0]);
+		Assert.Equal((SkillID)2097, Dialog_Create.wparam.skillSlot[0]);
 
 		// CPU logic: John Smith's tables are all 0%, so the first situation's table gives its first
 		// action 100% in both damage columns (right sets the most), and then closes on cancel
@@ -232,8 +252,74 @@ public class WrestlerEditTests : IDisposable
 		Assert.Equal("Marisol", saved.name1);
 		Assert.Equal(0, saved.atkParam[0]);
 		Assert.Equal(rank + 1, saved.wrestlerRank);
-		Assert.Equal((SkillID)20, saved.skillSlot[0]);
+		Assert.Equal((SkillID)2097, saved.skillSlot[0]);
 		Assert.Equal(100, saved.aiParam.far_LDmg[0]);
 		Assert.Equal(100, saved.aiParam.far_HDmg[0]);
+	}
+
+	// Scene_ChangeMoveName: its three lists (equipment slot, category filter, moves), each with
+	// its "All" row, scrolled rows and bar, the reset and return buttons, and the move preview.
+	static void MoveNameScene()
+	{
+		List<string> ui = new List<string> { "MoveChangeName: UISprite", "MoveChangeName/Reset: UISprite", "MoveChangeName/Reset/Label: UILabel",
+			"MoveChangeName/Return: UISprite", "MoveChangeName/Return/Label: UILabel" };
+		foreach (string list in new[] { "Equipment", "FIlterList", "MoveList" })
+			ui.AddRange(new[] { "MoveChangeName/" + list + "/ScrollView/BasePlane", "MoveChangeName/" + list + "/ScrollBar/ScrollBarNob: UISprite",
+				"MoveChangeName/" + list + "/All: UISprite", "MoveChangeName/" + list + "/All/Label: UILabel" });
+		WrestlerDisplay();
+		Scene<Menu_ChangeMoveName>(root =>
+		{
+			root.Find("MoveChangeName/Equipment").gameObject.AddComponent<Dialog_EquipmentList>();
+			root.Find("MoveChangeName/FIlterList").gameObject.AddComponent<Dialog_FilterList>();
+			root.Find("MoveChangeName/MoveList").gameObject.AddComponent<Dialog_MoveList>();
+		}, ui.ToArray());
+	}
+
+	static List<SkillID> MoveList()
+	{
+		return (List<SkillID>)typeof(Dialog_MoveList).GetField("move_list", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(UnityEngine.Object.FindObjectOfType<Dialog_MoveList>());
+	}
+
+	// Change Move Name, from the main menu: the move list shows every shipped move; two moves
+	// are renamed in the input dialog, the screen goes back to the main menu (which saves), and
+	// the names are read back after a new boot.
+	[Fact]
+	public void TwoMovesAreRenamedAndReadBack()
+	{
+		Boot();
+		EditMode(5);
+		CompetitionScreens.RunTo("Scene_ChangeMoveName");
+		FrameLoop.Step();
+		MoveNameScene();
+		NoExceptions();
+		Assert.Empty(MoveList());
+		// "All" on the slot list, over to the category list and "All" there: every shipped move
+		// but Not Used is listed.
+		Press(KeyCode.Z, KeyCode.RightArrow, KeyCode.Z);
+		NoExceptions();
+		Assert.Equal(10, MoveList().Count);
+		// Back on the slot list, left from its first row goes to the move list; the first two
+		// moves (Chop, Knuckle Punch) are renamed.
+		Press(KeyCode.LeftArrow, KeyCode.DownArrow, KeyCode.LeftArrow);
+		Assert.Equal(Menu_ChangeMoveName.MenuItem.MoveList, Menu_ChangeMoveName.select_mode);
+		Press(KeyCode.Z);
+		Type(new string('\b', 30));
+		Type("Iron Chop\n");
+		Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);
+		Type(new string('\b', 30));
+		Type("Brass Fist\n");
+		Press(KeyCode.Z);
+		NoExceptions();
+		Assert.Equal("Iron Chop", DataBase.GetSkillName((SkillID)10));
+		Assert.Equal("Brass Fist", DataBase.GetSkillName((SkillID)2097));
+
+		// Cancel moves to Return, which goes back to the main menu and saves.
+		Press(KeyCode.X, KeyCode.Z);
+		CompetitionScreens.RunTo("Scene_MainMenu");
+		NoExceptions();
+		Boot();
+		Assert.Equal("Iron Chop", DataBase.GetSkillName((SkillID)10));
+		Assert.Equal("Brass Fist", DataBase.GetSkillName((SkillID)2097));
+		Assert.Equal("Elbow", DataBase.GetSkillName((SkillID)20));
 	}
 }

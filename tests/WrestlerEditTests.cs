@@ -67,7 +67,8 @@ public class WrestlerEditTests : IDisposable
 		GlobalParam.flg_ReturnMainMenu = false;
 	}
 
-	// A menu scene's named objects and its driver on Scene_Manager beside the resource manager.
+	// A menu scene's named objects and its driver on Scene_Manager beside the resource manager and
+	// the mouse input.
 	static T Scene<T>(params string[] ui) where T : MonoBehaviour
 	{
 		return Scene<T>(null, ui);
@@ -91,6 +92,7 @@ public class WrestlerEditTests : IDisposable
 		GameObject go = new GameObject("Scene_Manager");
 		go.SetActive(false);
 		go.AddComponent<Menu_ResourceManager>();
+		go.AddComponent<Menu_MouseInput>();
 		T driver = go.AddComponent<T>();
 		go.SetActive(true);
 		FrameLoop.Run(60);
@@ -255,6 +257,51 @@ public class WrestlerEditTests : IDisposable
 		Assert.Equal((SkillID)2097, saved.skillSlot[0]);
 		Assert.Equal(100, saved.aiParam.far_LDmg[0]);
 		Assert.Equal(100, saved.aiParam.far_HDmg[0]);
+	}
+
+	// The CPU logic list loads each situation's table as the cursor reaches it (the three table
+	// layouts, the performance and the priority table); in the priority table a trigger move is
+	// picked from the wrestler's move slots.
+	[Fact]
+	public void CpuLogicTablesOpenAndAPriorityMoveIsPicked()
+	{
+		Boot();
+		EditMode(0);
+		CompetitionScreens.RunTo("Scene_CreateMenu");
+		FrameLoop.Step();
+		Scene<CreateMenu_SceneManager>();
+		Press(KeyCode.Z);
+		CompetitionScreens.RunTo("Scene_WrestlerEditMenu");
+		FrameLoop.Step();
+		EditScene();
+		for (int i = 0; i < 6; i++) Press(KeyCode.DownArrow);
+		Press(KeyCode.Z);
+		NoExceptions();
+		Assert.NotNull(GameObject.Find("Dialog_TableType2(Clone)"));
+		Press(KeyCode.DownArrow);
+		Assert.NotNull(GameObject.Find("Dialog_TableType3(Clone)"));
+		for (int i = 1; i < 16; i++) Press(KeyCode.DownArrow);
+		Assert.NotNull(GameObject.Find("Dialog_TableType1(Clone)"));
+		Press(KeyCode.DownArrow, KeyCode.DownArrow);
+		Assert.NotNull(GameObject.Find("Dialog_PerformanceTable(Clone)"));
+		Press(KeyCode.DownArrow);
+		Assert.NotNull(GameObject.Find("Dialog_PreferentialOperationTable(Clone)"));
+		NoExceptions();
+
+		// The first trigger move (two columns right of the first percentage) is John Smith's first
+		// slot; the list opens on it, and one down is the next slot.
+		Assert.Equal(0, (int)Dialog_Create.wparam.aiParam.priorityAct[0].triggerAct);
+		Press(KeyCode.Z, KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Z);
+		NoExceptions();
+		Assert.NotNull(GameObject.Find("Dialog_CpuArtsSetting(Clone)"));
+		Press(KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_CpuArtsSetting(Clone)"));
+		Assert.Equal(1, (int)Dialog_Create.wparam.aiParam.priorityAct[0].triggerAct);
+		Assert.Equal(DataBase.GetSkillName(Dialog_Create.wparam.skillSlot[1]), Label("Dialog_PreferentialOperationTable(Clone)/BasePlane/StartingArtsList/List0/BasePlane/Label"));
+		Press(KeyCode.X, KeyCode.X, KeyCode.X);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_CpuLogic(Clone)"));
 	}
 
 	// Scene_ChangeMoveName: its three lists (equipment slot, category filter, moves), each with

@@ -111,9 +111,18 @@ public class WrestlerEditTests : IDisposable
 		Press(KeyCode.Z);
 	}
 
-	// Scene_WrestlerEditMenu: the wrestler display the dialogs draw through, then Dialog_Create.
-	static void EditScene()
+	// Main menu > Edit Mode > Wrestler Edit > Create Wrestler: Scene_WrestlerEditMenu (the
+	// wrestler display the dialogs draw through, then Dialog_Create) on a new wrestler.
+	void NewWrestler()
 	{
+		Boot();
+		EditMode(0);
+		CompetitionScreens.RunTo("Scene_CreateMenu");
+		FrameLoop.Step();
+		Scene<CreateMenu_SceneManager>();
+		Press(KeyCode.Z);
+		CompetitionScreens.RunTo("Scene_WrestlerEditMenu");
+		FrameLoop.Step();
 		WrestlerDisplay();
 		Scene<EditMenu_SceneManager>();
 	}
@@ -139,28 +148,20 @@ public class WrestlerEditTests : IDisposable
 		return GameObject.Find(path).GetComponent<UILabel>().text;
 	}
 
-	// A new wrestler, from the main menu: named in the profile dialog (an emptied last name is
-	// refilled by the input dialog's own check), given an ability, a skill, a move and a CPU logic
-	// value through their dialogs, saved, and read back after a new boot.
+	// A new wrestler, from the main menu: named in the profile dialog (an emptied name is refused
+	// by the input dialog), given an ability, a skill, a move and a CPU logic value through their
+	// dialogs, saved, and read back after a new boot.
 	[Fact]
 	public void NewWrestlerIsEditedThroughEachDialogAndReadBack()
 	{
-		Boot();
-		EditMode(0);
-		CompetitionScreens.RunTo("Scene_CreateMenu");
-		FrameLoop.Step();
-		Scene<CreateMenu_SceneManager>();
-		Press(KeyCode.Z);
-		CompetitionScreens.RunTo("Scene_WrestlerEditMenu");
-		FrameLoop.Step();
-		EditScene();
+		NewWrestler();
 		NoExceptions();
 
 		// Wrestler Name and Profile.
 		Press(KeyCode.DownArrow, KeyCode.Z);
 		NoExceptions();
-		// First Name: emptied and submitted, the input dialog moves to Cancel and the name stays;
-		// typed and submitted, OK writes it.
+		// First Name: emptied and submitted, the input dialog moves to Cancel, OK is out of reach
+		// and the name stays; typed and submitted, OK writes it.
 		string first = Dialog_Create.wparam.name1;
 		Press(KeyCode.DownArrow, KeyCode.Z);
 		Type(new string('\b', 20));
@@ -208,7 +209,6 @@ public class WrestlerEditTests : IDisposable
 
 		// Moves: the first slot's move picked from the picker's list of all moves (Not Used, listed
 		// twice, Chop, Knuckle Punch).
-		SkillID move = Dialog_Create.wparam.skillSlot[0];
 		Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
 		NoExceptions();
 		Press(KeyCode.RightArrow, KeyCode.RightArrow, KeyCode.Z);
@@ -265,15 +265,7 @@ public class WrestlerEditTests : IDisposable
 	[Fact]
 	public void CpuLogicTablesOpenAndAPriorityMoveIsPicked()
 	{
-		Boot();
-		EditMode(0);
-		CompetitionScreens.RunTo("Scene_CreateMenu");
-		FrameLoop.Step();
-		Scene<CreateMenu_SceneManager>();
-		Press(KeyCode.Z);
-		CompetitionScreens.RunTo("Scene_WrestlerEditMenu");
-		FrameLoop.Step();
-		EditScene();
+		NewWrestler();
 		for (int i = 0; i < 6; i++) Press(KeyCode.DownArrow);
 		Press(KeyCode.Z);
 		NoExceptions();

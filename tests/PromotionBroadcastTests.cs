@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// Promotion mode (DLC): a broadcaster taken on. The DLC gate stays in force; these tests start
+// behind it, loading the mode's scenes as its menus load them.
+[Collection("SaveData")]
+public class PromotionBroadcastTests : IDisposable
+{
+	const int WrestlersPerOrg = 8;
+	static readonly string[] OrgNames = { "Alpha", "Bravo", "Charlie", "Delta", "Echo" };
+
+	readonly SaveData previousSave = SaveData.inst;
+	readonly SaveData save;
+	readonly string bootDir = Path.Combine(Path.GetTempPath(), "PromotionBroadcastTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> exceptions = new List<string>();
+
+	public PromotionBroadcastTests()
+	{
+		FrameLoop.Reset();
+		Application.logMessageReceived += OnLog;
+		Application.dataPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
+
+		// Five promotions with a full group each: the first is the save's own.
+		GameObject holder = new GameObject("SaveData");
+		holder.SetActive(false);
+		save = holder.AddComponent<SaveData>();
+		UnityEngine.Object.DontDestroyOnLoad(holder);
+		SaveData.inst = save;
+		save.saveDataID = 1234;
+		int wid = (int)WrestlerID.EditWrestlerIDTop;
+		for (int org = 0; org < OrgNames.Length; org++)
+		{
+			OrganizationInfo oi = new OrganizationInfo();
+			oi.longName = OrgNames[org] + " Pro Wrestling";
+			oi.shortName = OrgNames[org];
+			save.organizationList.Add(oi);
+			save.dispOrder_Organization.Add(org);
+			GroupInfo gi = new GroupInfo();
+			gi.organizationID = org;
+			gi.longName = OrgNames[org] + " Army";
+			gi.shortName = OrgNames[org] + "A";
+			save.groupList.Add(gi);
+			save.dispOrder_Group.Add(org);
+			for (int i = 0; i < WrestlersPerOrg; i++, wid++)
+			{
+				EditWrestlerData ewd = new EditWrestlerData();
+				ewd.editWrestlerID = (WrestlerID)wid;
+				WrestlerParam wp = ewd.wrestlerParam;
+				wp.name1 = OrgNames[org] + i;
+				wp.name2 = "Test";
+				wp.groupID = org;
+				wp.birthYear = 1990 + i;
+				wp.wrestlerRank = (RankEnum)(i % 5);
+				wp.charismaRank = (RankEnum)((i + org) % 5);
+				save.editWrestlerData.Add(ewd);
+				save.wrestlerDispOrder.Add((WrestlerID)wid);
+			}
+		}
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		SaveData.inst = previousSave;
+		FP_ProgressData.current = null;
+		Org_GlobalParam.isPlayOrg = false;
+		FPM_Menu_BeginningMonth._startGame = false;
+		FP_BroadcastEvent.Clear();
+		GlobalParam.keep_scene = string.Empty;
+		Input.inputString = "";
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		try { Directory.Delete(bootDir, true); } catch (IOException) { }
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) exceptions.Add(condition + "\n" + stackTrace);
+	}
+
+	void Boot()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		foreach (EditWrestlerData ewd in save.editWrestlerData)
+		{
+			// As the editor dresses them, so their pictures can be drawn.
+			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
+		}
+	}
+
+	// Runs frames, clicking through the scene's windows, until it hands on to the next scene.
+	void RunScene(string next)
+	{
+		for (int frame = 0; frame < 3000 && SceneManager.GetActiveScene().name != next && exceptions.Count == 0; frame++)
+		{
+			Input.SetMouseButton(0, frame % 2 == 1);
+			FrameLoop.Step();
+		}
+		Input.SetMouseButton(0, false);
+		Assert.True(next == SceneManager.GetActiveScene().name, string.Join("\n", exceptions));
+	}
+
+	static GameObject Spawn(string name, params string[] lines)
+	{
+		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
+		go.name = name;
+		return go;
+	}
+
+	void Press(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		FrameLoop.Step();
+		Input.SetKey(key, false);
+		FrameLoop.Run(20);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// No animator controller ships: an open animation's state would last for ever. Its exit
+	// transition to the idle state is played here once a second of it has run.
+	static void EndOpenAnimations()
+	{
+		foreach (Animator animator in UnityEngine.Object.FindObjectsOfType<Animator>())
+		{
+			if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
+			{
+				animator.Play("Idle");
+			}
+		}
+	}
+
+	// A new game of the first promotion, as the top menu's dialogs and the set-up leave it.
+	static FP_ProgressData StartNewPromotion()
+	{
+		GameObject holder = new GameObject("FP_TopMenu");
+		holder.SetActive(false);
+		FP_TopMenu top = FP_TopMenu.inst = holder.AddComponent<FP_TopMenu>();
+		top.isNewOrgCreated = false;
+		top.SelectOrganizationID = 0;
+		top.SelectDifficulty = (int)FP_Difficulty.Normal;
+		top.SelectOrgCount = 8;
+		holder = new GameObject("FP_NewGameSetting");
+		holder.SetActive(false);
+		FP_NewGameSetting setting = FP_NewGameSetting.inst = holder.AddComponent<FP_NewGameSetting>();
+		setting.InitForOrgSelect();
+		setting.PrepareForStartNewGame();
+		return FP_ProgressData.GetCurrent();
+	}
+
+	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as its code and its
+	// screens look it up (as PromotionMenuTests builds it), opened past the month's messages.
+	void OpenMainMenu()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture", "UI_Camera/Event_Menu: FP_MainMenu_Event",
+			"UI_Camera/Management_Menu: FP_MainMenu_Manage", "UI_Camera/Personnel_Menu: FP_MainMenu_Talent", "UI_Camera/Group_Menu: FP_MainMenu_Stable",
+			"UI_Camera/Records_Menu: FP_MainMenu_Records");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
+		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
+		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
+		new GameObject("Canvas").AddComponent<Canvas>();
+		FP_MainMenu menu = Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null && Dialog_Event.inst.flg_Active; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// The month-end scene (Scene_OrganizationManagement_CpuLogic) as PromotionTests builds it.
+	static void LoadCpuLogicScene()
+	{
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/UI/Title: UISprite", "UI_Camera/UI/Organization", "UI_Camera/UI/Data");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Guide guide = Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").GetComponent<Guide>();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Skill_List").AddComponent<Skill_List>();
+		GameObject manager = new GameObject("Scene_Manager");
+		typeof(OrganizationManagement_CpuLogicMain).GetField("_guide", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(manager.AddComponent<OrganizationManagement_CpuLogicMain>(), guide);
+	}
+
+	// The month's beginning (Scene_FP_BeginningMonth) as far as its code looks it up: the roots,
+	// the title logo, the year and month figures (each under the holder the scene names) and the
+	// driver, on the scene's manager.
+	static void LoadBeginningMonthScene()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Obj_Title: UISprite");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Guide guide = Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").GetComponent<Guide>();
+		List<string> scene = new List<string> { ": FPM_Menu_BeginningMonth" };
+		foreach (string month in new[] { "Month", "Month_e" })
+		{
+			scene.Add(month + "/Text: Animator, FPM_beginningMonth_month");
+			scene.Add(month + "/Text/Null/Num: UISprite");
+			scene.Add(month + "/Text/Str: UISprite");
+			scene.Add(month + "/Text: FPM_beginningMonth_month._monthSpr = " + month + "/Text/Null/Num");
+			scene.Add(month + "/Text: FPM_beginningMonth_month._monthStr = " + month + "/Text/Str");
+			scene.Add(month + "/Text: FPM_beginningMonth_month._nullP = " + month + "/Text/Null");
+		}
+		scene.Add(": FPM_Menu_BeginningMonth._monthObj = Month");
+		scene.Add(": FPM_Menu_BeginningMonth._month_e = Month_e/Text");
+		scene.Add("Year/Text: Animator, FPM_beginningMonth_year");
+		foreach (string digits in new[] { "_year01", "_year10", "_year11", "_year01_e", "_year10_e", "_year11_e", "_year_3", "_year_3_e" })
+		{
+			scene.Add("Year/Text/" + digits + "/Digit: UISprite");
+			scene.Add("Year/Text: FPM_beginningMonth_year." + digits + " = Year/Text/" + digits + "/Digit");
+		}
+		scene.Add("Year/Text: FPM_beginningMonth_year._yearStr = []");
+		scene.Add("Year/Text: FPM_beginningMonth_year._yearStr_e = []");
+		scene.Add(": FPM_Menu_BeginningMonth._yearObj = Year");
+		GameObject manager = PrefabPlaceholder.Create("Scene_Manager", scene.ToArray());
+		typeof(FPM_Menu_BeginningMonth).GetField("_guide", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(manager.GetComponent<FPM_Menu_BeginningMonth>(), guide);
+		UnityEngine.Object.Instantiate(manager).name = "Scene_Manager";
+	}
+
+	// The broadcast contracts screen (Scene_FP_Broadcast) as far as its code looks it up: the
+	// roots, and the driver with the scene's contract title (the shipped FPM_broadcast_title), the
+	// holder of its boards and its button.
+	static FPM_Menu_Broadcast LoadBroadcastScene()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Spawn("UI_Root", "UI_Camera: Camera");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Guide guide = Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").GetComponent<Guide>();
+		GameObject manager = PrefabPlaceholder.Create("Scene_Manager", ": FPM_Menu_Broadcast", "Boards", "Button: UISprite",
+			": FPM_Menu_Broadcast._boad_prefab = @Interface/FPM_broadcast/prefab/FPM_broadcast_title", ": FPM_Menu_Broadcast._board_parent = Boards",
+			": FPM_Menu_Broadcast._btn_obj = Button");
+		typeof(FPM_Menu_Broadcast).GetField("_guide", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(manager.GetComponent<FPM_Menu_Broadcast>(), guide);
+		GameObject scene = UnityEngine.Object.Instantiate(manager);
+		scene.name = "Scene_Manager";
+		return scene.GetComponent<FPM_Menu_Broadcast>();
+	}
+
+	// A promotion that has held its shows long enough (each show counts every area's wait down by
+	// one, from 18): no area keeps a broadcaster waiting.
+	static void WaitOver(FP_ProgressData pd)
+	{
+		for (int i = 0; i < pd.broadcast_interval.Length; i++)
+		{
+			pd.broadcast_interval[i] = 0;
+		}
+	}
+
+	// From the main menu, Next Month closes the month through the month-end CPU logic, which hands
+	// on to the next month's beginning; its events (answered No, but for a broadcaster's offer,
+	// answered Yes) hand on to the main menu. Returns whether an offer came and was taken.
+	bool CloseTheMonthTakingAnOffer()
+	{
+		OpenMainMenu();
+		Press(KeyCode.Return);	// Next Month
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);	// Yes
+		RunScene("Scene_OrganizationManagement_CpuLogic");
+		LoadCpuLogicScene();
+		RunScene("Scene_FP_BeginningMonth");
+		LoadBeginningMonthScene();
+		bool taken = false;
+		for (int frame = 0; frame < 5000 && SceneManager.GetActiveScene().name != "Scene_FP_MainMenu" && exceptions.Count == 0; frame++)
+		{
+			EndOpenAnimations();
+			if (Dialog_EventSelect.inst != null && Dialog_EventSelect.inst.flg_Active)
+			{
+				Input.SetKey(KeyCode.Return, false);
+				FrameLoop.Run(5);
+				// The offer's board stands beside its choice.
+				bool offer = UnityEngine.Object.FindObjectOfType<FPM_Broadcast_title>() != null;
+				Press(offer ? KeyCode.RightArrow : KeyCode.LeftArrow);
+				Press(KeyCode.Return);
+				taken |= offer;
+				continue;
+			}
+			Input.SetKey(KeyCode.Return, frame % 2 == 1);
+			FrameLoop.Step();
+		}
+		Input.SetKey(KeyCode.Return, false);
+		Assert.True(SceneManager.GetActiveScene().name == "Scene_FP_MainMenu", string.Join("\n", exceptions));
+		return taken;
+	}
+
+	// A broadcaster taken on by keys: the month closes, the next month's beginning brings a
+	// broadcaster's offer with its board, Yes takes it, and the main menu's Business > Broadcast
+	// Contracts (enabled now) shows the contract's board.
+	[Fact]
+	public void BroadcastersOfferIsTakenAndItsContractShown()
+	{
+		Boot();
+		FP_ProgressData pd = StartNewPromotion();
+		System.Collections.IEnumerator load = FP_MatchCardMaker.LoadProbabilityData();	// as the top menu loads it
+		while (load.MoveNext()) { }
+		WaitOver(pd);
+		// Half the months bring no offer (Organization_PlayerEvent.Add_ContractBroadcast): the
+		// game's random numbers start from a fixed seed, and a month without an offer is closed
+		// again.
+		UnityEngine.Random.InitState(1);
+		bool taken = false;
+		for (int month = 0; month < 8 && !taken; month++)
+		{
+			taken = CloseTheMonthTakingAnOffer();
+		}
+		Assert.True(taken);
+		FP_BroadcastData contract = FP_BroadcastDataTable.GetBroadcastData(pd.regist_broadcast[0].BroadcastID);
+		Assert.NotNull(contract);
+		Assert.Equal(contract.ContractMonth, pd.regist_broadcast[0].Contract_Month);
+
+		// Business, then down to Broadcast Contracts (Sponsor, with no sponsor, is passed over).
+		OpenMainMenu();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Business
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Broadcast Contracts
+		RunScene("Scene_FP_Broadcast");
+		FPM_Menu_Broadcast screen = LoadBroadcastScene();
+		FrameLoop.Run(30);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FPM_Broadcast_title[] boards = screen.GetComponentsInChildren<FPM_Broadcast_title>();
+		Assert.Single(boards);	// the next contract's board is hidden
+		UILabel[] labels = boards[0].GetComponentsInChildren<UILabel>();
+		int lang = (int)SaveData.GetLanguage();
+		Assert.Equal(FP_StringData.Broadcast_Area_Name[lang, (int)contract.Area], labels[1].text);
+		Assert.Equal(FP_StringData.GetMoneyString(contract.PriceMonth, true), labels[7].text);
+
+		// Return hands back to the main menu.
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_MainMenu");
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+}

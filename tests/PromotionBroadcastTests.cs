@@ -70,6 +70,7 @@ public class PromotionBroadcastTests : IDisposable
 		Org_GlobalParam.isPlayOrg = false;
 		FPM_Menu_BeginningMonth._startGame = false;
 		FP_BroadcastEvent.Clear();
+		FP_MainMenu.initialMenuKind = FP_MainMenu.MainMenuKind.Main;	// the broadcast screen leaves it on Business
 		GlobalParam.keep_scene = string.Empty;
 		Input.inputString = "";
 		FrameLoop.Reset();
@@ -261,10 +262,11 @@ public class PromotionBroadcastTests : IDisposable
 	}
 
 	// From the main menu, Next Month closes the month through the month-end CPU logic, which hands
-	// on to the next month's beginning; its events (answered No, but for a broadcaster's offer,
-	// answered Yes) hand on to the main menu. Returns whether an offer came and was taken.
-	bool CloseTheMonthTakingAnOffer()
+	// on to the next month's beginning; its events (answered No, but a broadcaster's offer, which
+	// takes the given answer) hand on to the main menu. Returns the broadcast offered, or 0.
+	int CloseTheMonth(bool accept)
 	{
+		FP_ProgressData pd = FP_ProgressData.GetCurrent();
 		OpenMainMenu();
 		Press(KeyCode.Return);	// Next Month
 		Press(KeyCode.LeftArrow);
@@ -273,7 +275,7 @@ public class PromotionBroadcastTests : IDisposable
 		LoadCpuLogicScene();
 		RunScene("Scene_FP_BeginningMonth");
 		LoadBeginningMonthScene();
-		bool taken = false;
+		int offered = 0;
 		for (int frame = 0; frame < 5000 && SceneManager.GetActiveScene().name != "Scene_FP_MainMenu" && exceptions.Count == 0; frame++)
 		{
 			EndOpenAnimations();
@@ -281,11 +283,14 @@ public class PromotionBroadcastTests : IDisposable
 			{
 				Input.SetKey(KeyCode.Return, false);
 				FrameLoop.Run(5);
-				// The offer's board stands beside its choice.
+				// The offer's board stands beside its choice; the offer is in its slot till answered.
 				bool offer = UnityEngine.Object.FindObjectOfType<FPM_Broadcast_title>() != null;
-				Press(offer ? KeyCode.RightArrow : KeyCode.LeftArrow);
+				if (offer)
+				{
+					offered = pd.regist_broadcast[pd.regist_broadcast[1].BroadcastID != 0 ? 1 : 0].BroadcastID;
+				}
+				Press(offer && accept ? KeyCode.RightArrow : KeyCode.LeftArrow);
 				Press(KeyCode.Return);
-				taken |= offer;
 				continue;
 			}
 			Input.SetKey(KeyCode.Return, frame % 2 == 1);
@@ -293,7 +298,44 @@ public class PromotionBroadcastTests : IDisposable
 		}
 		Input.SetKey(KeyCode.Return, false);
 		Assert.True(SceneManager.GetActiveScene().name == "Scene_FP_MainMenu", string.Join("\n", exceptions));
-		return taken;
+		return offered;
+	}
+
+	// Closes months till a broadcaster's offer comes. Half the months bring none
+	// (Organization_PlayerEvent.Add_ContractBroadcast): the game's random numbers start from a
+	// fixed seed, and a month without an offer is closed again.
+	int CloseMonthsTillAnOffer(bool accept)
+	{
+		UnityEngine.Random.InitState(1);
+		int offered = 0;
+		for (int month = 0; month < 8 && offered == 0; month++)
+		{
+			offered = CloseTheMonth(accept);
+		}
+		Assert.NotEqual(0, offered);
+		return offered;
+	}
+
+	// A booted new game, its probability data loaded as the top menu loads it.
+	FP_ProgressData StartBootedPromotion()
+	{
+		Boot();
+		FP_ProgressData pd = StartNewPromotion();
+		System.Collections.IEnumerator load = FP_MatchCardMaker.LoadProbabilityData();
+		while (load.MoveNext()) { }
+		return pd;
+	}
+
+	// From the main menu: Business, then down twice (past Sponsor, which without a sponsor is
+	// passed over).
+	void OpenBusinessSecondDown()
+	{
+		OpenMainMenu();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Business
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
 	}
 
 	// A broadcaster taken on by keys: the month closes, the next month's beginning brings a
@@ -302,32 +344,23 @@ public class PromotionBroadcastTests : IDisposable
 	[Fact]
 	public void BroadcastersOfferIsTakenAndItsContractShown()
 	{
-		Boot();
-		FP_ProgressData pd = StartNewPromotion();
-		System.Collections.IEnumerator load = FP_MatchCardMaker.LoadProbabilityData();	// as the top menu loads it
-		while (load.MoveNext()) { }
+		FP_ProgressData pd = StartBootedPromotion();
 		WaitOver(pd);
-		// Half the months bring no offer (Organization_PlayerEvent.Add_ContractBroadcast): the
-		// game's random numbers start from a fixed seed, and a month without an offer is closed
-		// again.
-		UnityEngine.Random.InitState(1);
-		bool taken = false;
-		for (int month = 0; month < 8 && !taken; month++)
-		{
-			taken = CloseTheMonthTakingAnOffer();
-		}
-		Assert.True(taken);
+		int offered = CloseMonthsTillAnOffer(true);
+		Assert.Equal(offered, pd.regist_broadcast[0].BroadcastID);
 		FP_BroadcastData contract = FP_BroadcastDataTable.GetBroadcastData(pd.regist_broadcast[0].BroadcastID);
 		Assert.NotNull(contract);
 		Assert.Equal(contract.ContractMonth, pd.regist_broadcast[0].Contract_Month);
+		// The promotion's save keeps it.
+		MemoryStream stream = new MemoryStream();
+		FP_ProgressData_Save.Wrire_ProgressData(new BinaryWriter(stream), pd);
+		stream.Position = 0;
+		FP_ProgressData_Load.InitLoadFuncTbl();
+		FP_ProgressData loaded = FP_ProgressData_Load.Read_ProgressData(new BinaryReader(stream));
+		Assert.Equal(offered, loaded.regist_broadcast[0].BroadcastID);
+		Assert.Equal(contract.ContractMonth, loaded.regist_broadcast[0].Contract_Month);
 
-		// Business, then down to Broadcast Contracts (Sponsor, with no sponsor, is passed over).
-		OpenMainMenu();
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);	// Business
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.DownArrow);
+		OpenBusinessSecondDown();
 		Press(KeyCode.Return);	// Broadcast Contracts
 		RunScene("Scene_FP_Broadcast");
 		FPM_Menu_Broadcast screen = LoadBroadcastScene();
@@ -344,5 +377,71 @@ public class PromotionBroadcastTests : IDisposable
 		Press(KeyCode.Return);
 		RunScene("Scene_FP_MainMenu");
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// An offer while the current contract has six months or fewer left is for the next contract:
+	// taken, it waits in the second slot, and Broadcast Contracts shows both boards, the next one
+	// greyed below the current.
+	[Fact]
+	public void OfferNearTheContractsEndIsTakenAsTheNext()
+	{
+		FP_ProgressData pd = StartBootedPromotion();
+		WaitOver(pd);
+		pd.regist_broadcast[0].BroadcastID = 1;	// a local contract of nine months, three of them broadcast
+		pd.regist_broadcast[0].Contract_Month = 6;
+		int offered = CloseMonthsTillAnOffer(true);
+		Assert.Equal(1, pd.regist_broadcast[0].BroadcastID);
+		Assert.Equal(offered, pd.regist_broadcast[1].BroadcastID);
+
+		OpenBusinessSecondDown();
+		Press(KeyCode.Return);	// Broadcast Contracts
+		RunScene("Scene_FP_Broadcast");
+		FPM_Menu_Broadcast screen = LoadBroadcastScene();
+		FrameLoop.Run(30);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FPM_Broadcast_title[] boards = screen.GetComponentsInChildren<FPM_Broadcast_title>();
+		Assert.Equal(2, boards.Length);
+		Assert.True(boards[0].transform.localPosition.y > boards[1].transform.localPosition.y);
+		int lang = (int)SaveData.GetLanguage();
+		FP_BroadcastData next = FP_BroadcastDataTable.GetBroadcastData(offered);
+		Assert.Equal(FP_StringData.Broadcast_Area_Name[lang, (int)next.Area], boards[1].GetComponentsInChildren<UILabel>()[1].text);
+		Assert.Equal(Color.grey, boards[1].GetBoardObj().transform.Find("Frame").GetComponent<UISprite>().color);
+		Assert.NotEqual(Color.grey, boards[0].GetBoardObj().transform.Find("Frame").GetComponent<UISprite>().color);
+	}
+
+	// Refused (No), the offer leaves no contract, its area waits one to six months before it
+	// offers again, and Business passes Broadcast Contracts over: down twice from the gym is
+	// Return, back to the main menu.
+	[Fact]
+	public void RefusedOfferLeavesNoContractAndItsAreaWaits()
+	{
+		FP_ProgressData pd = StartBootedPromotion();
+		WaitOver(pd);
+		int offered = CloseMonthsTillAnOffer(false);
+		Assert.Equal(0, pd.regist_broadcast[0].BroadcastID);
+		Assert.InRange(pd.broadcast_interval[(int)FP_BroadcastDataTable.GetBroadcastData(offered).Area], 1, 6);
+
+		OpenBusinessSecondDown();
+		Press(KeyCode.X);	// on Return, it leaves
+		Assert.False(FP_MainMenu_Manage.inst.gameObject.activeSelf);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// Which broadcasters offer (FP_BroadcastDataTable.GetBroadcastList): none while the
+	// promotion's shows have not run an area's wait out; then those whose area's terms it meets
+	// (a regional one asks 50,000,000 MP of it, a local one none).
+	[Fact]
+	public void BroadcastersOfferOnceTheWaitIsOverAndTheTermsAreMet()
+	{
+		FP_ProgressData pd = StartNewPromotion();
+		Assert.Empty(FP_BroadcastDataTable.GetBroadcastList());
+		WaitOver(pd);
+		FP_OrgData org = pd.Get_playerOrganization();
+		org.mp = 50000000 - 1;
+		List<FP_BroadcastData> offers = FP_BroadcastDataTable.GetBroadcastList();
+		Assert.NotEmpty(offers);
+		Assert.All(offers, b => Assert.Equal(FP_BroadcastData.eArea.Local, b.Area));
+		org.mp = 50000000;
+		Assert.Contains(FP_BroadcastDataTable.GetBroadcastList(), b => b.Area == FP_BroadcastData.eArea.Regional);
 	}
 }

@@ -251,8 +251,8 @@ public class PromotionBroadcastTests : IDisposable
 		return scene.GetComponent<FPM_Menu_Broadcast>();
 	}
 
-	// A promotion that has held its shows long enough (each show counts every area's wait down by
-	// one, from 18): no area keeps a broadcaster waiting.
+	// A promotion a year and a half on (each month's close, Dialog_FPM_Result, counts every area's
+	// wait down by one, from 18, while no contract runs): no area keeps its broadcasters waiting.
 	static void WaitOver(FP_ProgressData pd)
 	{
 		for (int i = 0; i < pd.broadcast_interval.Length; i++)
@@ -427,9 +427,9 @@ public class PromotionBroadcastTests : IDisposable
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
-	// Which broadcasters offer (FP_BroadcastDataTable.GetBroadcastList): none while the
-	// promotion's shows have not run an area's wait out; then those whose area's terms it meets
-	// (a regional one asks 50,000,000 MP of it, a local one none).
+	// Which broadcasters offer (FP_BroadcastDataTable.GetBroadcastList): none while an area's wait
+	// has not run out (a new promotion's lasts 18 months); then those whose area's terms the
+	// promotion meets (a regional one asks 50,000,000 MP of it, a local one none).
 	[Fact]
 	public void BroadcastersOfferOnceTheWaitIsOverAndTheTermsAreMet()
 	{

@@ -34,8 +34,10 @@ public class MenuEntryTests : IDisposable
 
 	// What the entry scenes hold for the entry dialog (Dialog_WrestlerSelect_Multi): the root its
 	// list box opens under, and the players, ring and layering its portraits draw with.
+	// The main menu clears the dialog's last page as it opens (Menu_SceneManager), before each mode.
 	static void PlaceDialogRoots()
 	{
+		Dialog_WrestlerSelect_Multi.DiscardPreviousPageInfo();
 		CompetitionScreens.Place("UI_Root_OverDialog", ": Camera");
 		new GameObject("PriorityManager").AddComponent<PriorityManager>();
 		new GameObject("Ring").AddComponent<Ring>();
@@ -93,6 +95,76 @@ public class MenuEntryTests : IDisposable
 			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
 		}
 		Assert.Equal(new[] { slots[0].wrestler_idx0 + "v" + slots[1].wrestler_idx0, slots[1].wrestler_idx0 + "v" + slots[2].wrestler_idx0 }, played.ToArray());
+		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);
+	}
+
+	// The league play screen's objects (as LeagueScreenTests builds them, private there).
+	static readonly string[] LeaguePlayScene = {
+		"UI_Camera/Obj_BlockName: UILabel", "UI_Camera/Obj_BlockName/Obj_BlockBasePlane: UISprite", "UI_Camera/Obj_BlockButtonLeft: UISprite",
+		"UI_Camera/Obj_BlockButtonRight: UISprite", "UI_Camera/Obj_Corner_Blue/WrestlerName: UILabel", "UI_Camera/Obj_Corner_Red/WrestlerName: UILabel",
+		"UI_Camera/Obj_WrestlerName_Left: UILabel", "UI_Camera/Obj_WrestlerName_Right: UILabel", "UI_Camera/VS_anim",
+		"UI_Camera/OpenLeague_List: Generate_OpenLeagueList", "UI_Camera/OpenLeague_List/Corner_Right_Base", "UI_Camera/OpenLeague_List_Header/Corner_Right_Base",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/BG_Plane: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/CancelAuto",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button1: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button1/Label: UILabel",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button2: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button2/Label: UILabel",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button3: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button3/Label: UILabel",
+		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button4: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button4/Label: UILabel",
+		"UI_DialogCamera: Camera" };
+
+	[Fact]
+	public void TwoWrestlersAreEnteredByHandIntoALeagueAndPlay()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.Tournament;
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		SceneManager.LoadScene("Scene_OpenLeagueEntry");
+		FrameLoop.Step();
+		CompetitionScreens.Open<Menu_OpenLeague_Setting>("UI_Camera/Sprite_Title_Block: UISprite", "UI_Camera/Sprite_Title_Block/Title: UILabel",
+			"UI_Camera/Sprite_Title_Block/Mark_Left: UISprite", "UI_Camera/Sprite_Title_Block/Mark_Right: UISprite");
+		PlaceDialogRoots();
+		FrameLoop.Run(30);
+		// The league's first dialog: OK (singles, one block).
+		CompetitionScreens.Press(KeyCode.UpArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+
+		// Over to block A's table: its first two slots entered by hand (COM, the list's first and
+		// second rows).
+		CompetitionScreens.Press(KeyCode.RightArrow, KeyCode.Z);
+		Assert.NotNull(Dialog_WrestlerSelect_Multi.inst);
+		CompetitionScreens.Press(KeyCode.Z, KeyCode.Z, KeyCode.Z);
+		FrameLoop.Run(60);
+		Assert.Null(Dialog_WrestlerSelect_Multi.inst);
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.Z, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+		GlobalParam.TOURNAMENT_REGIST_DATA[] slots = LeagueController.OpenLeague_Data.entryData[0][0];
+		Assert.Equal(2, LeagueController.OpenLeague_Get_RegistNum(LeagueKind.Normal, LeagueBlock.A));
+		Assert.Equal((WrestlerID)0, slots[0].wrestler_idx0);
+		Assert.Equal((WrestlerID)1, slots[1].wrestler_idx0);
+
+		// Back to the menu: the rest filled at random, the erase mode clears all but the first four
+		// (a block's least) from the bottom up, and the entry is closed.
+		CompetitionScreens.Press(KeyCode.UpArrow, KeyCode.LeftArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		for (int i = 0; i < 60; i++)
+			CompetitionScreens.Tap(KeyCode.UpArrow, KeyCode.Z);
+		CompetitionScreens.Press(KeyCode.X, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z);
+		Assert.Equal(4, LeagueController.OpenLeague_Get_RegistNum(LeagueKind.Normal, LeagueBlock.A));
+		Assert.Equal((WrestlerID)0, slots[0].wrestler_idx0);
+		Assert.Equal((WrestlerID)1, slots[1].wrestler_idx0);
+		CompetitionScreens.RunTo("Scene_OpenLeaguePlay");
+
+		// The six cards are played; the hand-entered pair meet in one of them.
+		List<string> played = new List<string>();
+		while (SceneManager.GetActiveScene().name == "Scene_OpenLeaguePlay" && played.Count < 7)
+		{
+			CompetitionScreens.Open<Menu_OpenLeague_Play>(LeaguePlayScene);
+			FrameLoop.Run(30);
+			CompetitionScreens.Press(KeyCode.Z);
+			CompetitionScreens.RunTo("Match");
+			played.Add(CompetitionScreens.EndMatch());
+			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
+		}
+		Assert.Equal(6, played.Count);
+		Assert.Contains(slots[0].wrestler_idx0 + "v" + slots[1].wrestler_idx0, played);
 		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -28,6 +29,9 @@ public class MenuEntryTests : IDisposable
 	{
 		Application.logMessageReceived -= OnLog;
 		FrameLoop.Reset();
+		// The mission screen leaves the battle mode and the mission's start set, as the game does.
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.flg_Mission_Start = false;
 		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
 		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
 	}
@@ -166,5 +170,76 @@ public class MenuEntryTests : IDisposable
 		Assert.Equal(6, played.Count);
 		Assert.Contains(slots[0].wrestler_idx0 + "v" + slots[1].wrestler_idx0, played);
 		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);
+	}
+
+	// The mission screen (Scene_Mission) as JobsTests builds it (private there): its named objects,
+	// the mission plate, the start dialog and the others, the drawing parts.
+	static Menu_Mission MissionScreen()
+	{
+		SceneManager.LoadScene("Scene_Mission");
+		FrameLoop.Step();
+		string[] ui = { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/ScrollView/Label: UILabel, ScrollText", "Obj_MatchFormat/Label: UILabel", "Obj_MatchOpponent/Label: UILabel", "Obj_MatchAdvice/Label: UILabel",
+			"Obj_Return: UISprite", "Obj_Return/Label: UILabel", "UI_Camera/Panel_Parent: UIPanel", "UI_Camera/Obj_QuestInfomation: UIPanel", "UI_Camera/Obj_CursorUp",
+			"UI_Camera/Obj_CursorDown", "UI_Camera/WrestlerLayer_Dialog", "UI_Camera/Back", "UI_Camera/Panel_Dialog: UIPanel",
+			"UI_Camera/Panel_Dialog/Dialog_MissionStart: UIPanel, Dialog_MissionStart", "UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Title_Label: UILabel",
+			"UI_Camera/Panel_Dialog/Dialog_NewWrestler", "UI_Camera/Panel_Dialog/Dialog_Reward", "UI_Camera/Panel_Dialog/Dialog_MissionOpen" };
+		ui = ui.Concat(Enumerable.Range(1, 4).SelectMany(i => new[] { "UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Obj_Select" + i + ": UISprite",
+				"UI_Camera/Panel_Dialog/Dialog_MissionStart/Dialog_Base/Obj_Select" + i + "/Label: UILabel" }))
+			.Concat(new[] { "Label_No: UILabel", "Label_String: UILabel", "Rank_Mark: UISprite", "UnderLine: UISprite", "Rank_Mark_Failed: UISprite", "Line_Failed: UISprite" }
+				.Select(c => "UI_Camera/Panel_Dialog/Dialog_Success/" + c)).ToArray();
+		CompetitionScreens.Place("UI_Root", ui);
+		CompetitionScreens.Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		go.AddComponent<Menu_ResourceManager>();
+		go.AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		go.AddComponent<PriorityManager>();
+		go.AddComponent<Ring>();
+		Menu_Mission m = go.AddComponent<Menu_Mission>();
+		m.prefab_QuestPlate = PrefabPlaceholder.Create("QuestPlate", ": UISprite", "Label_No: UILabel", "Label_String: UILabel", "Mark: UISprite");
+		foreach (string d in new[] { "Dialog_Success", "Dialog_NewWrestler", "Dialog_Reward", "Dialog_MissionOpen", "Back" })
+			typeof(Menu_Mission).GetField(d).SetValue(m, GameObject.Find(d));
+		m.Obj_Dialog_MissionStart = GameObject.Find("Dialog_MissionStart");
+		go.SetActive(true);
+		FrameLoop.Run(30);
+		return m;
+	}
+
+	// A mission is started from the mission screen by keys (the plate, then Challenge), its match
+	// is won and the result screen goes back to the mission screen; the mission started again from
+	// there reaches its match with nothing logged.
+	[Fact]
+	public void MissionReopenedAfterAResultStartsWithNoError()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		SaveData.inst.SetLanguage(Language.EN);
+		MissionScreen();
+		CompetitionScreens.Press(KeyCode.Z, KeyCode.Z);
+		CompetitionScreens.RunTo("Match");
+		Assert.Equal(0, GlobalWork.inst.MatchSetting.missionNo);
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+
+		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
+		MatchEvaluation.inst.ResultType = MatchResultEnum.Fall;
+		MatchEvaluation.inst.PlResult[0].resultPosition = ResultPosition.Winner;
+		MatchEvaluation.inst.PlResult[4].resultPosition = ResultPosition.Loser;
+		Assert.Equal("Scene_Result", GlobalParam.LoadSceneAsync("DebugMissionResult"));
+		JobsTests.ResultScreen("Scene_Mission");
+
+		// The reopened screen shows the clear and what it opened, each left by a key after its
+		// wait; then the mission is started again by keys.
+		MissionScreen();
+		for (int i = 0; i < 4 && GameObject.Find("Back") != null; i++)
+		{
+			FrameLoop.Run(90);
+			CompetitionScreens.Press(KeyCode.Z);
+		}
+		Assert.Null(GameObject.Find("Back"));
+		Assert.NotEqual(MissionClearRank.NotCleared, SaveData.inst.missionClearRank[0]);
+		CompetitionScreens.Press(KeyCode.Z, KeyCode.Z);
+		CompetitionScreens.RunTo("Match");
+		Assert.Equal(0, GlobalWork.inst.MatchSetting.missionNo);
 	}
 }

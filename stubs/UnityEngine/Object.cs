@@ -86,7 +86,13 @@ namespace UnityEngine
 				if ((object)c != null) go = c.gameObject;
 			}
 			if (IsNull(go)) return;
-			go.transform.root.gameObject.SetSceneRecursive(SceneManagement.SceneManager.DontDestroyOnLoadHandle);
+			// As in Unity, a child is not kept (its scene's root goes with the scene): only a warning.
+			if (go.transform.parent != null)
+			{
+				Debug.LogWarning("DontDestroyOnLoad only works for root GameObjects or components on root GameObjects.", go);
+				return;
+			}
+			go.SetSceneRecursive(SceneManagement.SceneManager.DontDestroyOnLoadHandle);
 		}
 
 		// ---- finding ----

@@ -242,4 +242,71 @@ public class MenuEntryTests : IDisposable
 		CompetitionScreens.RunTo("Match");
 		Assert.Equal(0, GlobalWork.inst.MatchSetting.missionNo);
 	}
+
+	// The main menu (Scene_MainMenu) on its scene's named objects, run until it reads keys.
+	static void MainMenu()
+	{
+		SceneManager.LoadScene("Scene_MainMenu");
+		FrameLoop.Step();
+		CompetitionScreens.Place("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/ScrollView/Label: UILabel, ScrollText", "UI_Camera/Panel_Parent/Obj_AchievementLabel");
+		CompetitionScreens.Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		go.AddComponent<Menu_ResourceManager>();
+		go.AddComponent<Menu_SceneManager>();
+		go.SetActive(true);
+		FrameLoop.Run(60);
+	}
+
+	// Options > Controller Settings on the main menu, opened by keys.
+	static void ControllerSettings()
+	{
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+	}
+
+	static string ButtonLabel(int row)
+	{
+		return GameObject.Find("Dialog_KeyConfig(Clone)/BasePlane/ButtonName" + row + "/Label").GetComponent<UILabel>().text;
+	}
+
+	// Controller settings: with no pad the game's own check says so and the notice closes the
+	// screen; with a pad connected the first action takes the next button of its list (the second
+	// gets the first's by the swap) and the second then the button after that; the screen is left
+	// by its return row, which saves, and the next boot reads both back.
+	[Fact]
+	public void PadButtonsRemappedInControllerSettingsAreReadBackAfterANewBoot()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		SaveData.inst.SetLanguage(Language.EN);
+		MainMenu();
+		ControllerSettings();
+		Assert.Equal("Pad is not connected", GameObject.Find("Dialog_Ok(Clone)/BasePlane/Label").GetComponent<UILabel>().text);
+		CompetitionScreens.Press(KeyCode.Z);
+		FrameLoop.Run(30);
+		Assert.Null(GameObject.Find("Dialog_KeyConfig(Clone)"));
+
+		Input.SetJoystickNames("Gamepad");
+		CompetitionScreens.Press(KeyCode.Z);
+		Assert.NotNull(GameObject.Find("Dialog_KeyConfig(Clone)"));
+		string[] before = { ButtonLabel(0), ButtonLabel(1) };
+		CompetitionScreens.Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+		CompetitionScreens.Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		FrameLoop.Run(60);
+		string[] after = { ButtonLabel(0), ButtonLabel(1) };
+		Assert.NotEqual(before[0], after[0]);
+		Assert.NotEqual(before[1], after[1]);
+		CompetitionScreens.Press(KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z);
+		Assert.Null(GameObject.Find("Dialog_KeyConfig(Clone)"));
+		int[] saved = (int[])SaveData.inst.remapData_GamePad[0].remapData.Clone();
+
+		CompetitionScreens.Boot(m_Dir);
+		Input.SetJoystickNames("Gamepad");
+		Assert.Equal(saved, SaveData.inst.remapData_GamePad[0].remapData);
+		MainMenu();
+		ControllerSettings();
+		Assert.Equal(after, new[] { ButtonLabel(0), ButtonLabel(1) });
+	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (UnityEngine): Input with key, button, axis, mouse and touch state that the start
-// program or a test sets through the stand-in-only setters (SetKey, SetMouseButton, SetButton, SetAxis, ...).
+// program or a test sets through the stand-in-only setters (SetKey, SetMouseButton, SetButton, SetAxis, ...);
+// the pads connected are the names given to SetJoystickNames (none until then), as GetJoystickNames lists them.
 using System;
 using System.Collections.Generic;
 
@@ -104,6 +105,7 @@ namespace UnityEngine
 		static readonly HashSet<string> s_PrevButtons = new HashSet<string>();
 		static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
 		static readonly List<Touch> s_Touches = new List<Touch>();
+		static string[] s_JoystickNames = new string[0];
 
 		public static Vector3 mousePosition { get; set; }
 		public static Vector2 mouseScrollDelta { get; set; }
@@ -121,6 +123,8 @@ namespace UnityEngine
 			if (down) s_Buttons.Add(buttonName); else s_Buttons.Remove(buttonName);
 		}
 		public static void SetAxis(string axisName, float value) { s_Axes[axisName] = Mathf.Clamp(value, -1f, 1f); }
+		/// <summary>The pads connected, one name a slot (an empty name is a slot whose pad was unplugged).</summary>
+		public static void SetJoystickNames(params string[] names) { s_JoystickNames = names ?? new string[0]; }
 		public static void SetTouches(Touch[] touches)
 		{
 			s_Touches.Clear();
@@ -192,7 +196,7 @@ namespace UnityEngine
 
 		public static int touchCount { get { return s_Touches.Count; } }
 		public static Touch[] touches { get { return s_Touches.ToArray(); } }
-		public static string[] GetJoystickNames() { return new string[0]; }
+		public static string[] GetJoystickNames() { return (string[])s_JoystickNames.Clone(); }
 
 		public static void ResetInputAxes()
 		{
@@ -215,6 +219,7 @@ namespace UnityEngine
 			s_PrevKeys.Clear();
 			s_PrevButtons.Clear();
 			s_Touches.Clear();
+			s_JoystickNames = new string[0];
 			mousePosition = Vector3.zero;
 			mouseScrollDelta = Vector2.zero;
 			inputString = "";

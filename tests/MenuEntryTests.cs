@@ -272,7 +272,7 @@ public class MenuEntryTests : IDisposable
 	}
 
 	// Controller settings: with no pad the game's own check says so and the notice closes the
-	// screen; with a pad connected the first action takes the next button of its list (the second
+	// screen; with a pad connected (its A button opens the screen again) the first action takes the next button of its list (the second
 	// gets the first's by the swap) and the second then the button after that; the screen is left
 	// by its return row, which saves, and the next boot reads both back.
 	[Fact]
@@ -288,7 +288,7 @@ public class MenuEntryTests : IDisposable
 		Assert.Null(GameObject.Find("Dialog_KeyConfig(Clone)"));
 
 		Input.SetJoystickNames("Gamepad");
-		CompetitionScreens.Press(KeyCode.Z);
+		CompetitionScreens.Press(KeyCode.Joystick1Button0);
 		Assert.NotNull(GameObject.Find("Dialog_KeyConfig(Clone)"));
 		string[] before = { ButtonLabel(0), ButtonLabel(1) };
 		CompetitionScreens.Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);

@@ -188,11 +188,14 @@ public class PromotionTests : IDisposable
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
-		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture");
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture", "UI_Camera/Information_Menu");
 		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
-		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
+		Spawn("UI", "Data: UIWidget", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
 		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
 		new GameObject("Canvas").AddComponent<Canvas>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		Spawn("Menu_Event", ": FP_MainMenu_Event");
 		Spawn("Menu_Manage", ": FP_MainMenu_Manage");
 		Spawn("Menu_Talent", ": FP_MainMenu_Talent");
@@ -354,13 +357,7 @@ public class PromotionTests : IDisposable
 		save.remapData_GamePad = SaveData.inst.remapData_GamePad;
 		save.remapData_Keyboard = SaveData.inst.remapData_Keyboard;
 		SaveData.inst = save;
-		foreach (EditWrestlerData ewd in save.editWrestlerData)
-		{
-			// As the editor dresses them and gives them moves.
-			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
-			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillSlot.CopyTo(ewd.wrestlerParam.skillSlot, 0);
-			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillAttr.CopyTo(ewd.wrestlerParam.skillAttr, 0);
-		}
+		DressWrestlers();
 		StartNewPromotion();
 		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());	// as the top menu loads it
 		while (load.MoveNext()) { }
@@ -499,6 +496,111 @@ public class PromotionTests : IDisposable
 		Assert.Equal(2, loaded.date.month);
 		Assert.Equal(pd.matchBookingData_LastMonth.Count, loaded.matchBookingData_LastMonth.Count);
 		Assert.Equal(played.matchList.ConvertAll(md => md.matchResult), loaded.matchBookingData_LastMonth.Find(b => b.orgID == 0).matchList.ConvertAll(md => md.matchResult));
+	}
+
+	// Opens the main menu (past its month's messages) and waits until it takes input.
+	FP_MainMenu OpenMainMenuForInput()
+	{
+		FP_MainMenu menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		return menu;
+	}
+
+	// A new promotion's first month closes with the rivals' shows (the month-end CPU logic, as
+	// with no show of the player's own).
+	FP_ProgressData StartAndCloseFirstMonth()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		FP_MainMenu.inst = Inactive<FP_MainMenu>();
+		FP_Event_EndOfMonth.Set_Event();
+		pd.matchBookingData_LastMonth.Clear();
+		LoadCpuLogicScene();
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();
+		SceneManager.LoadScene("Scene_FP_MainMenu");
+		FrameLoop.Step();
+		return pd;
+	}
+
+	// Records > Promotion on the main menu opens the organization data: the promotions' list (the
+	// player's first), last month's show of a rival with its cards, its stables, and Cancel
+	// closes all three and hands back to the menu.
+	[Fact]
+	public void RecordsShowThePromotionsDataLastMonthsShowsAndStables()
+	{
+		FP_ProgressData pd = StartAndCloseFirstMonth();
+		OpenMainMenuForInput();
+		for (int i = 0; i < 4; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Records
+		Press(KeyCode.Return);	// Promotion
+		Assert.NotNull(Organization_DataView.inst);
+		Transform info = Dialog_OrgCooperation.inst.transform;
+		FPM_OrgInfoWindow window = Array.Find(info.GetComponentsInChildren<FPM_OrgInfoWindow>(), w => w.transform.parent == info);
+		Assert.Equal(pd.orgList[0].name[1], window.transform.Find("OrgName").GetComponent<UILabel>().text);
+
+		// The first rival's show of last month, card by card.
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.E);
+		Assert.Equal(2, Organization_DataView.select_mode);
+		Dialog_PerformanceDataView shows = UnityEngine.Object.FindObjectOfType<Dialog_PerformanceDataView>();
+		Assert.Equal(pd.orgList[1].name[1], shows.transform.Find("BasePlane/Org_Name").GetComponent<UILabel>().text);
+		MatchBookingData rival = pd.matchBookingData_LastMonth.Find(b => b.orgID == 1);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		if (rival.matchKind == FP_MatchKind.Normal)
+		{
+			Assert.Equal(rival.matchList.Count, shows.GetComponentsInChildren<Match_Card>().Length);
+		}
+		else
+		{
+			// A tournament's bracket, under the rival's name, with its entrants.
+			Dialog_Tornament bracket = shows.GetComponentInChildren<Dialog_Tornament>();
+			Assert.StartsWith(pd.orgList[1].name[0], bracket.obj_Name.GetComponent<UILabel>().text);
+			Assert.NotEqual("No Entry", bracket.obj_Card[0].transform.Find("Name").GetComponent<UILabel>().text);
+		}
+
+		// Its stables.
+		Press(KeyCode.E);
+		Assert.Equal(1, Organization_DataView.select_mode);
+		Dialog_OrgGroupData stables = UnityEngine.Object.FindObjectOfType<Dialog_OrgGroupData>();
+		Assert.Equal(pd.orgList[1].group.Count, stables.transform.Find("BasePlane/button").childCount);
+		// Confirm enters the stables' list (the view holds its Cancel); Cancel leaves it, then closes the view.
+		Press(KeyCode.Return);
+		Press(KeyCode.X);
+		Assert.NotNull(Organization_DataView.inst);
+		Press(KeyCode.X);
+		Assert.True(Organization_DataView.inst == null);
+		Assert.True(Dialog_OrgCooperation.inst == null);
+		Assert.True(UnityEngine.Object.FindObjectOfType<Dialog_OrgGroupDataView>() == null);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// As the editor dresses the test's wrestlers and gives them moves.
+	void DressWrestlers()
+	{
+		foreach (EditWrestlerData ewd in save.editWrestlerData)
+		{
+			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillSlot.CopyTo(ewd.wrestlerParam.skillSlot, 0);
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillAttr.CopyTo(ewd.wrestlerParam.skillAttr, 0);
+		}
 	}
 
 	static FP_ProgressData StartNewPromotion()

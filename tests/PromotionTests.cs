@@ -539,9 +539,9 @@ public class PromotionTests : IDisposable
 
 	// Records > Promotion on the main menu opens the organization data: the promotions' list (the
 	// player's first), last month's show of a rival with its cards, its stables, and Cancel
-	// closes all three and hands back to the menu.
+	// closes all three and hands back to the menu, where the advice opens.
 	[Fact]
-	public void RecordsShowThePromotionsDataLastMonthsShowsAndStables()
+	public void RecordsShowThePromotionsDataLastMonthsShowsStablesAndAdvice()
 	{
 		FP_ProgressData pd = StartAndCloseFirstMonth();
 		OpenMainMenuForInput();
@@ -589,6 +589,23 @@ public class PromotionTests : IDisposable
 		Assert.True(Organization_DataView.inst == null);
 		Assert.True(Dialog_OrgCooperation.inst == null);
 		Assert.True(UnityEngine.Object.FindObjectOfType<Dialog_OrgGroupDataView>() == null);
+
+		// Situation advice (the ranking, locked in the first year, is passed over), then the
+		// general advice; Confirm closes it.
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);
+		Dialog_OrgAdvice advice = Dialog_OrgAdvice.inst;
+		Assert.NotNull(advice);
+		UILabel item = advice.transform.Find("Item0/Title").GetComponent<UILabel>();
+		Assert.Equal(FP_StringData.Advice_Items_Situation[(int)SaveData.GetLanguage(), 0], item.text);
+		Assert.NotEmpty(advice.transform.Find("Item0/Text").GetComponent<UILabel>().text);
+		Press(KeyCode.RightArrow);
+		Assert.Equal(FP_StringData.Advice_Items_Generic[(int)SaveData.GetLanguage(), 0], item.text);
+		Press(KeyCode.Return);
+		Assert.True(Dialog_OrgAdvice.inst == null);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 

@@ -620,6 +620,184 @@ public class PromotionTests : IDisposable
 		}
 	}
 
+	// A year as the rivals run it: each month closes through the month-end CPU logic; December's
+	// close hands on to the year end, which counts up the year, announces the rankings (their
+	// detail opened and closed), shows the rank graph and, confirmed, opens the next year. The
+	// main menu's Records then opens the ranking, unlocked from the second year.
+	[Fact]
+	public void YearEndPassesAndTheRankingOpensFromTheMainMenu()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		for (int month = 1; month <= 12; month++)
+		{
+			FP_MainMenu.inst = Inactive<FP_MainMenu>();
+			FP_Event_EndOfMonth.Set_Event();
+			pd.matchBookingData_LastMonth.Clear();
+			LoadCpuLogicScene();
+			RunScene(month < 12 ? "Scene_FP_BeginningMonth" : "Scene_FP_YearEnd");
+			if (month < 12)
+			{
+				FP_ParamUtil.Init_BeginningOfMonth();
+			}
+		}
+		Assert.Equal(2, pd.date.year);
+
+		FPM_Menu_YearEnd yearEnd = OpenYearEnd();
+		// Past the title, the year's figures and into the rankings' announcement.
+		System.Reflection.FieldInfo state = typeof(FPM_Menu_YearEnd).GetField("_state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		for (int frame = 0; frame < 2000 && state.GetValue(yearEnd).ToString() != "resultAnnounce" && exceptions.Count == 0; frame++)
+		{
+			Input.SetKey(KeyCode.Return, frame % 2 == 1);
+			FrameLoop.Step();
+			EndOpenAnimations();
+		}
+		Input.SetKey(KeyCode.Return, false);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FrameLoop.Run(60);
+		Assert.Equal("resultAnnounce", state.GetValue(yearEnd).ToString());
+		Assert.Equal(0, pd.orgList[0].lastRanking[0] / 1000);	// its first ranking
+		Assert.InRange(pd.orgList[0].lastRanking[0] % 1000, 1, pd.orgList.Count);
+		// Details (Right, then Confirm), closed by Cancel.
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FPM_yearEnd_detailAll>());
+		Press(KeyCode.X);
+		FrameLoop.Run(10);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<FPM_yearEnd_detailAll>());
+		// Confirm: on to the rank graph, whose confirm button (above its list) asks, Yes.
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		FrameLoop.Run(60);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FPM_RankGraph>());
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();
+
+		// The next year's main menu: Records > Ranking opens the six rankings; one's table opens
+		// and closes, and Cancel twice closes them.
+		SceneManager.LoadScene("Scene_FP_MainMenu");
+		FrameLoop.Step();
+		OpenMainMenuForInput();
+		for (int i = 0; i < 4; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Records
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Ranking
+		FPM_yearEnd_detailAll ranking = UnityEngine.Object.FindObjectOfType<FPM_yearEnd_detailAll>();
+		Assert.NotNull(ranking);
+		Press(KeyCode.Return);
+		Assert.NotNull(Dialog_OrgRankingList.inst);
+		// A row a ranked promotion (a bankrupt one is left out), besides the row template.
+		Assert.Equal(pd.orgList.FindAll(o => o.lastRanking[0] != -1).Count, Dialog_OrgRankingList.inst.GetComponentsInChildren<FPM_yearEnd_frameOrg>().Length - 1);
+		Press(KeyCode.X);
+		Assert.True(Dialog_OrgRankingList.inst == null);
+		Press(KeyCode.X);
+		Assert.True(ranking == null);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// No animator controller ships: an open animation's state would last for ever. Its exit
+	// transition to the idle state is played here once a second of it has run.
+	static void EndOpenAnimations()
+	{
+		foreach (Animator animator in UnityEngine.Object.FindObjectsOfType<Animator>())
+		{
+			if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
+			{
+				animator.Play("Idle");
+			}
+		}
+	}
+
+	static void SetField(object target, string field, object value)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			System.Reflection.FieldInfo f = t.GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			if (f != null)
+			{
+				f.SetValue(target, value);
+				return;
+			}
+		}
+		throw new ArgumentException(field);
+	}
+
+	// A ranking row (FPM_yearEnd_frameOrg) as a template of the year end's frames.
+	static readonly string[] RankRow = { ": Animator, FPM_yearEnd_frameOrg", "Frame: UISprite", "Ranking: UILabel", "OrgName: UILabel", "Point: UILabel", "RankArrow: UISprite",
+		": FPM_yearEnd_frameOrg._frame = Frame", ": FPM_yearEnd_frameOrg._ranking = Ranking", ": FPM_yearEnd_frameOrg._orgName = OrgName",
+		": FPM_yearEnd_frameOrg._point = Point", ": FPM_yearEnd_frameOrg._rankArrow = RankArrow" };
+
+	// The year end's scene (Scene_FP_YearEnd) as far as its code looks it up: the roots, the title
+	// logo, the year and its caption, and the driver with the scene's prefabs: the rankings'
+	// frame, their detail (FPM_RANK_detailAll), the rank graph (its promotion list and graph) and
+	// the confirm dialog.
+	static FPM_Menu_YearEnd OpenYearEnd()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Obj_Title: UISprite");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Guide guide = Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").GetComponent<Guide>();
+		GameObject frame = PrefabPlaceholder.Create("RankFrame", ": FPM_yearEnd_frameSum, UISprite", "SumTitle: UISprite", "SubTitle: UISprite", "DetailNull", "ConfirmNull",
+			"OrgNull: UIPanel", "ScrollBG: UISprite, ScrollBarController", "ScrollBG/Knob: UISprite", "Button: UISprite", "Button/Label: UILabel",
+			": FPM_yearEnd_frameSum._sumTitle = SumTitle", ": FPM_yearEnd_frameSum._subTitle = SubTitle", ": FPM_yearEnd_frameSum._detailTitle = []",
+			": FPM_yearEnd_frameSum._detailNull = DetailNull", ": FPM_yearEnd_frameSum._confirmNull = ConfirmNull", ": FPM_yearEnd_frameSum._orgNull = OrgNull",
+			": FPM_yearEnd_frameSum._buttonPrefab = Button", ": FPM_yearEnd_frameSum._scrollBG = ScrollBG", ": FPM_yearEnd_frameSum._scroll = ScrollBG/Knob",
+			": FPM_yearEnd_frameSum._scrBar = ScrollBG");
+		SetField(frame.GetComponent<FPM_yearEnd_frameSum>(), "_orgPrefab", PrefabPlaceholder.Create("RankRow", RankRow).GetComponent<FPM_yearEnd_frameOrg>());
+		List<string> graph = new List<string> { ": FPM_RankGraph", "Matome: FPM_rankGraph_matome", "Matome/Title: UISprite", "Matome/Lines", "Matome/Point: UISprite", "Matome/Line: UISprite",
+			"Matome/Left", "Matome/Left/Arrow: UISprite", "Matome/Right", "Matome/Right/Arrow: UISprite", "Matome: FPM_rankGraph_matome._titleSpr = Matome/Title",
+			"Matome: FPM_rankGraph_matome._lineParent = Matome/Lines", "Matome: FPM_rankGraph_matome._pointPrefab = Matome/Point", "Matome: FPM_rankGraph_matome._linePrefab = Matome/Line",
+			"Matome: FPM_rankGraph_matome._arrowLeftPrefab = Matome/Left", "Matome: FPM_rankGraph_matome._arrowRightPrefab = Matome/Right", ": FPM_RankGraph._matomePrefab = Matome" };
+		List<string> labels = new List<string>();
+		for (int i = 0; i < 5; i++)
+		{
+			graph.Add("Matome/Label" + i + ": UILabel");
+			labels.Add("Matome/Label" + i);
+		}
+		graph.Add("Matome: FPM_rankGraph_matome._labelArray = " + string.Join(", ", labels));
+		GameObject graphPrefab = PrefabPlaceholder.Create("RankGraph", graph.ToArray());
+		SetField(graphPrefab.GetComponent<FPM_RankGraph>(), "_orgListPrefab", Resources.Load<GameObject>("Interface/OrganizationManagement/prefab/Dialog_OrgCooperation").GetComponent<Dialog_OrgCooperation>());
+		SetField(graphPrefab.GetComponent<FPM_RankGraph>(), "_dialogBackPrefab", Resources.Load<GameObject>("Interface/OrganizationManagement/prefab/Dialog_Back"));
+
+		List<string> year = new List<string> { ": FPM_Menu_YearEnd", "Root", "Str/Text: Animator, AnimatorController, UITexture", "Year/Text: Animator, FPM_beginningMonth_year",
+			": FPM_Menu_YearEnd._rootTrs = Root", ": FPM_Menu_YearEnd._strTexObj = Str", ": FPM_Menu_YearEnd._yearObj = Year" };
+		foreach (string digits in new[] { "_year01", "_year10", "_year11", "_year01_e", "_year10_e", "_year11_e" })
+		{
+			year.Add("Year/Text/" + digits + "/Digit: UISprite");
+			year.Add("Year/Text: FPM_beginningMonth_year." + digits + " = Year/Text/" + digits + "/Digit");
+		}
+		foreach (string digits in new[] { "_year_3", "_year_3_e" })
+		{
+			year.Add("Year/Text/" + digits + "/Digit: UISprite");
+			year.Add("Year/Text: FPM_beginningMonth_year." + digits + " = Year/Text/" + digits + "/Digit");
+		}
+		year.Add("Year/Text: FPM_beginningMonth_year._yearStr = []");
+		year.Add("Year/Text: FPM_beginningMonth_year._yearStr_e = []");
+		FPM_Menu_YearEnd yearEnd = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Scene_YearEnd", year.ToArray()).GetComponent<FPM_Menu_YearEnd>());
+		SetField(yearEnd, "_guide", guide);
+		SetField(yearEnd, "_confirmPrefab", Resources.Load<GameObject>("Interface/Prefab/Dialog_Select").GetComponent<Dialog_Select>());
+		SetField(yearEnd, "_rankFramePrefab", frame.GetComponent<FPM_yearEnd_frameSum>());
+		SetField(yearEnd, "_detailAllPrefab", Resources.Load<GameObject>("Interface/FPM_RANK/prefab/FPM_RANK_detailAll").GetComponent<FPM_yearEnd_detailAll>());
+		SetField(yearEnd, "_graphPrefab", graphPrefab.GetComponent<FPM_RankGraph>());
+		return yearEnd;
+	}
+
 	static FP_ProgressData StartNewPromotion()
 	{
 		FP_TopMenu top = Inactive<FP_TopMenu>();

@@ -498,6 +498,43 @@ public class PromotionTests : IDisposable
 		Assert.Equal(played.matchList.ConvertAll(md => md.matchResult), loaded.matchBookingData_LastMonth.Find(b => b.orgID == 0).matchList.ConvertAll(md => md.matchResult));
 	}
 
+	// Match > Cross-Promotion on the main menu: the rival list (the player's promotion left out)
+	// picks the first rival, whose joint show, confirmed, is arranged (a partner under a broker
+	// contract, as popular and of the same styles as the player, cannot refuse).
+	[Fact]
+	public void CrossPromotionIsArrangedFromTheMainMenu()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_ProgressData pd = StartNewPromotion();
+		FP_OrgData player = pd.Get_playerOrganization();
+		FP_OrgData rival = pd.orgList[1];
+		rival.brokerContractTerm = 3;
+		player.popularity.CopyTo(rival.popularity, 0);
+		player.styleRatio.CopyTo(rival.styleRatio, 0);
+		OpenMainMenuForInput();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Match
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Cross-Promotion
+		Assert.NotNull(Dialog_OrgCooperation.inst);
+		Assert.StartsWith(rival.name[1], Dialog_OrgCooperation.inst.transform.Find("BasePlane/button/OrgList_button(Clone)/label").GetComponent<UILabel>().text);
+		Press(KeyCode.Return);
+		Assert.True(Dialog_OrgCooperation.inst == null);
+		Press(KeyCode.LeftArrow);	// Yes
+		Press(KeyCode.Return);
+		FrameLoop.Run(60);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(pd.CheckFlag(FP_ProgressFlag.OrgCompetitionSelected));
+		Assert.Equal(1, pd.crossPromotionOpponentOrg);
+		Assert.True(pd.IsCrossPromotion());
+		Assert.NotNull(Dialog_Event.inst);
+	}
+
 	// Opens the main menu (past its month's messages) and waits until it takes input.
 	FP_MainMenu OpenMainMenuForInput()
 	{

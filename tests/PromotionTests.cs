@@ -835,6 +835,87 @@ public class PromotionTests : IDisposable
 		return yearEnd;
 	}
 
+	// The main menu's Match > Book Event (a normal show of normal matches) hands on to the booking
+	// screen, where a blank card is filled by hand: its tag type (one on one), then each corner's
+	// wrestler from the entry dialog's list.
+	[Fact]
+	public void ACardIsBookedByHandFromTheMainMenu()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		OpenMainMenuForInput();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Match
+		Press(KeyCode.Return);	// Book Event
+		Press(KeyCode.Return);	// Normal show
+		Press(KeyCode.Return);	// Normal matches
+		RunScene("Scene_FP_BookMatch_Normal");
+		Dialog_WrestlerSelect_Multi.DiscardPreviousPageInfo();
+		Spawn("UI_Root_OverDialog", ": Camera");
+		new GameObject("Ring").AddComponent<Ring>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		FP_MatchMenuScene_Normal booking = OpenBooking();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
+		Press(KeyCode.Return);	// one on one
+		FrameLoop.Run(40);
+		EnterByHand(0);
+		// The red corner (Right): the card's tag type is set, so the entry dialog opens at once;
+		// the blue corner's wrestler, on the list's first row, cannot be entered again.
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		EnterByHand(1);
+		MatchBookingData show = booking.matchBookingData;
+		FP_MatchData card = show.matchList[0];
+		Assert.Equal(TagType.Single, FP_MatchBookEntryList_Normal.inst.obj_Card[0]._tagType);
+		Assert.NotEqual(WrestlerID.Invalid, card.corner[0, 0].wrestlerID);
+		Assert.NotEqual(WrestlerID.Invalid, card.corner[1, 0].wrestlerID);
+		Assert.NotEqual(card.corner[0, 0].wrestlerID, card.corner[1, 0].wrestlerID);
+
+		// Finish books the show and hands back to the main menu.
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_MainMenu");
+		Assert.Equal(card.corner[1, 0].wrestlerID, pd.myMatchBookingData.matchList[0].corner[1, 0].wrestlerID);
+	}
+
+	// The entry dialog (Dialog_WrestlerSelect_Multi) for one corner: its slot opens the pad list,
+	// whose first row (COM) opens the wrestler list; the given row is entered and the entry
+	// confirmed.
+	void EnterByHand(int row)
+	{
+		Assert.True(Dialog_WrestlerSelect_Multi.inst != null);
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		for (int i = 0; i < row; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		FrameLoop.Run(60);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(Dialog_WrestlerSelect_Multi.inst == null);
+	}
+
 	static FP_ProgressData StartNewPromotion()
 	{
 		FP_TopMenu top = Inactive<FP_TopMenu>();

@@ -345,9 +345,9 @@ public class PromotionTests : IDisposable
 		return spawn("FP_MatchMenuScene", new[] { ": FP_MatchMenuScene_Normal" }).GetComponent<FP_MatchMenuScene_Normal>();
 	}
 
-	// A month as the player runs it: the booking screen books the show, Next Month starts it, each
-	// card is played through the match screen, the show's result hands on to the month-end CPU
-	// logic, and the next month's save loads back in a new boot.
+	// A month as the player runs it: the main menu opens the booking screen, which books the
+	// show, Next Month starts it, each card is played through the match screen, the show's result
+	// hands on to the month-end CPU logic, and the next month's save loads back in a new boot.
 	[Fact]
 	public void BookedShowIsPlayedTheMonthClosesAndItsSaveLoadsBack()
 	{
@@ -361,13 +361,7 @@ public class PromotionTests : IDisposable
 		StartNewPromotion();
 		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());	// as the top menu loads it
 		while (load.MoveNext()) { }
-		FP_MatchMenuScene_Normal booking = OpenBooking();
-		FrameLoop.Step();
-		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
-		{
-			FrameLoop.Step();
-		}
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FP_MatchMenuScene_Normal booking = BookFromMainMenu();
 		Assert.True(booking.enabled);
 		Assert.Equal(10, FP_MatchBookEntryList_Normal.inst.obj_Card.Length);
 		Assert.NotNull(FP_MatchBookEntryList_Normal.inst.obj_Card[9]);
@@ -848,23 +842,7 @@ public class PromotionTests : IDisposable
 		FP_ProgressData pd = StartNewPromotion();
 		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
 		while (load.MoveNext()) { }
-		OpenMainMenuForInput();
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);	// Match
-		Press(KeyCode.Return);	// Book Event
-		Press(KeyCode.Return);	// Normal show
-		Press(KeyCode.Return);	// Normal matches
-		RunScene("Scene_FP_BookMatch_Normal");
-		Dialog_WrestlerSelect_Multi.DiscardPreviousPageInfo();
-		Spawn("UI_Root_OverDialog", ": Camera");
-		new GameObject("Ring").AddComponent<Ring>();
-		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
-		FP_MatchMenuScene_Normal booking = OpenBooking();
-		FrameLoop.Step();
-		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
-		{
-			FrameLoop.Step();
-		}
+		FP_MatchMenuScene_Normal booking = BookFromMainMenu();
 		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
 		{
 			Press(KeyCode.Return);
@@ -894,6 +872,32 @@ public class PromotionTests : IDisposable
 		Press(KeyCode.Return);
 		RunScene("Scene_FP_MainMenu");
 		Assert.Equal(card.corner[1, 0].wrestlerID, pd.myMatchBookingData.matchList[0].corner[1, 0].wrestlerID);
+	}
+
+	// From the main menu's Match > Book Event (a normal show of normal matches) to the booking
+	// screen's scene, built as the scene holds it (with the roots, players and ring the entry
+	// dialog draws with), once it takes input.
+	FP_MatchMenuScene_Normal BookFromMainMenu()
+	{
+		OpenMainMenuForInput();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Match
+		Press(KeyCode.Return);	// Book Event
+		Press(KeyCode.Return);	// Normal show
+		Press(KeyCode.Return);	// Normal matches
+		RunScene("Scene_FP_BookMatch_Normal");
+		Dialog_WrestlerSelect_Multi.DiscardPreviousPageInfo();
+		Spawn("UI_Root_OverDialog", ": Camera");
+		new GameObject("Ring").AddComponent<Ring>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		FP_MatchMenuScene_Normal booking = OpenBooking();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		return booking;
 	}
 
 	// The entry dialog (Dialog_WrestlerSelect_Multi) for one corner: its slot opens the pad list,

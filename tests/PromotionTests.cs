@@ -652,9 +652,10 @@ public class PromotionTests : IDisposable
 	}
 
 	// A year as the rivals run it: each month closes through the month-end CPU logic; December's
-	// close hands on to the year end, which counts up the year, announces the rankings (their
-	// detail opened and closed), shows the rank graph and, confirmed, opens the next year. The
-	// main menu's Records then opens the ranking, unlocked from the second year.
+	// close hands on to the year end, which counts up the year (its detail opened and closed),
+	// announces the rankings (their detail opened and closed), shows the rank graph and,
+	// confirmed, opens the next year. The main menu's Records then opens the ranking, unlocked
+	// from the second year.
 	[Fact]
 	public void YearEndPassesAndTheRankingOpensFromTheMainMenu()
 	{
@@ -682,6 +683,25 @@ public class PromotionTests : IDisposable
 		FPM_Menu_YearEnd yearEnd = OpenYearEnd();
 		// Past the title, the year's figures and into the rankings' announcement.
 		System.Reflection.FieldInfo state = typeof(FPM_Menu_YearEnd).GetField("_state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		System.Reflection.FieldInfo counted = typeof(Dialog_FPM_Result).GetField("_state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Func<Dialog_FPM_Result> figures = () => UnityEngine.Object.FindObjectOfType<Dialog_FPM_Result>();
+		for (int frame = 0; frame < 2000 && !(figures() != null && counted.GetValue(figures()).ToString() == "wait") && exceptions.Count == 0; frame++)
+		{
+			Input.SetKey(KeyCode.Return, frame % 2 == 1);
+			FrameLoop.Step();
+			EndOpenAnimations();
+		}
+		Input.SetKey(KeyCode.Return, false);
+		FrameLoop.Step();
+		// The year's figures counted up: the detail (X) lists the year's income and spending;
+		// Confirm closes it, then the figures.
+		Press(KeyCode.C);
+		OrganizationManagement_IncExp detail = UnityEngine.Object.FindObjectOfType<OrganizationManagement_IncExp>();
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.NotNull(detail);
+		Assert.False(detail.IsEnd());
+		Press(KeyCode.Return);
+		Assert.True(detail.IsEnd());
 		for (int frame = 0; frame < 2000 && state.GetValue(yearEnd).ToString() != "resultAnnounce" && exceptions.Count == 0; frame++)
 		{
 			Input.SetKey(KeyCode.Return, frame % 2 == 1);

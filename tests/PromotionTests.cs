@@ -583,8 +583,7 @@ public class PromotionTests : IDisposable
 		Press(KeyCode.Return);	// Records
 		Press(KeyCode.Return);	// Promotion
 		Assert.NotNull(Organization_DataView.inst);
-		Transform info = Dialog_OrgCooperation.inst.transform;
-		FPM_OrgInfoWindow window = Array.Find(info.GetComponentsInChildren<FPM_OrgInfoWindow>(), w => w.transform.parent == info);
+		FPM_OrgInfoWindow window = Dialog_OrgCooperation.inst.GetComponentInChildren<FPM_OrgInfoWindow>();
 		Assert.Equal(pd.orgList[0].name[1], window.transform.Find("OrgName").GetComponent<UILabel>().text);
 
 		// The first rival's show of last month, card by card.
@@ -752,8 +751,8 @@ public class PromotionTests : IDisposable
 		Assert.NotNull(ranking);
 		Press(KeyCode.Return);
 		Assert.NotNull(Dialog_OrgRankingList.inst);
-		// A row a ranked promotion (a bankrupt one is left out), besides the row template.
-		Assert.Equal(pd.orgList.FindAll(o => o.lastRanking[0] != -1).Count, Dialog_OrgRankingList.inst.GetComponentsInChildren<FPM_yearEnd_frameOrg>().Length - 1);
+		// A row a ranked promotion (a bankrupt one is left out).
+		Assert.Equal(pd.orgList.FindAll(o => o.lastRanking[0] != -1).Count, Dialog_OrgRankingList.inst.GetComponentsInChildren<FPM_yearEnd_frameOrg>().Length);
 		Press(KeyCode.X);
 		Assert.True(Dialog_OrgRankingList.inst == null);
 		Press(KeyCode.X);
@@ -788,11 +787,6 @@ public class PromotionTests : IDisposable
 		throw new ArgumentException(field);
 	}
 
-	// A ranking row (FPM_yearEnd_frameOrg) as a template of the year end's frames.
-	static readonly string[] RankRow = { ": Animator, FPM_yearEnd_frameOrg", "Frame: UISprite", "Ranking: UILabel", "OrgName: UILabel", "Point: UILabel", "RankArrow: UISprite",
-		": FPM_yearEnd_frameOrg._frame = Frame", ": FPM_yearEnd_frameOrg._ranking = Ranking", ": FPM_yearEnd_frameOrg._orgName = OrgName",
-		": FPM_yearEnd_frameOrg._point = Point", ": FPM_yearEnd_frameOrg._rankArrow = RankArrow" };
-
 	// The year end's scene (Scene_FP_YearEnd) as far as its code looks it up: the roots, the title
 	// logo, the year and its caption, and the driver with the scene's prefabs: the rankings'
 	// frame, their detail (FPM_RANK_detailAll), the rank graph (its promotion list and graph) and
@@ -810,7 +804,7 @@ public class PromotionTests : IDisposable
 			": FPM_yearEnd_frameSum._detailNull = DetailNull", ": FPM_yearEnd_frameSum._confirmNull = ConfirmNull", ": FPM_yearEnd_frameSum._orgNull = OrgNull",
 			": FPM_yearEnd_frameSum._buttonPrefab = Button", ": FPM_yearEnd_frameSum._scrollBG = ScrollBG", ": FPM_yearEnd_frameSum._scroll = ScrollBG/Knob",
 			": FPM_yearEnd_frameSum._scrBar = ScrollBG");
-		SetField(frame.GetComponent<FPM_yearEnd_frameSum>(), "_orgPrefab", PrefabPlaceholder.Create("RankRow", RankRow).GetComponent<FPM_yearEnd_frameOrg>());
+		SetField(frame.GetComponent<FPM_yearEnd_frameSum>(), "_orgPrefab", Resources.Load<GameObject>("Interface/FPM_RANK/prefab/FPM_RANK_frameOrg").GetComponent<FPM_yearEnd_frameOrg>());
 		List<string> graph = new List<string> { ": FPM_RankGraph", "Matome: FPM_rankGraph_matome", "Matome/Title: UISprite", "Matome/Lines", "Matome/Point: UISprite", "Matome/Line: UISprite",
 			"Matome/Left", "Matome/Left/Arrow: UISprite", "Matome/Right", "Matome/Right/Arrow: UISprite", "Matome: FPM_rankGraph_matome._titleSpr = Matome/Title",
 			"Matome: FPM_rankGraph_matome._lineParent = Matome/Lines", "Matome: FPM_rankGraph_matome._pointPrefab = Matome/Point", "Matome: FPM_rankGraph_matome._linePrefab = Matome/Line",

@@ -198,8 +198,10 @@ public class PromotionTests : IDisposable
 		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		Spawn("Menu_Event", ": FP_MainMenu_Event");
 		Spawn("Menu_Manage", ": FP_MainMenu_Manage");
-		Spawn("Menu_Talent", ": FP_MainMenu_Talent");
+		// The stable menu, which the talent menu opens, updates before it (as the main menu after
+		// the menus it opens), so the press that opens it is not read by it again.
 		Spawn("Menu_Stable", ": FP_MainMenu_Stable");
+		Spawn("Menu_Talent", ": FP_MainMenu_Talent");
 		Spawn("Menu_Records", ": FP_MainMenu_Records");
 		return Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
 	}
@@ -527,6 +529,37 @@ public class PromotionTests : IDisposable
 		Assert.Equal(1, pd.crossPromotionOpponentOrg);
 		Assert.True(pd.IsCrossPromotion());
 		Assert.NotNull(Dialog_Event.inst);
+	}
+
+	// Talent > Stable > Create New Stable on the main menu opens the team information
+	// (Dialog_TeamInformation, its own dialog swapped for the stable's creation); Cancel closes it
+	// and hands back to the stable menu.
+	[Fact]
+	public void NewStablesTeamInformationOpensFromTheMainMenu()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		StartNewPromotion();
+		OpenMainMenuForInput();
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Talent
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Stable
+		Press(KeyCode.Return);	// Create New Stable
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Dialog_OrgCreateTeam create = UnityEngine.Object.FindObjectOfType<Dialog_OrgCreateTeam>();
+		Assert.NotNull(create);
+		Assert.Null(create.GetComponent<Dialog_TeamInformation>());
+		Assert.False(FP_MainMenu_Stable.inst.enabled);
+		Press(KeyCode.X);
+		Assert.True(create == null);
+		Assert.True(FP_MainMenu_Stable.inst.enabled);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
 	// Opens the main menu (past its month's messages) and waits until it takes input.

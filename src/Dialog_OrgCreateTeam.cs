@@ -426,7 +426,8 @@ public class Dialog_OrgCreateTeam : MonoBehaviour
             Dialog_WrestlerSelect.ExcludedWrestler.None,
             0,
             0,
-            WrestlerID.Invalid);
+            WrestlerID.Invalid,
+            false, false, true);
 
         FP_MainMenu.inst.Update_ScrollText(FP_MainMenu.MainMenuKind.Stable, 8);
         wrestlerSelectActiveButton = Dialog_WrestlerSelect.ConfirmButton.Unknown;

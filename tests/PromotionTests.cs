@@ -533,14 +533,17 @@ public class PromotionTests : IDisposable
 
 	// Talent > Stable > Create New Stable on the main menu opens the team information
 	// (Dialog_TeamInformation, its own dialog swapped for the stable's creation); Cancel closes it
-	// and hands back to the stable menu.
+	// and hands back to the stable menu. Opened again, its members are picked from the
+	// unaffiliated wrestlers (several may be), and OK forms the new stable under a numbered name.
 	[Fact]
-	public void NewStablesTeamInformationOpensFromTheMainMenu()
+	public void AStableIsCreatedFromTheMainMenusTeamInformation()
 	{
 		GameStart.Boot(bootDir);
 		RunScene("Scene_Title");
 		SaveData.inst = save;
-		StartNewPromotion();
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		FP_OrgData player = pd.Get_playerOrganization();
 		OpenMainMenuForInput();
 		for (int i = 0; i < 3; i++)
 		{
@@ -559,7 +562,26 @@ public class PromotionTests : IDisposable
 		Press(KeyCode.X);
 		Assert.True(create == null);
 		Assert.True(FP_MainMenu_Stable.inst.enabled);
+
+		Press(KeyCode.Return);	// Create New Stable
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Members
+		Assert.NotNull(Dialog_WrestlerSelect.inst);
+		FrameLoop.Run(30);
+		WrestlerID first = player.group[0].wrestler[0];
+		Press(KeyCode.Return);	// the first unaffiliated wrestler
+		Assert.Equal(new List<WrestlerID> { first }, Dialog_WrestlerSelect.inst.selectedWrestlers);
+		Press(KeyCode.LeftArrow);	// OK
+		Press(KeyCode.Return);
+		FrameLoop.Run(30);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.Equal(2, player.group.Count);
+		Assert.Equal(new List<WrestlerID> { first }, player.group[1].wrestler);
+		Assert.DoesNotContain(first, player.group[0].wrestler);
+		Assert.NotNull(Dialog_Event.inst);
 	}
 
 	// Opens the main menu (past its month's messages) and waits until it takes input.

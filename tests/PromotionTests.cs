@@ -188,15 +188,20 @@ public class PromotionTests : IDisposable
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
-		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture");
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture", "UI_Camera/Information_Menu");
 		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
-		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
+		Spawn("UI", "Data: UIWidget", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
 		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
 		new GameObject("Canvas").AddComponent<Canvas>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
 		Spawn("Menu_Event", ": FP_MainMenu_Event");
 		Spawn("Menu_Manage", ": FP_MainMenu_Manage");
-		Spawn("Menu_Talent", ": FP_MainMenu_Talent");
+		// The stable menu, which the talent menu opens, updates before it (as the main menu after
+		// the menus it opens), so the press that opens it is not read by it again.
 		Spawn("Menu_Stable", ": FP_MainMenu_Stable");
+		Spawn("Menu_Talent", ": FP_MainMenu_Talent");
 		Spawn("Menu_Records", ": FP_MainMenu_Records");
 		return Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
 	}
@@ -342,9 +347,9 @@ public class PromotionTests : IDisposable
 		return spawn("FP_MatchMenuScene", new[] { ": FP_MatchMenuScene_Normal" }).GetComponent<FP_MatchMenuScene_Normal>();
 	}
 
-	// A month as the player runs it: the booking screen books the show, Next Month starts it, each
-	// card is played through the match screen, the show's result hands on to the month-end CPU
-	// logic, and the next month's save loads back in a new boot.
+	// A month as the player runs it: the main menu opens the booking screen, which books the
+	// show, Next Month starts it, each card is played through the match screen, the show's result
+	// hands on to the month-end CPU logic, and the next month's save loads back in a new boot.
 	[Fact]
 	public void BookedShowIsPlayedTheMonthClosesAndItsSaveLoadsBack()
 	{
@@ -354,23 +359,11 @@ public class PromotionTests : IDisposable
 		save.remapData_GamePad = SaveData.inst.remapData_GamePad;
 		save.remapData_Keyboard = SaveData.inst.remapData_Keyboard;
 		SaveData.inst = save;
-		foreach (EditWrestlerData ewd in save.editWrestlerData)
-		{
-			// As the editor dresses them and gives them moves.
-			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
-			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillSlot.CopyTo(ewd.wrestlerParam.skillSlot, 0);
-			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillAttr.CopyTo(ewd.wrestlerParam.skillAttr, 0);
-		}
+		DressWrestlers();
 		StartNewPromotion();
 		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());	// as the top menu loads it
 		while (load.MoveNext()) { }
-		FP_MatchMenuScene_Normal booking = OpenBooking();
-		FrameLoop.Step();
-		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
-		{
-			FrameLoop.Step();
-		}
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FP_MatchMenuScene_Normal booking = BookFromMainMenu();
 		Assert.True(booking.enabled);
 		Assert.Equal(10, FP_MatchBookEntryList_Normal.inst.obj_Card.Length);
 		Assert.NotNull(FP_MatchBookEntryList_Normal.inst.obj_Card[9]);
@@ -499,6 +492,501 @@ public class PromotionTests : IDisposable
 		Assert.Equal(2, loaded.date.month);
 		Assert.Equal(pd.matchBookingData_LastMonth.Count, loaded.matchBookingData_LastMonth.Count);
 		Assert.Equal(played.matchList.ConvertAll(md => md.matchResult), loaded.matchBookingData_LastMonth.Find(b => b.orgID == 0).matchList.ConvertAll(md => md.matchResult));
+	}
+
+	// Match > Cross-Promotion on the main menu: the rival list (the player's promotion left out)
+	// picks the first rival, whose joint show, confirmed, is arranged (a partner under a broker
+	// contract, as popular and of the same styles as the player, cannot refuse).
+	[Fact]
+	public void CrossPromotionIsArrangedFromTheMainMenu()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		FP_ProgressData pd = StartNewPromotion();
+		FP_OrgData player = pd.Get_playerOrganization();
+		FP_OrgData rival = pd.orgList[1];
+		rival.brokerContractTerm = 3;
+		player.popularity.CopyTo(rival.popularity, 0);
+		player.styleRatio.CopyTo(rival.styleRatio, 0);
+		OpenMainMenuForInput();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Match
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Cross-Promotion
+		Assert.NotNull(Dialog_OrgCooperation.inst);
+		Assert.StartsWith(rival.name[1], Dialog_OrgCooperation.inst.transform.Find("BasePlane/button/OrgList_button(Clone)/label").GetComponent<UILabel>().text);
+		Press(KeyCode.Return);
+		Assert.True(Dialog_OrgCooperation.inst == null);
+		Press(KeyCode.LeftArrow);	// Yes
+		Press(KeyCode.Return);
+		FrameLoop.Run(60);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(pd.CheckFlag(FP_ProgressFlag.OrgCompetitionSelected));
+		Assert.Equal(1, pd.crossPromotionOpponentOrg);
+		Assert.True(pd.IsCrossPromotion());
+		Assert.NotNull(Dialog_Event.inst);
+	}
+
+	// Talent > Stable > Create New Stable on the main menu opens the team information
+	// (Dialog_TeamInformation, its own dialog swapped for the stable's creation); Cancel closes it
+	// and hands back to the stable menu. Opened again, its members are picked from the
+	// unaffiliated wrestlers (several may be), and OK forms the new stable under a numbered name.
+	[Fact]
+	public void AStableIsCreatedFromTheMainMenusTeamInformation()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		FP_OrgData player = pd.Get_playerOrganization();
+		OpenMainMenuForInput();
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Talent
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Stable
+		Press(KeyCode.Return);	// Create New Stable
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Dialog_OrgCreateTeam create = UnityEngine.Object.FindObjectOfType<Dialog_OrgCreateTeam>();
+		Assert.NotNull(create);
+		Assert.Null(create.GetComponent<Dialog_TeamInformation>());
+		Assert.False(FP_MainMenu_Stable.inst.enabled);
+		Press(KeyCode.X);
+		Assert.True(create == null);
+		Assert.True(FP_MainMenu_Stable.inst.enabled);
+
+		Press(KeyCode.Return);	// Create New Stable
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Members
+		Assert.NotNull(Dialog_WrestlerSelect.inst);
+		FrameLoop.Run(30);
+		WrestlerID first = player.group[0].wrestler[0];
+		Press(KeyCode.Return);	// the first unaffiliated wrestler
+		Assert.Equal(new List<WrestlerID> { first }, Dialog_WrestlerSelect.inst.selectedWrestlers);
+		Press(KeyCode.LeftArrow);	// OK
+		Press(KeyCode.Return);
+		FrameLoop.Run(30);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.Equal(2, player.group.Count);
+		Assert.Equal(new List<WrestlerID> { first }, player.group[1].wrestler);
+		Assert.DoesNotContain(first, player.group[0].wrestler);
+		Assert.NotNull(Dialog_Event.inst);
+	}
+
+	// Opens the main menu (past its month's messages) and waits until it takes input.
+	FP_MainMenu OpenMainMenuForInput()
+	{
+		FP_MainMenu menu = OpenMainMenu();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		return menu;
+	}
+
+	// A new promotion's first month closes with the rivals' shows (the month-end CPU logic, as
+	// with no show of the player's own).
+	FP_ProgressData StartAndCloseFirstMonth()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		FP_MainMenu.inst = Inactive<FP_MainMenu>();
+		FP_Event_EndOfMonth.Set_Event();
+		pd.matchBookingData_LastMonth.Clear();
+		LoadCpuLogicScene();
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();
+		SceneManager.LoadScene("Scene_FP_MainMenu");
+		FrameLoop.Step();
+		return pd;
+	}
+
+	// Records > Promotion on the main menu opens the organization data: the promotions' list (the
+	// player's first), last month's show of a rival with its cards, its stables, and Cancel
+	// closes all three and hands back to the menu, where the advice opens.
+	[Fact]
+	public void RecordsShowThePromotionsDataLastMonthsShowsStablesAndAdvice()
+	{
+		FP_ProgressData pd = StartAndCloseFirstMonth();
+		OpenMainMenuForInput();
+		for (int i = 0; i < 4; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Records
+		Press(KeyCode.Return);	// Promotion
+		Assert.NotNull(Organization_DataView.inst);
+		FPM_OrgInfoWindow window = Dialog_OrgCooperation.inst.GetComponentInChildren<FPM_OrgInfoWindow>();
+		Assert.Equal(pd.orgList[0].name[1], window.transform.Find("OrgName").GetComponent<UILabel>().text);
+
+		// The first rival's show of last month, card by card.
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.E);
+		Assert.Equal(2, Organization_DataView.select_mode);
+		Dialog_PerformanceDataView shows = UnityEngine.Object.FindObjectOfType<Dialog_PerformanceDataView>();
+		Assert.Equal(pd.orgList[1].name[1], shows.transform.Find("BasePlane/Org_Name").GetComponent<UILabel>().text);
+		MatchBookingData rival = pd.matchBookingData_LastMonth.Find(b => b.orgID == 1);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		if (rival.matchKind == FP_MatchKind.Normal)
+		{
+			Assert.Equal(rival.matchList.Count, shows.GetComponentsInChildren<Match_Card>().Length);
+		}
+		else
+		{
+			// A tournament's bracket, under the rival's name, with its entrants.
+			Dialog_Tornament bracket = shows.GetComponentInChildren<Dialog_Tornament>();
+			Assert.StartsWith(pd.orgList[1].name[0], bracket.obj_Name.GetComponent<UILabel>().text);
+			Assert.NotEqual("No Entry", bracket.obj_Card[0].transform.Find("Name").GetComponent<UILabel>().text);
+		}
+
+		// Its stables.
+		Press(KeyCode.E);
+		Assert.Equal(1, Organization_DataView.select_mode);
+		Dialog_OrgGroupData stables = UnityEngine.Object.FindObjectOfType<Dialog_OrgGroupData>();
+		Assert.Equal(pd.orgList[1].group.Count, stables.transform.Find("BasePlane/button").childCount);
+		// Confirm enters the stables' list (the view holds its Cancel); Cancel leaves it, then closes the view.
+		Press(KeyCode.Return);
+		Press(KeyCode.X);
+		Assert.NotNull(Organization_DataView.inst);
+		Press(KeyCode.X);
+		Assert.True(Organization_DataView.inst == null);
+		Assert.True(Dialog_OrgCooperation.inst == null);
+		Assert.True(UnityEngine.Object.FindObjectOfType<Dialog_OrgGroupDataView>() == null);
+
+		// Situation advice (the ranking, locked in the first year, is passed over), then the
+		// general advice; Confirm closes it.
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);
+		Dialog_OrgAdvice advice = Dialog_OrgAdvice.inst;
+		Assert.NotNull(advice);
+		UILabel item = advice.transform.Find("Item0/Title").GetComponent<UILabel>();
+		Assert.Equal(FP_StringData.Advice_Items_Situation[(int)SaveData.GetLanguage(), 0], item.text);
+		Assert.NotEmpty(advice.transform.Find("Item0/Text").GetComponent<UILabel>().text);
+		Press(KeyCode.RightArrow);
+		Assert.Equal(FP_StringData.Advice_Items_Generic[(int)SaveData.GetLanguage(), 0], item.text);
+		Press(KeyCode.Return);
+		Assert.True(Dialog_OrgAdvice.inst == null);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// As the editor dresses the test's wrestlers and gives them moves.
+	void DressWrestlers()
+	{
+		foreach (EditWrestlerData ewd in save.editWrestlerData)
+		{
+			ewd.appearanceData.Set(PresetWrestlerDataMan.inst.GetPresetAppearanceData((WrestlerID)0));
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillSlot.CopyTo(ewd.wrestlerParam.skillSlot, 0);
+			PresetWrestlerDataMan.inst.GetPresetWrestlerParam((WrestlerID)0).skillAttr.CopyTo(ewd.wrestlerParam.skillAttr, 0);
+		}
+	}
+
+	// A year as the rivals run it: each month closes through the month-end CPU logic; December's
+	// close hands on to the year end, which counts up the year (its detail opened and closed),
+	// announces the rankings (their detail opened and closed), shows the rank graph and,
+	// confirmed, opens the next year. The main menu's Records then opens the ranking, unlocked
+	// from the second year.
+	[Fact]
+	public void YearEndPassesAndTheRankingOpensFromTheMainMenu()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		for (int month = 1; month <= 12; month++)
+		{
+			FP_MainMenu.inst = Inactive<FP_MainMenu>();
+			FP_Event_EndOfMonth.Set_Event();
+			pd.matchBookingData_LastMonth.Clear();
+			LoadCpuLogicScene();
+			RunScene(month < 12 ? "Scene_FP_BeginningMonth" : "Scene_FP_YearEnd");
+			if (month < 12)
+			{
+				FP_ParamUtil.Init_BeginningOfMonth();
+			}
+		}
+		Assert.Equal(2, pd.date.year);
+
+		FPM_Menu_YearEnd yearEnd = OpenYearEnd();
+		// Past the title, the year's figures and into the rankings' announcement.
+		System.Reflection.FieldInfo state = typeof(FPM_Menu_YearEnd).GetField("_state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		System.Reflection.FieldInfo counted = typeof(Dialog_FPM_Result).GetField("_state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+		Func<Dialog_FPM_Result> figures = () => UnityEngine.Object.FindObjectOfType<Dialog_FPM_Result>();
+		for (int frame = 0; frame < 2000 && !(figures() != null && counted.GetValue(figures()).ToString() == "wait") && exceptions.Count == 0; frame++)
+		{
+			Input.SetKey(KeyCode.Return, frame % 2 == 1);
+			FrameLoop.Step();
+			EndOpenAnimations();
+		}
+		Input.SetKey(KeyCode.Return, false);
+		FrameLoop.Step();
+		// The year's figures counted up: the detail (X) lists the year's income and spending;
+		// Confirm closes it, then the figures.
+		Press(KeyCode.C);
+		OrganizationManagement_IncExp detail = UnityEngine.Object.FindObjectOfType<OrganizationManagement_IncExp>();
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.NotNull(detail);
+		Assert.False(detail.IsEnd());
+		Press(KeyCode.Return);
+		Assert.True(detail.IsEnd());
+		for (int frame = 0; frame < 2000 && state.GetValue(yearEnd).ToString() != "resultAnnounce" && exceptions.Count == 0; frame++)
+		{
+			Input.SetKey(KeyCode.Return, frame % 2 == 1);
+			FrameLoop.Step();
+			EndOpenAnimations();
+		}
+		Input.SetKey(KeyCode.Return, false);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		FrameLoop.Run(60);
+		Assert.Equal("resultAnnounce", state.GetValue(yearEnd).ToString());
+		Assert.Equal(0, pd.orgList[0].lastRanking[0] / 1000);	// its first ranking
+		Assert.InRange(pd.orgList[0].lastRanking[0] % 1000, 1, pd.orgList.Count);
+		// Details (Right, then Confirm), closed by Cancel.
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FPM_yearEnd_detailAll>());
+		Press(KeyCode.X);
+		FrameLoop.Run(10);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<FPM_yearEnd_detailAll>());
+		// Confirm: on to the rank graph, whose confirm button (above its list) asks, Yes.
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		FrameLoop.Run(60);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<FPM_RankGraph>());
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();
+
+		// The next year's main menu: Records > Ranking opens the six rankings; one's table opens
+		// and closes, and Cancel twice closes them.
+		SceneManager.LoadScene("Scene_FP_MainMenu");
+		FrameLoop.Step();
+		OpenMainMenuForInput();
+		for (int i = 0; i < 4; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Records
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Ranking
+		FPM_yearEnd_detailAll ranking = UnityEngine.Object.FindObjectOfType<FPM_yearEnd_detailAll>();
+		Assert.NotNull(ranking);
+		Press(KeyCode.Return);
+		Assert.NotNull(Dialog_OrgRankingList.inst);
+		// A row a ranked promotion (a bankrupt one is left out).
+		Assert.Equal(pd.orgList.FindAll(o => o.lastRanking[0] != -1).Count, Dialog_OrgRankingList.inst.GetComponentsInChildren<FPM_yearEnd_frameOrg>().Length);
+		Press(KeyCode.X);
+		Assert.True(Dialog_OrgRankingList.inst == null);
+		Press(KeyCode.X);
+		Assert.True(ranking == null);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// No animator controller ships: an open animation's state would last for ever. Its exit
+	// transition to the idle state is played here once a second of it has run.
+	static void EndOpenAnimations()
+	{
+		foreach (Animator animator in UnityEngine.Object.FindObjectsOfType<Animator>())
+		{
+			if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
+			{
+				animator.Play("Idle");
+			}
+		}
+	}
+
+	static void SetField(object target, string field, object value)
+	{
+		for (Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			System.Reflection.FieldInfo f = t.GetField(field, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+			if (f != null)
+			{
+				f.SetValue(target, value);
+				return;
+			}
+		}
+		throw new ArgumentException(field);
+	}
+
+	// The year end's scene (Scene_FP_YearEnd) as far as its code looks it up: the roots, the title
+	// logo, the year and its caption, and the driver with the scene's prefabs: the rankings'
+	// frame, their detail (FPM_RANK_detailAll), the rank graph (its promotion list and graph) and
+	// the confirm dialog.
+	static FPM_Menu_YearEnd OpenYearEnd()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
+		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Obj_Title: UISprite");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Guide guide = Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").GetComponent<Guide>();
+		GameObject frame = PrefabPlaceholder.Create("RankFrame", ": FPM_yearEnd_frameSum, UISprite", "SumTitle: UISprite", "SubTitle: UISprite", "DetailNull", "ConfirmNull",
+			"OrgNull: UIPanel", "ScrollBG: UISprite, ScrollBarController", "ScrollBG/Knob: UISprite", "Button: UISprite", "Button/Label: UILabel",
+			": FPM_yearEnd_frameSum._sumTitle = SumTitle", ": FPM_yearEnd_frameSum._subTitle = SubTitle", ": FPM_yearEnd_frameSum._detailTitle = []",
+			": FPM_yearEnd_frameSum._detailNull = DetailNull", ": FPM_yearEnd_frameSum._confirmNull = ConfirmNull", ": FPM_yearEnd_frameSum._orgNull = OrgNull",
+			": FPM_yearEnd_frameSum._buttonPrefab = Button", ": FPM_yearEnd_frameSum._scrollBG = ScrollBG", ": FPM_yearEnd_frameSum._scroll = ScrollBG/Knob",
+			": FPM_yearEnd_frameSum._scrBar = ScrollBG");
+		SetField(frame.GetComponent<FPM_yearEnd_frameSum>(), "_orgPrefab", Resources.Load<GameObject>("Interface/FPM_RANK/prefab/FPM_RANK_frameOrg").GetComponent<FPM_yearEnd_frameOrg>());
+		List<string> graph = new List<string> { ": FPM_RankGraph", "Matome: FPM_rankGraph_matome", "Matome/Title: UISprite", "Matome/Lines", "Matome/Point: UISprite", "Matome/Line: UISprite",
+			"Matome/Left", "Matome/Left/Arrow: UISprite", "Matome/Right", "Matome/Right/Arrow: UISprite", "Matome: FPM_rankGraph_matome._titleSpr = Matome/Title",
+			"Matome: FPM_rankGraph_matome._lineParent = Matome/Lines", "Matome: FPM_rankGraph_matome._pointPrefab = Matome/Point", "Matome: FPM_rankGraph_matome._linePrefab = Matome/Line",
+			"Matome: FPM_rankGraph_matome._arrowLeftPrefab = Matome/Left", "Matome: FPM_rankGraph_matome._arrowRightPrefab = Matome/Right", ": FPM_RankGraph._matomePrefab = Matome" };
+		List<string> labels = new List<string>();
+		for (int i = 0; i < 5; i++)
+		{
+			graph.Add("Matome/Label" + i + ": UILabel");
+			labels.Add("Matome/Label" + i);
+		}
+		graph.Add("Matome: FPM_rankGraph_matome._labelArray = " + string.Join(", ", labels));
+		GameObject graphPrefab = PrefabPlaceholder.Create("RankGraph", graph.ToArray());
+		SetField(graphPrefab.GetComponent<FPM_RankGraph>(), "_orgListPrefab", Resources.Load<GameObject>("Interface/OrganizationManagement/prefab/Dialog_OrgCooperation").GetComponent<Dialog_OrgCooperation>());
+		SetField(graphPrefab.GetComponent<FPM_RankGraph>(), "_dialogBackPrefab", Resources.Load<GameObject>("Interface/OrganizationManagement/prefab/Dialog_Back"));
+
+		List<string> year = new List<string> { ": FPM_Menu_YearEnd", "Root", "Str/Text: Animator, AnimatorController, UITexture", "Year/Text: Animator, FPM_beginningMonth_year",
+			": FPM_Menu_YearEnd._rootTrs = Root", ": FPM_Menu_YearEnd._strTexObj = Str", ": FPM_Menu_YearEnd._yearObj = Year" };
+		foreach (string digits in new[] { "_year01", "_year10", "_year11", "_year01_e", "_year10_e", "_year11_e" })
+		{
+			year.Add("Year/Text/" + digits + "/Digit: UISprite");
+			year.Add("Year/Text: FPM_beginningMonth_year." + digits + " = Year/Text/" + digits + "/Digit");
+		}
+		foreach (string digits in new[] { "_year_3", "_year_3_e" })
+		{
+			year.Add("Year/Text/" + digits + "/Digit: UISprite");
+			year.Add("Year/Text: FPM_beginningMonth_year." + digits + " = Year/Text/" + digits + "/Digit");
+		}
+		year.Add("Year/Text: FPM_beginningMonth_year._yearStr = []");
+		year.Add("Year/Text: FPM_beginningMonth_year._yearStr_e = []");
+		FPM_Menu_YearEnd yearEnd = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Scene_YearEnd", year.ToArray()).GetComponent<FPM_Menu_YearEnd>());
+		SetField(yearEnd, "_guide", guide);
+		SetField(yearEnd, "_confirmPrefab", Resources.Load<GameObject>("Interface/Prefab/Dialog_Select").GetComponent<Dialog_Select>());
+		SetField(yearEnd, "_rankFramePrefab", frame.GetComponent<FPM_yearEnd_frameSum>());
+		SetField(yearEnd, "_detailAllPrefab", Resources.Load<GameObject>("Interface/FPM_RANK/prefab/FPM_RANK_detailAll").GetComponent<FPM_yearEnd_detailAll>());
+		SetField(yearEnd, "_graphPrefab", graphPrefab.GetComponent<FPM_RankGraph>());
+		return yearEnd;
+	}
+
+	// The main menu's Match > Book Event (a normal show of normal matches) hands on to the booking
+	// screen, where a blank card is filled by hand: its tag type (one on one), then each corner's
+	// wrestler from the entry dialog's list.
+	[Fact]
+	public void ACardIsBookedByHandFromTheMainMenu()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		FP_MatchMenuScene_Normal booking = BookFromMainMenu();
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
+		Press(KeyCode.Return);	// one on one
+		FrameLoop.Run(40);
+		EnterByHand(0);
+		// The red corner (Right): the card's tag type is set, so the entry dialog opens at once;
+		// the blue corner's wrestler, on the list's first row, cannot be entered again.
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		EnterByHand(1);
+		MatchBookingData show = booking.matchBookingData;
+		FP_MatchData card = show.matchList[0];
+		Assert.Equal(TagType.Single, FP_MatchBookEntryList_Normal.inst.obj_Card[0]._tagType);
+		Assert.NotEqual(WrestlerID.Invalid, card.corner[0, 0].wrestlerID);
+		Assert.NotEqual(WrestlerID.Invalid, card.corner[1, 0].wrestlerID);
+		Assert.NotEqual(card.corner[0, 0].wrestlerID, card.corner[1, 0].wrestlerID);
+
+		// Finish books the show and hands back to the main menu.
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_MainMenu");
+		Assert.Equal(card.corner[1, 0].wrestlerID, pd.myMatchBookingData.matchList[0].corner[1, 0].wrestlerID);
+	}
+
+	// From the main menu's Match > Book Event (a normal show of normal matches) to the booking
+	// screen's scene, built as the scene holds it (with the roots, players and ring the entry
+	// dialog draws with), once it takes input.
+	FP_MatchMenuScene_Normal BookFromMainMenu()
+	{
+		OpenMainMenuForInput();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Match
+		Press(KeyCode.Return);	// Book Event
+		Press(KeyCode.Return);	// Normal show
+		Press(KeyCode.Return);	// Normal matches
+		RunScene("Scene_FP_BookMatch_Normal");
+		Dialog_WrestlerSelect_Multi.DiscardPreviousPageInfo();
+		Spawn("UI_Root_OverDialog", ": Camera");
+		new GameObject("Ring").AddComponent<Ring>();
+		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		FP_MatchMenuScene_Normal booking = OpenBooking();
+		FrameLoop.Step();
+		for (int frame = 0; frame < 300 && !(booking.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
+		{
+			FrameLoop.Step();
+		}
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		return booking;
+	}
+
+	// The entry dialog (Dialog_WrestlerSelect_Multi) for one corner: its slot opens the pad list,
+	// whose first row (COM) opens the wrestler list; the given row is entered and the entry
+	// confirmed.
+	void EnterByHand(int row)
+	{
+		Assert.True(Dialog_WrestlerSelect_Multi.inst != null);
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		for (int i = 0; i < row; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		FrameLoop.Run(60);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.True(Dialog_WrestlerSelect_Multi.inst == null);
 	}
 
 	static FP_ProgressData StartNewPromotion()

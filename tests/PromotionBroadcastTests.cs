@@ -4,13 +4,13 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static PromotionTests;	// the save, scene and new-game helpers shared with it
 
 // Promotion mode (DLC): a broadcaster taken on. The DLC gate stays in force; these tests start
 // behind it, loading the mode's scenes as its menus load them.
 [Collection("SaveData")]
 public class PromotionBroadcastTests : IDisposable
 {
-	const int WrestlersPerOrg = 8;
 	static readonly string[] OrgNames = { "Alpha", "Bravo", "Charlie", "Delta", "Echo" };
 
 	readonly SaveData previousSave = SaveData.inst;
@@ -25,41 +25,7 @@ public class PromotionBroadcastTests : IDisposable
 		Application.dataPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
 
 		// Five promotions with a full group each: the first is the save's own.
-		GameObject holder = new GameObject("SaveData");
-		holder.SetActive(false);
-		save = holder.AddComponent<SaveData>();
-		UnityEngine.Object.DontDestroyOnLoad(holder);
-		SaveData.inst = save;
-		save.saveDataID = 1234;
-		int wid = (int)WrestlerID.EditWrestlerIDTop;
-		for (int org = 0; org < OrgNames.Length; org++)
-		{
-			OrganizationInfo oi = new OrganizationInfo();
-			oi.longName = OrgNames[org] + " Pro Wrestling";
-			oi.shortName = OrgNames[org];
-			save.organizationList.Add(oi);
-			save.dispOrder_Organization.Add(org);
-			GroupInfo gi = new GroupInfo();
-			gi.organizationID = org;
-			gi.longName = OrgNames[org] + " Army";
-			gi.shortName = OrgNames[org] + "A";
-			save.groupList.Add(gi);
-			save.dispOrder_Group.Add(org);
-			for (int i = 0; i < WrestlersPerOrg; i++, wid++)
-			{
-				EditWrestlerData ewd = new EditWrestlerData();
-				ewd.editWrestlerID = (WrestlerID)wid;
-				WrestlerParam wp = ewd.wrestlerParam;
-				wp.name1 = OrgNames[org] + i;
-				wp.name2 = "Test";
-				wp.groupID = org;
-				wp.birthYear = 1990 + i;
-				wp.wrestlerRank = (RankEnum)(i % 5);
-				wp.charismaRank = (RankEnum)((i + org) % 5);
-				save.editWrestlerData.Add(ewd);
-				save.wrestlerDispOrder.Add((WrestlerID)wid);
-			}
-		}
+		save = PromotionTests.NewSave(OrgNames);
 	}
 
 	public void Dispose()
@@ -107,13 +73,6 @@ public class PromotionBroadcastTests : IDisposable
 		Assert.True(next == SceneManager.GetActiveScene().name, string.Join("\n", exceptions));
 	}
 
-	static GameObject Spawn(string name, params string[] lines)
-	{
-		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
-		go.name = name;
-		return go;
-	}
-
 	void Press(KeyCode key)
 	{
 		Input.SetKey(key, true);
@@ -123,54 +82,11 @@ public class PromotionBroadcastTests : IDisposable
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
-	// No animator controller ships: an open animation's state would last for ever. Its exit
-	// transition to the idle state is played here once a second of it has run.
-	static void EndOpenAnimations()
-	{
-		foreach (Animator animator in UnityEngine.Object.FindObjectsOfType<Animator>())
-		{
-			if (animator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
-			{
-				animator.Play("Idle");
-			}
-		}
-	}
-
-	// A new game of the first promotion, as the top menu's dialogs and the set-up leave it.
-	static FP_ProgressData StartNewPromotion()
-	{
-		GameObject holder = new GameObject("FP_TopMenu");
-		holder.SetActive(false);
-		FP_TopMenu top = FP_TopMenu.inst = holder.AddComponent<FP_TopMenu>();
-		top.isNewOrgCreated = false;
-		top.SelectOrganizationID = 0;
-		top.SelectDifficulty = (int)FP_Difficulty.Normal;
-		top.SelectOrgCount = 8;
-		holder = new GameObject("FP_NewGameSetting");
-		holder.SetActive(false);
-		FP_NewGameSetting setting = FP_NewGameSetting.inst = holder.AddComponent<FP_NewGameSetting>();
-		setting.InitForOrgSelect();
-		setting.PrepareForStartNewGame();
-		return FP_ProgressData.GetCurrent();
-	}
-
 	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as its code and its
 	// screens look it up (as PromotionMenuTests builds it), opened past the month's messages.
 	void OpenMainMenu()
 	{
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
-		new GameObject("PriorityManager").AddComponent<PriorityManager>();
-		new GameObject("Ring").AddComponent<Ring>();
-		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
-		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/Title: UISprite", "UI_Camera/Bg: UITexture", "UI_Camera/Event_Menu: FP_MainMenu_Event",
-			"UI_Camera/Management_Menu: FP_MainMenu_Manage", "UI_Camera/Personnel_Menu: FP_MainMenu_Talent", "UI_Camera/Group_Menu: FP_MainMenu_Stable",
-			"UI_Camera/Records_Menu: FP_MainMenu_Records");
-		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera", "UI_DialogCamera/Obj_BackGround");
-		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
-		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
-		new GameObject("Canvas").AddComponent<Canvas>();
-		FP_MainMenu menu = Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+		FP_MainMenu menu = PromotionMenuTests.PlaceMainMenu();
 		FrameLoop.Step();
 		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
 		{
@@ -181,19 +97,6 @@ public class PromotionBroadcastTests : IDisposable
 			Press(KeyCode.Return);
 		}
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
-	}
-
-	// The month-end scene (Scene_OrganizationManagement_CpuLogic) as PromotionTests builds it.
-	static void LoadCpuLogicScene()
-	{
-		Spawn("UI_Root", "UI_Camera: Camera", "UI_Camera/UI/Title: UISprite", "UI_Camera/UI/Organization", "UI_Camera/UI/Data");
-		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
-		Guide guide = Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").GetComponent<Guide>();
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		new GameObject("Skill_List").AddComponent<Skill_List>();
-		GameObject manager = new GameObject("Scene_Manager");
-		typeof(OrganizationManagement_CpuLogicMain).GetField("_guide", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-			.SetValue(manager.AddComponent<OrganizationManagement_CpuLogicMain>(), guide);
 	}
 
 	// The month's beginning (Scene_FP_BeginningMonth) as far as its code looks it up: the roots,

@@ -4,13 +4,13 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static PromotionTests;	// the save, scene and new-game helpers shared with it
 
 // Promotion mode (DLC) menus: the top menu's new-game dialogs and the main menu's own screens. The DLC
 // gate stays in force; these tests start behind it, loading the mode's scenes as its menus load them.
 [Collection("SaveData")]
 public class PromotionMenuTests : IDisposable
 {
-	const int WrestlersPerOrg = 8;
 	static readonly string[] OrgNames = { "Alpha", "Bravo", "Charlie", "Delta", "Echo" };
 
 	readonly SaveData previousSave = SaveData.inst;
@@ -26,41 +26,7 @@ public class PromotionMenuTests : IDisposable
 
 		// Five promotions with a full group each: the first is the save's own, the other four meet
 		// the new game's conditions.
-		GameObject holder = new GameObject("SaveData");
-		holder.SetActive(false);
-		save = holder.AddComponent<SaveData>();
-		UnityEngine.Object.DontDestroyOnLoad(holder);
-		SaveData.inst = save;
-		save.saveDataID = 1234;
-		int wid = (int)WrestlerID.EditWrestlerIDTop;
-		for (int org = 0; org < OrgNames.Length; org++)
-		{
-			OrganizationInfo oi = new OrganizationInfo();
-			oi.longName = OrgNames[org] + " Pro Wrestling";
-			oi.shortName = OrgNames[org];
-			save.organizationList.Add(oi);
-			save.dispOrder_Organization.Add(org);
-			GroupInfo gi = new GroupInfo();
-			gi.organizationID = org;
-			gi.longName = OrgNames[org] + " Army";
-			gi.shortName = OrgNames[org] + "A";
-			save.groupList.Add(gi);
-			save.dispOrder_Group.Add(org);
-			for (int i = 0; i < WrestlersPerOrg; i++, wid++)
-			{
-				EditWrestlerData ewd = new EditWrestlerData();
-				ewd.editWrestlerID = (WrestlerID)wid;
-				WrestlerParam wp = ewd.wrestlerParam;
-				wp.name1 = OrgNames[org] + i;
-				wp.name2 = "Test";
-				wp.groupID = org;
-				wp.birthYear = 1990 + i;
-				wp.wrestlerRank = (RankEnum)(i % 5);
-				wp.charismaRank = (RankEnum)((i + org) % 5);
-				save.editWrestlerData.Add(ewd);
-				save.wrestlerDispOrder.Add((WrestlerID)wid);
-			}
-		}
+		save = PromotionTests.NewSave(OrgNames);
 	}
 
 	public void Dispose()
@@ -100,13 +66,6 @@ public class PromotionMenuTests : IDisposable
 		}
 	}
 
-	static GameObject Spawn(string name, params string[] lines)
-	{
-		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
-		go.name = name;
-		return go;
-	}
-
 	void Press(KeyCode key)
 	{
 		Input.SetKey(key, true);
@@ -124,35 +83,10 @@ public class PromotionMenuTests : IDisposable
 		FrameLoop.Run(5);
 	}
 
-	// The promotion top menu's scene (Scene_OrganizationManagement_TopMenu) as PromotionTests
-	// builds it (its helper is private there): the roots, the new-game set-up and wrestler list, and
-	// the menu itself, opened.
+	// The promotion top menu's scene as PromotionTests builds it, opened.
 	FP_TopMenu OpenTopMenu()
 	{
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
-		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
-		new GameObject("PriorityManager").AddComponent<PriorityManager>();
-		Spawn("RefereeMan", ": RefereeMan").GetComponent<RefereeMan>().Prefab_Referee = PrefabPlaceholder.Create("Referee", ": Referee", "Shadow", ": Referee.Prefab_Shadow = Shadow");
-		Spawn("UI_Root", "UI_Camera: Camera");
-		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
-		Spawn("UI_Root_Peculiar", "UI_PeculiarCamera: Camera");
-		Spawn("UI_Root2", "UI_Camera: Camera");
-		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
-		Spawn("FP_NewGameSetting", ": FP_NewGameSetting");
-		Spawn("Dialog_FPM_WrestlerList", ": Dialog_FPM_WrestlerList, WrestlerDraw_Dialog", "BasePlane/ScrollView/BasePlane", "BasePlane/Title/Label: UILabel",
-			"BasePlane/Plane_CharacterInfo: UISprite", "BasePlane/Plane_CharacterInfo/Wrestler_Name: UILabel", "BasePlane/Plane_CharacterInfo/Wrestler_ShortName: UILabel",
-			"BasePlane/Plane_CharacterInfo/Label_BirthPlace: UILabel", "BasePlane/Plane_CharacterInfo/Label_BirthDay: UILabel", "BasePlane/Plane_CharacterInfo/Label_HeightWeight: UILabel",
-			"BasePlane/Plane_CharacterInfo/SkillSp_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill1_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill2_Label: UILabel",
-			"BasePlane/Plane_CharacterInfo/Skill3_Label: UILabel", "BasePlane/Plane_CharacterInfo/Skill4_Label: UILabel");
-		List<string> menu = new List<string> { ": FP_TopMenu", "window/window_top/label: UILabel" };
-		for (int i = 1; i <= 3; i++)
-		{
-			menu.Add("window/window" + i + ": UISprite");
-			menu.Add("window/window" + i + "/label: UILabel");
-			menu.Add("window/window" + i + "/select: UISprite");
-			menu.Add("window/window" + i + "/select/check: UISprite");
-		}
-		FP_TopMenu top = Spawn("FP_TopMenu", menu.ToArray()).GetComponent<FP_TopMenu>();
+		FP_TopMenu top = PromotionTests.OpenTopMenu();
 		FrameLoop.Step();
 		for (int frame = 0; frame < 300 && !(top.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
 		{
@@ -274,29 +208,11 @@ public class PromotionMenuTests : IDisposable
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
-	// A new game of the first promotion, as the top menu's dialogs and the set-up leave it.
-	static FP_ProgressData StartNewPromotion()
-	{
-		GameObject holder = new GameObject("FP_TopMenu");
-		holder.SetActive(false);
-		FP_TopMenu top = FP_TopMenu.inst = holder.AddComponent<FP_TopMenu>();
-		top.isNewOrgCreated = false;
-		top.SelectOrganizationID = 0;
-		top.SelectDifficulty = (int)FP_Difficulty.Normal;
-		top.SelectOrgCount = 8;
-		holder = new GameObject("FP_NewGameSetting");
-		holder.SetActive(false);
-		FP_NewGameSetting setting = FP_NewGameSetting.inst = holder.AddComponent<FP_NewGameSetting>();
-		setting.InitForOrgSelect();
-		setting.PrepareForStartNewGame();
-		return FP_ProgressData.GetCurrent();
-	}
-
 	// The promotion main menu's scene (Scene_OrganizationManagement_MainMenu) as far as its code and
 	// its screens look it up: the roots, the wrestlers' pictures and draw order, the month's data
 	// labels and the five sub-menus, which sit under the UI camera (the screens hand back to them
 	// there by name).
-	FP_MainMenu OpenMainMenu()
+	internal static FP_MainMenu PlaceMainMenu()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
@@ -310,13 +226,18 @@ public class PromotionMenuTests : IDisposable
 		Spawn("UI", "Data/Year: UILabel", "Data/Month: UILabel", "Data/Label: UILabel", "Data/Expenses_MP: UILabel", "Data/MP: UILabel", "Data/Expenses: UILabel");
 		Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText");
 		new GameObject("Canvas").AddComponent<Canvas>();
-		FP_MainMenu menu = Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+		return Spawn("FP_MainMenu", ": FP_MainMenu").GetComponent<FP_MainMenu>();
+	}
+
+	// The main menu's scene, opened past the first month's message.
+	FP_MainMenu OpenMainMenu()
+	{
+		FP_MainMenu menu = PlaceMainMenu();
 		FrameLoop.Step();
 		for (int frame = 0; frame < 300 && !(menu.enabled && !Fade.GetInst().IsFade()) && exceptions.Count == 0; frame++)
 		{
 			FrameLoop.Step();
 		}
-		// Past the first month's message.
 		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
 		{
 			Press(KeyCode.Return);

@@ -23,26 +23,32 @@ public class PromotionTests : IDisposable
 		FrameLoop.Reset();
 		Application.logMessageReceived += OnLog;
 		Application.dataPath = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../data"));
+		save = NewSave(OrgNames);
+	}
 
+	// The save the tests start from: a promotion for each name, each with a full group of edit
+	// wrestlers; the first is the player's own.
+	internal static SaveData NewSave(string[] orgNames)
+	{
 		// Components are added to inactive objects, so their scene-bound Awake does not run.
-		save = Inactive<SaveData>();
+		SaveData save = Inactive<SaveData>();
 		UnityEngine.Object.DontDestroyOnLoad(save.gameObject);
 		SaveData.inst = save;
 		save.saveDataID = 1234;
 
 		int wid = (int)WrestlerID.EditWrestlerIDTop;
-		for (int org = 0; org < OrgNames.Length; org++)
+		for (int org = 0; org < orgNames.Length; org++)
 		{
 			OrganizationInfo oi = new OrganizationInfo();
-			oi.longName = OrgNames[org] + " Pro Wrestling";
-			oi.shortName = OrgNames[org];
+			oi.longName = orgNames[org] + " Pro Wrestling";
+			oi.shortName = orgNames[org];
 			save.organizationList.Add(oi);
 			save.dispOrder_Organization.Add(org);
 
 			GroupInfo gi = new GroupInfo();
 			gi.organizationID = org;
-			gi.longName = OrgNames[org] + " Army";
-			gi.shortName = OrgNames[org] + "A";
+			gi.longName = orgNames[org] + " Army";
+			gi.shortName = orgNames[org] + "A";
 			save.groupList.Add(gi);
 			save.dispOrder_Group.Add(save.groupList.Count - 1);
 
@@ -51,7 +57,7 @@ public class PromotionTests : IDisposable
 				EditWrestlerData ewd = new EditWrestlerData();
 				ewd.editWrestlerID = (WrestlerID)wid;
 				WrestlerParam wp = ewd.wrestlerParam;
-				wp.name1 = OrgNames[org] + i;
+				wp.name1 = orgNames[org] + i;
 				wp.name2 = "Test";
 				wp.groupID = save.groupList.Count - 1;
 				wp.birthYear = 1990 + i;
@@ -61,6 +67,7 @@ public class PromotionTests : IDisposable
 				save.wrestlerDispOrder.Add((WrestlerID)wid);
 			}
 		}
+		return save;
 	}
 
 	public void Dispose()
@@ -84,7 +91,7 @@ public class PromotionTests : IDisposable
 
 	// The month-end scene (Scene_OrganizationManagement_CpuLogic) as FP_MainMenu loads it: engine
 	// scenes are not shipped, so its objects hold just what the scene's code looks up.
-	static void LoadCpuLogicScene()
+	internal static void LoadCpuLogicScene()
 	{
 		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "UI_Camera/UI/Title: UISprite", "UI_Camera/UI/Organization", "UI_Camera/UI/Data")).name = "UI_Root";
 		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root_Dialog", "UI_DialogCamera: Camera")).name = "UI_Root_Dialog";
@@ -116,7 +123,7 @@ public class PromotionTests : IDisposable
 		return holder.AddComponent<T>();
 	}
 
-	static GameObject Spawn(string name, params string[] lines)
+	internal static GameObject Spawn(string name, params string[] lines)
 	{
 		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
 		go.name = name;
@@ -126,7 +133,7 @@ public class PromotionTests : IDisposable
 	// The promotion top menu's scene (Scene_OrganizationManagement_TopMenu) as far as its code looks
 	// it up: the roots, the new-game set-up and wrestler list it drives, and the menu itself with its
 	// new-game condition window.
-	static FP_TopMenu OpenTopMenu()
+	internal static FP_TopMenu OpenTopMenu()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		new GameObject("Scene_Manager").AddComponent<Menu_ResourceManager>();
@@ -817,7 +824,7 @@ public class PromotionTests : IDisposable
 
 	// No animator controller ships: an open animation's state would last for ever. Its exit
 	// transition to the idle state is played here once a second of it has run.
-	static void EndOpenAnimations()
+	internal static void EndOpenAnimations()
 	{
 		foreach (Animator animator in UnityEngine.Object.FindObjectsOfType<Animator>())
 		{
@@ -989,7 +996,8 @@ public class PromotionTests : IDisposable
 		Assert.True(Dialog_WrestlerSelect_Multi.inst == null);
 	}
 
-	static FP_ProgressData StartNewPromotion()
+	// A new game of the first promotion, as the top menu's dialogs and the set-up leave it.
+	internal static FP_ProgressData StartNewPromotion()
 	{
 		FP_TopMenu top = Inactive<FP_TopMenu>();
 		FP_TopMenu.inst = top;

@@ -173,7 +173,7 @@ public class LeagueScreenTests : IDisposable
 
 	// The play screen's objects: block name and arrows, the next card's corners, the table
 	// (OpenLeague_List with its header), the menu and the dialog camera.
-	static readonly string[] PlayScene = {
+	internal static readonly string[] PlayScene = {
 		"UI_Camera/Obj_BlockName: UILabel", "UI_Camera/Obj_BlockName/Obj_BlockBasePlane: UISprite", "UI_Camera/Obj_BlockButtonLeft: UISprite",
 		"UI_Camera/Obj_BlockButtonRight: UISprite", "UI_Camera/Obj_Corner_Blue/WrestlerName: UILabel", "UI_Camera/Obj_Corner_Red/WrestlerName: UILabel",
 		"UI_Camera/Obj_WrestlerName_Left: UILabel", "UI_Camera/Obj_WrestlerName_Right: UILabel", "UI_Camera/VS_anim",

@@ -102,19 +102,6 @@ public class MenuEntryTests : IDisposable
 		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);
 	}
 
-	// The league play screen's objects (as LeagueScreenTests builds them, private there).
-	static readonly string[] LeaguePlayScene = {
-		"UI_Camera/Obj_BlockName: UILabel", "UI_Camera/Obj_BlockName/Obj_BlockBasePlane: UISprite", "UI_Camera/Obj_BlockButtonLeft: UISprite",
-		"UI_Camera/Obj_BlockButtonRight: UISprite", "UI_Camera/Obj_Corner_Blue/WrestlerName: UILabel", "UI_Camera/Obj_Corner_Red/WrestlerName: UILabel",
-		"UI_Camera/Obj_WrestlerName_Left: UILabel", "UI_Camera/Obj_WrestlerName_Right: UILabel", "UI_Camera/VS_anim",
-		"UI_Camera/OpenLeague_List: Generate_OpenLeagueList", "UI_Camera/OpenLeague_List/Corner_Right_Base", "UI_Camera/OpenLeague_List_Header/Corner_Right_Base",
-		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/BG_Plane: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/CancelAuto",
-		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button1: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button1/Label: UILabel",
-		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button2: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button2/Label: UILabel",
-		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button3: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button3/Label: UILabel",
-		"UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button4: UISprite", "UI_Camera/Dialog_OpenleaguePlay/BasePlane/Button4/Label: UILabel",
-		"UI_DialogCamera: Camera" };
-
 	[Fact]
 	public void TwoWrestlersAreEnteredByHandIntoALeagueAndPlay()
 	{
@@ -160,7 +147,7 @@ public class MenuEntryTests : IDisposable
 		List<string> played = new List<string>();
 		while (SceneManager.GetActiveScene().name == "Scene_OpenLeaguePlay" && played.Count < 7)
 		{
-			CompetitionScreens.Open<Menu_OpenLeague_Play>(LeaguePlayScene);
+			CompetitionScreens.Open<Menu_OpenLeague_Play>(LeagueScreenTests.PlayScene);
 			FrameLoop.Run(30);
 			CompetitionScreens.Press(KeyCode.Z);
 			CompetitionScreens.RunTo("Match");

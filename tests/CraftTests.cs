@@ -724,37 +724,13 @@ public class CraftTests : IDisposable
 		return info().GetServerId();
 	}
 
-	static GameObject Place(string name, params string[] lines)
-	{
-		GameObject go = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines));
-		go.name = name;
-		return go;
-	}
-
 	// The title's first visit with its scene's objects (Menu_Title): it downloads the subscribed items.
 	static void TitleDownload()
 	{
 		UnityEngine.SceneManagement.SceneManager.LoadScene("Scene_Title");
 		FrameLoop.Step();
 		GlobalParam.flg_Disp_MakerLogo = false;
-		Place("Obj_StartButton", ": UISprite");
-		Place("MainCamera", ": Camera");
-		GameObject ui = Place("UI_Camera", ": Camera", "Obj_Version: UILabel", "Dialog_Ok: StaticDialog_OK",
-			"Dialog_Ok/BasePlane: UISprite", "Dialog_Ok/BasePlane/Button_OK: UISprite", "Dialog_Ok/BasePlane/Label: UILabel");
-		GameObject movie = new GameObject("MovieTexture");
-		movie.SetActive(false);
-		Material mat = new Material((Shader)null);
-		mat.mainTexture = new MovieTexture();
-		movie.AddComponent<MeshRenderer>().materials = new[] { mat };
-		movie.AddComponent<Movie_Texture>();
-		movie.transform.SetParent(ui.transform);
-		movie.SetActive(true);
-		Place("Canvas", "CacheAbortMessage/Text: Text");
-		GameObject scene = new GameObject("Scene_Manager");
-		scene.SetActive(false);
-		scene.AddComponent<Menu_ResourceManager>();
-		scene.AddComponent<Menu_Title>();
-		scene.SetActive(true);
+		MatchJobsTests.PlaceTitleScene();
 		FrameLoop.Run(900);
 	}
 

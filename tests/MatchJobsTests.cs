@@ -54,16 +54,10 @@ public class MatchJobsTests : IDisposable
 		return go;
 	}
 
-	// The title's first visit (save checks, the maker's logo movie, the title screen); any key then
-	// loads the main menu.
-	[Fact]
-	public void TitleHandsOnToTheMainMenuOnAnyKey()
+	// The title scene's objects (Scene_Title: the start button, the version label and OK dialog, the
+	// logo movie, the cache message) and its driver Menu_Title, woken.
+	internal static void PlaceTitleScene()
 	{
-		Boot();
-		Assert.Equal("Scene_Title", SceneManager.GetActiveScene().name);
-		GlobalParam.flg_Disp_MakerLogo = false;
-
-		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
 		Place("Obj_StartButton", ": UISprite");
 		Place("MainCamera", ": Camera");
 		GameObject ui = Place("UI_Camera", ": Camera", "Obj_Version: UILabel", "Dialog_Ok: StaticDialog_OK",
@@ -82,6 +76,19 @@ public class MatchJobsTests : IDisposable
 		scene.AddComponent<Menu_ResourceManager>();
 		scene.AddComponent<Menu_Title>();
 		scene.SetActive(true);
+	}
+
+	// The title's first visit (save checks, the maker's logo movie, the title screen); any key then
+	// loads the main menu.
+	[Fact]
+	public void TitleHandsOnToTheMainMenuOnAnyKey()
+	{
+		Boot();
+		Assert.Equal("Scene_Title", SceneManager.GetActiveScene().name);
+		GlobalParam.flg_Disp_MakerLogo = false;
+
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		PlaceTitleScene();
 
 		FrameLoop.Run(900);
 		Assert.Equal("Scene_Title", SceneManager.GetActiveScene().name);

@@ -114,7 +114,7 @@ public class EditorTests : IDisposable
 
 	// The scene objects a menu's wrestler display (CreateWrestlerDisp, WrestlerDraw_Dialog) draws
 	// through.
-	static void BuildWrestlerDisplay()
+	internal static void BuildWrestlerDisplay()
 	{
 		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
 		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");

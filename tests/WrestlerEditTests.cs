@@ -123,18 +123,8 @@ public class WrestlerEditTests : IDisposable
 		Press(KeyCode.Z);
 		CompetitionScreens.RunTo("Scene_WrestlerEditMenu");
 		FrameLoop.Step();
-		WrestlerDisplay();
+		EditorTests.BuildWrestlerDisplay();
 		Scene<EditMenu_SceneManager>();
-	}
-
-	// The scene objects a wrestler preview draws through.
-	static void WrestlerDisplay()
-	{
-		PlayerMan pm = new GameObject("PlayerMan").AddComponent<PlayerMan>();
-		pm.Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
-		pm.prefab_Weapon = PrefabPlaceholder.Create("Weapon", ": Weapon, SpriteRenderer", ": Weapon.sprRen = ");
-		new GameObject("PriorityManager").AddComponent<PriorityManager>();
-		new GameObject("Ring").AddComponent<Ring>();
 	}
 
 	// The input dialog's cursor: 0 the field, 1 Cancel, 2 OK.
@@ -305,7 +295,7 @@ public class WrestlerEditTests : IDisposable
 		foreach (string list in new[] { "Equipment", "FIlterList", "MoveList" })
 			ui.AddRange(new[] { "MoveChangeName/" + list + "/ScrollView/BasePlane", "MoveChangeName/" + list + "/ScrollBar/ScrollBarNob: UISprite",
 				"MoveChangeName/" + list + "/All: UISprite", "MoveChangeName/" + list + "/All/Label: UILabel" });
-		WrestlerDisplay();
+		EditorTests.BuildWrestlerDisplay();
 		Scene<Menu_ChangeMoveName>(root =>
 		{
 			root.Find("MoveChangeName/Equipment").gameObject.AddComponent<Dialog_EquipmentList>();

@@ -211,16 +211,7 @@ public class LeagueScreenTests : IDisposable
 
 		// Each card: the play screen opens on the table with the next card picked and a key sends
 		// it to the match; the blue corner loses; the result screen is left by a key.
-		List<string> played = new List<string>();
-		while (SceneManager.GetActiveScene().name == "Scene_OpenLeaguePlay" && played.Count < 7)
-		{
-			CompetitionScreens.Open<Menu_OpenLeague_Play>(PlayScene);
-			FrameLoop.Run(30);
-			CompetitionScreens.Press(KeyCode.Z);
-			CompetitionScreens.RunTo("Match");
-			played.Add(CompetitionScreens.EndMatch());
-			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
-		}
+		List<string> played = CompetitionScreens.PlayMatches<Menu_OpenLeague_Play>("Scene_OpenLeaguePlay", 7, PlayScene);
 		Assert.Equal(6, played.Count);
 
 		// The victory screen shows the block's winner, then goes back to the play screen.

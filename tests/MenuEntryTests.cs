@@ -88,16 +88,7 @@ public class MenuEntryTests : IDisposable
 		Assert.Equal((WrestlerID)1, slots[1].wrestler_idx0);
 		CompetitionScreens.Press(KeyCode.UpArrow, KeyCode.Z);
 		CompetitionScreens.RunTo("Scene_TournamentPlay");
-		List<string> played = new List<string>();
-		while (SceneManager.GetActiveScene().name == "Scene_TournamentPlay" && played.Count < 3)
-		{
-			CompetitionScreens.Open<Menu_Tournament_Play>(CompetitionScreens.PlayMenu);
-			FrameLoop.Run(30);
-			CompetitionScreens.Press(KeyCode.Z);
-			CompetitionScreens.RunTo("Match");
-			played.Add(CompetitionScreens.EndMatch());
-			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
-		}
+		List<string> played = CompetitionScreens.PlayMatches<Menu_Tournament_Play>("Scene_TournamentPlay", 3, CompetitionScreens.PlayMenu);
 		Assert.Equal(new[] { slots[0].wrestler_idx0 + "v" + slots[1].wrestler_idx0, slots[1].wrestler_idx0 + "v" + slots[2].wrestler_idx0 }, played.ToArray());
 		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);
 	}
@@ -144,16 +135,7 @@ public class MenuEntryTests : IDisposable
 		CompetitionScreens.RunTo("Scene_OpenLeaguePlay");
 
 		// The six cards are played; the hand-entered pair meet in one of them.
-		List<string> played = new List<string>();
-		while (SceneManager.GetActiveScene().name == "Scene_OpenLeaguePlay" && played.Count < 7)
-		{
-			CompetitionScreens.Open<Menu_OpenLeague_Play>(LeagueScreenTests.PlayScene);
-			FrameLoop.Run(30);
-			CompetitionScreens.Press(KeyCode.Z);
-			CompetitionScreens.RunTo("Match");
-			played.Add(CompetitionScreens.EndMatch());
-			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
-		}
+		List<string> played = CompetitionScreens.PlayMatches<Menu_OpenLeague_Play>("Scene_OpenLeaguePlay", 7, LeagueScreenTests.PlayScene);
 		Assert.Equal(6, played.Count);
 		Assert.Contains(slots[0].wrestler_idx0 + "v" + slots[1].wrestler_idx0, played);
 		Assert.Equal("Scene_Victory", SceneManager.GetActiveScene().name);

@@ -253,16 +253,7 @@ public class TournamentScreenTests : IDisposable
 		// Each match: the play screen opens on the bracket with the next pair picked and a key sends
 		// it to the match; the blue corner loses; the result screen is left by a key, after the
 		// final for the victory screen.
-		List<string> played = new List<string>();
-		while (SceneManager.GetActiveScene().name == "Scene_TournamentPlay" && played.Count < 3)
-		{
-			CompetitionScreens.Open<Menu_Tournament_Play>(CompetitionScreens.PlayMenu);
-			FrameLoop.Run(30);
-			CompetitionScreens.Press(KeyCode.Z);
-			CompetitionScreens.RunTo("Match");
-			played.Add(CompetitionScreens.EndMatch());
-			CompetitionScreens.Result<Menu_Result>(CompetitionScreens.ResultPlates());
-		}
+		List<string> played = CompetitionScreens.PlayMatches<Menu_Tournament_Play>("Scene_TournamentPlay", 3, CompetitionScreens.PlayMenu);
 		WrestlerID[] slots = Array.ConvertAll(GlobalParam.TournamentData.RegistData, r => r.wrestler_idx0);
 		Assert.Equal(new[] { slots[0] + "v" + slots[1], slots[1] + "v" + slots[2] }, played.ToArray());
 		Assert.Equal(2, GlobalParam.Tournament_GetChampionEntryIdx());
@@ -335,6 +326,24 @@ static class CompetitionScreens
 			Input.SetKey(key, false);
 			FrameLoop.Step();
 		}
+	}
+
+	// The play screen's matches as a player plays them: the screen T opens (with the given objects)
+	// on the next match, a key sends it to the match, the blue corner loses and the result screen
+	// is left by a key; until the play scene is left or most matches are played. Returns the cards.
+	public static List<string> PlayMatches<T>(string scene, int most, params string[] ui) where T : MonoBehaviour
+	{
+		List<string> played = new List<string>();
+		while (SceneManager.GetActiveScene().name == scene && played.Count < most)
+		{
+			Open<T>(ui);
+			FrameLoop.Run(30);
+			Press(KeyCode.Z);
+			RunTo("Match");
+			played.Add(EndMatch());
+			Result<Menu_Result>(ResultPlates());
+		}
+		return played;
 	}
 
 	// The match's end as the referee leaves it (the blue corner loses), handed to GlobalParam as

@@ -1178,7 +1178,9 @@ public class GlobalParam
 		}
 	}
 
-	/// <summary>Battle royal with staggered entries: each entrant appears in entry-list order.</summary>
+	/// <summary>Battle royal with staggered entries: each entrant appears in entry-list order, the first two at
+	/// the start and each later one the chosen interval (BattleRoyal_AppearTime + 1 minutes) after the one before,
+	/// as Dialog_BR_Setting shows them.</summary>
 	public static void Set_MatchSetting_Wrestler_BR_TimeLag()
 	{
 		Set_MatchSetting_Wrestler(false);
@@ -1188,7 +1190,7 @@ public class GlobalParam
 			int slot = BattleRoyal_EntryList[order];
 			if (slot < 0 || slot >= WRESTLER_SLOT_MAX)
 				continue;
-			int time = order * BattleRoyal_AppearTime;
+			int time = order < 2 ? 0 : (order - 1) * (BattleRoyal_AppearTime + 1);
 			ms.matchWrestlerInfo[slot].royalRambleAppearTime = time;
 			BattleRoyal_EntryWrestler[slot].appear_time = time;
 		}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+// The exhibition's own settings on the booted game: the battle setting's match dialog
+// (Dialog_BattleLocation) opens the rules (Dialog_BattleConfig) and the title list, and the battle
+// royal's setting opens its entry settings (Dialog_BR_Setting); each is driven by keys and the match
+// it starts follows what was set.
+[Collection("SaveData")]
+public class ExhibitionTests : IDisposable
+{
+	readonly string m_Dir = Path.Combine(Path.GetTempPath(), "ExhibitionTests_" + Guid.NewGuid().ToString("N"));
+	readonly List<string> m_Exceptions = new List<string>();
+
+	public ExhibitionTests()
+	{
+		Application.logMessageReceived += OnLog;
+	}
+
+	void OnLog(string condition, string stackTrace, LogType type)
+	{
+		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
+	}
+
+	public void Dispose()
+	{
+		Application.logMessageReceived -= OnLog;
+		FrameLoop.Reset();
+		GlobalParam.TitleMatch_BeltData = null;
+		GlobalParam.flg_TitleMatch_Ready = false;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.keep_scene = string.Empty;
+		try { Directory.Delete(m_Dir, true); } catch (IOException) { }
+		Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+	}
+
+	void Boot()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		GlobalParam.m_SceneMode = GlobalParam.SceneMode.OneNightMatch;
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
+		GlobalParam.is3GamesMatch = false;
+		GlobalParam.keep_scene = string.Empty;
+		Menu_SoundManager.Destroy_Match_SeData(false);
+	}
+
+	static void Press(params KeyCode[] keys)
+	{
+		CompetitionScreens.Press(keys);
+	}
+
+	// A menu scene as the screens find it: UI_Root with its camera, the guide and the given
+	// objects, the dialog camera, the sound manager and Scene_Manager holding the menus' resources,
+	// the wrestlers' drawing and the driver T, woken.
+	static T Scene<T>(string scene, IEnumerable<string> ui) where T : MonoBehaviour
+	{
+		SceneManager.LoadScene(scene);
+		FrameLoop.Step();
+		CompetitionScreens.Place("UI_Root", new[] { "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer", "Guide/TextObj/Sprite: SpriteRenderer",
+			"Guide/TextObj/ScrollView/Label: UILabel, ScrollText" }.Concat(ui).ToArray());
+		CompetitionScreens.Place("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		GameObject go = new GameObject("Scene_Manager");
+		go.SetActive(false);
+		go.AddComponent<Menu_ResourceManager>();
+		go.AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		go.AddComponent<WrestlerDraw>();
+		T driver = go.AddComponent<T>();
+		go.SetActive(true);
+		return driver;
+	}
+
+	// The corners' plates both setting screens find.
+	static IEnumerable<string> Corners()
+	{
+		foreach (string side in new[] { "Left", "Right" })
+		{
+			yield return "UI_Camera/Corner_" + side + "_Base: UISprite";
+			for (int i = 1; i <= 4; i++)
+				foreach (string p in new[] { "", "/Mark: UISprite", "/Mark_Second: UISprite", "/Name: UILabel" })
+					yield return "UI_Camera/Corner_" + side + "_Base/Plate" + i + (p.Length == 0 ? ": UISprite" : p);
+		}
+		yield return "UI_Camera/Label_SubTitle: UILabel";
+	}
+
+	// Battle royal, staggered entries: the setting's random button fills the entries, its entry
+	// settings (Dialog_BR_Setting) change the interval between entrants and swap the first two,
+	// and the match started from the setting brings each entrant in at the minute the dialog showed.
+	[Fact]
+	public void BattleRoyalEntrySettingsReachTheMatch()
+	{
+		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
+		GlobalParam.m_BattleMode = GlobalParam.BattleMode.BattleRoyal;
+		GlobalParam.m_BattleRule = (MatchType)GlobalParam.BattleRule_BR.TimeLag;
+		GlobalParam.Reset_BattleConfig_Value();
+		GlobalParam.BattleRoyal_Initalize();
+		List<string> dialog = new List<string> { ": Dialog_BattleRoyalSettnig", "BasePlane: UISprite", "BasePlane/BG_Plane: UISprite" };
+		foreach (string b in new[] { "Button1", "Button2", "Button3", "Button3_1", "Button4", "Button4_1", "Button5", "Button5_1", "Button6", "Button7", "Button8", "Button9" })
+			dialog.AddRange(new[] { "BasePlane/" + b + ": UISprite", "BasePlane/" + b + "/Label: UILabel" });
+		Scene<Menu_BattleRoyalSetting>("Scene_BattleRoyalEntry", Corners());
+		CompetitionScreens.Place("Dialog_BattleRoyal", dialog.ToArray());
+		FrameLoop.Run(60);
+
+		Press(KeyCode.DownArrow, KeyCode.Z);		// random entry
+		int[] order = GlobalParam.BattleRoyal_EntryList.Where(s => s >= 0).ToArray();
+		Assert.True(order.Length >= 3);
+		Press(KeyCode.DownArrow, KeyCode.Z);		// the entry settings
+		Dialog_BR_Setting br = UnityEngine.Object.FindObjectOfType<Dialog_BR_Setting>();
+		Assert.NotNull(br);
+		Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);	// the interval: from 2 minutes to 3
+		Assert.Equal(2, GlobalParam.BattleRoyal_AppearTime);
+		Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);	// the first entrant swapped with the second
+		Assert.Equal(new[] { order[1], order[0] }, GlobalParam.BattleRoyal_EntryList.Take(2).ToArray());
+		string[] shown = Enumerable.Range(1, 3).Select(i => br.transform.Find("BasePlane/BREntryPlate" + i + "/Time/Label").GetComponent<UILabel>().text).ToArray();
+		Assert.Equal(new[] { "0min", "0min", "3min" }, shown);
+		Press(KeyCode.X);	// closed
+		FrameLoop.Run(60);
+		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_BR_Setting>());
+
+		Press(KeyCode.Escape);
+		CompetitionScreens.RunTo("Match");
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.Equal(BattleRoyalKindEnum.RoyalRumble, ms.BattleRoyalKind);
+		Assert.Equal(new[] { 0, 0, 3 }, new[] { order[1], order[0], order[2] }.Select(s => ms.matchWrestlerInfo[s].royalRambleAppearTime).ToArray());
+	}
+}

@@ -2,14 +2,17 @@ using UnityEngine;
 
 /// <summary>
 /// The match part of the battle setting screen (Menu_BattleSetting): with both corners filled it
-/// starts the match with the chosen wrestlers and the battle configuration, or it goes back to
-/// the main menu.
+/// starts the match with the chosen wrestlers and the battle configuration, opens the title list
+/// (prefab_BeltList) and the rules (Dialog_BattleConfig, prefab Dialog_BattleSetting) as its child
+/// dialogs, or it goes back to the main menu.
 /// </summary>
 public class Dialog_BattleLocation : MonoBehaviour
 {
 	enum Cursor
 	{
 		Match,
+		Title,
+		Rule,
 		Return,
 		Num
 	}
@@ -22,6 +25,18 @@ public class Dialog_BattleLocation : MonoBehaviour
 	private PadPort padPort = PadPort.Any;
 	private Cursor cursor = Cursor.Match;
 	private bool isLaunching;
+
+	private GameObject prefab_BattleConfig;
+	private GameObject prefab_BeltList;
+
+	void Start()
+	{
+		// The screen starts without a title (Menu_BattleSetting clears the belt), as the other setting dialogs do.
+		GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.TITLE, 0);
+		GlobalParam.flg_TitleMatch_Ready = false;
+		prefab_BattleConfig = (GameObject)Resources.Load("Interface/Prefab/Dialog_BattleSetting");
+		prefab_BeltList = (GameObject)Resources.Load("Interface/Prefab/prefab_BeltList");
+	}
 
 	public void SetPadPort(PadPort pad)
 	{
@@ -90,6 +105,7 @@ public class Dialog_BattleLocation : MonoBehaviour
 
 		GlobalParam.Check_EditRing();
 		GlobalParam.Check_EditReferee();
+		GlobalParam.Set_TitleMatch();
 		// A story match keeps the rules its flowchart step set (StoryMatchSettingManager.ApplyStoryMatchSetting).
 		if (!GlobalParam.IsStoryMode())
 		{
@@ -102,8 +118,81 @@ public class Dialog_BattleLocation : MonoBehaviour
 		GlobalParam.Call_BattleScene();
 	}
 
+	/// <summary>
+	/// Opens the rules and settings dialog for the current mode and rule.
+	/// </summary>
+	private void Wakeup_BattleConfig()
+	{
+		Instantiate(prefab_BattleConfig);
+		Dialog_BattleConfig.inst.Init();
+		Dialog_BattleConfig.inst.SetPadPort(padPort);
+		flg_OpenDialog = true;
+	}
+
+	private bool Update_BattleConfig()
+	{
+		if (Dialog_BattleConfig.inst == null)
+			return false;
+
+		if (Dialog_BattleConfig.inst.flg_Active)
+			return true;
+
+		Destroy(Dialog_BattleConfig.inst.gameObject);
+		flg_OpenDialog = false;
+		skipInput = true;
+		return false;
+	}
+
+	/// <summary>
+	/// Opens the belt list: no title, or one of the save's belts.
+	/// </summary>
+	private void Wakeup_Dialog_Select_TitleMatch()
+	{
+		GameObject cam = GameObject.Find("UI_DialogCamera");
+		GameObject go = Instantiate<GameObject>(prefab_BeltList, cam.transform);
+		go.transform.localPosition = Vector3.zero;
+		go.transform.localScale = Vector3.one;
+
+		int title_id = GlobalParam.Get_BattleConfig_Value(GlobalParam.CFG_VAL.TITLE);
+		GlobalParam.Get_BeltData_List();
+		Dialog_Select_TitleMatch.inst.Init(Dialog_Select_TitleMatch.MenuType.Normal, GlobalParam.BeltData_List, null, title_id, true, false, true);
+		Dialog_Select_TitleMatch.inst.SetPadPort(padPort);
+		flg_OpenDialog = true;
+	}
+
+	/// <summary>
+	/// The belt list closed: a chosen belt (0 is no title) becomes the title of the match and the
+	/// screen's slots follow its entry count.
+	/// </summary>
+	private bool Check_Dialog_Select_TitleMatch()
+	{
+		if (Dialog_Select_TitleMatch.inst == null)
+			return false;
+
+		int result = Dialog_Select_TitleMatch.inst.GetResult();
+		if (result == (int)Dialog_Select_TitleMatch.Result.Selecting)
+			return true;
+
+		if (result >= 0)
+		{
+			GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.TITLE, result);
+			GlobalParam.TitleMatch_BeltData = result == 0 ? null : SaveData.inst.titleMatch_Data[GlobalParam.BeltData_List[result - 1]];
+			GameObject.Find("Scene_Manager").GetComponent<Menu_BattleSetting>().Set_WrestlerSlot();
+		}
+
+		Destroy(Dialog_Select_TitleMatch.inst.gameObject);
+		flg_OpenDialog = false;
+		skipInput = true;
+		return false;
+	}
+
 	void Update()
 	{
+		if (Update_BattleConfig() || Check_Dialog_Select_TitleMatch())
+		{
+			return;
+		}
+
 		if (!flg_ThisActive || flg_OpenDialog || isLaunching)
 		{
 			return;
@@ -127,6 +216,16 @@ public class Dialog_BattleLocation : MonoBehaviour
 			if (cursor == Cursor.Match)
 			{
 				SelectMatch();
+			}
+			else if (cursor == Cursor.Title)
+			{
+				Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f);
+				Wakeup_Dialog_Select_TitleMatch();
+			}
+			else if (cursor == Cursor.Rule)
+			{
+				Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f);
+				Wakeup_BattleConfig();
 			}
 			else
 			{

@@ -128,4 +128,61 @@ public class ExhibitionTests : IDisposable
 		Assert.Equal(BattleRoyalKindEnum.RoyalRumble, ms.BattleRoyalKind);
 		Assert.Equal(new[] { 0, 0, 3 }, new[] { order[1], order[0], order[2] }.Select(s => ms.matchWrestlerInfo[s].royalRambleAppearTime).ToArray());
 	}
+
+	// The main menu (Scene_MainMenu) woken on its scene's named objects, then the keys given; the
+	// menu loads the screen they choose.
+	static void FromMainMenu(string next, params KeyCode[] keys)
+	{
+		Scene<Menu_SceneManager>("Scene_MainMenu", new[] { "UI_Camera/Panel_Parent/Obj_AchievementLabel" });
+		FrameLoop.Run(60);
+		Press(keys);
+		CompetitionScreens.RunTo(next);
+	}
+
+	// Scene_BattleSetting's objects that Menu_BattleSetting, its guide, portraits and the match
+	// dialog find by name; the screen then wakes and starts.
+	static Menu_BattleSetting BattleSetting()
+	{
+		Menu_BattleSetting screen = Scene<Menu_BattleSetting>("Scene_BattleSetting", Corners());
+		new GameObject("Dialog_BattleLocation").AddComponent<Dialog_BattleLocation>();
+		new GameObject("PriorityManager").AddComponent<PriorityManager>();
+		new GameObject("Ring").AddComponent<Ring>();
+		FrameLoop.Run(120);
+		return screen;
+	}
+
+	// Exhibition, cage match: the main menu's cage row opens the battle setting; its match dialog's
+	// rules row opens the rules dialog, where the settle rule is set from escape to a 3 count and
+	// the time limit from 3 to 5 minutes by keys; the match started then has those rules and ends
+	// by a fall.
+	[Fact]
+	public void CageMatchRulesChangedInTheRulesDialogDecideTheMatch()
+	{
+		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
+		FromMainMenu("Scene_BattleSetting", KeyCode.Z, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);
+		Assert.Equal(MatchType.Cage, GlobalParam.m_BattleRule);
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.COM, (WrestlerID)0, false);
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
+		BattleSetting();
+
+		Press(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);		// the match dialog's rules row
+		Assert.NotNull(Dialog_BattleConfig.inst);
+		Press(KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);				// settle: escape to 3 count
+		Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);	// time: 3 to 5 minutes
+		Assert.Equal("3 Count", Dialog_BattleConfig.inst.transform.Find("BasePlane").GetChild(0).Find("Button_Element/Label").GetComponent<UILabel>().text);
+		Press(KeyCode.X, KeyCode.X);								// to its return row, closed
+		FrameLoop.Run(30);
+		Assert.True(Dialog_BattleConfig.inst == null);
+
+		Press(KeyCode.Escape);
+		CompetitionScreens.RunTo("Match");
+		MatchSetting ms = GlobalWork.inst.MatchSetting;
+		Assert.Equal(VictoryConditionEnum.Count3, ms.VictoryCondition);
+		Assert.Equal(5, ms.MatchTime);
+		MatchMain mm = MatchJobsTests.MatchScene<MatchMain>();
+		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
+		Assert.Equal(MatchResultEnum.Fall, RefereeMan.inst.GetRefereeObj().matchResult);
+	}
 }

@@ -185,4 +185,46 @@ public class ExhibitionTests : IDisposable
 		for (int f = 0; f < 30000 && !mm.isMatchEnd; f++) FrameLoop.Step();
 		Assert.Equal(MatchResultEnum.Fall, RefereeMan.inst.GetRefereeObj().matchResult);
 	}
+
+	// Title match: on the battle setting of a normal match the match dialog's title row opens the
+	// belt list, where the save's vacant belt is chosen by keys; the match started then is for that
+	// belt, its winner (the red corner, by a fall) is crowned on the result screen, and the title
+	// viewer lists him as the holder.
+	[Fact]
+	public void TitleChosenOnTheBattleSettingCrownsItsWinner()
+	{
+		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
+		TitleMatch_Data belt = SaveData.inst.titleMatch_Data[0];
+		Assert.True(belt.IsVacant());
+		FromMainMenu("Scene_BattleSetting", KeyCode.Z, KeyCode.Z, KeyCode.Z);
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(0, MenuPadKind.COM, (WrestlerID)0, false);
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
+		BattleSetting();
+
+		Press(KeyCode.DownArrow, KeyCode.Z);		// the match dialog's title row
+		Assert.NotNull(Dialog_Select_TitleMatch.inst);
+		Press(KeyCode.DownArrow, KeyCode.Z);		// the first belt
+		FrameLoop.Run(30);
+		Assert.Same(belt, GlobalParam.TitleMatch_BeltData);
+
+		Press(KeyCode.Escape);
+		CompetitionScreens.RunTo("Match");
+		Assert.True(GlobalParam.flg_TitleMatch_Ready);
+		// The match's end as the referee leaves it: the red corner wins by a fall.
+		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
+		MatchEvaluation.inst.ResultType = MatchResultEnum.Fall;
+		MatchEvaluation.inst.PlResult[0].resultPosition = ResultPosition.Loser;
+		MatchEvaluation.inst.PlResult[4].resultPosition = ResultPosition.Winner;
+		Assert.Equal("Scene_Result", GlobalParam.LoadSceneAsync("DebugMenu", false));
+		JobsTests.ResultScreen("Scene_BattleSetting", KeyCode.X, KeyCode.X);
+		Assert.Equal((WrestlerID)1, belt.wrestlerID[0]);
+
+		Scene<Menu_Match_Title>("Scene_MatchTitle", new string[0]);
+		FrameLoop.Run(60);
+		BeltListItem row = GameObject.Find("BeltRoot").GetComponentsInChildren<BeltListItem>()[0];
+		Assert.Equal(belt.GetCurrentTitleHolderName_WithOrdinalNumber(), row.transform.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
+		Assert.Contains(DataBase.GetWrestlerFullName((WrestlerID)1), row.transform.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
+	}
 }

@@ -105,7 +105,6 @@ public class Dialog_BattleLocation : MonoBehaviour
 
 		GlobalParam.Check_EditRing();
 		GlobalParam.Check_EditReferee();
-		GlobalParam.Set_TitleMatch();
 		// A story match keeps the rules its flowchart step set (StoryMatchSettingManager.ApplyStoryMatchSetting).
 		if (!GlobalParam.IsStoryMode())
 		{
@@ -162,7 +161,8 @@ public class Dialog_BattleLocation : MonoBehaviour
 
 	/// <summary>
 	/// The belt list closed: a chosen belt (0 is no title) becomes the title of the match and the
-	/// screen's slots follow its entry count.
+	/// screen's slots follow its entry count. A held belt's champions take the red corner, which the
+	/// screen then keeps (Menu_BattleSetting picks no other red wrestler while flg_TitleMatch_Ready).
 	/// </summary>
 	private bool Check_Dialog_Select_TitleMatch()
 	{
@@ -177,7 +177,16 @@ public class Dialog_BattleLocation : MonoBehaviour
 		{
 			GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.TITLE, result);
 			GlobalParam.TitleMatch_BeltData = result == 0 ? null : SaveData.inst.titleMatch_Data[GlobalParam.BeltData_List[result - 1]];
-			GameObject.Find("Scene_Manager").GetComponent<Menu_BattleSetting>().Set_WrestlerSlot();
+			TitleMatch_Data belt = GlobalParam.TitleMatch_BeltData;
+			GlobalParam.flg_TitleMatch_Ready = belt != null && !belt.IsVacant();
+			for (int i = 0; GlobalParam.flg_TitleMatch_Ready && i < 4; i++)
+			{
+				GlobalParam.Set_WrestlerData(4 + i, belt.CtrlNo[i], belt.wrestlerID[i], belt.IsSecond[i], belt.Costume[i]);
+			}
+			Menu_BattleSetting menu = GameObject.Find("Scene_Manager").GetComponent<Menu_BattleSetting>();
+			menu.Erase_Different_DispWrestler();
+			menu.flg_Update_WrestlerModel = true;
+			menu.Set_WrestlerSlot();
 		}
 
 		Destroy(Dialog_Select_TitleMatch.inst.gameObject);

@@ -211,7 +211,6 @@ public class ExhibitionTests : IDisposable
 
 		Press(KeyCode.Escape);
 		CompetitionScreens.RunTo("Match");
-		Assert.True(GlobalParam.flg_TitleMatch_Ready);
 		// The match's end as the referee leaves it: the red corner wins by a fall.
 		MatchEvaluation.inst.Init(MatchEvaluationType.Showman_Main);
 		MatchEvaluation.inst.ResultType = MatchResultEnum.Fall;
@@ -226,5 +225,29 @@ public class ExhibitionTests : IDisposable
 		BeltListItem row = GameObject.Find("BeltRoot").GetComponentsInChildren<BeltListItem>()[0];
 		Assert.Equal(belt.GetCurrentTitleHolderName_WithOrdinalNumber(), row.transform.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
 		Assert.Contains(DataBase.GetWrestlerFullName((WrestlerID)1), row.transform.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
+	}
+
+	// A held belt chosen on the title row puts its champion in the red corner, which then stays
+	// his: the red corner's plate takes no other wrestler, and a reset of the entries keeps him.
+	[Fact]
+	public void HeldBeltPutsItsChampionInTheRedCorner()
+	{
+		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
+		TitleMatch_Data belt = SaveData.inst.titleMatch_Data[0];
+		GlobalParam.Init_WrestlerData();
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)20, false);
+		belt.UpdateChampion(CornerSide.Red, GlobalParam.Select_WrestlerData, "");
+		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		BattleSetting();
+
+		Press(KeyCode.DownArrow, KeyCode.Z, KeyCode.DownArrow, KeyCode.Z);	// the title row, the held belt
+		FrameLoop.Run(30);
+		Assert.Equal((WrestlerID)20, GlobalParam.Select_WrestlerData[4].wrestlerID);
+		Press(KeyCode.RightArrow, KeyCode.Z);		// the red corner's first plate
+		Assert.True(Dialog_WrestlerSelect.inst == null);
+		Press(KeyCode.Y);							// every entry reset
+		Assert.Equal((WrestlerID)20, GlobalParam.Select_WrestlerData[4].wrestlerID);
 	}
 }

@@ -372,8 +372,8 @@ public class CraftTests : IDisposable
 	// The move craft's objects that its exit and its tool settings go through: "Data" (Wmt_Data, the
 	// backup), the file bank with its ten named slots (unstarted: the scene wires its slots), and the
 	// object holding the settings and the exit window. The setting windows are stood for by the
-	// contexts their Starts make.
-	static Wmt_ToolSettingInfo MoveCraftExitScene()
+	// contexts their Starts make, or are built (windows) before the settings' object.
+	static Wmt_ToolSettingInfo MoveCraftExitScene(Action<GameObject> windows = null)
 	{
 		new GameObject("EventSystem").AddComponent<EventSystem>();
 		GameObject data = new GameObject("Data");
@@ -405,6 +405,7 @@ public class CraftTests : IDisposable
 		SetStatic(typeof(Wmt_StatusWindowSetting), "mStatusWindowContext", new Wmt_StatusWindowContext());
 		SetStatic(typeof(Wmt_FormBankSetting), "mFormBankContext", new Wmt_FormBankContext());
 		SetStatic(typeof(Wmt_FormNumber), "mContext", new Wmt_FormNumberContext());
+		if (windows != null) windows(bank);
 
 		GameObject tool = PrefabPlaceholder.Create("Exit", "ExitWindow/OK: Button", "ExitWindow/Cancel: Button", "Blocker");
 		tool.SetActive(false);
@@ -420,8 +421,8 @@ public class CraftTests : IDisposable
 
 	// Move craft ("waza_make"), leaving: Escape saves the tool settings to ToolConfig.dat and backs
 	// the work areas up; once saved, the exit window opens and its OK quits (no fade in the tool
-	// scene). The next start's read of ToolConfig.dat gives the settings, the file bank's move and
-	// the work area's form back.
+	// scene). At the next start (a new boot, the tool's scene built again) the settings' Start reads
+	// ToolConfig.dat and gives the windows, the file bank's move and the work area's form back.
 	[Fact]
 	public void MoveCraftEscapeSavesTheToolSettingsBacksUpAndExits()
 	{
@@ -451,24 +452,115 @@ public class CraftTests : IDisposable
 		Send(true);
 		Assert.Equal(0, FrameLoop.Run(5));
 
-		// The next start.
+		// The next start: a new boot, the tool's windows, and its settings' own Start after theirs.
 		FrameLoop.Reset();
-		Wmt_Data next = new GameObject("Data").AddComponent<Wmt_Data>();
-		next.gameObject.AddComponent<Wmt_WindouwsMenuSetting>();
-		FrameLoop.Run(1);
-		Wmt_ToolSettingInfo reader = new GameObject("Settings").AddComponent<Wmt_ToolSettingInfo>();
-		SetField(reader, "mData", next);
-		ToolConfig back = (ToolConfig)typeof(Wmt_ToolSettingInfo).GetMethod("ReadToolConfig", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(reader, null);
-		Assert.Equal(3, back.WindowaMenu.weapon);
-		Assert.True(back.WindowaMenu.ringLine);
-		Assert.Equal(150, back.Config.zoom);
-		Assert.Equal(2, back.Category);
-		Assert.Equal(new[] { false, true, false, false }, back.AnimPlaying);
-		Assert.Equal(7, back.FormBank.formNo[1]);
-		Assert.Equal((FormSizeEnum)1, back.WrestlerSize);
-		Assert.Equal(33, back.Filebank.bank[2].waza.atkPow_HP);
-		Assert.Equal(1, next.GetFormData(0).partsNum);
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		Wmt_Data next = GameObject.Find("Data").GetComponent<Wmt_Data>();
+		Assert.Equal(3, Wmt_WindouwsMenuSetting.Context.menu.weapon);
+		Assert.True(Wmt_WindouwsMenuSetting.Context.menu.ringLine);
+		Assert.Equal("5", GameObject.Find("Canvas/ConfigWindow/BG/ConfigView/Zoom/Num10").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(2, GameObject.Find("Canvas/SoubiCategory").GetComponent<UnityEngine.UI.Dropdown>().value);
+		Assert.True(Wmt_CommandList.context.playing[1]);
+		Assert.Equal(7, Wmt_FormBankSetting.Context.bank.formNo[1]);
+		Assert.Equal((FormSizeEnum)1, Wmt_WrestlerSize.Context.Size);
+		Assert.Equal(33, next.GetWazaData(2).atkPow_HP);
 		Assert.Equal(9, next.GetFormData(0).formPartsList[0].cellIdx);
+	}
+
+	// The move craft's windows that the tool settings' Start applies its settings to, as the scene
+	// holds them under "Canvas" (each window's serialized objects and the children it finds by name;
+	// a context menu and its blocker beside the windows that find theirs beside them), the preview
+	// stage and the ring cameras. Their Starts run before the settings' Start.
+	static void MoveCraftWindows(GameObject bank)
+	{
+		GameObject canvas = new GameObject("Canvas");
+		Func<string, IEnumerable<string>, GameObject> window = (name, lines) =>
+		{
+			GameObject w = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create(name, lines.ToArray()));
+			w.name = name;
+			w.transform.SetParent(canvas.transform);
+			return w;
+		};
+		Func<string, string[]> menu = type => new[] { "ContextMenu: " + type, "ContextMenu/Copy: Button", "ContextMenu/Copy/Text: Text",
+			"ContextMenu/Cut: Button", "ContextMenu/Paste: Button", "ContextMenu/Insert: Button", "ContextMenu/Delete: Button", "Blocker: Button" };
+		Func<string, string[]> dropdown = type => new[] { ": Dropdown, " + type, "Label: Text", ": Dropdown.m_CaptionText = Label", ": " + type + ".mDrop = " };
+		GameObject cameras = new GameObject("DispRingCamera");
+		cameras.SetActive(false);
+		Wmt_DispRingCamera camera = cameras.AddComponent<Wmt_DispRingCamera>();
+		foreach (string name in (string[])typeof(Wmt_DispRingCamera).GetField("CamObjNameList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(camera))
+			new GameObject(name).AddComponent<Camera>();
+		cameras.SetActive(true);
+		GameObject ring = new GameObject("Ring");
+		ring.SetActive(false);
+		Ring.inst = ring.AddComponent<Ring>();
+		Ring.inst.ringObj = new GameObject("RingObj");
+		Ring.inst.ropeRoot = new GameObject("RopeRoot");
+		new GameObject("FormBankPreview");
+		UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Preview", Enumerable.Range(0, 4).SelectMany(i => new[] { i + "/FormObj", i + "/Shadow" })
+			.Concat(new[] { "4/FormObj/1", "4/Shadow/1" })
+			.Concat(new[] { ": Wmt_Preview" }).ToArray())).name = "Preview";
+
+		window("WindowsMenu", new[] { ": CanvasGroup, Wmt_WindowsMenu, Wmt_WindouwsMenuSetting", "Bar/FileMenu", "Bar/HyoujiMenu", "Bar/OptionMenu",
+			"Bar/VersionMenu", "Bar/File", "Bar/WorkArea", "Bar/Hyouji", "Bar/Option", "Bar/Version", "Blocker", "Bar/WorkAreaNo: Wmt_WorkAreaNo",
+			"Bar/WorkAreaNo/Mark: RectTransform", "Bar/WorkAreaNo: Wmt_WorkAreaNo.mMrak = Bar/WorkAreaNo/Mark" }
+			.Concat("BCDEFGHIJ".Select(c => "Bar/WorkAreaNo/" + c + "/Text: Text")).Concat(Fields<Wmt_WindouwsMenuSetting>()));
+		window("SoubiCategory", dropdown("Wmt_SoubiCategorySetting"));
+		window("CategoryKind", dropdown("Wmt_CategoryKindSetting"));
+		window("StatusWindow", new[] { ": Wmt_StatusWindowSetting", "BG/StatusView/Scrollbar Vertical: Scrollbar", "Blocker",
+			": Wmt_StatusWindowSetting.statusWindowBG = BG", ": Wmt_StatusWindowSetting.blocker = Blocker" });
+		window("ConfigWindow", new[] { "LoopNum", "FallTime", "RepeatWait", "GridSize", "Zoom" }.SelectMany(n => new[] { n + "/Num100", n + "/Num10", n + "/Num1" })
+			.Concat(new[] { "ViewPosH", "ViewPosV", "RingPosX", "RingPosY" }.SelectMany(n => new[] { n + "/Num/Sign", n + "/Num/Num100", n + "/Num/Num10", n + "/Num/Num1" }))
+			.Concat(new[] { "Grid/Draw", "Shadow/Draw" }).Select(n => "BG/ConfigView/" + n + ": Text")
+			.Concat(new[] { ": Wmt_ConfigWindowSetting", "Blocker", "Grid", "View", "RingDraw: Text", ": Wmt_ConfigWindowSetting.ConfigWindowBG = BG",
+			": Wmt_ConfigWindowSetting.blocker = Blocker", ": Wmt_ConfigWindowSetting.RingDraw = RingDraw", ": Wmt_ConfigWindowSetting.mGrid = Grid",
+			": Wmt_ConfigWindowSetting.mPreview = View" }));
+		GameObject animList = window("AnimList", new[] { ": Wmt_AnimList", "BG", "animListContent: RectTransform", ": Wmt_AnimList.mListContent = animListContent" }
+			.Concat(Fields<Wmt_AnimList>()).Concat(menu("Wmt_AnimListContextMenu")));
+		SetField(animList.GetComponent<Wmt_AnimList>(), "animListDataPrefab", PrefabPlaceholder.Create("AnimListData",
+			new[] { ": RectTransform, Wmt_AnimListData" }.Concat(Fields<Wmt_AnimListData>()).ToArray()));
+		window("AnimBank", Enumerable.Range(1, 4).SelectMany(b => new[] { b + "/Drop: Dropdown", b + "/Valid: Text", b + "/Content/Text: Text" })
+			.Concat(new[] { ": Wmt_AnimBankSetting", ": Wmt_AnimBankSetting.dropDown = 1/Drop, 2/Drop, 3/Drop, 4/Drop",
+			": Wmt_AnimBankSetting.validText = 1/Valid, 2/Valid, 3/Valid, 4/Valid", ": Wmt_AnimBankSetting.content = 1/Content, 2/Content, 3/Content, 4/Content" })
+			.Concat(menu("Wmt_AnimBankContextMenu")));
+		window("FormBank", new[] { ": Wmt_FormBankSetting", "Preview/BG/CopyBase/Copy: Button", "Preview/BG/PasteBase/Paste: Button",
+			"Preview/BG/FormNo/Text: Text", ": Wmt_FormBankSetting.formBankPreview = Preview" }
+			.Concat(Enumerable.Range(1, 14).Select(b => "LayoutGroup/" + b + "/BG: Image")));
+		window("FormNumber", new[] { "Window: Wmt_FormNumber", "Window/Text/Button" }.Concat(Enumerable.Range(0, 6).Select(d => "Window/Number/Number/" + d + ": Text"))
+			.Concat(menu("Wmt_FormNumberContextMenu")));
+		window("PartsList", new[] { "Window: Wmt_PartsListHeader, Wmt_PartsList" }.Concat(new[] { "Size", "CHAR", "HV", "ROL", "P", "B" }
+			.Concat(Enumerable.Range(0, 8).Select(n => "Pos/" + n)).SelectMany(n => new[] { "Window/" + n + "/Text: Text", "Window/" + n + "/BG: Image" }))
+			.Concat(menu("Wmt_PartsListContextMenu")));
+		window("WrestlerSize", new[] { "Window: Wmt_WrestlerSize", "Window/Text/Button", "Window/Size: Dropdown",
+			"Window/Size: Dropdown.m_Options = {\"m_Options\":[{},{},{},{},{}]}" }.Concat(menu("Wmt_WrestlerSizeContextMenu")));
+		window("StatusList", new[] { ": Wmt_StatusList" }.Concat(Fields<Wmt_StatusList>("Number1", "Number10", "Number100", "Settei", "TypeText")));
+		GameObject data = GameObject.Find("Data");
+		SetField(data.AddComponent<Wmt_WazaData>(), "mData", data.GetComponent<Wmt_Data>());
+		window("CommandList", new[] { ": Wmt_CommandList", "Play/Button: Button", "Undo/Button: Button", "Redo/Button: Button", "Config/Button: Button" });
+		window("FileBankMenu", new[] { ": Wmt_FileBankMenu", "Menu", ": Wmt_FileBankMenu.mMenu = Menu" });
+		GameObject fileBank = window("FileBank", new[] { "ContextMenu: Wmt_FileBankListContextMenu", "ContextMenu/Copy: Button", "ContextMenu/Copy/Text: Text",
+			"ContextMenu/Paste: Button", "ContextMenu/Delete: Button", "Blocker: Button", "Marker: RectTransform", "On: Image", "Off: Image" });
+		bank.transform.SetParent(fileBank.transform);
+		GameObject parts = UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("Parts", Enumerable.Range(1, 10).Select(i => "List/Text/" + i)
+			.Concat(new[] { "1000", "100", "10", "1", "_1", "_" }.Select(d => "Control/Number/Num" + d + "/Text: Text")).ToArray()));
+		foreach (Transform child in parts.transform.Cast<Transform>().ToList()) child.SetParent(bank.transform);
+		SetField(bank.GetComponent<Wmt_FileBankList>(), "mMraker", fileBank.transform.Find("Marker").gameObject);
+		SetField(bank.GetComponent<Wmt_FileBankList>(), "mOn", fileBank.transform.Find("On").GetComponent<UnityEngine.UI.Image>());
+		SetField(bank.GetComponent<Wmt_FileBankList>(), "mOff", fileBank.transform.Find("Off").GetComponent<UnityEngine.UI.Image>());
+		bank.SetActive(true);
+	}
+
+	// A placeholder's lines for the serialized objects of a T on its root: each a child of the
+	// field's name holding a Text, as the windows' labels are, with the named label children.
+	static IEnumerable<string> Fields<T>(params string[] children)
+	{
+		foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+		{
+			if (f.FieldType != typeof(GameObject) || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
+			yield return f.Name + ": Text";
+			foreach (string child in children.Concat(new[] { "Text" })) yield return f.Name + "/" + child + ": Text";
+			yield return ": " + typeof(T).Name + "." + f.Name + " = " + f.Name;
+		}
 	}
 
 	// Move craft, saving by keys: Ctrl+S writes the selected bank's move over its own file; Ctrl+Shift+S

@@ -216,7 +216,8 @@ public class Dialog_BattleLocation : MonoBehaviour
 		if (GamePadMan.GetButtonDown(padPort, ButtonAct.CursorUp) || GamePadMan.GetButtonDown(padPort, ButtonAct.CursorDown))
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f);
-			cursor = (Cursor)(((int)cursor + 1) % (int)Cursor.Num);
+			int step = GamePadMan.GetButtonDown(padPort, ButtonAct.CursorUp) ? (int)Cursor.Num - 1 : 1;
+			cursor = (Cursor)(((int)cursor + step) % (int)Cursor.Num);
 			return;
 		}
 

@@ -186,10 +186,10 @@ public class ExhibitionTests : IDisposable
 		Assert.Equal(MatchResultEnum.Fall, RefereeMan.inst.GetRefereeObj().matchResult);
 	}
 
-	// Title match: on the battle setting of a normal match the match dialog's title row opens the
-	// belt list, where the save's vacant belt is chosen by keys; the match started then is for that
-	// belt, its winner (the red corner, by a fall) is crowned on the result screen, and the title
-	// viewer lists him as the holder.
+	// Title match: on the battle setting of a normal match the match dialog's title row (reached
+	// upwards, past Return and Rules) opens the belt list, where the save's vacant belt is chosen by
+	// keys; the match started then is for that belt, its winner (the red corner, by a fall) is
+	// crowned on the result screen, and the title viewer lists him as the holder.
 	[Fact]
 	public void TitleChosenOnTheBattleSettingCrownsItsWinner()
 	{
@@ -203,7 +203,7 @@ public class ExhibitionTests : IDisposable
 		GlobalParam.Set_WrestlerData(4, MenuPadKind.COM, (WrestlerID)1, false);
 		BattleSetting();
 
-		Press(KeyCode.DownArrow, KeyCode.Z);		// the match dialog's title row
+		Press(KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.Z);	// up from Match: Return, Rules, the title row
 		Assert.NotNull(Dialog_Select_TitleMatch.inst);
 		Press(KeyCode.DownArrow, KeyCode.Z);		// the first belt
 		FrameLoop.Run(30);

@@ -51,10 +51,10 @@ public class Menu_OnlineRoom_Matching : Menu_OnlineRoom_Selectable
     private SelectState m_SelectState = SelectState.Src;      // 現在、入れ替えの選択が入れ替え元か入れ替え先のどちらかを示す
 
     /// <summary>
-    /// Starts as Unknown, which is 7 and outside the four slots. It must be set to a real slot by
-    /// Select or ChangeSelection before UpdateInput indexes the table with it.
+    /// Always a real slot, since UpdateInput, Select and ChangeSelection index with it: it starts
+    /// on Blue_Player, which has a plate for every player count.
     /// </summary>
-    private MatchingSlot m_SelectedSlot = MatchingSlot.Unknown;        // 現在、マウスで選択中のプレイヤー
+    private MatchingSlot m_SelectedSlot = MatchingSlot.Blue_Player;        // 現在、マウスで選択中のプレイヤー
     /// <summary>
     /// Only meaningful while m_SelectState is Dst; cancelling returns the highlight here.
     /// </summary>

@@ -477,8 +477,9 @@ public class OnlineTests : IDisposable
 		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[4].wrestlerID);
 	}
 
-	// A four-player tag room: the host swaps two plates on the matching panel, and his START
-	// puts each member in the entry slot his plate shows and sends that line-up to the members.
+	// A four-player tag room: the host moves members on the matching panel by keys and by mouse (each
+	// move sends the line-up), and his START puts each member in the entry slot his plate shows and
+	// sends that line-up to the members.
 	[Fact]
 	public void AFourPlayerTagRoomStartsWithTheLineUpTheMatchingPanelShows()
 	{
@@ -505,13 +506,26 @@ public class OnlineTests : IDisposable
 		}
 		Frames(3);
 
-		// The host swaps the blue second with the red player, as the panel's confirm does (its key
-		// cursor starts on no plate, so the swap is called here).
-		UnityEngine.Object.FindObjectOfType<Menu_OnlineRoom_Matching>().SwapWrestler(Menu_OnlineRoom_Matching.MatchingSlot.Blue_Second, Menu_OnlineRoom_Matching.MatchingSlot.Red_Player);
 		Menu_OnlineRoom_MatchingWrestler[] plates = new Menu_OnlineRoom_MatchingWrestler[4];
 		foreach (Menu_OnlineRoom_MatchingWrestler plate in UnityEngine.Object.FindObjectsOfType<Menu_OnlineRoom_MatchingWrestler>())
 			plates[plate.transform.parent.name == "Player" ? (plate.transform.parent.parent.name == "Blue" ? 0 : 2) : (plate.transform.parent.parent.name == "Blue" ? 1 : 3)] = plate;
+		// The panel has the room's first focus. By keys the host moves the blue second (down from
+		// the first plate) to the red player's plate (right from the blue player, where the cursor
+		// stands once the source is chosen).
+		foreach (KeyCode key in new[] { KeyCode.DownArrow, KeyCode.Return, KeyCode.RightArrow, KeyCode.Return })
+			Key(key);
 		Assert.Equal(Menu_OnlineRoom.ePlayer.Player3, plates[1].player);
+		// A second later, by mouse (pointing at a plate and clicking it): the blue player goes to the
+		// red second.
+		Frames(70);
+		foreach (int i in new[] { 0, 3 })
+		{
+			GameObject go = plates[i].transform.Find("Plate").gameObject;
+			ExecuteEvents.Execute<IPointerEnterHandler>(go, new PointerEventData(EventSystem.current), (h, d) => h.OnPointerEnter((PointerEventData)d));
+			ExecuteEvents.Execute<IPointerClickHandler>(go, new PointerEventData(EventSystem.current), (h, d) => h.OnPointerClick((PointerEventData)d));
+			Frames(1);
+		}
+		Assert.Equal(new[] { 3, 2, 1, 0 }, Array.ConvertAll(plates, p => (int)p.player));
 
 		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
 		Frames(2);
@@ -521,6 +535,7 @@ public class OnlineTests : IDisposable
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
 		int[] entrySlot = { 0, 1, 4, 5 };
 		List<string> sent = ChatMessages(lobby, "WCMB");
+		Assert.Equal(3, sent.Count);
 		int[] lineUp = JsonUtility.FromJson<Send_UpdateWrestlerCombination>(sent[sent.Count - 1]).slot;
 		for (int i = 0; i < 4; i++)
 		{

@@ -201,70 +201,6 @@ public class StoryModeTests : IDisposable
 		return manager.AddComponent<StoryScp>();
 	}
 
-	// The training screen opens on its eight buttons and the training panel, runs a drill, learns a
-	// skill, and its last button ends the training and hands on to the story's next step.
-	[Fact]
-	public void TrainingScreenRunsADrillLearnsASkillAndEndsTraining()
-	{
-		SaveData.story_work.NewStart();
-		GameObject manager = BuildStoryScene();
-		GameObject.Find("Guide").transform.parent = GameObject.Find("UI_Root").transform;
-		Scene_StoryTraining training = manager.AddComponent<Scene_StoryTraining>();
-		RunUntil(() => training.enabled && Opened<StoryTraining>() && !Fade.GetInst().IsFade());
-		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<StoryTrainingItem>().Length);
-
-		// A drill: the first button opens the training panel, whose first menu runs, paid from the
-		// points a won match awards; its result rows are clicked through and the experience lands.
-		SaveData.story_work.m_data.m_tra_point = 100;
-		Press(KeyCode.Return);
-		Press(KeyCode.Return);
-		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingExec>() != null);
-		for (int i = 0; i < 50 && UnityEngine.Object.FindObjectOfType<StoryTrainingExec>() != null && exceptions.Count == 0; i++)
-		{
-			Press(KeyCode.Return);
-			FrameLoop.Run(10);
-		}
-		StoryTraining panel = UnityEngine.Object.FindObjectOfType<StoryTraining>();
-		RunUntil(() => typeof(StoryTraining).GetField("m_Mode", Any).GetValue(panel).ToString() == "Menu");
-		Assert.True(SaveData.story_work.m_data.m_tra_point < 100);
-		Assert.Contains(SaveData.story_work.m_data.m_exp, e => e > 0);
-		Press(KeyCode.X);
-
-		// A skill: the sixth button opens the skill panel; its criticals list offers the second
-		// critical for the experience it costs, the learn dialog's OK learns it (through the white
-		// fade and its picture) and it becomes the player's critical.
-		SaveData.story_work.m_data.m_exp[0] = 400;
-		Press(KeyCode.UpArrow);
-		Press(KeyCode.UpArrow);
-		Press(KeyCode.UpArrow);
-		Press(KeyCode.Return);
-		RunUntil(() => Opened<StoryTrainingSkill>());
-		Press(KeyCode.Return);
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);
-		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillDialog>() != null);
-		Press(KeyCode.RightArrow);
-		Press(KeyCode.Return);
-		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillGet>() != null && !Fade.GetInst().IsFade());
-		Press(KeyCode.Return);
-		Assert.Equal((CriticalTypeEnum)1, SaveData.story_data.m_pc.wrestlerParam.criticalType);
-		Assert.True(SaveData.story_data.m_pc.storyWrestlerGrowthInfo.criticalType[1]);
-		Assert.Equal(70, SaveData.story_work.m_data.m_exp[0]);
-		// Back to the panel's menu, down past the special skills' list to its Exit.
-		Press(KeyCode.X);
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);
-		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkill>() == null);
-
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);
-		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryScp");
-		Assert.Equal("1", StoryScpWork.m_scp_name);
-		Assert.Empty(exceptions);
-	}
-
 	// The save screen opens on its four buttons: Save opens the save list, whose new-save row
 	// (submitted as the event system's input module does) writes the story to a new slot; then
 	// Continue hands on to the story's next step.
@@ -297,9 +233,11 @@ public class StoryModeTests : IDisposable
 	// difficulty dialogs start it on the chosen unit's route with the preset experience turned into
 	// levels by the training tables; the route's script runs, then its fight step sets the story
 	// match up and hands on to the battle setting, whose match part starts the Match scene with the
-	// story match's own rules; the match is played and its result goes back to the flowchart.
+	// story match's own rules; the match is played and its result goes back to the flowchart, whose
+	// training after the match (its drill paid from the points won, its skill from the sequel's
+	// starting experience) ends the route.
 	[Fact]
-	public void SequelStartsTrainedAndItsStoryMatchIsPlayedBackToTheFlowchart()
+	public void SequelStartsTrainedAndItsStoryMatchIsPlayedThenTrainedFor()
 	{
 		SaveData.inst.optionSettings.isSkipEntranceScene = true;	// the player's "Ring Entrance Skip"
 		SaveData.story_work.ScpRootClear();
@@ -364,9 +302,69 @@ public class StoryModeTests : IDisposable
 		for (int f = 0; f < 3000 && SceneManager.GetActiveScene().name == "Match"; f++) FrameLoop.Step();
 		Assert.Equal("Scene_Result", SceneManager.GetActiveScene().name);
 		Assert.NotEqual(StoryWork.FIGHT_RESULT.DRAW_NG, SaveData.story_work.m_fight_result);
-		JobsTests.ResultScreen("Scene_StoryMainMenu", KeyCode.Z, KeyCode.Z, KeyCode.Z);
+		JobsTests.ResultScreen("Scene_StoryTraining", KeyCode.Z, KeyCode.Z, KeyCode.Z);
 		Assert.True(SaveData.story_data.m_pop_point > 50);
 		Assert.Equal(0, SaveData.story_work.m_prog_fight[0]);
+
+		// The training after the match opens on its eight buttons and the training panel.
+		int won = SaveData.story_work.m_data.m_tra_point;
+		Assert.True(won > 0);
+		GameObject manager = BuildStoryScene();
+		GameObject.Find("Guide").transform.parent = GameObject.Find("UI_Root").transform;
+		Scene_StoryTraining training = manager.AddComponent<Scene_StoryTraining>();
+		RunUntil(() => training.enabled && Opened<StoryTraining>() && !Fade.GetInst().IsFade());
+		Assert.Equal(15, UnityEngine.Object.FindObjectsOfType<StoryTrainingItem>().Length);
+
+		// A drill: the first button opens the training panel, whose first menu runs, paid from the
+		// points the match won; its result rows are clicked through and the experience lands.
+		int exp = SaveData.story_work.m_data.m_exp[0];
+		Press(KeyCode.Return);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingExec>() != null);
+		for (int i = 0; i < 50 && UnityEngine.Object.FindObjectOfType<StoryTrainingExec>() != null && exceptions.Count == 0; i++)
+		{
+			Press(KeyCode.Return);
+			FrameLoop.Run(10);
+		}
+		StoryTraining panel = UnityEngine.Object.FindObjectOfType<StoryTraining>();
+		RunUntil(() => typeof(StoryTraining).GetField("m_Mode", Any).GetValue(panel).ToString() == "Menu");
+		Assert.True(SaveData.story_work.m_data.m_tra_point < won);
+		Assert.True(SaveData.story_work.m_data.m_exp[0] > exp);
+		exp = SaveData.story_work.m_data.m_exp[0];
+		Press(KeyCode.X);
+
+		// A skill: the sixth button opens the skill panel; its criticals list offers the second
+		// critical for the experience it costs (the sequel's starting experience pays it), the learn
+		// dialog's OK learns it (through the white fade and its picture) and it becomes the
+		// player's critical.
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => Opened<StoryTrainingSkill>());
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillDialog>() != null);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkillGet>() != null && !Fade.GetInst().IsFade());
+		Press(KeyCode.Return);
+		Assert.Equal((CriticalTypeEnum)1, SaveData.story_data.m_pc.wrestlerParam.criticalType);
+		Assert.True(SaveData.story_data.m_pc.storyWrestlerGrowthInfo.criticalType[1]);
+		Assert.Equal(exp - StoryTrainingData.m_CriticalExp[1], SaveData.story_work.m_data.m_exp[0]);
+		// Back to the panel's menu, down past the special skills' list to its Exit.
+		Press(KeyCode.X);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => UnityEngine.Object.FindObjectOfType<StoryTrainingSkill>() == null);
+
+		// The last button ends the training, and the route ends with it.
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		RunUntil(() => SceneManager.GetActiveScene().name == "Scene_StoryMainMenu");
 		Assert.Empty(exceptions);
 	}
 }

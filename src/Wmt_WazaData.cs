@@ -390,6 +390,8 @@ public class Wmt_WazaData : MonoBehaviour
 		float time2 = Time.realtimeSinceStartup - time;
 
         mData.SetWazaData(sd);
+		Wmt_AnimList.inst.SetAnmData();
+		Wmt_StatusList.inst.StatusUpdate();
 	}
 
 
@@ -735,6 +737,8 @@ public class Wmt_WazaData : MonoBehaviour
 
 		float time2 = Time.realtimeSinceStartup - time;
 		mData.SetWazaData(sd);
+		Wmt_AnimList.inst.SetAnmData();
+		Wmt_StatusList.inst.StatusUpdate();
 	}
 
 

@@ -149,23 +149,18 @@ public class CraftTests : IDisposable
 
 	// Move craft ("waza_make"): a move in file bank 2 is written as a .hsf file (Wmt_WazaData's
 	// save below its dialog) and read into the selected bank 1 as the open dialog's .hsf branch
-	// does; the move reads back equal, its frames taking their parts from the shape they name.
+	// does (the dialog cannot open without a display); the move reads back equal, its frames taking
+	// their parts from the shape they name, and the status list shows it: a +1 click on the fly
+	// range's ones digit raises the read value by one.
 	[Fact]
 	public void MoveFileIsWrittenAndReadBackEqual()
 	{
-		// The tool scene's objects, inactive so only the set-up the test calls runs; the scene
-		// wires their serialized references.
-		GameObject scene = new GameObject("waza_make");
-		scene.SetActive(false);
-		Wmt_WindouwsMenuSetting menu = scene.AddComponent<Wmt_WindouwsMenuSetting>();
-		Wmt_FileBankList bankList = scene.AddComponent<Wmt_FileBankList>();
-		Wmt_Data data = scene.AddComponent<Wmt_Data>();
-		Wmt_WazaData waza = scene.AddComponent<Wmt_WazaData>();
-		SetField(data, "mFileBanklist", bankList);
-		SetField(waza, "mData", data);
-		SetField(waza, "mFileBankList", bankList);
-		CallStart(menu);
-		CallStart(data);
+		// The tool scene with its windows, the status list among them, on the booted game.
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		Wmt_Data data = GameObject.Find("Data").GetComponent<Wmt_Data>();
+		Wmt_WazaData waza = data.GetComponent<Wmt_WazaData>();
 
 		// The shape the frames show: two parts in the return area.
 		FormData shape = data.GetFormData(5);
@@ -248,7 +243,7 @@ public class CraftTests : IDisposable
 		}
 		string path = Path.Combine(m_Dir, "move.hsf");
 		waza.WriteHSF(path, move);
-		waza.ReadHSFData(path, bankList.GetSelecting());
+		waza.ReadHSFData(path, GameObject.Find("FileBankList").GetComponent<Wmt_FileBankList>().GetSelecting());
 
 		SkillData back = data.GetWazaData(0);
 		foreach (FieldInfo field in typeof(SkillData).GetFields())
@@ -285,6 +280,13 @@ public class CraftTests : IDisposable
 				Assert.Equal(PartsTexEnum.Unknown, form.formPartsList[2].texKind);
 			}
 		}
+
+		Transform fly = GameObject.Find("Canvas/StatusList/TobiWazaShateiKyori").transform;
+		Assert.Equal("050", string.Concat(new[] { "Number100", "Number10", "Number1" }.Select(n => fly.Find(n).GetComponent<UnityEngine.UI.Text>().text)));
+		GameObject one = fly.Find("Number1").gameObject;
+		PointerEventData click = new PointerEventData(EventSystem.current) { pointerCurrentRaycast = new RaycastResult { gameObject = one } };
+		ExecuteEvents.Execute<IPointerDownHandler>(one, click, (h, d) => h.OnPointerDown((PointerEventData)d));
+		Assert.Equal(51, data.GetWazaData(0).flyRangeDist);
 	}
 
 	// Move craft's form files: Wmt_AutoBackUp writes the work areas (return area as frpform.hff,

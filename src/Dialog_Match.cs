@@ -51,8 +51,10 @@ public class Dialog_Match : MonoBehaviour
 
         MatchBookingData matchbook = new MatchBookingData();
 
-        // The new instance is discarded. data_id must be a valid index into last month's bookings.
-        matchbook = prog.matchBookingData_LastMonth[data_id];
+        // A copy without the cards the booking padded the show with, which were never played.
+        // data_id must be a valid index into last month's bookings.
+        matchbook.Set(prog.matchBookingData_LastMonth[data_id]);
+        matchbook.matchList.RemoveAll(m => m.corner[0, 0].wrestlerID == WrestlerID.Invalid);
        
 
         obj_Card = new GameObject[matchbook.matchList.Count];
@@ -166,8 +168,7 @@ public class Dialog_Match : MonoBehaviour
                 }
                 break;
 
-            // Covers three or more wrestlers, and also zero. A corner with zero wrestlers reads
-            // slot 0.
+            // Covers three or more wrestlers (a card with none is not drawn).
             default:
                 temp_name = DataBase.GetWrestlerParam(data_list[(int)corner, 0].wrestlerID).name1;
                 temp_name += (SaveData.inst.optionSettings.language== Language.EN) ? "team" : "組";

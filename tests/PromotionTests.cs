@@ -354,9 +354,10 @@ public class PromotionTests : IDisposable
 		return spawn("FP_MatchMenuScene", new[] { ": FP_MatchMenuScene_Normal" }).GetComponent<FP_MatchMenuScene_Normal>();
 	}
 
-	// A month as the player runs it: the main menu opens the booking screen, which books the
-	// show, Next Month starts it, each card is played through the match screen, the show's result
-	// hands on to the month-end CPU logic, and the next month's save loads back in a new boot.
+	// A month as the player runs it: the main menu opens the booking screen, where two cards are
+	// booked by hand, Next Month starts the show, each card is played through the match screen,
+	// the show's result hands on to the month-end CPU logic, the next month's Records show the two
+	// cards with their results, and the next month's save loads back in a new boot.
 	[Fact]
 	public void BookedShowIsPlayedTheMonthClosesAndItsSaveLoadsBack()
 	{
@@ -381,23 +382,35 @@ public class PromotionTests : IDisposable
 			Press(KeyCode.Return);
 		}
 		// Into the card list: a blank card opens the tag-type dialog, whose cancel leaves the card
-		// blank; Left goes back to the menu.
+		// blank. Two cards are filled by hand: one on one, then each corner's wrestler from the
+		// entry dialog's list (the red corner's opens at once, the card's tag type set; a wrestler
+		// entered cannot be entered again, so each takes the next row).
 		Press(KeyCode.RightArrow);
 		Press(KeyCode.Return);
 		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
 		Press(KeyCode.X);
 		FrameLoop.Run(30);
 		Assert.Null(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
+		for (int card = 0; card < 2; card++)
+		{
+			Press(KeyCode.Return);
+			Press(KeyCode.Return);	// one on one
+			FrameLoop.Run(40);
+			EnterByHand(2 * card);
+			Press(KeyCode.RightArrow);
+			Press(KeyCode.Return);
+			EnterByHand(2 * card + 1);
+			Assert.Equal(TagType.Single, FP_MatchBookEntryList_Normal.inst.obj_Card[card]._tagType);
+			Press(KeyCode.LeftArrow);
+			Press(KeyCode.DownArrow);
+		}
+		// Finish books the show and hands back to the main menu.
 		Press(KeyCode.LeftArrow);
-		// Random Entry fills the cards; Finish books the show and hands back to the main menu.
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);
-		Press(KeyCode.UpArrow);
 		Press(KeyCode.Return);
 		RunScene("Scene_FP_MainMenu");
 		FP_ProgressData pd = FP_ProgressData.GetCurrent();
 		Assert.Equal(FP_MatchKind.Normal, pd.myMatchBookingData.matchKind);
-		Assert.NotEqual(WrestlerID.Invalid, pd.myMatchBookingData.matchList[0].corner[0, 0].wrestlerID);
+		Assert.Equal(4, new HashSet<WrestlerID>(pd.myMatchBookingData.GetEntriedWrestlerList()).Count);
 
 		// The main menu, past its first-month message: Next Month, confirmed, closes the month and,
 		// with the show booked, hands on to the show's title scene.
@@ -495,6 +508,31 @@ public class PromotionTests : IDisposable
 		{
 			Press(KeyCode.Return);
 		}
+		// Records > Promotion, the player's own last month's show: its two cards, each with its
+		// wrestlers and the loser's (or a draw's) result. Cancel closes it, then (on to its Return)
+		// the Records menu, a press the main menu reads too (on to Exit); Down wraps to Next Month.
+		for (int i = 0; i < 4; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Records
+		Press(KeyCode.Return);	// Promotion
+		Press(KeyCode.E);
+		Match_Card[] cards = UnityEngine.Object.FindObjectOfType<Dialog_PerformanceDataView>().GetComponentsInChildren<Match_Card>();
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.Equal(2, cards.Length);
+		for (int card = 0; card < 2; card++)
+		{
+			FP_MatchData md = played.matchList[card];
+			Assert.Equal(pd.GetWrestlerName(md.corner[1, 0].wrestlerID), cards[card].transform.Find("Right/Name").GetComponent<UILabel>().text);
+			string loser = md.matchResult == FP_MatchResult.BlueWin ? "Right/Result" : "Left/Result";
+			Assert.Equal(md.matchResult == FP_MatchResult.Draw ? "telop_draw" : "telop_lose", cards[card].transform.Find(loser).GetComponent<UISprite>().spriteName);
+		}
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.X);
+		}
+		Press(KeyCode.DownArrow);
 		FP_ProgressData loaded = SaveAndLoadInANewBoot();
 		Assert.Equal(2, loaded.date.month);
 		Assert.Equal(pd.matchBookingData_LastMonth.Count, loaded.matchBookingData_LastMonth.Count);
@@ -903,51 +941,6 @@ public class PromotionTests : IDisposable
 		SetField(yearEnd, "_detailAllPrefab", Resources.Load<GameObject>("Interface/FPM_RANK/prefab/FPM_RANK_detailAll").GetComponent<FPM_yearEnd_detailAll>());
 		SetField(yearEnd, "_graphPrefab", graphPrefab.GetComponent<FPM_RankGraph>());
 		return yearEnd;
-	}
-
-	// The main menu's Match > Book Event (a normal show of normal matches) hands on to the booking
-	// screen, where a blank card is filled by hand: its tag type (one on one), then each corner's
-	// wrestler from the entry dialog's list.
-	[Fact]
-	public void ACardIsBookedByHandFromTheMainMenu()
-	{
-		GameStart.Boot(bootDir);
-		RunScene("Scene_Title");
-		SaveData.inst = save;
-		DressWrestlers();
-		FP_ProgressData pd = StartNewPromotion();
-		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
-		while (load.MoveNext()) { }
-		FP_MatchMenuScene_Normal booking = BookFromMainMenu();
-		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
-		{
-			Press(KeyCode.Return);
-		}
-		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
-		Press(KeyCode.RightArrow);
-		Press(KeyCode.Return);
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_TagTypeSelect>());
-		Press(KeyCode.Return);	// one on one
-		FrameLoop.Run(40);
-		EnterByHand(0);
-		// The red corner (Right): the card's tag type is set, so the entry dialog opens at once;
-		// the blue corner's wrestler, on the list's first row, cannot be entered again.
-		Press(KeyCode.RightArrow);
-		Press(KeyCode.Return);
-		EnterByHand(1);
-		MatchBookingData show = booking.matchBookingData;
-		FP_MatchData card = show.matchList[0];
-		Assert.Equal(TagType.Single, FP_MatchBookEntryList_Normal.inst.obj_Card[0]._tagType);
-		Assert.NotEqual(WrestlerID.Invalid, card.corner[0, 0].wrestlerID);
-		Assert.NotEqual(WrestlerID.Invalid, card.corner[1, 0].wrestlerID);
-		Assert.NotEqual(card.corner[0, 0].wrestlerID, card.corner[1, 0].wrestlerID);
-
-		// Finish books the show and hands back to the main menu.
-		Press(KeyCode.LeftArrow);
-		Press(KeyCode.LeftArrow);
-		Press(KeyCode.Return);
-		RunScene("Scene_FP_MainMenu");
-		Assert.Equal(card.corner[1, 0].wrestlerID, pd.myMatchBookingData.matchList[0].corner[1, 0].wrestlerID);
 	}
 
 	// From the main menu's Match > Book Event (a normal show of normal matches) to the booking

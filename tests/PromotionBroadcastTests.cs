@@ -165,18 +165,25 @@ public class PromotionBroadcastTests : IDisposable
 	}
 
 	// From the main menu, Next Month closes the month through the month-end CPU logic, which hands
-	// on to the next month's beginning; its events (answered No, but a broadcaster's offer, which
-	// takes the given answer) hand on to the main menu. Returns the broadcast offered, or 0.
-	int CloseTheMonth(bool accept)
+	// on to the next scene (the year end after December).
+	void NextMonth(string next)
 	{
-		FP_ProgressData pd = FP_ProgressData.GetCurrent();
 		OpenMainMenu();
 		Press(KeyCode.Return);	// Next Month
 		Press(KeyCode.LeftArrow);
 		Press(KeyCode.Return);	// Yes
 		RunScene("Scene_OrganizationManagement_CpuLogic");
 		LoadCpuLogicScene();
-		RunScene("Scene_FP_BeginningMonth");
+		RunScene(next);
+	}
+
+	// The month closed (NextMonth) hands on to the next month's beginning; its events (answered No,
+	// but a broadcaster's offer, which takes the given answer) hand on to the main menu. Returns the
+	// broadcast offered, or 0.
+	int CloseTheMonth(bool accept)
+	{
+		FP_ProgressData pd = FP_ProgressData.GetCurrent();
+		NextMonth("Scene_FP_BeginningMonth");
 		LoadBeginningMonthScene();
 		int offered = 0;
 		for (int frame = 0; frame < 5000 && SceneManager.GetActiveScene().name != "Scene_FP_MainMenu" && exceptions.Count == 0; frame++)
@@ -229,8 +236,8 @@ public class PromotionBroadcastTests : IDisposable
 		return pd;
 	}
 
-	// From the main menu: Business, then down twice (past Sponsor, which without a sponsor is
-	// passed over).
+	// From the main menu: Business, then down twice (to Sponsor; without a sponsor it is passed
+	// over).
 	void OpenBusinessSecondDown()
 	{
 		OpenMainMenu();
@@ -346,5 +353,126 @@ public class PromotionBroadcastTests : IDisposable
 		Assert.All(offers, b => Assert.Equal(FP_BroadcastData.eArea.Local, b.Area));
 		org.mp = 50000000;
 		Assert.Contains(FP_BroadcastDataTable.GetBroadcastList(), b => b.Area == FP_BroadcastData.eArea.Regional);
+	}
+
+	// The sponsor screen (Scene_FP_Sponsor) as far as its code looks it up: the roots, and the driver with the holder
+	// of its dialogs (Dialog_Ok), its picker (FPM_Sponsor_Select) and its check (FPM_Sponsor_Check): each a panel
+	// with the holder of its boards (the shipped FPM_sponsor_board), its buttons (Button_Dialog; the check's OK and
+	// Return), a scroll bar and the arrows beside it (the shipped FPM_sponsor_arrow made under its two holders); the
+	// picker with its title, the four picked sponsors' names and the picked and most counts.
+	static void LoadSponsorScene()
+	{
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Spawn("UI_Root", "UI_Camera: Camera");
+		Spawn("UI_Root_Dialog", "UI_DialogCamera: Camera");
+		Guide guide = Spawn("Guide", ": Guide", "ButtonObj/Sprite: SpriteRenderer", "TextObj/Sprite: SpriteRenderer", "TextObj/ScrollView/Label: UILabel, ScrollText").GetComponent<Guide>();
+		string[] labels = { "Select/Name1", "Select/Name2", "Select/Name3", "Select/Name4", "Select/Num", "Select/Max" };
+		string arrow = "@Interface/FPM_sponsor/prefab/FPM_sponsor_arrow";
+		List<string> scene = new List<string> { ": FPM_Menu_Sponsor", "Dialogs", "Select: FPM_Sponsor_Select, UIPanel", "Select/Title: UISprite", "Select/Ok",
+			"Check: FPM_Sponsor_Check, UIPanel", "Check/Ok", "Check/Return" };
+		foreach (string label in labels)
+		{
+			scene.Add(label + ": UILabel");
+		}
+		scene.AddRange(new[] { "Select: FPM_Sponsor_Select._title_select = Select/Title", "Select: FPM_Sponsor_Select._text_list = " + string.Join(", ", labels),
+			"Select: FPM_Sponsor_Select._btn_parent = Select/Ok", "Check: FPM_Sponsor_Check._btn_parent = Check/Ok, Check/Return",
+			": FPM_Menu_Sponsor._dlg_ok_prefab = @Interface/Prefab/Dialog_Ok", ": FPM_Menu_Sponsor._dlg_parent = Dialogs",
+			": FPM_Menu_Sponsor._select_base = Select", ": FPM_Menu_Sponsor._check_base = Check" });
+		foreach (string panel in new[] { "Select", "Check" })
+		{
+			string driver = panel + ": FPM_Sponsor_" + panel + ".";
+			scene.AddRange(new[] { panel + "/Boards", panel + "/ScrollBar: ScrollBarController", panel + "/ScrollBar/Knob: UISprite",
+				panel + "Arrow: FPM_Sponsor_Arrow, InstanceObject", panel + "Arrow/Up", panel + "Arrow/Down",
+				panel + "Arrow: InstanceObject.prefab = " + arrow + ", " + arrow, panel + "Arrow: InstanceObject.parent = " + panel + "Arrow/Up, " + panel + "Arrow/Down",
+				driver + "_btn_prefab = @Interface/Prefab/Button_Dialog", driver + "_board_prefab = @Interface/FPM_sponsor/prefab/FPM_sponsor_board",
+				driver + "_board_parent = " + panel + "/Boards", driver + "_scroll_bar = " + panel + "/ScrollBar", driver + "_arrow = " + panel + "Arrow" });
+		}
+		GameObject manager = PrefabPlaceholder.Create("Scene_Manager", scene.ToArray());
+		typeof(FPM_Menu_Sponsor).GetField("_guide", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+			.SetValue(manager.GetComponent<FPM_Menu_Sponsor>(), guide);
+		UnityEngine.Object.Instantiate(manager).name = "Scene_Manager";
+	}
+
+	// Sponsors taken on by keys. At the second year's January (as the year end hands on to the month's beginning) the
+	// beginning draws the sponsors' offers and hands on to the sponsor screen: past its introduction a main sponsor is
+	// picked (a second is refused: one at most) and confirmed, then two sub sponsors, and the check's OK keeps them in
+	// the promotion's contracts. The month's close pays each its monthly price, and the main menu's Business > Sponsor
+	// (enabled now) shows their boards.
+	[Fact]
+	public void SponsorsArePickedPaidAndShown()
+	{
+		FP_ProgressData pd = StartBootedPromotion();
+		pd.date.month = 12;
+		NextMonth("Scene_FP_YearEnd");
+		// The year end's screens (PromotionTests.YearEndPassesAndTheRankingOpensFromTheMainMenu) are passed over:
+		// as it hands on, the year's money records are cleared.
+		pd.InitMpEvent();
+		UnityEngine.Random.InitState(1);
+		SceneManager.LoadScene("Scene_FP_BeginningMonth");
+		FrameLoop.Step();
+		LoadBeginningMonthScene();
+		for (int frame = 0; frame < 5000 && SceneManager.GetActiveScene().name == "Scene_FP_BeginningMonth" && exceptions.Count == 0; frame++)
+		{
+			EndOpenAnimations();
+			Input.SetKey(KeyCode.Return, frame % 2 == 1);
+			FrameLoop.Step();
+		}
+		Input.SetKey(KeyCode.Return, false);
+		Assert.True(SceneManager.GetActiveScene().name == "Scene_FP_Sponsor", string.Join("\n", exceptions));
+		LoadSponsorScene();
+		FrameLoop.Run(30);
+		Press(KeyCode.Return);	// the introduction
+		FrameLoop.Run(30);
+		Press(KeyCode.LeftArrow);	// to the main sponsors' boards
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		int lang = (int)SaveData.GetLanguage();
+		Assert.Equal(FP_StringData.Sponsor_Orver_Select[lang], UnityEngine.Object.FindObjectOfType<Dialog_OK>().GetComponentInChildren<UILabel>().text);	// one main at most
+		Press(KeyCode.Return);
+		FrameLoop.Run(30);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);	// OK: on to the sub sponsors
+		FrameLoop.Run(30);
+		Press(KeyCode.LeftArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);	// OK: on to the check
+		FrameLoop.Run(30);
+		Assert.Equal(3, UnityEngine.Object.FindObjectOfType<FPM_Sponsor_Check>().GetComponentsInChildren<FPM_Sponsor_Board>().Length);
+		Press(KeyCode.Return);	// the check's OK
+		RunScene("Scene_FP_MainMenu");
+		List<FP_SponsorData> sponsors = new List<FP_SponsorData>();
+		for (int i = 0; i < 3; i++)
+		{
+			sponsors.Add(FP_SponsorDataTable.GetSponsorData(pd.regist_sponsor[i].SponsorID));
+			Assert.Equal(i == 0 ? FP_SponsorData.eType.Main : FP_SponsorData.eType.Sub, sponsors[i].Type);
+			Assert.Equal(sponsors[i].AgreementYear * 12, pd.regist_sponsor[i].Contract_Month);
+		}
+		Assert.NotEqual(sponsors[1].SponsorID, sponsors[2].SponsorID);
+		Assert.Equal(0, pd.regist_sponsor[3].SponsorID);
+
+		FP_OrgData org = pd.Get_playerOrganization();
+		long mp = org.mp;
+		CloseTheMonth(false);
+		Assert.Equal(sponsors[0].Price + sponsors[1].Price + sponsors[2].Price, pd.GetAddMpEventSum(1));
+		Assert.Equal(mp + pd.GetMpEventSum(1)[2], org.mp);
+
+		OpenBusinessSecondDown();
+		Press(KeyCode.Return);	// Sponsor
+		RunScene("Scene_FP_Sponsor");
+		LoadSponsorScene();
+		FrameLoop.Run(30);
+		FPM_Sponsor_Board[] boards = UnityEngine.Object.FindObjectOfType<FPM_Sponsor_Check>().GetComponentsInChildren<FPM_Sponsor_Board>();
+		Assert.Equal(3, boards.Length);
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.Equal(FP_CompanyDataTable.GetCompanyData(sponsors[i].CompanyID).Name[lang], boards[i].GetComponentsInChildren<UILabel>()[1].text);
+		}
+		Press(KeyCode.Return);
+		RunScene("Scene_FP_MainMenu");
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 }

@@ -785,6 +785,10 @@ public class Wmt_StatusList : MonoBehaviour
         ZahyouHoseiTypeStatus();
         //リュウケツの確率
         RyuuketsuKakuritsuStatus();
+        //アニメループの回数
+        AnimLoopNumStatus();
+        //攻撃開始距離
+        AtkStartDistStatus();
         //【飛び技】着弾距離
         TobiWazaShateiKyoriStatus();
         //【飛び技】飛行時間

@@ -150,8 +150,9 @@ public class CraftTests : IDisposable
 	// Move craft ("waza_make"): a move in file bank 2 is written as a .hsf file (Wmt_WazaData's
 	// save below its dialog) and read into the selected bank 1 as the open dialog's .hsf branch
 	// does (the dialog cannot open without a display); the move reads back equal, its frames taking
-	// their parts from the shape they name, and the status list shows it: a +1 click on the fly
-	// range's ones digit raises the read value by one.
+	// their parts from the shape they name, and the status list shows it: a +1 click on the ones
+	// digit of the animation loop count, the attack start distance and the fly range raises each
+	// read value by one, in the bank and in the file saved after it.
 	[Fact]
 	public void MoveFileIsWrittenAndReadBackEqual()
 	{
@@ -281,12 +282,20 @@ public class CraftTests : IDisposable
 			}
 		}
 
-		Transform fly = GameObject.Find("Canvas/StatusList/TobiWazaShateiKyori").transform;
-		Assert.Equal("050", string.Concat(new[] { "Number100", "Number10", "Number1" }.Select(n => fly.Find(n).GetComponent<UnityEngine.UI.Text>().text)));
-		GameObject one = fly.Find("Number1").gameObject;
-		PointerEventData click = new PointerEventData(EventSystem.current) { pointerCurrentRaycast = new RaycastResult { gameObject = one } };
-		ExecuteEvents.Execute<IPointerDownHandler>(one, click, (h, d) => h.OnPointerDown((PointerEventData)d));
-		Assert.Equal(51, data.GetWazaData(0).flyRangeDist);
+		string[] names = { "AnimLoopKaisuu", "KougekiKaishiKyori", "TobiWazaShateiKyori" };
+		Func<SkillData, int>[] values = { s => s.anmLoopTimes, s => s.atkStartDist, s => s.flyRangeDist };
+		for (int i = 0; i < names.Length; i++)
+		{
+			Transform status = GameObject.Find("Canvas/StatusList/" + names[i]).transform;
+			Assert.Equal(values[i](move), int.Parse(string.Concat(new[] { "Number100", "Number10", "Number1" }.Select(n => status.Find(n).GetComponent<UnityEngine.UI.Text>().text))));
+			GameObject one = status.Find("Number1").gameObject;
+			PointerEventData click = new PointerEventData(EventSystem.current) { pointerCurrentRaycast = new RaycastResult { gameObject = one } };
+			ExecuteEvents.Execute<IPointerDownHandler>(one, click, (h, d) => h.OnPointerDown((PointerEventData)d));
+			Assert.Equal(values[i](move) + 1, values[i](data.GetWazaData(0)));
+		}
+		waza.WriteHSF(path, data.GetWazaData(0));
+		waza.ReadHSFData(path, 0);
+		Assert.Equal(values.Select(v => v(move) + 1), values.Select(v => v(data.GetWazaData(0))));
 	}
 
 	// Move craft's form files: Wmt_AutoBackUp writes the work areas (return area as frpform.hff,

@@ -5,9 +5,9 @@ using UnityEngine.SceneManagement;
 /// Driver of scene Scene_Online_Room: the room a player is in after creating or joining it from
 /// Scene_Online_Menu. It shows the lobby's settings (RoomSettings), hands input to the panel in
 /// focus, applies the room messages that Network reads from the lobby chat (chat, room
-/// information, rules, wrestlers leaving), and starts the match: the host's start and every
-/// member's connection to the host's game server, then scene "Match". When the room breaks up it
-/// shows the disconnect message and goes back to Scene_Online_Menu.
+/// information, rules, the line-up, wrestlers' data, wrestlers leaving), and starts the match:
+/// the host's start and every member's connection to the host's game server, then scene "Match".
+/// When the room breaks up it shows the disconnect message and goes back to Scene_Online_Menu.
 /// </summary>
 public class Menu_OnlineRoom : MonoBehaviour
 {
@@ -377,6 +377,14 @@ public class Menu_OnlineRoom : MonoBehaviour
 				}
 				break;
 
+			// Network has just taken the host's line-up from this message: the panel shows it.
+			case CHAT_MESSAGE_TYPE.UPDATE_WRESTLER_COMB:
+				if (m_Matching != null)
+				{
+					m_Matching.SetWrestlerModel();
+				}
+				break;
+
 			case CHAT_MESSAGE_TYPE.ERASE_WRESTLER_DATA:
 				{
 					int slot = network.UpdateRoomInfomation_Value().i_value;
@@ -386,6 +394,18 @@ public class Menu_OnlineRoom : MonoBehaviour
 					}
 				}
 				break;
+		}
+
+		// A player's wrestler data is in whole (its last part may be read as no message): his plate
+		// shows it. Only his plate is drawn, as SetWrestlerModel draws one: outside a line-up message
+		// Network.Wrestler_Combination may still be its start value, not the panel's line-up.
+		for (int i = 0; i < 4; i++)
+		{
+			if (m_Matching != null && Online_WrestlerData.flg_Init_Online_EditWrestler_Request[i] && Online_WrestlerData.Check_OL_GetWrestlerData_Ready(i))
+			{
+				Online_WrestlerData.flg_Init_Online_EditWrestler_Request[i] = false;
+				m_Matching.DisplayWrestler((ePlayer)i, i, 0);
+			}
 		}
 	}
 

@@ -38,7 +38,7 @@ public class OnlineTests : IDisposable
 
 	void OnLog(string condition, string stackTrace, LogType type)
 	{
-		if (type == LogType.Exception) m_Exceptions.Add(condition + stackTrace);
+		if (type == LogType.Exception || type == LogType.Error) m_Exceptions.Add(condition + stackTrace);
 	}
 
 	public void Dispose()
@@ -273,6 +273,23 @@ public class OnlineTests : IDisposable
 
 	static readonly CSteamID Guest = CSteamID.Make(2, 1, CSteamID.AccountTypeIndividual);
 
+	// Another user picks his wrestler on his game: the game's sender, signed in as him, sends the
+	// wrestler's data to the room.
+	static void Picks(CSteamID user, int wrestler)
+	{
+		SteamGameClient client = MonoSingleton<Network>.instance.GetComponent<SteamGameClient>();
+		CSteamID self = client.m_SteamIDUser;
+		client.m_SteamIDUser = user;
+		As(user, () => client.Send_RoomTextData_WrestlerData(wrestler));
+		client.m_SteamIDUser = self;
+	}
+
+	// A plate shows the wrestler whose data came from its player.
+	static bool ShowsItsPlayer(Menu_OnlineRoom_MatchingWrestler plate)
+	{
+		return plate.isDisplay && plate.appearanceData == Online_WrestlerData.Online_EditWrestler[(int)plate.player].appearanceData;
+	}
+
 	// A room message from the guest, written as the game writes them.
 	static void GuestSays(CSteamID lobby, object message)
 	{
@@ -316,7 +333,7 @@ public class OnlineTests : IDisposable
 			"4Player/Blue/Tag: Image", "4Player/Red/Tag: Image", "4Player/Blue/Player/Background/Question: Image", "4Player/Blue/Player/Background: Image",
 			"4Player/Blue/Second/Background/Question: Image", "4Player/Blue/Second/Background: Image", "4Player/Red/Player/Background/Question: Image",
 			"4Player/Red/Player/Background: Image", "4Player/Red/Second/Background/Question: Image", "4Player/Red/Second/Background: Image");
-		new GameObject("PlayerMan").AddComponent<PlayerMan>().Prefab_Player = PrefabPlaceholder.Create("Player", ": Player", "UserName", "Shadow", ": Player.Prefab_Shadow = Shadow");
+		EditorTests.BuildWrestlerDisplay();
 		Menu_OnlineRoom room = new GameObject("Menu_OnlineRoom").AddComponent<Menu_OnlineRoom>();
 		Frames(15);
 		return room;
@@ -437,8 +454,9 @@ public class OnlineTests : IDisposable
 	}
 
 	// The other side: the game is the guest. It finds the other player's room through the online
-	// menu's search and room list, joins it, and loads the Match scene once the host starts and
-	// his game server gives the guest a player id.
+	// menu's search and room list and joins it; its matching panel shows each player's wrestler
+	// once picked and follows the line-up the host sends; it loads the Match scene once the host
+	// starts and his game server gives the guest a player id, and he enters the slot his panel showed.
 	[Fact]
 	public void TheGuestJoinsFromTheRoomListAndLoadsTheMatchOnTheHostsStart()
 	{
@@ -459,10 +477,27 @@ public class OnlineTests : IDisposable
 		Network network = MonoSingleton<Network>.instance;
 		Assert.False(network.IsHost());
 		OpenRoom();
+
+		// Both pick their wrestler, each on his game: the guest's panel shows the host blue and the
+		// guest red, each with his wrestler; the host moves the guest to the blue corner (his line-up
+		// message), and the guest's panel follows.
+		network.Send_RoomTextData_WrestlerData((WrestlerID)1, 0);
 		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "1");
+		Picks(host, 0);
+		Frames(10);
+		Menu_OnlineRoom_MatchingWrestler[] plates = UnityEngine.Object.FindObjectsOfType<Menu_OnlineRoom_MatchingWrestler>();
+		Menu_OnlineRoom_MatchingWrestler blue = Array.Find(plates, p => p.transform.parent.name == "Blue"), red = Array.Find(plates, p => p.transform.parent.name == "Red");
+		Action<Menu_OnlineRoom.ePlayer, Menu_OnlineRoom.ePlayer> shows = (bluePlayer, redPlayer) => {
+			Assert.Equal(new[] { bluePlayer, redPlayer }, new[] { blue.player, red.player });
+			Assert.True(ShowsItsPlayer(blue) && ShowsItsPlayer(red));
+		};
+		shows(Menu_OnlineRoom.ePlayer.Player1, Menu_OnlineRoom.ePlayer.Player2);
+		byte[] lineUp = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(new Send_UpdateWrestlerCombination { type = "WCMB", slot = new[] { 1, -1, 0, -1 } }));
+		As(host, () => SteamMatchmaking.SendLobbyChatMsg(lobby, lineUp, lineUp.Length));
+		Frames(2);
+		shows(Menu_OnlineRoom.ePlayer.Player2, Menu_OnlineRoom.ePlayer.Player1);
 
 		// The host starts: the line-up his matching panel shows, his start flag, then his game server in the lobby.
-		byte[] lineUp = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(new Send_UpdateWrestlerCombination { type = "WCMB", slot = new[] { 0, -1, 1, -1 } }));
 		As(host, () => SteamMatchmaking.SendLobbyChatMsg(lobby, lineUp, lineUp.Length));
 		As(host, () => SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_MATCH_START, "START"));
 		Frames(3);
@@ -473,13 +508,15 @@ public class OnlineTests : IDisposable
 		Frames(5);
 		Assert.Equal(1, network.GetPlayerNo());
 		Assert.Equal("Match", SceneManager.GetActiveScene().name);
-		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[0].wrestlerID);
-		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[4].wrestlerID);
+		// The guest enters the blue corner, where his panel showed him.
+		Assert.Equal((WrestlerID)1, GlobalParam.Select_WrestlerData[0].wrestlerID);
+		Assert.Equal((WrestlerID)0, GlobalParam.Select_WrestlerData[4].wrestlerID);
 	}
 
-	// A four-player tag room: the host moves members on the matching panel by keys and by mouse (each
-	// move sends the line-up), and his START puts each member in the entry slot his plate shows and
-	// sends that line-up to the members.
+	// A four-player tag room: once each player has picked his wrestler, the host's matching panel
+	// shows it on his plate; the host moves members on the panel by keys and by mouse (each move
+	// sends the line-up, which comes back to the panel), and his START puts each member in the entry
+	// slot his plate shows and sends that line-up to the members.
 	[Fact]
 	public void AFourPlayerTagRoomStartsWithTheLineUpTheMatchingPanelShows()
 	{
@@ -505,16 +542,27 @@ public class OnlineTests : IDisposable
 			});
 		}
 		Frames(3);
+		// Each player picks his wrestler: his game sends its data to the room.
+		network.Send_RoomTextData_WrestlerData((WrestlerID)wrestlers[0], 0);
+		for (uint member = 1; member < 4; member++)
+			Picks(CSteamID.Make(10 + member, 1, CSteamID.AccountTypeIndividual), wrestlers[member]);
+		Frames(20);
 
 		Menu_OnlineRoom_MatchingWrestler[] plates = new Menu_OnlineRoom_MatchingWrestler[4];
 		foreach (Menu_OnlineRoom_MatchingWrestler plate in UnityEngine.Object.FindObjectsOfType<Menu_OnlineRoom_MatchingWrestler>())
 			plates[plate.transform.parent.name == "Player" ? (plate.transform.parent.parent.name == "Blue" ? 0 : 2) : (plate.transform.parent.parent.name == "Blue" ? 1 : 3)] = plate;
+		// Each plate shows the wrestler its player picked, and still does once the host's line-up
+		// message of each move has come back.
+		Action picksShown = () => Assert.All(plates, p => Assert.True(ShowsItsPlayer(p)));
+		picksShown();
 		// The panel has the room's first focus. By keys the host moves the blue second (down from
 		// the first plate) to the red player's plate (right from the blue player, where the cursor
 		// stands once the source is chosen).
 		foreach (KeyCode key in new[] { KeyCode.DownArrow, KeyCode.Return, KeyCode.RightArrow, KeyCode.Return })
 			Key(key);
 		Assert.Equal(Menu_OnlineRoom.ePlayer.Player3, plates[1].player);
+		Frames(2);
+		picksShown();
 		// A second later, by mouse (pointing at a plate and clicking it): the blue player goes to the
 		// red second.
 		Frames(70);
@@ -526,6 +574,8 @@ public class OnlineTests : IDisposable
 			Frames(1);
 		}
 		Assert.Equal(new[] { 3, 2, 1, 0 }, Array.ConvertAll(plates, p => (int)p.player));
+		Frames(2);
+		picksShown();
 
 		network.SetLobbyMemberData(LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
 		Frames(2);

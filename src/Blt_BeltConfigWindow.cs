@@ -490,7 +490,7 @@ public class Blt_BeltConfigWindow : Blt_MenuBase
     void Update()
     {
         /*  右クリックが入力されたら確定動作  */
-        if (Input.GetMouseButtonDown((int)UnityEngine.EventSystems.PointerEventData.InputButton.Right) && (EventSystem.current.currentSelectedGameObject.transform.parent.name != "SubMenu(Clone)")) {
+        if (Input.GetMouseButtonDown((int)UnityEngine.EventSystems.PointerEventData.InputButton.Right) && (EventSystem.current.currentSelectedGameObject == null || EventSystem.current.currentSelectedGameObject.transform.parent.name != "SubMenu(Clone)")) {
             onDecidDecided();
         }
         // Pushes the current colours to the preview every frame, so the highlight follows any

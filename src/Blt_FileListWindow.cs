@@ -108,7 +108,7 @@ public class Blt_FileListWindow : Blt_MenuBase
             {
                 if (EventSystem.current.currentSelectedGameObject == m_NewSave.transform.Find("Button").gameObject)
                 {
-                    onSaveItemCancel();
+                    onNewSaveCancel();
                     Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL, Menu_SoundManager.PLAY_TYPE.ONCE);
                     return;
                 }

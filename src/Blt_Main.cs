@@ -901,7 +901,7 @@ public class Blt_Main : MonoBehaviour
                         LeagueTournamentProgressData.Save_ProgressData ();
                     }
                 }
-                if (m_BeltID < GlobalParam.g_OpenLeague_BeltNo) {
+                if (m_BeltID < LeagueController.OpenLeague_Data.Belt_No_League) {
                     LeagueController.OpenLeague_Data.Belt_No_League--;
                     if(LeagueTournamentProgressData.IsProgressSaveDataValid(GlobalParam.TournamentOrLeague.League)){
                         LeagueTournamentProgressData.Save_ProgressData ();

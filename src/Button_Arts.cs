@@ -349,9 +349,9 @@ public class Button_Arts : MonoBehaviour {
 			if(Obj_Button[((int)i)]==Menu_MouseInput.GetHiTObject()){
 				ret = true;
 				if(Input.GetMouseButtonDown(0)){
-					// This compares against Active_Cursor, not against i, so a click can skip the
-					// cursor update when mouse_pos already equals the active item.
-					if(mouse_pos != Active_Cursor){
+					// The cursor is moved to the clicked item unless both mouse_pos and the
+					// active item already rest on it.
+					if(mouse_pos != i || Active_Cursor != i){
 						mouse_pos = i;
 						Active_Cursor = mouse_pos;
 						Dialog_ArtsSetting.cursor_pos = (MenuItem)Active_Cursor;

@@ -30,10 +30,11 @@ public class Button_Rank : MonoBehaviour {
 		for(int i=0;i<5;i++){
 			//ランキングの件数が足りない場合
 			if(i>=rank.Count){
-				// Hidden rows are never reactivated here, so a later call with more entries leaves
-				// them hidden.
+				// Rows beyond the entry count are hidden; they are shown again when a later call
+				// fills them.
 				obj_button[i].SetActive(false);
 			}else{
+				obj_button[i].SetActive(true);
 				Ngui_Lib.setText(obj_button[i].transform.Find("obj_rank/label").gameObject,Rank_Name(i,rank));
 				// name[1] is taken for every organization, whatever the language setting.
 				Ngui_Lib.setText(obj_button[i].transform.Find("obj_name/label").gameObject,personal.orgList[rank[i].org_id].name[1]);

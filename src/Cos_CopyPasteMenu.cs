@@ -160,6 +160,7 @@ public class Cos_CopyPasteMenu : MonoBehaviour {
 			// Character costumes bypass the other Open, so no highlight is set here and none is
 			// removed on Close.
 			Cos_InputHandler.inst.OnNameClicked();
+			isCopyPasteMenuActive = true;
 			Initialize(true, context.copyInfo.wrestler.valid);
 			Cos_CoseditCanvas.inst.CalcMenuPosAtSelectedItem(transform as RectTransform);
 			gameObject.SetActive(true);

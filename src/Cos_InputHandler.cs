@@ -384,12 +384,12 @@ public class Cos_InputHandler : MonoBehaviour, Cos_ICoseditEvent
         //インスタンスを作成する
         //デフォルト
         Dictionary<string, WrestlerAppearanceData> preset_data = Cos_Main.PresetData;
-        // The preset list is cleared even if the dialog is cancelled, which leaves only the "-"
-        // placeholder.
-        preset_data.Clear();
+        // The preset list is replaced only after a file has been read, so a cancelled dialog
+        // keeps the current presets.
+        Dictionary<string, WrestlerAppearanceData> loaded = new Dictionary<string, WrestlerAppearanceData>();
         // The "-" entry maps to null and occupies index 0, so anything that reads presets must
         // handle a null value.
-        preset_data.Add("-", null);
+        loaded.Add("-", null);
 
         OpenFileDialog ofd = new OpenFileDialog();
         //[ファイルの種類]に表示される選択肢を指定する
@@ -398,7 +398,10 @@ public class Cos_InputHandler : MonoBehaviour, Cos_ICoseditEvent
         //ダイアログを表示する
         if (ofd.ShowDialog() == DialogResult.OK)
         {
-            Cos_CoseditIO.ReadPresetData(ofd.FileName, preset_data);
+            Cos_CoseditIO.ReadPresetData(ofd.FileName, loaded);
+            preset_data.Clear();
+            foreach (KeyValuePair<string, WrestlerAppearanceData> pair in loaded)
+                preset_data.Add(pair.Key, pair.Value);
             // The receiver is notified only after the file has been read into preset_data.
             mReceiver.OnSelectLoadPresetArea();
         }

@@ -119,6 +119,7 @@ public static class Cos_KeyboardInputHandler
             context.copyInfo.color.layer = Cos_CmnConst.LayerNameLayerEnumDict[grandparent_name];
             context.copyInfo.color.valid = true;
             Cos_CoseditCanvas.inst.Process_Copy();
+            return;
         }
         else if (grandparent_name == "Bui")
         {
@@ -126,6 +127,7 @@ public static class Cos_KeyboardInputHandler
             context.copyInfo.mode = Cos_GlobalContext.Cos_CopyInfo.CopyMode.BuiCostume;
             context.copyInfo.bui.valid = true;
             Cos_CoseditCanvas.inst.Process_Copy();
+            return;
         }
         else if (obj_name == "Button")
         {
@@ -137,9 +139,10 @@ public static class Cos_KeyboardInputHandler
                 context.copyInfo.bank.number = bank_no;
                 context.copyInfo.bank.valid = true;
                 Cos_CoseditCanvas.inst.Process_Copy();
+                return;
             }
         }
-        else if (parent_name == "Name")
+        if (parent_name == "Name")
         {
             Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE );
             context.copyInfo.mode = Cos_GlobalContext.Cos_CopyInfo.CopyMode.WrestlerCostume;

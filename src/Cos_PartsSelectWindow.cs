@@ -909,9 +909,10 @@ public class Cos_PartsSelectWindow : MonoBehaviour
 			{
 				int p_idx = (int)gc.selectedPartsLayer + 1 + i;
 
-				// Linked textures take the layers right after the selected one. forceParts is not
-				// written, so those slots keep what they held before the shift.
+				// Linked textures take the layers right after the selected one and are marked as
+				// forced parts.
 				p.layerTex[(int)tex_kind,p_idx] = f_tex[inserted];
+				p.forceParts[(int)tex_kind,p_idx] = true;
 				p.color[(int)tex_kind,p_idx] = Color.white;
 				p.contrast[(int)tex_kind,p_idx] = 1;
 
@@ -1271,16 +1272,17 @@ public class Cos_PartsSelectWindow : MonoBehaviour
 		if (scrollTopRaw < 0) scrollTopRaw = 0;
 		if (scrollTopRaw > scrollMaxPos) scrollTopRaw = scrollMaxPos;
 
-		if( oldScrollTopRaw != scrollTopRaw ){
+		if( center || oldScrollTopRaw != scrollTopRaw ){
 			if( scrollMaxPos <= 0 ) {
 				// Set before writing scrollBar.value, because that write calls OnScrollbarMoved at
 				// once, which would otherwise recompute scrollTopRaw from the truncated bar value
 				// and undo the clamped row just set.
-				ignoreScrollCallback = true;
+				ignoreScrollCallback = scrollBar.value != 0.0f;
 				scrollBar.value = 0.0f;
 			}else{
-				ignoreScrollCallback = true;
-				scrollBar.value = (float)scrollTopRaw / (float)scrollMaxPos;
+				float newValue = (float)scrollTopRaw / (float)scrollMaxPos;
+				ignoreScrollCallback = scrollBar.value != newValue;
+				scrollBar.value = newValue;
 			}
 		}
 	}

@@ -487,6 +487,7 @@ public class Cos_PartsSetting : MonoBehaviour {
     private void Update() {
         // While the parts-select window is open this panel reads no input.
         if (Cos_PartsSelectWindow.inst.partsSelecting) {
+            partsSelecting = true;
             return;
         }
 
@@ -508,7 +509,7 @@ public class Cos_PartsSetting : MonoBehaviour {
         skipDialog = context.skipDialogInfo.isSkip;
 
         if (partsSelectingChange) {
-            if (GamePadMan.GetButtonUp(PadPort.Any, ButtonAct.Confirm) || GamePadMan.GetButtonUp(PadPort.Any, ButtonAct.Cancel) || Input.GetMouseButtonUp(0)) {
+            if (GamePadMan.GetButtonUp(PadPort.Any, ButtonAct.Confirm) || GamePadMan.GetButtonUp(PadPort.Any, ButtonAct.Cancel) || Input.GetMouseButtonUp(0) || Input.GetMouseButtonUp(1)) {
                 partsSelectingChange = false;
             }
             return;

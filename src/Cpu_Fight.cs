@@ -465,7 +465,7 @@ public class Cpu_Fight : MonoBehaviour
         }
 
         //テクニック技の時
-        if ((attack_move.flags & SkillData.SkillFlags.Critical_Submission) == 0)
+        if ((attack_move.flags & SkillData.SkillFlags.Critical_Technique) == 0)
         {
             //動作が止まっているかどうかの確認
             if (attack_wrestler.param.criticalType != CriticalTypeEnum.Technique)
@@ -844,7 +844,7 @@ public class Cpu_Fight : MonoBehaviour
         if (!flg_critical)
         {
             //決着技を受けてない選手の中で最も数値が高い者は、決着技を受けた選手と体力が入れ変わる。
-            float max_point = point.Min();
+            float max_point = point.Max();
             for (int i = 0; i < team_wrestler.Count; i++)
             {
                 if (max_point != point[i])

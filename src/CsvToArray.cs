@@ -39,8 +39,8 @@ public class CsvToArray
 	
 	private void split( string csvString )
 	{
-		// Replace the  "\t" and split.
-		string csv = csvString.Replace( "\t", string.Empty );
+		// Replace the  "\t" and "\r" and split.
+		string csv = csvString.Replace( "\t", string.Empty ).Replace( "\r", string.Empty );
 		string[] lines = csv.Split( "\n"[0] );
 
 		int idx = 0;

@@ -337,11 +337,13 @@ public class DialogDifficultySelect : MonoBehaviour
                     ChangeState();
                 }
 
-                // A left click confirms the button under the pointer. Hovering has already moved
-                // m_Cursor to it above, so GetCursor() returns the clicked button.
+                // A left click confirms the button under the pointer. m_Cursor is set to it here,
+                // so GetCursor() returns the clicked button.
                 if (Input.GetMouseButtonDown(0))
                 {
                     Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
+                    m_Cursor = i;
+                    ChangeState();
                     InputConfirm();
 
                     return true;

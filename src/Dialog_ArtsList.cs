@@ -34,6 +34,8 @@ public class Dialog_ArtsList : MonoBehaviour
 	private ButtonFilter[] Obj_Button;      //スキル名表示ボタン
 	private Anime_Parts[] Obj_NewIcon;      //new表記
 	private GameObject prefab_button_filter;//複製の為の元
+	private Color[] baseButtonColor;        //ボタン本来の色
+	private Color[] baseLabelColor;         //ラベル本来の色
 
 
 	private int worldCurPos;        //内部カーソル位置
@@ -380,6 +382,8 @@ public class Dialog_ArtsList : MonoBehaviour
 	{
 		Obj_Button = new ButtonFilter[MAX_LIST_BUTTON];
 		Obj_NewIcon = new Anime_Parts[MAX_LIST_BUTTON];
+		baseButtonColor = new Color[MAX_LIST_BUTTON];
+		baseLabelColor = new Color[MAX_LIST_BUTTON];
 		// The buttons are stacked 40 units apart starting at y=222, so 13 rows reach down to
 		// y=-258.
 		Vector3 createPos = new Vector3(-260, 222, 1);
@@ -387,6 +391,10 @@ public class Dialog_ArtsList : MonoBehaviour
 		for (int i = 0; i < MAX_LIST_BUTTON; i++)
 		{
 			GameObject button =  GameObject.Instantiate(prefab_button_filter);
+			UIWidget planeWidget = button.transform.Find("BasePlane").GetComponent<UIWidget>();
+			baseButtonColor[i] = (planeWidget != null) ? planeWidget.color : Color.white;
+			UIWidget labelWidget = button.transform.Find("BasePlane/Label").GetComponent<UIWidget>();
+			baseLabelColor[i] = (labelWidget != null) ? labelWidget.color : Color.white;
 			Obj_Button[i] = button.GetComponent<ButtonFilter>();
 			ButtonFilter btn = Obj_Button[i];
             if(GlobalParam.IsStoryMode() && StoryScpWork.m_is_option)
@@ -555,6 +563,8 @@ public class Dialog_ArtsList : MonoBehaviour
 
 			btn.gameObject.SetActive(true);
 		}
+
+		Change_DlcMoveButton();
 	}//
 
 
@@ -775,16 +785,25 @@ public class Dialog_ArtsList : MonoBehaviour
 				continue;
 			}
 
-			// Only the rows visible now are greyed, and nothing here restores the colour, so
-			// greying depends on scrollTop at the moment it runs.
+			// Each visible row is greyed if locked, otherwise its original colour is restored,
+			// so the tint follows scrollTop.
+			GameObject btn		= Obj_Button[i].gameObject;
+			GameObject plane	= btn.transform.Find("BasePlane").gameObject;
+			GameObject Label	= btn.transform.Find("BasePlane/Label").gameObject;
+			// The plane keeps its alpha, which the button's own fade-in drives.
+			float alpha			= plane.GetComponent<UIWidget>().color.a;
 			if (!DataBase.CheckValidation_DLCMove(skillID_list[scrollTop + i]))
 			{
-				GameObject btn		= Obj_Button[i].gameObject;
-				GameObject plane	= btn.transform.Find("BasePlane").gameObject;
-				GameObject Label	= btn.transform.Find("BasePlane/Label").gameObject;
-				Color color			= new Color(0.5f, 0.5f, 0.5f);
+				Color color			= new Color(0.5f, 0.5f, 0.5f, alpha);
 				Ngui_Lib.change_color(plane, color);
 				Ngui_Lib.Change_FontColor(Label, color);
+			}
+			else
+			{
+				Color color			= baseButtonColor[i];
+				color.a				= alpha;
+				Ngui_Lib.change_color(plane, color);
+				Ngui_Lib.Change_FontColor(Label, baseLabelColor[i]);
 			}
 		}
 	}

@@ -671,10 +671,6 @@ public class Dialog_ArtsSet : MonoBehaviour {
 				
 				if ( Input.GetMouseButtonDown( 0 ) ) {
 					if( GuideScript != null ) GuideScript.SetInfoh( GlobalParam.IFH_VAL.infoh_050_01 );
-					if ( skillIDList.Count == 0 ) {
-						break;
-					}
-					Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
 
 					// A click on a button other than the current one selects it and rebuilds the
 					// list before opening it.
@@ -685,6 +681,10 @@ public class Dialog_ArtsSet : MonoBehaviour {
 						ChangeState();
 					}
 
+					if ( skillIDList.Count == 0 ) {
+						break;
+					}
+					Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
 					flg_arts_select = true;
 					edit_dialog_ArtsList.flg_Active = true;
 					break;

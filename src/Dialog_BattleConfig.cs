@@ -388,6 +388,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 		}
 
 		this.CheckComLevel();
+		this.CheckConsistency();
 		UpdateMenu_FP();
 	}
 
@@ -1371,7 +1372,7 @@ public class Dialog_BattleConfig : MonoBehaviour {
 			   settingKind != GlobalParam.CFG_VAL.GAME_SPEED &&
 			   settingKind != GlobalParam.CFG_VAL.CHK_COM_SKIP &&
 			   settingKind != GlobalParam.CFG_VAL.BGM_BATTLE){
-				return true;
+				return false;
 			}
 		}
 

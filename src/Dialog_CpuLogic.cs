@@ -441,7 +441,7 @@ public class Dialog_CpuLogic : MonoBehaviour
 			{
 				return true;
 			}
-			if (Active_Cursor == 28 && GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.CursorRight))
+			if (Active_Cursor == 28 && GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorRight))
 			{
 				return false;
 			}

@@ -1507,6 +1507,8 @@ public class Dialog_Create : MonoBehaviour
                     	critical_arts_name_already_set = true;
                     }
 
+                    Seq = SeqEnum.Finished;
+
                     StartCoroutine(LoadNext("COSEDIT" , ( _scene_name ) =>
                     {
                         GlobalParam.Call_ToolSceneAsync(_scene_name);

@@ -246,6 +246,7 @@ public class Dialog_EntrySelect : MonoBehaviour
 
                 if (Input.GetMouseButtonDown(0))
                 {
+                    m_Cursor = i;
                     Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);
                     InputConfirm();
                     return true;

@@ -471,6 +471,7 @@ public class Dialog_EquipmentList : MonoBehaviour
             // filter list instead.
             if(tmp == BUTTON_MAX)
             {
+                equipment_column = Column.Right;
                 Active_Cursor = 49;
                 return;
             }
@@ -679,6 +680,7 @@ public class Dialog_EquipmentList : MonoBehaviour
                             
                             mouse_pos = i;
                             Active_Cursor = mouse_pos;
+                            equipment_column = ( i > 25 ) ? Column.Right : Column.Left;
                             Menu_ChangeMoveName.ChangeFocus(Menu_ChangeMoveName.MenuItem.FilterSlot);
                         }
                         if(mouse_pos ==i)
@@ -689,6 +691,7 @@ public class Dialog_EquipmentList : MonoBehaviour
                         Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR);
                         mouse_pos = i;
                         Active_Cursor = mouse_pos;
+                        equipment_column = ( i > 25 ) ? Column.Right : Column.Left;
                         Menu_ChangeMoveName.ChangeFocus(Menu_ChangeMoveName.MenuItem.FilterSlot);
                         break;
                     }

@@ -140,9 +140,8 @@ public class Dialog_Event : MonoBehaviour {
 			_bgEvent.gameObject.SetActive( active );
 		}
 
-		// Always deactivates this dialog whatever active is; only the event background follows the
-		// argument.
-		this.gameObject.SetActive( false );
+		// This dialog and the event background both follow the argument.
+		this.gameObject.SetActive( active );
 	}
 	
 	/// <summary>

@@ -83,12 +83,13 @@ public class Dialog_FPM_CmdSelect : MonoBehaviour
 		{
 			seq = Seq.Exec;
 		}
-		// Resuming from End goes straight back to Exec with no fade-in, even though the fade-out
-		// hid the plane.
+		// Resuming from End shows the dialog again and fades the plane back in before returning
+		// to Exec.
 		if(seq == Seq.End)
 		{
 			flg_Cancel	= false;
-			seq			= Seq.Exec;
+			gameObject.SetActive(true);
+			seq			= Seq.WaitFadeIn;
 		}
 	}
 

@@ -360,13 +360,13 @@ public class Dialog_FPM_IncExp : AnimatorController
 
                 // ノブが移動範囲の端にあるときだけ位置を更新
                 Vector3 scrollPos = _scroll.transform.localPosition;
-                // The knob position and scroll position change only when the knob is at or past
-                // either end of its travel.
+                // The knob follows the pointer; past either end of its travel it is snapped back
+                // to the slot the drag reports. The scroll position follows the drag either way.
                 if (scrollPos.y < -_moveHalfHeight || scrollPos.y >= _moveHalfHeight)
                 {
                     _scrCnt.UpdateKnobPos(drag);        // ノブの位置更新
-                    SetScrollPos(drag, true);           // スクロール位置計算
                 }
+                SetScrollPos(drag, true);               // スクロール位置計算
             }
             else
             {

@@ -56,6 +56,8 @@ public class Dialog_FPM_Result : AnimatorController {
 
 	private int		_seToggle;
 
+	private Vector3[]	_numBasePos;
+
 	private int		totalIncome;
 	private int		matchSales;
 	private int		goodsSales;
@@ -126,6 +128,11 @@ public class Dialog_FPM_Result : AnimatorController {
 		int fontSize, boxWidth, strWidth;
 		Vector3 pos;
 
+		bool firstSetup = ( _numBasePos == null );
+		if( firstSetup ) {
+			_numBasePos = new Vector3[_labelArray.Length];
+		}
+
 		for( int i=0; i<_labelArray.Length; ++i){
 
 			trans 		= _labelArray[i].transform.parent;
@@ -136,7 +143,10 @@ public class Dialog_FPM_Result : AnimatorController {
 			strWidth 	= (int)_labelArray[i].printedSize.x;
 
 			//
-			pos = trans.localPosition;
+			if( firstSetup ) {
+				_numBasePos[i] = trans.localPosition;
+			}
+			pos = _numBasePos[i];
 			// This shifts the parent so the printed figure ends near the box's right edge. For a
 			// box 200 wide, text 80 and font 20, it moves by 100 - 40 - 10 = 60.
 			pos.x	+= boxWidth / 2;

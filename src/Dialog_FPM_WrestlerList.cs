@@ -477,6 +477,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		}
 		this.ResetButtonCheckBox();
 		this.Scroll_Shift();
+		this.scroll_num = -1;
 		this.ChangeState();
 		Camera component = GameObject.Find("UI_Root/UI_Camera").GetComponent<Camera>();
 		this.Obj_ScrollBar = base.transform.Find("BasePlane/ScrollBar").gameObject.GetComponent<ScrollBarController>();
@@ -760,8 +761,8 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		WRS_PROF wrestlerProfile = DataBase.GetWrestlerProfile(this.wrestler_list[num]);
 		this.wrestler_data[0] = DataBase.GetWrestlerFullName(this.wrestler_list[num]);
 		this.wrestler_data[1] = wrestlerParam.nickName;
-		this.wrestler_data[2] = DataBase.GetBirthDayString(wrestlerProfile.year, wrestlerProfile.month, wrestlerProfile.day);
-		this.wrestler_data[3] = wrestlerProfile.country;
+		this.wrestler_data[3] = DataBase.GetBirthDayString(wrestlerProfile.year, wrestlerProfile.month, wrestlerProfile.day);
+		this.wrestler_data[2] = wrestlerProfile.country;
 		string text = GlobalParam.BodySize(wrestlerProfile.height, wrestlerProfile.weight);
 		if (wrestlerParam.weightClass == WeightClassEnum.Heavy)
 		{

@@ -520,6 +520,7 @@ public class Dialog_InputText : MonoBehaviour {
 					UnityEngine.Object.Destroy(this.script_Soft_Keyboard);
 					this.script_Soft_Keyboard = null;
 					this.flg_Soft_Keyboard_active = false;
+					this.flg_InputText = this.ui_input.value != string.Empty;
 					this.Check_Number();
 					this.Check_Number();
 					if (this.ui_input.value != string.Empty)

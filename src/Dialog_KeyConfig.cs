@@ -290,7 +290,7 @@ public class Dialog_KeyConfig : MonoBehaviour
         };
         int lang = (int)SaveData.GetLanguage();
         // The cursor stays within 0 to 8, matching the nine guide columns.
-        GuideScript.SetText(Guide_message[lang, Active_Cursor]);
+        if (GuideScript != null) GuideScript.SetText(Guide_message[lang, Active_Cursor]);
     }
 
     //入力

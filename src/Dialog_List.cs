@@ -339,6 +339,10 @@ public class Dialog_List : MonoBehaviour
                 Active_Cursor++;
             }
             if (Active_Cursor >= Max_Cursor)        Active_Cursor = 0;
+            //一行目が選択不可だった場合の特別対処。
+            if (Active_Cursor == NotSelectable_No) {
+                Active_Cursor++;
+            }
             Update_Button();
         }
 

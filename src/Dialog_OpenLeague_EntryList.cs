@@ -387,14 +387,15 @@ public class Dialog_OpenLeague_EntryList : MonoBehaviour
 			control[3] = param[index].ctrl_idx3;
 		}
 
-		// Only the count of valid controllers is taken, and the first that many slots are drawn,
-		// so an invalid slot followed by a valid one changes which icons appear.
+		// Valid controllers are moved to the front and counted, and the first that many slots are drawn.
 		for (int i = 0; i < 4; i++)
 		{
 			if (control[i] == MenuPadKind.Invalid)
 			{
 				continue;
 			}
+
+			control[regist_num] = control[i];
 
 			regist_num++; 
 		}

@@ -572,8 +572,13 @@ public class Dialog_OrgCooperation : MonoBehaviour
 				Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL);
 				if (_cursorType != eCursorTypr.main)
 				{
-					_cursorType = eCursorTypr.sub;
-					ScrollText.inst.SetText(FP_StringData.MainMenu_Guide_Records_StyleChange[language]);
+					_cursorType = eCursorTypr.main;
+					FP_MainMenu.inst.Update_ScrollText(FP_MainMenu.MainMenuKind.Records, 0);
+				}
+				else
+				{
+					flg_Active = false;
+					selectedOrgID = -1;
 				}
 			}
 			return;

@@ -243,6 +243,8 @@ public class Dialog_OrgGoods : MonoBehaviour
                 return;
             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE);
             Active_Cursor++;
+            if (Active_Cursor < 7)
+                Active_Cursor = 7;
             if (Active_Cursor > 8)
                 Active_Cursor = 7;
             return;

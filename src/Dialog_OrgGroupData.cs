@@ -57,6 +57,8 @@ public class Dialog_OrgGroupData : MonoBehaviour
 
         //カーソル初期化
         Active_Cursor = 0;
+        scroll = 0;
+        before_scroll = 0;
 
         //ボタン作成
         int large_num = organization.group.Count;
@@ -73,8 +75,8 @@ public class Dialog_OrgGroupData : MonoBehaviour
         int length = obj_button.Length;
 
 
-        // Rows are placed top to bottom in ascending order_id, but row j still shows group j, so
-        // the index order of obj_button is not the on-screen order.
+        // Rows are placed top to bottom in index order and row j shows group j, so the index
+        // order of obj_button is the on-screen order.
         int[] id = new int[length];
         int[] group_num = new int[length];
         for (int i = 0; i < length; i++)
@@ -86,7 +88,7 @@ public class Dialog_OrgGroupData : MonoBehaviour
 
         for (int i = 0; i < id.Length; i++)
         {
-            int j = id[i];
+            int j = i;
             obj_button[j] = (GameObject)Instantiate(Resources.Load("Interface/OrganizationManagement/Prefab/GroupData_Button", typeof(GameObject)));
             obj_button[j].transform.parent = transform.Find("BasePlane/button").gameObject.transform;
             obj_button[j].transform.localPosition = pos;

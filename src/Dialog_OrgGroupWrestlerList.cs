@@ -139,6 +139,7 @@ public class Dialog_OrgGroupWrestlerList : MonoBehaviour {
 		}
 
 		scroll_limit_num		= MAX_LIST_BUTTON - 1;
+		scroll_num				= -1;
 		button_max				= 0;
 		Active_Cursor			= -1;
 
@@ -419,6 +420,7 @@ public class Dialog_OrgGroupWrestlerList : MonoBehaviour {
 				// Moving down inside the visible window must not pull the window back up.
 				if ( before_scroll_limit_num >  scroll_limit_num ) {
 					scroll_limit_num = before_scroll_limit_num;
+					WrestlerData();
 					return;
 				}
 			}

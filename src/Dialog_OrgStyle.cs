@@ -231,7 +231,9 @@ public class Dialog_OrgStyle : MonoBehaviour {
 			}
 			break;
 		default:
-			Wakeup_Dialog_Num (false);
+			if (!exclusion_list.Contains ((FP_MatchStyle)menu)) {
+				Wakeup_Dialog_Num (false);
+			}
 			break;
 		}
 	}

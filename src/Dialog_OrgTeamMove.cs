@@ -458,6 +458,9 @@ public class Dialog_OrgTeamMove : MonoBehaviour {
 		// Wrapping from the last row to the top gives the moved entry the value 0, the smallest
 		// local value, so the sort puts it first instead of swapping it with row 0.
 		if(Active_Cursor == 0 && Before_Cursor == Obj_Button.Length-1){
+			for(int i=0 ; i<group_id_list.Count ; i++){
+				if(i != Before_Cursor) group_id_list[i]++;
+			}
 			group_id_list[Before_Cursor] = 0;
 			UpdatePublicGroup();
 			Prog.Set_GroupOrder(0);

@@ -523,7 +523,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 				if (Input.GetMouseButtonDown(0))
 				{
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);
-					if (Active_Cursor != Mouse_Cursor)
+					if (Active_Cursor != i)
 					{
 						Mouse_Cursor = i;
 						Active_Cursor = Mouse_Cursor;

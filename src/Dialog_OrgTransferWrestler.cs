@@ -163,6 +163,10 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			GameObject gameObject = base.transform.Find("BasePlane/ScrollBar").gameObject;
 			gameObject.SetActive(true);
 		}
+		else
+		{
+			base.transform.Find("BasePlane/ScrollBar").gameObject.SetActive(false);
+		}
 	}
 
 	/// <summary>
@@ -373,7 +377,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			// Long lists wrap from the last row back to the first page. Short lists wrap below,
 			// via the under-14 check.
-			if (this.Active_Cursor == this.button_max - 1 && this.button_max > 14)
+			if (this.Active_Cursor == this.button_max - 1 && this.button_max >= 14)
 			{
 				this.Active_Cursor = 0;
 				this.scroll_limit_num = 13;

@@ -520,9 +520,9 @@ public class Dialog_Parameter : MonoBehaviour
             if (Input.GetMouseButtonDown(0))
             {
                 Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);
-                // Compares the hover index with the cursor, not with i: clicking moves the cursor
+                // Compares the clicked index i with the cursor: clicking moves the cursor
                 // onto the clicked entry before it is acted on.
-                if (mouse_pos != Active_Cursor)
+                if (i != Active_Cursor)
                 {
                     mouse_pos = i;
                     SetCursorPos(mouse_pos);

@@ -26,7 +26,8 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
 
     /// <summary>
     /// Built in Awake in booking order, skipping bankrupt promotions. Any skip shifts its indices
-    /// away from matchBookingData_LastMonth, which other methods index with Active_Cursor.
+    /// away from matchBookingData_LastMonth, so other methods map Active_Cursor through
+    /// Get_BookingIndex.
     /// </summary>
     List<int> orgList_DoneMatchLastMonth; //	list containing the IDs of organizations that held a match last month
     List<int> org_list; //	list of active organizations
@@ -133,7 +134,7 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
     Ngui_Lib.setText (obj_Satisfaction, Get_Card_RatingLabel());
 
 		//	it was a regular match -> show all matches held by the promotion
-    if (pd.matchBookingData_LastMonth[Active_Cursor].matchKind == FP_MatchKind.Normal) {
+    if (pd.matchBookingData_LastMonth[Get_BookingIndex ()].matchKind == FP_MatchKind.Normal) {
       Set_MatchData ();
     } else {
 			//	it was a tournament -> show the tournament bracket
@@ -272,6 +273,7 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
   /// </summary>
   int Set_Cursor () {
     int cursor = 0;
+    if (orgList_DoneMatchLastMonth.Count == 0)	return (cursor);
     for (int i = 0; i < org_list.Count; i++) {
       if (org_list[i] == orgList_DoneMatchLastMonth[Active_Cursor]) {
         cursor = i;
@@ -280,6 +282,21 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
     }
 
     return (cursor);
+  }
+
+  //	convert Active_Cursor to its index in matchBookingData_LastMonth
+  int Get_BookingIndex () {
+    FP_ProgressData pd = FP_ProgressData.GetCurrent();
+    int index = 0;
+    int n = 0;
+    foreach (MatchBookingData data in pd.matchBookingData_LastMonth) {
+      if (!pd.orgList[data.orgID].flg_bankruptcy) {
+        if (n == Active_Cursor)	return (index);
+        n++;
+      }
+      index++;
+    }
+    return (Active_Cursor);
   }
 
   //	get the organization attendance and capacity for the last event
@@ -293,7 +310,7 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
     };
 
     MatchBookingData data = new MatchBookingData();
-    data = pd.matchBookingData_LastMonth[Active_Cursor];
+    data = pd.matchBookingData_LastMonth[Get_BookingIndex ()];
     FP_VenueParam param = FP_VenueDataMan.GetVenueParam (data.venue, data.venueScale);
     var cap = param.capacity.ToString ();
     var att = data.attendance.ToString ();
@@ -317,7 +334,7 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
     };
 
     MatchBookingData data = new MatchBookingData();
-    data = pd.matchBookingData_LastMonth[Active_Cursor];
+    data = pd.matchBookingData_LastMonth[Get_BookingIndex ()];
     string label = data.Get_AverageEvaluation(false) + "%";
 
     string _ret = text_list[(int)SaveData.inst.optionSettings.language] + label;
@@ -336,7 +353,7 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
     //	set
     dialog_match = obj_Dialog.GetComponent<Dialog_Match> ();
     // Passes the booking index, not an organization ID.
-    dialog_match.Set_ResultView (Active_Cursor);
+    dialog_match.Set_ResultView (Get_BookingIndex ());
     // The atlas is released right after setup. This order matches Set_Tournament.
     dialog_match.DeleteAtlas ();
   }
@@ -350,7 +367,7 @@ public class Dialog_PerformanceDataView : MonoBehaviour {
 
     //	set
     dialog_tornament = obj_Dialog.GetComponent<Dialog_Tornament> ();
-    dialog_tornament.Set_ResultView (Active_Cursor);
+    dialog_tornament.Set_ResultView (Get_BookingIndex ());
     dialog_tornament.DeleteAtlas ();
   }
 

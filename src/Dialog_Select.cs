@@ -174,8 +174,11 @@ public class Dialog_ScrollSelect : MonoBehaviour {
 			button_scrollselect.SetWidthSize(w);
 		}
 
-		UIWidget wd = Obj_Frame.GetComponent<UIWidget>();
-		wd.width = w + 16;
+		if(Obj_Frame != null)
+		{
+			UIWidget wd = Obj_Frame.GetComponent<UIWidget>();
+			wd.width = w + 16;
+		}
 	}
 
 	// ウィンドウの座標変更用

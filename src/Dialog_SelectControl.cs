@@ -185,6 +185,7 @@ public class Dialog_SelectControl : MonoBehaviour {
 			}
 			//1
 			if ( (int)GlobalParam.TournamentData.RegistData[k].ctrl_idx1 > 0  ) {
+				flg_overlap = false;
 				foreach ( MenuPadKind item in selected_ctrl ) {
 					if ( (int)GlobalParam.TournamentData.RegistData[k].ctrl_idx1 == 0 ) continue;
 					if ( GlobalParam.TournamentData.RegistData[k].ctrl_idx1 == item ) {
@@ -196,6 +197,7 @@ public class Dialog_SelectControl : MonoBehaviour {
 			}
 			// 2
 			if ( (int)GlobalParam.TournamentData.RegistData[k].ctrl_idx2 > 0 ) {
+				flg_overlap = false;
 				foreach ( MenuPadKind item in selected_ctrl ) {
 					if ( (int)GlobalParam.TournamentData.RegistData[k].ctrl_idx2 == 0 ) continue;
 					if ( GlobalParam.TournamentData.RegistData[k].ctrl_idx2 == item ) {
@@ -207,6 +209,7 @@ public class Dialog_SelectControl : MonoBehaviour {
 			}
 			// 3
 			if ( (int)GlobalParam.TournamentData.RegistData[k].ctrl_idx3 > 0 ) {
+				flg_overlap = false;
 				foreach ( MenuPadKind item in selected_ctrl )
 				{
 					if ( (int)GlobalParam.TournamentData.RegistData[k].ctrl_idx3 == 0 ) continue;
@@ -325,6 +328,7 @@ public class Dialog_SelectControl : MonoBehaviour {
 				}
 				//1
 				if ( (int)DataList[k].ctrl_idx1 > 0  ) {
+					flg_overlap = false;
 					foreach ( MenuPadKind item in selected_ctrl ) {
 						if ( (int)DataList[k].ctrl_idx1 == 0 ) continue;
 						if ( DataList[k].ctrl_idx1 == item ) {
@@ -336,6 +340,7 @@ public class Dialog_SelectControl : MonoBehaviour {
 				}
 				// 2
 				if ( (int)DataList[k].ctrl_idx2 > 0 ) {
+					flg_overlap = false;
 					foreach ( MenuPadKind item in selected_ctrl ) {
 						if ( (int)DataList[k].ctrl_idx2 == 0 ) continue;
 						if ( DataList[k].ctrl_idx2 == item ) {
@@ -347,6 +352,7 @@ public class Dialog_SelectControl : MonoBehaviour {
 				}
 				// 3
 				if ( (int)DataList[k].ctrl_idx3 > 0 ) {
+					flg_overlap = false;
 					foreach ( MenuPadKind item in selected_ctrl ) {
 						if ( (int)DataList[k].ctrl_idx3 == 0 ) continue;
 						if ( DataList[k].ctrl_idx3 == item ) {

@@ -875,6 +875,7 @@ public class Dialog_Skill : MonoBehaviour {
 				Destroy(listBoxOptionButton[i]);
 			}
 			flg_dialog = false;
+			flg_divided = false;
 			return true;
 		}
 		else if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.XButton))
@@ -1546,6 +1547,7 @@ public class Dialog_Skill : MonoBehaviour {
 				Destroy(listBoxOptionButton[i]);
 			}
 			flg_dialog = false;
+			flg_divided = false;
 			return true;
 		}
 

@@ -961,8 +961,12 @@ public class Dialog_TeamInformation : MonoBehaviour
             Menu_TeamEdit_Manager.GetInst().Delete_CheckTeam( team_no, true );
 
             //数値繰り上げ
-            for( int i = 0 ; i < SaveData.GetInst().dispOrder_Organization.Count ; ++i )
+            // IDs are walked in ascending order so that each group is shifted only once.
+            List<int> orgOrder = new List<int>( SaveData.GetInst().dispOrder_Organization );
+            orgOrder.Sort();
+            for( int k = 0 ; k < orgOrder.Count ; ++k )
             {
+                int i = SaveData.GetInst().dispOrder_Organization.IndexOf( orgOrder[k] );
                 if( SaveData.GetInst().dispOrder_Organization[i] > team_no )
                 {
                     for( int j = 0 ; j < SaveData.GetInst().groupList.Count ; ++j )

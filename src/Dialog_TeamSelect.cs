@@ -708,7 +708,6 @@ public class Dialog_TeamSelect : MonoBehaviour
             // Right click cancels.
             flg_Cancel = true;
             delay = 0f;
-            Seq++;
             return true;
         }
 
@@ -717,12 +716,11 @@ public class Dialog_TeamSelect : MonoBehaviour
 
             //ボタン上にいるとき
             if (edit_button_team.InputMouse()) {
-                // Hovering has already moved Active_Cursor to row i, so confirming reads the
-                // cursor row. Priority is the same as for the keyboard.
-                if (Input.GetMouseButtonDown(0) && ButtonEnable[Active_Cursor]) {//左クリック
+                // Confirming reads the clicked row i. Priority is the same as for the keyboard.
+                if (Input.GetMouseButtonDown(0) && ButtonEnable[i]) {//左クリック
                     if (flg_OrgSelectable)
                     {
-                        int org_id = GetOrganizationID(Active_Cursor);
+                        int org_id = GetOrganizationID(i);
                         if (org_id != -1)
                         {
                             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);
@@ -736,7 +734,7 @@ public class Dialog_TeamSelect : MonoBehaviour
 
                     if (flg_GroupSelectable)
                     {
-                        int group_id = GetGroupID(Active_Cursor);
+                        int group_id = GetGroupID(i);
                         if (group_id != -1)
                         {
                             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);

@@ -550,6 +550,7 @@ public class Dialog_TournamentInitalize : MonoBehaviour {
                 if (objButton[(int)MenuItem.EntryNum] == obj) mouse_pos = MenuItem.EntryNum;
                 if (objButton[(int)MenuItem.OK] == obj) mouse_pos = MenuItem.OK;
                 if (objButton[(int)MenuItem.Exit] == obj) mouse_pos = MenuItem.Exit;
+                if (mouse_pos == MenuItem.Invalid) return false;
                 SetCurPos(mouse_pos);
             }
             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);

@@ -291,10 +291,14 @@ public class Dialog_TransferList : MonoBehaviour {
 	   // owning organization later; group 0 and null entries are skipped, which must match the
 	   // order buttons are added to group_numlist.
 	   for(int i=0; i<FpProgressData.orgList.Count; ++i){
+	   	if(orgShortageNums.Contains(i)){
+	   		continue;
+	   	}
 	   	for(int j=1; j<FpProgressData.orgList[i].group.Count; ++j){
 	   		if(FpProgressData.orgList[i].group[j] != null){
-	   			FpProgressData.orgList[i].group[j].organizationID = i;
-	   			FpGroupData.Add(FpProgressData.orgList[i].group[j]);
+	   			int orderId = FpProgressData.orgList[i].group[j].order_id;
+	   			FpProgressData.orgList[i].group[orderId].organizationID = i;
+	   			FpGroupData.Add(FpProgressData.orgList[i].group[orderId]);
 	   		}
 	   	}
 	   }

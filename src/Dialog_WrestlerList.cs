@@ -284,6 +284,7 @@ public class Dialog_WrestlerList : MonoBehaviour
 			Obj_Button[i].transform.localPosition = tmp_pos;
 			tmp_pos.y -= 40f;
 		}
+		scroll_num = -1;
 		Scroll_Shift();
 		ChangeState();
 
@@ -581,9 +582,9 @@ public class Dialog_WrestlerList : MonoBehaviour
 		//Wrestler_Nick
 		wrestler_data[1] = param.nickName;
 		//Wrestler_Birth
-		wrestler_data[2] = DataBase.GetBirthDayString( prof.year, prof.month, prof.day );
+		wrestler_data[3] = DataBase.GetBirthDayString( prof.year, prof.month, prof.day );
 		//Wrestler_Birthplace
-		wrestler_data[3] = prof.country;
+		wrestler_data[2] = prof.country;
 		//Wrestler_Height
 		string tmp_size = GlobalParam.BodySize( prof.height, prof.weight );
 		wrestler_data[4] = tmp_size;

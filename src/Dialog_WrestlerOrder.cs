@@ -545,8 +545,8 @@ public class Dialog_WrestlerOrder:MonoBehaviour
 
 		wrestler_data[0]=DataBase.GetWrestlerFullName(wrestler_list[cursor]);
 		wrestler_data[1]=param.nickName;
-		wrestler_data[2] = DataBase.GetBirthDayString(profileData.year, profileData.month, profileData.day);
-		wrestler_data[3]=profileData.country;
+		wrestler_data[3] = DataBase.GetBirthDayString(profileData.year, profileData.month, profileData.day);
+		wrestler_data[2]=profileData.country;
 		string bodySize = GlobalParam.BodySize(profileData.height, profileData.weight);
 		wrestler_data[4] = bodySize;
 		int cnt2=0;
@@ -763,9 +763,8 @@ public class Dialog_WrestlerOrder:MonoBehaviour
         this.Before_Curosr = this.Active_Cursor;
         if (this.Active_Cursor == this.button_max - 1) {
             this.Active_Cursor = 0;
-            // Wrapping from the last row sets the limit to 0; ChangeState then treats it as the
-            // first page.
-            this.scroll_limit_num = 0;
+            // Wrapping from the last row sets the limit to the last row of the first page.
+            this.scroll_limit_num = (MAX_LIST_BUTTON - 1);
             this.before_scroll_limit_num = this.scroll_limit_num;
             this.ButtonInit();
             return;

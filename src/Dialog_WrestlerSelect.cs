@@ -492,7 +492,7 @@ public class Dialog_WrestlerSelect : MonoBehaviour
 				WrestlerSelectCommon.MakeWrestlerList_Org (WrestlerSelectCommon.selectableOrgList [i], SelectionEditPoint, isSecond, isEditMode);
 			} else {
 
-				WrestlerSelectCommon.MakeWrestlerList_FP(i, -1, false, false);
+				WrestlerSelectCommon.MakeWrestlerList_FP(WrestlerSelectCommon.selectableOrgList[i], -1, false, false);
 			}
 
 			InitScrollBar();	// WrestlerSelectCommon.wrestlerlist.Count が変わる可能性があるので初期化
@@ -1156,6 +1156,9 @@ public class Dialog_WrestlerSelect : MonoBehaviour
 
 					WrestlerID wid = Get_WrestlerID();
 					if( isMultiSelect ){
+						if( IsAvailableWrestlerButton( wid ) == false ){
+							return false;
+						}
 						WrestlerSelected_Multi( wid ); // 選択・選択取消を行う
 						Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);
 						return false;
@@ -1787,7 +1790,16 @@ public class Dialog_WrestlerSelect : MonoBehaviour
 				sort_count = 0;
 			}
 
+			List<WrestlerID> marked = new List<WrestlerID>();
+			for (int i = 0; i < isSelected.Length; i++) {
+				if (isSelected[i]) {
+					marked.Add(WrestlerSelectCommon.wrestlerlist[i].id);
+				}
+			}
             WrestlerSelectCommon.Sort(sort_count);
+			for (int i = 0; i < isSelected.Length; i++) {
+				isSelected[i] = marked.Contains(WrestlerSelectCommon.wrestlerlist[i].id);
+			}
 			SetCursorPos(Cursor_Pos, true);
 			UpdateWrestlerListUI();
 			Calc_ScrollBar();

@@ -250,7 +250,7 @@ public class EditWrestlerToPreset : MonoBehaviour
 		else if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Start) ||
 				GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm))
 		{
-			if (curPos == MenuItemEnum.Convert)
+			if (curPos == MenuItemEnum.Convert && SaveData.inst.editWrestlerData.Count > 0)
 			{
 				editWrestlerID = GetEditWrestlerID();
 				presetWrestlerID = GetPresetWrestlerID();

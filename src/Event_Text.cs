@@ -584,7 +584,7 @@ public class Event_Text{
 		"'s joint injury, but they will need 3 months off to recover." +
 		"\n" +
 		"Go ahead with the surgery?" +
-		"\n" +
+		"▼" +
 		"Alright, I'll contact the hospital." +
 		"\n" +
 		"Let's wish " +

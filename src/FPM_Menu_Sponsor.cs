@@ -220,15 +220,16 @@ public class FPM_Menu_Sponsor : MonoBehaviour {
 						// All five slots are rewritten. A sponsor that was already registered
 						// keeps its existing record, cloned; a new one gets fresh terms; slots
 						// past the list are reset to an empty record.
+						FP_RegistSponsor[] old_sponsor = (FP_RegistSponsor[])progress.regist_sponsor.Clone ();
 						for (int i = 0; i < 5; ++i) {
 						
 							FP_RegistSponsor tmp = new FP_RegistSponsor ();
 							int index = -1;
 							if (i < list.Count) {
-								for (int j = 0; j < progress.regist_sponsor.Length; ++j) {
+								for (int j = 0; j < old_sponsor.Length; ++j) {
 
 									// Only the first slot with a matching SponsorID is used.
-									if (list [i].SponsorID == progress.regist_sponsor [j].SponsorID) {
+									if (list [i].SponsorID == old_sponsor [j].SponsorID) {
 										index = j;
 										break;
 									}
@@ -236,7 +237,7 @@ public class FPM_Menu_Sponsor : MonoBehaviour {
 							}
 
 							if (index != -1) {
-								tmp = progress.regist_sponsor [index].Clone ();
+								tmp = old_sponsor [index].Clone ();
 							} else {
 								if (i < list.Count) {
 									tmp.SponsorID = list [i].SponsorID;

@@ -280,7 +280,7 @@ public class FPM_Menu_YearEnd : MonoBehaviour
                 // or before j. Example: points 50, 50, 40 give ranks 1, 1, 3.
                 if (j > 0)
                 {
-                    for (int j2 = 1; j2 < list.Count; j2++)
+                    for (int j2 = 1; j2 <= j; j2++)
                     {
                         if (list[j2 - 1
                            ].point == list[j2].point)

@@ -13,12 +13,12 @@ public class FPM_PictureLoader {
 	#endregion.
 
 	/// <summary>
-	/// Returns the name only for numbers above 30 and an empty string otherwise, e.g. 31 gives
-	/// "FPM_picture31".
+	/// Returns the name only for numbers below 30 and an empty string otherwise, e.g. 7 gives
+	/// "FPM_picture07".
 	/// </summary>
 	public static string GetFileName(int no){
 		string file = string.Empty;
-		if(no > cMAX_NUM){
+		if(no < cMAX_NUM){
 			string name = "FPM_picture" + (no.ToString("D2"));
 			file = name;
 		} 
@@ -35,7 +35,7 @@ public class FPM_PictureLoader {
 
     public static Texture LoadPictureImage(int no)
     {
-	    // Only 0 to 29 pass here, and GetFileName returns an empty name for all of them.
+	    // Only 0 to 29 pass here, and GetFileName returns a name for all of them.
 	    if (no < 0 || no > 29) return null;
 
 		string file = GetFileName(no);

@@ -153,6 +153,7 @@ public class FPM_SaveFileManage : MonoBehaviour {
     public void SettingData( eMode mode, bool cursor_init = true )
     {
         _mode = mode;
+        _new_save_view = false;
 
         // クラス内に持ってるリストからデータをロードします
         _max_cursor = FP_SaveFileListManager.inst.saveDataList.Count;

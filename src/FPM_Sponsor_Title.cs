@@ -70,9 +70,8 @@ public class FPM_Sponsor_Title : MonoBehaviour
 	/// <returns>The collider object.</returns>
 	public GameObject GetColliderObject()
 	{
-		// This reads from the serialized prefab, not the instance made in Init, so it throws if
-		// the prefab is unset.
-		return board_prefab.GetColliderObject();
+		// This reads from the instance made in Init, and returns null if the prefab is unset.
+		return board_obj != null ? board_obj.GetColliderObject() : null;
 	}
 
 	/// <summary>

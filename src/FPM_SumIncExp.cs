@@ -28,9 +28,9 @@ public class FPM_SumIncExp : AnimatorController
 			col = Color.red;
 		}
 
-		// "#,0" already writes a minus for negative values, so a negative total shows both signs,
-		// as in ￥－-1,200.
-		_valText.text = _moneyMark + negative + value.ToString("#,0");
+		// The format's negative section writes no minus, so a negative total shows one sign,
+		// as in ￥－1,200.
+		_valText.text = _moneyMark + negative + value.ToString("#,0;#,0");
 		_valText.color = col;
 	}
 	protected override void Init()

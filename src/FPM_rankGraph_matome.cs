@@ -792,16 +792,17 @@ public class FPM_rankGraph_matome : MonoBehaviour
 		int lastMinimumGrade = 0;
 
 		int lang = (int)SaveData.GetLanguage();
+		int limitDigit = lang == (int)Language.JP ? 1 : 3;
 		int adjustDigit = lang == (int)Language.JP ? 4 : 3;
 		int divValue = lang == (int)Language.JP ? 10000 : 1000;
-		// Uses a digit limit of 1 in both languages, unlike the label functions, which use 3 in
+		// Uses the same digit limit as the label functions: 1 in Japanese, 3 in
 		// English.
-		while( maximumDigit > 1 ) {
+		while( maximumDigit > limitDigit ) {
 			maximumDigit -= adjustDigit;
 			minimumDigit -= adjustDigit;
-			if( maximumDigit > 1 ) {
+			if( maximumDigit > limitDigit ) {
 				++grade;
-				if( minimumDigit > 1 ) {
+				if( minimumDigit > limitDigit ) {
 					lastMinimumGrade = grade;
 				}
 				if( grade >= 3 ) { break; }

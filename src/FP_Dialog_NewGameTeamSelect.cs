@@ -721,6 +721,8 @@ public class FP_Dialog_NewGameTeamSelect : MonoBehaviour {
 			    // 初期化
 			    Before_Cursor = -1;
 			    Active_Cursor = 0;
+				scroll_limit_num = MAX_LIST_BUTTON - 1;
+				before_scroll_limit_num = scroll_limit_num;
 				m_wrestler_btn_num = dialog_wrestlerlist.ButtonOrganizationInit(FP_NewGameMemberSettingMenu.m_SelectOrganization);
 			    gameObject.SetActive(false);
 			    flg_Active = false;
@@ -742,6 +744,7 @@ public class FP_Dialog_NewGameTeamSelect : MonoBehaviour {
 			case 0: // 起動
 				m_proc = 0;
 				InitGroupButton();
+				scroll_num = -1; // 新しいボタンの表示状態を必ず更新する
 				gameObject.SetActive(true);
 				flg_Active = true;
 				flg_Cancel = false;

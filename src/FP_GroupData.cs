@@ -62,11 +62,12 @@ public class FP_GroupData {
 	//================================================================================
 	public void Set(FP_GroupData org) {
 		// Arrays and the wrestler list are copied so the clone does not share them with the
-		// source; organizationID is not copied here.
+		// source.
 		name			= (string[])org.name.Clone();
 		order_id 		= org.order_id;
 		popularity 		= (int[])org.popularity.Clone();
 		alignment		= org.alignment;
+		organizationID	= org.organizationID;
 		wrestler		= new List<WrestlerID>();
 		foreach(WrestlerID id in org.wrestler){
 			wrestler.Add( id );

@@ -918,10 +918,13 @@ public class FP_MatchCardMaker
 			}
 		}
 		
-		// Random-sign shuffle, so picks that take the first match from a group are random.
-		ret_val.Sort(delegate(RandomWrestler data0 , RandomWrestler data1){
-			return (Random.Range(0, 2) == 0) ? ( -1 ) : (+1);
-		});
+		// In-place random shuffle, so picks that take the first match from a group are random.
+		for( int si = ret_val.Count - 1 ; 0 < si ; si -- ){
+			int sj = Random.Range(0, si + 1);
+			RandomWrestler swap = ret_val[si];
+			ret_val[si] = ret_val[sj];
+			ret_val[sj] = swap;
+		}
 		
 		//グループごと（団体・国別）に所属選手数を算出
 		foreach( RandomWrestler val in ret_val ){

@@ -447,8 +447,7 @@ public class FP_MatchData {
 	}
 	/// <summary>
 	/// Returns the group shared by every wrestler in the winning (or losing) corner, or -1 for a
-	/// draw or mixed groups. The check compares the previous two assignments, so a mismatch is
-	/// caught only when a further entry follows it.
+	/// draw or mixed groups. Each entry's group is compared with the group of the entries before it.
 	/// </summary>
 	public int	Get_Check_GroupID( bool win_side ) {
 		FP_ProgressData		progressData = FP_ProgressData.GetCurrent();
@@ -474,17 +473,19 @@ public class FP_MatchData {
 
 		int	groupID = 0;
 		int	grID    = 0;
+		bool	first   = true;
 		for( int i = 0; i < 4; i++ ) {
 			WrestlerID	wid = corner[ (int)checkCorner, i ].wrestlerID;
 
 			if( wid == WrestlerID.Invalid ) {
 				continue;
 			}
-			if( groupID != grID ) {
+			grID    = Get_GroupID( myOrg, wid );
+			if( !first && groupID != grID ) {
 				return( -1 );
 			}
-			groupID = Get_GroupID( myOrg, wid );
-			grID    = groupID;
+			groupID = grID;
+			first   = false;
 		}
 		return( groupID );
 	}

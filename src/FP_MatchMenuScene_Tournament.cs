@@ -377,9 +377,9 @@ public class FP_MatchMenuScene_Tournament : MonoBehaviour {
 		MatchBookingData.GetMatchIdxRange_SpecifiedTournamentRound(tournamentRound,out match_idx_form,out match_idx_to);
 		for(int i=match_idx_form;i<=match_idx_to;i++){
 			FP_MatchData match = data.myMatchBookingData.matchList[i];
-			// A card is kept only if its result is not Unknown, not RedWin and not NoMatch. Any
+			// A card is kept only if its result is not BlueWin, not RedWin and not NoMatch. Any
 			// other result counts as a bout still to be played this round.
-			if(match.matchResult == FP_MatchResult.Unknown ||
+			if(match.matchResult == FP_MatchResult.BlueWin ||
 			   match.matchResult == FP_MatchResult.RedWin ||
 			   match.matchResult == FP_MatchResult.NoMatch) continue;
 

@@ -104,6 +104,10 @@ public class Fade : MonoBehaviour {
     {
         // Only the target colour is compared with the current one; a match ends at once and drops
         // any wait.
+        if (NowFrm > 0)
+        {
+            OrgColor = CurrentColor;
+        }
         if (dest_col == OrgColor)
         {	//同じ色だったら、即終了
             DestColor = dest_col;
@@ -222,6 +226,7 @@ public class Fade : MonoBehaviour {
         if (flg_mask)
         {
             CurrentColor = Color.black;
+            rawImage.color = CurrentColor;
             return;
         }
 
@@ -264,7 +269,7 @@ public class Fade : MonoBehaviour {
             CurrentColor = new Color(r, g, b, a);
         }
 
-        // Skipped while masked or idle, so the image keeps the last colour that was written to it.
+        // Skipped while idle, so the image keeps the last colour that was written to it.
         rawImage.color = CurrentColor;
 
     }

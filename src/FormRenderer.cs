@@ -1749,7 +1749,7 @@ public class FormRenderer
 	public void SetWeaponObj(FormPartsData pd, int idx, Vector2 ofs_pos, int sort_order, 
 		float ypos, int form_pri, int anm_idx, FormDispInfo.FormDispFlags flags)
 	{
-		if (!WeaponMan.GetInst()) {
+		if (!WeaponMan.GetInst() || !plObj) {
 			return;
 		}
 

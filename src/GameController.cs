@@ -110,7 +110,7 @@ public class OrganizationInfo
         // slot.
         PresetOrganizationInfo info = OrganizationDataManager.inst.GetPresetOrganizationInfo(id);
         longName = info.longName[(int)lang];
-        shortName = info.longName[(int)lang];
+        shortName = info.shortName[(int)lang];
 
         presetOrgID = id;
     }
@@ -138,7 +138,7 @@ public class GroupInfo
         // The group's organization comes from oid, not from the preset data.
         PresetGroupInfo info = GroupDataManager.inst.GetPresetGroupInfo(id);
         longName = info.longName[(int)lang];
-        shortName = info.longName[(int)lang];
+        shortName = info.shortName[(int)lang];
         organizationID = oid;
         alignment = info.alignment;
         presetGroupID = id;

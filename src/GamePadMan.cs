@@ -205,6 +205,9 @@ public class GamePadMan : MonoBehaviour {
         for( int i = 0 ; i < PadActIDTbl_GamePad.Length ; i++ ) {
             // Each of the seven slots must index an element whose current action is one of the
             // remappable ones.
+            if( remap.remapData[i] < 0 || remap.remapData[i] >= map.Length ) {
+                return false;
+            }
             if( !IsRemappableActID_GamePad( map[remap.remapData[i]].actionId ) ) {
                 return false;
             }

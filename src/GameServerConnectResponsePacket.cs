@@ -16,7 +16,7 @@ public class GameServerConnectResponsePacket : IPacket<GameServerConnectResponse
     }
     public ePacketId GetPacketId()
     {
-        return  ePacketId.GameServerConnectRequest;
+        return  ePacketId.GameServerConnectResponse;
     }
     public GameServerConnectResponse GetPacket()
     {

@@ -208,6 +208,8 @@ public class GrappleHost : MonoBehaviour
             // 判定した情報がネットから帰ってくるまで入力情報だけ消しておしまいー
             gInput.Clear();
             gInput_Opponent.Clear();
+            waitTimer[plIdx_2] = 0;
+            waitTimer[plIdx_2_Opponent] = 0;
 
             if (GlobalParam.flg_IsOnline)
             {
@@ -227,8 +229,7 @@ public class GrappleHost : MonoBehaviour
             }
 
             // The countdown only runs while this slot still holds an unanswered valid input; a
-            // clash settled above has already cleared both inputs, so its timer stops where it
-            // was.
+            // clash settled above has already cleared both inputs and reset both timers.
             waitTimer[plIdx]--;
 
             // この時タイムアウトしてるのは相手サボってるから判定、入力情報消して終わろう

@@ -247,6 +247,10 @@ public class LeagueController
 		MenuPadKind ctrl1_1 = arr[idx1].ctrl_idx1;
 		MenuPadKind ctrl1_2 = arr[idx1].ctrl_idx2;
 		MenuPadKind ctrl1_3 = arr[idx1].ctrl_idx3;
+		var cos1_0 = arr[idx1].costume_idx0;
+		var cos1_1 = arr[idx1].costume_idx1;
+		var cos1_2 = arr[idx1].costume_idx2;
+		var cos1_3 = arr[idx1].costume_idx3;
 		
 		// term 2 -> term 1
 		arr[idx1].isEntried = arr[idx2].isEntried;
@@ -258,6 +262,10 @@ public class LeagueController
 		arr[idx1].ctrl_idx1 = arr[idx2].ctrl_idx1;
 		arr[idx1].ctrl_idx2 = arr[idx2].ctrl_idx2;
 		arr[idx1].ctrl_idx3 = arr[idx2].ctrl_idx3;
+		arr[idx1].costume_idx0 = arr[idx2].costume_idx0;
+		arr[idx1].costume_idx1 = arr[idx2].costume_idx1;
+		arr[idx1].costume_idx2 = arr[idx2].costume_idx2;
+		arr[idx1].costume_idx3 = arr[idx2].costume_idx3;
 		
 		// term 1 -> term 2
 		arr[idx2].isEntried = flg_1;
@@ -269,6 +277,10 @@ public class LeagueController
 		arr[idx2].ctrl_idx1 = ctrl1_1;
 		arr[idx2].ctrl_idx2 = ctrl1_2;
 		arr[idx2].ctrl_idx3 = ctrl1_3;
+		arr[idx2].costume_idx0 = cos1_0;
+		arr[idx2].costume_idx1 = cos1_1;
+		arr[idx2].costume_idx2 = cos1_2;
+		arr[idx2].costume_idx3 = cos1_3;
 	}
 	
 	/// <summary>
@@ -310,9 +322,8 @@ public class LeagueController
 		
 		for(int blCount = 0 ; blCount < OpenLeague_Data.Block_Num ; blCount++)
 		{
-			// Stops the duplicate scan as soon as fewer candidates exist than the pick buffer
-			// size.
-			if(candidateNum < idx)
+			// Stops the duplicate scan as soon as no candidates remain.
+			if(candidateList.Count == 0)
 			{
 				break;
 			}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// 「試合評価システム」用の 各評価テーブル値 を csv ファイルから読み込む。
@@ -132,9 +133,9 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<6; j++ )
 			{
-				// float.Parse follows the current culture, so a locale whose decimal separator is
-				// a comma would misread these values.
-				MaxEvaluation_EachCategory[i,j]	= float.Parse( sdata[j+1] );
+				// Values are parsed with the invariant culture, so the device locale's decimal
+				// separator does not affect them.
+				MaxEvaluation_EachCategory[i,j]	= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -150,7 +151,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<6; j++ )
 			{
-				EvalTbl_HPSPDifference[i,j]		= float.Parse( sdata[j+1] );
+				EvalTbl_HPSPDifference[i,j]		= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -166,7 +167,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_MatchEndTime[i,j]		= float.Parse( sdata[j+1] );
+				EvalTbl_MatchEndTime[i,j]		= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -182,7 +183,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_FinishCond[i,j]			= float.Parse( sdata[j+1] );
+				EvalTbl_FinishCond[i,j]			= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -198,7 +199,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			// The CSV lists these rows in the opposite order to the array index, so row i is
 			// stored at 5-i. Reading the first data row fills index 5 and the last fills index 0.
-			EvalTbl_SkillRank_Ratio[5-i]		= float.Parse( sdata[1] );
+			EvalTbl_SkillRank_Ratio[5-i]		= float.Parse( sdata[1], CultureInfo.InvariantCulture );
 		}
 
 		for( int i=0; i<6; i++ )
@@ -216,7 +217,7 @@ public class MatchEvaluationData : MonoBehaviour
 					// Same reversed order as the ratio rows: the first block of three rows fills
 					// rank index 5. Changing either reversal alone would pair ratios with the
 					// wrong point rows.
-					EvalTbl_SkillRank[5-i,j,k]	= float.Parse( sdata[k+1] );
+					EvalTbl_SkillRank[5-i,j,k]	= float.Parse( sdata[k+1], CultureInfo.InvariantCulture );
 				}
 			}
 		}
@@ -231,7 +232,7 @@ public class MatchEvaluationData : MonoBehaviour
 			// 必要な部分だけ取り出し、配列変数へコピー
 			string str							= sr.ReadLine();
 			string[] sdata						= str.Split(',');
-			EvalTbl_ArtPoint_Ratio[5-i]			= float.Parse( sdata[1] );
+			EvalTbl_ArtPoint_Ratio[5-i]			= float.Parse( sdata[1], CultureInfo.InvariantCulture );
 		}
 
 		for( int i=0; i<6; i++ )
@@ -246,7 +247,7 @@ public class MatchEvaluationData : MonoBehaviour
 				string[] sdata					= str.Split(',');
 				for( int k=0; k<32; k++ )
 				{
-					EvalTbl_ArtPoint[5-i,j,k]	= float.Parse( sdata[k+1] );
+					EvalTbl_ArtPoint[5-i,j,k]	= float.Parse( sdata[k+1], CultureInfo.InvariantCulture );
 				}
 			}
 		}
@@ -263,7 +264,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			// Technique genres are stored in file order, unlike the rank and base point tables,
 			// which are reversed.
-			EvalTbl_SkillType_Ratio[i]			= float.Parse( sdata[1] );
+			EvalTbl_SkillType_Ratio[i]			= float.Parse( sdata[1], CultureInfo.InvariantCulture );
 		}
 
 		for( int i=0; i<14; i++ )
@@ -278,7 +279,7 @@ public class MatchEvaluationData : MonoBehaviour
 				string[] sdata					= str.Split(',');
 				for( int k=0; k<32; k++ )
 				{
-					EvalTbl_SkillType[i,j,k]	= float.Parse( sdata[k+1] );
+					EvalTbl_SkillType[i,j,k]	= float.Parse( sdata[k+1], CultureInfo.InvariantCulture );
 				}
 			}
 		}
@@ -295,7 +296,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_Recieve[i,j]			= float.Parse( sdata[j+1] );
+				EvalTbl_Recieve[i,j]			= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -311,7 +312,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_Bleeding[i,j]			= float.Parse( sdata[j+1] );
+				EvalTbl_Bleeding[i,j]			= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -327,7 +328,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_OutOfRingBattle[i,j]	= float.Parse( sdata[j+1] );
+				EvalTbl_OutOfRingBattle[i,j]	= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -343,7 +344,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_SpecialMove[i,j]		= float.Parse( sdata[j+1] );
+				EvalTbl_SpecialMove[i,j]		= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -359,7 +360,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_CriticalMove[i,j]		= float.Parse( sdata[j+1] );
+				EvalTbl_CriticalMove[i,j]		= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -375,7 +376,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_Count_2_9[i,j]			= float.Parse( sdata[j+1] );
+				EvalTbl_Count_2_9[i,j]			= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -391,7 +392,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_Reversal[i,j]			= float.Parse( sdata[j+1] );
+				EvalTbl_Reversal[i,j]			= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -408,7 +409,7 @@ public class MatchEvaluationData : MonoBehaviour
 			for( int j=0; j<32; j++ )
 			{
 				EvalTbl_RopeBreakeJustBeforeGiveUp[i,j]
-													= float.Parse( sdata[j+1] );
+													= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -424,7 +425,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string[] sdata						= str.Split(',');
 			for( int j=0; j<32; j++ )
 			{
-				EvalTbl_Down[i,j]				= float.Parse( sdata[j+1] );
+				EvalTbl_Down[i,j]				= float.Parse( sdata[j+1], CultureInfo.InvariantCulture );
 			}
 		}
 
@@ -439,7 +440,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string str							= sr.ReadLine();
 			string[] sdata						= str.Split(',');
 			EvalTbl_SumOfWrestlerRankAndCharisma[i]
-												= float.Parse( sdata[1] );
+												= float.Parse( sdata[1], CultureInfo.InvariantCulture );
 		}
 
 		
@@ -453,7 +454,7 @@ public class MatchEvaluationData : MonoBehaviour
 			string str							= sr.ReadLine();
 			string[] sdata						= str.Split(',');
 			EvalTbl_WrestlerRankAndCharismaAverage[i]
-												= float.Parse( sdata[1] );
+												= float.Parse( sdata[1], CultureInfo.InvariantCulture );
 		}
 
 

@@ -1649,7 +1649,7 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
         for (int i = 0; i < 8; i++)
         {
             if ( GlobalParam.BattleRoyal_EntryList[i] == Wres_SelectSlot_No
-                && (int)GlobalParam.Select_WrestlerData[i].wrestlerID < 0 )
+                && (int)GlobalParam.Select_WrestlerData[Wres_SelectSlot_No].wrestlerID < 0 )
             {
                 GlobalParam.BattleRoyal_EntryList[i] = -1;
             }

@@ -8,6 +8,7 @@ using UnityEngine.UI;
 public class Menu_OnlineRoom_ExitPanel : Menu_OnlineRoom_Selectable
 {
 	private Menu_OnlineRoom_ExitWindow m_ExitWindow;
+	private bool m_IsWindowOpen = false;
 
 	public delegate void OnExit();
 	public event OnExit onExit;
@@ -51,12 +52,16 @@ public class Menu_OnlineRoom_ExitPanel : Menu_OnlineRoom_Selectable
 	public override void UpdateInput()
 	{
 		base.UpdateInput();
-		// The window is driven through the panel every frame, even while hidden.
-		m_ExitWindow.UpdateInput();
+		// The window is driven through the panel only while it is open.
+		if ( m_IsWindowOpen )
+		{
+			m_ExitWindow.UpdateInput();
+		}
 	}
 
 	public void ShowWindow()
 	{
+		m_IsWindowOpen = true;
 		m_ExitWindow.SetActive( true );
 		m_ExitWindow.FadeIn( 0.1f );
 		if ( onWindowFocus != null )
@@ -67,6 +72,7 @@ public class Menu_OnlineRoom_ExitPanel : Menu_OnlineRoom_Selectable
 
 	public void HideWindow()
 	{
+		m_IsWindowOpen = false;
 		m_ExitWindow.FadeOut( 0.1f );
 	}
 }

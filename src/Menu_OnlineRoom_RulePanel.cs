@@ -114,8 +114,11 @@ public class Menu_OnlineRoom_RulePanel : Menu_OnlineRoom_Selectable
             GuideScript.SetText(infoh_tmp);
         }
 
-        // This lookup is not null-checked, unlike the one in Awake.
-        GameObject.Find("Guide").GetComponent<Guide>().SetInfoh(GlobalParam.IFH_VAL.infoh_035_07);
+        // Uses the Guide looked up in Awake, which may be absent.
+        if(GuideScript != null)
+        {
+            GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_035_07);
+        }
         DispContentAuthor.inst.Activate(true);
     }
 

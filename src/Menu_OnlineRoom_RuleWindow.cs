@@ -471,6 +471,7 @@ public class Menu_OnlineRoom_RuleWindow : Menu_OnlineRoom_FadableUI
                 switch ((GlobalParam.CFG_VAL)i)
                 {
                     case GlobalParam.CFG_VAL.OVER_THE_TOPROPE:
+                    case GlobalParam.CFG_VAL.CHK_COM_SKIP:
                     case GlobalParam.CFG_VAL.CHK_ROPE:
                     case GlobalParam.CFG_VAL.CHK_ELIMINAION:
                     case GlobalParam.CFG_VAL.CHK_LUMBER_JACK:

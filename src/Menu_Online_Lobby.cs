@@ -299,7 +299,7 @@ public class Menu_Online_Lobby : MonoBehaviour
 							maxMember = 4;
 							break;
 						case OL_MATCH_MODE.BR_1o1oCoC:
-							maxMember = 4;
+							maxMember = 2;
 							break;
 						}
 
@@ -1088,13 +1088,14 @@ public class Menu_Online_Lobby : MonoBehaviour
 		Button_Select[2] = (int)GlobalParam.RoomInfomation.MatchType;
 		
 		Select_Cursor = Button_Select[ 0 ];
-		// Rebuilds all three menu columns, one depth at a time. Button_Depth ends at 3 here, while
-		// Next_Button caps it at 2.
-		for ( int i = 0; i < 3; i++ ) {
+		// Rebuilds the room mode and match mode columns, one depth at a time, then leaves the
+		// cursor on the match mode column, as Erase_RoomMode does.
+		for ( int i = 0; i < 2; i++ ) {
 			Select_Cursor = Button_Select[ i ];
 			GenerateButton();
 			Button_Depth++;
 		}
+		Button_Depth = 1;
 	}
 
 	//--------------------------------

@@ -452,6 +452,7 @@ public class Menu_Online_Main : MonoBehaviour
 			m_EventSystem.SetActive(true);
 			m_SearchWindow.SetActive( false );
 			m_SearchWindow.ChangeTextUpdate( Menu_Online_SearchWindow.DrawTextMode.UnDraw );
+			m_InputPass.SetActive( true );
 			SetSelectedGameObject( m_InputPass.GetGameObject( 0 ) );
         };
 		//ゔ　じょいんせいこおおおーー

@@ -26,6 +26,9 @@ public class Menu_Online_MessageWindow : Menu_Online_MenuBase {
   /// <summary> 表示時間 ０秒で決定ボタンで消える</summary>
   public float m_Disp_MaxTime = 2.0f;
 
+  /// <summary> 前フレームの決定ボタン押下状態 </summary>
+  private bool m_ConfirmHeld = true;
+
   #endregion
 
   private void Awake() {
@@ -65,11 +68,13 @@ public class Menu_Online_MessageWindow : Menu_Online_MenuBase {
       }
     }
     else if (m_Disp_MaxTime == 0f) { 
-      // Uses GetButton, not GetButtonDown. A confirm still held from the previous screen finishes
-      // the window on its first frame.
-      if (GamePadMan.GetButton(PadPort.Any, ButtonAct.Confirm)) {
+      // Only a fresh press finishes the window; a confirm still held from the previous screen
+      // must be released first.
+      bool held = GamePadMan.GetButton(PadPort.Any, ButtonAct.Confirm);
+      if (held && !m_ConfirmHeld) {
         IsFinish = true;
       }
+      m_ConfirmHeld = held;
     }
 
 

@@ -41,7 +41,7 @@ public class Menu_Online_QuickMatchMenu : Menu_Online_MenuBase
 	/// entry as ItemName[i] and Item value i.
 	/// </summary>
 	[SerializeField] private UnityEngine.UI.Button[] m_Item= new UnityEngine.UI.Button[4];
-    private Item m_SelectItem;
+    private Item m_SelectItem = Item.None;
     private Blt_MenuMarker m_Marker;
 
     /// <summary>

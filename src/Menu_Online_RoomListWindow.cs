@@ -78,7 +78,7 @@ public class Menu_Online_RoomListWindow : Menu_Online_MenuBase
         public Sprite sort2;
     }
     [SerializeField]
-    private HeaderSprite[] m_HeaderSprite = new HeaderSprite[5];
+    private HeaderSprite[] m_HeaderSprite = new HeaderSprite[7];
 
     /// <summary>
     /// Sized 10 to match HeaderItemName and the HeaderItem values.
@@ -89,7 +89,7 @@ public class Menu_Online_RoomListWindow : Menu_Online_MenuBase
 
     /// <summary>
     /// Each header's index into m_HeaderSprite, chosen by column width. The values must stay below
-    /// the length of m_HeaderSprite, which defaults to 5.
+    /// the length of m_HeaderSprite, which defaults to 7.
     /// </summary>
     private readonly int[] HeaderSprWidth = { 5, 1, 2, 6, 3, 3, 3, 4, 3, 0 };
 

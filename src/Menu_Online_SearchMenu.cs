@@ -797,8 +797,7 @@ public class Menu_Online_SearchMenu : Menu_Online_MenuBase
                 m_Skill.captionText.text = point[m_Skill.value];
 
                 // Vs 1 leaves out playMode[2] (Tag), so here the shown Mode index 2 is royal.
-                // ConvertNum only corrects that when Num is 2, so ConfirmDecided can pass on 2 for
-                // royal with any other Num.
+                // ConvertNum maps it back to 3 whenever the shown list leaves out tag.
                 m_Mode.options.Clear();
                 Blt_Dropdown.OptionData buf2 = new Blt_Dropdown.OptionData();
                 buf2.text = playMode[0];
@@ -1029,12 +1028,18 @@ public class Menu_Online_SearchMenu : Menu_Online_MenuBase
     /// <summary>
     /// Maps the shown Mode index back to the full playMode index. With Num at 2 the list holds only
     /// playMode 0, 1 and 3, so shown index 2 becomes 3. For example, picking the third entry with
-    /// Num at 2 gives 3, not 2. Every other Num value keeps the index as it is, and a Num outside 0
-    /// to 3 gives 0.
+    /// Num at 2 gives 3, not 2. Whenever the shown list leaves out tag, as with Vs at 1, shown
+    /// index 2 also becomes 3. Otherwise every other Num value keeps the index as it is, and a Num
+    /// outside 0 to 3 gives 0.
     /// </summary>
     private int ConvertNum(int value)
     {
         int ret = 0;
+
+        if (value == 2 && m_Mode.options.Count > 2 && m_Mode.options[2].text == playMode[3])
+        {
+            return 3;
+        }
 
         switch (m_Num.value)
         {

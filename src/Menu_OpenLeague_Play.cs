@@ -2153,13 +2153,8 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 
 	bool Block_Select_Mouse_Input() {
 
-		// A single block sets this to 0. The wrap to StockNum-1 then depends on there being no
-		// other block to page to.
+		// A single block keeps this at 1, so both wraps land on block A.
 		int League_StockNum = LeagueController.OpenLeague_Data.Block_Num;
-		if (League_StockNum == 1)
-		{
-			League_StockNum = 0;
-		}
 
 		GameObject hitObj = Menu_MouseInput.GetHiTObject();
 
@@ -2530,8 +2525,10 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 		
 		//BlockNoをセット（試合終了後処理で使用）
 		if (league_kind == LeagueKind.Final) {
+			if( LeagueController.OpenLeague_Data.flg_AutoProgress ) League_PageNo = LeagueController.OpenLeague_Data.FL_ActiveBlock;
 			LeagueController.OpenLeague_Data.currentBlock = League_PageNo;
 		} else {
+			if( LeagueController.OpenLeague_Data.flg_AutoProgress ) League_PageNo = LeagueController.OpenLeague_Data.currentBlock;
 			LeagueController.OpenLeague_Data.currentBlock = League_PageNo;
 		}
 

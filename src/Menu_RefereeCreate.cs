@@ -104,7 +104,7 @@ public class Menu_RefereeCreate : MonoBehaviour {
 
     //メニュー内の操作
     void UserInput() {
-        // Blocks menu input once a scene change has been started from the load dialog; LoadNext
+        // Blocks menu input once a scene change has been started; LoadNext
         // clears this flag just before the new scene activates.
         if(flg_SceneRefereeEdit)
             return;
@@ -224,6 +224,7 @@ public class Menu_RefereeCreate : MonoBehaviour {
 
     // シーン遷移
     IEnumerator LoadNext(string _scene_name) {
+        flg_SceneRefereeEdit = true;
         // The fade-out has to finish before loading starts so the scene switch happens on a blank
         // screen.
         Fade.GetInst().FadeOut(10, -1);

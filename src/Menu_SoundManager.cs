@@ -176,6 +176,7 @@ public class Menu_SoundManager : MonoBehaviour
 		public AudioSource sRefAudio = null;
 		public int fadeOutCnt = 0;
 		public int fadeOutFrm = 0;
+		public float fadeOutStartVol = 1.0f;
 
 		public void Stop()
 		{
@@ -203,6 +204,7 @@ public class Menu_SoundManager : MonoBehaviour
 
 			fadeOutFrm = frm;
 			fadeOutCnt = frm;
+			fadeOutStartVol = sRefAudio.volume;
 		}
 	}
 	private static AudioSrcInfo[] audioSrcInfo = null;
@@ -427,6 +429,7 @@ public class Menu_SoundManager : MonoBehaviour
 	{
 		if (Sound_ClipMatchSE_List != null)
 		{               // Skip if it is already read
+			Sound_ClipMatchSE_List_Load_End = true;
 			yield break;
 		}
 		// The list is assigned before any clip arrives. Callers must wait for
@@ -1458,6 +1461,10 @@ public class Menu_SoundManager : MonoBehaviour
 					{	// If it is the story BGM, it will continue the current music
 						g_ProgressBGM_Continue = true;
 					}
+					else
+					{
+						g_ProgressBGM_Continue = false;
+					}
 				}
 				));
 		}
@@ -2063,11 +2070,9 @@ public class Menu_SoundManager : MonoBehaviour
 			volOut = 1.0f;
 		}
 
-		// The same rotating index is added to WrestlerVoice (3), so a wrestler voice plays on
-		// source 3, 4 or 5. Which one depends on how many looping SEs were started since the last
-		// StopSE or StopSystemSE reset it to 0.
+		// A wrestler voice always plays on the WrestlerVoice source (3).
 		AudioSrcInfo wrestlerVoice =
-			audioSrcInfo[audio_source_index + (int)AudioSrcEnum.WrestlerVoice];
+			audioSrcInfo[(int)AudioSrcEnum.WrestlerVoice];
 
 		AudioSource aSrc = wrestlerVoice.sRefAudio;
 		aSrc.volume = volOut;
@@ -2077,10 +2082,9 @@ public class Menu_SoundManager : MonoBehaviour
 
 	static public void Stop_WrestlerVoice()
 	{
-		// This must use the index value current when the voice was played. If Play_SE looped in
-		// between, a different source is stopped.
+		// This stops the same source that Play_WrestlerVoice uses.
 		AudioSrcInfo wrestlerVoice =
-			audioSrcInfo[audio_source_index + (int)AudioSrcEnum.WrestlerVoice];
+			audioSrcInfo[(int)AudioSrcEnum.WrestlerVoice];
 		wrestlerVoice.Stop();
 	}
 
@@ -2115,8 +2119,7 @@ public class Menu_SoundManager : MonoBehaviour
 			// SYSTEM_SOUND.MAX, so the BGM entries above index 31 keep their value.
 			lockTimes[i] = 0.0f;
 		}
-		// This resets the loop-SE rotation, which also resets which source Play_WrestlerVoice
-		// uses.
+		// This resets the loop-SE rotation.
 		audio_source_index = 0;
 	}
 
@@ -2449,9 +2452,8 @@ public class Menu_SoundManager : MonoBehaviour
 			{                   // Fade settings
 				rec.fadeOutCnt -= 1;    // Fade -out counter
 
-				// This uses the same frame ratio as the BGM fade but is not multiplied by the
-				// saved SE volume. A source playing at 0.5 jumps to about 0.97 on the first fade
-				// frame.
+				// This uses the same frame ratio as the BGM fade, scaled by the volume the source
+				// had when the fade began.
 				float vol = (float)rec.fadeOutCnt / (float)rec.fadeOutFrm;         // Proportional vol
 				if (vol <= 0.0f)
 				{
@@ -2459,7 +2461,7 @@ public class Menu_SoundManager : MonoBehaviour
 				}
 				else
 				{
-					rec.SetVol(vol);
+					rec.SetVol(vol * rec.fadeOutStartVol);
 				}
 			}
 		}

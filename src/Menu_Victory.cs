@@ -300,6 +300,8 @@ public class Menu_Victory : MonoBehaviour
       EffectPlane_Scale[ 0 ] = 200f;
       EffectPlane_Scale[ 1 ] = 0.1f;
     } else {
+      EffectPlane[0].SetActive( false );
+      EffectPlane[1].SetActive( false );
       EffectPlane[2].SetActive( true );
       // Start scale 300 and flag false make the lost or failed plane shrink first (×0.997 per
       // frame) down to 200, then grow (×1.002) back to 300, and repeat.

@@ -474,7 +474,7 @@ public class Menu_Workshop_CharaCraft_PublishMain : Menu_Workshop_MenuBase
                     m_PublishMenu.SetSelectableAddItem(false);
                 }
             }
-            else
+            else if (m_PublishInfo != null)
             {
                 Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
 
@@ -1102,6 +1102,7 @@ public class Menu_Workshop_CharaCraft_PublishMain : Menu_Workshop_MenuBase
                 Texture2D texture = new Texture2D(1, 1);
                 if (texture.LoadImage(bytes) == false)
                 {
+                    Destroy(texture);
                     return null;
                 }
 
@@ -1110,11 +1111,13 @@ public class Menu_Workshop_CharaCraft_PublishMain : Menu_Workshop_MenuBase
 
                 if (SubscribeItemManager.ConvertTexKindToWorkshopItem((EditTexKindEnum)item.kind, out outItem, out outSubItem) == false)
                 {
+                    Destroy(texture);
                     return null;
                 }
 
                 if (outItem != Workshop_Item.CharaCraft)
                 {
+                    Destroy(texture);
                     return null;
                 }
 

@@ -226,7 +226,7 @@ public class Menu_Workshop_EditRefereeList : MonoBehaviour {
 	}
 	//人物にチェックマーク表示
 	public void CheckMark( bool on ){
-		if( GetSelectingId() != -1 ) {
+		if( GetSelectingId() != -1 && GetSelectingId() < max ) {
 			Menu_Workshop_ButtonFilter bf = Obj_Button[GetSelectingId()].GetComponent<Menu_Workshop_ButtonFilter> ();
 			bf.CheckMark (on);
 		}

@@ -203,16 +203,16 @@ public class Menu_Workshop_InputText : Menu_Online_MenuBase
 				m_InputText.ProcessEvent( m_Event );
 				m_InputText.UpdateLabel();
 			}
-			// Up and down are injected even while the arrow key is held, and the cancel button's
+			// Up and down are injected only while the arrow key is not held, and the cancel button's
 			// navigation is rebuilt afterwards.
-			if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorUp ) || Input.GetKey( KeyCode.UpArrow ) )
+			if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorUp ) && !Input.GetKey( KeyCode.UpArrow ) )
 			{
 				m_Event.keyCode = KeyCode.UpArrow;
 				m_InputText.ProcessEvent( m_Event );
 				m_InputText.UpdateLabel();
 				this.SetCancelNavigation();
 			}
-			if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorDown ) || Input.GetKey( KeyCode.DownArrow ) )
+			if( GamePadMan.GetButtonRepeating( PadPort.Any, ButtonAct.CursorDown ) && !Input.GetKey( KeyCode.DownArrow ) )
 			{
 				m_Event.keyCode = KeyCode.DownArrow;
 				m_InputText.ProcessEvent( m_Event );

@@ -73,6 +73,12 @@ public class Menu_Workshop_UninstallDecide : Menu_Workshop_MenuBase {
     /// <summary>メニューセレクト音再生中か</summary>
     private bool m_IsPlayMenuSelectSound;
 
+    /// <summary>メッセージ右オフセットの初期値を保持済みか</summary>
+    private bool m_MessageOffsetMaxXSaved;
+
+    /// <summary>メッセージ右オフセットの初期値</summary>
+    private float m_MessageOffsetMaxX;
+
     /// <summary>
     /// 起動時の処理
     /// </summary>
@@ -223,6 +229,10 @@ public class Menu_Workshop_UninstallDecide : Menu_Workshop_MenuBase {
     public void SetMenuMode(Workshop_Item item) {
         // Wrestler and Referee get the smaller dialog with the plain message; every other item
         // gets the larger dialog with the craft message.
+        if(!m_MessageOffsetMaxXSaved) {
+            m_MessageOffsetMaxX = m_MessageTextRTrans.offsetMax.x;
+            m_MessageOffsetMaxXSaved = true;
+        }
         switch(item) {
             case Workshop_Item.Wrestler:
             case Workshop_Item.Referee: {
@@ -232,7 +242,7 @@ public class Menu_Workshop_UninstallDecide : Menu_Workshop_MenuBase {
                     m_ItemTextRTrans.localPosition = new Vector3(0, 71, 0);
                     // メッセージの位置を変化
                     m_MessageText.text = Menu_Workshop_TextResources.GetUIText(Menu_Workshop_TextResources.UIText.UninstallDecide_Message);
-                    m_MessageTextRTrans.offsetMax = new Vector2(-m_MessageTextRTrans.offsetMax.x, -232);
+                    m_MessageTextRTrans.offsetMax = new Vector2(-m_MessageOffsetMaxX, -232);
                     m_MessageTextRTrans.offsetMin = new Vector2(m_MessageTextRTrans.offsetMin.x, 238);
 
                     // 戻るボタンの位置を変化させる
@@ -248,7 +258,7 @@ public class Menu_Workshop_UninstallDecide : Menu_Workshop_MenuBase {
                     m_ItemTextRTrans.localPosition = new Vector3(0, 129, 0);
                     // メッセージの位置を変化
                     m_MessageText.text = Menu_Workshop_TextResources.GetUIText(Menu_Workshop_TextResources.UIText.UninstallDecide_Message_Craft);
-                    m_MessageTextRTrans.offsetMax = new Vector2(-m_MessageTextRTrans.offsetMax.x, -217);
+                    m_MessageTextRTrans.offsetMax = new Vector2(-m_MessageOffsetMaxX, -217);
                     m_MessageTextRTrans.offsetMin = new Vector2(m_MessageTextRTrans.offsetMin.x, 203);
 
                     // 戻るボタンの位置を変化させる

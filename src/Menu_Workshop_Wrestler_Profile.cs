@@ -103,6 +103,7 @@ public class Menu_Workshop_Wrestler_Profile : MonoBehaviour {
 		string fullname = DataBase.GetWrestlerFullName(wd);
 
 		// アイコン部分
+		Obj_WrestlerInfo_Control.SetActive( true );
 		switch ( Ctrl_No ) {
 		case 0:
 			ngui.changeTexture( Obj_WrestlerInfo_Control, "L_cp" );

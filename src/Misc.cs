@@ -652,7 +652,7 @@ public class Misc
     public static void Shuffle(int[] a, int num)
     {
         //一時的にシャッフルするのは256種類までです
-        if (num > 256)
+        if (num > 256 || num <= 0)
         {
             return;
         }

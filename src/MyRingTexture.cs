@@ -128,7 +128,8 @@ public class MyRingTexture
                     break;
                 }
                 //Baselin DCTセグメントに達した場合
-                if (datas[binaryPos + 1] >= 0xC0 && datas[binaryPos + 1] <= 0xCF)
+                if (datas[binaryPos + 1] >= 0xC0 && datas[binaryPos + 1] <= 0xCF &&
+                    datas[binaryPos + 1] != 0xC4 && datas[binaryPos + 1] != 0xC8 && datas[binaryPos + 1] != 0xCC)
                 {
                     //[markerheaderlength:2][bitparpixel:1]ときて[height:2][width:2]らしい。。
                     tex1.height = datas[binaryPos + 5] * 256 + datas[binaryPos + 6];

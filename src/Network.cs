@@ -446,6 +446,12 @@ public class Network : MonoSingleton<Network> {
                     int playerId = data0.PlayerId;
                     int count = data0.DCount;
 
+                    if (m_InputBuffer == null || m_RecvFrames == null || playerId < 0 ||
+                        playerId >= m_InputBuffer.Length || playerId >= m_RecvFrames.Length ||
+                        data0.PadDatas == null || count < 0 || count > data0.PadDatas.Length) {
+                        break;
+                    }
+
                     // 自分の入力は受け取らない
                     if (playerId == m_PlayerId) {
                         return;
@@ -1768,7 +1774,7 @@ public class Network : MonoSingleton<Network> {
         payload = new SyncGame_GrappleResult();
 
         // ロジックとの橋渡しはここで変換
-        int[] ll = new int[ 8 ] { 0, 1, 2, 3, 4, 5, 6, 7 };
+        int[] ll = new int[ 8 ] { 0, 4, 1, 5, 2, 3, 6, 7 };
 
         // GrappleResultWork 送信データ
         payload.result0 = (int)gr_result[ ll[ 0 ] ].result;

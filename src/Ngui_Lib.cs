@@ -729,6 +729,10 @@ public class Ngui_Lib : MonoBehaviour {
 		}
 		//PCマウスでのタッチ対応
 		if (Input.GetMouseButton (0) || Input.GetMouseButton (1)) {
+			if (Input.touchCount == 0) {
+				m_mouse_pos[0] = Input.mousePosition;
+				m_mouse_touch_cnt = 1;
+			}
 			//格納数はマルチかシングルによる
 			
 			for (int cnt = 0; cnt < m_mouse_touch_cnt; cnt++) {
@@ -770,6 +774,10 @@ public class Ngui_Lib : MonoBehaviour {
 		}
 		//PCマウスでのタッチ対応
 		if (Input.GetMouseButtonUp (0) || Input.GetMouseButtonUp (1)) {
+			if (Input.touchCount == 0) {
+				m_mouse_pos[0] = Input.mousePosition;
+				m_mouse_touch_cnt = 1;
+			}
 			//格納数はマルチかシングルによる
 			
 			for (int cnt = 0; cnt < m_mouse_touch_cnt; cnt++) {
@@ -800,8 +808,8 @@ public class Ngui_Lib : MonoBehaviour {
 		int ret = 0;
 
 		// Clears all five slots so names from an earlier call never survive. Every overlapping
-		// collider of every touch adds one entry, so more than five hits overflow
-		// m_touch_objname_list.
+		// collider of every touch adds one entry, and hits beyond the five slots of
+		// m_touch_objname_list are dropped.
 		for (int i = 0; i < 5; i++) {
 			m_touch_objname_list[i] = string.Empty;
 		}
@@ -810,6 +818,9 @@ public class Ngui_Lib : MonoBehaviour {
 			touch_pos = Input.touches[i].position;
 			pos = cam.ScreenToWorldPoint (touch_pos);
 			foreach (Collider collider in Physics.OverlapSphere(pos, radius)) {
+				if (ret >= m_touch_objname_list.Length) {
+					break;
+				}
 				m_touch_objname_list[ret] = collider.name;
 				ret++;
 			}
@@ -1362,9 +1373,8 @@ public class Ngui_Lib : MonoBehaviour {
 		{
 			Transform child = parent_obj.transform.GetChild(i);
 			GameObject child_obj = child.gameObject;
-			// Children already inactive are skipped, so this can hide active children but never
-			// shows hidden ones.
-			if (child_obj.activeSelf==false) {continue;}
+			// Children already in the requested state are skipped.
+			if (child_obj.activeSelf==flg) {continue;}
 			child_obj.SetActive(flg);
 		}
 	}

@@ -251,8 +251,8 @@ public class OMS_FileListWindow : OMS_MenuBase
         // Only the height follows the row, so the cursor keeps its own horizontal place.
         pos.y = o.transform.position.y; //カーソルの高さを選択中の高さに○
         m_Cursor.position = pos;
-        // Here onSelect gets the row index, while the scroll handlers pass the row's SaveID.
-        onSelect(idx); // SetCursor時にonSelectを呼ぶ
+        // Here onSelect gets the row's SaveID, as in the scroll handlers.
+        onSelect(m_Items[idx].SaveID); // SetCursor時にonSelectを呼ぶ
     }
 
     public void SetCursorTop()

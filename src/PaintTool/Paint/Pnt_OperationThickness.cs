@@ -55,8 +55,8 @@ namespace PaintTool.Paint
         /// </summary>
         private void Start()
         {
-            // Only the preview and label are restored here. The slider's own value is not set in
-            // this method.
+            // The slider, the preview and the label are restored here from the saved thickness.
+            m_Slider.value = Pnt_PaintToolGlobal.GetInst().workData.thickness;
             SetThickness(Pnt_PaintToolGlobal.GetInst().workData.thickness);
         }
 

@@ -545,6 +545,8 @@ namespace PaintTool.Paint
 
             Pnt_WorkData workData = Pnt_PaintToolGlobal.GetInst().workData;
             Vector2 target = m_Cursor.position;
+            // The scroll offset added in Update is taken off so the preview uses texture-local units.
+            target -= m_ContentRect.anchoredPosition;
             // The cursor position is in zoomed UI units. Dividing by the zoom gives texture
             // pixels.
             target = target / (workData.scale / 100f);  //現在のスケールの値で割る.

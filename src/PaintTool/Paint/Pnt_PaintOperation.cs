@@ -350,7 +350,7 @@ public class Pnt_PaintOperation : MonoBehaviour {
 					this.colorPicker.B += (vecTmp.x / 100.0f);
 					
 					//Ｙ座標処理
-					if(GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorDown)){
+					if(GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorUp)){
 						m_Operation[(int)m_OperationType].OnDeselect();
 						m_OperationType = OperationTypeEnum.ColorPicker_G;
 						m_Operation[(int)m_OperationType].OnSelect();

@@ -147,9 +147,13 @@ namespace PaintTool.StartMenu
 
         private void AdjustContentPosition()
         {
+            // Nothing to scroll to while the list is empty or the index is outside it.
+            if (m_SelectIndex < 0 || m_SelectIndex >= m_Parts.Count)
+            {
+                return;
+            }
             var padding = m_PartsParent.GetComponent<GridLayoutGroup>().padding;
-            // m_Parts[m_SelectIndex] is indexed without a check; callers run this only on cursor
-            // input, after the index has been kept inside the list.
+            // m_Parts[m_SelectIndex] is indexed after the range check above.
             var selectParts = m_Parts[m_SelectIndex].GetComponent<RectTransform>();
             var viewport = m_ScrollRect.viewport;
 
@@ -179,6 +183,10 @@ namespace PaintTool.StartMenu
 
         private void SetCursorPosition(int index)
         {
+            if (index < 0 || index >= m_Parts.Count)
+            {
+                return;
+            }
             // Position is set in world space from each part's transform, so the cursor follows the
             // content as it scrolls.
             Vector2 pos = m_Cursor.position;

@@ -381,7 +381,7 @@ namespace PaintTool.StartMenu
         private WrestlerID GetCurrentWrestlerID(CountryEnum country, int numScroll, int index)
         {
             var wrestlerID = WrestlerID.Invalid;
-            if (m_WrestlerID[(int)country].Length > 0)
+            if (m_GridLayout.constraintCount * numScroll + index < m_WrestlerID[(int)country].Length)
                 wrestlerID = m_WrestlerID[(int)country][m_GridLayout.constraintCount * numScroll + index];
             return wrestlerID;
         }
@@ -572,7 +572,7 @@ namespace PaintTool.StartMenu
         private void SetupScrollBar(CountryEnum country)
         {
             var maxList = m_WrestlerID[(int)country].Length / m_GridLayout.constraintCount;
-            var rowCount = Mathf.Clamp(maxList, 0, m_MaxWrestlerList);
+            var rowCount = Mathf.Clamp(maxList, 0, WrestlerListRowMax);
             m_Scrollbar.value = 1;
             // The bar size is the visible rows over total rows. For example, 3 columns and 72
             // wrestlers gives 24 rows and a size of 12 / 24 = 0.5.

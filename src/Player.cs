@@ -1029,12 +1029,12 @@ public partial class Player : MonoBehaviour {
 		this.formSize = fsize;
 		FormRen.formSize = fsize;
 
-		// Nine scale entries are read, so both partsScale arrays need at least nine. Only negative
-		// scales are replaced with 1; zero passes through.
+		// Nine scale entries are read, so both partsScale arrays need at least nine. Zero and
+		// negative scales are replaced with 1.
 		for (int i = 0; i < 9; ++i)
 		{
 			FormRen.partsScale[i] = costume.partsScale[i];
-			if (FormRen.partsScale[i] < 0f) FormRen.partsScale[i] = 1f; // スケールが０とか負になってるっぽいので・・・
+			if (FormRen.partsScale[i] <= 0f) FormRen.partsScale[i] = 1f; // スケールが０とか負になってるっぽいので・・・
 		}
 
 		var ms = GlobalWork.inst.MatchSetting;

@@ -477,7 +477,7 @@ public class PlayerMan : MonoBehaviour
 			
 			// 取り付き相手のプレイヤーを求めて結合リストを書き換え
 			Player host = PlObj[pl.FormRen.linkedPlayer[1]];			
-			host.FormRen.linkCnt = pl.FormRen.linkCnt - 1;
+			host.FormRen.linkCnt = (pl.FormRen.grappleState == GrappleState.Host ? pl.FormRen.linkCnt : host.FormRen.linkCnt) - 1;
 			
 			// まだ結合が残っていたら
 			if( host.FormRen.linkCnt != 0 ) {
@@ -500,7 +500,7 @@ public class PlayerMan : MonoBehaviour
 					//クライアントの取られ情報を更新するのは1つ次が対象相手とは限らない
 					//ので、番号は番号で先頭から
 					//クライアントは、ホストの結合数以上にはならないので制限は結合数
-					for( int n = pl.FormRen.linkedPlayer[2]; n < host.FormRen.linkCnt; n++)
+					for( int n = pl.FormRen.linkedPlayer[2]; n <= host.FormRen.linkCnt; n++)
 					{
 						host.FormRen.linkedPlayer[n] = host.FormRen.linkedPlayer[n+1];
 					}

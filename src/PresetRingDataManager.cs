@@ -62,7 +62,7 @@ public class PresetRingDataManager : MonoBehaviour {
 		//末尾が" "で終わっている奴はExcel警告対策で入れた配列の値
 		//プリセット値は Excel警告対策が入っている奴としていないやつと混在している
 		//昔のは警告対策を入れていると正しく読めないので２段構えで処理する
-		if( !s.Substring( dgt,1).Equals( " " ) ){
+		if( s.Length <= dgt || !s.Substring( dgt,1).Equals( " " ) ){
 			//ここは昔の方で処理する
 			return 0;
 		}

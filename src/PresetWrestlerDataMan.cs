@@ -71,7 +71,7 @@ public class PresetWrestlerDataMan : MonoBehaviour {
 		//末尾が" "で終わっている奴はExcel警告対策で入れた配列の値
 		//プリセット値は Excel警告対策が入っている奴としていないやつと混在している
 		//昔のは警告対策を入れていると正しく読めないので２段構えで処理する
-		if( !s.Substring( dgt,1).Equals( " " ) ){
+		if( s.Length <= dgt || !s.Substring( dgt,1).Equals( " " ) ){
 			//ここは昔の方で処理する
 			return 0;
 		}
@@ -410,9 +410,8 @@ public class PresetWrestlerDataMan : MonoBehaviour {
 			fs = new FileStream( fn, FileMode.Open, FileAccess.Read );
 			BinaryReader binaryReader = new BinaryReader( fs );
 			
-			// Reads version 4 stats while the resource loader reads version 5, so files written
-			// here may not match what Awake expects.
-			wd.param = SaveData_LoadFunc.Load_WrestlerParam_4( binaryReader );
+			// Reads version 5 stats, the same layout the resource loader reads in Awake.
+			wd.param = SaveData_LoadFunc.Load_WrestlerParam_5( binaryReader );
             
             
             

@@ -85,9 +85,8 @@ public class Rng_SubMenu : Rng_MenuBase
         base.Awake();
 
         {
-            // The guide object is optional here, but every onSelect handler below calls
-            // GuideScript.SetText without a null check, so a scene without "Guide" throws on the
-            // first selection.
+            // The guide object is optional here; every onSelect handler below skips
+            // GuideScript.SetText when no "Guide" exists in the scene.
             GameObject guide = GameObject.Find("Guide");
             if (guide != null) GuideScript = guide.GetComponent<Guide>();
 
@@ -124,7 +123,7 @@ public class Rng_SubMenu : Rng_MenuBase
         {
             // The guide text is only rewritten when the selection actually changes, so selecting
             // the current item again does not reset the text.
-            if (selectedItem != Item.Save)
+            if (selectedItem != Item.Save && GuideScript != null)
             {
                 GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.SubMenu_Save_Desc));
             }
@@ -167,7 +166,7 @@ public class Rng_SubMenu : Rng_MenuBase
         };
         ringuiEventHandler.onSelect += delegate
         {
-            if (selectedItem != Item.RingDesign)
+            if (selectedItem != Item.RingDesign && GuideScript != null)
             {
                 GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.SubMenu_RingDesign_Desc));
             }
@@ -204,7 +203,7 @@ public class Rng_SubMenu : Rng_MenuBase
         };
         signboarduiEventHandler.onSelect += delegate
         {
-            if (selectedItem != Item.Signboard)
+            if (selectedItem != Item.Signboard && GuideScript != null)
             {
                 GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.SubMenu_Signboard_Desc));
             }
@@ -241,7 +240,7 @@ public class Rng_SubMenu : Rng_MenuBase
         };
         deleteuiEventHandler.onSelect += delegate
         {
-            if (selectedItem != Item.Delete)
+            if (selectedItem != Item.Delete && GuideScript != null)
             {
                 GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.SubMenu_Delete_Desc));
             }
@@ -280,7 +279,7 @@ public class Rng_SubMenu : Rng_MenuBase
         };
         returnuiEventHandler.onSelect += delegate
         {
-            if (selectedItem != Item.Return)
+            if (selectedItem != Item.Return && GuideScript != null)
             {
                 GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.SubMenu_Return_Desc));
             }

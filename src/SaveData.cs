@@ -683,6 +683,10 @@ public class SaveData : MonoBehaviour
 		if( (int)wid >= (int)WrestlerID.EditWrestlerIDTop )
 		{ 
 			EditWrestlerData editWrestler	= GetEditWrestlerData( wid );
+			if( editWrestler == null )
+			{
+				return -1;
+			}
 			return editWrestler.wrestlerParam.groupID;
 		}
 		else

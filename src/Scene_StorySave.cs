@@ -321,6 +321,8 @@ public class Scene_StorySave : MonoBehaviour
 											Menu_SoundManager.SYSTEM_SOUND.SELECT,
 											Menu_SoundManager.PLAY_TYPE.ONCE,
 											1.0f);
+										m_CursorPos = i;
+										ChangeState();
 										Confirm();
 										return true;
 								}
@@ -374,7 +376,7 @@ public class Scene_StorySave : MonoBehaviour
 				{
 						// Continue normally advances the story and locks input. When the screen
 						// was reached from options it returns to Scene_StoryScp and clears the
-						// flag, but leaves the mode unchanged.
+						// flag, and also locks input.
 						if ( StoryOption.m_IsFromOption == false )
 						{
 								StartCoroutine( "LoadNext" , Scene_StoryMain.GetNext() );
@@ -384,6 +386,7 @@ public class Scene_StorySave : MonoBehaviour
 						{
 								StartCoroutine( "LoadNext" , "Scene_StoryScp" );
 								StoryOption.m_IsFromOption = false;
+								m_Mode = Mode.ChangeScene;
 						}
 				}
 

@@ -287,6 +287,8 @@ public class Scene_StoryTraining : MonoBehaviour
 											Menu_SoundManager.PLAY_TYPE.ONCE,
 											1.0f);
 
+										m_CursorPos = i;
+										ChangeState();
 										ConfirmMainMenu();
 										return true;
 								}

@@ -28,10 +28,10 @@ public class ScpShake
     {
         if (m_frame_end != 0.0f)
         {
-            // The offset adds to the current position instead of a base, so it builds up until
+            // The offset is applied to the start position as a base, so it does not build up;
             // Stop restores m_start.
             float add = (float)System.Math.Sin(System.Math.Abs(m_cnt)) * m_power;
-            Vector3 pos = m_obj.transform.localPosition;
+            Vector3 pos = m_start;
             pos.x += add;
             pos.y += add;
             m_obj.transform.localPosition = pos;

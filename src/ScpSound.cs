@@ -169,7 +169,8 @@ public class ScpSound
                 AudioSource source = m_param[i].m_source;
                 // Only an idle source is reused; if every source of this type is busy, the request
                 // is dropped and null is returned.
-                if (source != null && source.isPlaying == false)
+                if (source != null && source.isPlaying == false
+                    && (m_param[i].m_source_kind != Param.SourceKind.ExternalMP3 || m_param[i].m_source_MP3 == null))
                 {
                     AssetBundle ab = null;
                     if (dlc_asset)

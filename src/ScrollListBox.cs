@@ -402,9 +402,9 @@ public class ScrollListBox : MonoBehaviour {
                 if (Input.GetMouseButtonDown(0)) {
                     Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
 
-                    // mouse_pos + scroll_num is compared using the mouse_pos from before this
+                    // i + scroll_num is compared using the button under the pointer at this
                     // click. mouse_pos becomes -1 when the pointer is over no button.
-                    if ( Active_Cursor != (mouse_pos + scroll_num) )
+                    if ( Active_Cursor != (i + scroll_num) )
                     {
                         mouse_pos = i;
                         Active_Cursor = mouse_pos + scroll_num;

@@ -389,7 +389,8 @@ public class Serializer
 		{
 			// read from the buffer
 			m_Buffer.Position = m_Offset;
-			m_Buffer.Read( data, 0, size );
+			if( m_Buffer.Read( data, 0, size ) < size )
+				return false;
 			
 			// update offset
 			m_Offset += size;

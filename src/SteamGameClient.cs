@@ -143,10 +143,10 @@ public class SteamGameClient : MonoBehaviour
 			SteamMatchmaking.LeaveLobby(m_SteamIDLobby);
 			m_SteamIDLobby = CSteamID.Nil;
 		}
-		if (m_SteamIDLobby.IsValid())
+		if (m_SteamIDGameServer.IsValid())
 		{
-			SteamNetworking.CloseP2PSessionWithUser(m_SteamIDLobby);
-			m_SteamIDLobby = CSteamID.Nil;
+			SteamNetworking.CloseP2PSessionWithUser(m_SteamIDGameServer);
+			m_SteamIDGameServer = CSteamID.Nil;
 		}
 		m_IsThreadStarted = false;
 		if (m_Thread != null) {
@@ -176,9 +176,9 @@ public class SteamGameClient : MonoBehaviour
     // サーバー接続解除
     public void DisconnectFromGameServer()
 	{
-		if (m_SteamIDLobby.IsValid())
+		if (m_SteamIDGameServer.IsValid())
 		{
-			SteamNetworking.CloseP2PSessionWithUser(m_SteamIDLobby);
+			SteamNetworking.CloseP2PSessionWithUser(m_SteamIDGameServer);
 		}
 	}
 

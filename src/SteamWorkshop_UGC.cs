@@ -365,10 +365,14 @@ public class SteamWorkshop_UGC : MonoBehaviour
                 DownloadItemResult_t downloadItemResult = new DownloadItemResult_t();
                 bool isDownload = true;
                 // Only one download is in flight at a time; this handler is replaced for each
-                // item, so a late result from an earlier item would be taken as the current item's
-                // result.
+                // item, and results for any other item are ignored.
+                PublishedFileId_t downloadId = pvecPublishedFileID[nLoopNo];
                 onDownloadItemResult = delegate(DownloadItemResult_t result)
                 {
+                    if (result.m_nPublishedFileId != downloadId)
+                    {
+                        return;
+                    }
                     downloadItemResult = result;
                     isDownload = false;
                 };

@@ -99,6 +99,7 @@ public class StoryBackLog: StorySaveMenuBase
                     if (m_StartIndex != startIndex)
                     {
                         ConnectNavigation();
+                        SetTextUpdate();
                         Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f);
                     }
                 }
@@ -640,6 +641,8 @@ public class StoryBackLog: StorySaveMenuBase
     {
         int StartToButton = m_StartIndex + m_ListIndex;
         m_voiseAction.Clear();
+        voicePlayCnt = 0;
+        m_voicePlayFlag = false;
 
         for (int i = 0; i < nameIndex.Count; ++i)
         {

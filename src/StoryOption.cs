@@ -194,7 +194,7 @@ public class StoryOption : MonoBehaviour {
 
 			// ストーリ以外なら
 			if (!GlobalParam.IsStoryMode()) {
-				GameObject obj_parent = GameObject.Find ("BasePlane/WrestlerParam/BasePlane/Plane_CharacterInfo");
+				GameObject obj_parent = transform.Find ("BasePlane/WrestlerParam/BasePlane/Plane_CharacterInfo").gameObject;
 
 				// The English sprite is created at the Japanese position, then the label is moved
 				// to the English position afterwards.

@@ -440,8 +440,8 @@ public class StoryScp : MonoBehaviour
 		float pos_hori = (screen_hori - screen_hori * mag_hori) * 0.5f;
 		float pos_verti = (screen_verti - screen_verti * mag_verti) * 0.5f;
 		
-		float width = screen_hori - pos_hori;
-		float height = screen_verti - pos_verti;
+		float width = screen_hori * mag_hori;
+		float height = screen_verti * mag_verti;
 		
 		// 最小値は 1
 		if(width < 1.0f)
@@ -1055,7 +1055,10 @@ public class StoryScp : MonoBehaviour
 			
 		case SCP_CMD.CAM_SHAKE_STOP:
 
-			StopCameraShake();
+			if(m_shake != null)
+			{
+				StopCameraShake();
+			}
 			break;
 			
 		case SCP_CMD.FADE_OUT:

@@ -368,7 +368,7 @@ public class ScpMsg
 								sc_param.Add( new ScpCmdParam( System.Int32.Parse( param_str ) ) );
 								break;
 							case "f":
-								sc_param.Add( new ScpCmdParam( System.Single.Parse( param_str ) ) );
+								sc_param.Add( new ScpCmdParam( System.Single.Parse( param_str, System.Globalization.CultureInfo.InvariantCulture ) ) );
 								break;
 							}
 						}

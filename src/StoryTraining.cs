@@ -459,7 +459,7 @@ public class StoryTraining : MonoBehaviour {
 		for(int i = 0; i < MAX_ICON; i++) {
 			if(m_ObjectIcon[i] == Menu_MouseInput.GetHiTObject()) {
 				//カーソル音を再生する
-				if(m_CursorMouse != i) {
+				if(m_CursorMouse != i || (m_CursorPos != i && Input.GetMouseButtonDown(0))) {
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR);
 					m_Menu = StoryTrainingData.m_TrainingIconMenu[(int)m_Type, i];
 					m_CursorPos = i;

@@ -126,9 +126,14 @@ public class StoryTrainingExec : MonoBehaviour
 		m_SpriteBase.alpha = 1.0f;
 		m_SpriteIcon.alpha = 1.0f;
 
-		// Skip can only run before Normal. If IconIn already built the rows, the count is at
-		// MaxItem and these calls return at once, so rows are never added twice.
-		for ( int i = 0; i < MaxItem; ++i )
+		m_LabelType.alpha = 1.0f;
+		m_LabelMenu.alpha = 1.0f;
+		m_SpriteType.alpha = 1.0f;
+		m_SpriteMenu.alpha = 1.0f;
+
+		// Skip can only run before Normal. If IconIn already built the rows, the mode is
+		// ParamIn and no rows are added, so rows are never added twice.
+		for ( int i = 0; m_Mode != Mode.ParamIn && i < MaxItem; ++i )
 		{
 			SetTrainingParameter( i );
 		}

@@ -383,6 +383,12 @@ public class StoryTrainingSkill : MonoBehaviour {
 				}
 
 				if( Input.GetMouseButtonDown(0) ) {
+					if( m_CursorPos != i ) {
+						m_CursorPos	= i;
+						ChangeState();
+						SetTitle();
+						SetSkill();
+					}
 					// SE を再生.
 					Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT , Menu_SoundManager.PLAY_TYPE.ONCE , 1.0f );
 

@@ -98,10 +98,14 @@ public class TextureSynthesizer : MonoBehaviour
 			RenderMat_SynthesisBase.SetFloat("_Color_G",colorTbl[i].g);
 			RenderMat_SynthesisBase.SetFloat("_Color_B",colorTbl[i].b);
 			RenderMat_SynthesisBase.SetFloat("_Color_A",colorTbl[i].a);
+			RenderMat.SetFloat("_Color_R",colorTbl[i].r);
+			RenderMat.SetFloat("_Color_G",colorTbl[i].g);
+			RenderMat.SetFloat("_Color_B",colorTbl[i].b);
+			RenderMat.SetFloat("_Color_A",colorTbl[i].a);
 			partsTex[i].filterMode = FilterMode.Point;
 			partsTex[i].wrapMode = TextureWrapMode.Clamp;
 			// The first layer is drawn with the SynthesisBase material, which receives this
-			// layer's color; later layers use RenderMat, whose color is not set here.
+			// layer's color; later layers use RenderMat, which receives the same color.
 			if( i == 0 )
 				Graphics.Blit(partsTex[i],renderTex,RenderMat_SynthesisBase);
 			else

@@ -105,8 +105,8 @@ public class USBImportListWindow : USBImportMenuBase {
 		// One wheel notch scrolls one row; wheel-up gives positive delta and moves toward the top.
 		m_StartIndex += (int)(-eventData.scrollDelta.y);
 		// Upper bound is the number of hidden files; if there are fewer files than rows the bound
-		// is negative and Clamp yields 0.
-		m_StartIndex = Mathf.Clamp(m_StartIndex, 0, m_SoundFileList.Count - m_Items.Count);
+		// is held at 0, so Clamp yields 0.
+		m_StartIndex = Mathf.Clamp(m_StartIndex, 0, Mathf.Max(0, m_SoundFileList.Count - m_Items.Count));
 		if (m_StartIndex != tTempStartIndex) {
 			SetText();
 			ConnectNavigation();

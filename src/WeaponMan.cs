@@ -161,7 +161,7 @@ public class WeaponMan : MonoBehaviour {
 			{
 				// For a null table entry the path ends in the folder name and a trailing
 				// separator, so that slot is left without a sprite.
-				string fname = "Weapon\\" + WeaponTexFolderTbl[k] + "\\" + WeaponTexFileNameTbl[k,n];
+				string fname = "Weapon/" + WeaponTexFolderTbl[k] + "/" + WeaponTexFileNameTbl[k,n];
 
 				WeaponSprite[k,n] = Resources.Load<Sprite> (fname);
 			}

@@ -287,6 +287,7 @@ public class Wmt_AnimBankSetting : MonoBehaviour
 
         SkillData skillData = dataAccessor.GetWazaData();
         var animNo = context.GetSelectAnimNo();
+        if (context.anmClipBoard == null) { return; }
         // Stores a copy rather than the clipboard object itself, so later edits to the slot do not
         // change the clipboard, and one clipboard can be pasted several times.
         skillData.anmData[animNo] = new WrestlerAnmData(context.anmClipBoard);
@@ -300,6 +301,7 @@ public class Wmt_AnimBankSetting : MonoBehaviour
 
         SkillData skillData = dataAccessor.GetWazaData();
         var animNo = context.GetSelectAnimNo();
+        if (context.anmClipBoard == null) { return; }
         // Shifts slots one step toward the end, working backward so each slot is copied before it
         // is overwritten. The last slot's contents are dropped, and the selected slot is then
         // replaced with a copy of the clipboard.

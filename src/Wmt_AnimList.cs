@@ -289,14 +289,15 @@ public class Wmt_AnimList : MonoBehaviour
 			(Input.GetAxisRaw("R_YAxis_1") > 0f) ||			// ˆê‰æ–Êò–‚Ì‰EƒXƒeƒBƒbƒN±
 			(Input.GetAxisRaw("DPad_YAxis_1") > 0f))		// ˆê‰æ–Êò–‚Ì‰Ehatupdown
 		{
-			// Scrolling moves a single-row selection that is keyed on selectMin. selectMax is not
-			// updated here.
+			// Scrolling moves a single-row selection that is keyed on selectMin. selectMax follows
+			// selectMin here.
 			Wmt_AnimListData animListData = this.animListData[Context.selectMin].GetComponent<Wmt_AnimListData>();
 			if (animListData.IsSelected() && Context.selectMin < Wmt_AnimListConst.ListDataMax)
 			{
 				animListData.SetSelect(false);
 				animListData = this.animListData[Context.selectMin + 1].GetComponent<Wmt_AnimListData>();
 				Context.selectMin++;
+				Context.selectMax = Context.selectMin;
 				var modPos = Vector3.zero;
 				// posY is the selected row's offset inside the viewport. For example, with content
 				// at 0, selectMin 8 and height H, posY is -8H, which is below -7H, so the content
@@ -333,6 +334,7 @@ public class Wmt_AnimList : MonoBehaviour
 				animListData.SetSelect(false);
 				animListData = this.animListData[Context.selectMin - 1].GetComponent<Wmt_AnimListData>();
 				Context.selectMin--;
+				Context.selectMax = Context.selectMin;
 				Vector3 modPos;
 				float posY = mListContent.localPosition.y - (Context.selectMin * Wmt_AnimListConst.ListDataHeight);
 				// Scrolling up pulls the content back one row once the selected row would sit
@@ -1282,8 +1284,8 @@ public class Wmt_AnimList : MonoBehaviour
 								ring = Wmt_AnimListConst.RingMin;
 							}
 
-							// Ring code 0 clears both mode flags; it is the only branch that can
-							// clear OutOfRing. Codes 1 and 2 follow the same order as SetAnmData's
+							// Ring code 0 clears both mode flags.
+							// Codes 1 and 2 follow the same order as SetAnmData's
 							// decode, where OutOfRing wins over InRing.
 							if (ring == 0)
 							{
@@ -1305,10 +1307,9 @@ public class Wmt_AnimList : MonoBehaviour
 							{
 								// ƒŠƒ“ƒO“à
 								prtInfo.flags |= FormDispInfo.FormDispFlags.FormDispMode_InRing;
-								// Ring step 2: the set just before this clear is undone by it, so
-								// after this branch InRing is always clear and OutOfRing is left
-								// as it was.
-								prtInfo.flags &= ~FormDispInfo.FormDispFlags.FormDispMode_InRing;
+								// Ring step 2: OutOfRing is cleared so that InRing is the mode
+								// the decode reads.
+								prtInfo.flags &= ~FormDispInfo.FormDispFlags.FormDispMode_OutOfRing;
 							}
 
 						}
@@ -1617,8 +1618,8 @@ public class Wmt_AnimList : MonoBehaviour
 		for (int i = 0; i < src.Copy.Count; i++)
 		{
 			int idx = src.selectMin + i;
-			// Clipboard entries that would land past the last list row are skipped, but formNum
-			// below still counts them.
+			// Clipboard entries that would land past the last list row are skipped, and formNum
+			// below does not count them.
 			if (idx > Wmt_AnimListConst.ListDataMax)
 			{
 				continue;
@@ -1639,6 +1640,7 @@ public class Wmt_AnimList : MonoBehaviour
 			// SetAnmData ‚Å BankData.numëÀ‚É ”½‰f³êÄÜ‚·B
 			anmData.formNum = src.selectMin + src.Copy.Count;
 		}
+		anmData.formNum = Mathf.Min(anmData.formNum, Wmt_AnimListConst.ListDataMax + 1);
 
 		SetAnmData();
 		SetupForm();
@@ -1690,8 +1692,12 @@ public class Wmt_AnimList : MonoBehaviour
 		{
 
 
-			// The clipboard is written at selectMin with no bound check against ListDataMax,
-			// unlike OnPaste.
+			// The clipboard is written at selectMin, and entries past ListDataMax are skipped as
+			// in OnPaste.
+			if (src.selectMin + i > Wmt_AnimListConst.ListDataMax)
+			{
+				continue;
+			}
 			anmData.formDispList[src.selectMin + i].Set(src.Copy[i]);
 		}
 
@@ -1708,11 +1714,12 @@ public class Wmt_AnimList : MonoBehaviour
 			// SetAnmData ‚Å BankData.numëÀ‚É ”½‰f³êÄÜ‚·B
 			anmData.formNum += src.Copy.Count;
 		}
+		anmData.formNum = Mathf.Min(anmData.formNum, Wmt_AnimListConst.ListDataMax + 1);
 
 		SetAnmData();
 		SetupForm();
 
-		for (int i = src.selectMin; i <  src.selectMin + src.Copy.Count; i++)
+		for (int i = src.selectMin; i <  src.selectMin + src.Copy.Count && i <= Wmt_AnimListConst.ListDataMax; i++)
 		{
 			Wmt_AnimListData animData = animListData[i].GetComponent<Wmt_AnimListData>();
 			animData.SetSelect(true);

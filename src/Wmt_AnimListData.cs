@@ -1549,8 +1549,8 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// <summary>
 	/// Moving the loop point keeps the start frame fixed by shrinking loopReturnTo by the distance
 	/// moved. For example, with returnTo 6, old point 10 and new point at frame 5, the new point is
-	/// 6 and returnTo becomes 6 - (10 - 6) = 2. A point is stored only when loopReturnTo is already
-	/// above 0. Otherwise, and whenever the mark is cleared, the point becomes 0.
+	/// 6 and returnTo becomes 6 - (10 - 6) = 2. loopReturnTo is adjusted only when it is already
+	/// above 0. Whenever the mark is cleared, the point becomes 0.
 	/// </summary>
 	public void DataUpdateLPP()
 	{
@@ -1560,13 +1560,16 @@ public class Wmt_AnimListData : MonoBehaviour
 		int num = wrestlerAnmData.loopReturnTo;
 		int num2 = 0;
 		bool lPP = GetLPP();
-		if (lPP && num > 0)
+		if (lPP)
 		{
 			num = wrestlerAnmData.loopReturnTo;
 			int loopReturnPoint = wrestlerAnmData.loopReturnPoint;
 			int comaNo = GetComaNo();
 			num2 = comaNo + 1;
-			num -= loopReturnPoint - num2;
+			if (num > 0)
+			{
+				num -= loopReturnPoint - num2;
+			}
 			if (num < 0)
 			{
 				num = 0;

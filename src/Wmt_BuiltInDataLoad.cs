@@ -95,11 +95,11 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
         mFileBank = GameObject.Find("FileBankList").GetComponent<Wmt_FileBankList>();
 
         // The order matters. The skill list filters rows by the category label texts built here,
-        // and InitPreviewWindow must run after it because an empty list writes into previewBank.
+        // and InitPreviewWindow must run before it because an empty list writes into previewBank.
         InitSoubiCategory();
         InitFilter();
-        InitSkillNameList();
         InitPreviewWindow();
+        InitSkillNameList();
 
     }
 
@@ -367,7 +367,7 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
             FormDispInfo info = null;
             Vector2 pos = Vector2.zero;
             int anm_idx = 0;
-            if (anm_idx < _data.anmNum)
+            if (_data != null && anm_idx < _data.anmNum)
             {
                 WrestlerAnmData anmdata = new WrestlerAnmData(_data.anmData[anm_idx]);
 
@@ -526,10 +526,13 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 		mBlocker.SetActive (true);
 		mDataLoad.SetActive (true);
 
-		mSelcSkillObjNo = 0;
-		mSelectSkillNo = mSkillNumber [0];
+		if (mSkillNumber.Count > 0)
+		{
+			mSelcSkillObjNo = 0;
+			mSelectSkillNo = mSkillNumber [0];
 
-		ChangeAnimData ();
+			ChangeAnimData ();
+		}
 	}
 
 	public void CloseDataLoad()

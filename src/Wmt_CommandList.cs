@@ -364,6 +364,8 @@ public class Wmt_CommandList : MonoBehaviour
 			}
 
 
+			mFormPtr[ii] = 0;
+			mFormInfo[ii].loopCnt = 0;
 			mPlaying[ii] = true;
 			context.playing[ii] = mPlaying[ii];
 		}

@@ -19,6 +19,10 @@ public class Wmt_ConfigWindowSetting : MonoBehaviour
 	[SerializeField] GameObject mPreview;
 	[SerializeField] Material[] mMate;
 
+	// Ring mesh topology and materials as they were before WIRE mode first changed them.
+	MeshTopology[] ringTopology;
+	Material[] ringMaterials;
+
 	Text NumLoopText10;
 	Text NumLoopText1;
 	Text FallTimeText10;
@@ -203,6 +207,13 @@ public class Wmt_ConfigWindowSetting : MonoBehaviour
 				MeshFilter meshFilter = Ring.inst.matObj.GetComponent<MeshFilter>();
 				MeshRenderer meshRenderer = Ring.inst.matObj.GetComponent<MeshRenderer>();
 				
+				if (ringMaterials == null) {
+					ringMaterials = meshRenderer.materials;
+					ringTopology = new MeshTopology[3];
+					for (int i = 0; i < 3; i++) {
+						ringTopology[i] = meshFilter.mesh.GetTopology( i );
+					}
+				}
 				Material[] mat = new Material[3];
 				for (int i = 0; i < 3; i++) {
 					meshFilter.mesh.SetIndices( meshFilter.mesh.GetIndices( i ), MeshTopology.LineStrip, i );
@@ -211,12 +222,19 @@ public class Wmt_ConfigWindowSetting : MonoBehaviour
 				meshRenderer.materials = mat;		
 				break;
 			}
-			// ALL only re-enables the objects. It does not touch the mesh topology or the
-			// materials.
+			// ALL re-enables the objects and restores the mesh topology and materials that WIRE
+			// replaced.
 			case Wmt_ConfigWindowDefine.RingDraw.ALL:
 			{
 				Ring.inst.ringObj.SetActive( true );
 				Ring.inst.ropeRoot.SetActive( true ) ;
+				if (ringMaterials != null) {
+					MeshFilter meshFilter = Ring.inst.matObj.GetComponent<MeshFilter>();
+					for (int i = 0; i < 3; i++) {
+						meshFilter.mesh.SetIndices( meshFilter.mesh.GetIndices( i ), ringTopology[i], i );
+					}
+					Ring.inst.matObj.GetComponent<MeshRenderer>().materials = ringMaterials;
+				}
 				break;
 			}
 		}

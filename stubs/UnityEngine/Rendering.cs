@@ -290,8 +290,10 @@ namespace UnityEngine
 
 		public void Clear() { m_Vertices = new Vector3[0]; normals = new Vector3[0]; uv = new Vector2[0]; colors = new Color[0]; triangles = new int[0]; }
 		public void Clear(bool keepVertexLayout) { Clear(); }
-		public void SetIndices(int[] indices, MeshTopology topology, int submesh) { triangles = indices; }
+		MeshTopology m_Topology = MeshTopology.Triangles;
+		public void SetIndices(int[] indices, MeshTopology topology, int submesh) { triangles = indices; m_Topology = topology; }
 		public int[] GetIndices(int submesh) { return triangles; }
+		public MeshTopology GetTopology(int submesh) { return m_Topology; }
 		public void RecalculateBounds()
 		{
 			if (m_Vertices.Length == 0) { bounds = new Bounds(); return; }

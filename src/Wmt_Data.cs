@@ -420,7 +420,7 @@ public class Wmt_Data : MonoBehaviour
 		// 注）近い未来、フレーム毎にﾃﾞｰﾀ管理されるとき、
 		// 変更必要が必要。
 		FormData frm = GetFormData(disp.formIdx);
-		int num = frm.partsNum;
+		int num = (frm != null) ? frm.partsNum : 0;
 		int j = 0;
 		for (j = 0; j < num; j++)
 			SetFormPartsData(disp.formPartsList[j], frm.formPartsList[j]);

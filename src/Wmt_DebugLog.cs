@@ -27,6 +27,7 @@ using UnityEngine.UI;
   /// </summary>
   void Start() {
     mText = GetComponent<Text>();
+    mNumLine = 0;
   }
 
   void Update () {

@@ -338,6 +338,9 @@ public class Wmt_FormNumber : MonoBehaviour
 		// メニューを非表示にする
 		OnContextMenuActive( false );
 
+		// コピーされていなければ何もしない
+		if( !Context.CopyValid ) return;
+
 		// 別インスタンスを作る
 		FormData src = Context.Copy;
 		// Pastes into a new instance, so the copy buffer is never shared with stored data and can

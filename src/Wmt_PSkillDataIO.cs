@@ -659,6 +659,9 @@ public class Wmt_PSkillDataIO : MonoBehaviour
         size += (ulong)Marshal.SizeOf((int)_waza.artPoint);          //得点
         size += (ulong)Marshal.SizeOf((int)_waza.cheerLevel);        //歓声レベル
         size += (ulong)Marshal.SizeOf((int)_waza.cheerType);         //観客タイプ
+        size += (ulong)Marshal.SizeOf((uint)_waza.ropeEscapeDir);       //ロープ脱出時の方向とか
+        size += (ulong)Marshal.SizeOf(_waza.reversalSkillType); //返し技の種類
+        size += (ulong)Marshal.SizeOf(_waza.reversalRateType);       //返し技の得意不得意
     }
 
     void GetSizeAnimData(WrestlerAnmData _anm, ref ulong size)

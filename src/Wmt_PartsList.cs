@@ -1003,6 +1003,7 @@ public class Wmt_PartsList : MonoBehaviour
     if (mFormIndex == -1) { return; }
     List<FormPartsData> _parts = new List<FormPartsData>();
     CopyToolFormPartsDataList(mParts, _parts);
+    CopyToolFormPartsData(mPartsBackup[index], _parts[index]);
     Wmt_CommandManager.inst.Do(new Wmt_Command(
       () => {
         // Redo recomputes from the drag-start backup plus delta. It does not reload the form
@@ -1016,11 +1017,10 @@ public class Wmt_PartsList : MonoBehaviour
         Wmt_Preview.inst.RefreshForm(_bank);
       },
       () => {
-        // Undo reloads the form and then subtracts delta from the current position before clamping
-        // again.
+        // Undo reloads the form and then restores the position held at the start of the drag.
         SetForm(mFormIndex);
         FormSizeEnum size = size_tbl[(int)Mode];
-        Vector2 position = mParts[index].pos[(int)size] + -delta;
+        Vector2 position = _parts[index].pos[(int)size];
         position.x = CheckPosLimit(position.x, size);
         position.y = CheckPosLimit(position.y, size);
         mParts[index].pos[(int)size] = position;
@@ -1255,6 +1255,7 @@ public class Wmt_PartsList : MonoBehaviour
         // because OnItemEndDrag puts the lowest index first.
         for (int i = 0; i < num_copy; ++i)
         {
+          if (insert_idx + i >= mItem.Count) { break; }
           CopyToolFormPartsData(_copy[i], mParts[insert_idx + i]);
           CopyToolFormPartsData(_copy[i], _parts[0][insert_idx + i]);
         }
@@ -1263,6 +1264,7 @@ public class Wmt_PartsList : MonoBehaviour
           mItem[i].Selected = false;
         for (int i = 0; i < num_copy; ++i)
         {
+          if (insert_idx + i >= mItem.Count) { break; }
           mItem[insert_idx + i].Selected = true;
           mSelectItem.Add(mItem[insert_idx + i]);
         }

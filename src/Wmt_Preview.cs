@@ -668,8 +668,14 @@ public class Wmt_Preview : MonoBehaviour {
 					Vector3 dtPos = pos - mMoveStartMousePos;
 					dtPos.y *= -1;
 					// Each selected part gets the same mouse delta: world units with Y negated,
-					// times 100 (200/2). A 0.03 unit move right becomes (3, 0). Unlike the drag
-					// path, Flip_H and Flip_V are not applied here.
+					// times 100 (200/2). A 0.03 unit move right becomes (3, 0). As in the drag
+					// path, Flip_H and Flip_V are applied here.
+					if( ( p.info.flags & FormDispInfo.FormDispFlags.Flip_H ) != 0 ) {
+						dtPos.x *= -1 ;
+					}
+					if( ( p.info.flags & FormDispInfo.FormDispFlags.Flip_V ) != 0 ) {
+						dtPos.y *= -1 ;
+					}
 					Wmt_PartsList.inst.OnPartsMoveDecide(mSelPartsIdx[i], new Vector2(dtPos.x,dtPos.y)*200.0f/2.0f );
 				}
 
@@ -720,10 +726,10 @@ public class Wmt_Preview : MonoBehaviour {
 				//　移動中キャンセル
 				for(int i = 0; i < mSelPartsIdx.Count; i++) {
 					GameObject obj = p.formRen.GetPartsObj(mSelPartsIdx[i]);
-					// This adds the distance moved since the start to the current position. It
+					// This restores the position stored when the move began. It
 					// uses mMoveStartPos, which lines up with mSelPartsIdx only if the selection
 					// has not changed since the move began.
-					obj.transform.position += obj.transform.position - mMoveStartPos[i];
+					obj.transform.position = mMoveStartPos[i];
 					Wmt_PartsList.inst.OnPartsMoveCancel(mSelPartsIdx[i]);
 				}
 

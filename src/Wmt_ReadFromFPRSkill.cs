@@ -782,7 +782,7 @@ public class Wmt_ReadFromFPRSkill : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			anm_data = waza.anmData[Wmt_AnimBankSetting.context.bank.no[i]];
-			Wmt_Preview.inst.SetForm(anim_bank, anm_data, anim_no, 0);
+			Wmt_Preview.inst.SetForm(i, anm_data, anim_no, 0);
 		}
 
 		anm_data = waza.anmData[anim_no];

@@ -286,6 +286,25 @@ public class WrestlerEditTests : IDisposable
 		Assert.Null(GameObject.Find("Dialog_CpuLogic(Clone)"));
 	}
 
+	// On the CPU logic list's return button (the first cancel's jump), a held right key opens no
+	// table: the table went with the move to the button, and confirm still leaves the list.
+	[Fact]
+	public void CpuLogicReturnButtonIgnoresAHeldRightKey()
+	{
+		NewWrestler();
+		for (int i = 0; i < 6; i++) Press(KeyCode.DownArrow);
+		Press(KeyCode.Z, KeyCode.X);
+		NoExceptions();
+		Input.SetKey(KeyCode.RightArrow, true);
+		FrameLoop.Run(60);
+		Input.SetKey(KeyCode.RightArrow, false);
+		FrameLoop.Run(10);
+		NoExceptions();
+		Press(KeyCode.Z);
+		NoExceptions();
+		Assert.Null(GameObject.Find("Dialog_CpuLogic(Clone)"));
+	}
+
 	// Scene_ChangeMoveName: its three lists (equipment slot, category filter, moves), each with
 	// its "All" row, scrolled rows and bar, the reset and return buttons, and the move preview.
 	static void MoveNameScene()

@@ -188,6 +188,21 @@ public class TeamEditTests : IDisposable
 		NoExceptions();
 	}
 
+	// Wrestler Order shows the first wrestler's details: his birthplace and birthday each in
+	// their own label.
+	[Fact]
+	public void WrestlerOrderShowsBirthplaceAndBirthdayInTheirLabels()
+	{
+		Boot(m_Dir);
+		WRS_PROF prof = DataBase.GetWrestlerProfile(SaveData.inst.wrestlerDispOrder[0]);
+		FromMainMenu();
+		Keys(KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.DownArrow, KeyCode.Z);
+		NoExceptions();
+		string info = "Dialog_WrestlerOrder(Clone)/BasePlane/Plane_CharacterInfo/";
+		Assert.Equal(prof.country, GameObject.Find(info + "Label_BirthPlace").GetComponent<UILabel>().text);
+		Assert.Equal(DataBase.GetBirthDayString(prof.year, prof.month, prof.day), GameObject.Find(info + "Label_BirthDay").GetComponent<UILabel>().text);
+	}
+
 	// Team Settings > a stable > Delete Team, answered Yes (the dialog opens on No) to each
 	// question. A stable with no members goes at once: the save's groups after it move down one
 	// index, their wrestlers with them. A stable whose members would leave no junior and heavy

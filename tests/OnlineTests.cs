@@ -671,4 +671,70 @@ public class OnlineTests : IDisposable
 		Assert.Equal(0, received.opponentPlIdx);
 		Assert.Equal(PadBtnEnum.Atk_H, received.padPush);
 	}
+
+	// In a match the host's game server sends each grapple's result to every player: a player of
+	// the red corner (entry slot 4) gets his own result, not another slot's.
+	[Fact]
+	public void TheHostsGrappleResultReachesTheRedCornersPlayer()
+	{
+		Boot();
+		Menu_Online_SearchWindow window = SearchWindow();
+		window.onJoinSuccess = () => { };
+		window.StartCoroutine(window.CreateRoom(new Menu_Online_Room(0, lock_: false, string.Empty, string.Empty, 0, 1, 0, 0, 0, 0, 0, 0, 0, 0, 4)));
+		Frames(5);
+		Network network = MonoSingleton<Network>.instance;
+		network.ConnectGameServer();
+		Frames(3);
+		network.Send_MatchReady();
+		Frames(3);
+		Assert.True(network.IsReady());
+		MatchSetting setting = GlobalWork.GetInst().MatchSetting;
+		bool delay = setting.isComDelayMode;
+		setting.isComDelayMode = true;
+		try
+		{
+			GrappleResultWork[] results = new GrappleResultWork[8];
+			for (int i = 0; i < 8; i++) results[i] = new GrappleResultWork();
+			results[0].result = GrappleResultEnum.Lose;
+			results[4].result = GrappleResultEnum.Win;
+			results[4].padPush = PadBtnEnum.Atk_H;
+			network.SendGrappleResult(results);
+			Frames(2);
+		}
+		finally { setting.isComDelayMode = delay; }
+		Assert.Equal(GrappleResultEnum.Lose, network.GetGrappleResult(0).result);
+		Assert.Equal(GrappleResultEnum.Win, network.GetGrappleResult(4).result);
+		Assert.Equal(PadBtnEnum.Atk_H, network.GetGrappleResult(4).padPush);
+	}
+
+	// The guest's rule window takes the rules the host sends, the COM skip setting among them, and
+	// holds them as the host set them.
+	[Fact]
+	public void TheGuestsRuleWindowHoldsTheHostsComSkipSetting()
+	{
+		Boot();
+		CSteamID host = CSteamID.Make(3, 1, CSteamID.AccountTypeIndividual);
+		CSteamID lobby = CSteamID.Nil;
+		As(host, () => lobby = OtherPlayersRoom("Host Room"));
+		OpenOnlineMenu();
+		Submit(GameObject.Find("Search"));
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_SearchMenu>().GetGameObject(7));
+		Frames(10);
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_RoomListWindow>().GetListTopObject());
+		Frames(40);
+		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		OpenRoom();
+		// The guest looks at the rules while the host sets them.
+		Menu_OnlineRoom_RulePanel.inst.Select();
+		Key(KeyCode.Return);
+
+		// The host's rules: the defaults, with COM skip switched.
+		Send_MatchRules rules = new Send_MatchRules { type = "RULE", rules = (int[])Menu_OnlineRoom_RulePanel.inst.Get_RuleList().Clone() };
+		int comSkip = (int)GlobalParam.CFG_VAL.CHK_COM_SKIP;
+		rules.rules[comSkip] = rules.rules[comSkip] == 0 ? 1 : 0;
+		byte[] bytes = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(rules));
+		As(host, () => SteamMatchmaking.SendLobbyChatMsg(lobby, bytes, bytes.Length));
+		Frames(3);
+		Assert.Equal(rules.rules, Menu_OnlineRoom_RulePanel.inst.Get_RuleList());
+	}
 }

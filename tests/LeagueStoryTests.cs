@@ -140,6 +140,25 @@ public class LeagueTests
 		Assert.Equal(new[] { 0, 1, 2, 3 }, LeagueController.MakeRanking(LeagueKind.Normal, LeaguePointMode._2Points, LeagueBlock.A).ConvertAll(r => r.entryIdx).ToArray());
 		Assert.Equal(0, LeagueController.OpenLeague_Data.rankingGroup[(int)LeagueBlock.A][0][0]);
 	}
+
+	[Fact]
+	public void EntrantsMovedUpAtTheStartKeepTheirCostumes()
+	{
+		// Two entrants with gaps before them (slots 1 and 3), each in his own costume; the start
+		// packs them into slots 0 and 1.
+		LeagueController.OpenLeague_Data.ClearEntry(LeagueKind.Normal, LeagueBlock.A);
+		GlobalParam.TOURNAMENT_REGIST_DATA[] entry = LeagueController.OpenLeague_Data.entryData[(int)LeagueKind.Normal][(int)LeagueBlock.A];
+		entry[1].wrestler_idx0 = Entrants[0];
+		entry[1].ctrl_idx0 = MenuPadKind.COM;
+		entry[1].costume_idx0 = 1;
+		entry[3].wrestler_idx0 = Entrants[1];
+		entry[3].ctrl_idx0 = MenuPadKind.COM;
+		entry[3].costume_idx0 = 2;
+		LeagueController.InitLeague();
+
+		Assert.Equal(new[] { Entrants[0], Entrants[1] }, new[] { entry[0].wrestler_idx0, entry[1].wrestler_idx0 });
+		Assert.Equal(new[] { 1, 2 }, new[] { entry[0].costume_idx0, entry[1].costume_idx0 });
+	}
 }
 
 // The league's screens on the booted game, each scene holding only the objects its driver finds by
@@ -230,6 +249,29 @@ public class LeagueScreenTests : IDisposable
 		Assert.Equal("4", GameObject.Find("Dialog_Ranking(Clone)/BasePlane/scroll_list").transform.GetChild(0).Find("No/Label").GetComponent<UILabel>().text);
 		CompetitionScreens.Press(KeyCode.X, KeyCode.DownArrow, KeyCode.Z);
 		CompetitionScreens.RunTo("Scene_MainMenu");
+	}
+
+	// The entry menu's random button (LeagueController.OpenLeague_SetRandomGroup) after one
+	// wrestler was entered by hand into a singles league of one block: the booted game's other
+	// wrestlers fill the open slots, and the one entered is not drawn again.
+	[Fact]
+	public void RandomFillLeavesOutTheWrestlerAlreadyEntered()
+	{
+		CompetitionScreens.Boot(m_Dir);
+		GlobalParam.m_BattleRule = MatchType.Normal;
+		LeagueController.OpenLeague_Data.flg_Initalize = false;
+		LeagueController.OpenLeague_Init();
+		LeagueController.OpenLeague_SetParam(TagType.Single, 1, 1);
+		LeagueController.OpenLeague_Init_ScoreWork();
+		GlobalParam.TOURNAMENT_REGIST_DATA[] entry = LeagueController.OpenLeague_Data.entryData[(int)LeagueKind.Normal][(int)LeagueBlock.A];
+		WrestlerID first = GlobalParam.Set_RandomWrestlerList()[0];
+		entry[0].isEntried = true;
+		entry[0].wrestler_idx0 = first;
+		entry[0].ctrl_idx0 = MenuPadKind.COM;
+
+		LeagueController.OpenLeague_SetRandomGroup();
+		Assert.Equal(LeagueController.GetMaxEntryPerBlock(), LeagueController.OpenLeague_Get_RegistNum(LeagueKind.Normal, LeagueBlock.A));
+		Assert.Single(entry, e => e.wrestler_idx0 == first);
 	}
 }
 

@@ -360,6 +360,27 @@ public class PromotionBroadcastTests : IDisposable
 	// with the holder of its boards (the shipped FPM_sponsor_board), its buttons (Button_Dialog; the check's OK and
 	// Return), a scroll bar and the arrows beside it (the shipped FPM_sponsor_arrow made under its two holders); the
 	// picker with its title, the four picked sponsors' names and the picked and most counts.
+	// December's close, then the next January's start, which opens the sponsor screen. The year
+	// end's screens (PromotionTests.YearEndPassesAndTheRankingOpensFromTheMainMenu) are passed over:
+	// as it hands on, the year's money records are cleared.
+	void CloseTheYearToTheSponsorScreen(FP_ProgressData pd)
+	{
+		NextMonth("Scene_FP_YearEnd");
+		pd.InitMpEvent();
+		UnityEngine.Random.InitState(1);
+		SceneManager.LoadScene("Scene_FP_BeginningMonth");
+		FrameLoop.Step();
+		LoadBeginningMonthScene();
+		for (int frame = 0; frame < 5000 && SceneManager.GetActiveScene().name == "Scene_FP_BeginningMonth" && exceptions.Count == 0; frame++)
+		{
+			EndOpenAnimations();
+			Input.SetKey(KeyCode.Return, frame % 2 == 1);
+			FrameLoop.Step();
+		}
+		Input.SetKey(KeyCode.Return, false);
+		Assert.True(SceneManager.GetActiveScene().name == "Scene_FP_Sponsor", string.Join("\n", exceptions));
+	}
+
 	static void LoadSponsorScene()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
@@ -403,22 +424,7 @@ public class PromotionBroadcastTests : IDisposable
 	{
 		FP_ProgressData pd = StartBootedPromotion();
 		pd.date.month = 12;
-		NextMonth("Scene_FP_YearEnd");
-		// The year end's screens (PromotionTests.YearEndPassesAndTheRankingOpensFromTheMainMenu) are passed over:
-		// as it hands on, the year's money records are cleared.
-		pd.InitMpEvent();
-		UnityEngine.Random.InitState(1);
-		SceneManager.LoadScene("Scene_FP_BeginningMonth");
-		FrameLoop.Step();
-		LoadBeginningMonthScene();
-		for (int frame = 0; frame < 5000 && SceneManager.GetActiveScene().name == "Scene_FP_BeginningMonth" && exceptions.Count == 0; frame++)
-		{
-			EndOpenAnimations();
-			Input.SetKey(KeyCode.Return, frame % 2 == 1);
-			FrameLoop.Step();
-		}
-		Input.SetKey(KeyCode.Return, false);
-		Assert.True(SceneManager.GetActiveScene().name == "Scene_FP_Sponsor", string.Join("\n", exceptions));
+		CloseTheYearToTheSponsorScreen(pd);
 		LoadSponsorScene();
 		FrameLoop.Run(30);
 		Press(KeyCode.Return);	// the introduction
@@ -473,6 +479,40 @@ public class PromotionBroadcastTests : IDisposable
 		}
 		Press(KeyCode.Return);
 		RunScene("Scene_FP_MainMenu");
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
+	// A sub sponsor signed in a year without a main one sits in the first slot. When a main sponsor is taken on at the
+	// next year's January, the sub keeps its own contract (its months left), not fresh terms.
+	[Fact]
+	public void SponsorTakenBeforeAMainKeepsItsContract()
+	{
+		FP_ProgressData pd = StartBootedPromotion();
+		FP_SponsorData sub = FP_SponsorDataTable.GetSponsorData(2);
+		Assert.Equal(FP_SponsorData.eType.Sub, sub.Type);
+		pd.regist_sponsor[0].SponsorID = sub.SponsorID;
+		pd.regist_sponsor[0].Contract_Month = 10;
+		pd.date.month = 12;
+		CloseTheYearToTheSponsorScreen(pd);
+		int monthsLeft = pd.regist_sponsor[0].Contract_Month;
+		Assert.InRange(monthsLeft, 1, sub.AgreementYear * 12 - 1);
+		LoadSponsorScene();
+		FrameLoop.Run(30);
+		Press(KeyCode.Return);	// the introduction
+		FrameLoop.Run(30);
+		Press(KeyCode.LeftArrow);	// a main sponsor
+		Press(KeyCode.Return);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);	// OK: on to the sub sponsors, none more
+		FrameLoop.Run(30);
+		Press(KeyCode.RightArrow);
+		Press(KeyCode.Return);	// OK: on to the check
+		FrameLoop.Run(30);
+		Press(KeyCode.Return);	// the check's OK
+		RunScene("Scene_FP_MainMenu");
+		Assert.Equal(FP_SponsorData.eType.Main, FP_SponsorDataTable.GetSponsorData(pd.regist_sponsor[0].SponsorID).Type);
+		Assert.Equal(sub.SponsorID, pd.regist_sponsor[1].SponsorID);
+		Assert.Equal(monthsLeft, pd.regist_sponsor[1].Contract_Month);
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 }

@@ -91,8 +91,8 @@ public class Rng_MainMenu : Rng_MenuBase
         // is then read.
         blocker = gameObject.transform.Find("Menu/Blocker").gameObject;
         SetBlocker(false);
-        // GuideScript stays null when no object named "Guide" exists, but the onSelect handlers
-        // call it without a check.
+        // GuideScript stays null when no object named "Guide" exists; the onSelect handlers then
+        // skip the guide text.
         GameObject Go = GameObject.Find("Guide");
         if (Go != null)
         {
@@ -124,7 +124,7 @@ public class Rng_MainMenu : Rng_MenuBase
             m_Cursor.StartAnimation();
             // The check runs before selectedItem is updated, so reselecting the same item does not
             // reset the guide text.
-            if (selectedItem != Item.New)//同じ項目は文字を変更しない
+            if (selectedItem != Item.New && GuideScript != null)//同じ項目は文字を変更しない
             GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_Create_Desc));
             selectedItem = Item.New;
         };
@@ -145,7 +145,7 @@ public class Rng_MainMenu : Rng_MenuBase
         item1.onSelect += delegate
         {
             m_Cursor.StartAnimation();
-            if (selectedItem != Item.Load)
+            if (selectedItem != Item.Load && GuideScript != null)
             GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_Load_Desc));
             selectedItem = Item.Load;
         };
@@ -169,7 +169,7 @@ public class Rng_MainMenu : Rng_MenuBase
         item2.onSelect += delegate
         {
             m_Cursor.StartAnimation();
-            if (selectedItem != Item.Return)
+            if (selectedItem != Item.Return && GuideScript != null)
             GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_Return_Desc));
             selectedItem = Item.Return;
         };

@@ -732,7 +732,8 @@ public class Rng_RingDesign : Rng_MenuBase
 		if(EventSystem.current.currentSelectedGameObject != m_PrevInfoh)
     	{
       m_PrevInfoh = EventSystem.current.currentSelectedGameObject;
-      GuideScript.SetInfoh(m_PrevInfoh);
+      if(GuideScript != null)
+        GuideScript.SetInfoh(m_PrevInfoh);
    	}
 	}
 	

@@ -432,4 +432,80 @@ public class EditorTests : IDisposable
 			FrameLoop.Reset();
 		}
 	}
+
+	// The belt craft's uGUI menus: the pointer moves onto a control (it becomes the selected one)
+	// and submits it, as the EventSystem's input module sends it.
+	static void PointAndSubmit(GameObject button)
+	{
+		UnityEngine.EventSystems.EventSystem ev = UnityEngine.EventSystems.EventSystem.current;
+		ev.SetSelectedGameObject(button);
+		foreach (Component c in button.GetComponents<Component>())
+		{
+			if (c is Behaviour && !((Behaviour)c).isActiveAndEnabled) continue;
+			if (c is UnityEngine.EventSystems.ISubmitHandler) ((UnityEngine.EventSystems.ISubmitHandler)c).OnSubmit(new UnityEngine.EventSystems.BaseEventData(ev));
+		}
+		FrameLoop.Run(30);
+	}
+
+	// The input module's part in a right click over empty space: the press over no object clears
+	// the selection in the frame of the click (Blt_Main puts it back on the next frame).
+	class RightClickOnEmptySpace : MonoBehaviour
+	{
+		void Update()
+		{
+			if (Input.GetMouseButtonDown(1)) UnityEngine.EventSystems.EventSystem.current.SetSelectedGameObject(null);
+		}
+	}
+
+	// Belt craft (Blt_Main) with two edit belts, the league's title on the second: the first is
+	// loaded from "Load"; a right click on empty space (nothing selected) ends the config as its
+	// Enter does; "Delete" and "Yes" remove it, and the league's title moves to the
+	// second belt's new number.
+	[Fact]
+	public void DeletedBeltRenumbersTheLeaguesTitleAndRightClickOnEmptySpaceEndsTheConfig()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+			int first = SaveData.inst.titleMatch_Data.Count;
+			foreach (string name in new[] { "First Title", "League Title" })
+				SaveData.inst.AddEditBeltData(new TitleMatch_Data { presetBeltID = PresetBeltID.Edit, titleName = name });
+			LeagueController.OpenLeague_Data.Belt_No_League = first + 1;
+
+			new GameObject("Canvas");
+			new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>();
+			GameObject scene = new GameObject("Blt_Main");
+			scene.AddComponent<Blt_Belt>();
+			scene.AddComponent<Blt_BeltTexManager>();
+			scene.AddComponent<Blt_Main>();
+			scene.AddComponent<RightClickOnEmptySpace>();
+			FrameLoop.Run(60);
+			PointAndSubmit(GameObject.Find("Canvas/MainMenu(Clone)/DataLoad"));
+			PointAndSubmit(GameObject.Find("Canvas/FileListWindow(Clone)/List/Viewport/Content/0/Button"));
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+
+			Input.SetMouseButton(1, true);
+			FrameLoop.Step();
+			Input.SetMouseButton(1, false);
+			FrameLoop.Run(30);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("Edit", UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name);
+
+			PointAndSubmit(GameObject.Find("Canvas/SubMenu(Clone)/Delete"));
+			PointAndSubmit(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.transform.parent.Find("Yes").gameObject);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Equal("League Title", SaveData.inst.titleMatch_Data[first].titleName);
+			Assert.Equal(first, LeagueController.OpenLeague_Data.Belt_No_League);
+		}
+		finally
+		{
+			LeagueController.OpenLeague_Data.Belt_No_League = -1;
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
 }

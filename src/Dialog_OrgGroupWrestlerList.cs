@@ -542,11 +542,11 @@ public class Dialog_OrgGroupWrestlerList : MonoBehaviour {
 		wrestler_data[ 0 ]			= DataBase.GetWrestlerFullName( wrestler_list[ select ] );
 		wrestler_data[ 1 ]			= param.nickName;
 		if ( SaveData.inst.optionSettings.language == Language.EN ) {
-			wrestler_data[ 2 ]			= prof.month + "/" + prof.day + "/" + prof.year;
+			wrestler_data[ 3 ]			= prof.month + "/" + prof.day + "/" + prof.year;
 		}else {
-			wrestler_data[ 2 ]			= prof.year + "/" + prof.month + "/" + prof.day;
+			wrestler_data[ 3 ]			= prof.year + "/" + prof.month + "/" + prof.day;
 		}
-		wrestler_data[ 3 ]			= prof.country;
+		wrestler_data[ 2 ]			= prof.country;
 
 		string heightweight			= GlobalParam.BodySize( prof.height, prof.weight );
 

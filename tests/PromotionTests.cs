@@ -739,6 +739,82 @@ public class PromotionTests : IDisposable
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
+	// Records > Promotion after a rival whose show came first last month went bankrupt: the other
+	// rival's show of last month gives its own attendance and cards, not the bankrupt one's.
+	[Fact]
+	public void LastMonthsShowOfARivalAfterABankruptOneIsItsOwn()
+	{
+		FP_ProgressData pd = StartAndCloseFirstMonth();
+		int gone = pd.matchBookingData_LastMonth[0].orgID;
+		MatchBookingData show = pd.matchBookingData_LastMonth.Find(b => b.orgID != gone && b.orgID != 0);
+		Assert.NotEqual(0, gone);
+		Assert.NotNull(show);
+		pd.orgList[gone].flg_bankruptcy = true;
+		OpenMainMenuForInput();
+		for (int i = 0; i < 4; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Records
+		Press(KeyCode.Return);	// Promotion
+		for (int i = 0; i < pd.GetActiveOrgList(false).IndexOf(show.orgID); i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.E);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Dialog_PerformanceDataView shows = UnityEngine.Object.FindObjectOfType<Dialog_PerformanceDataView>();
+		Assert.Equal(pd.orgList[show.orgID].name[1], shows.transform.Find("BasePlane/Org_Name").GetComponent<UILabel>().text);
+		FP_VenueParam venue = FP_VenueDataMan.GetVenueParam(show.venue, show.venueScale);
+		string attendance = show.attendance > venue.capacity ? FP_StringData.AttendanceFull[(int)SaveData.GetLanguage()] : show.attendance.ToString();
+		Assert.EndsWith(attendance + "/" + venue.capacity, shows.transform.Find("BasePlane/Audience").GetComponent<UILabel>().text);
+		if (show.matchKind == FP_MatchKind.Normal)
+		{
+			Assert.Equal(show.matchList.Count, shows.GetComponentsInChildren<Match_Card>().Length);
+		}
+	}
+
+	// Talent > Stable > Transfer Stable on the main menu, with two stables beside the main one: the
+	// last one, picked and moved down, wraps round to the top, ahead of the other.
+	[Fact]
+	public void AStableMovedDownFromTheLastRowGoesToTheTop()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		foreach (string name in new[] { "AlphaB", "AlphaC" })
+		{
+			GroupInfo gi = new GroupInfo();
+			gi.organizationID = 0;
+			gi.longName = name + " Army";
+			gi.shortName = name;
+			save.groupList.Add(gi);
+			save.dispOrder_Group.Add(save.groupList.Count - 1);
+		}
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_OrgData player = StartNewPromotion().Get_playerOrganization();
+		Assert.Equal(3, player.group.Count);
+		OpenMainMenuForInput();
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Talent
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Stable
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Transfer Stable
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<Dialog_OrgTeamMove>());
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// the last stable
+		Press(KeyCode.DownArrow);	// moved down, round to the top
+		Press(KeyCode.Return);
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		Assert.Equal(new[] { "AlphaA", "AlphaC", "AlphaB" }, player.group.ConvertAll(g => g.name[1]).ToArray());
+	}
+
 	// As the editor dresses the test's wrestlers and gives them moves.
 	void DressWrestlers()
 	{

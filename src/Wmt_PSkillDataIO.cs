@@ -191,7 +191,7 @@ public class Wmt_PSkillDataIO : MonoBehaviour
                 // Parts are taken from the shared form table by formIdx, not from
                 // disp.formPartsList, and the count written is that form's partsNum.
                 FormData form = mData.GetFormData(disp.formIdx);
-                int partsCnt = form.partsNum;
+                int partsCnt = (form != null) ? form.partsNum : 0;
                 WriteFormDispData(bw, disp, partsCnt);  //フォーム配置
                 for (int k = 0; k < partsCnt; k++)
                 {
@@ -593,7 +593,7 @@ public class Wmt_PSkillDataIO : MonoBehaviour
             {
                 FormDispInfo disp = anim.formDispList[j];
                 FormData form = mData.GetFormData(disp.formIdx);
-                int partsCnt = form.partsNum;
+                int partsCnt = (form != null) ? form.partsNum : 0;
                 GetSizeFormDispData(disp, ref size,ref partsCnt);  //フォーム配置
                 for (int k = 0; k < partsCnt; k++)
                 {

@@ -445,7 +445,7 @@ public class Wmt_ToolSettingInfo : MonoBehaviour
                 FormData formData = mData.GetFormData(formDisp.formIdx);
                 // The part count comes from the current form in mData, not from the waza, so the
                 // reader has to look up the same form to know how many parts to skip.
-                for (int i = formData.partsNum, count = 0; count < i; count++)
+                for (int i = (formData != null) ? formData.partsNum : 0, count = 0; count < i; count++)
                 {
                     FormPartsData parts = ToolPartsToParts(formData.formPartsList[count]);
                     bw.Write((int)parts.texKind);
@@ -632,7 +632,7 @@ public class Wmt_ToolSettingInfo : MonoBehaviour
                             // the work areas must be loaded before the file bank section; the
                             // number of parts skipped in the stream follows that form's partsNum.
                             FormData formData = mData.GetFormData(formDisp.formIdx);
-                            int idx_end = formData.partsNum;
+                            int idx_end = (formData != null) ? formData.partsNum : 0;
                             int count_parts = 0;
                             for (count_parts = 0; count_parts < idx_end; count_parts++)
                             {

@@ -617,6 +617,17 @@ public class CraftTests : IDisposable
 	public void MoveCraftListsTheShippedMovesOfACategory()
 	{
 		BootGame();
+		GameObject skills = new GameObject("Skills");
+		MoveCraftMoveList(skills);
+
+		List<string> names = new List<string>();
+		foreach (Transform row in skills.transform) names.Add(row.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+		Assert.Equal(new[] { "チョップ" }, names);
+	}
+
+	// The built-in move list started, its rows under skills.
+	static Wmt_BuiltInDataLoad MoveCraftMoveList(GameObject skills)
+	{
 		GameObject data = new GameObject("Data");
 		data.AddComponent<Wmt_Data>();
 		data.AddComponent<Wmt_WazaData>();
@@ -629,7 +640,6 @@ public class CraftTests : IDisposable
 		GameObject panel = new GameObject("BuiltInDataLoad");
 		panel.SetActive(false);
 		Wmt_BuiltInDataLoad list = panel.AddComponent<Wmt_BuiltInDataLoad>();
-		GameObject skills = new GameObject("Skills");
 		SetField(list, "mCateListParent", new GameObject("Category"));
 		SetField(list, "mFilterParent", new GameObject("Filter", typeof(RectTransform)));
 		SetField(list, "mSkillListParent", skills);
@@ -638,10 +648,27 @@ public class CraftTests : IDisposable
 		SetField(list, "mFilterPre", PrefabPlaceholder.Create("Filter", ": RectTransform", "Toggle/Label: Text"));
 		SetField(list, "mSkillNamePre", PrefabPlaceholder.Create("SkillName", ": RectTransform", "Text: Text", "Mraker"));
 		CallStart(list);
+		return list;
+	}
 
-		List<string> names = new List<string>();
-		foreach (Transform row in skills.transform) names.Add(row.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
-		Assert.Equal(new[] { "チョップ" }, names);
+	// Move craft's built-in move list: after picking a category with no shipped moves (走り), the
+	// loader opens again on it (it threw on the empty list).
+	[Fact]
+	public void MoveCraftMoveListOpensOnACategoryWithNoMoves()
+	{
+		BootGame();
+		GameObject skills = new GameObject("Skills");
+		Wmt_BuiltInDataLoad list = MoveCraftMoveList(skills);
+		GameObject loader = new GameObject("DataLoad");
+		SetField(list, "mBlocker", new GameObject("Blocker"));
+		SetField(list, "mDataLoad", loader);
+
+		Transform run = ((GameObject[])typeof(Wmt_BuiltInDataLoad).GetField("mCateItem", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(list))[3].transform;
+		PointerEventData down = new PointerEventData(EventSystem.current);
+		down.pointerCurrentRaycast = new RaycastResult { gameObject = run.Find("Text").gameObject };
+		foreach (EventTrigger trigger in run.GetComponents<EventTrigger>()) trigger.OnPointerDown(down);
+		list.OpenDataLoad();
+		Assert.True(loader.activeSelf);
 	}
 
 	static void WaitCallResult(SteamWorkshop_UGC ugc)

@@ -561,6 +561,29 @@ public class CraftTests : IDisposable
 		bank.SetActive(true);
 	}
 
+	// Move craft's animation banks, nothing copied yet: Ctrl+V and Ctrl+Shift+V on the selected bank
+	// leave the move's animations as they were (paste threw; insert shifted the slots, then threw).
+	[Fact]
+	public void MoveCraftAnimationPasteWithNothingCopiedLeavesTheMove()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		Directory.CreateDirectory(Application.dataPath);
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		SkillData move = GameObject.Find("Data").GetComponent<Wmt_Data>().GetWazaData();
+		WrestlerAnmData first = move.anmData[0], second = move.anmData[1];
+
+		EventSystem.current.SetSelectedGameObject(GameObject.Find("Canvas/AnimBank/1/Content"));
+		Input.SetKey(KeyCode.LeftControl, true);
+		Press(KeyCode.V);
+		Input.SetKey(KeyCode.LeftShift, true);
+		Press(KeyCode.V);
+		Input.SetKey(KeyCode.LeftShift, false);
+		Input.SetKey(KeyCode.LeftControl, false);
+		Assert.Same(first, move.anmData[0]);
+		Assert.Same(second, move.anmData[1]);
+	}
+
 	// A placeholder's lines for the serialized objects of a T on its root: each a child of the
 	// field's name holding a Text, as the windows' labels are, with the named label children.
 	static IEnumerable<string> Fields<T>(params string[] children)

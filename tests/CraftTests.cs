@@ -479,6 +479,29 @@ public class CraftTests : IDisposable
 		Assert.Equal(9, next.GetFormData(0).formPartsList[0].cellIdx);
 	}
 
+	// Move craft, leaving with a move one of whose frames has no shape (shape index -1): Escape saves
+	// the tool settings, and the next start reads the move back (the save and the read threw).
+	[Fact]
+	public void MoveCraftEscapeSavesAMoveWithAFrameWithoutShape()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		Directory.CreateDirectory(Application.dataPath);
+		Wmt_ToolSettingInfo settings = MoveCraftExitScene();
+		SkillData move = GameObject.Find("Data").GetComponent<Wmt_Data>().GetWazaData(2);
+		move.anmNum = 1;
+		move.anmData[0].formNum = 2;
+		move.anmData[0].formDispList[1].formIdx = -1;
+		Press(KeyCode.Escape);
+		Assert.True(settings.GetSaveEnd());
+
+		FrameLoop.Reset();
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		SkillData next = GameObject.Find("Data").GetComponent<Wmt_Data>().GetWazaData(2);
+		Assert.Equal(2, next.anmData[0].formNum);
+		Assert.Equal(-1, next.anmData[0].formDispList[1].formIdx);
+	}
+
 	// The move craft's windows that the tool settings' Start applies its settings to, as the scene
 	// holds them under "Canvas" (each window's serialized objects and the children it finds by name;
 	// a context menu and its blocker beside the windows that find theirs beside them), the preview

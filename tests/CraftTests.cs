@@ -607,6 +607,36 @@ public class CraftTests : IDisposable
 		Assert.Same(second, move.anmData[1]);
 	}
 
+	// Move craft's frame list: all 96 frames copied (Ctrl+A, Ctrl+C), then pasted (Ctrl+V) and
+	// inserted (Ctrl+Shift+V) at row 90: the frames past the last row are left out and the count
+	// stays at the 96 rows (it ran past them and the list threw).
+	[Fact]
+	public void MoveCraftFramesPastedNearTheListEndStopAtTheLastRow()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		Directory.CreateDirectory(Application.dataPath);
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		SkillData move = GameObject.Find("Data").GetComponent<Wmt_Data>().GetWazaData();
+		move.anmNum = 1;
+		move.anmData[0].formNum = 4;
+		GameObject[] rows = (GameObject[])typeof(Wmt_AnimList).GetField("animListData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Wmt_AnimList.inst);
+
+		Input.SetKey(KeyCode.LeftControl, true);
+		Press(KeyCode.A);
+		Press(KeyCode.C);
+		foreach (bool insert in new[] { false, true })
+		{
+			Wmt_AnimList.inst.OnItemBeginDrag(rows[90].GetComponent<Wmt_AnimListData>());
+			Wmt_AnimList.inst.OnItemEndDrag();
+			Input.SetKey(KeyCode.LeftShift, insert);
+			Press(KeyCode.V);
+			Assert.Equal(Wmt_AnimListConst.ListDataMax + 1, move.anmData[0].formNum);
+		}
+		Input.SetKey(KeyCode.LeftShift, false);
+		Input.SetKey(KeyCode.LeftControl, false);
+	}
+
 	// A placeholder's lines for the serialized objects of a T on its root: each a child of the
 	// field's name holding a Text, as the windows' labels are, with the named label children.
 	static IEnumerable<string> Fields<T>(params string[] children)

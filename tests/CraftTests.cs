@@ -1054,6 +1054,32 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	// Workshop, character craft: a .pttex whose picture is not a character craft item (a ring mat)
+	// is listed but cannot be loaded; confirming it leaves the screen on its list, and nothing throws.
+	[Fact]
+	public void CharaCraftPublishIgnoresAConfirmOnAnItemThatDidNotLoad()
+	{
+		Environment.SetEnvironmentVariable("STEAM_STANDIN", "1");
+		try
+		{
+			BootGame();
+			string folder = Pnt_PaintToolGlobal.GetGameDataPath(CraftTypeEnum.CharaCraft);
+			Directory.CreateDirectory(folder);
+			Pnt_UserTexture mat = new Pnt_UserTexture();
+			mat.kind = (int)EditTexKindEnum.Ring_Mat;
+			mat.image = ZipLib.Compress("MyMat", new Texture2D(8, 8).EncodeToPNG());
+			mat.size = mat.image.Length;
+			Pnt_PaintToolIO.SaveAsGameData(folder + "MyMat.pttex", mat);
+			WorkshopScreen<Menu_Workshop_CharaCraft_PublishMain>("Scene_Workshop_PublishCharaCraft");
+			Press(KeyCode.Z);
+			Assert.False(GameObject.Find("Canvas/Dialog_InputPublishInfo(Clone)").activeInHierarchy);
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("STEAM_STANDIN", null);
+		}
+	}
+
 	// Costume edit hand-back: the costume editor is opened from the referee edit menu as a tool
 	// scene (Menu_RefereeEdit's load with GlobalParam.Call_ToolSceneAsync); when the editor leaves
 	// ("DebugMenu", routed by GlobalParam) the referee edit menu loads again, and its Awake must

@@ -67,7 +67,7 @@ public class Dialog_FPM_Result : AnimatorController {
 	//----------------------------------------
 	public static string GetCommaStr( long val )
 	{
-		return val.ToString( "#,0" );
+		return val.ToString( "#,0;#,0" );
 	}
 	//---------------------------------------------------
 	//---------------------------------------------------

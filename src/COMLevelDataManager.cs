@@ -158,9 +158,8 @@ public class COMLevelDataManager : MonoBehaviour
 		touchTimePrm_Base = int.Parse(splittedValue[1]);
 		readValue = sr.ReadLine();
 		splittedValue = readValue.Split(SaveData.CHAR_CSV_SEPARATOR);
-		// This is the only value parsed as a float; float.Parse follows the current culture, so a
-		// decimal-comma locale can misread it.
-		touchTimePrm_Coefficient = float.Parse(splittedValue[1]);
+		// This is the only value parsed as a float, with the invariant culture.
+		touchTimePrm_Coefficient = float.Parse(splittedValue[1], System.Globalization.CultureInfo.InvariantCulture);
 		readValue = sr.ReadLine();
 		splittedValue = readValue.Split(SaveData.CHAR_CSV_SEPARATOR);
 		touchTimePrm_RandomRange = int.Parse(splittedValue[1]);

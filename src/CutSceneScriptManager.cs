@@ -151,10 +151,10 @@ public class CutSceneScriptManager : MonoBehaviour {
 						com.op_Int[2] = int.Parse(tuple[j + 3]);
 						break;
 					case	ScriptOperandKind.Float0:			//テキストを数値変換して格納する	(Float0)
-						com.op_Float[0] = float.Parse(tuple[j + 3]);
+						com.op_Float[0] = float.Parse(tuple[j + 3], System.Globalization.CultureInfo.InvariantCulture);
 						break;
 					case	ScriptOperandKind.Float1:			//テキストを数値変換して格納する	(Float1)
-						com.op_Float[1] = float.Parse(tuple[j + 3]);
+						com.op_Float[1] = float.Parse(tuple[j + 3], System.Globalization.CultureInfo.InvariantCulture);
 						break;
 					case	ScriptOperandKind.String0:			//テキストを格納する				(String0)
 						com.op_Text[0] = Misc.ModifyCSVText(tuple[j + 3]);

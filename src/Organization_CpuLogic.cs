@@ -306,7 +306,7 @@ public class Organization_CpuLogic : MonoBehaviour
 			{
 				if (array[i] != null && !(array[i] == string.Empty))
 				{
-					percent[num2][i] = float.Parse(array[i]);
+					percent[num2][i] = float.Parse(array[i], System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			num2++;

@@ -457,7 +457,7 @@ public class Referee : MonoBehaviour
 		for ( int i = 0;i < 9;i++ )
 		{
 			FormRen.partsScale[i] = costume.partsScale[i] ;
-			if ( FormRen.partsScale[i] < 0.0f )
+			if ( FormRen.partsScale[i] <= 0.0f )
 				FormRen.partsScale[i] = 1.0f ;
 		}
 

@@ -66,4 +66,32 @@ public class BootTests : IDisposable
 		Assert.Equal(12, SaveData.inst.optionSettings.seVol);
 		Assert.Equal("Scene_Title", SceneManager.GetActiveScene().name);
 	}
+
+	// The booted game's screen fade: a fade-in asked for while a fade-out is under way clears the
+	// screen from where the fade-out got to, and a mask covers the screen in black.
+	[Fact]
+	public void FadeInDuringAFadeOutClearsTheScreenAndTheMaskCoversIt()
+	{
+		FrameLoop.Reset();
+		GamePadMan.initialized = false;
+		GameStart.Boot(m_Dir);
+		FrameLoop.Run(300);
+		UnityEngine.UI.RawImage image = Fade.inst.transform.Find("Fade").GetComponent<UnityEngine.UI.RawImage>();
+
+		Fade.inst.FadeOut(30);
+		FrameLoop.Run(10);
+		Assert.True(image.color.a > 0f);
+		Fade.inst.FadeIn(30);
+		FrameLoop.Run(40);
+		Assert.True(Fade.inst.IsFadeFinish());
+		Assert.Equal(0f, image.color.a);
+
+		Fade.inst.Mask();
+		FrameLoop.Run(2);
+		Assert.Equal(Color.black, image.color);
+		Fade.inst.FadeIn(30);
+		FrameLoop.Run(40);
+		Assert.Equal(0f, image.color.a);
+		Assert.Empty(m_Exceptions);
+	}
 }

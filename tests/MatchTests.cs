@@ -286,6 +286,38 @@ public class MatchTests : IDisposable
 		Assert.False(pl[0].isPinfallAtk);
 	}
 
+	// The grapple judge as the pad and AI controllers use it: a press answered in time is a clash
+	// won by who pressed first; a press left unanswered wins at the time-out, and a press after a
+	// clash gets the whole time-out too.
+	[Fact]
+	public void UnansweredGrappleAfterAClashWinsOnlyAtTheFullTimeOut()
+	{
+		ClearInst(typeof(GrappleHost));
+		Add<GlobalWork>("GlobalWork");
+		GlobalParam.flg_IsOnline = false;
+		int timeOut = GlobalWork.inst.MatchSetting.comDelayModeTimeOut;
+		GrappleHost gh = Add<GrappleHost>("GrappleHost");
+		GrappleResultWork r0 = gh.GetGrappleResult_ForOfflineTest(0), r4 = gh.GetGrappleResult_ForOfflineTest(4);
+
+		gh.SendGrappleInputInfo_ForOfflineTest(0, new GrappleInput { opponentPlIdx = 4, time = 1, padPush = PadBtnEnum.Atk_L });
+		for (int f = 1; f < timeOut; f++) gh.Update();
+		Assert.Equal(GrappleResultEnum.NoResult, r0.result);
+		gh.SendGrappleInputInfo_ForOfflineTest(4, new GrappleInput { opponentPlIdx = 0, time = 2, padPush = PadBtnEnum.Atk_M });
+		gh.Update();
+		Assert.Equal(GrappleResultEnum.Win, r0.result);
+		Assert.Equal(GrappleResultEnum.Lose, r4.result);
+
+		gh.SendGrappleInputInfo_ForOfflineTest(0, new GrappleInput { opponentPlIdx = 4, time = 1, padPush = PadBtnEnum.Atk_L });
+		for (int f = 1; f < timeOut; f++)
+		{
+			gh.Update();
+			Assert.Equal(GrappleResultEnum.NoResult, r0.result);
+		}
+		gh.Update();
+		Assert.Equal(GrappleResultEnum.Win, r0.result);
+		Assert.Equal(GrappleResultEnum.Lose, r4.result);
+	}
+
 	static void Step(Player[] pl)
 	{
 		// As MatchMain.Update_Match runs a frame: hit checks, players, then the terrain.

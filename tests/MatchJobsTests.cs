@@ -42,7 +42,7 @@ public class MatchJobsTests : IDisposable
 		GameStart.Boot(m_Dir);
 		FrameLoop.Run(300);
 		// As in a new process: out of the promotion mode and no match sounds loaded (a test left in
-		// mid-match keeps them, and the next match's sound manager would wait for them for ever).
+		// mid-match keeps them).
 		Org_GlobalParam.isPlayOrg = false;
 		Menu_SoundManager.Destroy_Match_SeData(false);
 	}

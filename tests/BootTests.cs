@@ -94,4 +94,27 @@ public class BootTests : IDisposable
 		Assert.Equal(0f, image.color.a);
 		Assert.Empty(m_Exceptions);
 	}
+
+	// On a machine whose culture writes decimals with a comma, the shipped tables read as they are
+	// written: the match evaluation's 1.0 and the tag partner's touch time coefficient 0.5.
+	[Fact]
+	public void ShippedTablesKeepTheirDecimalsOnADecimalCommaMachine()
+	{
+		System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+		System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			FrameLoop.Reset();
+			GamePadMan.initialized = false;
+			GameObject scene = GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			Assert.Equal(1f, scene.GetComponent<MatchEvaluationData>().MaxEvaluation_EachCategory[0, 0]);
+			Assert.Equal(0.5f, COMLevelDataManager.inst.touchTimePrm_Coefficient);
+			Assert.Empty(m_Exceptions);
+		}
+		finally
+		{
+			System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+		}
+	}
 }

@@ -64,7 +64,7 @@ public class FP_MatchCardMaker
 		line = reader.ReadLine();
 		tmp = line.Split( ',');
 		for( a = 0 ; a < 4; a ++ )
-			torournament_percent[a] = float.Parse( tmp[a+1] );
+			torournament_percent[a] = float.Parse( tmp[a+1], System.Globalization.CultureInfo.InvariantCulture );
 		
 	
 		//1行飛ばす
@@ -74,7 +74,7 @@ public class FP_MatchCardMaker
 		line = reader.ReadLine();
 		tmp = line.Split( ',');
 		for( a = 0 ; a < 5; a ++ )
-			percent_joint[a] = float.Parse( tmp[a+1] );
+			percent_joint[a] = float.Parse( tmp[a+1], System.Globalization.CultureInfo.InvariantCulture );
 			
 		//1行飛ばす
 		reader.ReadLine();
@@ -83,7 +83,7 @@ public class FP_MatchCardMaker
 		line = reader.ReadLine();
 		tmp = line.Split( ',');
 		for( a = 0 ; a < 3; a ++ )
-		    percent_health[a] = float.Parse( tmp[a+1] );
+		    percent_health[a] = float.Parse( tmp[a+1], System.Globalization.CultureInfo.InvariantCulture );
 		
 		//3行飛ばす
 		reader.ReadLine();
@@ -96,7 +96,7 @@ public class FP_MatchCardMaker
 			tmp = line.Split( ',');
 			probability_Tag[a] = new float[10];
 			for(b = 0 ; b < 10; b ++ )
-				probability_Tag[a][b] = float.Parse( tmp[b+1] );
+				probability_Tag[a][b] = float.Parse( tmp[b+1], System.Globalization.CultureInfo.InvariantCulture );
 		}
 	
 		
@@ -110,7 +110,7 @@ public class FP_MatchCardMaker
 			tmp = line.Split( ',');
 			probability_3MenTag[a] = new float[10];
 			for(b = 0 ; b < 10; b ++ )
-				probability_3MenTag[a][b] = float.Parse( tmp[b+1] );
+				probability_3MenTag[a][b] = float.Parse( tmp[b+1], System.Globalization.CultureInfo.InvariantCulture );
 		}
 
 		
@@ -124,7 +124,7 @@ public class FP_MatchCardMaker
 			tmp = line.Split( ',');
 			probability_4MenTag[a] = new float[10];
 			for(b = 0 ; b < 10; b ++ )
-				probability_4MenTag[a][b] = float.Parse( tmp[b+1] );
+				probability_4MenTag[a][b] = float.Parse( tmp[b+1], System.Globalization.CultureInfo.InvariantCulture );
 		}		
 	
 		Resources.UnloadAsset(text_asset);

@@ -1023,6 +1023,19 @@ public class CraftTests : IDisposable
 		}
 	}
 
+	// A blank 8x8 picture of the given kind, saved as the paint tool's character craft game data
+	// (name.pttex), which the character craft publish screen lists.
+	static void SaveCharaCraftTexture(EditTexKindEnum kind, string name)
+	{
+		string folder = Pnt_PaintToolGlobal.GetGameDataPath(CraftTypeEnum.CharaCraft);
+		Directory.CreateDirectory(folder);
+		Pnt_UserTexture texture = new Pnt_UserTexture();
+		texture.kind = (int)kind;
+		texture.image = ZipLib.Compress(name, new Texture2D(8, 8).EncodeToPNG());
+		texture.size = texture.image.Length;
+		Pnt_PaintToolIO.SaveAsGameData(folder + name + ".pttex", texture);
+	}
+
 	// Workshop, character craft: a face texture saved as the paint tool's game data (.pttex) is
 	// listed by the character craft publish screen and published by its keys and buttons;
 	// subscribed, the title's download installs its picture in the paint tool's image folder; the
@@ -1034,13 +1047,7 @@ public class CraftTests : IDisposable
 		try
 		{
 			BootGame();
-			string folder = Pnt_PaintToolGlobal.GetGameDataPath(CraftTypeEnum.CharaCraft);
-			Directory.CreateDirectory(folder);
-			Pnt_UserTexture face = new Pnt_UserTexture();
-			face.kind = (int)EditTexKindEnum.Parts_Face;
-			face.image = ZipLib.Compress("MyFace", new Texture2D(8, 8).EncodeToPNG());
-			face.size = face.image.Length;
-			Pnt_PaintToolIO.SaveAsGameData(folder + "MyFace.pttex", face);
+			SaveCharaCraftTexture(EditTexKindEnum.Parts_Face, "MyFace");
 			WorkshopScreen<Menu_Workshop_CharaCraft_PublishMain>("Scene_Workshop_PublishCharaCraft");
 			Assert.Equal("MyFace", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
 			ulong published = PublishFirstItem(() => new Menu_Workshop_PublishInfo(Workshop_Item.CharaCraft, (int)Workshop_SubItem_CharaCraft.Parts_Face, "MyFace"));
@@ -1063,13 +1070,7 @@ public class CraftTests : IDisposable
 		try
 		{
 			BootGame();
-			string folder = Pnt_PaintToolGlobal.GetGameDataPath(CraftTypeEnum.CharaCraft);
-			Directory.CreateDirectory(folder);
-			Pnt_UserTexture mat = new Pnt_UserTexture();
-			mat.kind = (int)EditTexKindEnum.Ring_Mat;
-			mat.image = ZipLib.Compress("MyMat", new Texture2D(8, 8).EncodeToPNG());
-			mat.size = mat.image.Length;
-			Pnt_PaintToolIO.SaveAsGameData(folder + "MyMat.pttex", mat);
+			SaveCharaCraftTexture(EditTexKindEnum.Ring_Mat, "MyMat");
 			WorkshopScreen<Menu_Workshop_CharaCraft_PublishMain>("Scene_Workshop_PublishCharaCraft");
 			Press(KeyCode.Z);
 			Assert.False(GameObject.Find("Canvas/Dialog_InputPublishInfo(Clone)").activeInHierarchy);

@@ -316,6 +316,19 @@ public class OnlineTests : IDisposable
 	// Scene_Online_Room's named parts around its driver, Menu_OnlineRoom: the chat, the panels of the
 	// room name, rules, start and exit (their windows are the RoomNameInputWindow, RuleWindow and
 	// ExitWindow prefabs) and the matching panel (its plates are MatchingWrestler prefabs).
+	// The guest's way in: the online menu's Search, its search (7), then the first room the list
+	// shows, which loads the room scene.
+	void JoinTheFirstListedRoom()
+	{
+		OpenOnlineMenu();
+		Submit(GameObject.Find("Search"));
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_SearchMenu>().GetGameObject(7));
+		Frames(10);
+		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_RoomListWindow>().GetListTopObject());
+		Frames(40);
+		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+	}
+
 	Menu_OnlineRoom OpenRoom()
 	{
 		Place("CanvasOverlay", ": Canvas");
@@ -467,13 +480,7 @@ public class OnlineTests : IDisposable
 			lobby = OtherPlayersRoom("Host Room");
 			SteamMatchmaking.SetLobbyMemberData(lobby, LobbyMember.LOBBY_MEMBER_KEY_WRESTLER_NO, "0");
 		});
-		OpenOnlineMenu();
-		Submit(GameObject.Find("Search"));
-		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_SearchMenu>().GetGameObject(7));
-		Frames(10);
-		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_RoomListWindow>().GetListTopObject());
-		Frames(40);
-		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		JoinTheFirstListedRoom();
 		Network network = MonoSingleton<Network>.instance;
 		Assert.False(network.IsHost());
 		OpenRoom();
@@ -716,13 +723,7 @@ public class OnlineTests : IDisposable
 		CSteamID host = CSteamID.Make(3, 1, CSteamID.AccountTypeIndividual);
 		CSteamID lobby = CSteamID.Nil;
 		As(host, () => lobby = OtherPlayersRoom("Host Room"));
-		OpenOnlineMenu();
-		Submit(GameObject.Find("Search"));
-		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_SearchMenu>().GetGameObject(7));
-		Frames(10);
-		Submit(UnityEngine.Object.FindObjectOfType<Menu_Online_RoomListWindow>().GetListTopObject());
-		Frames(40);
-		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
+		JoinTheFirstListedRoom();
 		OpenRoom();
 		// The guest looks at the rules while the host sets them.
 		Menu_OnlineRoom_RulePanel.inst.Select();

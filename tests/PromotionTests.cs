@@ -589,15 +589,7 @@ public class PromotionTests : IDisposable
 		DressWrestlers();
 		FP_ProgressData pd = StartNewPromotion();
 		FP_OrgData player = pd.Get_playerOrganization();
-		OpenMainMenuForInput();
-		for (int i = 0; i < 3; i++)
-		{
-			Press(KeyCode.DownArrow);
-		}
-		Press(KeyCode.Return);	// Talent
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);	// Stable
+		OpenTalentStable();
 		Press(KeyCode.Return);	// Create New Stable
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 		Dialog_OrgCreateTeam create = UnityEngine.Object.FindObjectOfType<Dialog_OrgCreateTeam>();
@@ -627,6 +619,20 @@ public class PromotionTests : IDisposable
 		Assert.Equal(new List<WrestlerID> { first }, player.group[1].wrestler);
 		Assert.DoesNotContain(first, player.group[0].wrestler);
 		Assert.NotNull(Dialog_Event.inst);
+	}
+
+	// The main menu's Talent > Stable, by keys.
+	void OpenTalentStable()
+	{
+		OpenMainMenuForInput();
+		for (int i = 0; i < 3; i++)
+		{
+			Press(KeyCode.DownArrow);
+		}
+		Press(KeyCode.Return);	// Talent
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Stable
 	}
 
 	// Opens the main menu (past its month's messages) and waits until it takes input.
@@ -794,15 +800,7 @@ public class PromotionTests : IDisposable
 		DressWrestlers();
 		FP_OrgData player = StartNewPromotion().Get_playerOrganization();
 		Assert.Equal(3, player.group.Count);
-		OpenMainMenuForInput();
-		for (int i = 0; i < 3; i++)
-		{
-			Press(KeyCode.DownArrow);
-		}
-		Press(KeyCode.Return);	// Talent
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.DownArrow);
-		Press(KeyCode.Return);	// Stable
+		OpenTalentStable();
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.DownArrow);
 		Press(KeyCode.Return);	// Transfer Stable

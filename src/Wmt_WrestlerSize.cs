@@ -142,6 +142,10 @@ public class Wmt_WrestlerSize : MonoBehaviour
 	private void OnPaste()
 	{
 		OnContextMenuActive(false);
+		if (!mContext.CopyValid)
+		{
+			return;
+		}
 		int _bank = Wmt_AnimBankSetting.context.bank.number;
 		int _formIdx = Wmt_Preview.inst.GetFormIndex(_bank);
 		// Slot 0 holds the clipboard as it is now and slot 1 holds the current values, so later

@@ -182,10 +182,15 @@ public class WrestlerDraw : MonoBehaviour {
         //使用するテクスチャ類を設定
         if (flg_TargetOnlineData)
         {
-            // Online data always loads textures synchronously and never calls onLoad, so
-            // Set_Async's callback (position, icon hiding) never runs on this path.
+            // Online data always loads textures synchronously, so onLoad runs before this
+            // method returns.
             Pl_Wrestler[slot_no].FormRen.InitTexture(decalCos);
             Pl_Wrestler[slot_no].FormRen.InitSprite(false);
+
+            if (onLoad != null)
+            {
+                onLoad();
+            }
             return;
         }
 

@@ -374,7 +374,7 @@ public class WrestlerLoad : MonoBehaviour
 			if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm))
 			{
 				Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
-				this.result = this.wrestler_list[this.Active_Cursor];
+				this.result = ((this.max > 0) ? this.wrestler_list[this.Active_Cursor] : -1);
 				return true;
 			}
 			if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Cancel))

@@ -409,9 +409,9 @@ public class WrestlerSave : MonoBehaviour
 			if(button_filter.IsHitMouseCursor()){
 				if(Input.GetMouseButtonDown(0)){//カーソル決定
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f);					
-                    // The click is compared with mouse_pos rather than i. ChangeState runs before
+                    // The click is compared with the clicked row i. ChangeState runs before
                     // Input_Confirm so that the highlight follows the clicked row.
-                    if(Active_Cursor != mouse_pos) {
+                    if(Active_Cursor != i) {
 						mouse_pos = i;
     	                Active_Cursor = mouse_pos;
 					    ChangeState();

@@ -15,6 +15,7 @@ public class WrestlerTexCache : MonoBehaviour
 	public class MakeCacheAsync : CustomYieldInstruction
 	{
 		IEnumerator routine;
+		Stack<IEnumerator> m_outer = new Stack<IEnumerator>();
 		AutoResetEvent m_wEndev = new AutoResetEvent(false);
 
 		class WriteObj
@@ -36,12 +37,27 @@ public class WrestlerTexCache : MonoBehaviour
 		public ChacheMakeResult Result { get; private set; }
 
 		/// <summary>
-		/// Each time Unity checks this, the routine advances one step, so the wait ends once
-		/// MakeCache_Async finishes.
+		/// Each time Unity checks this, the routine advances one step, driving any nested
+		/// enumerator it yields, so the wait ends once MakeCache_Async finishes.
 		/// </summary>
 		public override bool keepWaiting
 		{
-			get { return this.routine.MoveNext(); }
+			get
+			{
+				while (true)
+				{
+					if (this.routine.MoveNext())
+					{
+						var nested = this.routine.Current as IEnumerator;
+						if (nested == null) return true;
+						this.m_outer.Push(this.routine);
+						this.routine = nested;
+						continue;
+					}
+					if (this.m_outer.Count == 0) return false;
+					this.routine = this.m_outer.Pop();
+				}
+			}
 		}
 
 		void Writer(System.Object o)

@@ -447,7 +447,7 @@ public class StyleData
 		sortlist_style2.Sort(SortData_Style.SortDescend_Point);
 		
 		//1位のスタイルを持つレスラーの割合
-		float rank = sortlist_style1[0].point / org.GetOrgWrestlerNum();
+		float rank = sortlist_style1[0].point * 100f / org.GetOrgWrestlerNum();
 		
 		int lead_point = 0;
 		

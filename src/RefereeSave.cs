@@ -471,6 +471,12 @@ public class RefereeSave : MonoBehaviour
                 if (Input.GetMouseButtonDown(0))
                 {
                     Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
+                    if(i != Active_Cursor)
+                    {
+                        mouse_pos = i;
+                        Active_Cursor = mouse_pos;
+                        ChangeState();
+                    }
                     if(Check_OverWrite())
                     {
                         return true;

@@ -536,7 +536,7 @@ public class DialogPlayerNameInput : MonoBehaviour
                     Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 
                     //前回の位置と違うが。
-                    if (mouse_pos != Active_Cursor)
+                    if (i != Active_Cursor)
                     {
                         //位置としてセット。
                         mouse_pos = i;

@@ -674,7 +674,7 @@ public class Dialog_ArtsSet : MonoBehaviour {
 
 					// A click on a button other than the current one selects it and rebuilds the
 					// list before opening it.
-					if ( mouse_pos != Active_Cursor ){
+					if ( i != Active_Cursor ){
 						mouse_pos = i;
 						Active_Cursor = mouse_pos;
 						GenerateButton( Active_Cursor );

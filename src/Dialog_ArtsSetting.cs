@@ -1105,7 +1105,7 @@ public class Dialog_ArtsSetting : MonoBehaviour
                     {
                         // Clicking the row that is already active does nothing here. Repeated
                         // clicks reach the button through its own input.
-                        if (mouse_pos != Active_Cursor)
+                        if (i != Active_Cursor)
                         {
                             mouse_pos = i;
                             Active_Cursor = mouse_pos;

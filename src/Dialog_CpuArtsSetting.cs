@@ -525,7 +525,7 @@ public class Dialog_CpuArtsSetting : MonoBehaviour
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT,Menu_SoundManager.PLAY_TYPE.ONCE);
 					// カーソルがアクティブの状態からクリックしても、ゲームがストップしてしまう.
 					// ボタンをクリックした時に、マウスポジションを変更
-					if(mouse_pos != Active_Cursor)
+					if(i != Active_Cursor)
 					{
 						mouse_pos = i;
 						Active_Cursor = mouse_pos;

@@ -620,7 +620,7 @@ public class Dialog_CpuLogic : MonoBehaviour
 				if (Input.GetMouseButtonDown(0))
 				{
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);
-					if (mouse_pos != Active_Cursor)
+					if (i != Active_Cursor)
 					{
 						mouse_pos = i;
 						Active_Cursor = mouse_pos;

@@ -1320,7 +1320,7 @@ public class Dialog_Create : MonoBehaviour
 					Menu_SoundManager.Play_SE( Menu_SoundManager.SYSTEM_SOUND.SELECT , Menu_SoundManager.PLAY_TYPE.ONCE );
 
 					//初期ポジション以外を押したとき
-					if( mouse_pos != Active_Cursor )
+					if( i != Active_Cursor )
 					{
 						mouse_pos = i;
 

@@ -346,9 +346,7 @@ public class Dialog_PerformanceTable : MonoBehaviour {
 			{
 				if (Input.GetMouseButtonDown(0))	//左クリックで決定
 				{
-					// Compares against the cursor rather than the loop index, so a click on the
-					// hovered cell still opens the popup.
-					if (mouse_pos != Active_Cursor)
+					if (loop != Active_Cursor)
 					{
 						mouse_pos = loop;
 						Active_Cursor = mouse_pos;

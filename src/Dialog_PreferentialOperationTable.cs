@@ -478,7 +478,7 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 					{
 						// When the clicked slot differs from the highlight, it becomes the cursor
 						// before the editor opens, so the editor acts on the clicked slot.
-						if (this.mouse_pos != this.Active_Cursor)
+						if (i != this.Active_Cursor)
 						{
 							this.mouse_pos = i;
 							this.Active_Cursor = this.mouse_pos;

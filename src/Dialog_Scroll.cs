@@ -401,7 +401,7 @@ public class Dialog_Scroll : MonoBehaviour
                 if (Input.GetMouseButtonDown(0))
                 {
                     // A click on a button other than the current one selects it before confirming.
-                    if(this.Active_Cursor != this.mouse_pos + this.label_num)
+                    if(this.Active_Cursor != i + this.label_num)
                     {
                         this.mouse_pos = i;
                         this.Active_Cursor = this.mouse_pos + this.label_num;

@@ -499,7 +499,7 @@ public class Dialog_ScrollSelect : MonoBehaviour {
 
 					// A click on a row other than the current one moves the cursor there first, so
 					// UpdateButton and result use the clicked entry.
-					if(Active_Cursor != mouse_pos + scroll_num)
+					if(Active_Cursor != i + scroll_num)
 					{
 						mouse_pos		= i;
 						Active_Cursor	= mouse_pos + scroll_num;

@@ -1479,7 +1479,7 @@ public class Dialog_Skill : MonoBehaviour {
 				if(Input.GetMouseButtonDown(0))
 				{
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT,Menu_SoundManager.PLAY_TYPE.ONCE);
-					if(mouse_pos != Active_Cursor)
+					if(i != Active_Cursor)
 					{
 						mouse_pos = i;
 						Active_Cursor = mouse_pos;

@@ -385,9 +385,9 @@ public class Dialog_TableType1 : MonoBehaviour {
         for(int i=0;i<BUTTON_MAX-1;i++) {
             if(Obj_Button[i] == Menu_MouseInput.GetHiTObject()) {
                 if(Input.GetMouseButtonDown(0)) {
-                    // Compares with the old mouse_pos, not i. A click on the row that is already
-                    // under the cursor skips the reselect and only reopens the pad.
-                    if(mouse_pos != Active_Cursor) {
+                    // A click on the row that is already under the cursor skips the reselect and
+                    // only reopens the pad.
+                    if(i != Active_Cursor) {
                         mouse_pos = i;
                         Active_Cursor = mouse_pos;
                         ChangeState();

@@ -925,7 +925,7 @@ public class Dialog_TableType2 : MonoBehaviour
             {
                 if (Input.GetMouseButtonDown(0))
                 {
-                    if (mouse_pos != Active_Cursor)
+                    if (i != Active_Cursor)
                     {
                         mouse_pos = i;
                         Active_Cursor = mouse_pos;

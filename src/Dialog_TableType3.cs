@@ -756,7 +756,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			{
 				if (Input.GetMouseButtonDown(0))
 				{
-					if (mouse_pos != Active_Cursor)
+					if (i != Active_Cursor)
 					{
 						mouse_pos = i;
 						Active_Cursor = mouse_pos;

@@ -931,7 +931,7 @@ public class Dialog_TransferList : MonoBehaviour {
             if(Input.GetMouseButtonDown(0)){
                Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT,
                                          Menu_SoundManager.PLAY_TYPE.ONCE, 1.0f);
-               if(Active_Cursor != mouse_pos){
+               if(Active_Cursor != group_numlist[i]){
                   mouse_pos = group_numlist[i];
                   Active_Cursor = mouse_pos;
                   ChangeState();

@@ -797,8 +797,7 @@ public class Dialog_WrestlerOrder:MonoBehaviour
             if (this.edit_button_team.InputMouse()) {
                 if (Input.GetMouseButtonDown(0)) {
                     Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
-                    // mouse_pos is the hovered row, or -1 when no row is hovered.
-                    if (this.Active_Cursor != this.mouse_pos) {
+                    if (this.Active_Cursor != i) {
                         this.mouse_pos = i;
                         this.Active_Cursor = this.mouse_pos;
                         this.ChangeState();

@@ -756,7 +756,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 			if (Input.GetMouseButtonDown(0))
 			{
 				Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT);
-				if (mouse_pos != Active_Cursor)
+				if (menuItem != Active_Cursor)
 				{
 					mouse_pos = menuItem;
 					Active_Cursor = mouse_pos;

@@ -437,9 +437,9 @@ public class WrestlerLoad : MonoBehaviour
 				if (Input.GetMouseButtonDown(0))
 				{
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
-					// A click on an already hovered row keeps the current cursor; otherwise the
-					// clicked row becomes the cursor first.
-					if (this.Active_Cursor != this.mouse_pos)
+					// A click on the cursor's row keeps it; otherwise the clicked row becomes the
+					// cursor first.
+					if (this.Active_Cursor != i)
 					{
 						this.mouse_pos = i;
 						this.Active_Cursor = this.mouse_pos;

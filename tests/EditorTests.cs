@@ -212,6 +212,39 @@ public class EditorTests : IDisposable
 		}
 	}
 
+	// "Load Edit Wrestler" when the only saved wrestler is a workshop install: the load list opens
+	// empty, and confirming it closes it as a cancel, back to the create menu.
+	[Fact]
+	public void ConfirmOnAnEmptyLoadListClosesIt()
+	{
+		Application.logMessageReceived += OnLog;
+		try
+		{
+			FrameLoop.Reset();
+			GameStart.Boot(m_Dir);
+			FrameLoop.Run(300);
+			SaveData.inst.AddEditWrestlerData(SaveData.inst.CreateEditWrestler_Sample(), true);
+			SaveData.inst.subscribeItemInfoData.Add(new SubscribeItemInfo(1, "", 0, Workshop_Item.Wrestler, 0, 0, "", ""));
+			SceneManager.LoadScene("Scene_CreateMenu");
+			FrameLoop.Step();
+			BuildMenuScene<CreateMenu_SceneManager>();
+			BuildWrestlerDisplay();
+			FrameLoop.Run(60);
+			Press(KeyCode.DownArrow);
+			Press(KeyCode.Z);
+			Assert.NotNull(GameObject.Find("Dialog_SaveLoad(Clone)"));
+			Press(KeyCode.Z);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
+			Assert.Null(GameObject.Find("Dialog_SaveLoad(Clone)"));
+			Assert.Equal("Scene_CreateMenu", SceneManager.GetActiveScene().name);
+		}
+		finally
+		{
+			Application.logMessageReceived -= OnLog;
+			FrameLoop.Reset();
+		}
+	}
+
 	static void WaitCallResult(SteamWorkshop_UGC ugc)
 	{
 		for (int i = 0; i < 200 && ugc.IsWaitCallResult(); i++) FrameLoop.Step();

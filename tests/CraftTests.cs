@@ -607,6 +607,32 @@ public class CraftTests : IDisposable
 		Assert.Same(second, move.anmData[1]);
 	}
 
+	// Move craft's size window, nothing copied yet: Ctrl+V on the size label leaves size S's offsets
+	// and scales as they were (the empty clipboard was pasted: no offset, scale 1).
+	[Fact]
+	public void MoveCraftSizePasteWithNothingCopiedLeavesTheSize()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		Directory.CreateDirectory(Application.dataPath);
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		Wmt_WrestlerSize.Instance.SetDropdownValue(FormSizeEnum.S);
+		int formIdx = Wmt_Preview.inst.GetFormIndex(Wmt_AnimBankSetting.context.bank.number);
+		FormData form = GameObject.Find("Data").GetComponent<Wmt_Data>().GetFormData(formIdx);
+		Wmt_PartsList.inst.mParts.AddRange(form.formPartsList.Take(20).Select(p => p.Clone())); // its rows, left out of the scene
+		form.partsNum = 1;
+		FormPartsData part = form.formPartsList[0];
+		part.pos[(int)FormSizeEnum.S] = new Vector2(3, 4);
+		part.scale[(int)FormSizeEnum.S] = 2.0f;
+
+		EventSystem.current.SetSelectedGameObject(GameObject.Find("Canvas/WrestlerSize/Window/Text/Button"));
+		Input.SetKey(KeyCode.LeftControl, true);
+		Press(KeyCode.V);
+		Input.SetKey(KeyCode.LeftControl, false);
+		Assert.Equal(new Vector2(3, 4), part.pos[(int)FormSizeEnum.S]);
+		Assert.Equal(2.0f, part.scale[(int)FormSizeEnum.S]);
+	}
+
 	// Move craft's frame list: all 96 frames copied (Ctrl+A, Ctrl+C), then pasted (Ctrl+V) and
 	// inserted (Ctrl+Shift+V) at row 90: the frames past the last row are left out and the count
 	// stays at the 96 rows (it ran past them and the list threw).

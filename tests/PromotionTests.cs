@@ -1176,6 +1176,18 @@ public class PromotionTests : IDisposable
 	}
 
 	[Fact]
+	public void AStyleAllTheWrestlersFavourLeadsWithAtMostSeventyPercent()
+	{
+		// A lead style that 80% or more of the wrestlers favour gets 25 to 35 of the 50 points.
+		FP_ProgressData pd = StartNewPromotion();
+		foreach (FP_OrgData org in pd.orgList)
+		{
+			Assert.Equal(100, org.GetWrestlerStyleRatio()[(int)org.style]);
+			Assert.InRange(org.styleRatio[(int)org.style], 50, 70);
+		}
+	}
+
+	[Fact]
 	public void NewPromotionNeedsSixUsableWrestlersPerRival()
 	{
 		// The third promotion keeps only five usable wrestlers and is left out of the new game.

@@ -313,9 +313,6 @@ public class OnlineTests : IDisposable
 		return found;
 	}
 
-	// Scene_Online_Room's named parts around its driver, Menu_OnlineRoom: the chat, the panels of the
-	// room name, rules, start and exit (their windows are the RoomNameInputWindow, RuleWindow and
-	// ExitWindow prefabs) and the matching panel (its plates are MatchingWrestler prefabs).
 	// The guest's way in: the online menu's Search, its search (7), then the first room the list
 	// shows, which loads the room scene.
 	void JoinTheFirstListedRoom()
@@ -329,6 +326,9 @@ public class OnlineTests : IDisposable
 		Assert.Equal("Scene_Online_Room", SceneManager.GetActiveScene().name);
 	}
 
+	// Scene_Online_Room's named parts around its driver, Menu_OnlineRoom: the chat, the panels of the
+	// room name, rules, start and exit (their windows are the RoomNameInputWindow, RuleWindow and
+	// ExitWindow prefabs) and the matching panel (its plates are MatchingWrestler prefabs).
 	Menu_OnlineRoom OpenRoom()
 	{
 		Place("CanvasOverlay", ": Canvas");

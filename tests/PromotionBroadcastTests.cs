@@ -355,11 +355,6 @@ public class PromotionBroadcastTests : IDisposable
 		Assert.Contains(FP_BroadcastDataTable.GetBroadcastList(), b => b.Area == FP_BroadcastData.eArea.Regional);
 	}
 
-	// The sponsor screen (Scene_FP_Sponsor) as far as its code looks it up: the roots, and the driver with the holder
-	// of its dialogs (Dialog_Ok), its picker (FPM_Sponsor_Select) and its check (FPM_Sponsor_Check): each a panel
-	// with the holder of its boards (the shipped FPM_sponsor_board), its buttons (Button_Dialog; the check's OK and
-	// Return), a scroll bar and the arrows beside it (the shipped FPM_sponsor_arrow made under its two holders); the
-	// picker with its title, the four picked sponsors' names and the picked and most counts.
 	// December's close, then the next January's start, which opens the sponsor screen. The year
 	// end's screens (PromotionTests.YearEndPassesAndTheRankingOpensFromTheMainMenu) are passed over:
 	// as it hands on, the year's money records are cleared.
@@ -381,6 +376,11 @@ public class PromotionBroadcastTests : IDisposable
 		Assert.True(SceneManager.GetActiveScene().name == "Scene_FP_Sponsor", string.Join("\n", exceptions));
 	}
 
+	// The sponsor screen (Scene_FP_Sponsor) as far as its code looks it up: the roots, and the driver with the holder
+	// of its dialogs (Dialog_Ok), its picker (FPM_Sponsor_Select) and its check (FPM_Sponsor_Check): each a panel
+	// with the holder of its boards (the shipped FPM_sponsor_board), its buttons (Button_Dialog; the check's OK and
+	// Return), a scroll bar and the arrows beside it (the shipped FPM_sponsor_arrow made under its two holders); the
+	// picker with its title, the four picked sponsors' names and the picked and most counts.
 	static void LoadSponsorScene()
 	{
 		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 
 public class FP_MatchCardMaker
 {
@@ -64,7 +65,7 @@ public class FP_MatchCardMaker
 		line = reader.ReadLine();
 		tmp = line.Split( ',');
 		for( a = 0 ; a < 4; a ++ )
-			torournament_percent[a] = float.Parse( tmp[a+1], System.Globalization.CultureInfo.InvariantCulture );
+			torournament_percent[a] = float.Parse( tmp[a+1], CultureInfo.InvariantCulture );
 		
 	
 		//1行飛ばす
@@ -74,7 +75,7 @@ public class FP_MatchCardMaker
 		line = reader.ReadLine();
 		tmp = line.Split( ',');
 		for( a = 0 ; a < 5; a ++ )
-			percent_joint[a] = float.Parse( tmp[a+1], System.Globalization.CultureInfo.InvariantCulture );
+			percent_joint[a] = float.Parse( tmp[a+1], CultureInfo.InvariantCulture );
 			
 		//1行飛ばす
 		reader.ReadLine();
@@ -83,7 +84,7 @@ public class FP_MatchCardMaker
 		line = reader.ReadLine();
 		tmp = line.Split( ',');
 		for( a = 0 ; a < 3; a ++ )
-		    percent_health[a] = float.Parse( tmp[a+1], System.Globalization.CultureInfo.InvariantCulture );
+		    percent_health[a] = float.Parse( tmp[a+1], CultureInfo.InvariantCulture );
 		
 		//3行飛ばす
 		reader.ReadLine();
@@ -96,7 +97,7 @@ public class FP_MatchCardMaker
 			tmp = line.Split( ',');
 			probability_Tag[a] = new float[10];
 			for(b = 0 ; b < 10; b ++ )
-				probability_Tag[a][b] = float.Parse( tmp[b+1], System.Globalization.CultureInfo.InvariantCulture );
+				probability_Tag[a][b] = float.Parse( tmp[b+1], CultureInfo.InvariantCulture );
 		}
 	
 		
@@ -110,7 +111,7 @@ public class FP_MatchCardMaker
 			tmp = line.Split( ',');
 			probability_3MenTag[a] = new float[10];
 			for(b = 0 ; b < 10; b ++ )
-				probability_3MenTag[a][b] = float.Parse( tmp[b+1], System.Globalization.CultureInfo.InvariantCulture );
+				probability_3MenTag[a][b] = float.Parse( tmp[b+1], CultureInfo.InvariantCulture );
 		}
 
 		
@@ -124,7 +125,7 @@ public class FP_MatchCardMaker
 			tmp = line.Split( ',');
 			probability_4MenTag[a] = new float[10];
 			for(b = 0 ; b < 10; b ++ )
-				probability_4MenTag[a][b] = float.Parse( tmp[b+1], System.Globalization.CultureInfo.InvariantCulture );
+				probability_4MenTag[a][b] = float.Parse( tmp[b+1], CultureInfo.InvariantCulture );
 		}		
 	
 		Resources.UnloadAsset(text_asset);

@@ -7,8 +7,8 @@ public partial class PlayerController_AI : PlayerController
 	{
 		VenueSetting venueSetting = Ring.inst.venueSetting;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		if (plObj.Zone != ZoneEnum.InRing)
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		if (enemy.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
@@ -17,7 +17,7 @@ public partial class PlayerController_AI : PlayerController
 			this.RaiseOpponent();
 			return true;
 		}
-		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(enemy.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -27,8 +27,8 @@ public partial class PlayerController_AI : PlayerController
 		{
 			tbl_LotPrm = aiParam.downCenter_LDmg;
 		}
-		AIOpt_DownCenter num = (AIOpt_DownCenter)MatchMisc.LotOption(tbl_LotPrm);
-		switch (num)
+		AIOpt_DownCenter downCenterOpt = (AIOpt_DownCenter)MatchMisc.LotOption(tbl_LotPrm);
+		switch (downCenterOpt)
 		{
 		case AIOpt_DownCenter.RunDownAtk:
 		{
@@ -38,13 +38,13 @@ public partial class PlayerController_AI : PlayerController
 			}
 			// The opponent must stay down for more than 64 further frames, which leaves time for
 			// the run-up to land.
-			if (plObj.DownTime <= 64)
+			if (enemy.DownTime <= 64)
 			{
 				return false;
 			}
 			// A downed opponent lying within 2 of the octagon edge is skipped, so the run cannot
 			// carry into the ropes.
-			if (Ring.inst.TestCollision_OctagonEdge_InRing(2f, plObj.PlPos))
+			if (Ring.inst.TestCollision_OctagonEdge_InRing(2f, enemy.PlPos))
 			{
 				return false;
 			}
@@ -56,21 +56,21 @@ public partial class PlayerController_AI : PlayerController
 			{
 				return false;
 			}
-			if (plObj.DownTime <= 64)
+			if (enemy.DownTime <= 64)
 			{
 				return false;
 			}
-			if (plObj.StunTime <= 32)
+			if (enemy.StunTime <= 32)
 			{
 				return false;
 			}
-			float num2 = plObj.PlPos.x;
+			float posX = enemy.PlPos.x;
 			// Doubling y turns the distance test into an ellipse. Only an opponent within 1.67 of
 			// center across x and 0.83 across y qualifies. For example, (1.0, 0.5) gives sqrt(1 +
 			// 1) = 1.41, which passes.
-			float num3 = plObj.PlPos.y * 2f;
-			float f = Mathf.Sqrt(num2 * num2 + num3 * num3);
-			if (f > 1.6666665f)
+			float doubledY = enemy.PlPos.y * 2f;
+			float ellipseDist = Mathf.Sqrt(posX * posX + doubledY * doubledY);
+			if (ellipseDist > 1.6666665f)
 			{
 				return false;
 			}
@@ -88,20 +88,20 @@ public partial class PlayerController_AI : PlayerController
 		MatchSetting matchSetting = GlobalWork.inst.MatchSetting;
 		VenueSetting venueSetting = Ring.inst.venueSetting;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		if (this.PlObj.Zone != plObj.Zone)
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		if (this.PlObj.Zone != enemy.Zone)
 		{
 			return;
 		}
-		if (plObj.isKO)
+		if (enemy.isKO)
 		{
 			return;
 		}
-		if (plObj.isKOCount)
+		if (enemy.isKOCount)
 		{
 			return;
 		}
-		if (plObj.State != PlStateEnum.Down_FaceDown && plObj.State != PlStateEnum.Down_FaceUp)
+		if (enemy.State != PlStateEnum.Down_FaceDown && enemy.State != PlStateEnum.Down_FaceUp)
 		{
 			return;
 		}
@@ -111,14 +111,14 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return;
 		}
-		AIOpt_Performance num = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_Down);
+		AIOpt_Performance performanceOpt = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_Down);
 		// A performance is only used while the opponent has been down more than 192 frames, and
 		// only if the fighter's own performance has not already added down time.
-		if (num != AIOpt_Performance.Nothing && plObj.DownTime > 192 && !this.PlObj.isAddedDownTimeByPerformance)
+		if (performanceOpt != AIOpt_Performance.Nothing && enemy.DownTime > 192 && !this.PlObj.isAddedDownTimeByPerformance)
 		{
 			// Option values start one above the table index because None was excluded just above.
 			// Option 1 uses entry 0.
-			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)num - 1];
+			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)performanceOpt - 1];
 			return;
 		}
 		// The breather threshold rises with discreation by 0xA3 (163) per point. For example,
@@ -136,7 +136,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 		// A stunned, downed opponent uses the stun dive table. Otherwise the regular dive table is
 		// used.
-		if (plObj.StunTime > 0)
+		if (enemy.StunTime > 0)
 		{
 			if (this.Process_OpponentDown_Dive_Stun())
 			{
@@ -151,30 +151,30 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return;
 		}
-		int num2 = -1;
+		int pickupIdx = -1;
 		// A weapon search runs only within 21.33 of the fighter, in its own zone, and never while
 		// a foul count is running.
-		if (MatchMisc.mRate100Check((int)aiParam.takeWeapon) && plObj.DownTime > 64 && !matchSetting.isFoulCount && this.PlObj.weaponIdx < 0)
+		if (MatchMisc.mRate100Check(aiParam.takeWeapon) && enemy.DownTime > 64 && !matchSetting.isFoulCount && this.PlObj.weaponIdx < 0)
 		{
-			num2 = WeaponMan.inst.FindWeaponInZone(this.PlObj.PlPos.x, this.PlObj.PlPos.y, 21.333332f, this.PlObj.Zone);
+			pickupIdx = WeaponMan.inst.FindWeaponInZone(this.PlObj.PlPos.x, this.PlObj.PlPos.y, 21.333332f, this.PlObj.Zone);
 		}
-		if (num2 != -1)
+		if (pickupIdx != -1)
 		{
 			this.SetAIAct(AIActEnum.C_GETKYO1, 128);
-			this.aiActPrm = num2;
+			this.aiActPrm = pickupIdx;
 			return;
 		}
-		num2 = -1;
+		pickupIdx = -1;
 		// A lamp is sought only when a free weapon slot exists, so a pickup always has a work
 		// entry to use.
-		if (this.PlObj.Zone == ZoneEnum.InRing && venueSetting.obstructionKind == RingObstructionKind.FluorescentLampBoard && plObj.DownTime > 64 && MatchMisc.mRate100Check((int)aiParam.takeWeapon) && this.PlObj.weaponIdx < 0 && WeaponMan.inst.GetEmptyWork() != -1)
+		if (this.PlObj.Zone == ZoneEnum.InRing && venueSetting.obstructionKind == RingObstructionKind.FluorescentLampBoard && enemy.DownTime > 64 && MatchMisc.mRate100Check(aiParam.takeWeapon) && this.PlObj.weaponIdx < 0 && WeaponMan.inst.GetEmptyWork() != -1)
 		{
-			num2 = Ring.inst.FindPickableFluorescentLamp(this.PlObj.PlPos, 1024f);
+			pickupIdx = Ring.inst.FindPickableFluorescentLamp(this.PlObj.PlPos, 1024f);
 		}
-		if (num2 != -1)
+		if (pickupIdx != -1)
 		{
 			this.SetAIAct(AIActEnum.C_GETKYO2, 128);
-			this.aiActPrm = num2;
+			this.aiActPrm = pickupIdx;
 			return;
 		}
 		this.Process_OpponentDown_DownAttack();
@@ -184,19 +184,19 @@ public partial class PlayerController_AI : PlayerController
 	{
 		MatchSetting matchSetting = GlobalWork.inst.MatchSetting;
 		VenueSetting venueSetting = Ring.inst.venueSetting;
-		MatchMain inst = MatchMain.inst;
+		MatchMain matchMain = MatchMain.inst;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		Referee refereeObj = RefereeMan.inst.GetRefereeObj();
 		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
-		if (plObj.Zone != ZoneEnum.OutOfRing)
+		if (enemy.Zone != ZoneEnum.OutOfRing)
 		{
 			return false;
 		}
-		if (plObj.isKO)
+		if (enemy.isKO)
 		{
 			return false;
 		}
@@ -204,7 +204,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		if (inst.isMatchEnd)
+		if (matchMain.isMatchEnd)
 		{
 			return false;
 		}
@@ -216,17 +216,17 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		AIOpt_Performance num = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_OutOfRing);
-		if (num != AIOpt_Performance.Nothing)
+		AIOpt_Performance performanceOpt = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_OutOfRing);
+		if (performanceOpt != AIOpt_Performance.Nothing)
 		{
-			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)num - 1];
+			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)performanceOpt - 1];
 			return true;
 		}
-		AIOpt_OpponentOutOfRing num2 = (AIOpt_OpponentOutOfRing)MatchMisc.LotOption(aiParam.opponentOutOfRing);
+		AIOpt_OpponentOutOfRing outOfRingOpt = (AIOpt_OpponentOutOfRing)MatchMisc.LotOption(aiParam.opponentOutOfRing);
 		if (this.PlObj.isIntruder)
 		{
 			// An intruder leaves the ring for both None and GoToOutOfRing.
-			if (num2 == AIOpt_OpponentOutOfRing.Nothing || num2 == AIOpt_OpponentOutOfRing.GoToOutOfRing)
+			if (outOfRingOpt == AIOpt_OpponentOutOfRing.Nothing || outOfRingOpt == AIOpt_OpponentOutOfRing.GoToOutOfRing)
 			{
 				this.SetAIAct(AIActEnum.GoToOutOfRing, 128);
 				return true;
@@ -236,7 +236,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			// Going out needs either a sally, or a draw of GoToOutOfRing while the referee's count
 			// is still below ComRtnCnt.
-			if (this.PlObj.isSallying || (num2 == AIOpt_OpponentOutOfRing.GoToOutOfRing && refereeObj && refereeObj.RefeCount < this.ComRtnCnt))
+			if (this.PlObj.isSallying || (outOfRingOpt == AIOpt_OpponentOutOfRing.GoToOutOfRing && refereeObj && refereeObj.RefeCount < this.ComRtnCnt))
 			{
 				this.SetAIAct(AIActEnum.GoToOutOfRing, 128);
 				return true;
@@ -245,55 +245,55 @@ public partial class PlayerController_AI : PlayerController
 			// dive is possible the wait remains.
 			this.SetAIAct(AIActEnum.WaitAtCenterOfRing, 4096);
 		}
-		if (num2 == AIOpt_OpponentOutOfRing.FlyFromApronToOutOfRing)
+		if (outOfRingOpt == AIOpt_OpponentOutOfRing.FlyFromApronToOutOfRing)
 		{
 			SkillSlotEnum eq_slot = SkillSlotEnum.DiveFromNearRopeToOutOfRing;
-			if (this.PlObj.mEquExistCehck(eq_slot) && plObj.StunTime > 32)
+			if (this.PlObj.mEquExistCehck(eq_slot) && enemy.StunTime > 32)
 			{
 				SkillData skillData_Equip = this.PlObj.GetSkillData_Equip(eq_slot, 0);
 				float distance_Normalized = (float)skillData_Equip.flyRangeDist * 0.0208333321f * MatchData.FlyRangeMdfTbl[(int)this.PlObj.WresParam.fightStyle];
-				int num3;
-				float num4 = Ring.inst.FindNearestRope_Normalized(plObj.PlPos, out num3);
+				int ropeIdx;
+				float ropePos = Ring.inst.FindNearestRope_Normalized(enemy.PlPos, out ropeIdx);
 				// A dive is queued only if the nearest rope lies strictly inside 0..1 on the
 				// normalized scale. Whether or not it is queued, true is returned, so nothing else
 				// runs this pass.
-				if (num4 > 0f && num4 < 1f)
+				if (ropePos > 0f && ropePos < 1f)
 				{
 					this.SetAIAct(AIActEnum.FlyFromApronToOutOfRing, 512);
 				}
 			}
 			return true;
 		}
-		if (num2 == AIOpt_OpponentOutOfRing.RunToOutOfRing)
+		if (outOfRingOpt == AIOpt_OpponentOutOfRing.RunToOutOfRing)
 		{
-			SkillSlotEnum eq_slot2 = SkillSlotEnum.RunAndDiveToOutOfRing;
-			if (this.PlObj.mEquExistCehck(eq_slot2) && plObj.StunTime > 32)
+			SkillSlotEnum eq_slot = SkillSlotEnum.RunAndDiveToOutOfRing;
+			if (this.PlObj.mEquExistCehck(eq_slot) && enemy.StunTime > 32)
 			{
-				SkillData skillData_Equip2 = this.PlObj.GetSkillData_Equip(eq_slot2, 0);
-				float distance_Normalized2 = (float)skillData_Equip2.flyRangeDist * 0.0208333321f * MatchData.FlyRangeMdfTbl[(int)this.PlObj.WresParam.fightStyle];
-				int num5;
-				float num6 = Ring.inst.FindNearestRope_Normalized(plObj.PlPos, out num5);
-				if (num6 > 0f && num6 < 1f)
+				SkillData skillData_Equip = this.PlObj.GetSkillData_Equip(eq_slot, 0);
+				float distance_Normalized = (float)skillData_Equip.flyRangeDist * 0.0208333321f * MatchData.FlyRangeMdfTbl[(int)this.PlObj.WresParam.fightStyle];
+				int ropeIdx;
+				float ropePos = Ring.inst.FindNearestRope_Normalized(enemy.PlPos, out ropeIdx);
+				if (ropePos > 0f && ropePos < 1f)
 				{
 					this.SetAIAct(AIActEnum.RunAndFlyToOutOfRing, 768);
 				}
 			}
 			return true;
 		}
-		if (num2 == AIOpt_OpponentOutOfRing.FlyAtk_L || num2 == AIOpt_OpponentOutOfRing.FlyAtk_M || num2 == AIOpt_OpponentOutOfRing.FlyAtk_H || num2 == AIOpt_OpponentOutOfRing.FlyAtk_Sp)
+		if (outOfRingOpt == AIOpt_OpponentOutOfRing.FlyAtk_L || outOfRingOpt == AIOpt_OpponentOutOfRing.FlyAtk_M || outOfRingOpt == AIOpt_OpponentOutOfRing.FlyAtk_H || outOfRingOpt == AIOpt_OpponentOutOfRing.FlyAtk_Sp)
 		{
-			SkillSlotEnum skillSlotEnum = PlayerController_AI.dive_skill_tbl_out[(int)num2];
-			if (this.PlObj.mEquExistCehck(skillSlotEnum))
+			SkillSlotEnum diveSlot = PlayerController_AI.dive_skill_tbl_out[(int)outOfRingOpt];
+			if (this.PlObj.mEquExistCehck(diveSlot))
 			{
-				SkillData skillData_Equip3 = this.PlObj.GetSkillData_Equip(skillSlotEnum, 0);
-				if (plObj.StunTime > 32)
+				SkillData skillData_Equip = this.PlObj.GetSkillData_Equip(diveSlot, 0);
+				if (enemy.StunTime > 32)
 				{
 					// Unknown means no corner suits the equipped dive, so only the waiting action
 					// remains.
-					CornerPostEnum diveCorner = this.GetDiveCorner(this.PlObj.TargetPlIdx, skillData_Equip3);
+					CornerPostEnum diveCorner = this.GetDiveCorner(this.PlObj.TargetPlIdx, skillData_Equip);
 					if (diveCorner != CornerPostEnum.Unknown)
 					{
-						this.SetAIAct_CornerDive(diveCorner, skillSlotEnum, true);
+						this.SetAIAct_CornerDive(diveCorner, diveSlot, true);
 					}
 				}
 			}
@@ -304,7 +304,7 @@ public partial class PlayerController_AI : PlayerController
 
 	private bool Process_OpponentStands_AfterHammerThrow()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		VenueSetting venueSetting = Ring.inst.venueSetting;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		if (this.PlObj.Zone != ZoneEnum.InRing)
@@ -314,7 +314,7 @@ public partial class PlayerController_AI : PlayerController
 		// The throw-to-rope flag is cleared on every call made from the center, so each follow-up
 		// is used once per throw.
 		this.isThrowOppopnentToRope = false;
-		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(enemy.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -324,9 +324,9 @@ public partial class PlayerController_AI : PlayerController
 		{
 			tbl_LotPrm = aiParam.throwToRope_LDmg;
 		}
-		AIOpt_HammerThrough num = (AIOpt_HammerThrough)MatchMisc.LotOption(tbl_LotPrm);
-		int num2 = 384;
-		switch (num)
+		AIOpt_HammerThrough hammerThroughOpt = (AIOpt_HammerThrough)MatchMisc.LotOption(tbl_LotPrm);
+		int duration = 384;
+		switch (hammerThroughOpt)
 		{
 		case AIOpt_HammerThrough.RunAtk_L:
 		case AIOpt_HammerThrough.RunAtk_M:
@@ -336,17 +336,17 @@ public partial class PlayerController_AI : PlayerController
 			{
 				// Barbed wire rules out the run, so a counter is used instead with the same option
 				// index.
-				this.SetAIAct_Counter(PlayerController_AI.prm_tbl_counter[(int)num], num2);
+				this.SetAIAct_Counter(PlayerController_AI.prm_tbl_counter[(int)hammerThroughOpt], duration);
 				break;
 			}
-			this.SetAIAct_RunAttackAfterHammerThrow(PlayerController_AI.prm_tbl_run_atk[(int)num], num2);
+			this.SetAIAct_RunAttackAfterHammerThrow(PlayerController_AI.prm_tbl_run_atk[(int)hammerThroughOpt], duration);
 			break;
 		}
 		case AIOpt_HammerThrough.Counter_L:
 		case AIOpt_HammerThrough.Counter_M:
 		case AIOpt_HammerThrough.Counter_H:
 		case AIOpt_HammerThrough.Faint:
-			this.SetAIAct_Counter(PlayerController_AI.prm_tbl_counter[(int)num], num2);
+			this.SetAIAct_Counter(PlayerController_AI.prm_tbl_counter[(int)hammerThroughOpt], duration);
 			break;
 		}
 		return true;
@@ -354,17 +354,17 @@ public partial class PlayerController_AI : PlayerController
 
 	private bool Process_OpponentStands_LeanOnCorner()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
-		if (plObj.State != PlStateEnum.LeanOnCorner)
+		if (enemy.State != PlStateEnum.LeanOnCorner)
 		{
 			return false;
 		}
-		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(enemy.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -374,9 +374,9 @@ public partial class PlayerController_AI : PlayerController
 		{
 			tbl_LotPrm = aiParam.leanOnCorner_LDmg;
 		}
-		AIOpt_LeanOnCorner num = (AIOpt_LeanOnCorner)MatchMisc.LotOption(tbl_LotPrm);
-		this.aiActPrm = (int)num;
-		switch (num)
+		AIOpt_LeanOnCorner leanOnCornerOpt = (AIOpt_LeanOnCorner)MatchMisc.LotOption(tbl_LotPrm);
+		this.aiActPrm = (int)leanOnCornerOpt;
+		switch (leanOnCornerOpt)
 		{
 		case AIOpt_LeanOnCorner.CornerToCornerAtk:
 			this.SetAIAct(AIActEnum.CornerAtk, 512);
@@ -392,17 +392,17 @@ public partial class PlayerController_AI : PlayerController
 
 	private bool IsTargetStunned()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		if (plObj.State == PlStateEnum.Stun)
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		if (enemy.State == PlStateEnum.Stun)
 		{
 			return true;
 		}
 		// A low enough BP rate counts as stunned even when the opponent's state is not Stun.
-		if (MatchMisc.GetParamRate(plObj.BP) < 2.34f)
+		if (MatchMisc.GetParamRate(enemy.BP) < 2.34f)
 		{
 			return true;
 		}
-		if (plObj.State == PlStateEnum.ReversalAnm && plObj.isStandingStunOK && plObj.StunTime > 0)
+		if (enemy.State == PlStateEnum.ReversalAnm && enemy.isStandingStunOK && enemy.StunTime > 0)
 		{
 			return true;
 		}
@@ -411,25 +411,25 @@ public partial class PlayerController_AI : PlayerController
 
 	private bool Process_OpponentStands_Stun()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		VenueSetting venueSetting = Ring.inst.venueSetting;
 		if (!this.IsTargetStunned())
 		{
 			return false;
 		}
-		AIOpt_Performance num = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_Stun);
+		AIOpt_Performance performanceOpt = (AIOpt_Performance)MatchMisc.LotOption(aiParam.performance_Stun);
 		// The opponent must remain down for more than 160 frames, so the performance finishes in
 		// time.
-		if (num != AIOpt_Performance.Nothing && plObj.DownTime > 160 && !this.PlObj.isAddedDownTimeByPerformance)
+		if (performanceOpt != AIOpt_Performance.Nothing && enemy.DownTime > 160 && !this.PlObj.isAddedDownTimeByPerformance)
 		{
-			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)num - 1];
+			this.padPush = PlayerController_AI.PerformanceKeyTbl[(int)performanceOpt - 1];
 			return true;
 		}
 		// Run attacks are skipped when the stunned opponent is within 2 of the octagon edge.
-		if (!Ring.inst.TestCollision_OctagonEdge_InRing(2f, plObj.PlPos))
+		if (!Ring.inst.TestCollision_OctagonEdge_InRing(2f, enemy.PlPos))
 		{
-			DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
+			DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(enemy.HP);
 			int[] tbl_LotPrm;
 			if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 			{
@@ -439,26 +439,26 @@ public partial class PlayerController_AI : PlayerController
 			{
 				tbl_LotPrm = aiParam.stunCenter_LDmg;
 			}
-			AIOpt_StunCenter num2 = (AIOpt_StunCenter)MatchMisc.LotOption(tbl_LotPrm);
-			if (plObj.Zone == ZoneEnum.InRing && venueSetting.ringKind != RingKind.Octagon && venueSetting.ringKind != RingKind.BarbedWire && num2 != AIOpt_StunCenter.Nothing && plObj.DownTime > 64)
+			AIOpt_StunCenter stunCenterOpt = (AIOpt_StunCenter)MatchMisc.LotOption(tbl_LotPrm);
+			if (enemy.Zone == ZoneEnum.InRing && venueSetting.ringKind != RingKind.Octagon && venueSetting.ringKind != RingKind.BarbedWire && stunCenterOpt != AIOpt_StunCenter.Nothing && enemy.DownTime > 64)
 			{
-				this.SetAIAct_RunAtkToStunnedOpponent(PlayerController_AI.atk_kind_run[(int)num2], 768);
+				this.SetAIAct_RunAtkToStunnedOpponent(PlayerController_AI.atk_kind_run[(int)stunCenterOpt], 768);
 				return true;
 			}
 		}
-		int num3 = 64 + MatchRandom.Range(0, 32);
+		int duration = 64 + MatchRandom.Range(0, 32);
 		if (this.PlObj.weaponIdx >= 0)
 		{
 			// While holding a weapon, the fighter always makes a random stand attack from the
 			// first three strengths, whatever the profile says.
 			PlayerController_AI.StandAtkEnum pow = (PlayerController_AI.StandAtkEnum)MatchRandom.Range(0, 3);
-			this.SetAIAct_StandAtk(pow, num3);
+			this.SetAIAct_StandAtk(pow, duration);
 			this.Reset_HungUpCheck();
 			return true;
 		}
 		// Stun follow-ups use the three-level L/H/F damage scale, unlike the two-level scale used
 		// elsewhere.
-		DamageLevelEnum_LHF damageLevel_LHF = GetDamageLevel_LHF(plObj.HP);
+		DamageLevelEnum_LHF damageLevel_LHF = GetDamageLevel_LHF(enemy.HP);
 		int[] tbl_LotPrm2;
 		if (damageLevel_LHF == DamageLevelEnum_LHF.Low)
 		{
@@ -472,28 +472,28 @@ public partial class PlayerController_AI : PlayerController
 		{
 			tbl_LotPrm2 = aiParam.stun_FDmg;
 		}
-		AIOpt_Stun num4 = (AIOpt_Stun)MatchMisc.LotOption(tbl_LotPrm2);
-		switch (num4)
+		AIOpt_Stun stunOpt = (AIOpt_Stun)MatchMisc.LotOption(tbl_LotPrm2);
+		switch (stunOpt)
 		{
 		case AIOpt_Stun.Grapple:
 		case AIOpt_Stun.BackGrapple:
-			if (num4 == AIOpt_Stun.Grapple)
+			if (stunOpt == AIOpt_Stun.Grapple)
 			{
-				this.SetAIAct_GoFrontGrapple(SkillSlotEnum.Invalid, num3);
+				this.SetAIAct_GoFrontGrapple(SkillSlotEnum.Invalid, duration);
 			}
 			else
 			{
-				this.SetAIAct_GoBackGrapple(SkillSlotEnum.Invalid, num3);
+				this.SetAIAct_GoBackGrapple(SkillSlotEnum.Invalid, duration);
 			}
 			break;
 		case AIOpt_Stun.Atk_H_Dir:
-			this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.H_Dir, num3);
+			this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.H_Dir, duration);
 			break;
 		case AIOpt_Stun.Atk_H:
-			this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.H, num3);
+			this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.H, duration);
 			break;
 		case AIOpt_Stun.Atk_Sp:
-			this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.Sp, num3);
+			this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.Sp, duration);
 			break;
 		}
 		this.Reset_HungUpCheck();
@@ -502,9 +502,9 @@ public partial class PlayerController_AI : PlayerController
 
 	private void Process_OpponentStands_Far()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
-		if (this.PlObj.Zone != plObj.Zone || plObj.State == PlStateEnum.Down_FaceDown || plObj.State == PlStateEnum.Down_FaceUp || plObj.State == PlStateEnum.LeanOnCorner)
+		if (this.PlObj.Zone != enemy.Zone || enemy.State == PlStateEnum.Down_FaceDown || enemy.State == PlStateEnum.Down_FaceUp || enemy.State == PlStateEnum.LeanOnCorner)
 		{
 			return;
 		}
@@ -512,7 +512,7 @@ public partial class PlayerController_AI : PlayerController
 		// ComStatus bit. The same mask is used in Process_OpponentStands, so both paths drop those
 		// two flags before choosing a fresh stand action.
 		this.ComStatus &= (ComStatusFlags)(-7);
-		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(plObj.HP);
+		DamageLevelEnum_LMH damageLevel_LMH = GetDamageLevel_LMH(enemy.HP);
 		int[] tbl_LotPrm;
 		if (damageLevel_LMH == DamageLevelEnum_LMH.High)
 		{
@@ -522,22 +522,22 @@ public partial class PlayerController_AI : PlayerController
 		{
 			tbl_LotPrm = aiParam.far_LDmg;
 		}
-		AIOpt_Far num = (AIOpt_Far)MatchMisc.LotOption(tbl_LotPrm);
+		AIOpt_Far farOpt = (AIOpt_Far)MatchMisc.LotOption(tbl_LotPrm);
 		// AdjustDistance is not used outside the ring and becomes a grapple instead.
-		if (this.PlObj.Zone == ZoneEnum.OutOfRing && num == AIOpt_Far.AdjustDistance)
+		if (this.PlObj.Zone == ZoneEnum.OutOfRing && farOpt == AIOpt_Far.AdjustDistance)
 		{
-			num = AIOpt_Far.Grapple;
+			farOpt = AIOpt_Far.Grapple;
 		}
 		// (0..99) & 31 yields 0..31, so the wait is 32..63 frames. Values 0..31 come up four times
 		// each in 0..99, while 32..35 come up three times, so the spread is slightly uneven.
-		int num2 = 32 + (MatchRandom.Range(0, 100) & 31);
-		switch (num)
+		int duration = 32 + (MatchRandom.Range(0, 100) & 31);
+		switch (farOpt)
 		{
 		case AIOpt_Far.Grapple:
 			if (this.PlObj.weaponIdx >= 0)
 			{
 				PlayerController_AI.StandAtkEnum pow = (PlayerController_AI.StandAtkEnum)MatchRandom.Range(0, 3);
-				this.SetAIAct_StandAtk(pow, num2);
+				this.SetAIAct_StandAtk(pow, duration);
 			}
 			else
 			{
@@ -545,8 +545,8 @@ public partial class PlayerController_AI : PlayerController
 				// This is a second draw from the same table, used only to decide whether the
 				// grapple approach circles. Getting GoAround here picks left or right with equal
 				// odds. Any other result approaches straight.
-				num = (AIOpt_Far)MatchMisc.LotOption(tbl_LotPrm);
-				if (num == AIOpt_Far.GoAround)
+				farOpt = (AIOpt_Far)MatchMisc.LotOption(tbl_LotPrm);
+				if (farOpt == AIOpt_Far.GoAround)
 				{
 					if (MatchMisc.mRate100Check(50))
 					{
@@ -557,7 +557,7 @@ public partial class PlayerController_AI : PlayerController
 						dir_enm = PlayerController_AI.GoAroundDir.Right;
 					}
 				}
-				this.SetAIAct_GoGrapple(SkillSlotEnum.Invalid, dir_enm, num2);
+				this.SetAIAct_GoGrapple(SkillSlotEnum.Invalid, dir_enm, duration);
 			}
 			break;
 		case AIOpt_Far.AdjustDistance:
@@ -566,7 +566,7 @@ public partial class PlayerController_AI : PlayerController
 			// backs away, or circles when it is against the edge.
 			if (this.PlObj.DistanceToTarget >= 2.0833333f)
 			{
-				this.SetAIAct_AdjustDistance(PlayerController_AI.AdjustDistanceEnum.Wait, num2);
+				this.SetAIAct_AdjustDistance(PlayerController_AI.AdjustDistanceEnum.Wait, duration);
 				break;
 			}
 			if (this.PlObj.Zone == ZoneEnum.InRing && Ring.inst.TestCollision_OctagonEdge_InRing(0.08333333f, this.PlObj.PlPos))
@@ -575,7 +575,7 @@ public partial class PlayerController_AI : PlayerController
 				// The circling side depends on whether the fighter is above or below the opponent
 				// and which triangles of the octagon it stands in, so it moves along the ropes
 				// rather than into them.
-				if (this.PlObj.PlPos.y < plObj.PlPos.y)
+				if (this.PlObj.PlPos.y < enemy.PlPos.y)
 				{
 					if (MatchMisc.IsArea_LeftTriangles(this.area_InOctagon))
 					{
@@ -586,22 +586,22 @@ public partial class PlayerController_AI : PlayerController
 				{
 					pow = PlayerController_AI.AdjustDistanceEnum.GoAround_Left;
 				}
-				this.SetAIAct_AdjustDistance(pow, num2);
+				this.SetAIAct_AdjustDistance(pow, duration);
 				break;
 			}
-			this.SetAIAct_AdjustDistance(PlayerController_AI.AdjustDistanceEnum.Away, num2);
+			this.SetAIAct_AdjustDistance(PlayerController_AI.AdjustDistanceEnum.Away, duration);
 			break;
 		}
 		case AIOpt_Far.GoAround:
-			this.SetAIAct_GoAround(PlayerController_AI.GoAroundDir.Right, num2);
+			this.SetAIAct_GoAround(PlayerController_AI.GoAroundDir.Right, duration);
 			break;
 		default:
 		{
 			// This maps the remaining AIOpt_Far values onto StandAtkEnum by subtracting 3. It
 			// relies on both enums keeping their current order, so inserting a value before the
 			// attack options shifts every attack.
-			PlayerController_AI.StandAtkEnum pow = (PlayerController_AI.StandAtkEnum)((int)num - 3);
-			this.SetAIAct_StandAtk(pow, num2);
+			PlayerController_AI.StandAtkEnum pow = (PlayerController_AI.StandAtkEnum)((int)farOpt - 3);
+			this.SetAIAct_StandAtk(pow, duration);
 			break;
 		}
 		}
@@ -610,12 +610,12 @@ public partial class PlayerController_AI : PlayerController
 
 	private bool IsAttackTarget(int pl_idx)
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(pl_idx);
-		if (!plObj.isKO)
+		Player pl = PlayerMan.inst.GetPlObj(pl_idx);
+		if (!pl.isKO)
 		{
 			return true;
 		}
-		if (plObj.State == PlStateEnum.Down_FaceUp || plObj.State == PlStateEnum.Down_FaceDown)
+		if (pl.State == PlStateEnum.Down_FaceUp || pl.State == PlStateEnum.Down_FaceDown)
 		{
 			return false;
 		}
@@ -624,16 +624,16 @@ public partial class PlayerController_AI : PlayerController
 
 	private bool Process_DeadlyDrive(AreaEnum area)
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
-		if (plObj.Zone != ZoneEnum.OnCornerPost)
+		if (enemy.Zone != ZoneEnum.OnCornerPost)
 		{
 			return false;
 		}
-		CornerPostEnum corner_PlayerOn = Ring.inst.GetCorner_PlayerOn(plObj.PlIdx);
+		CornerPostEnum corner_PlayerOn = Ring.inst.GetCorner_PlayerOn(enemy.PlIdx);
 		if (corner_PlayerOn == CornerPostEnum.Unknown)
 		{
 			return false;
@@ -653,33 +653,33 @@ public partial class PlayerController_AI : PlayerController
 
 	private bool Process_ApronGrapple()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		VenueSetting venueSetting = Ring.inst.venueSetting;
 		if (this.PlObj.Zone != ZoneEnum.InRing)
 		{
 			return false;
 		}
-		if (plObj.Zone != ZoneEnum.Apron)
+		if (enemy.Zone != ZoneEnum.Apron)
 		{
 			return false;
 		}
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(plObj.PlPos);
+		AreaEnum enemyArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
 		// On a horizontal-runway venue, an opponent on the RU side of the apron is never grappled.
-		if (venueSetting.runwayKind == RunwayKindEnum.Horizontal && colAreaInRhombus_AroundRing == AreaEnum.RU)
+		if (venueSetting.runwayKind == RunwayKindEnum.Horizontal && enemyArea == AreaEnum.RU)
 		{
 			return false;
 		}
 		// Taking absolute values folds the position into one quadrant, so a single pair of lines
 		// tests all four sides. The opponent must lie strictly between the inner and outer apron
 		// lines.
-		Vector2 p = new Vector2(Mathf.Abs(plObj.PlPos.x), Mathf.Abs(plObj.PlPos.y));
-		Vector2 p2 = new Vector2(Ring.inst.colData_InsideRing.x3, Ring.inst.colData_InsideRing.y1);
-		if (Misc.CheckPointPlaceAgainstLine(p, p2, 1f, 0f) >= 0)
+		Vector2 p = new Vector2(Mathf.Abs(enemy.PlPos.x), Mathf.Abs(enemy.PlPos.y));
+		Vector2 linePoint = new Vector2(Ring.inst.colData_InsideRing.x3, Ring.inst.colData_InsideRing.y1);
+		if (Misc.CheckPointPlaceAgainstLine(p, linePoint, 1f, 0f) >= 0)
 		{
 			return false;
 		}
-		p2 = new Vector2(Ring.inst.colData_InsideRing.x4, Ring.inst.colData_InsideRing.y2);
-		if (Misc.CheckPointPlaceAgainstLine(p, p2, 1f, 0f) <= 0)
+		linePoint = new Vector2(Ring.inst.colData_InsideRing.x4, Ring.inst.colData_InsideRing.y2);
+		if (Misc.CheckPointPlaceAgainstLine(p, linePoint, 1f, 0f) <= 0)
 		{
 			return false;
 		}
@@ -689,12 +689,12 @@ public partial class PlayerController_AI : PlayerController
 
 	private void Process_OpponentStands()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		if (this.PlObj.State > PlStateEnum.Reversal)
 		{
 			return;
 		}
-		if (this.PlObj.Zone == plObj.Zone && this.IsAttackTarget(this.PlObj.TargetPlIdx))
+		if (this.PlObj.Zone == enemy.Zone && this.IsAttackTarget(this.PlObj.TargetPlIdx))
 		{
 			if (this.Process_OpponentStands_LeanOnCorner())
 			{
@@ -704,29 +704,29 @@ public partial class PlayerController_AI : PlayerController
 			{
 				return;
 			}
-			if (plObj.State == PlStateEnum.HangOnCorner)
+			if (enemy.State == PlStateEnum.HangOnCorner)
 			{
 				this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.M, 32);
 				this.ComStatus |= ComStatusFlags.COM_BACK;
 				return;
 			}
-			Player plObj2 = PlayerMan.inst.GetPlObj(this.PlObj.nearestFriendInSameZone);
+			Player partner = PlayerMan.inst.GetPlObj(this.PlObj.nearestFriendInSameZone);
 			// A partner being pinned or held in a submission is saved first, flagged with COM_CUT.
-			if (plObj2 && (plObj2.isPinfallDef || plObj2.isSubmissionDef))
+			if (partner && (partner.isPinfallDef || partner.isSubmissionDef))
 			{
 				this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.M, 192);
 				this.ComStatus |= ComStatusFlags.COM_CUT;
 				return;
 			}
 			this.ComStatus &= (ComStatusFlags)(-7);
-			if (plObj.State == PlStateEnum.BackHeld_Def || plObj.State == PlStateEnum.HoldFromApron)
+			if (enemy.State == PlStateEnum.BackHeld_Def || enemy.State == PlStateEnum.HoldFromApron)
 			{
 				this.SetAIAct_StandAtk(PlayerController_AI.StandAtkEnum.Sp, 64);
 				return;
 			}
 			// The fighter breaks up the pin only when some enemy lacks the right and the opponent
 			// under the pin or hold is the one who has it.
-			if ((plObj.isPinfallDef || plObj.isSubmissionDef) && plObj.hasRight && this.PlObj.EnemyNoRight != -1)
+			if ((enemy.isPinfallDef || enemy.isSubmissionDef) && enemy.hasRight && this.PlObj.EnemyNoRight != -1)
 			{
 				this.SetAIAct(AIActEnum.C_CUTCUT, 192);
 				return;
@@ -745,7 +745,7 @@ public partial class PlayerController_AI : PlayerController
 			}
 			if (this.PlObj.isIntruder)
 			{
-				if (plObj.Zone == ZoneEnum.HorizontalRunway || plObj.Zone == ZoneEnum.SlopeRunway || plObj.Zone == ZoneEnum.Stage || plObj.Zone == ZoneEnum.StageEntrance)
+				if (enemy.Zone == ZoneEnum.HorizontalRunway || enemy.Zone == ZoneEnum.SlopeRunway || enemy.Zone == ZoneEnum.Stage || enemy.Zone == ZoneEnum.StageEntrance)
 				{
 					this.SetAIAct(AIActEnum.GoToOutOfRing, 128);
 					return;
@@ -798,26 +798,26 @@ public partial class PlayerController_AI : PlayerController
 
 	private static bool IsTouchTargetOK(int pl_idx)
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(pl_idx);
-		if (!plObj)
+		Player partner = PlayerMan.inst.GetPlObj(pl_idx);
+		if (!partner)
 		{
 			return false;
 		}
-		if (plObj.isSleep)
+		if (partner.isSleep)
 		{
 			return false;
 		}
-		if (!plObj.isTagPartnerStandby)
+		if (!partner.isTagPartnerStandby)
 		{
 			return false;
 		}
 		// The partner must stand strictly between the two y limits listed for its standby
 		// position. A position on either limit does not count.
-		if (plObj.PlPos.y <= PlayerController_AI.pos_ctbl[(int)plObj.TagStandbyPos, 0])
+		if (partner.PlPos.y <= PlayerController_AI.pos_ctbl[(int)partner.TagStandbyPos, 0])
 		{
 			return false;
 		}
-		if (plObj.PlPos.y >= PlayerController_AI.pos_ctbl[(int)plObj.TagStandbyPos, 1])
+		if (partner.PlPos.y >= PlayerController_AI.pos_ctbl[(int)partner.TagStandbyPos, 1])
 		{
 			return false;
 		}
@@ -828,31 +828,31 @@ public partial class PlayerController_AI : PlayerController
 	{
 		// The search starts below any real total, so the first valid partner is always taken
 		// before comparison. The loop returns -1 only when no partner passes IsTouchTargetOK.
-		float num = -1f;
+		float bestHpSp = -1f;
 		int result = -1;
 		for (int i = this.PlObj.MyGroupPlIdx_Start; i < this.PlObj.MyGroupPlIdx_End; i++)
 		{
 			if (i != this.PlObj.PlIdx)
 			{
-				Player plObj = PlayerMan.inst.GetPlObj(i);
-				if (plObj)
+				Player partner = PlayerMan.inst.GetPlObj(i);
+				if (partner)
 				{
 					if (PlayerController_AI.IsTouchTargetOK(i))
 					{
-						bool flag = false;
+						bool isBetter = false;
 						// Ties are settled by a coin flip. UnityEngine.Random.Range(0, 2) returns
 						// 0 or 1.
-						if ((float)(plObj.HP + plObj.SP) > num)
+						if ((partner.HP + partner.SP) > bestHpSp)
 						{
-							flag = true;
+							isBetter = true;
 						}
-						else if ((float)(plObj.HP + plObj.SP) == num && UnityEngine.Random.Range(0, 2) == 1)
+						else if ((partner.HP + partner.SP) == bestHpSp && UnityEngine.Random.Range(0, 2) == 1)
 						{
-							flag = true;
+							isBetter = true;
 						}
-						if (flag)
+						if (isBetter)
 						{
-							num = (float)(plObj.HP + plObj.SP);
+							bestHpSp = (partner.HP + partner.SP);
 							result = i;
 						}
 					}
@@ -878,13 +878,13 @@ public partial class PlayerController_AI : PlayerController
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		// UnityEngine.Random.Range(int, int) excludes its upper bound, so the +1 makes the offset
 		// symmetric and inclusive, from -range to +range.
-		int num = UnityEngine.Random.Range(-touchTimePrm_RandomRange, touchTimePrm_RandomRange + 1);
+		int randomOfs = UnityEngine.Random.Range(-touchTimePrm_RandomRange, touchTimePrm_RandomRange + 1);
 		// The result is a count of seconds. For example, with base 20, coefficient 0.5, touchCond
 		// 60 and a random offset of 0, this gives 20 + (int)(40 * 0.5) = 40.
-		int f = touchTimePrm_Base + (int)((float)(100 - aiParam.touchCond) * touchTimePrm_Coefficient) + num;
+		int touchSec = touchTimePrm_Base + (int)((float)(100 - aiParam.touchCond) * touchTimePrm_Coefficient) + randomOfs;
 		// Converts seconds to frames at 30 per second, so 40 seconds becomes touchFrm 1200, which
 		// CheckTouch_Time compares against hasRightFrm.
-		this.touchFrm = f * 30;
+		this.touchFrm = touchSec * 30;
 	}
 
 	private bool CheckTouch_CompareHPSP()
@@ -892,18 +892,18 @@ public partial class PlayerController_AI : PlayerController
 		int touchTimePrm_TouchWait_HPSP = COMLevelDataManager.inst.touchTimePrm_TouchWait_HPSP;
 		// The HP/SP comparison is allowed only after this fighter has held the right for at least
 		// this many seconds, counted at 30 frames each.
-		int num = touchTimePrm_TouchWait_HPSP * 30;
-		if (this.PlObj.hasRightFrm < num)
+		int waitFrm = touchTimePrm_TouchWait_HPSP * 30;
+		if (this.PlObj.hasRightFrm < waitFrm)
 		{
 			return false;
 		}
-		int num2 = this.FindTouchTarget();
-		if (num2 < 0)
+		int partnerIdx = this.FindTouchTarget();
+		if (partnerIdx < 0)
 		{
 			return false;
 		}
-		Player plObj = PlayerMan.inst.GetPlObj(num2);
-		if (!plObj)
+		Player partner = PlayerMan.inst.GetPlObj(partnerIdx);
+		if (!partner)
 		{
 			return false;
 		}
@@ -911,8 +911,8 @@ public partial class PlayerController_AI : PlayerController
 		// This is the margin the partner's HP+SP must beat this fighter's HP+SP by. It shrinks by
 		// 0x199 (409) per touchCond point: touchCond 0 needs more than 53248, while touchCond 100
 		// needs more than 53248 - 40900 = 12348.
-		int num3 = 53248 - aiParam.touchCond * 0x199;
-		return this.PlObj.HP + this.PlObj.SP + num3 < plObj.HP + plObj.SP;
+		int margin = 53248 - aiParam.touchCond * 0x199;
+		return this.PlObj.HP + this.PlObj.SP + margin < partner.HP + partner.SP;
 	}
 
 	private bool CheckTouch_Time()
@@ -948,27 +948,27 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		Player plObj = PlayerMan.inst.GetPlObj(this.touchTarget);
-		if (!plObj)
+		Player partner = PlayerMan.inst.GetPlObj(this.touchTarget);
+		if (!partner)
 		{
 			return false;
 		}
 		// The target y is the partner's y plus the offset for its standby corner. Within plus or
 		// minus 0.0417 of it, the fighter moves only sideways.
-		float num = plObj.PlPos.y + PlayerController_AI.pos_ttbl[(int)plObj.TagStandbyPos];
+		float destY = partner.PlPos.y + PlayerController_AI.pos_ttbl[(int)partner.TagStandbyPos];
 		// Against the edge, the fighter moves straight up or down along the ropes instead of
 		// diagonally. Rest is pushed only when it is at the edge and inside the corner area that
 		// matches the partner's post.
-		bool c = Ring.inst.TestCollision_OctagonEdge_InRing(0.020833332f, this.PlObj.PlPos);
-		AreaEnum areaEnum = this.area_InOctagon;
+		bool atEdge = Ring.inst.TestCollision_OctagonEdge_InRing(0.020833332f, this.PlObj.PlPos);
+		AreaEnum area = this.area_InOctagon;
 		float y = this.PlObj.PlPos.y;
-		switch (plObj.TagStandbyPos)
+		switch (partner.TagStandbyPos)
 		{
 		case TagStandbyPosEnum.LeftCorner_U1:
 		case TagStandbyPosEnum.LeftCorner_U2:
-			if (y < num - 0.041666664f)
+			if (y < destY - 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_U;
 				}
@@ -977,9 +977,9 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_LU;
 				}
 			}
-			else if (y > num + 0.041666664f)
+			else if (y > destY + 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_D;
 				}
@@ -988,7 +988,7 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_LD;
 				}
 			}
-			else if (c && areaEnum == AreaEnum.LU)
+			else if (atEdge && area == AreaEnum.LU)
 			{
 				this.padOn = PadBtnEnum.Dir_LU;
 				this.padPush = PadBtnEnum.Rest;
@@ -1000,9 +1000,9 @@ public partial class PlayerController_AI : PlayerController
 			break;
 		case TagStandbyPosEnum.RightCorner_U1:
 		case TagStandbyPosEnum.RightCorner_U2:
-			if (y < num - 0.041666664f)
+			if (y < destY - 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_U;
 				}
@@ -1011,9 +1011,9 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_RU;
 				}
 			}
-			else if (y > num + 0.041666664f)
+			else if (y > destY + 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_D;
 				}
@@ -1022,7 +1022,7 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_RD;
 				}
 			}
-			else if (c && areaEnum == AreaEnum.RU)
+			else if (atEdge && area == AreaEnum.RU)
 			{
 				this.padOn = PadBtnEnum.Dir_RU;
 				this.padPush = PadBtnEnum.Rest;
@@ -1033,9 +1033,9 @@ public partial class PlayerController_AI : PlayerController
 			}
 			break;
 		case TagStandbyPosEnum.LeftCorner_D:
-			if (y < num - 0.041666664f)
+			if (y < destY - 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_U;
 				}
@@ -1044,9 +1044,9 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_LU;
 				}
 			}
-			else if (y > num + 0.041666664f)
+			else if (y > destY + 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_D;
 				}
@@ -1055,7 +1055,7 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_LD;
 				}
 			}
-			else if (c && areaEnum == AreaEnum.LD)
+			else if (atEdge && area == AreaEnum.LD)
 			{
 				this.padOn = PadBtnEnum.Dir_LD;
 				this.padPush = PadBtnEnum.Rest;
@@ -1066,9 +1066,9 @@ public partial class PlayerController_AI : PlayerController
 			}
 			break;
 		case TagStandbyPosEnum.RightCorner_D:
-			if (y < num - 0.041666664f)
+			if (y < destY - 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_U;
 				}
@@ -1077,9 +1077,9 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_RU;
 				}
 			}
-			else if (y > num + 0.041666664f)
+			else if (y > destY + 0.041666664f)
 			{
-				if (c)
+				if (atEdge)
 				{
 					this.padOn = PadBtnEnum.Dir_D;
 				}
@@ -1088,7 +1088,7 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_RD;
 				}
 			}
-			else if (c && areaEnum == AreaEnum.RD)
+			else if (atEdge && area == AreaEnum.RD)
 			{
 				this.padOn = PadBtnEnum.Dir_RD;
 				this.padPush = PadBtnEnum.Rest;

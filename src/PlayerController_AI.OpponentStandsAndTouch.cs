@@ -663,9 +663,9 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		AreaEnum enemyArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
+		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
 		// On a horizontal-runway venue, an opponent on the RU side of the apron is never grappled.
-		if (venueSetting.runwayKind == RunwayKindEnum.Horizontal && enemyArea == AreaEnum.RU)
+		if (venueSetting.runwayKind == RunwayKindEnum.Horizontal && targetArea == AreaEnum.RU)
 		{
 			return false;
 		}

@@ -25,13 +25,13 @@ public partial class PlayerController_AI : PlayerController
 				this.padOn = PadBtnEnum.Dir_LD;
 				return true;
 			}
-			Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-			if (plObj.Zone == ZoneEnum.Stage || plObj.Zone == ZoneEnum.StageEntrance)
+			Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+			if (enemy.Zone == ZoneEnum.Stage || enemy.Zone == ZoneEnum.StageEntrance)
 			{
 				this.padOn = PadBtnEnum.Dir_RU;
 				return true;
 			}
-			if (plObj.Zone != ZoneEnum.HorizontalRunway && plObj.Zone != ZoneEnum.SlopeRunway)
+			if (enemy.Zone != ZoneEnum.HorizontalRunway && enemy.Zone != ZoneEnum.SlopeRunway)
 			{
 				this.padOn = PadBtnEnum.Dir_LD;
 				return true;
@@ -46,9 +46,9 @@ public partial class PlayerController_AI : PlayerController
 	/// </summary>
 	private PlayerController_AI.RoundDir DecideChaceDir()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		AreaEnum myArea = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
-		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(plObj.PlPos);
+		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
 		float myDistA;
 		float targetDistA;
 		float myDistB;
@@ -59,7 +59,7 @@ public partial class PlayerController_AI : PlayerController
 		if (targetArea == AreaEnum.LU || targetArea == AreaEnum.RU)
 		{
 			myDistA = -this.PlObj.PlPos.y;
-			targetDistA = Ring.inst.colData_AroundRing.y1 - plObj.PlPos.y;
+			targetDistA = Ring.inst.colData_AroundRing.y1 - enemy.PlPos.y;
 			// Legs are clamped at zero so that a wrestler already beyond the edge line adds no
 			// negative cost that would unfairly favour that route.
 			if (targetDistA < 0f)
@@ -71,7 +71,7 @@ public partial class PlayerController_AI : PlayerController
 			{
 				myDistB = 0f;
 			}
-			targetDistB = plObj.PlPos.y;
+			targetDistB = enemy.PlPos.y;
 		}
 		else
 		{
@@ -80,9 +80,9 @@ public partial class PlayerController_AI : PlayerController
 			{
 				myDistA = 0f;
 			}
-			targetDistA = -plObj.PlPos.y;
+			targetDistA = -enemy.PlPos.y;
 			myDistB = this.PlObj.PlPos.y;
-			targetDistB = plObj.PlPos.y - Ring.inst.colData_AroundRing.y3;
+			targetDistB = enemy.PlPos.y - Ring.inst.colData_AroundRing.y3;
 			if (targetDistB < 0f)
 			{
 				targetDistB = 0f;
@@ -137,20 +137,20 @@ public partial class PlayerController_AI : PlayerController
 	/// </summary>
 	private void ChaceOpponent_OutOfRing()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
-		AreaEnum colAreaInRhombus_AroundRing2 = Ring.inst.GetColAreaInRhombus_AroundRing(plObj.PlPos);
-		if (colAreaInRhombus_AroundRing2 != AreaEnum.LU)
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		AreaEnum myArea = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
+		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
+		if (targetArea != AreaEnum.LU)
 		{
-			if (colAreaInRhombus_AroundRing2 != AreaEnum.RU)
+			if (targetArea != AreaEnum.RU)
 			{
-				if (colAreaInRhombus_AroundRing2 != AreaEnum.LD)
+				if (targetArea != AreaEnum.LD)
 				{
-					if (colAreaInRhombus_AroundRing2 != AreaEnum.RD)
+					if (targetArea != AreaEnum.RD)
 					{
 						return;
 					}
-					if (colAreaInRhombus_AroundRing == AreaEnum.LU)
+					if (myArea == AreaEnum.LU)
 					{
 						PlayerController_AI.RoundDir roundDir = this.DecideChaceDir();
 						if (roundDir == PlayerController_AI.RoundDir.CW)
@@ -162,20 +162,20 @@ public partial class PlayerController_AI : PlayerController
 							this.padOn = PadBtnEnum.Dir_D;
 						}
 					}
-					else if (colAreaInRhombus_AroundRing == AreaEnum.RU)
+					else if (myArea == AreaEnum.RU)
 					{
 						this.padOn = PadBtnEnum.Dir_D;
 					}
-					else if (colAreaInRhombus_AroundRing == AreaEnum.LD)
+					else if (myArea == AreaEnum.LD)
 					{
 						this.padOn = PadBtnEnum.Dir_R;
 					}
 				}
-				else if (colAreaInRhombus_AroundRing == AreaEnum.LU)
+				else if (myArea == AreaEnum.LU)
 				{
 					this.padOn = PadBtnEnum.Dir_D;
 				}
-				else if (colAreaInRhombus_AroundRing == AreaEnum.RU)
+				else if (myArea == AreaEnum.RU)
 				{
 					PlayerController_AI.RoundDir roundDir = this.DecideChaceDir();
 					if (roundDir == PlayerController_AI.RoundDir.CW)
@@ -187,16 +187,16 @@ public partial class PlayerController_AI : PlayerController
 						this.padOn = PadBtnEnum.Dir_L;
 					}
 				}
-				else if (colAreaInRhombus_AroundRing == AreaEnum.RD)
+				else if (myArea == AreaEnum.RD)
 				{
 					this.padOn = PadBtnEnum.Dir_L;
 				}
 			}
-			else if (colAreaInRhombus_AroundRing == AreaEnum.LU)
+			else if (myArea == AreaEnum.LU)
 			{
 				this.padOn = PadBtnEnum.Dir_R;
 			}
-			else if (colAreaInRhombus_AroundRing == AreaEnum.LD)
+			else if (myArea == AreaEnum.LD)
 			{
 				PlayerController_AI.RoundDir roundDir = this.DecideChaceDir();
 				if (roundDir == PlayerController_AI.RoundDir.CW)
@@ -208,16 +208,16 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_R;
 				}
 			}
-			else if (colAreaInRhombus_AroundRing == AreaEnum.RD)
+			else if (myArea == AreaEnum.RD)
 			{
 				this.padOn = PadBtnEnum.Dir_U;
 			}
 		}
-		else if (colAreaInRhombus_AroundRing == AreaEnum.LD)
+		else if (myArea == AreaEnum.LD)
 		{
 			this.padOn = PadBtnEnum.Dir_U;
 		}
-		else if (colAreaInRhombus_AroundRing == AreaEnum.RD)
+		else if (myArea == AreaEnum.RD)
 		{
 			PlayerController_AI.RoundDir roundDir = this.DecideChaceDir();
 			if (roundDir == PlayerController_AI.RoundDir.CW)
@@ -229,7 +229,7 @@ public partial class PlayerController_AI : PlayerController
 				this.padOn = PadBtnEnum.Dir_U;
 			}
 		}
-		else if (colAreaInRhombus_AroundRing == AreaEnum.RU)
+		else if (myArea == AreaEnum.RU)
 		{
 			this.padOn = PadBtnEnum.Dir_L;
 		}
@@ -241,24 +241,24 @@ public partial class PlayerController_AI : PlayerController
 	/// </summary>
 	private void ChaceOpponent_OutOfRing_HorizontalRunway()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
-		AreaEnum colAreaInRhombus_AroundRing2 = Ring.inst.GetColAreaInRhombus_AroundRing(plObj.PlPos);
-		if (colAreaInRhombus_AroundRing2 != AreaEnum.LU)
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		AreaEnum myArea = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
+		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
+		if (targetArea != AreaEnum.LU)
 		{
-			if (colAreaInRhombus_AroundRing2 != AreaEnum.RU)
+			if (targetArea != AreaEnum.RU)
 			{
-				if (colAreaInRhombus_AroundRing2 != AreaEnum.LD)
+				if (targetArea != AreaEnum.LD)
 				{
-					if (colAreaInRhombus_AroundRing2 != AreaEnum.RD)
+					if (targetArea != AreaEnum.RD)
 					{
 						return;
 					}
-					if (colAreaInRhombus_AroundRing == AreaEnum.LU)
+					if (myArea == AreaEnum.LU)
 					{
 						this.padOn = PadBtnEnum.Dir_D;
 					}
-					else if (colAreaInRhombus_AroundRing == AreaEnum.RU)
+					else if (myArea == AreaEnum.RU)
 					{
 						// On the upper half of RU (y >= x) the wrestler moves left, and on the
 						// lower half it moves down, so the runway on that diagonal is never
@@ -272,16 +272,16 @@ public partial class PlayerController_AI : PlayerController
 							this.padOn = PadBtnEnum.Dir_D;
 						}
 					}
-					else if (colAreaInRhombus_AroundRing == AreaEnum.LD)
+					else if (myArea == AreaEnum.LD)
 					{
 						this.padOn = PadBtnEnum.Dir_R;
 					}
 				}
-				else if (colAreaInRhombus_AroundRing == AreaEnum.LU)
+				else if (myArea == AreaEnum.LU)
 				{
 					this.padOn = PadBtnEnum.Dir_D;
 				}
-				else if (colAreaInRhombus_AroundRing == AreaEnum.RU)
+				else if (myArea == AreaEnum.RU)
 				{
 					if (this.PlObj.PlPos.y >= this.PlObj.PlPos.x)
 					{
@@ -292,14 +292,14 @@ public partial class PlayerController_AI : PlayerController
 						this.padOn = PadBtnEnum.Dir_D;
 					}
 				}
-				else if (colAreaInRhombus_AroundRing == AreaEnum.RD)
+				else if (myArea == AreaEnum.RD)
 				{
 					this.padOn = PadBtnEnum.Dir_L;
 				}
 			}
-			else if (colAreaInRhombus_AroundRing == AreaEnum.LU)
+			else if (myArea == AreaEnum.LU)
 			{
-				if (plObj.PlPos.y >= plObj.PlPos.x)
+				if (enemy.PlPos.y >= enemy.PlPos.x)
 				{
 					this.padOn = PadBtnEnum.Dir_R;
 				}
@@ -308,9 +308,9 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_D;
 				}
 			}
-			else if (colAreaInRhombus_AroundRing == AreaEnum.LD)
+			else if (myArea == AreaEnum.LD)
 			{
-				if (plObj.PlPos.y >= plObj.PlPos.x)
+				if (enemy.PlPos.y >= enemy.PlPos.x)
 				{
 					this.padOn = PadBtnEnum.Dir_U;
 				}
@@ -319,9 +319,9 @@ public partial class PlayerController_AI : PlayerController
 					this.padOn = PadBtnEnum.Dir_R;
 				}
 			}
-			else if (colAreaInRhombus_AroundRing == AreaEnum.RD)
+			else if (myArea == AreaEnum.RD)
 			{
-				if (plObj.PlPos.y >= plObj.PlPos.x)
+				if (enemy.PlPos.y >= enemy.PlPos.x)
 				{
 					this.padOn = PadBtnEnum.Dir_L;
 				}
@@ -331,11 +331,11 @@ public partial class PlayerController_AI : PlayerController
 				}
 			}
 		}
-		else if (colAreaInRhombus_AroundRing == AreaEnum.LD)
+		else if (myArea == AreaEnum.LD)
 		{
 			this.padOn = PadBtnEnum.Dir_U;
 		}
-		else if (colAreaInRhombus_AroundRing == AreaEnum.RU)
+		else if (myArea == AreaEnum.RU)
 		{
 			if (this.PlObj.PlPos.y >= this.PlObj.PlPos.x)
 			{
@@ -346,7 +346,7 @@ public partial class PlayerController_AI : PlayerController
 				this.padOn = PadBtnEnum.Dir_D;
 			}
 		}
-		else if (colAreaInRhombus_AroundRing == AreaEnum.RD)
+		else if (myArea == AreaEnum.RD)
 		{
 			this.padOn = PadBtnEnum.Dir_L;
 		}
@@ -447,13 +447,13 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		if (!plObj)
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		if (!enemy)
 		{
 			return false;
 		}
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
-		AreaEnum colAreaInRhombus_AroundRing2 = Ring.inst.GetColAreaInRhombus_AroundRing(plObj.PlPos);
+		AreaEnum myArea = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
+		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
 		this.isThrowOppopnentToRope = false;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		// The weapon decision is rolled only once per Init, because after the roll the sequence is
@@ -512,20 +512,20 @@ public partial class PlayerController_AI : PlayerController
 		}
 		if (this.PlObj.isIntruder)
 		{
-			if (plObj.Zone == ZoneEnum.HorizontalRunway || plObj.Zone == ZoneEnum.SlopeRunway || plObj.Zone == ZoneEnum.Stage || plObj.Zone == ZoneEnum.StageEntrance)
+			if (enemy.Zone == ZoneEnum.HorizontalRunway || enemy.Zone == ZoneEnum.SlopeRunway || enemy.Zone == ZoneEnum.Stage || enemy.Zone == ZoneEnum.StageEntrance)
 			{
 				this.GenKeyData_OutOfRingToRunway();
 				return true;
 			}
 		}
-		else if (plObj.Zone != ZoneEnum.OutOfRing && this.PlObj.BP < 32768 + aiParam.discreation * 163)
+		else if (enemy.Zone != ZoneEnum.OutOfRing && this.PlObj.BP < 32768 + aiParam.discreation * 163)
 		{
 			this.padOn = PadBtnEnum.Rest;
 			return true;
 		}
 		// Chasing around the ring starts only when the target is in another area and more than
 		// 0.67 away on both axes. Closer targets are left to the general movement logic.
-		if (colAreaInRhombus_AroundRing2 != colAreaInRhombus_AroundRing && Mathf.Abs(this.PlObj.PlPos.x - plObj.PlPos.x) > 0.67f && Mathf.Abs(this.PlObj.PlPos.y - plObj.PlPos.y) > 0.67f)
+		if (targetArea != myArea && Mathf.Abs(this.PlObj.PlPos.x - enemy.PlPos.x) > 0.67f && Mathf.Abs(this.PlObj.PlPos.y - enemy.PlPos.y) > 0.67f)
 		{
 			if (venueSetting.runwayKind == RunwayKindEnum.Horizontal)
 			{
@@ -549,7 +549,7 @@ public partial class PlayerController_AI : PlayerController
 		MatchSetting matchSetting = GlobalWork.inst.MatchSetting;
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
 		VenueSetting venueSetting = Ring.inst.venueSetting;
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		if (!matchSetting.isCutPlay)
 		{
 			return false;
@@ -566,7 +566,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		if (plObj.State != PlStateEnum.Piggyback_Def)
+		if (enemy.State != PlStateEnum.Piggyback_Def)
 		{
 			return false;
 		}
@@ -574,7 +574,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(plObj.PlPos);
+		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
 		SkillData skillData = null;
 		SkillSlotEnum diveSkillSlot = SkillSlotEnum.Invalid;
 		// Only skill slots 19 to 22 are scanned. The first equipped slot whose animation is
@@ -601,37 +601,37 @@ public partial class PlayerController_AI : PlayerController
 		// corner, the dive is refused so two divers never start at once.
 		for (int j = 0; j < 8; j++)
 		{
-			Player plObj2 = PlayerMan.inst.GetPlObj(j);
-			if (!plObj2)
+			Player pl = PlayerMan.inst.GetPlObj(j);
+			if (!pl)
 			{
 				continue;
 			}
-			if (plObj2.isSleep)
+			if (pl.isSleep)
 			{
 				continue;
 			}
-			if (plObj2.plCont_AI.aiAct == AIActEnum.AscendCornerPost_FromApron || plObj2.plCont_AI.aiAct == AIActEnum.CornerDive_Stand)
+			if (pl.plCont_AI.aiAct == AIActEnum.AscendCornerPost_FromApron || pl.plCont_AI.aiAct == AIActEnum.CornerDive_Stand)
 			{
 				return false;
 			}
 		}
-		CornerPostEnum cornerPostEnum;
-		if (colAreaInRhombus_AroundRing != AreaEnum.LU && colAreaInRhombus_AroundRing != AreaEnum.LD)
+		CornerPostEnum post;
+		if (targetArea != AreaEnum.LU && targetArea != AreaEnum.LD)
 		{
-			cornerPostEnum = CornerPostEnum.Right;
+			post = CornerPostEnum.Right;
 		}
 		else
 		{
-			cornerPostEnum = CornerPostEnum.Left;
+			post = CornerPostEnum.Left;
 		}
 		// A non-negative PostUse entry means that corner post is occupied.
-		if (Ring.inst.PostUse[(int)cornerPostEnum] >= 0)
+		if (Ring.inst.PostUse[(int)post] >= 0)
 		{
 			return false;
 		}
 		// The skill's flyRangeDist is scaled to world units. For example, 96 × 0.020833332 ≈ 2.0.
 		float flyRange = skillData.flyRangeDist * 0.020833332f;
-		if (!this.CheckWithinRange_DiveFromCorner(this.PlObj.TargetPlIdx, cornerPostEnum, flyRange))
+		if (!this.CheckWithinRange_DiveFromCorner(this.PlObj.TargetPlIdx, post, flyRange))
 		{
 			return false;
 		}
@@ -643,20 +643,20 @@ public partial class PlayerController_AI : PlayerController
 	private void ApronToOutOfRing_ToChaceOpponent()
 	{
 		VenueSetting venueSetting = Ring.inst.venueSetting;
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
-		AreaEnum colAreaInRhombus_AroundRing2 = Ring.inst.GetColAreaInRhombus_AroundRing(plObj.PlPos);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		AreaEnum myArea = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
+		AreaEnum targetArea = Ring.inst.GetColAreaInRhombus_AroundRing(enemy.PlPos);
 		// From the RU apron with a horizontal runway, dropping straight outside could land on the
 		// runway. The wrestler first slides along the apron past the runway edge (with a 0.1
 		// margin) on the side facing the target, then drops.
-		if (venueSetting.runwayKind == RunwayKindEnum.Horizontal && colAreaInRhombus_AroundRing == AreaEnum.RU)
+		if (venueSetting.runwayKind == RunwayKindEnum.Horizontal && myArea == AreaEnum.RU)
 		{
 			int goLowerSide = 0;
-			if (colAreaInRhombus_AroundRing2 == AreaEnum.LD || colAreaInRhombus_AroundRing2 == AreaEnum.RD)
+			if (targetArea == AreaEnum.LD || targetArea == AreaEnum.RD)
 			{
 				goLowerSide = 1;
 			}
-			else if (colAreaInRhombus_AroundRing2 == AreaEnum.RU && plObj.PlPos.y < plObj.PlPos.x)
+			else if (targetArea == AreaEnum.RU && enemy.PlPos.y < enemy.PlPos.x)
 			{
 				goLowerSide = 1;
 			}
@@ -664,7 +664,7 @@ public partial class PlayerController_AI : PlayerController
 			{
 				if (this.PlObj.PlPos.y > this.PlObj.PlPos.x + Ring.inst.colData_HorizontalRunway.intercept_Outside_LU + 0.1f)
 				{
-					this.padOn = MatchData.DirKey_ToOutside[(int)colAreaInRhombus_AroundRing];
+					this.padOn = MatchData.DirKey_ToOutside[(int)myArea];
 					this.padPush = PadBtnEnum.Atk_M;
 				}
 				else
@@ -674,7 +674,7 @@ public partial class PlayerController_AI : PlayerController
 			}
 			else if (this.PlObj.PlPos.y < this.PlObj.PlPos.x + Ring.inst.colData_HorizontalRunway.intercept_Outside_RD - 0.1f)
 			{
-				this.padOn = MatchData.DirKey_ToOutside[(int)colAreaInRhombus_AroundRing];
+				this.padOn = MatchData.DirKey_ToOutside[(int)myArea];
 				this.padPush = PadBtnEnum.Atk_M;
 			}
 			else
@@ -684,7 +684,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 		else
 		{
-			this.padOn = MatchData.DirKey_ToOutside[(int)colAreaInRhombus_AroundRing];
+			this.padOn = MatchData.DirKey_ToOutside[(int)myArea];
 			this.padPush = PadBtnEnum.Atk_M;
 		}
 	}
@@ -695,8 +695,8 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return;
 		}
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
-		if (colAreaInRhombus_AroundRing == AreaEnum.RU)
+		AreaEnum myArea = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
+		if (myArea == AreaEnum.RU)
 		{
 			// Between the two runway edge lines (with 0.1 margins), the wrestler steps diagonally
 			// onto the runway. Otherwise it moves along the apron toward that gap.
@@ -715,7 +715,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 		else
 		{
-			this.padOn = MatchData.DirKey_ToOutside[(int)colAreaInRhombus_AroundRing];
+			this.padOn = MatchData.DirKey_ToOutside[(int)myArea];
 			this.padPush = PadBtnEnum.Atk_M;
 		}
 	}
@@ -727,7 +727,7 @@ public partial class PlayerController_AI : PlayerController
 	private bool IsSally()
 	{
 		AIParam aiParam = this.PlObj.WresParam.aiParam;
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		if (!this.PlObj.isTagPartnerStandby)
 		{
 			return false;
@@ -744,64 +744,64 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		if (plObj.State == PlStateEnum.Piggyback_Def)
+		if (enemy.State == PlStateEnum.Piggyback_Def)
 		{
 			return false;
 		}
-		Player plObj2 = null;
-		// This finds the teammate who holds the right to be in the match. If none has it, plObj2
+		Player ally = null;
+		// This finds the teammate who holds the right to be in the match. If none has it, ally
 		// ends as the last player looked at in the group.
 		for (int i = this.PlObj.MyGroupPlIdx_Start; i < this.PlObj.MyGroupPlIdx_End; i++)
 		{
-			plObj2 = PlayerMan.inst.GetPlObj(i);
-			if (plObj2)
+			ally = PlayerMan.inst.GetPlObj(i);
+			if (ally)
 			{
-				if (plObj2.hasRight)
+				if (ally.hasRight)
 				{
 					break;
 				}
 			}
 		}
-		bool flag = false;
+		bool enemyReadyToSally = false;
 		for (int j = this.PlObj.EnemyGroupPlIdx_Start; j < this.PlObj.EnemyGroupPlIdx_End; j++)
 		{
-			Player plObj3 = PlayerMan.inst.GetPlObj(j);
-			if (plObj3)
+			Player enemyPl = PlayerMan.inst.GetPlObj(j);
+			if (enemyPl)
 			{
-				if (plObj3.isReadyToSally)
+				if (enemyPl.isReadyToSally)
 				{
-					flag = true;
+					enemyReadyToSally = true;
 					break;
 				}
 			}
 		}
 		// Low partner HP triggers a run-in. For example, cooperation 50 gives a threshold of 8192
 		// + 10000 = 18192.
-		if (plObj2.HP < 8192 + aiParam.cooperation * 200)
+		if (ally.HP < 8192 + aiParam.cooperation * 200)
 		{
 			return true;
 		}
-		if (flag)
+		if (enemyReadyToSally)
 		{
-			if (plObj.HP + plObj.SP < 20480f)
+			if (enemy.HP + enemy.SP < 20480f)
 			{
 				return true;
 			}
 		}
-		if (plObj.Zone == ZoneEnum.OutOfRing && plObj.HP < 49152 - aiParam.discreation * 163)
+		if (enemy.Zone == ZoneEnum.OutOfRing && enemy.HP < 49152 - aiParam.discreation * 163)
 		{
 			return true;
 		}
 		// When the target is held from behind, only one teammate runs in. It stays out if any
 		// teammate is already sallying, ready to sally, or pushing a button.
-		if (plObj.State == PlStateEnum.BackHeld_Def)
+		if (enemy.State == PlStateEnum.BackHeld_Def)
 		{
 			for (int k = this.PlObj.MyGroupPlIdx_Start; k < this.PlObj.MyGroupPlIdx_End; k++)
 			{
-				Player plObj4 = PlayerMan.inst.GetPlObj(k);
-				if (plObj4)
+				Player mate = PlayerMan.inst.GetPlObj(k);
+				if (mate)
 				{
-					if (plObj4.isReadyToSally || plObj4.plCont_AI.padPush != PadBtnEnum.None || plObj4.isSallying)
+					if (mate.isReadyToSally || mate.plCont_AI.padPush != PadBtnEnum.None || mate.isSallying)
 					{
 						return false;
 					}
@@ -813,18 +813,18 @@ public partial class PlayerController_AI : PlayerController
 	}
 	private void Process_Sally_InApron()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		AreaEnum colAreaInRhombus_AroundRing = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		AreaEnum myArea = Ring.inst.GetColAreaInRhombus_AroundRing(this.PlObj.PlPos);
 		if (!this.IsSally())
 		{
 			return;
 		}
-		if (plObj.Zone == ZoneEnum.InRing || plObj.Zone == ZoneEnum.HorizontalRunway)
+		if (enemy.Zone == ZoneEnum.InRing || enemy.Zone == ZoneEnum.HorizontalRunway)
 		{
-			this.padOn = MatchData.DirKey_ToInside[(int)colAreaInRhombus_AroundRing];
+			this.padOn = MatchData.DirKey_ToInside[(int)myArea];
 			this.padPush = PadBtnEnum.Atk_M;
 		}
-		else if (plObj.Zone == ZoneEnum.OutOfRing)
+		else if (enemy.Zone == ZoneEnum.OutOfRing)
 		{
 			this.ApronToOutOfRing_ToChaceOpponent();
 		}
@@ -836,7 +836,7 @@ public partial class PlayerController_AI : PlayerController
 	/// </summary>
 	private bool Process_InApron()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		if (this.PlObj.Zone != ZoneEnum.Apron)
 		{
 			return false;
@@ -864,7 +864,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			if (this.PlObj.State <= PlStateEnum.NormalAnm)
 			{
-				if (plObj.Zone == ZoneEnum.Apron)
+				if (enemy.Zone == ZoneEnum.Apron)
 				{
 					// On the apron, when _ApronAtcChk returns 0, the wrestler attacks the target;
 					// any other value sends it into the ring.
@@ -877,11 +877,11 @@ public partial class PlayerController_AI : PlayerController
 						this.FromApronToRing();
 					}
 				}
-				else if (plObj.Zone == ZoneEnum.OutOfRing || plObj.Zone == ZoneEnum.SlopeRunway || plObj.Zone == ZoneEnum.Stage)
+				else if (enemy.Zone == ZoneEnum.OutOfRing || enemy.Zone == ZoneEnum.SlopeRunway || enemy.Zone == ZoneEnum.Stage)
 				{
 					this.ApronToOutOfRing_ToChaceOpponent();
 				}
-				else if (plObj.Zone == ZoneEnum.HorizontalRunway)
+				else if (enemy.Zone == ZoneEnum.HorizontalRunway)
 				{
 					if (this.PlObj.isIntruder)
 					{
@@ -920,7 +920,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		ResultPosition resultPosition = MatchEvaluation.inst.PlResult[(int)this.PlObj.PlIdx].resultPosition;
+		ResultPosition resultPosition = MatchEvaluation.inst.PlResult[this.PlObj.PlIdx].resultPosition;
 		if (resultPosition == ResultPosition.Winner)
 		{
 			this.padPush = PadBtnEnum.Performance4;
@@ -944,7 +944,7 @@ public partial class PlayerController_AI : PlayerController
 	/// </summary>
 	private bool Process_AfterMatchEnd()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		if (!MatchMain.inst.isMatchEnd)
 		{
 			return false;
@@ -960,7 +960,7 @@ public partial class PlayerController_AI : PlayerController
 			this.padPush = PadBtnEnum.Dir_D;
 			return true;
 		}
-		if (plObj.plController.kind == PlayerControllerKind.AI && this.PlObj.State == PlStateEnum.Grapple)
+		if (enemy.plController.kind == PlayerControllerKind.AI && this.PlObj.State == PlStateEnum.Grapple)
 		{
 			switch (this.PlObj.grappleType)
 			{
@@ -1003,7 +1003,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return false;
 		}
-		if (refereeObj.TargetPlIdx != (int)this.PlObj.PlIdx)
+		if (refereeObj.TargetPlIdx != this.PlObj.PlIdx)
 		{
 			return false;
 		}
@@ -1068,8 +1068,8 @@ public partial class PlayerController_AI : PlayerController
 	}
 	private bool EndFallSubmission_Won()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
-		if (!plObj)
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		if (!enemy)
 		{
 			return false;
 		}
@@ -1078,7 +1078,7 @@ public partial class PlayerController_AI : PlayerController
 		// delay.
 		if (this.PlObj.isPinfallAtk || this.PlObj.isSubmissionAtk)
 		{
-			if (plObj.isLose || plObj.isKO)
+			if (enemy.isLose || enemy.isKO)
 			{
 				if (this.endFallTimer < 0)
 				{
@@ -1147,7 +1147,7 @@ public partial class PlayerController_AI : PlayerController
 	/// </summary>
 	private void Check_FoxSleep()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+		Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
 		if (!this.PlObj.isPossibleFoxSleep)
 		{
 			return;
@@ -1156,7 +1156,7 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return;
 		}
-		if (this.PlObj.Zone != plObj.Zone)
+		if (this.PlObj.Zone != enemy.Zone)
 		{
 			return;
 		}
@@ -1165,8 +1165,8 @@ public partial class PlayerController_AI : PlayerController
 			return;
 		}
 		MatchSetting matchSetting = GlobalWork.inst.MatchSetting;
-		COMLevelData cOMLevelData = COMLevelDataManager.inst.GetCOMLevelData(matchSetting.ComLevel);
-		if (!MatchMisc.mRate100Check(cOMLevelData.foxSleepProbability))
+		COMLevelData comLevelData = COMLevelDataManager.inst.GetCOMLevelData(matchSetting.ComLevel);
+		if (!MatchMisc.mRate100Check(comLevelData.foxSleepProbability))
 		{
 			return;
 		}
@@ -1178,11 +1178,11 @@ public partial class PlayerController_AI : PlayerController
 		{
 			return;
 		}
-		if (plObj.animator.AnmReqType != AnmReqTypeEnum.SlotSkill)
+		if (enemy.animator.AnmReqType != AnmReqTypeEnum.SlotSkill)
 		{
 			return;
 		}
-		if (plObj.animator.SkillSlotID != SkillSlotEnum.Stand_X && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_A && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_B_LR && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_B && plObj.animator.SkillSlotID != SkillSlotEnum.Stand_XA && plObj.animator.SkillSlotID != SkillSlotEnum.Run_X && plObj.animator.SkillSlotID != SkillSlotEnum.Run_A)
+		if (enemy.animator.SkillSlotID != SkillSlotEnum.Stand_X && enemy.animator.SkillSlotID != SkillSlotEnum.Stand_A && enemy.animator.SkillSlotID != SkillSlotEnum.Stand_B_LR && enemy.animator.SkillSlotID != SkillSlotEnum.Stand_B && enemy.animator.SkillSlotID != SkillSlotEnum.Stand_XA && enemy.animator.SkillSlotID != SkillSlotEnum.Run_X && enemy.animator.SkillSlotID != SkillSlotEnum.Run_A)
 		{
 			return;
 		}

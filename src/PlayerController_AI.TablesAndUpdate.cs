@@ -10,13 +10,13 @@ public partial class PlayerController_AI : PlayerController
   private static PadBtnEnum[] _BackButTbl = new PadBtnEnum[7] { PadBtnEnum.Atk_L, PadBtnEnum.Atk_M, PadBtnEnum.Atk_H, PadBtnEnum.Atk_H, PadBtnEnum.Atk_H, (PadBtnEnum) 48, PadBtnEnum.Run };
   private static PadBtnEnum[] _BackKeyTbl = new PadBtnEnum[7]
   {
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
+    PadBtnEnum.None,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_U,
     PadBtnEnum.Dir_L,
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0
+    PadBtnEnum.None,
+    PadBtnEnum.None
   };
   /// <summary>
   /// Maps priority-act indices to AI option indices. Some entries repeat 0, 1 and 2.
@@ -172,14 +172,14 @@ public partial class PlayerController_AI : PlayerController
   };
   private static PadBtnEnum[] key_tbl = new PadBtnEnum[8]
   {
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_D,
     PadBtnEnum.Dir_D,
     PadBtnEnum.Dir_U,
     PadBtnEnum.Dir_U,
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0
+    PadBtnEnum.None,
+    PadBtnEnum.None
   };
   /// <summary>
   /// Eight apron points, two per ring side, mirrored around the centre. X and Y swap between sides.
@@ -211,19 +211,19 @@ public partial class PlayerController_AI : PlayerController
   };
   private static PadBtnEnum[] _WayKeyTbl_ToOutOfRing = new PadBtnEnum[6]
   {
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_LD,
     PadBtnEnum.Dir_LU,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_RU,
     PadBtnEnum.Dir_RD
   };
   private static PadBtnEnum[] _WayKeyTbl_RunDownAtk = new PadBtnEnum[6]
   {
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_LD,
     PadBtnEnum.Dir_LU,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_RU,
     PadBtnEnum.Dir_RD
   };
@@ -338,21 +338,21 @@ public partial class PlayerController_AI : PlayerController
   };
   private static PadBtnEnum[] _FrontKeyTbl = new PadBtnEnum[15]
   {
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_U,
     PadBtnEnum.Dir_L,
     PadBtnEnum.Dir_D,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_U,
     PadBtnEnum.Dir_L,
     PadBtnEnum.Dir_D,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_U,
     PadBtnEnum.Dir_L,
     PadBtnEnum.Dir_D,
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0
+    PadBtnEnum.None,
+    PadBtnEnum.None,
+    PadBtnEnum.None
   };
   private static readonly PlDirEnum[] _BpCmpTbl = new PlDirEnum[7]
   {
@@ -366,13 +366,13 @@ public partial class PlayerController_AI : PlayerController
   };
   private static readonly PadBtnEnum[] _BpSetTbl = new PadBtnEnum[7]
   {
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_U,
     PadBtnEnum.Dir_U,
     PadBtnEnum.Dir_D,
     PadBtnEnum.Dir_D,
-    (PadBtnEnum) 0
+    PadBtnEnum.None
   };
   private static SkillSlotEnum[] dive_skill_tbl_on_corner = new SkillSlotEnum[4]
   {
@@ -651,8 +651,8 @@ public partial class PlayerController_AI : PlayerController
   };
   private static PadBtnEnum[] _Apktbl2 = new PadBtnEnum[8]
   {
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_R,
     PadBtnEnum.Dir_L,
     PadBtnEnum.Dir_U,
@@ -662,8 +662,8 @@ public partial class PlayerController_AI : PlayerController
   };
   private static PadBtnEnum[] _Apktbl1 = new PadBtnEnum[8]
   {
-    (PadBtnEnum) 0,
-    (PadBtnEnum) 0,
+    PadBtnEnum.None,
+    PadBtnEnum.None,
     PadBtnEnum.Dir_D,
     PadBtnEnum.Dir_D,
     PadBtnEnum.Dir_R,
@@ -676,8 +676,8 @@ public partial class PlayerController_AI : PlayerController
   {
     // Both pad fields are cleared before the sleep check, so a sleeping AI presses nothing at all
     // rather than repeating last frame's buttons.
-    this.padOn = (PadBtnEnum) 0;
-    this.padPush = (PadBtnEnum) 0;
+    this.padOn = PadBtnEnum.None;
+    this.padPush = PadBtnEnum.None;
     if (this.isSleep)
       return;
     // frmCnt advances only while awake, so sleeping frames are never counted.
@@ -686,9 +686,9 @@ public partial class PlayerController_AI : PlayerController
     Referee refereeObj = RefereeMan.inst.GetRefereeObj();
     MatchSetting matchSetting = GlobalWork.inst.MatchSetting;
     AIParam aiParam = this.PlObj.WresParam.aiParam;
-    Player plObj = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
+    Player enemy = PlayerMan.inst.GetPlObj(this.PlObj.TargetPlIdx);
     // With no player at the target index nothing is decided this frame, and the pads stay cleared.
-    if ((UnityEngine.Object) plObj == (UnityEngine.Object) null)
+    if (enemy == null)
       return;
     // Returning from outside the ring is gauged in referee counts. A returnFromOutOfRingCount of
     // 20 gives (100 - 20) / 5 = 16, so a higher parameter means an earlier return.
@@ -697,17 +697,16 @@ public partial class PlayerController_AI : PlayerController
       return;
     if (this.PlObj.isPinfallAtk)
     {
-      int zone = (int) this.PlObj.Zone;
-      // A pinfall is released unless the wrestler is in zone 0 and both sides have the right to be
+      // A pinfall is released unless the wrestler is in the ring and both sides have the right to be
       // there.
-      if (zone != 0 || !this.PlObj.hasRight || !plObj.hasRight)
+      if (this.PlObj.Zone != ZoneEnum.InRing || !this.PlObj.hasRight || !enemy.hasRight)
         this.padPush = PadBtnEnum.Atk_M;
     }
     // A submission is released once the out-of-ring count passes the AI's return threshold.
-    if ((UnityEngine.Object) refereeObj != (UnityEngine.Object) null && this.PlObj.isSubmissionAtk && refereeObj.State == RefeStateEnum.OutOfRingCount && refereeObj.RefeCount > this.ComRtnCnt)
+    if (refereeObj != null && this.PlObj.isSubmissionAtk && refereeObj.State == RefeStateEnum.OutOfRingCount && refereeObj.RefeCount > this.ComRtnCnt)
       this.padPush = PadBtnEnum.Atk_M;
     // A submission held on this wrestler is released when the foul count reaches 4.
-    if ((UnityEngine.Object) refereeObj != (UnityEngine.Object) null && refereeObj.TargetPlIdx == this.PlObj.PlIdx && (this.PlObj.isSubmissionAtk && refereeObj.State == RefeStateEnum.FoulCount_Normal) && refereeObj.RefeCount == 4)
+    if (refereeObj != null && refereeObj.TargetPlIdx == this.PlObj.PlIdx && (this.PlObj.isSubmissionAtk && refereeObj.State == RefeStateEnum.FoulCount_Normal) && refereeObj.RefeCount == 4)
       this.padPush = PadBtnEnum.Atk_M;
     // Under escape-only victory a pin cannot win, so the AI always lets go of it.
     if (matchSetting.VictoryCondition == VictoryConditionEnum.OnlyEscape && this.PlObj.isPinfallAtk)
@@ -721,11 +720,11 @@ public partial class PlayerController_AI : PlayerController
       this.initializedRapidPushTbl = false;
     this.ProcessPriorityAct();
     this.ProcessFrontHeadLock();
-    bool flag = false;
+    bool actClaimedFrame = false;
     // The current AI action runs through RunPrimTbl, indexed by aiAct. If it returns true, the
     // rest of the frame's decisions are skipped.
-    if ((int) this.aiAct != 0)
-      flag = this.RunPrimTbl[(int) this.aiAct]();
+    if (this.aiAct != AIActEnum.DoNothing)
+      actClaimedFrame = this.RunPrimTbl[(int) this.aiAct]();
     // The duration is ticked down even when the action has just claimed the frame, so a timed
     // action ends on schedule.
     if (this.aiActDuration > 0)
@@ -734,7 +733,7 @@ public partial class PlayerController_AI : PlayerController
       if (this.aiActDuration <= 0)
         this.EndAIAct();
     }
-    if (flag)
+    if (actClaimedFrame)
       return;
     // After a hammer-throw counter, one frame is spent on the follow-up and the rope-throw flag is
     // set. The counter flag is then cleared so this runs only once.
@@ -748,7 +747,7 @@ public partial class PlayerController_AI : PlayerController
     {
       // When the target index equals this wrestler's own index, there is no opponent to act
       // against, so the frame ends here.
-      if (this.Process_AfterVictory() || this.Process_AfterMatchEnd() || (this.PlObj.PlIdx == plObj.PlIdx || this.Process_CageDeathMatch()) || (this.Process_Second() || this.TagStandby()))
+      if (this.Process_AfterVictory() || this.Process_AfterMatchEnd() || (this.PlObj.PlIdx == enemy.PlIdx || this.Process_CageDeathMatch()) || (this.Process_Second() || this.TagStandby()))
         return;
       // ComCutWait counts down only while sallyTime is nonzero.
       if (this.PlObj.sallyTime != 0 && this.ComCutWait > 0)
@@ -759,8 +758,8 @@ public partial class PlayerController_AI : PlayerController
         return;
       if (this.Process_InRunway())
         return;
-      // Being back in zone 0 resets the return counter used when out of the ring.
-      if ((int) this.PlObj.Zone == 0)
+      // Being back in the ring resets the return counter used when out of the ring.
+      if (this.PlObj.Zone == ZoneEnum.InRing)
         this.ComReturn = 0;
       if (this.ProcessOutOfRing())
         return;
@@ -774,9 +773,9 @@ public partial class PlayerController_AI : PlayerController
       // because Process_OpponentDown may start an action.
       if (!this.Process_OnCorner())
       {
-        if ((int) this.aiAct == 0)
+        if (this.aiAct == AIActEnum.DoNothing)
           this.Process_OpponentDown();
-        if ((int) this.aiAct == 0)
+        if (this.aiAct == AIActEnum.DoNothing)
           this.Process_OpponentStands();
       }
       // Grapple and receiving logic run on every frame that reaches this point, including corner

@@ -12,7 +12,7 @@ public partial class PlayerController_AI : PlayerController
 		PlayerStatusData data = PlayerStatusDataMan.GetPlayerStatusData(PlObj.State);
 		// While the fighter is uncontrollable or force-controlled, the history is reset so stale
 		// samples cannot trigger a stuck result once control returns.
-		if (data.controllable == false || PlObj.forceControl != 0)
+		if (data.controllable == false || PlObj.forceControl != ForceCtrlEnum.None)
 		{
 			Reset_HungUpCheck();
 			return false;
@@ -253,9 +253,9 @@ public partial class PlayerController_AI : PlayerController
 		for(int ip=PlObj.MyGroupPlIdx_Start; ip<PlObj.MyGroupPlIdx_End; ++ip)
 		{
 			if( ip==PlObj.PlIdx ) continue;
-			Player tp = PlayerMan.inst.GetPlObj(ip);
-			if( !tp ) continue;
-			if( tp.isTagPartnerStandby )
+			Player partner = PlayerMan.inst.GetPlObj(ip);
+			if( !partner ) continue;
+			if( partner.isTagPartnerStandby )
 			{
 				isTagPartnerStandby = true;
 				break;
@@ -291,16 +291,16 @@ public partial class PlayerController_AI : PlayerController
 			for(int ip=PlObj.MyGroupPlIdx_Start; ip<PlObj.MyGroupPlIdx_End; ++ip)
 			{
 				if( ip==PlObj.PlIdx ) continue;
-				Player tp = PlayerMan.inst.GetPlObj(ip);
-				if( !tp ) continue;
-				if( !tp.isTagPartnerStandby ) continue;
+				Player partner = PlayerMan.inst.GetPlObj(ip);
+				if( !partner ) continue;
+				if( !partner.isTagPartnerStandby ) continue;
 				for(int idx=0; idx<4; ++idx)
 				{
 					// The four equipped slots starting at enum value 19 are checked for a
 					// Dive_DoubleImpact_Single skill.
 					SkillSlotEnum skill_slot = (SkillSlotEnum)(19 + idx);
-					if( !tp.mEquExistCehck(skill_slot) ) continue;
-					SkillData skill = tp.GetSkillData_Equip(skill_slot, 0);
+					if( !partner.mEquExistCehck(skill_slot) ) continue;
+					SkillData skill = partner.GetSkillData_Equip(skill_slot, 0);
 					if( skill.anmType != SkillAnmTypeEnum.Dive_DoubleImpact_Single ) continue;
 
 					// 飛距離が十分あるか
@@ -363,11 +363,11 @@ public partial class PlayerController_AI : PlayerController
 		float mdf = OkiteyaburiHPMdfTbl[idx];
 
 		AIParam ai_param = PlObj.WresParam.aiParam;
-		float essay = (ai_param.flexibility-30 + 100-ai_param.personalTraits-30) * 0.015f * mdf;
-		if( essay<0 ) essay = 0;
+		float chance = (ai_param.flexibility-30 + 100-ai_param.personalTraits-30) * 0.015f * mdf;
+		if( chance<0 ) chance = 0;
 
 		float rnd_val = MatchRandom.Range(0f,100f);
-		if( essay>rnd_val )
+		if( chance>rnd_val )
 		{
 			return true;
 		}
@@ -420,13 +420,13 @@ public partial class PlayerController_AI : PlayerController
 			lot = ai_param.grapple_HDmg;
 		}
 
-		AIOpt_Grapple olt = (AIOpt_Grapple)MatchMisc.LotOption(lot);
-		padPush = _FrontButTbl[(int)olt];
-		padOn = _FrontKeyTbl[(int)olt];
+		AIOpt_Grapple grappleOpt = (AIOpt_Grapple)MatchMisc.LotOption(lot);
+		padPush = _FrontButTbl[(int)grappleOpt];
+		padOn = _FrontKeyTbl[(int)grappleOpt];
 
 		// After a hammer-through roll, the exception handling may replace the input. Only when it
 		// declines does the follow-up for a standing opponent run.
-		if( olt == AIOpt_Grapple.HammerThrough )
+		if( grappleOpt == AIOpt_Grapple.HammerThrough )
 		{
 			if( Process_HammerThroughException()==false )
 			{
@@ -576,8 +576,8 @@ public partial class PlayerController_AI : PlayerController
 
 		case GrappleTypeEnum.Back_Def:
 			// The back-reversal roll chooses between Atk_L (Reversal_L) and Atk_M.
-			AIOpt_BackReversal odp = (AIOpt_BackReversal)MatchMisc.LotOption(ai_param.backReversal);
-			if( odp == AIOpt_BackReversal.Reversal_L )
+			AIOpt_BackReversal backReversalOpt = (AIOpt_BackReversal)MatchMisc.LotOption(ai_param.backReversal);
+			if( backReversalOpt == AIOpt_BackReversal.Reversal_L )
 			{
 				padPush = PadBtnEnum.Atk_L;
 			}
@@ -788,21 +788,21 @@ public partial class PlayerController_AI : PlayerController
 		if( isUkeCondition )
 		{
 			DamageLevelEnum_LMH dmg_fl = GetDamageLevel_LMH(PlObj.HP);
-			int val = 0;
+			int breakFallRate = 0;
 			if(dmg_fl == DamageLevelEnum_LMH.Low)
 			{
-				val = ai_param.breakFall_LDmg;
+				breakFallRate = ai_param.breakFall_LDmg;
 			}
 			else if(dmg_fl == DamageLevelEnum_LMH.Middle)
 			{
-				val = ai_param.breakFall_MDmg;
+				breakFallRate = ai_param.breakFall_MDmg;
 			}
 			else
 			{
-				val = ai_param.breakFall_HDmg;
+				breakFallRate = ai_param.breakFall_HDmg;
 			}
 
-			if( MatchMisc.mRate100Check(val) )
+			if( MatchMisc.mRate100Check(breakFallRate) )
 			{
 				padOn |= PadBtnEnum.Rest;
 			}
@@ -851,10 +851,10 @@ public partial class PlayerController_AI : PlayerController
 
 		if( isLotPerformanceOnCorner && enemy.StunTime>64 && enemy.DownTime>64)
 		{
-			AIOpt_Performance val = (AIOpt_Performance)MatchMisc.LotOption(ai_param.performance_CornerPost);
-			if( val != AIOpt_Performance.Nothing )
+			AIOpt_Performance performanceOpt = (AIOpt_Performance)MatchMisc.LotOption(ai_param.performance_CornerPost);
+			if( performanceOpt != AIOpt_Performance.Nothing )
 			{
-				padPush = PerformanceKeyTbl[((int)val) - 1];
+				padPush = PerformanceKeyTbl[((int)performanceOpt) - 1];
 				return true;
 			}
 		}

@@ -212,7 +212,7 @@ public partial class PlayerController_AI : PlayerController
 		if ( PlObj.Zone == ZoneEnum.InsideCage )
 		{
 			padOn = PadBtnEnum.Dir_U;
-			padPush = (PadBtnEnum)0;
+			padPush = PadBtnEnum.None;
 
 			// ホールド中 or 移動中なら攻撃
 			if ( PlObj.State == PlStateEnum.HangOnNet || PlObj.State == PlStateEnum.MoveOnNet )
@@ -230,7 +230,7 @@ public partial class PlayerController_AI : PlayerController
 		if ( PlObj.Zone == ZoneEnum.OutsideCage )
 		{
 			padOn = PadBtnEnum.Dir_D;
-			padPush = (PadBtnEnum)0;
+			padPush = PadBtnEnum.None;
 
 			// ホールド中 or 移動中なら攻撃
 			if ( PlObj.State == PlStateEnum.HangOnNet || PlObj.State == PlStateEnum.MoveOnNet )
@@ -836,32 +836,32 @@ public partial class PlayerController_AI : PlayerController
 			return false;
 
 		// 味方
-		Player tagButton = null;
+		Player ally = null;
 
 		// 権利を持つ味方を取得
 		int hasRightIdx = PlObj.GetAllyHasRight();
 
 		if ( hasRightIdx >= 0 )
-			tagButton = PlayerMan.inst.GetPlObj( hasRightIdx );
+			ally = PlayerMan.inst.GetPlObj( hasRightIdx );
 
-		if ( tagButton == null )
+		if ( ally == null )
 			return false;
 
 		// 味方が同じグループではない
-		if ( PlObj.WresParam.groupID != tagButton.WresParam.groupID )
+		if ( PlObj.WresParam.groupID != ally.WresParam.groupID )
 			return false;
 
 		// 味方が乱入を望んでいない
-		if ( !tagButton.IsWannaDisturb() )
+		if ( !ally.IsWannaDisturb() )
 			return false;
 
 		// 味方のSPが少ない
-		bool bpFalg = false;
+		bool allyLowSP = false;
 
 		// The SP ratio below 5 marks the ally as low on SP, which raises the interference rate
 		// below.
-		if ( MatchMisc.GetParamRate( tagButton.SP ) < 5.0f )
-			bpFalg = true;
+		if ( MatchMisc.GetParamRate( ally.SP ) < 5.0f )
+			allyLowSP = true;
 
 		// 既に乱入している選手がいる
 		if ( PlayerMan.inst.GetDisturbingPlayer() >= 0 )
@@ -882,7 +882,7 @@ public partial class PlayerController_AI : PlayerController
 		// 性格による乱入確率計算
 		int disturbRate = 0;
 
-		if( !bpFalg )
+		if( !allyLowSP )
 		{
 			// Worked rate: a Heel with secondAggressiveness 80 gets 50 normally and 80 when the
 			// ally is low on SP. A Neutral gets 10 or 30. Any other alignment stays at 0.
@@ -948,14 +948,14 @@ public partial class PlayerController_AI : PlayerController
 		WrestlerAlignmentEnum alignMent = PlObj.Alignment;
 
 		// 味方
-		Player tagButton = null;
+		Player ally = null;
 
 		// 権利を持つ味方
 		int hasRightIdx = PlObj.GetAllyHasRight();
 
 		// 取得
 		if ( hasRightIdx >= 0 )
-			tagButton = PlayerMan.inst.GetPlObj( hasRightIdx );
+			ally = PlayerMan.inst.GetPlObj( hasRightIdx );
 
 		// 自分がリング外
 		if ( PlObj.Zone == ZoneEnum.OutOfRing )
@@ -1000,7 +1000,7 @@ public partial class PlayerController_AI : PlayerController
 				// タッググループに入っている
 				if ( (PlObj.WresParam.groupID > 0) 
 					&& (hasRightIdx != -1) 
-					&& (PlObj.WresParam.groupID == tagButton.WresParam.groupID) 
+					&& (PlObj.WresParam.groupID == ally.WresParam.groupID) 
 					&& (alignMent == WrestlerAlignmentEnum.Heel) 
 					&& (param.secondAggressiveness > 50) 
 					&& (PlObj.DistanceToTarget < 2.7083333f)	// 届く距離
@@ -1112,7 +1112,7 @@ public partial class PlayerController_AI : PlayerController
 		padOn = MoveToDest( dstPosX, dstPosY );
 		// An Atk_M press is also forced when the destination is reached (no direction) or when
 		// FHLTime is at 1.
-		if ( (padOn == (PadBtnEnum)0) || (PlObj.FHLTime == 1) )
+		if ( (padOn == PadBtnEnum.None) || (PlObj.FHLTime == 1) )
 		{
 			padPush = PadBtnEnum.Atk_M;
 		}

@@ -174,7 +174,7 @@ public partial class PlayerController_AI : PlayerController {
                 
                 // MoveToDest gives 0 once the ring centre is reached. The run then heads toward
                 // the corner on the opponent's side of x.
-                if (padOn == 0) {
+                if (padOn == PadBtnEnum.None) {
                     if (op.PlPos.x > 0.0f) {
                         padOn = PadBtnEnum.Dir_R;
                     } else {
@@ -280,8 +280,8 @@ public partial class PlayerController_AI : PlayerController {
                 padOn = MoveToDest(op.PlPos.x + move_x, op.PlPos.y);
                 // HungUpCheck also fires the attack when the AI is stuck and cannot reach the
                 // exact spot.
-                if (padOn == 0 || HungUpCheck()) {
-                    padOn = (PadBtnEnum)0;
+                if (padOn == PadBtnEnum.None || HungUpCheck()) {
+                    padOn = PadBtnEnum.None;
                     padPush = KeyTbl_DownAtk[(int)dir];
                     EndAIAct();
                 }
@@ -302,9 +302,9 @@ public partial class PlayerController_AI : PlayerController {
 
         padOn = MoveToDest(op.PlPos.x + move_x, op.PlPos.y);
         // If the spot is not reached, the drag is still tried on the last frame of the action.
-        if (padOn == 0 || aiActDuration == 1) {
+        if (padOn == PadBtnEnum.None || aiActDuration == 1) {
             padPush = PadBtnEnum.SpMove;
-            padOn = (PadBtnEnum)0;
+            padOn = PadBtnEnum.None;
         }
         return false;
     }
@@ -371,8 +371,8 @@ public partial class PlayerController_AI : PlayerController {
         StandAtkEnum push_type = (StandAtkEnum)aiActPrm;
         if (PlObj.weaponIdx >= 0) {
             Weapon wep = WeaponMan.inst.GetWeaponObj(PlObj.weaponIdx);
-            BasicSkillEnum sk_num = WeaponMan.inst.GetWeaponAnm(wep.kind, _KyokiPushTblS[(int)push_type], PlObj.PlDir);
-            push_skill = SkillDataMan.inst.GetSkillData_Standard(sk_num);
+            BasicSkillEnum weaponAnm = WeaponMan.inst.GetWeaponAnm(wep.kind, _KyokiPushTblS[(int)push_type], PlObj.PlDir);
+            push_skill = SkillDataMan.inst.GetSkillData_Standard(weaponAnm);
             damage_anmdat = push_skill.anmData[0];
         }else if ((ComStatus & ComStatusFlags.COM_CUT) != 0) {
             push_skill = SkillDataMan.inst.GetSkillData_Standard((BasicSkillEnum)((int)BasicSkillEnum.PullCut_Bat_H
@@ -417,7 +417,7 @@ public partial class PlayerController_AI : PlayerController {
             // Otherwise the action just ends without attacking.
             if (op_fd != null && (op_fd.flags & FormDispInfo.FormDispFlags.DamageCkeck) != 0) {
                 padPush = KeyPushTblS[(int)push_type];
-                padOn = (PadBtnEnum)0;
+                padOn = PadBtnEnum.None;
                 if (push_type == StandAtkEnum.H_Dir) {
                     padOn = PadBtnEnum.Dir_L;
                 }
@@ -442,7 +442,7 @@ public partial class PlayerController_AI : PlayerController {
     private bool AIActFunc_WaitAtCenterOfRing() {
         padOn = MoveToDest(0.0f, 0.0f);
         // The AI rests only at the centre and only while BP is below 0xFF00.
-        if (padOn == 0 && PlObj.BP < (0xFF << 8)) {
+        if (padOn == PadBtnEnum.None && PlObj.BP < (0xFF << 8)) {
             padOn = PadBtnEnum.Rest;
         }
 
@@ -724,7 +724,7 @@ public partial class PlayerController_AI : PlayerController {
             padOn = MoveToDest(wep.Pos.x, wep.Pos.y);
             // On reaching the weapon, Down plus Run picks it up. Then one frame of DoNothing
             // follows.
-            if (padOn == 0) {
+            if (padOn == PadBtnEnum.None) {
                 padOn = PadBtnEnum.Dir_D;
                 padPush = PadBtnEnum.Run;
                 SetAIAct(AIActEnum.DoNothing, 1);
@@ -882,7 +882,7 @@ public partial class PlayerController_AI : PlayerController {
     }
 
     private PadBtnEnum _TargetMove2(UnityEngine.Vector2 dest) {
-        PadBtnEnum pad = (PadBtnEnum)0;
+        PadBtnEnum pad = PadBtnEnum.None;
 
         // A dead zone of 1.5 dots stops the AI from wobbling around its target. X is settled
         // before y, and only one direction is ever returned at a time.

@@ -703,7 +703,7 @@ public partial class PlayerController_AI : PlayerController
 		}
 
 		//飛んでばかり
-		if( padOn == 0 )
+		if( padOn == PadBtnEnum.None )
 		{
 			if( MatchMisc.mRate100Check(ai_param.flexibility) )
 			{

@@ -605,7 +605,7 @@ public partial class PlayerController_AI : PlayerController {
 			}
 			padOn = MoveToDest(destX, 0);
 			// MoveToDest returning no keys means the destination has been reached.
-			if (padOn == 0) {
+			if (padOn == PadBtnEnum.None) {
 				aiActStep++;
 			}
 			break;
@@ -688,7 +688,7 @@ public partial class PlayerController_AI : PlayerController {
 			}
 
 			padOn = MoveToDest(destX, destY);
-			if (padOn == 0) {
+			if (padOn == PadBtnEnum.None) {
 				aiActStep = 1;
 			}
 
@@ -731,7 +731,7 @@ public partial class PlayerController_AI : PlayerController {
 		switch (aiActStep) {
 		case 0:
 			padOn = _TargetMove2(_ApronPosTbl[ComPos]);
-			if (padOn == 0) {
+			if (padOn == PadBtnEnum.None) {
 				aiActStep++;
 			}
 			if (targetOpp.State < PlStateEnum.Apron) {

@@ -1435,10 +1435,10 @@ public partial class Player : MonoBehaviour {
 		// checked, unlike CheckRight.
 		for( int i = MyGroupPlIdx_Start; i < MyGroupPlIdx_End; ++i )
 		{
-			Player p_idx = PlayerMan.inst.GetPlObj(i);
-			if ( !p_idx ) continue;
+			Player pl = PlayerMan.inst.GetPlObj(i);
+			if ( !pl ) continue;
 
-			if( p_idx.hasRight == true )
+			if( pl.hasRight == true )
 			{
 				return i;
 			}

@@ -174,12 +174,12 @@ public class MatchEvaluation : MonoBehaviour
 		// SkillSlotEnum values are used directly as indexes into the 91-entry skillHitCnt array.
 		this.PlResult[pl_idx].skillHitCnt[(int)slot]++;
 		Player plObj = PlayerMan.inst.GetPlObj(pl_idx);
-		Player plObj2 = PlayerMan.inst.GetPlObj(plObj.TargetPlIdx);
+		Player targetPlObj = PlayerMan.inst.GetPlObj(plObj.TargetPlIdx);
 		// A run attack is counted separately when the target was last forced to run, as after an
 		// Irish whip.
 		if (slot == SkillSlotEnum.Run_X || slot == SkillSlotEnum.Run_A || slot == SkillSlotEnum.Run_B)
 		{
-			if (plObj2 && plObj2.PrevState == PlStateEnum.ForceRun)
+			if (targetPlObj && targetPlObj.PrevState == PlStateEnum.ForceRun)
 			{
 				this.PlResult[pl_idx].RunAttackHitCnt_ForcedRunningOpponent++;
 			}
@@ -190,9 +190,9 @@ public class MatchEvaluation : MonoBehaviour
 		{
 			return;
 		}
-		if (plObj2)
+		if (targetPlObj)
 		{
-			plObj2.standDiveCnt = 0;
+			targetPlObj.standDiveCnt = 0;
 		}
 	}
 
@@ -270,36 +270,36 @@ public class MatchEvaluation : MonoBehaviour
 		for (int j = 0; j < 2; j++)
 		{
 			this.wrestlerRankAv[j] = 0f;
-			int num = 0;
+			int rankedNum = 0;
 			for (int k = 0; k < 4; k++)
 			{
 				// Slots 0 to 3 form side 0 and slots 4 to 7 form side 1.
-				MatchWrestlerInfo matchWrestlerInfo2 = matchSetting.matchWrestlerInfo[j * 4 + k];
-				if (matchWrestlerInfo2.entry)
+				MatchWrestlerInfo matchWrestlerInfo = matchSetting.matchWrestlerInfo[j * 4 + k];
+				if (matchWrestlerInfo.entry)
 				{
-					if (matchWrestlerInfo2.param != null)
+					if (matchWrestlerInfo.param != null)
 					{
-						this.wrestlerRankAv[j] += (float)matchWrestlerInfo2.param.wrestlerRank;
-						num++;
+						this.wrestlerRankAv[j] += (float)matchWrestlerInfo.param.wrestlerRank;
+						rankedNum++;
 					}
 				}
 			}
-			this.wrestlerRankAv[j] /= (float)num;
+			this.wrestlerRankAv[j] /= (float)rankedNum;
 		}
 		for (int j = 0; j < 2; j++)
 		{
 			this.sumOfHPSPAv[j] = 0f;
-			int num = 0;
+			int entrantNum = 0;
 			for (int k = 0; k < 4; k++)
 			{
-				MatchWrestlerInfo matchWrestlerInfo3 = matchSetting.matchWrestlerInfo[j * 4 + k];
-				if (matchWrestlerInfo3.entry)
+				MatchWrestlerInfo matchWrestlerInfo = matchSetting.matchWrestlerInfo[j * 4 + k];
+				if (matchWrestlerInfo.entry)
 				{
-					this.sumOfHPSPAv[j] += matchWrestlerInfo3.HP + matchWrestlerInfo3.SP;
-					num++;
+					this.sumOfHPSPAv[j] += matchWrestlerInfo.HP + matchWrestlerInfo.SP;
+					entrantNum++;
 				}
 			}
-			this.sumOfHPSPAv[j] /= (float)num;
+			this.sumOfHPSPAv[j] /= (float)entrantNum;
 		}
 		this.entryNum = 0;
 		for (int i = 0; i < 8; i++)
@@ -313,12 +313,12 @@ public class MatchEvaluation : MonoBehaviour
 
 	private int GetTotalMoveNum_SkillType(SkillTypeEnum type)
 	{
-		int num = 0;
+		int totalMoveNum = 0;
 		for (int i = 0; i < 8; i++)
 		{
-			num += this.PlResult[i].WazaCategory[(int)type];
+			totalMoveNum += this.PlResult[i].WazaCategory[(int)type];
 		}
-		return num;
+		return totalMoveNum;
 	}
 
 	/// <summary>
@@ -329,111 +329,111 @@ public class MatchEvaluation : MonoBehaviour
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
 		this.PrepareEvaluation();
-		float num = 0f;
-		num += this.Evaluate_HPSPDifference();
-		num += this.Evaluate_MatchEndTime();
-		num += this.Evaluate_FinishCond();
-		num += this.Evaluate_SkillRank();
-		num += this.Evaluate_SkillArtPoint();
-		num += this.Evaluate_SkillType();
-		num += this.Evaluate_Recieve();
-		num += this.Evaluate_Bleeding();
-		num += this.Evaluate_OutOfRingBattle();
-		num += this.Evaluate_SpecialMove();
-		num += this.Evaluate_CriticalMove();
-		num += this.Evaluate_Count_2_9();
-		num += this.Evaluate_Reversal();
-		num += this.Evaluate_RopeBreakeJustBeforeGiveUp();
-		num += this.Evaluate_Down();
-		num += this.Evaluate_SumOfWrestlerRankAndCharisma();
-		num += this.Evaluate_WrestlerRankAndCharismaAverage();
-		float num2 = 1f;
+		float categorySum = 0f;
+		categorySum += this.Evaluate_HPSPDifference();
+		categorySum += this.Evaluate_MatchEndTime();
+		categorySum += this.Evaluate_FinishCond();
+		categorySum += this.Evaluate_SkillRank();
+		categorySum += this.Evaluate_SkillArtPoint();
+		categorySum += this.Evaluate_SkillType();
+		categorySum += this.Evaluate_Recieve();
+		categorySum += this.Evaluate_Bleeding();
+		categorySum += this.Evaluate_OutOfRingBattle();
+		categorySum += this.Evaluate_SpecialMove();
+		categorySum += this.Evaluate_CriticalMove();
+		categorySum += this.Evaluate_Count_2_9();
+		categorySum += this.Evaluate_Reversal();
+		categorySum += this.Evaluate_RopeBreakeJustBeforeGiveUp();
+		categorySum += this.Evaluate_Down();
+		categorySum += this.Evaluate_SumOfWrestlerRankAndCharisma();
+		categorySum += this.Evaluate_WrestlerRankAndCharismaAverage();
+		float refereeSatisfaction = 1f;
 		// The referee satisfaction multiplier applies only when isPlayOrg is set. Otherwise it
 		// stays at 1.
 		if (Org_GlobalParam.isPlayOrg)
 		{
-			num2 = FP_RefereeData.GetRefereeEffectSatisfaction(matchSetting.RefereeID);
+			refereeSatisfaction = FP_RefereeData.GetRefereeEffectSatisfaction(matchSetting.RefereeID);
 		}
-		float num3 = MatchEvaluationData.GetInst().MaxEvaluation_EachRule[(int)this.matchEvaluationType, (int)this.rule];
+		float maxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachRule[(int)this.matchEvaluationType, (int)this.rule];
 		// For example, with a rule maximum of 90, a summed score of 0.8 and a factor of 1, the
 		// result is RoundToInt(72) = 72. Clamping happens after rounding.
-		int num4 = Mathf.RoundToInt(num3 * num * num2);
-		if (100 < num4)
+		int evaluation = Mathf.RoundToInt(maxEvaluation * categorySum * refereeSatisfaction);
+		if (100 < evaluation)
 		{
-			num4 = 100;
+			evaluation = 100;
 		}
-		if (num4 < 0)
+		if (evaluation < 0)
 		{
-			num4 = 0;
+			evaluation = 0;
 		}
-		return num4;
+		return evaluation;
 	}
 
 	private float Evaluate_HPSPDifference()
 	{
 		// Despite the method's name, this band comes from the gap between the two sides' average
 		// wrestler rank, in whole steps from 0 to 5. It becomes the table's column.
-		float num = Mathf.Abs(this.wrestlerRankAv[0] - this.wrestlerRankAv[1]);
-		int num2 = 0;
-		if (5f <= num)
+		float rankGap = Mathf.Abs(this.wrestlerRankAv[0] - this.wrestlerRankAv[1]);
+		int rankBand = 0;
+		if (5f <= rankGap)
 		{
-			num2 = 5;
+			rankBand = 5;
 		}
-		else if (4f <= num)
+		else if (4f <= rankGap)
 		{
-			num2 = 4;
+			rankBand = 4;
 		}
-		else if (3f <= num)
+		else if (3f <= rankGap)
 		{
-			num2 = 3;
+			rankBand = 3;
 		}
-		else if (2f <= num)
+		else if (2f <= rankGap)
 		{
-			num2 = 2;
+			rankBand = 2;
 		}
-		else if (1f <= num)
+		else if (1f <= rankGap)
 		{
-			num2 = 1;
+			rankBand = 1;
 		}
 		else
 		{
-			num2 = 0;
+			rankBand = 0;
 		}
 		// The HP+SP gap is divided by 256 before banding. For example, a gap of 40960 gives 160,
 		// which falls in band 3 because it is at least 150 and below 210.
-		float num3 = Mathf.Abs(this.sumOfHPSPAv[0] - this.sumOfHPSPAv[1]) / 256f;
-		int num4 = 0;
-		if (210f <= num3)
+		float hpspGap = Mathf.Abs(this.sumOfHPSPAv[0] - this.sumOfHPSPAv[1]) / 256f;
+		int hpspBand = 0;
+		if (210f <= hpspGap)
 		{
-			num4 = 4;
+			hpspBand = 4;
 		}
-		else if (150f <= num3)
+		else if (150f <= hpspGap)
 		{
-			num4 = 3;
+			hpspBand = 3;
 		}
-		else if (90f <= num3)
+		else if (90f <= hpspGap)
 		{
-			num4 = 2;
+			hpspBand = 2;
 		}
-		else if (30f <= num3)
+		else if (30f <= hpspGap)
 		{
-			num4 = 1;
+			hpspBand = 1;
 		}
 		else
 		{
-			num4 = 0;
+			hpspBand = 0;
 		}
-		float num5 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[0, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_HPSPDifference[num4, num2] * num5;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[0, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_HPSPDifference[hpspBand, rankBand] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_MatchEndTime()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num = 0;
+		int finishTimePlIdx = 0;
 		if (this.ResultType == MatchResultEnum.TimeOutDraw || this.ResultType == MatchResultEnum.RingOutDraw || this.ResultType == MatchResultEnum.KODraw)
 		{
-			num = 0;
+			finishTimePlIdx = 0;
 		}
 		else
 		{
@@ -443,61 +443,61 @@ public class MatchEvaluation : MonoBehaviour
 			{
 				if (this.PlResult[i].resultPosition == ResultPosition.Loser)
 				{
-					num = i;
+					finishTimePlIdx = i;
 				}
 			}
 		}
-		int num2 = 0;
+		int earlierRoundsSec = 0;
 		// In round matches, the full length of every earlier round is added. For example, with
 		// MatchTime 10 and FinishRound 3, the extra time is 10*2*60 = 1200 seconds.
 		if (matchSetting.RoundNum != 0 && 2 <= this.FinishRound)
 		{
-			num2 = matchSetting.MatchTime * (this.FinishRound - 1) * 60;
+			earlierRoundsSec = matchSetting.MatchTime * (this.FinishRound - 1) * 60;
 		}
 		// For example, a finish at 12:30 with no rounds is 750 seconds, which is band 3 because it
 		// is at least 600 and below 900.
-		int num3 = this.PlResult[num].finishTime.min * 60 + this.PlResult[num].finishTime.sec + num2;
-		int num4;
-		if (3600 <= num3)
+		int finishSec = this.PlResult[finishTimePlIdx].finishTime.min * 60 + this.PlResult[finishTimePlIdx].finishTime.sec + earlierRoundsSec;
+		int timeBand;
+		if (3600 <= finishSec)
 		{
-			num4 = 7;
+			timeBand = 7;
 		}
-		else if (1800 <= num3)
+		else if (1800 <= finishSec)
 		{
-			num4 = 6;
+			timeBand = 6;
 		}
-		else if (1080 <= num3)
+		else if (1080 <= finishSec)
 		{
-			num4 = 5;
+			timeBand = 5;
 		}
-		else if (900 <= num3)
+		else if (900 <= finishSec)
 		{
-			num4 = 4;
+			timeBand = 4;
 		}
-		else if (600 <= num3)
+		else if (600 <= finishSec)
 		{
-			num4 = 3;
+			timeBand = 3;
 		}
-		else if (480 <= num3)
+		else if (480 <= finishSec)
 		{
-			num4 = 2;
+			timeBand = 2;
 		}
-		else if (300 <= num3)
+		else if (300 <= finishSec)
 		{
-			num4 = 1;
+			timeBand = 1;
 		}
 		else
 		{
-			num4 = 0;
+			timeBand = 0;
 		}
-		float num5 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[1, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_MatchEndTime[num4, (int)this.matchEvaluationType] * num5;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[1, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_MatchEndTime[timeBand, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_FinishCond()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num;
+		int finishCondRow;
 		switch (this.ResultType)
 		{
 		case MatchResultEnum.Fall:
@@ -505,162 +505,162 @@ public class MatchEvaluation : MonoBehaviour
 			// follow the order of the cases below.
 			if (matchSetting.VictoryCondition == 0)
 			{
-				num = 0;
+				finishCondRow = 0;
 			}
 			else
 			{
-				num = 1;
+				finishCondRow = 1;
 			}
 			break;
 
 		case MatchResultEnum.GiveUp:
-			num = 2;
+			finishCondRow = 2;
 			break;
 
 		case MatchResultEnum.KO:
-			num = 3;
+			finishCondRow = 3;
 			break;
 
 		case MatchResultEnum.OverRope:
-			num = 4;
+			finishCondRow = 4;
 			break;
 
 		case MatchResultEnum.Foul:
-			num = 5;
+			finishCondRow = 5;
 			break;
 
 		case MatchResultEnum.RingOut:
-			num = 6;
+			finishCondRow = 6;
 			break;
 
 		case MatchResultEnum.RingOutDraw:
-			num = 7;
+			finishCondRow = 7;
 			break;
 
 		case MatchResultEnum.Escape:
-			num = 8;
+			finishCondRow = 8;
 			break;
 
 		case MatchResultEnum.KODraw:
-			num = 9;
+			finishCondRow = 9;
 			break;
 
 		case MatchResultEnum.TimeOutDraw:
-			num = 10;
+			finishCondRow = 10;
 			break;
 
 		// Unlisted results score like a standard fall.
 		default:
-			num = 0;
+			finishCondRow = 0;
 			break;
 		}
 
-		float num2 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[2, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_FinishCond[num, (int)this.matchEvaluationType] * num2;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[2, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_FinishCond[finishCondRow, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_SkillRank()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num2;
-		int num3;
-		int num4;
-		int num5;
-		int num6;
-		int num7;
+		int rank5Tier;
+		int rank4Tier;
+		int rank3Tier;
+		int rank2Tier;
+		int rank1Tier;
+		int rank0Tier;
 		// Counts are averaged over every entrant only in tornado battles. Otherwise the divisor is
 		// fixed at 2.
-		int num8 = this.entryNum;
+		int wrestlerNum = this.entryNum;
 		if (!matchSetting.isTornadoBattle)
 		{
-			num8 = 2;
+			wrestlerNum = 2;
 		}
 		// The division is integer division, so 5 moves over 2 wrestlers gives 2. Each lower rank
 		// needs twice the count of the rank above it for the same tier: 3/1 at rank 5, down to
 		// 96/32 at rank 0.
-		if (3 <= this.WazaRank[5] / num8)
+		if (3 <= this.WazaRank[5] / wrestlerNum)
 		{
-			num2 = 2;
+			rank5Tier = 2;
 		}
-		else if (1 <= this.WazaRank[5] / num8)
+		else if (1 <= this.WazaRank[5] / wrestlerNum)
 		{
-			num2 = 1;
-		}
-		else
-		{
-			num2 = 0;
-		}
-		if (6 <= this.WazaRank[4] / num8)
-		{
-			num3 = 2;
-		}
-		else if (2 <= this.WazaRank[4] / num8)
-		{
-			num3 = 1;
+			rank5Tier = 1;
 		}
 		else
 		{
-			num3 = 0;
+			rank5Tier = 0;
 		}
-		if (12 <= this.WazaRank[3] / num8)
+		if (6 <= this.WazaRank[4] / wrestlerNum)
 		{
-			num4 = 2;
+			rank4Tier = 2;
 		}
-		else if (4 <= this.WazaRank[3] / num8)
+		else if (2 <= this.WazaRank[4] / wrestlerNum)
 		{
-			num4 = 1;
-		}
-		else
-		{
-			num4 = 0;
-		}
-		if (24 <= this.WazaRank[2] / num8)
-		{
-			num5 = 2;
-		}
-		else if (8 <= this.WazaRank[2] / num8)
-		{
-			num5 = 1;
+			rank4Tier = 1;
 		}
 		else
 		{
-			num5 = 0;
+			rank4Tier = 0;
 		}
-		if (48 <= this.WazaRank[1] / num8)
+		if (12 <= this.WazaRank[3] / wrestlerNum)
 		{
-			num6 = 2;
+			rank3Tier = 2;
 		}
-		else if (16 <= this.WazaRank[1] / num8)
+		else if (4 <= this.WazaRank[3] / wrestlerNum)
 		{
-			num6 = 1;
-		}
-		else
-		{
-			num6 = 0;
-		}
-		if (96 <= this.WazaRank[0] / num8)
-		{
-			num7 = 2;
-		}
-		else if (32 <= this.WazaRank[0] / num8)
-		{
-			num7 = 1;
+			rank3Tier = 1;
 		}
 		else
 		{
-			num7 = 0;
+			rank3Tier = 0;
+		}
+		if (24 <= this.WazaRank[2] / wrestlerNum)
+		{
+			rank2Tier = 2;
+		}
+		else if (8 <= this.WazaRank[2] / wrestlerNum)
+		{
+			rank2Tier = 1;
+		}
+		else
+		{
+			rank2Tier = 0;
+		}
+		if (48 <= this.WazaRank[1] / wrestlerNum)
+		{
+			rank1Tier = 2;
+		}
+		else if (16 <= this.WazaRank[1] / wrestlerNum)
+		{
+			rank1Tier = 1;
+		}
+		else
+		{
+			rank1Tier = 0;
+		}
+		if (96 <= this.WazaRank[0] / wrestlerNum)
+		{
+			rank0Tier = 2;
+		}
+		else if (32 <= this.WazaRank[0] / wrestlerNum)
+		{
+			rank0Tier = 1;
+		}
+		else
+		{
+			rank0Tier = 0;
 		}
 		// Each rank's tier value is weighted by its ratio, and the six products are summed before
 		// the category maximum is applied.
-		float num9 = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[5] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[5, num2, (int)this.matchEvaluationType]);
-		float num10 = MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[4] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[4, num3, (int)this.matchEvaluationType];
-		float num11 = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[3] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[3, num4, (int)this.matchEvaluationType]);
-		float num12 = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[2] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[2, num5, (int)this.matchEvaluationType]);
-		float num13 = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[1] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[1, num6, (int)this.matchEvaluationType]);
-		float num14 = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[0] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[0, num7, (int)this.matchEvaluationType]);
-		float num15 = num9 + num10 + num11 + num12 + num13 + num14;
-		float num16 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[3, (int)this.rule];
-		return num15 * num16;
+		float rank5Score = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[5] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[5, rank5Tier, (int)this.matchEvaluationType]);
+		float rank4Score = MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[4] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[4, rank4Tier, (int)this.matchEvaluationType];
+		float rank3Score = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[3] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[3, rank3Tier, (int)this.matchEvaluationType]);
+		float rank2Score = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[2] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[2, rank2Tier, (int)this.matchEvaluationType]);
+		float rank1Score = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[1] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[1, rank1Tier, (int)this.matchEvaluationType]);
+		float rank0Score = (MatchEvaluationData.GetInst().EvalTbl_SkillRank_Ratio[0] * MatchEvaluationData.GetInst().EvalTbl_SkillRank[0, rank0Tier, (int)this.matchEvaluationType]);
+		float weightedSum = rank5Score + rank4Score + rank3Score + rank2Score + rank1Score + rank0Score;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[3, (int)this.rule];
+		return weightedSum * categoryMaxEvaluation;
 	}
 
 	/// <summary>
@@ -670,132 +670,132 @@ public class MatchEvaluation : MonoBehaviour
 	private float Evaluate_SkillArtPoint()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num2;
-		int num3;
-		int num4;
-		int num5;
-		int num6;
-		int num7;
-		int num8 = this.entryNum;
+		int point5Tier;
+		int point4Tier;
+		int point3Tier;
+		int point2Tier;
+		int point1Tier;
+		int point0Tier;
+		int wrestlerNum = this.entryNum;
 		if (!matchSetting.isTornadoBattle)
 		{
-			num8 = 2;
+			wrestlerNum = 2;
 		}
-		if (3 <= this.ArtPoint[5] / num8)
+		if (3 <= this.ArtPoint[5] / wrestlerNum)
 		{
-			num2 = 2;
+			point5Tier = 2;
 		}
-		else if (1 <= this.ArtPoint[5] / num8)
+		else if (1 <= this.ArtPoint[5] / wrestlerNum)
 		{
-			num2 = 1;
+			point5Tier = 1;
 		}
 		else
 		{
-			num2 = 0;
+			point5Tier = 0;
 		}
-		if (6 <= this.ArtPoint[4] / num8)
+		if (6 <= this.ArtPoint[4] / wrestlerNum)
 		{
-			num3 = 2;
+			point4Tier = 2;
 		}
-		else if (2 <= this.ArtPoint[4] / num8)
+		else if (2 <= this.ArtPoint[4] / wrestlerNum)
 		{
-			num3 = 1;
+			point4Tier = 1;
 		}
 		else
 		{
-			num3 = 0;
+			point4Tier = 0;
 		}
-		if (12 <= this.ArtPoint[3] / num8)
+		if (12 <= this.ArtPoint[3] / wrestlerNum)
 		{
-			num4 = 2;
+			point3Tier = 2;
 		}
-		else if (4 <= this.ArtPoint[3] / num8)
+		else if (4 <= this.ArtPoint[3] / wrestlerNum)
 		{
-			num4 = 1;
+			point3Tier = 1;
 		}
 		else
 		{
-			num4 = 0;
+			point3Tier = 0;
 		}
-		if (24 <= this.ArtPoint[2] / num8)
+		if (24 <= this.ArtPoint[2] / wrestlerNum)
 		{
-			num5 = 2;
+			point2Tier = 2;
 		}
-		else if (8 <= this.ArtPoint[2] / num8)
+		else if (8 <= this.ArtPoint[2] / wrestlerNum)
 		{
-			num5 = 1;
+			point2Tier = 1;
 		}
 		else
 		{
-			num5 = 0;
+			point2Tier = 0;
 		}
-		if (48 <= this.ArtPoint[1] / num8)
+		if (48 <= this.ArtPoint[1] / wrestlerNum)
 		{
-			num6 = 2;
+			point1Tier = 2;
 		}
-		else if (16 <= this.ArtPoint[1] / num8)
+		else if (16 <= this.ArtPoint[1] / wrestlerNum)
 		{
-			num6 = 1;
+			point1Tier = 1;
 		}
 		else
 		{
-			num6 = 0;
+			point1Tier = 0;
 		}
-		if (96 <= this.ArtPoint[0] / num8)
+		if (96 <= this.ArtPoint[0] / wrestlerNum)
 		{
-			num7 = 2;
+			point0Tier = 2;
 		}
-		else if (32 <= this.ArtPoint[0] / num8)
+		else if (32 <= this.ArtPoint[0] / wrestlerNum)
 		{
-			num7 = 1;
+			point0Tier = 1;
 		}
 		else
 		{
-			num7 = 0;
+			point0Tier = 0;
 		}
-		float num9 = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[5] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[5, num2, (int)this.matchEvaluationType]);
-		float num10 = MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[4] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[4, num3, (int)this.matchEvaluationType];
-		float num11 = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[3] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[3, num4, (int)this.matchEvaluationType]);
-		float num12 = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[2] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[2, num5, (int)this.matchEvaluationType]);
-		float num13 = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[1] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[1, num6, (int)this.matchEvaluationType]);
-		float num14 = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[0] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[0, num7, (int)this.matchEvaluationType]);
-		float num15 = num9 + num10 + num11 + num12 + num13 + num14;
-		float num16 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[4, (int)this.rule];
-		return num15 * num16;
+		float point5Score = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[5] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[5, point5Tier, (int)this.matchEvaluationType]);
+		float point4Score = MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[4] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[4, point4Tier, (int)this.matchEvaluationType];
+		float point3Score = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[3] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[3, point3Tier, (int)this.matchEvaluationType]);
+		float point2Score = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[2] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[2, point2Tier, (int)this.matchEvaluationType]);
+		float point1Score = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[1] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[1, point1Tier, (int)this.matchEvaluationType]);
+		float point0Score = (MatchEvaluationData.GetInst().EvalTbl_ArtPoint_Ratio[0] * MatchEvaluationData.GetInst().EvalTbl_ArtPoint[0, point0Tier, (int)this.matchEvaluationType]);
+		float weightedSum = point5Score + point4Score + point3Score + point2Score + point1Score + point0Score;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[4, (int)this.rule];
+		return weightedSum * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_SkillType()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num = this.entryNum;
+		int wrestlerNum = this.entryNum;
 		if (!matchSetting.isTornadoBattle)
 		{
-			num = 2;
+			wrestlerNum = 2;
 		}
-		float num7 = 0f;
+		float weightedSum = 0f;
 		for (SkillTypeEnum skillTypeEnum = SkillTypeEnum.Striking; skillTypeEnum < SkillTypeEnum.Num; skillTypeEnum++)
 		{
 			int totalMoveNum_SkillType = this.GetTotalMoveNum_SkillType(skillTypeEnum);
-			int num2 = 0;
+			int tier = 0;
 			// This is an integer average per wrestler. For example, 25 Striking moves over 2
 			// wrestlers gives 12, which meets column 1 (10) but not column 2 (20), so the tier is
 			// 1.
-			if (MatchEvaluation.cnt_tbl_SkillType[(int)skillTypeEnum, 3] <= totalMoveNum_SkillType / num)
+			if (MatchEvaluation.cnt_tbl_SkillType[(int)skillTypeEnum, 3] <= totalMoveNum_SkillType / wrestlerNum)
 			{
-				num2 = 3;
+				tier = 3;
 			}
-			else if (MatchEvaluation.cnt_tbl_SkillType[(int)skillTypeEnum, 2] <= totalMoveNum_SkillType / num)
+			else if (MatchEvaluation.cnt_tbl_SkillType[(int)skillTypeEnum, 2] <= totalMoveNum_SkillType / wrestlerNum)
 			{
-				num2 = 2;
+				tier = 2;
 			}
-			else if (MatchEvaluation.cnt_tbl_SkillType[(int)skillTypeEnum, 1] <= totalMoveNum_SkillType / num)
+			else if (MatchEvaluation.cnt_tbl_SkillType[(int)skillTypeEnum, 1] <= totalMoveNum_SkillType / wrestlerNum)
 			{
-				num2 = 1;
+				tier = 1;
 			}
-			num7 += (MatchEvaluationData.GetInst().EvalTbl_SkillType_Ratio[(int)skillTypeEnum] * MatchEvaluationData.GetInst().EvalTbl_SkillType[(int)skillTypeEnum, num2, (int)this.matchEvaluationType]);
+			weightedSum += (MatchEvaluationData.GetInst().EvalTbl_SkillType_Ratio[(int)skillTypeEnum] * MatchEvaluationData.GetInst().EvalTbl_SkillType[(int)skillTypeEnum, tier, (int)this.matchEvaluationType]);
 		}
-		float num8 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[5, (int)this.rule];
-		return num7 * num8;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[5, (int)this.rule];
+		return weightedSum * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_Recieve()
@@ -807,10 +807,10 @@ public class MatchEvaluation : MonoBehaviour
 		{
 			return 0f;
 		}
-		int num = 0;
+		int finishTimePlIdx = 0;
 		if (this.ResultType == MatchResultEnum.TimeOutDraw || this.ResultType == MatchResultEnum.RingOutDraw || this.ResultType == MatchResultEnum.KODraw)
 		{
-			num = 0;
+			finishTimePlIdx = 0;
 		}
 		else
 		{
@@ -818,355 +818,355 @@ public class MatchEvaluation : MonoBehaviour
 			{
 				if (this.PlResult[i].resultPosition == ResultPosition.Loser)
 				{
-					num = i;
+					finishTimePlIdx = i;
 				}
 			}
 		}
-		int num2 = 0;
+		int earlierRoundsSec = 0;
 		if (matchSetting.RoundNum != 0 && 2 <= this.FinishRound)
 		{
-			num2 = matchSetting.MatchTime * (this.FinishRound - 1) * 60;
+			earlierRoundsSec = matchSetting.MatchTime * (this.FinishRound - 1) * 60;
 		}
-		int num3 = this.entryNum;
+		int wrestlerNum = this.entryNum;
 		if (!matchSetting.isTornadoBattle)
 		{
-			num3 = 2;
+			wrestlerNum = 2;
 		}
-		int num4 = this.PlResult[num].finishTime.min * 60 + this.PlResult[num].finishTime.sec + num2;
-		float num5 = (float)this.RecieveCnt / (float)num3;
-		int num6 = 0;
+		int finishSec = this.PlResult[finishTimePlIdx].finishTime.min * 60 + this.PlResult[finishTimePlIdx].finishTime.sec + earlierRoundsSec;
+		float receivesPerWrestler = (float)this.RecieveCnt / (float)wrestlerNum;
+		int band = 0;
 		// The band is based on match seconds per receive per wrestler, so frequent receives score
 		// a low band. For example, 600 seconds with 4 receives over 2 wrestlers is 600/2 = 300,
 		// which is band 3.
-		if (600f <= (float)num4 / num5)
+		if (600f <= (float)finishSec / receivesPerWrestler)
 		{
-			num6 = 4;
+			band = 4;
 		}
-		else if (300f <= (float)num4 / num5)
+		else if (300f <= (float)finishSec / receivesPerWrestler)
 		{
-			num6 = 3;
+			band = 3;
 		}
-		else if (60f <= (float)num4 / num5)
+		else if (60f <= (float)finishSec / receivesPerWrestler)
 		{
-			num6 = 2;
+			band = 2;
 		}
-		else if (30f <= (float)num4 / num5)
+		else if (30f <= (float)finishSec / receivesPerWrestler)
 		{
-			num6 = 1;
+			band = 1;
 		}
 		else
 		{
-			num6 = 0;
+			band = 0;
 		}
-		float num7 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[6, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_Recieve[num6, (int)this.matchEvaluationType] * num7;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[6, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_Recieve[band, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_Bleeding()
 	{
-		int num = 0;
+		int bledWrestlerNum = 0;
 		for (int i = 0; i < 8; i++)
 		{
 			if (0 < this.PlResult[i].bledCnt)
 			{
-				num++;
+				bledWrestlerNum++;
 			}
 		}
 		// Bleeding counts wrestlers who bled, not how often they bled, and the count is capped at
 		// row 4.
-		if (num >= 4)
+		if (bledWrestlerNum >= 4)
 		{
-			num = 4;
+			bledWrestlerNum = 4;
 		}
-		float num2 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[7, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_Bleeding[num, (int)this.matchEvaluationType] * num2;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[7, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_Bleeding[bledWrestlerNum, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_OutOfRingBattle()
 	{
-		int num;
+		int band;
 		// The bands are 16 or more, 8 to 15, 1 to 7, and none.
 		if (16 <= this.OutDamageCnt)
 		{
-			num = 3;
+			band = 3;
 		}
 		else if (8 <= this.OutDamageCnt)
 		{
-			num = 2;
+			band = 2;
 		}
 		else if (0 < this.OutDamageCnt)
 		{
-			num = 1;
+			band = 1;
 		}
 		else
 		{
-			num = 0;
+			band = 0;
 		}
-		float num2 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[8, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_OutOfRingBattle[num, (int)this.matchEvaluationType] * num2;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[8, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_OutOfRingBattle[band, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_SpecialMove()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		float num = 0f;
-		int num2 = 0;
+		float tableSum = 0f;
+		int entrantNum = 0;
 		for (int i = 0; i < 8; i++)
 		{
 			if (matchSetting.matchWrestlerInfo[i].entry)
 			{
-				int num3 = 0;
+				int tier = 0;
 				if (16 <= this.PlResult[i].specialMoveCnt)
 				{
-					num3 = 3;
+					tier = 3;
 				}
 				else if (4 <= this.PlResult[i].specialMoveCnt)
 				{
-					num3 = 2;
+					tier = 2;
 				}
 				else if (0 < this.PlResult[i].specialMoveCnt)
 				{
-					num3 = 1;
+					tier = 1;
 				}
 				else
 				{
-					num3 = 0;
+					tier = 0;
 				}
 				// Each entrant is scored alone, and the category takes the average table value
 				// across entrants.
-				num += MatchEvaluationData.GetInst().EvalTbl_SpecialMove[num3, (int)this.matchEvaluationType];
-				num2++;
+				tableSum += MatchEvaluationData.GetInst().EvalTbl_SpecialMove[tier, (int)this.matchEvaluationType];
+				entrantNum++;
 			}
 		}
-		float num4 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[9, (int)this.rule];
-		return num / (float)num2 * num4;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[9, (int)this.rule];
+		return tableSum / (float)entrantNum * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_CriticalMove()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		float num = 0f;
-		int num2 = 0;
+		float tableSum = 0f;
+		int entrantNum = 0;
 		for (int i = 0; i < 8; i++)
 		{
 			if (matchSetting.matchWrestlerInfo[i].entry)
 			{
-				int num3 = 0;
+				int tier = 0;
 				// The tiers are 3 or more, 2, 1 and 0 critical moves for each entrant.
 				if (3 <= this.PlResult[i].criticalMoveCnt)
 				{
-					num3 = 3;
+					tier = 3;
 				}
 				else if (2 <= this.PlResult[i].criticalMoveCnt)
 				{
-					num3 = 2;
+					tier = 2;
 				}
 				else if (1 <= this.PlResult[i].criticalMoveCnt)
 				{
-					num3 = 1;
+					tier = 1;
 				}
 				else
 				{
-					num3 = 0;
+					tier = 0;
 				}
-				num += MatchEvaluationData.GetInst().EvalTbl_CriticalMove[num3, (int)this.matchEvaluationType];
-				num2++;
+				tableSum += MatchEvaluationData.GetInst().EvalTbl_CriticalMove[tier, (int)this.matchEvaluationType];
+				entrantNum++;
 			}
 		}
-		float num4 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[10, (int)this.rule];
-		return num / (float)num2 * num4;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[10, (int)this.rule];
+		return tableSum / (float)entrantNum * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_Count_2_9()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num = this.entryNum;
+		int wrestlerNum = this.entryNum;
 		if (!matchSetting.isTornadoBattle)
 		{
-			num = 2;
+			wrestlerNum = 2;
 		}
-		float num2 = (float)this.Count29Cnt / (float)num;
-		int num3 = 0;
+		float countsPerWrestler = (float)this.Count29Cnt / (float)wrestlerNum;
+		int tier = 0;
 		// The average is a float, so 5 counts over 2 wrestlers gives 2.5, which is tier 2.
-		if (3f <= num2)
+		if (3f <= countsPerWrestler)
 		{
-			num3 = 3;
+			tier = 3;
 		}
-		else if (2f <= num2)
+		else if (2f <= countsPerWrestler)
 		{
-			num3 = 2;
+			tier = 2;
 		}
-		else if (1f <= num2)
+		else if (1f <= countsPerWrestler)
 		{
-			num3 = 1;
+			tier = 1;
 		}
 		else
 		{
-			num3 = 0;
+			tier = 0;
 		}
-		float num4 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[11, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_Count_2_9[num3, (int)this.matchEvaluationType] * num4;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[11, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_Count_2_9[tier, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_Reversal()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num = this.entryNum;
+		int wrestlerNum = this.entryNum;
 		if (!matchSetting.isTornadoBattle)
 		{
-			num = 2;
+			wrestlerNum = 2;
 		}
-		float num2 = (float)this.WazaRevCnt / (float)num;
-		int num3;
+		float reversalsPerWrestler = (float)this.WazaRevCnt / (float)wrestlerNum;
+		int tier;
 		// Any reversal at all gives tier 1. An average of 10 or more per wrestler gives tier 2.
-		if (10f <= num2)
+		if (10f <= reversalsPerWrestler)
 		{
-			num3 = 2;
+			tier = 2;
 		}
-		else if (0f < num2)
+		else if (0f < reversalsPerWrestler)
 		{
-			num3 = 1;
+			tier = 1;
 		}
 		else
 		{
-			num3 = 0;
+			tier = 0;
 		}
-		float num4 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[12, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_Reversal[num3, (int)this.matchEvaluationType] * num4;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[12, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_Reversal[tier, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_RopeBreakeJustBeforeGiveUp()
 	{
-		float num = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[13, (int)this.rule];
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[13, (int)this.rule];
 		// This category always contributes its full maximum for the current rule.
-		return 1f * num;
+		return 1f * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_Down()
 	{
 		MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
-		int num = this.entryNum;
+		int wrestlerNum = this.entryNum;
 		if (!matchSetting.isTornadoBattle)
 		{
-			num = 2;
+			wrestlerNum = 2;
 		}
-		float num2 = (float)this.AccDownCnt / (float)num;
-		int num3;
+		float downsPerWrestler = (float)this.AccDownCnt / (float)wrestlerNum;
+		int tier;
 		// Any down at all gives tier 1. An average of 3 or more per wrestler gives tier 2.
-		if (3f <= num2)
+		if (3f <= downsPerWrestler)
 		{
-			num3 = 2;
+			tier = 2;
 		}
-		else if (0f < num2)
+		else if (0f < downsPerWrestler)
 		{
-			num3 = 1;
+			tier = 1;
 		}
 		else
 		{
-			num3 = 0;
+			tier = 0;
 		}
-		float num4 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[14, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_Down[num3, (int)this.matchEvaluationType] * num4;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[14, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_Down[tier, (int)this.matchEvaluationType] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_SumOfWrestlerRankAndCharisma()
 	{
-		int num = 0;
+		int band = 0;
 		// The bands are steps of 10 over the combined rank and charisma of all entrants, with 80
 		// or more capped at row 8.
-		int num2 = this.sumOfWrestlerRank + this.sumOfCharisma;
-		if (80 <= num2)
+		int rankAndCharismaSum = this.sumOfWrestlerRank + this.sumOfCharisma;
+		if (80 <= rankAndCharismaSum)
 		{
-			num = 8;
+			band = 8;
 		}
-		else if (70 <= num2)
+		else if (70 <= rankAndCharismaSum)
 		{
-			num = 7;
+			band = 7;
 		}
-		else if (60 <= num2)
+		else if (60 <= rankAndCharismaSum)
 		{
-			num = 6;
+			band = 6;
 		}
-		else if (50 <= num2)
+		else if (50 <= rankAndCharismaSum)
 		{
-			num = 5;
+			band = 5;
 		}
-		else if (40 <= num2)
+		else if (40 <= rankAndCharismaSum)
 		{
-			num = 4;
+			band = 4;
 		}
-		else if (30 <= num2)
+		else if (30 <= rankAndCharismaSum)
 		{
-			num = 3;
+			band = 3;
 		}
-		else if (20 <= num2)
+		else if (20 <= rankAndCharismaSum)
 		{
-			num = 2;
+			band = 2;
 		}
-		else if (10 <= num2)
+		else if (10 <= rankAndCharismaSum)
 		{
-			num = 1;
+			band = 1;
 		}
 		else
 		{
-			num = 0;
+			band = 0;
 		}
-		float num3 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[15, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_SumOfWrestlerRankAndCharisma[num] * num3;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[15, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_SumOfWrestlerRankAndCharisma[band] * categoryMaxEvaluation;
 	}
 
 	private float Evaluate_WrestlerRankAndCharismaAverage()
 	{
 		// This is the mean over entrants. For example, a sum of 40 over 4 entrants gives 10.0,
 		// which is band 8 because it is at least 9.5 and below 10.5.
-		float num = (float)(this.sumOfWrestlerRank + this.sumOfCharisma) / (float)this.entryNum;
-		int num2 = 0;
-		if (11.5f <= num)
+		float rankAndCharismaAverage = (float)(this.sumOfWrestlerRank + this.sumOfCharisma) / (float)this.entryNum;
+		int band = 0;
+		if (11.5f <= rankAndCharismaAverage)
 		{
-			num2 = 10;
+			band = 10;
 		}
-		else if (10.5f <= num)
+		else if (10.5f <= rankAndCharismaAverage)
 		{
-			num2 = 9;
+			band = 9;
 		}
-		else if (9.5f <= num)
+		else if (9.5f <= rankAndCharismaAverage)
 		{
-			num2 = 8;
+			band = 8;
 		}
-		else if (8.5f <= num)
+		else if (8.5f <= rankAndCharismaAverage)
 		{
-			num2 = 7;
+			band = 7;
 		}
-		else if (7.5f <= num)
+		else if (7.5f <= rankAndCharismaAverage)
 		{
-			num2 = 6;
+			band = 6;
 		}
-		else if (6.5f <= num)
+		else if (6.5f <= rankAndCharismaAverage)
 		{
-			num2 = 5;
+			band = 5;
 		}
-		else if (5.5f <= num)
+		else if (5.5f <= rankAndCharismaAverage)
 		{
-			num2 = 4;
+			band = 4;
 		}
-		else if (4.5f <= num)
+		else if (4.5f <= rankAndCharismaAverage)
 		{
-			num2 = 3;
+			band = 3;
 		}
-		else if (3.5f <= num)
+		else if (3.5f <= rankAndCharismaAverage)
 		{
-			num2 = 2;
+			band = 2;
 		}
-		else if (2.5f <= num)
+		else if (2.5f <= rankAndCharismaAverage)
 		{
-			num2 = 1;
+			band = 1;
 		}
 		else
 		{
-			num2 = 0;
+			band = 0;
 		}
-		float num3 = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[16, (int)this.rule];
-		return MatchEvaluationData.GetInst().EvalTbl_WrestlerRankAndCharismaAverage[num2] * num3;
+		float categoryMaxEvaluation = MatchEvaluationData.GetInst().MaxEvaluation_EachCategory[16, (int)this.rule];
+		return MatchEvaluationData.GetInst().EvalTbl_WrestlerRankAndCharismaAverage[band] * categoryMaxEvaluation;
 	}
 
 	/// <summary>
@@ -1219,85 +1219,85 @@ public class MatchEvaluation : MonoBehaviour
 		{
 			return MatchEvaluation.GetWinningTechName(fm[0]);
 		}
-		string text;
+		string finishMoveName;
 		MatchWrestlerInfo matchWrestlerInfo = GlobalWork.inst.MatchSetting.matchWrestlerInfo[fm[0].skillOwnerPlIdx];
 		SkillID skillID = matchWrestlerInfo.param.skillSlot[fm[0].skillID];
 		if (matchWrestlerInfo.param.skillAttr[fm[0].skillID] == SkillSlotAttr.CriticalMove)
 		{
 			if (!string.IsNullOrEmpty(matchWrestlerInfo.editCtiticalMoveName))
 			{
-				text = matchWrestlerInfo.editCtiticalMoveName;
+				finishMoveName = matchWrestlerInfo.editCtiticalMoveName;
 			}
 			else
 			{
-				text = DataBase.GetCriticalMoveName(matchWrestlerInfo.param);
+				finishMoveName = DataBase.GetCriticalMoveName(matchWrestlerInfo.param);
 			}
 		}
 		else
 		{
-			text = DataBase.GetSkillName(skillID);
+			finishMoveName = DataBase.GetSkillName(skillID);
 		}
-		string text2;
+		string prevMoveName;
 		if (fm[1].category == FinishMoveCategoryEnum.EquippedSkill)
 		{
-			MatchWrestlerInfo matchWrestlerInfo2 = GlobalWork.inst.MatchSetting.matchWrestlerInfo[fm[1].skillOwnerPlIdx];
-			skillID = matchWrestlerInfo2.param.skillSlot[fm[1].skillID];
+			MatchWrestlerInfo prevMoveWrestlerInfo = GlobalWork.inst.MatchSetting.matchWrestlerInfo[fm[1].skillOwnerPlIdx];
+			skillID = prevMoveWrestlerInfo.param.skillSlot[fm[1].skillID];
 			// An empty slot gives an empty previous name, and WithPrevMove then falls back to
 			// showing only the final move.
 			if (skillID == SkillID.Empty)
 			{
-				text2 = string.Empty;
+				prevMoveName = string.Empty;
 			}
-			else if (matchWrestlerInfo2.param.skillAttr[fm[1].skillID] == SkillSlotAttr.CriticalMove)
+			else if (prevMoveWrestlerInfo.param.skillAttr[fm[1].skillID] == SkillSlotAttr.CriticalMove)
 			{
-				if (!string.IsNullOrEmpty(matchWrestlerInfo2.editCtiticalMoveName))
+				if (!string.IsNullOrEmpty(prevMoveWrestlerInfo.editCtiticalMoveName))
 				{
-					text2 = matchWrestlerInfo2.editCtiticalMoveName;
+					prevMoveName = prevMoveWrestlerInfo.editCtiticalMoveName;
 				}
 				else
 				{
-					text2 = DataBase.GetCriticalMoveName(matchWrestlerInfo2.param);
+					prevMoveName = DataBase.GetCriticalMoveName(prevMoveWrestlerInfo.param);
 				}
 			}
 			else
 			{
-				text2 = DataBase.GetSkillName(skillID);
+				prevMoveName = DataBase.GetSkillName(skillID);
 			}
 		}
 		else
 		{
-			text2 = string.Empty;
+			prevMoveName = string.Empty;
 		}
-		string text3;
+		string techName;
 		switch (disp)
 		{
 		case WinningTechDispType.FinishMove:
 		{
-			text3 = text;
+			techName = finishMoveName;
 			break;
 		}
 		case WinningTechDispType.WithPrevMove:
 		{
-			if (text2.Length == 0)
+			if (prevMoveName.Length == 0)
 			{
-				text3 = text;
+				techName = finishMoveName;
 			}
 			else if (flg_indent)
 			{
 				// The indented form puts each name on its own line. The inline form below
 				// separates them with full-width spaces around the arrow.
-				text3 = text2 + "\n→\n" + text;
+				techName = prevMoveName + "\n→\n" + finishMoveName;
 			}
 			else
 			{
-				text3 = text2 + "　→　" + text;
+				techName = prevMoveName + "　→　" + finishMoveName;
 			}
 			break;
 		}
 		case WinningTechDispType.Foul:
 		{
 			// A foul shows only the localized foul text and ignores both move names.
-			text3 = StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 0];
+			techName = StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 0];
 			break;
 		}
 		case WinningTechDispType.Cover:
@@ -1306,11 +1306,11 @@ public class MatchEvaluation : MonoBehaviour
 			{
 				// Cover and the holds show the final move followed by the fixed follow-up text at
 				// their StringData index.
-				text3 = text + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 1];
+				techName = finishMoveName + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 1];
 			}
 			else
 			{
-				text3 = text + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 1];
+				techName = finishMoveName + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 1];
 			}
 			break;
 		}
@@ -1318,11 +1318,11 @@ public class MatchEvaluation : MonoBehaviour
 		{
 			if (flg_indent)
 			{
-				text3 = text + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 2];
+				techName = finishMoveName + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 2];
 			}
 			else
 			{
-				text3 = text + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 2];
+				techName = finishMoveName + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 2];
 			}
 			break;
 		}
@@ -1330,11 +1330,11 @@ public class MatchEvaluation : MonoBehaviour
 		{
 			if (flg_indent)
 			{
-				text3 = text + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 3];
+				techName = finishMoveName + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 3];
 			}
 			else
 			{
-				text3 = text + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 3];
+				techName = finishMoveName + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 3];
 			}
 			break;
 		}
@@ -1342,21 +1342,21 @@ public class MatchEvaluation : MonoBehaviour
 		{
 			if (flg_indent)
 			{
-				text3 = text + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 4];
+				techName = finishMoveName + "\n→\n" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 4];
 			}
 			else
 			{
-				text3 = text + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 4];
+				techName = finishMoveName + "　→　" + StringData.FinishMove[(int)SaveData.inst.optionSettings.language, 4];
 			}
 			break;
 		}
 		default:
 		{
-			text3 = text;
+			techName = finishMoveName;
 			break;
 		}
 		}
-		return text3;
+		return techName;
 	}
 
 	public string GetWinningTechName(bool flg_indent = false)

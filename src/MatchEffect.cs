@@ -34,16 +34,15 @@ public class MatchEffect : MonoBehaviour
 
 	public void Play_RopeExplosion(Vector3 pos)
 	{
-		GameObject gameObject = Object.Instantiate(Prefab_RopeExplosion);
-		gameObject.AddComponent<EffectAutoDestroy>();
-		gameObject.transform.position = pos;
+		GameObject effect = Object.Instantiate(Prefab_RopeExplosion);
+		effect.AddComponent<EffectAutoDestroy>();
+		effect.transform.position = pos;
 		// Each prefab must have at least one child; GetChild(0) throws otherwise, and only that
 		// child's direct children are relayered, not deeper descendants.
-		GameObject gameObject2 = gameObject.transform.GetChild(0).gameObject;
-		for (int i = 0; i < gameObject2.transform.childCount; i++)
+		GameObject firstChild = effect.transform.GetChild(0).gameObject;
+		for (int i = 0; i < firstChild.transform.childCount; i++)
 		{
-			GameObject gameObject3 = gameObject2.transform.GetChild(i).gameObject;
-			gameObject3.layer = LayerMan.GetLayerID(LayerEnum.FrontAudienceSeats);
+			firstChild.transform.GetChild(i).gameObject.layer = LayerMan.GetLayerID(LayerEnum.FrontAudienceSeats);
 		}
 		// Shake and vibration scale with the effect: rope 5 and 1, mine 10 and 2, all-barbed-wire
 		// 15 and 3.
@@ -56,14 +55,13 @@ public class MatchEffect : MonoBehaviour
 	/// </summary>
 	public void Play_MineExplosion(Vector3 pos, LayerEnum layer)
 	{
-		GameObject gameObject = Object.Instantiate(Prefab_RopeExplosion);
-		gameObject.AddComponent<EffectAutoDestroy>();
-		gameObject.transform.position = pos;
-		GameObject gameObject2 = gameObject.transform.GetChild(0).gameObject;
-		for (int i = 0; i < gameObject2.transform.childCount; i++)
+		GameObject effect = Object.Instantiate(Prefab_RopeExplosion);
+		effect.AddComponent<EffectAutoDestroy>();
+		effect.transform.position = pos;
+		GameObject firstChild = effect.transform.GetChild(0).gameObject;
+		for (int i = 0; i < firstChild.transform.childCount; i++)
 		{
-			GameObject gameObject3 = gameObject2.transform.GetChild(i).gameObject;
-			gameObject3.layer = LayerMan.GetLayerID(layer);
+			firstChild.transform.GetChild(i).gameObject.layer = LayerMan.GetLayerID(layer);
 		}
 		Ring.GetInst().mRingShake(10);
 		MatchCamera.GetInst().ReqVivration(2f);
@@ -71,16 +69,15 @@ public class MatchEffect : MonoBehaviour
 
 	public void Play_AllBarbedWireExplosion()
 	{
-		GameObject gameObject = Object.Instantiate(Prefab_AllExplosion);
-		gameObject.AddComponent<EffectAutoDestroy>();
+		GameObject effect = Object.Instantiate(Prefab_AllExplosion);
+		effect.AddComponent<EffectAutoDestroy>();
 		// No position is set, so this stays at the prefab's own position, turned 45 degrees about
 		// the vertical axis.
-		gameObject.transform.localRotation = Quaternion.AngleAxis(45f, Vector3.up);
-		GameObject gameObject2 = gameObject.transform.GetChild(0).gameObject;
-		for (int i = 0; i < gameObject2.transform.childCount; i++)
+		effect.transform.localRotation = Quaternion.AngleAxis(45f, Vector3.up);
+		GameObject firstChild = effect.transform.GetChild(0).gameObject;
+		for (int i = 0; i < firstChild.transform.childCount; i++)
 		{
-			GameObject gameObject3 = gameObject2.transform.GetChild(i).gameObject;
-			gameObject3.layer = LayerMan.GetLayerID(LayerEnum.FrontAudienceSeats);
+			firstChild.transform.GetChild(i).gameObject.layer = LayerMan.GetLayerID(LayerEnum.FrontAudienceSeats);
 		}
 		Ring.GetInst().mRingShake(15);
 		MatchCamera.GetInst().ReqVivration(3f);
@@ -88,50 +85,47 @@ public class MatchEffect : MonoBehaviour
 
 	public void Play_BreakFluorescentLamp(Vector3 pos, LayerEnum layer)
 	{
-		GameObject gameObject = Object.Instantiate(Prefab_BreakFluorescentLamp);
-		gameObject.AddComponent<EffectAutoDestroy>();
-		gameObject.transform.position = pos;
-		GameObject gameObject2 = gameObject.transform.GetChild(0).gameObject;
-		for (int i = 0; i < gameObject2.transform.childCount; i++)
+		GameObject effect = Object.Instantiate(Prefab_BreakFluorescentLamp);
+		effect.AddComponent<EffectAutoDestroy>();
+		effect.transform.position = pos;
+		GameObject firstChild = effect.transform.GetChild(0).gameObject;
+		for (int i = 0; i < firstChild.transform.childCount; i++)
 		{
-			GameObject gameObject3 = gameObject2.transform.GetChild(i).gameObject;
-			gameObject3.layer = LayerMan.GetLayerID(layer);
+			firstChild.transform.GetChild(i).gameObject.layer = LayerMan.GetLayerID(layer);
 		}
 	}
 
 	public void Play_FireBreath(Vector3 pos, Vector3 ofs_pos, Quaternion rot, Vector3 sc, LayerEnum layer)
 	{
-		GameObject gameObject = Object.Instantiate(Prefab_FireBreath);
-		gameObject.AddComponent<EffectAutoDestroy>();
+		GameObject effect = Object.Instantiate(Prefab_FireBreath);
+		effect.AddComponent<EffectAutoDestroy>();
 		// localPosition here equals world position only while the instance has no parent, which
 		// holds right after Instantiate without one.
-		gameObject.transform.localPosition = pos;
+		effect.transform.localPosition = pos;
 		// Offsets the first child from the root, so rotation and scale set next also apply to this
 		// offset.
-		gameObject.transform.GetChild(0).localPosition = ofs_pos;
-		gameObject.transform.rotation = rot;
-		gameObject.transform.localScale = sc;
-		GameObject gameObject2 = gameObject.transform.GetChild(0).gameObject;
-		for (int i = 0; i < gameObject2.transform.childCount; i++)
+		effect.transform.GetChild(0).localPosition = ofs_pos;
+		effect.transform.rotation = rot;
+		effect.transform.localScale = sc;
+		GameObject firstChild = effect.transform.GetChild(0).gameObject;
+		for (int i = 0; i < firstChild.transform.childCount; i++)
 		{
-			GameObject gameObject3 = gameObject2.transform.GetChild(i).gameObject;
-			gameObject3.layer = LayerMan.GetLayerID(layer);
+			firstChild.transform.GetChild(i).gameObject.layer = LayerMan.GetLayerID(layer);
 		}
 	}
 
 	public void Play_PoisonBreath(Vector3 pos, Vector3 ofs_pos, Quaternion rot, Vector3 sc, LayerEnum layer)
 	{
-		GameObject gameObject = Object.Instantiate(Prefab_PoisonBreath);
-		gameObject.AddComponent<EffectAutoDestroy>();
-		gameObject.transform.localPosition = pos;
-		gameObject.transform.GetChild(0).localPosition = ofs_pos;
-		gameObject.transform.rotation = rot;
-		gameObject.transform.localScale = sc;
-		GameObject gameObject2 = gameObject.transform.GetChild(0).gameObject;
-		for (int i = 0; i < gameObject2.transform.childCount; i++)
+		GameObject effect = Object.Instantiate(Prefab_PoisonBreath);
+		effect.AddComponent<EffectAutoDestroy>();
+		effect.transform.localPosition = pos;
+		effect.transform.GetChild(0).localPosition = ofs_pos;
+		effect.transform.rotation = rot;
+		effect.transform.localScale = sc;
+		GameObject firstChild = effect.transform.GetChild(0).gameObject;
+		for (int i = 0; i < firstChild.transform.childCount; i++)
 		{
-			GameObject gameObject3 = gameObject2.transform.GetChild(i).gameObject;
-			gameObject3.layer = LayerMan.GetLayerID(layer);
+			firstChild.transform.GetChild(i).gameObject.layer = LayerMan.GetLayerID(layer);
 		}
 	}
 }

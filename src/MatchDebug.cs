@@ -35,7 +35,7 @@ internal class MatchDebug
 	/// </summary>
 	public static void OutputDebugInfo_Position_Random_Key()
 	{
-		string empty = string.Empty;
+		string info = string.Empty;
 		// Slots 0 to 7 are scanned. A null slot is skipped and adds no line, so line positions
 		// shift when slots are empty and a row cannot be matched to a slot by its position.
 		for (int i = 0; i < 8; i++)
@@ -43,23 +43,23 @@ internal class MatchDebug
 			Player plObj = PlayerMan.inst.GetPlObj(i);
 			if (!(plObj == null))
 			{
-				empty = empty + "    " + plObj.PlPos.x.ToString() + "  " + plObj.PlPos.y.ToString() + "  ";
-				empty += "\n";
+				info = info + "    " + plObj.PlPos.x.ToString() + "  " + plObj.PlPos.y.ToString() + "  ";
+				info += "\n";
 			}
 		}
-		empty = empty + "\n" + MatchRandom.currentSeed.ToString() + "\n" + MatchRandom.randomCnt.ToString() + "\n" + MatchRandom.lastRandNum_Int.ToString() + "    " + MatchRandom.lastRandNum_Float.ToString() + "\n\n";
+		info = info + "\n" + MatchRandom.currentSeed.ToString() + "\n" + MatchRandom.randomCnt.ToString() + "\n" + MatchRandom.lastRandNum_Int.ToString() + "    " + MatchRandom.lastRandNum_Float.ToString() + "\n\n";
 		// The key sums are shown in hex so bit flags are readable. Casting to long first means a
 		// value of 255 prints as "ff". A negative value would print as sixteen hex digits in two's
 		// complement.
-		string str = System.Convert.ToString((long)MatchMain.inst.keyPush_Sum, 16);
-		string str2 = System.Convert.ToString((long)MatchMain.inst.keyOn_Sum, 16);
-		empty = empty + str + "    " + str2 + "\n";
+		string keyPushHex = System.Convert.ToString((long)MatchMain.inst.keyPush_Sum, 16);
+		string keyOnHex = System.Convert.ToString((long)MatchMain.inst.keyOn_Sum, 16);
+		info = info + keyPushHex + "    " + keyOnHex + "\n";
 		// The frame counter and the key data that follows share one line, which stays readable
 		// next to the hex sums at this font size.
-		empty = empty + MatchMain.inst.MchFrameCnt + " : ";
+		info = info + MatchMain.inst.MchFrameCnt + " : ";
 		for (int j = 0; j < 8; j++)
 		{
-			empty = empty + MatchMain.inst.keyDataFrame[j] + " ";
+			info = info + MatchMain.inst.keyDataFrame[j] + " ";
 		}
 		// The style state is reset on every draw because the style object is shared and the other
 		// overlay may have changed it.
@@ -68,7 +68,7 @@ internal class MatchDebug
 		MatchDebug.m_guiStyle.fontSize = 32;
 		// The rect is 1000 by 1000 from (50, 160). Text beyond that area is clipped, so eight
 		// players plus the random and key lines need to fit at size 32.
-		UnityEngine.GUI.Label(new UnityEngine.Rect(50f, 160f, 1000f, 1000f), empty, MatchDebug.m_guiStyle);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(50f, 160f, 1000f, 1000f), info, MatchDebug.m_guiStyle);
 	}
 
 	/// <summary>
@@ -77,21 +77,21 @@ internal class MatchDebug
 	/// </summary>
 	public static void OutputDebugInfo_Grapple_Position_Random()
 	{
-		string empty = string.Empty;
+		string info = string.Empty;
 		for (int i = 0; i < 8; i++)
 		{
 			Player plObj = PlayerMan.inst.GetPlObj(i);
 			if (!(plObj == null))
 			{
-				empty = empty + "    " + plObj.PlPos.x.ToString() + "  " + plObj.PlPos.y.ToString() + "  ";
-				empty += "\n";
+				info = info + "    " + plObj.PlPos.x.ToString() + "  " + plObj.PlPos.y.ToString() + "  ";
+				info += "\n";
 			}
 		}
-		empty = empty + "\n" + MatchRandom.currentSeed.ToString() + "\n" + MatchRandom.randomCnt.ToString() + "\n" + MatchRandom.lastRandNum_Int.ToString() + "\n" + MatchRandom.lastRandNum_Float.ToString() + "\n\n";
+		info = info + "\n" + MatchRandom.currentSeed.ToString() + "\n" + MatchRandom.randomCnt.ToString() + "\n" + MatchRandom.lastRandNum_Int.ToString() + "\n" + MatchRandom.lastRandNum_Float.ToString() + "\n\n";
 		MatchDebug.m_styleState.textColor = new UnityEngine.Color(1f, 1f, 1f);
 		MatchDebug.m_guiStyle.normal = MatchDebug.m_styleState;
 		MatchDebug.m_guiStyle.fontSize = 48;
-		UnityEngine.GUI.Label(new UnityEngine.Rect(50f, 300f, 1000f, 1000f), empty, MatchDebug.m_guiStyle);
+		UnityEngine.GUI.Label(new UnityEngine.Rect(50f, 300f, 1000f, 1000f), info, MatchDebug.m_guiStyle);
 	}
 
 	/// <summary>
@@ -641,16 +641,16 @@ internal class MatchDebug
 	private static void Test_ForcedControl()
 	{
 		// The player is fetched with no null check, so slot 0 must hold a player or this throws.
-		Player plObj = PlayerMan.GetInst().GetPlObj(0);
+		Player player0 = PlayerMan.GetInst().GetPlObj(0);
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			plObj.Start_ForceControl(ForceCtrlEnum.SecondStanbdby);
-			plObj.SecondPos = SecondStandbyPosEnum.LeftCorner_U1;
+			player0.Start_ForceControl(ForceCtrlEnum.SecondStanbdby);
+			player0.SecondPos = SecondStandbyPosEnum.LeftCorner_U1;
 		}
 		else if ((MatchDebug.padPush & PadBtnEnum.SpMove) != 0)
 		{
-			plObj.End_ForceControl();
-			plObj.hasRight = true;
+			player0.End_ForceControl();
+			player0.hasRight = true;
 		}
 	}
 
@@ -658,16 +658,16 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
 			// Player 0 stands at x=4.1, next to where player 4 is laid face-up at x=3, facing
 			// right. The 10000 down time keeps player 4 down for the whole test.
-			plObj.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
-			plObj2.PlPos = new UnityEngine.Vector3(3f, 0f, 1f);
-			plObj2.PlDir = PlDirEnum.Right;
-			plObj2.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj2.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
-			plObj2.SetDownTime(10000);
+			player0.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(3f, 0f, 1f);
+			player4.PlDir = PlDirEnum.Right;
+			player4.ChangeState(PlStateEnum.Down_FaceUp);
+			player4.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			player4.SetDownTime(10000);
 		}
 	}
 
@@ -675,17 +675,17 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
 			// This overwrites skill slot 18 on player 0's live wrestler parameters, so the change
 			// lasts for the rest of the match.
-			plObj.WresParam.skillSlot[18] = SkillID.SkillID_1355;
-			plObj.PlPos = new UnityEngine.Vector3(-0f, 0f, 1f);
-			plObj2.PlPos = new UnityEngine.Vector3(4.3f, 0.3f, 1f);
-			plObj2.PlDir = PlDirEnum.Right;
-			plObj2.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj2.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
-			plObj2.SetDownTime(10000);
+			player0.WresParam.skillSlot[18] = SkillID.SkillID_1355;
+			player0.PlPos = new UnityEngine.Vector3(-0f, 0f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(4.3f, 0.3f, 1f);
+			player4.PlDir = PlDirEnum.Right;
+			player4.ChangeState(PlStateEnum.Down_FaceUp);
+			player4.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			player4.SetDownTime(10000);
 		}
 	}
 
@@ -693,14 +693,14 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-			plObj.Zone = ZoneEnum.Apron;
-			plObj.PlPos = new UnityEngine.Vector3(2.2f, 3f, 1f);
-			plObj2.Zone = ZoneEnum.Apron;
-			plObj2.PlPos = new UnityEngine.Vector3(2.2f, 1f, 1f);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			player0.Zone = ZoneEnum.Apron;
+			player0.PlPos = new UnityEngine.Vector3(2.2f, 3f, 1f);
+			player4.Zone = ZoneEnum.Apron;
+			player4.PlPos = new UnityEngine.Vector3(2.2f, 1f, 1f);
 			// A very large second count keeps player 4's count from running out during the test.
-			plObj2.SecondCount = 1000000000;
+			player4.SecondCount = 1000000000;
 		}
 	}
 
@@ -709,67 +709,67 @@ internal class MatchDebug
 		// Indexes 0 to 3 map to up, down, left and right from the held direction. When no
 		// direction is held, index 0 is used. The second array differs only at index 0, where y is
 		// 3.97 instead of 2.7.
-		UnityEngine.Vector3[] array = new UnityEngine.Vector3[]
+		UnityEngine.Vector3[] player0Pos = new UnityEngine.Vector3[]
 		{
 			new UnityEngine.Vector3(0f, 2.7f, 1f),
 			new UnityEngine.Vector3(0f, -2.7f, 1f),
 			new UnityEngine.Vector3(-2.7f, 0f, 1f),
 			new UnityEngine.Vector3(2.7f, 0f, 1f)
 		};
-		UnityEngine.Vector3[] array2 = new UnityEngine.Vector3[]
+		UnityEngine.Vector3[] player4Pos = new UnityEngine.Vector3[]
 		{
 			new UnityEngine.Vector3(0f, 3.97f, 1f),
 			new UnityEngine.Vector3(0f, -2.7f, 1f),
 			new UnityEngine.Vector3(-2.7f, 0f, 1f),
 			new UnityEngine.Vector3(2.7f, 0f, 1f)
 		};
-		Player plObj = PlayerMan.GetInst().GetPlObj(0);
-		Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-		int num = 0;
+		Player player0 = PlayerMan.GetInst().GetPlObj(0);
+		Player player4 = PlayerMan.GetInst().GetPlObj(4);
+		int dirIdx = 0;
 		if ((MatchDebug.padOn & PadBtnEnum.Dir_U) != 0)
 		{
-			num = 0;
+			dirIdx = 0;
 		}
 		else if ((MatchDebug.padOn & PadBtnEnum.Dir_D) != 0)
 		{
-			num = 1;
+			dirIdx = 1;
 		}
 		else if ((MatchDebug.padOn & PadBtnEnum.Dir_L) != 0)
 		{
-			num = 2;
+			dirIdx = 2;
 		}
 		else if ((MatchDebug.padOn & PadBtnEnum.Dir_R) != 0)
 		{
-			num = 3;
+			dirIdx = 3;
 		}
 		// Rest lays player 0 down for 120 with a 120 stun. SpMove lays player 0 down for 150 with
 		// no stun. In both, down time counts down because isDecDownTime is set.
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			plObj.PlPos = array[num];
-			plObj2.PlPos = array2[num];
-			plObj.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
-			plObj.SetDownTime(120);
-			plObj.isDecDownTime = true;
-			plObj.SetStunTime(120);
+			player0.PlPos = player0Pos[dirIdx];
+			player4.PlPos = player4Pos[dirIdx];
+			player0.ChangeState(PlStateEnum.Down_FaceUp);
+			player0.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			player0.SetDownTime(120);
+			player0.isDecDownTime = true;
+			player0.SetStunTime(120);
 		}
 		else if ((MatchDebug.padPush & PadBtnEnum.SpMove) != 0)
 		{
-			plObj.PlPos = array[num];
-			plObj2.PlPos = array2[num];
-			plObj.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
-			plObj.SetDownTime(150);
-			plObj.isDecDownTime = true;
+			player0.PlPos = player0Pos[dirIdx];
+			player4.PlPos = player4Pos[dirIdx];
+			player0.ChangeState(PlStateEnum.Down_FaceUp);
+			player0.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			player0.SetDownTime(150);
+			player0.isDecDownTime = true;
 		}
 	}
 
 	private static void TestAI_DiveFromApron()
 	{
-		Player plObj = PlayerMan.GetInst().GetPlObj(0);
-		Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-		UnityEngine.Vector3[] array = new UnityEngine.Vector3[]
+		Player player0 = PlayerMan.GetInst().GetPlObj(0);
+		Player player4 = PlayerMan.GetInst().GetPlObj(4);
+		UnityEngine.Vector3[] positions = new UnityEngine.Vector3[]
 		{
 			new UnityEngine.Vector3(0f, 2.7f, 1f),
 			new UnityEngine.Vector3(0f, -2.7f, 1f),
@@ -778,14 +778,14 @@ internal class MatchDebug
 		};
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			plObj.PlPos = array[0];
-			plObj.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
-			plObj.SetDownTime(120);
-			plObj.isDecDownTime = true;
-			plObj.SetStunTime(120);
+			player0.PlPos = positions[0];
+			player0.ChangeState(PlStateEnum.Down_FaceUp);
+			player0.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			player0.SetDownTime(120);
+			player0.isDecDownTime = true;
+			player0.SetStunTime(120);
 			// Both players are placed at the same point, index 0 of the array.
-			plObj2.PlPos = array[0];
+			player4.PlPos = positions[0];
 		}
 	}
 
@@ -793,10 +793,10 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(4);
-			plObj.Zone = ZoneEnum.Stage;
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			player4.Zone = ZoneEnum.Stage;
 			// Player 4 is moved to the stage with BP set to 0.
-			plObj.BP = 0f;
+			player4.BP = 0f;
 		}
 	}
 
@@ -804,10 +804,10 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-			plObj.Zone = ZoneEnum.Apron;
-			plObj2.Zone = ZoneEnum.Apron;
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			player0.Zone = ZoneEnum.Apron;
+			player4.Zone = ZoneEnum.Apron;
 		}
 	}
 
@@ -815,12 +815,12 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-			plObj.Zone = ZoneEnum.HorizontalRunway;
-			plObj.PlPos = new UnityEngine.Vector3(7f, 7f, 1f);
-			plObj2.Zone = ZoneEnum.HorizontalRunway;
-			plObj2.PlPos = new UnityEngine.Vector3(6f, 6f, 1f);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			player0.Zone = ZoneEnum.HorizontalRunway;
+			player0.PlPos = new UnityEngine.Vector3(7f, 7f, 1f);
+			player4.Zone = ZoneEnum.HorizontalRunway;
+			player4.PlPos = new UnityEngine.Vector3(6f, 6f, 1f);
 		}
 	}
 
@@ -828,16 +828,16 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-			plObj.PlPos = new UnityEngine.Vector3(-0.5f, 2f, 1f);
-			plObj2.PlPos = new UnityEngine.Vector3(0.5f, 2f, 1f);
-			plObj.EquipWeapon(0);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			player0.PlPos = new UnityEngine.Vector3(-0.5f, 2f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(0.5f, 2f, 1f);
+			player0.EquipWeapon(0);
 			// The AI action counter is reset to 0 right after player 0 equips weapon 0.
-			plObj.plCont_AI.SetAIActCounter(0);
-			plObj2.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj2.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
-			plObj2.DownTime = 10000;
+			player0.plCont_AI.SetAIActCounter(0);
+			player4.ChangeState(PlStateEnum.Down_FaceUp);
+			player4.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			player4.DownTime = 10000;
 		}
 	}
 
@@ -856,36 +856,36 @@ internal class MatchDebug
 			// for the rest of it.
 			MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
 			matchSetting.isReversalOff = true;
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-			plObj.PlPos = new UnityEngine.Vector3(0f, 2f, 1f);
-			plObj2.PlPos = new UnityEngine.Vector3(0f, 2f, 1f);
-			plObj.PlDir = PlDirEnum.Left;
-			plObj2.PlDir = PlDirEnum.Right;
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			player0.PlPos = new UnityEngine.Vector3(0f, 2f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(0f, 2f, 1f);
+			player0.PlDir = PlDirEnum.Left;
+			player4.PlDir = PlDirEnum.Right;
 			// Both players are placed at the same point, facing each other. Player 4 gets 16384 HP
 			// and a long down time so repeated down attacks can be tested.
-			plObj2.HP = 16384f;
-			plObj2.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj2.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
-			plObj2.DownTime = 10000;
+			player4.HP = 16384f;
+			player4.ChangeState(PlStateEnum.Down_FaceUp);
+			player4.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			player4.DownTime = 10000;
 		}
 	}
 
 	private static void Test_CornerGrapple()
 	{
-		Player plObj = PlayerMan.inst.GetPlObj(4);
-		Player plObj2 = PlayerMan.inst.GetPlObj(0);
+		Player player4 = PlayerMan.inst.GetPlObj(4);
+		Player player0 = PlayerMan.inst.GetPlObj(0);
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
 			// Post 1 is marked with -1 before player 4 is leaned on the corner at x=4.1.
 			Ring.inst.PostUse[1] = -1;
-			plObj2.PlPos = new UnityEngine.Vector3(3.5f, 0f, 1f);
-			plObj.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
-			plObj.PlDir = PlDirEnum.Left;
-			plObj.ChangeState(PlStateEnum.LeanOnCorner);
-			plObj.animator.ReqBasicAnm(BasicSkillEnum.LeanOnCorner, false, -1);
-			plObj.DownTime = 10000;
-			plObj.isPossibleToGrapple = true;
+			player0.PlPos = new UnityEngine.Vector3(3.5f, 0f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
+			player4.PlDir = PlDirEnum.Left;
+			player4.ChangeState(PlStateEnum.LeanOnCorner);
+			player4.animator.ReqBasicAnm(BasicSkillEnum.LeanOnCorner, false, -1);
+			player4.DownTime = 10000;
+			player4.isPossibleToGrapple = true;
 		}
 	}
 
@@ -895,15 +895,15 @@ internal class MatchDebug
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
 			Ring.inst.PostUse[1] = -1;
-			Player plObj = PlayerMan.inst.GetPlObj(0);
-			Player plObj2 = PlayerMan.inst.GetPlObj(4);
-			plObj.PlPos = new UnityEngine.Vector3(3.5f, 0f, 1f);
-			plObj2.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
-			plObj2.PlDir = PlDirEnum.Left;
-			plObj2.ChangeState(PlStateEnum.LeanOnCorner);
-			plObj2.animator.ReqBasicAnm(BasicSkillEnum.LeanOnCorner, false, -1);
-			plObj2.DownTime = 10000;
-			plObj2.isPossibleToGrapple = true;
+			Player player0 = PlayerMan.inst.GetPlObj(0);
+			Player player4 = PlayerMan.inst.GetPlObj(4);
+			player0.PlPos = new UnityEngine.Vector3(3.5f, 0f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
+			player4.PlDir = PlDirEnum.Left;
+			player4.ChangeState(PlStateEnum.LeanOnCorner);
+			player4.animator.ReqBasicAnm(BasicSkillEnum.LeanOnCorner, false, -1);
+			player4.DownTime = 10000;
+			player4.isPossibleToGrapple = true;
 		}
 	}
 
@@ -915,19 +915,19 @@ internal class MatchDebug
 			// on the corner at x=4.1. This matches the three attackers in
 			// MatchInitForDebug_CornerAtkCombo.
 			Ring.inst.PostUse[1] = -1;
-			Player plObj = PlayerMan.inst.GetPlObj(0);
-			Player plObj2 = PlayerMan.inst.GetPlObj(1);
-			Player plObj3 = PlayerMan.inst.GetPlObj(2);
-			Player plObj4 = PlayerMan.inst.GetPlObj(4);
-			plObj.PlPos = new UnityEngine.Vector3(3.5f, 0f, 1f);
-			plObj2.PlPos = new UnityEngine.Vector3(2.5f, 0f, 1f);
-			plObj3.PlPos = new UnityEngine.Vector3(1.5f, 0f, 1f);
-			plObj4.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
-			plObj4.PlDir = PlDirEnum.Left;
-			plObj4.ChangeState(PlStateEnum.LeanOnCorner);
-			plObj4.animator.ReqBasicAnm(BasicSkillEnum.LeanOnCorner, false, -1);
-			plObj4.DownTime = 10000;
-			plObj4.isPossibleToGrapple = true;
+			Player player0 = PlayerMan.inst.GetPlObj(0);
+			Player player1 = PlayerMan.inst.GetPlObj(1);
+			Player player2 = PlayerMan.inst.GetPlObj(2);
+			Player player4 = PlayerMan.inst.GetPlObj(4);
+			player0.PlPos = new UnityEngine.Vector3(3.5f, 0f, 1f);
+			player1.PlPos = new UnityEngine.Vector3(2.5f, 0f, 1f);
+			player2.PlPos = new UnityEngine.Vector3(1.5f, 0f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(4.1f, 0f, 1f);
+			player4.PlDir = PlDirEnum.Left;
+			player4.ChangeState(PlStateEnum.LeanOnCorner);
+			player4.animator.ReqBasicAnm(BasicSkillEnum.LeanOnCorner, false, -1);
+			player4.DownTime = 10000;
+			player4.isPossibleToGrapple = true;
 		}
 	}
 
@@ -935,19 +935,19 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-			plObj.ChangeState(PlStateEnum.Down_FaceUp);
-			plObj.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			player0.ChangeState(PlStateEnum.Down_FaceUp);
+			player0.animator.ReqBasicAnm(BasicSkillEnum.Down_FaceUp, false, -1);
 			// Down time is set to 0 with isStandingStunOK set, so player 0 goes into a standing
 			// stun of 240. Player 4's current AI and priority actions are ended so the opponent
 			// does not act on the stun right away.
-			plObj.DownTime = 0;
-			plObj.isStandingStunOK = true;
-			plObj.isDecDownTime = true;
-			plObj.SetStunTime(240);
-			plObj2.plCont_AI.EndAIAct();
-			plObj2.plCont_AI.EndPriAct();
+			player0.DownTime = 0;
+			player0.isStandingStunOK = true;
+			player0.isDecDownTime = true;
+			player0.SetStunTime(240);
+			player4.plCont_AI.EndAIAct();
+			player4.plCont_AI.EndPriAct();
 		}
 	}
 
@@ -955,16 +955,16 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
-			Player plObj3 = PlayerMan.GetInst().GetPlObj(1);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
+			Player player1 = PlayerMan.GetInst().GetPlObj(1);
 			// Both players' gauges are set to 500 and they are placed one unit apart. Player 1 is
 			// placed between them, just below.
-			plObj.ExchangeOfStrikingGauge = 500f;
-			plObj2.ExchangeOfStrikingGauge = 500f;
-			plObj.PlPos = new UnityEngine.Vector3(-0.5f, 0f, 1f);
-			plObj2.PlPos = new UnityEngine.Vector3(0.5f, 0f, 1f);
-			plObj3.PlPos = new UnityEngine.Vector3(0f, -0.5f, 1f);
+			player0.ExchangeOfStrikingGauge = 500f;
+			player4.ExchangeOfStrikingGauge = 500f;
+			player0.PlPos = new UnityEngine.Vector3(-0.5f, 0f, 1f);
+			player4.PlPos = new UnityEngine.Vector3(0.5f, 0f, 1f);
+			player1.PlPos = new UnityEngine.Vector3(0f, -0.5f, 1f);
 		}
 	}
 
@@ -972,13 +972,13 @@ internal class MatchDebug
 	{
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			Player plObj = PlayerMan.GetInst().GetPlObj(0);
-			Player plObj2 = PlayerMan.GetInst().GetPlObj(4);
+			Player player0 = PlayerMan.GetInst().GetPlObj(0);
+			Player player4 = PlayerMan.GetInst().GetPlObj(4);
 			// A bloodstain is created at player 0's position on that player's shadow layer, then
 			// both players are made to bleed.
-			BloodstainManager.inst.Create(plObj.PlPos, plObj.Zone, plObj.FormRen.shadowLayerLocation);
-			plObj.Bleeding();
-			plObj2.Bleeding();
+			BloodstainManager.inst.Create(player0.PlPos, player0.Zone, player0.FormRen.shadowLayerLocation);
+			player0.Bleeding();
+			player4.Bleeding();
 		}
 	}
 
@@ -1006,10 +1006,10 @@ internal class MatchDebug
 
 	private static void Test_Effect()
 	{
-		UnityEngine.Vector3 vector = new UnityEngine.Vector3(0f, 1f, 0f);
+		UnityEngine.Vector3 ropePos = new UnityEngine.Vector3(0f, 1f, 0f);
 		if ((MatchDebug.padPush & PadBtnEnum.Rest) != 0)
 		{
-			MatchEffect.inst.Play_RopeExplosion(vector);
+			MatchEffect.inst.Play_RopeExplosion(ropePos);
 			UnityEngine.Vector3 particlePos = new UnityEngine.Vector3(-3f, 0f, 3f);
 			MatchEffect.inst.Play_MineExplosion(particlePos, LayerEnum.BackAudienceSeats);
 		}

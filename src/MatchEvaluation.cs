@@ -124,11 +124,11 @@ public class MatchEvaluation : MonoBehaviour
 			// these arrays with at least 2, 91 and 14 entries.
 			playerMatchResult.finishMove[0].Clear();
 			playerMatchResult.finishMove[1].Clear();
-			for (int j = 0; j < 91; j++)
+			for (int j = 0; j < (int)SkillSlotEnum.Num; j++)
 			{
 				playerMatchResult.skillHitCnt[j] = 0;
 			}
-			for (int k = 0; k < 14; k++)
+			for (int k = 0; k < (int)SkillTypeEnum.Num; k++)
 			{
 				playerMatchResult.WazaCategory[k] = 0;
 			}
@@ -158,7 +158,7 @@ public class MatchEvaluation : MonoBehaviour
 	public void ResetSkillHitCounter(int pl_idx)
 	{
 		PlayerMatchResult playerMatchResult = this.PlResult[pl_idx];
-		for (int i = 0; i < 91; i++)
+		for (int i = 0; i < (int)SkillSlotEnum.Num; i++)
 		{
 			playerMatchResult.skillHitCnt[i] = 0;
 		}

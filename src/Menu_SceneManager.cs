@@ -733,7 +733,7 @@ public class Menu_SceneManager : MonoBehaviour
     /// </summary>
     void Recover_Environment()																			//ファイヤープロレスリング用
 	{
-		int val = 0;
+		int ruleRow = 0;
 		switch (GlobalParam.m_SceneMode)
 		{
 			case GlobalParam.SceneMode.OneNightMatch:													//ワンナイトマッチ設定
@@ -747,37 +747,37 @@ public class Menu_SceneManager : MonoBehaviour
 					// Set_SelectScene turns a row index into a MatchType, so both sides must
 					// change together.
 					case MatchType.Normal:
-						val = 0;
+						ruleRow = 0;
 						break;
 
 					case MatchType.Cage:
-						val = 1;
+						ruleRow = 1;
 						break;
 
 					case MatchType.BarbedWire:
-						val = 2;
+						ruleRow = 2;
 						break;
 
 					case MatchType.Landmine:
-						val = 3;
+						ruleRow = 3;
 						break;
 
 					case MatchType.SWA:
-						val = 4;
+						ruleRow = 4;
 						break;
 
 					case MatchType.Gruesome:
-                        val = 5;
+                        ruleRow = 5;
                         break;
 
                     case MatchType.S1:
-                        val = 6;
+                        ruleRow = 6;
                         break;
                 }
 				// The third argument is the vertical offset of the rule column: the parent row
 				// index, so the new column lines up beside the selected mode. Exhibition is row 0,
 				// so the offset is 0.
-				GenerateButton_Force(2, val, 0);
+				GenerateButton_Force(2, ruleRow, 0);
 				break;
 
 			case GlobalParam.SceneMode.Tournament:														//ワンナイトトーナメント
@@ -787,35 +787,35 @@ public class Menu_SceneManager : MonoBehaviour
 				switch (GlobalParam.m_BattleRule)
 				{
 					case MatchType.Normal:
-						val = 0;
+						ruleRow = 0;
 						break;
 
 					case MatchType.Cage:
-						val = 1;
+						ruleRow = 1;
 						break;
 
 					case MatchType.BarbedWire:
-						val = 2;
+						ruleRow = 2;
 						break;
 
 					case MatchType.Landmine:
-						val = 3;
+						ruleRow = 3;
 						break;
 
 					case MatchType.SWA:
-						val = 4;
+						ruleRow = 4;
 						break;
 
 					case MatchType.Gruesome:
-                        val = 5;
+                        ruleRow = 5;
                         break;
 
                     case MatchType.S1:
-                        val = 6;
+                        ruleRow = 6;
                         break;
                 }
 				// Offset 1, because Tournament is row 1 of the parent column.
-				GenerateButton_Force(2, val, 1);
+				GenerateButton_Force(2, ruleRow, 1);
 				break;
 
 			case GlobalParam.SceneMode.OpenLeague:													//オープンリーグ戦
@@ -825,35 +825,35 @@ public class Menu_SceneManager : MonoBehaviour
 				switch (GlobalParam.m_BattleRule)
 				{
 					case MatchType.Normal:
-						val = 0;
+						ruleRow = 0;
 						break;
 
 					case MatchType.Cage:
-						val = 1;
+						ruleRow = 1;
 						break;
 
 					case MatchType.BarbedWire:
-						val = 2;
+						ruleRow = 2;
 						break;
 
 					case MatchType.Landmine:
-						val = 3;
+						ruleRow = 3;
 						break;
 
 					case MatchType.SWA:
-						val = 4;
+						ruleRow = 4;
 						break;
 
 					case MatchType.Gruesome:
-                        val = 5;
+                        ruleRow = 5;
                         break;
 
                     case MatchType.S1:
-                        val = 6;
+                        ruleRow = 6;
                         break;
                 }
 				// Offset 2, for League at row 2.
-				GenerateButton_Force(2, val, 2);
+				GenerateButton_Force(2, ruleRow, 2);
 				break;
 
 			case GlobalParam.SceneMode.BattleRoyal:                                                    //BattleRoyal戦
@@ -863,26 +863,26 @@ public class Menu_SceneManager : MonoBehaviour
 				switch ((GlobalParam.BattleRule_BR)GlobalParam.m_BattleRule)
 				{
 					case GlobalParam.BattleRule_BR.Normal:
-						val = 0;
+						ruleRow = 0;
 						break;
 
 					case GlobalParam.BattleRule_BR.ReadyToWin:
-						val = 1;
+						ruleRow = 1;
 						break;
 
 					case GlobalParam.BattleRule_BR.Endless:
-						val = 2;
+						ruleRow = 2;
 						break;
 
 					case GlobalParam.BattleRule_BR.OverTheRope:
-						val = 3;
+						ruleRow = 3;
 						break;
 
 					case GlobalParam.BattleRule_BR.TimeLag:
-						val = 4;
+						ruleRow = 4;
 						break;
 				}
-				GenerateButton_Force(2, val, 3);
+				GenerateButton_Force(2, ruleRow, 3);
 				break;
 
 			///
@@ -1232,22 +1232,22 @@ public class Menu_SceneManager : MonoBehaviour
 	{
 		string str = pPointingButtonTable[active_cursor].Commentary[(int)SaveData.inst.optionSettings.language];
 
-		int num = str.IndexOf("<data>");
+		int dataPos = str.IndexOf("<data>");
 
-		if (num < 0)
+		if (dataPos < 0)
 		{
 			return str;
 		}
 		else
 		{
 			//ダミーを抹殺
-			str = str.Remove(num, 6);
+			str = str.Remove(dataPos, 6);
 
 			//モード
 			string [,] select_str = new string[,]	{{ "トーナメント","Tounament"},{ "リーグ戦","league"}};
 			//テンポラリ変数
-			string str2 = select_str[ Menu_SelectModeList[1] -1,(int)SaveData.inst.optionSettings.language];
-			str = str.Insert(num, str2);
+			string modeName = select_str[ Menu_SelectModeList[1] -1,(int)SaveData.inst.optionSettings.language];
+			str = str.Insert(dataPos, modeName);
 
 			return str;
 		}
@@ -1317,31 +1317,31 @@ public class Menu_SceneManager : MonoBehaviour
 
 		//引数は入力した「画像ファイル名」
 		string[] String_Mode_Image =  new string[]  { "title_01", "title_02", "title_03", "title_04", "title_05" };
-		int num = 0;
+		int titleImageIdx = 0;
 		if( Menu_Depth_Index != 0 )
 		{
 			switch( this.Menu_TopSelectMode )
 			{
 				///////
 				case ButtonKind.OfflinePlay:
-					num = 1;
+					titleImageIdx = 1;
 					break;
 
 				case ButtonKind.OnlinePlay:
-					num = 2;
+					titleImageIdx = 2;
 					break;
 
 				case ButtonKind.EditMode:
-					num = 3;
+					titleImageIdx = 3;
 					break;
 
 				case ButtonKind.Option:
-					num = 4;
+					titleImageIdx = 4;
 					break;
 			}
 		}
 
-		ngui.changeTexture_SizeAdjust(Obj_Title, String_Mode_Image[num]);
+		ngui.changeTexture_SizeAdjust(Obj_Title, String_Mode_Image[titleImageIdx]);
 
 	}
 
@@ -2118,13 +2118,13 @@ public class Menu_SceneManager : MonoBehaviour
 	{
 
 		//(1)L3 + R3 + 〇(PS4のコントローラI：Keybord時)A&&D&&7
-		bool flg = false;
+		bool flg_CommandInput = false;
         if (GamePadMan.GetButton(PadPort.Any, ButtonAct.YButton)
            && GamePadMan.GetButton(PadPort.Any, ButtonAct.PrevPage)
-           && GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.HideTime)) flg = true;
-        if (Input.GetKey(KeyCode.A) && Input.GetKey(KeyCode.D) && Input.GetKey(KeyCode.Alpha7)) flg = true;
+           && GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.HideTime)) flg_CommandInput = true;
+        if (Input.GetKey(KeyCode.A) && Input.GetKey(KeyCode.D) && Input.GetKey(KeyCode.Alpha7)) flg_CommandInput = true;
 
-        if (flg)
+        if (flg_CommandInput)
 		{
 			var flg_changed = false;
 			for (int i = 0; i < 56; ++i)
@@ -2160,33 +2160,33 @@ public class Menu_SceneManager : MonoBehaviour
 					//　ワンナイトマッチ
 					case SELECT_SCENE.BATTLE_ONENIGHT_NORMAL:
 						GlobalParam.m_BattleMode = GlobalParam.BattleMode.OneNightMatch;
-						var val = Menu_SelectBattleMode;
-						GlobalParam.m_BattleRule = (MatchType)val;
-						Select_no = val;
+						var ruleRow = Menu_SelectBattleMode;
+						GlobalParam.m_BattleRule = (MatchType)ruleRow;
+						Select_no = ruleRow;
 						break;
 
 					//　トーナメント
 					case SELECT_SCENE.BATTLE_ONENIGHT_TOURNAMENT:
 						GlobalParam.m_BattleMode = GlobalParam.BattleMode.Tournament;
-						val = Menu_SelectBattleMode;
-						GlobalParam.m_BattleRule = (MatchType)val;
-						Select_no = val;
+						ruleRow = Menu_SelectBattleMode;
+						GlobalParam.m_BattleRule = (MatchType)ruleRow;
+						Select_no = ruleRow;
 						break;
 
 					//　リーグ
 					case SELECT_SCENE.BATTLE_OPEN_LEAGUE:
 						GlobalParam.m_BattleMode = GlobalParam.BattleMode.OpenLeague;
-						val = Menu_SelectBattleMode;
-						GlobalParam.m_BattleRule = (MatchType)val;
-						Select_no = val;
+						ruleRow = Menu_SelectBattleMode;
+						GlobalParam.m_BattleRule = (MatchType)ruleRow;
+						Select_no = ruleRow;
 						break;
 
 					//　バトルロイヤル
 					case SELECT_SCENE.BATTLE_BATTLE_ROYAL:
 						GlobalParam.m_BattleMode = GlobalParam.BattleMode.BattleRoyal;
-						val = Menu_SelectBattleMode;
-						GlobalParam.m_BattleRule = (MatchType)val;
-						Select_no = val;
+						ruleRow = Menu_SelectBattleMode;
+						GlobalParam.m_BattleRule = (MatchType)ruleRow;
+						Select_no = ruleRow;
 						break;
 				}
 			}
@@ -2652,39 +2652,39 @@ public class Menu_SceneManager : MonoBehaviour
 
         //戻るボタンが押されたのでマウス座標系の処理を切る
         Menu_MouseInput.GetReturnButton(Obj_Button_List);
-        int val = 100;
+        int volume = 100;
 
         if( Menu_Depth_Index == 2)
 		{
 			switch (active_cursor)
 			{
 				case 0:
-					val = SaveData.GetInst().optionSettings.seVol;
+					volume = SaveData.GetInst().optionSettings.seVol;
 					break;
 
 				case 1:
-					val = SaveData.GetInst().optionSettings.voiceVol;
+					volume = SaveData.GetInst().optionSettings.voiceVol;
 					break;
 
 				case 2:
-					val = SaveData.GetInst().optionSettings.cheerVol;
+					volume = SaveData.GetInst().optionSettings.cheerVol;
 					break;
 
 				case 3:
-					val = SaveData.GetInst().optionSettings.bgmVol_Menu;
+					volume = SaveData.GetInst().optionSettings.bgmVol_Menu;
 					break;
 
 				case 4:
-					val = SaveData.GetInst().optionSettings.bgmVol_Entrance;
+					volume = SaveData.GetInst().optionSettings.bgmVol_Entrance;
 					break;
 
 				case 5:
-					val = SaveData.GetInst().optionSettings.bgmVol_Match;
+					volume = SaveData.GetInst().optionSettings.bgmVol_Match;
 					break;
 			}
 		}
 
-		script_Dialog_Num.Set_Label(val);
+		script_Dialog_Num.Set_Label(volume);
 		script_Dialog_Num.Set_Position(Get_ButtonPosition());
 
         //決定ボタンが押された
@@ -2714,29 +2714,29 @@ public class Menu_SceneManager : MonoBehaviour
             return true;
         }
 
-        int val = script_Dialog_Num.result_num;
+        int volume = script_Dialog_Num.result_num;
 
         if (Menu_Depth_Index == 2)
 		{
 			switch (active_cursor)
 			{
 				case 0:
-					SaveData.GetInst().optionSettings.seVol = val;
+					SaveData.GetInst().optionSettings.seVol = volume;
 					break;
 				case 1:
-					SaveData.GetInst().optionSettings.voiceVol = val;
+					SaveData.GetInst().optionSettings.voiceVol = volume;
 					break;
 				case 2:
-					SaveData.GetInst().optionSettings.cheerVol = val;
+					SaveData.GetInst().optionSettings.cheerVol = volume;
 					break;
 				case 3:
-					SaveData.GetInst().optionSettings.bgmVol_Menu = val;
+					SaveData.GetInst().optionSettings.bgmVol_Menu = volume;
 					break;
 				case 4:
-					SaveData.GetInst().optionSettings.bgmVol_Entrance = val;
+					SaveData.GetInst().optionSettings.bgmVol_Entrance = volume;
 					break;
 				case 5:
-					SaveData.GetInst().optionSettings.bgmVol_Match = val;
+					SaveData.GetInst().optionSettings.bgmVol_Match = volume;
 					break;
 			}
 
@@ -3068,19 +3068,19 @@ public class Menu_SceneManager : MonoBehaviour
 		//スクリーンサイズの場合は、包含関係をチェックし、
 		if( Menu_Depth_Index == 2 &&  active_cursor == opt_resolution	)
 		{
-			var v2 = Get_ButtonPosition();
-			int okok = select_str.Length - 1;
+			var listPos = Get_ButtonPosition();
+			int lastIdx = select_str.Length - 1;
 			// This equals 40 × (entries - 1). Example: 6 entries move the list down by 200 units,
 			// so its longer body lines up with the row.
-			v2.y += 40 * ( 8 - ( 8-okok)) ;
-			script_Dialog_List.Set_Position(v2);
+			listPos.y += 40 * ( 8 - ( 8-lastIdx)) ;
+			script_Dialog_List.Set_Position(listPos);
 		}
 
 		//キャッシュ
 		if( is_TextureCache == true) {
-			var v2 = Get_ButtonPosition();
-			v2.y += 40 ;
-			script_Dialog_List.Set_Position(v2);
+			var listPos = Get_ButtonPosition();
+			listPos.y += 40 ;
+			script_Dialog_List.Set_Position(listPos);
 		}
 
 
@@ -3092,18 +3092,18 @@ public class Menu_SceneManager : MonoBehaviour
     string TrimFileName(string fname)
     {
         string str = fname;
-        int num = str.LastIndexOf("\\");
-        if (num != -1)
+        int cutPos = str.LastIndexOf("\\");
+        if (cutPos != -1)
         {
             //フォルダまでを切り取り
-            str = str.Substring(num + 1);
+            str = str.Substring(cutPos + 1);
         }
 
-        num = str.IndexOf(".");
-        if (num != -1)
+        cutPos = str.IndexOf(".");
+        if (cutPos != -1)
         {
             //拡張子までを切り取り
-            str = str.Substring(0, num);
+            str = str.Substring(0, cutPos);
         }
 
         //１２文字以上やったら切っちゃうもんねー
@@ -3134,14 +3134,14 @@ public class Menu_SceneManager : MonoBehaviour
             return true;
         }
 
-        int val = script_Dialog_List.result_num;
+        int selectedIdx = script_Dialog_List.result_num;
 
         if (Menu_Depth_Index == 1)
             switch (active_cursor)
             {//コントローラー設定
                 case opt_vibration:
                     //0をOFF
-                    if (val != 0)
+                    if (selectedIdx != 0)
                     {
                         data.optionSettings.vibration = true;
                         // A short rumble on pad 1 confirms that vibration was turned on.
@@ -3155,7 +3155,7 @@ public class Menu_SceneManager : MonoBehaviour
 
                 //入場シーンスキップの設定
                 case opt_entrance_scene:
-                    if (val != 0)
+                    if (selectedIdx != 0)
                     {
                         data.optionSettings.isSkipEntranceScene = true;
                     }
@@ -3171,7 +3171,7 @@ public class Menu_SceneManager : MonoBehaviour
 			{
 				//スクリーンモードは即時反映
 				case opt_screen_mode:
-					if (val != 0)
+					if (selectedIdx != 0)
 					{
 						data.optionSettings.screenMode = ScreenMode.FullScreen;
 					}
@@ -3195,14 +3195,14 @@ public class Menu_SceneManager : MonoBehaviour
 				//解像度
 				case opt_resolution:
 
-					GlobalParam.SetScreenSize(val);
-					data.optionSettings.ScreenSize = val;
+					GlobalParam.SetScreenSize(selectedIdx);
+					data.optionSettings.ScreenSize = selectedIdx;
 
 					break;
 
 			    //言語設定
 			    case opt_language:
-				    if (val != 0)
+				    if (selectedIdx != 0)
 				    {
 					    SaveData.inst.SetLanguage(Language.EN);
 				    }
@@ -3226,7 +3226,7 @@ public class Menu_SceneManager : MonoBehaviour
 				//V Sync
 				case opt_vsync:
 					//　切り替え
-					if (val != 0)
+					if (selectedIdx != 0)
 					{
 						SaveData.inst.optionSettings.V_Sync = true;
 					}
@@ -3244,11 +3244,11 @@ public class Menu_SceneManager : MonoBehaviour
 
 				case opt_cache:
 					//　キャッシュ切替の確認
-					if (SaveData.inst.optionSettings.useTextureCache == false && val != 0)
+					if (SaveData.inst.optionSettings.useTextureCache == false && selectedIdx != 0)
 					{
 						Wakeup_Dialog_Dialog_AlertCache(false);
 					}
-					if (SaveData.inst.optionSettings.useTextureCache == true && val == 0)
+					if (SaveData.inst.optionSettings.useTextureCache == true && selectedIdx == 0)
 					{
 						Wakeup_Dialog_Dialog_AlertCache(true);
 					}

@@ -9,10 +9,10 @@ public class Button_CpuArts : MonoBehaviour {
 	private GameObject		Obj_Button;
 	private GameObject[]	Obj_ButtonLabel;
 
-	public void SetLabel(string str,string str2)
+	public void SetLabel(string title_str,string arts_name)
 	{
-		Ngui_Lib.setText(Obj_ButtonLabel[0],str);
-		Ngui_Lib.setText(Obj_ButtonLabel[1],str2);
+		Ngui_Lib.setText(Obj_ButtonLabel[0],title_str);
+		Ngui_Lib.setText(Obj_ButtonLabel[1],arts_name);
 	}
 	public string GetResultName()
 	{

@@ -37,18 +37,18 @@ public class Button_Skill : MonoBehaviour
 		Obj_Base_Plane.transform.position = pos;
 	}
 
-	public void Set_Label(string str1,string str2)
+	public void Set_Label(string name_str,string point_str)
 	{
-		Ngui_Lib.setText(button_label[0],str1);
+		Ngui_Lib.setText(button_label[0],name_str);
 		// The string "-1" is used as a flag meaning the point label is left unchanged.
-		if(str2!="-1"){
-			Ngui_Lib.setText(button_label[1],str2);
+		if(point_str!="-1"){
+			Ngui_Lib.setText(button_label[1],point_str);
 		}
 	}
 
-	public void CurosrActive(int num)
+	public void CurosrActive(int cursor_idx)
 	{
-		if (num == 0)
+		if (cursor_idx == 0)
 		{
 			Obj_Cursor[0].SetActive( true );
 		}
@@ -58,18 +58,18 @@ public class Button_Skill : MonoBehaviour
 		}
 	}
 
-	public GameObject GetCursor(int num)
+	public GameObject GetCursor(int cursor_idx)
 	{
-		if (num == 0)
+		if (cursor_idx == 0)
 		{
 			return Obj_Cursor[0];
 		}
 		return Obj_Cursor[1];
 	}
 	
-	public void CurosrDelete(int num)
+	public void CurosrDelete(int cursor_idx)
 	{
-		if (num == 0)
+		if (cursor_idx == 0)
 		{
 			Obj_Cursor[0].SetActive( false );
 		}
@@ -141,16 +141,16 @@ public class Button_Skill : MonoBehaviour
 
 		string call_obj_name = "ButtonName";
 
-		string[] temp = new string[2];
-		temp[0] = "Up";
-		temp[1] = "Down";
+		string[] cursor_name = new string[2];
+		cursor_name[0] = "Up";
+		cursor_name[1] = "Down";
 
 		int i;
 		// Index 0 is the name button with the Up cursor, and index 1 is the point button with the
 		// Down cursor. Only the name button gets a collider.
 		for (i = 0; i < BUTTON_MAX; i++)
 		{
-			Obj_Cursor[i] = transform.Find("BasePlane/Cursor/" + temp[i] ).gameObject;
+			Obj_Cursor[i] = transform.Find("BasePlane/Cursor/" + cursor_name[i] ).gameObject;
 			base_curosrpos[i] = Obj_Cursor[i].transform.localPosition;
 			Obj_Cursor[i].SetActive(false);
 
@@ -171,16 +171,16 @@ public class Button_Skill : MonoBehaviour
 		// once the offset passes 4, about every half second.
 		move_time+= Time.deltaTime*8;
 
-		Vector3 tmep_pos;
+		Vector3 cursor_pos;
 		for (int i = 0; i < 2; i++)
 		{
-			tmep_pos = base_curosrpos[i];
+			cursor_pos = base_curosrpos[i];
 			if(i==0){
-				tmep_pos.y = tmep_pos.y + move_time;
+				cursor_pos.y = cursor_pos.y + move_time;
 			}else{
-				tmep_pos.y = tmep_pos.y - move_time;
+				cursor_pos.y = cursor_pos.y - move_time;
 			}
-			Obj_Cursor[i].transform.localPosition = tmep_pos;
+			Obj_Cursor[i].transform.localPosition = cursor_pos;
 		}
 		if( move_time > 4.0f )
 		{

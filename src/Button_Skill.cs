@@ -117,11 +117,11 @@ public class Button_Skill : MonoBehaviour
 	public void Change_LabelColor(bool flg)
 	{
 		if(flg){
-			for(int i=0; i <2; i++){
+			for(int i=0; i <BUTTON_MAX; i++){
 				ngui.change_uifont_Color(button_label[i],Color.red,1f);
 			}
 		}else{
-			for(int i=0; i <2; i++){
+			for(int i=0; i <BUTTON_MAX; i++){
 				ngui.change_uifont_Color(button_label[i],Color.white,1f);
 			}
 		}
@@ -135,13 +135,13 @@ public class Button_Skill : MonoBehaviour
 		button = new GameObject[BUTTON_MAX];
 		button_label = new GameObject[BUTTON_MAX];
 
-		Obj_Cursor = new GameObject[2];
+		Obj_Cursor = new GameObject[BUTTON_MAX];
 
-		base_curosrpos = new Vector3[2];
+		base_curosrpos = new Vector3[BUTTON_MAX];
 
 		string call_obj_name = "ButtonName";
 
-		string[] cursor_name = new string[2];
+		string[] cursor_name = new string[BUTTON_MAX];
 		cursor_name[0] = "Up";
 		cursor_name[1] = "Down";
 
@@ -172,7 +172,7 @@ public class Button_Skill : MonoBehaviour
 		move_time+= Time.deltaTime*8;
 
 		Vector3 cursor_pos;
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < BUTTON_MAX; i++)
 		{
 			cursor_pos = base_curosrpos[i];
 			if(i==0){

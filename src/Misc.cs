@@ -720,7 +720,7 @@ public class Misc
     {
         if (val == true)
         {
-            return (int)1;
+            return 1;
         }
         return 0;
     }

@@ -56,8 +56,8 @@ public class TextureSynthesizer : MonoBehaviour
 		// the loaded ones; DrawTex reads slots 0..layerNum-1.
 		partsKind = parts;
 		layerNum = 0;
-		int t = cd.GetLayerNum( parts );
-		for( int i=0; i<t; i++ )
+		int layMax = cd.GetLayerNum( parts );
+		for( int i=0; i<layMax; i++ )
 		{
 			if( cd.layerTex[ (int)parts, i ] == null )
 				continue;

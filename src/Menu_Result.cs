@@ -409,11 +409,11 @@ public class Menu_Result : MonoBehaviour {
                 {
                     FP_MatchData md = progData.myMatchBookingData.matchList[fpCurrentMatchCardIdx];
 
-                    if (MatchResult == 1)
+                    if (MatchResult == MATCH_RESULT_BLUE)
                     {
                         md.matchResult = FP_MatchResult.BlueWin;
                     }
-                    else if (MatchResult == 2)
+                    else if (MatchResult == MATCH_RESULT_RED)
                     {
                         md.matchResult = FP_MatchResult.RedWin;
                     }else{
@@ -783,7 +783,7 @@ public class Menu_Result : MonoBehaviour {
 
             if (red_value == blue_value)
             {
-                MatchResult = 0;
+                MatchResult = MATCH_RESULT_DRAW;
             }
             else
             {
@@ -944,7 +944,7 @@ public class Menu_Result : MonoBehaviour {
                 break;
         }
 
-        MatchResult = 0;
+        MatchResult = MATCH_RESULT_DRAW;
         MatchResult_FinishSkillNo = new int[2];
         MatchResult_FinishTime = new int[2];
 
@@ -961,14 +961,14 @@ public class Menu_Result : MonoBehaviour {
                 MatchResult_FinishTime[0] = me.PlResult[0].finishTime.min;
                 MatchResult_FinishTime[1] = me.PlResult[0].finishTime.sec;
 
-                MatchResult = 0;
+                MatchResult = MATCH_RESULT_DRAW;
 
                 // マッチ勝敗表示
                 for (int i = 0; i < 8; ++i)
                 {
                     // Draws mark every slot as 0, which is WRESTLER_EMPTY. This hides the result
                     // marks instead of showing the draw triangle.
-                    MatchResult_Wrestler[i] = (int)0;
+                    MatchResult_Wrestler[i] = WRESTLER_EMPTY;
                 }
 
             }
@@ -983,7 +983,7 @@ public class Menu_Result : MonoBehaviour {
                     if (me.PlResult[i].resultPosition == ResultPosition.Draw)
                     {
                         MatchResult_Wrestler[i] = WRESTLER_DRAW;
-                        MatchResult = 0;
+                        MatchResult = MATCH_RESULT_DRAW;
                     }
                         // 負け
                     else if (me.PlResult[i].resultPosition == ResultPosition.Loser)
@@ -1015,25 +1015,25 @@ public class Menu_Result : MonoBehaviour {
         else
         {
             // 引き分け
-            MatchResult = 0;
+            MatchResult = MATCH_RESULT_DRAW;
             // MatchResult was just set to 0 above, so only the draw branch below ever runs here.
             if (MatchResult == WINNER_GROUP_BLUE)
             {
-                MatchResult_Wrestler[0] = 1;
-                MatchResult_Wrestler[4] = 2;
+                MatchResult_Wrestler[0] = WRESTLER_WINNER;
+                MatchResult_Wrestler[4] = WRESTLER_LOSER;
             }
 
             if (MatchResult == WINNER_GROUP_RED)
             {
-                MatchResult_Wrestler[0] = 2;
-                MatchResult_Wrestler[4] = 1;
+                MatchResult_Wrestler[0] = WRESTLER_LOSER;
+                MatchResult_Wrestler[4] = WRESTLER_WINNER;
             }
 
-            if (MatchResult == 0)
+            if (MatchResult == MATCH_RESULT_DRAW)
             {
                 for (int i = 0; i < 8; ++i)
                 {
-                    MatchResult_Wrestler[i] = 3;
+                    MatchResult_Wrestler[i] = WRESTLER_DRAW;
                 }
             }
         }
@@ -1103,7 +1103,7 @@ public class Menu_Result : MonoBehaviour {
             // 部位へのダメージ。
             if (wmd.HP_Neck == 0)
             {
-                wd.parts_hp[(int)0] = 0;
+                wd.parts_hp[0] = 0;
             }
             else
             {
@@ -1117,7 +1117,7 @@ public class Menu_Result : MonoBehaviour {
 
             if (wmd.HP_Arm == 0)
             {
-                wd.parts_hp[(int)1] = 0;
+                wd.parts_hp[1] = 0;
             }
             else
             {
@@ -1129,7 +1129,7 @@ public class Menu_Result : MonoBehaviour {
 
             if (wmd.HP_Waist == 0)
             {
-                wd.parts_hp[(int)2] = 0;
+                wd.parts_hp[2] = 0;
             }
             else
             {
@@ -1141,7 +1141,7 @@ public class Menu_Result : MonoBehaviour {
 
             if (wmd.HP_Leg == 0)
             {
-                wd.parts_hp[(int)3] = 0;
+                wd.parts_hp[3] = 0;
             }
             else
             {

@@ -903,9 +903,9 @@ public class MatchBookingData
         }
 		else
         {
-			// Promotions other than the player's always use the ticket correction at index 1,
+			// Promotions other than the player's always use the Normal difficulty's ticket correction,
 			// whatever the difficulty setting is.
-			player_org_popularity *= ticket_param.correct[(int)1]; // プレイヤー団体以外は、中難易度アツいのでとにかく動員大きくしておく
+			player_org_popularity *= ticket_param.correct[(int)FP_Difficulty.Normal]; // プレイヤー団体以外は、中難易度アツいのでとにかく動員大きくしておく
         }
 		if (matchKind == FP_MatchKind.Tournament)
         {

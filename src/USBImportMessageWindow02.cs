@@ -40,8 +40,8 @@ public class USBImportMessageWindow02 : MonoBehaviour {
 		// Both buttons are reset every frame, then only the one under the cursor is highlighted.
 		m_NGUI.changeTexture(m_ObjectCancel,"button_012_off");
 		m_NGUI.changeTexture(m_ObjectOK,"button_012_off");
-		if(m_Cursor==(int)0)m_NGUI.changeTexture(m_ObjectCancel,"button_012_active");
-		if(m_Cursor==(int)1)m_NGUI.changeTexture(m_ObjectOK,"button_012_active");
+		if(m_Cursor==0)m_NGUI.changeTexture(m_ObjectCancel,"button_012_active");
+		if(m_Cursor==1)m_NGUI.changeTexture(m_ObjectOK,"button_012_active");
 
 		// Keyboard and pad input has priority; mouse input is only read in a frame without it.
 		if(InputKey())return;

@@ -1558,7 +1558,7 @@ public class Dialog_OpenLeagueSetting: MonoBehaviour {
 			// setting.
 			if( pointvalue < 0)
 			{
-				GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.POINT_TYPE, (int)1);
+				GlobalParam.Set_BattleConfig_Value(GlobalParam.CFG_VAL.POINT_TYPE, 1);
 			}
 
 			Update_Element();

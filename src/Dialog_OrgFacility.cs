@@ -168,7 +168,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 			}
 
 			//　決定ボタン>　選択項目0なら、無効化
-			if (select_list.Count == 0 && delete_list.Count == 0 && cnt == (int)BUTTON_MAX - 1) {
+			if (select_list.Count == 0 && delete_list.Count == 0 && cnt == BUTTON_MAX - 1) {
 				ngui.changeTexture( obj_button[cnt], "None_button_off" );
 				continue;
 			}
@@ -265,7 +265,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 		};
 
 		// Index 12 is the upkeep total row, which is BUTTON_MAX+1.
-		SetLabel(obj_button[(int)BUTTON_MAX+1].transform.Find("MaintenancePoint").gameObject, (maintenance_TotalPoint + maintenance[(int)SaveData.inst.optionSettings.language]));
+		SetLabel(obj_button[BUTTON_MAX+1].transform.Find("MaintenancePoint").gameObject, (maintenance_TotalPoint + maintenance[(int)SaveData.inst.optionSettings.language]));
 	}
 
 	//キーボード操作
@@ -350,7 +350,7 @@ public class Dialog_OrgFacility : MonoBehaviour {
 			}
 
 			//　決定ボタンだが無効化
-			if( select_list.Count == 0 && delete_list.Count == 0 && cnt == (int)BUTTON_MAX-1 ) {
+			if( select_list.Count == 0 && delete_list.Count == 0 && cnt == BUTTON_MAX-1 ) {
 				continue;
 			}
 

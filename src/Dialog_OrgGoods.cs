@@ -312,7 +312,7 @@ public class Dialog_OrgGoods : MonoBehaviour
                 return;
             if (Get_LabelColor(obj) == Color.white)
             {
-                SetLabel(obj_button[(int)Active_Cursor].transform.Find("Switch").gameObject, "ON");
+                SetLabel(obj_button[Active_Cursor].transform.Find("Switch").gameObject, "ON");
                 UpdateButtonColor(Active_Cursor, LABEL_COLOR.RED);
 
                 // select_list keeps the order of picking, which is the order the goods are named

@@ -173,19 +173,19 @@ public class FP_ProgressData
 
 		recodeMoney_year = new List<FP_RecordMoney>();
 
-		regist_sponsor = new FP_RegistSponsor[(int)MaxSponsor];
+		regist_sponsor = new FP_RegistSponsor[MaxSponsor];
 		for (int i = 0; i < regist_sponsor.Length; i++)
 		{
 			regist_sponsor[i] = new FP_RegistSponsor();
 		}
-		broadcast_interval = new int[(int)MaxSponsor];
+		broadcast_interval = new int[MaxSponsor];
 		for (int i = 0; i < broadcast_interval.Length; i++)
 		{
 			broadcast_interval[i] = 18;
 		}
 
 		broadcast_first = false;
-		regist_broadcast = new FP_RegistBroadcast[(int)MaxBroadcast];
+		regist_broadcast = new FP_RegistBroadcast[MaxBroadcast];
 		for (int i = 0; i < regist_broadcast.Length; i++)
 		{
 			regist_broadcast[i] = new FP_RegistBroadcast();
@@ -830,12 +830,12 @@ public class FP_ProgressData
 					// /10 in its main country and /20 elsewhere; e.g. average 45 costs 5 there and
 					// 3 elsewhere.
 					float pt = group.Get_WrestlerPopularityAverage(true) / 10.0f;
-					org.AddOrgPopularity(cty, (int)Mathf.CeilToInt(pt) * -1, false);
+					org.AddOrgPopularity(cty, Mathf.CeilToInt(pt) * -1, false);
 				}
 				else
 				{
 					float pt = (group.Get_WrestlerPopularityAverage(false) / 20.0f);
-					org.AddOrgPopularity(cty, (int)Mathf.CeilToInt(pt) * -1, false);
+					org.AddOrgPopularity(cty, Mathf.CeilToInt(pt) * -1, false);
 				}
 			}
 

@@ -413,7 +413,7 @@ public class FormRenderer
 		x_mochi += (1) + 4* x_idx;
 		y_mochi -= (1) + 4 * y_idx;
 
-		Rect rect = new Rect(x_mochi, y_mochi, (int)cell_w, (int)cell_h);
+		Rect rect = new Rect(x_mochi, y_mochi, cell_w, cell_h);
 		return rect;
 	}
 
@@ -445,7 +445,7 @@ public class FormRenderer
 		x_mochi += (1) + 4* x_idx;
 		y_mochi -= (1) + 4 * y_idx;
 
-		Rect rect = new Rect(x_mochi, y_mochi, (int)cell_w, (int)cell_h);
+		Rect rect = new Rect(x_mochi, y_mochi, cell_w, cell_h);
 		return rect;
 	}
 
@@ -500,8 +500,8 @@ public class FormRenderer
 
 				if (tmp) {
 					layerNum[p]++;
-					partsTex[(int) p, i] = tmp;
-					partsTexSrc[(int) p, i] = PartsTexSrc.Resource;
+					partsTex[p, i] = tmp;
+					partsTexSrc[p, i] = PartsTexSrc.Resource;
 				}
 			}
 		}

@@ -799,7 +799,7 @@ public class GamePadMan : MonoBehaviour {
     public static void StopVibration() {
         // Vibration is stopped on every player's joysticks, whatever the option setting is.
         for( int port = 0 ; port < 8 ; port++ ) {
-            Rewired.Player pl = rewiredPlayer[(int)port];
+            Rewired.Player pl = rewiredPlayer[port];
             if( pl == null ) {
                 continue;
             }

@@ -795,7 +795,7 @@ public class MatchBookingData
         FP_Country venue_country = FP_VenueDataMan.GetCountry(venue);
 
         // 観客動員数×チケット平均単価
-        int ticket_sales = (int)ticket * (int)attendance;
+        int ticket_sales = ticket * attendance;
 
 		return ticket_sales;
     }

@@ -146,13 +146,13 @@ public class RefereeDataWindow : MonoBehaviour {
 		Ngui_Lib.setText(this.Obj_text[0], data.Prm.name);
 		// Each setting's enum value is the column index, so a value outside 0..4 (or 0..19 for
 		// voice) throws IndexOutOfRangeException.
-		Ngui_Lib.setText(this.Obj_text[1], RefereeDataWindow.time_label[index, (int)data.Prm.downTime]);
-		Ngui_Lib.setText(this.Obj_text[2], RefereeDataWindow.speed_label[index, (int)data.Prm.fallCount]);
-		Ngui_Lib.setText(this.Obj_text[3], RefereeDataWindow.speed_label[index, (int)data.Prm.foulCount]);
-		Ngui_Lib.setText(this.Obj_text[4], RefereeDataWindow.speed_label[index, (int)data.Prm.outCount]);
-		Ngui_Lib.setText(this.Obj_text[5], RefereeDataWindow.speed_label[index, (int)data.Prm.walkSpeed]);
-		Ngui_Lib.setText(this.Obj_text[6], RefereeDataWindow.time_label[index, (int)data.Prm.rumbleTime]);
-		Ngui_Lib.setText(this.Obj_text[7], RefereeDataWindow.time_label[index, (int)data.Prm.interfereTime]);
+		Ngui_Lib.setText(this.Obj_text[1], RefereeDataWindow.time_label[index, data.Prm.downTime]);
+		Ngui_Lib.setText(this.Obj_text[2], RefereeDataWindow.speed_label[index, data.Prm.fallCount]);
+		Ngui_Lib.setText(this.Obj_text[3], RefereeDataWindow.speed_label[index, data.Prm.foulCount]);
+		Ngui_Lib.setText(this.Obj_text[4], RefereeDataWindow.speed_label[index, data.Prm.outCount]);
+		Ngui_Lib.setText(this.Obj_text[5], RefereeDataWindow.speed_label[index, data.Prm.walkSpeed]);
+		Ngui_Lib.setText(this.Obj_text[6], RefereeDataWindow.time_label[index, data.Prm.rumbleTime]);
+		Ngui_Lib.setText(this.Obj_text[7], RefereeDataWindow.time_label[index, data.Prm.interfereTime]);
 		Ngui_Lib.setText(this.Obj_text[8], RefereeDataWindow.voice_name[index, (int)data.Prm.voiceType]);
 	}
 

@@ -288,27 +288,27 @@ public class Skill_List : MonoBehaviour {
                 break;
                 //skill_menu =6　体力回復
             case SkillMenuItem.HPRecovery:
-                data = (int)WrestlerParamData.hpRecovery;
+                data = WrestlerParamData.hpRecovery;
                 break;
                 //skill_menu =7　体力回復 流血時
             case SkillMenuItem.HPRecovery_Bleeding:
-                data = (int)WrestlerParamData.hpRecovery_Bleeding;
+                data = WrestlerParamData.hpRecovery_Bleeding;
                 break;
                 //skill_menu =8　息
             case SkillMenuItem.BPRecovery:
-                data = (int)WrestlerParamData.bpRecovery;
+                data = WrestlerParamData.bpRecovery;
                 break;
                 //skill_menu =9　息 流血時
             case SkillMenuItem.BPRecovery_Bleeding:
-                data = (int)WrestlerParamData.bpRecovery_Bleeding;
+                data = WrestlerParamData.bpRecovery_Bleeding;
                 break;
                 //skill_menu =10　掛け合いの出やすさ
             case SkillMenuItem.SPRecovery:
-                data = (int)WrestlerParamData.spRecovery;
+                data = WrestlerParamData.spRecovery;
                 break;
                 //skill_menu =11　掛け合いの出やすさ 流血時
             case SkillMenuItem.SPRecovery_Bleeding:
-                data = (int)WrestlerParamData.spRecovery_Bleeding;
+                data = WrestlerParamData.spRecovery_Bleeding;
                 break;
                 //skill_menu =12　ブロー報酬
             case SkillMenuItem.ExchangeOfStriking:
@@ -335,11 +335,11 @@ public class Skill_List : MonoBehaviour {
                 break;
                 //skill_menu =17　歩行スピード
             case SkillMenuItem.WalkSpeed:
-                int walkSpeeed = (int)WrestlerParamData.walkSpeed;
+                int walkSpeeed = WrestlerParamData.walkSpeed;
                 // Values above 4 are clamped to the last entry, because Speed_List has only five
                 // entries (0..4). For example, a walkSpeed of 6 shows as Fast.
                 if (walkSpeeed > 4) walkSpeeed = 4;
-                data = (int)walkSpeeed;
+                data = walkSpeeed;
                 break;
                 //skill_menu =18　コーナーポスト
             case SkillMenuItem.CornerPostActType:
@@ -347,10 +347,10 @@ public class Skill_List : MonoBehaviour {
                 break;
                 //skill_menu =19　コーナー移動速度
             case SkillMenuItem.UpDownSpeed:
-                int UpDownSpeed = (int)WrestlerParamData.upDownSpeed;
+                int UpDownSpeed = WrestlerParamData.upDownSpeed;
                 // Clamped to 4 for the same reason, since Corner_Speed_List has five entries.
                 if (UpDownSpeed > 4) UpDownSpeed = 4;
-                data = (int)UpDownSpeed;
+                data = UpDownSpeed;
                 break;
                 //skill_menu =20　ウェポン（凶器）
             case SkillMenuItem.WeaponLotTbl:
@@ -369,31 +369,31 @@ public class Skill_List : MonoBehaviour {
                 data = GetSkillEditOptionIdx(SkillMenuItem.VoiceType_0,(int)WrestlerParamData.voiceType[0]);
                 break;
             case SkillMenuItem.VoiceID_0:
-                data = (int)WrestlerParamData.voiceID[0];
+                data = WrestlerParamData.voiceID[0];
                 break;
             case SkillMenuItem.VoiceType_1:
                 data = GetSkillEditOptionIdx(SkillMenuItem.VoiceType_1, (int)WrestlerParamData.voiceType[1]);
                 break;
             case SkillMenuItem.VoiceID_1:
-                data = (int)WrestlerParamData.voiceID[1];
+                data = WrestlerParamData.voiceID[1];
                 break;
             case SkillMenuItem.VoiceType_2:
                 data = GetSkillEditOptionIdx(SkillMenuItem.VoiceType_2, (int)WrestlerParamData.voiceType[2]);
                 break;
             case SkillMenuItem.VoiceID_2:
-                data = (int)WrestlerParamData.voiceID[2];
+                data = WrestlerParamData.voiceID[2];
                 break;
             case SkillMenuItem.VoiceType_3:
                 data = GetSkillEditOptionIdx(SkillMenuItem.VoiceType_3, (int)WrestlerParamData.voiceType[3]);
                 break;
             case SkillMenuItem.VoiceID_3:
-                data = (int)WrestlerParamData.voiceID[3];
+                data = WrestlerParamData.voiceID[3];
                 break;
             case SkillMenuItem.VoiceType_4:
                 data = GetSkillEditOptionIdx(SkillMenuItem.VoiceType_4, (int)WrestlerParamData.voiceType[4]);
                 break;
             case SkillMenuItem.VoiceID_4:
-                data = (int)WrestlerParamData.voiceID[4];
+                data = WrestlerParamData.voiceID[4];
                 break;
           
         }

@@ -598,7 +598,7 @@ public class Wmt_FormRenderer
 				// Here partsSpr is indexed through PartsTexTbl by slot. The creation pass indexed
 				// it by texture kind. These agree because PartsTexTbl maps each slot back to its
 				// kind, except that the Shin and Thigh slots point at each other's kinds.
-				if( partsSpr[(int)PartsTexTbl[(int)kind],j] == null ) continue;
+				if( partsSpr[PartsTexTbl[kind],j] == null ) continue;
 
 				/***************
 				 * パーツの組み立て
@@ -613,13 +613,13 @@ public class Wmt_FormRenderer
 					// An out-of-range cell leaves the object without a new sprite, but it stays
 					// hidden because SetActive(true) is not reached.
 					if( max <= pd.cellIdx ) continue;
-					sr.sprite = partsSpr[PartsTexTbl[(int)kind],j][idx];
+					sr.sprite = partsSpr[PartsTexTbl[kind],j][idx];
 				}
 				else
 				{
 					// セルの終端チェック
-					if( partsSpr[PartsTexTbl[(int)kind],j].Length <= pd.cellIdx ) continue;
-					sr.sprite = partsSpr[PartsTexTbl[(int)kind],j][pd.cellIdx];
+					if( partsSpr[PartsTexTbl[kind],j].Length <= pd.cellIdx ) continue;
+					sr.sprite = partsSpr[PartsTexTbl[kind],j][pd.cellIdx];
 				}
 				// パーツの反転指定
 				if( (pd.flags & FormPartsData.FormPartsFlags.Flip_H) != 0 ) HFlip = true;
@@ -720,7 +720,7 @@ public class Wmt_FormRenderer
 				col.a = 1.0f;
 				// Each brightness step darkens by 1/8. Brightness 2 gives 0.75, and 8 gives black.
 				mCS = 1.0f - 0.125f * pd.brightness;	// 明度は計算で求める
-				sr.color = new Color(colorTbl[(int)PartsTexTbl[(int)kind],j].r*mCS,colorTbl[(int)PartsTexTbl[(int)kind],j].g*mCS,colorTbl[(int)PartsTexTbl[(int)kind],j].b*mCS,col.a);
+				sr.color = new Color(colorTbl[PartsTexTbl[kind],j].r*mCS,colorTbl[PartsTexTbl[kind],j].g*mCS,colorTbl[PartsTexTbl[kind],j].b*mCS,col.a);
 				// Kept so a later SetColor can rebuild the same shade.
 				brightness[i,j] = mCS;	// 色変更時の決定的設定のため保持しておく
 				//オブジェクトの表示化
@@ -793,7 +793,7 @@ public class Wmt_FormRenderer
 			// 画像が存在しない場合
 			for( int j = 0; j < LayerMax; j++ )
 			{
-				if( partsSpr[(int)PartsTexTbl[(int)kind],j] == null ) continue;
+				if( partsSpr[PartsTexTbl[kind],j] == null ) continue;
 
 				/***************
 				 * パーツの組み立て
@@ -806,13 +806,13 @@ public class Wmt_FormRenderer
 					// セルの終端チェック
 					int max = WeaponSpriteInfo[(int)WeaponType,1];
 					if( max <= pd.cellIdx ) continue;
-					sr.sprite = partsSpr[PartsTexTbl[(int)kind],j][idx];
+					sr.sprite = partsSpr[PartsTexTbl[kind],j][idx];
 				}
 				else
 				{
 					// セルの終端チェック
-					if( partsSpr[PartsTexTbl[(int)kind],j].Length <= pd.cellIdx ) continue;
-					sr.sprite = partsSpr[PartsTexTbl[(int)kind],j][pd.cellIdx];
+					if( partsSpr[PartsTexTbl[kind],j].Length <= pd.cellIdx ) continue;
+					sr.sprite = partsSpr[PartsTexTbl[kind],j][pd.cellIdx];
 				}
 				// パーツの反転指定
 				if( (pd.flags & FormPartsData.FormPartsFlags.Flip_H) != 0 ) HFlip = true;
@@ -911,7 +911,7 @@ public class Wmt_FormRenderer
 				col.b = 1.0f;
 				col.a = 1.0f;
 				mCS = 1.0f - 0.125f * pd.brightness;	// 明度は計算で求める
-				sr.color = new Color(colorTbl[(int)PartsTexTbl[(int)kind],j].r*mCS,colorTbl[(int)PartsTexTbl[(int)kind],j].g*mCS,colorTbl[(int)PartsTexTbl[(int)kind],j].b*mCS,col.a);
+				sr.color = new Color(colorTbl[PartsTexTbl[kind],j].r*mCS,colorTbl[PartsTexTbl[kind],j].g*mCS,colorTbl[PartsTexTbl[kind],j].b*mCS,col.a);
 				brightness[i,j] = mCS;	// 色変更時の決定的設定のため保持しておく
 				//オブジェクトの表示化
 				PartsObj[i,j].SetActive(true);

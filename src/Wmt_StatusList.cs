@@ -1287,8 +1287,8 @@ public class Wmt_StatusList : MonoBehaviour
     private void SetWazaType(int number)
     {
         //表示する数字を10で割ったときと余り
-        string KETA10 = (((int)number % 100) / 10).ToString("0");
-        string KETA1 = (((int)number % 100) % 10).ToString("0");
+        string KETA10 = ((number % 100) / 10).ToString("0");
+        string KETA1 = ((number % 100) % 10).ToString("0");
         //表示を変更
         WazaType10.text = KETA10;
         WazaType1.text = KETA1;
@@ -1332,8 +1332,8 @@ public class Wmt_StatusList : MonoBehaviour
     private void SetYarareType(int number)
     {
         //表示する数字を10で割ったときと余り
-        string KETA10 = (((int)number % 100) / 10).ToString("0");
-        string KETA1 = (((int)number % 100) % 10).ToString("0");
+        string KETA10 = ((number % 100) / 10).ToString("0");
+        string KETA1 = ((number % 100) % 10).ToString("0");
         //表示を変更
         YarareType10.text = KETA10;
         YarareType1.text = KETA1;

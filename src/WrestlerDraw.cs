@@ -815,17 +815,17 @@ public class WrestlerDraw : MonoBehaviour {
         Obj_ParentWrestler.transform.localScale = new Vector3(zoom, zoom, zoom);
 
 
-        Pl_Wrestler = new Player[(int)GlobalDefine.PLAYER_NUM_MAX];
-        crSetWrestlerData = new Coroutine[(int)GlobalDefine.PLAYER_NUM_MAX];
-        Pl_Enable = new bool[(int)GlobalDefine.PLAYER_NUM_MAX];
+        Pl_Wrestler = new Player[GlobalDefine.PLAYER_NUM_MAX];
+        crSetWrestlerData = new Coroutine[GlobalDefine.PLAYER_NUM_MAX];
+        Pl_Enable = new bool[GlobalDefine.PLAYER_NUM_MAX];
 
-        WrestlerLoadIcon = new GameObject[(int)GlobalDefine.PLAYER_NUM_MAX];
-        WrestlerLoadIconFrontPos = new Vector3[(int)GlobalDefine.PLAYER_NUM_MAX];
+        WrestlerLoadIcon = new GameObject[GlobalDefine.PLAYER_NUM_MAX];
+        WrestlerLoadIconFrontPos = new Vector3[GlobalDefine.PLAYER_NUM_MAX];
 
         //
         // Initialize
         //
-        for (int j = 0; j < (int)GlobalDefine.PLAYER_NUM_MAX; j++)
+        for (int j = 0; j < GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             Pl_Wrestler[j] = null;
             Pl_Enable[j] = false;
@@ -876,7 +876,7 @@ public class WrestlerDraw : MonoBehaviour {
         // sorting order is applied.
         PriorityManager.inst.ClearSortKeys();
 
-        for (int j = 0; j < (int)GlobalDefine.PLAYER_NUM_MAX; j++)
+        for (int j = 0; j < GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             Player pl = Pl_Wrestler[j];
 
@@ -897,7 +897,7 @@ public class WrestlerDraw : MonoBehaviour {
 
         PriorityManager.inst.SortFormPartsLayer();
 
-        for (int j = 0; j<(int)GlobalDefine.PLAYER_NUM_MAX; j++)
+        for (int j = 0; j<GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             Player pl = Pl_Wrestler[j];
             if (!pl) continue;
@@ -924,7 +924,7 @@ public class WrestlerDraw : MonoBehaviour {
     //ワレスラー全員releaseStart
     public void ReleaseWrestler()
     {
-        for (int j = 0; j < (int)GlobalDefine.PLAYER_NUM_MAX; j++)
+        for (int j = 0; j < GlobalDefine.PLAYER_NUM_MAX; j++)
         {
             if(Pl_Wrestler[j] != null)
             {
@@ -1001,7 +1001,7 @@ public class WrestlerDraw : MonoBehaviour {
                     slot_no = c;
                     WrestlerLoadIcon[slot_no].SetActive(false);
                 }
-                else if (slot_no < (int)GlobalDefine.PLAYER_NUM_MAX / 2)
+                else if (slot_no < GlobalDefine.PLAYER_NUM_MAX / 2)
                 {
                     if (countBack == -1)
                     {
@@ -1031,7 +1031,7 @@ public class WrestlerDraw : MonoBehaviour {
             if (countBack >= 0)
             {
                 int frontWrestlerNum = 0;
-                if (slot_no < (int)GlobalDefine.PLAYER_NUM_MAX / 2)
+                if (slot_no < GlobalDefine.PLAYER_NUM_MAX / 2)
                 {
                     frontWrestlerNum = frontBlueWrestlerNum;
                 }

@@ -97,7 +97,7 @@ public class Dialog_ArtsSet : MonoBehaviour {
 			
 			SkillInfo skillInfo = SkillInfoManager.inst.GetSkillInfo( skillID );
 			// Only types with at least one skill that may go into the current slot get a button.
-			if ( skillInfo.sortingOrder[(int)Dialog_ArtsSetting.Now_Active_Cursor] <= 0 ) continue;
+			if ( skillInfo.sortingOrder[Dialog_ArtsSetting.Now_Active_Cursor] <= 0 ) continue;
 
 			bool flg_add = false;
 			for ( int j=0; j<fileterList.Count; j++ ){

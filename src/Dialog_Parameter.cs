@@ -158,7 +158,7 @@ public class Dialog_Parameter : MonoBehaviour
                         // Stored ratings are zero based while the dialog shows and edits
                         // 1..BAR_MAX, so every load adds 1 and the save in Update subtracts 1;
                         // both sides must change together.
-                        param_num[i] = 1 + Dialog_Create.wparam.atkParam[(int)i];
+                        param_num[i] = 1 + Dialog_Create.wparam.atkParam[i];
                     }
                     else
                     {
@@ -169,7 +169,7 @@ public class Dialog_Parameter : MonoBehaviour
                 {
                     if (i < (PARAMETER_BUTTON_MAX / 2))
                     {
-                        param_num[i] = 1 + SaveData.story_data.m_pc.wrestlerParam.atkParam[(int)i];
+                        param_num[i] = 1 + SaveData.story_data.m_pc.wrestlerParam.atkParam[i];
                     }
                     else
                     {

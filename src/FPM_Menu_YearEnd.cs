@@ -436,7 +436,7 @@ public class FPM_Menu_YearEnd : MonoBehaviour
             string featureName = OrganizationManagement_Ranking.Get_RankingName((Ranking)i);
 
             //現在のプレイヤーの順位.
-            playerRank = pd.orgList[0].lastRanking[(int)i] % 1000;
+            playerRank = pd.orgList[0].lastRanking[i] % 1000;
             // Same centred window as SettingRanking, but up to 6 rows around the player's stored
             // rank.
             countMax = (num < countMax ? num : countMax);

@@ -804,7 +804,7 @@ public class FP_MatchData {
 				if( type == POINT_TYPE.WRESTLER_RANK ) {
 					point += (int)param.wrestlerRank;
 				} else {
-					point += (int)FP_ParamUtil.GetCharisma( data.wrestlerID );
+					point += FP_ParamUtil.GetCharisma( data.wrestlerID );
 				}
 			}
 			// An empty corner makes cnt 0, so float division yields NaN or infinity before

@@ -43,7 +43,7 @@ public class MatchMisc
 			sd = SkillDataMan.inst.GetSkillData_Standard((BasicSkillEnum)skill_idx);
 		}
 		
-		ReversalSkillEnum rev_skill = ReversalSkillData.mRevWazaTbl [(int)sd.reversalSkillType, (int)deffer.WresParam.reversalType];
+		ReversalSkillEnum rev_skill = ReversalSkillData.mRevWazaTbl [sd.reversalSkillType, (int)deffer.WresParam.reversalType];
 		if (rev_skill == ReversalSkillEnum.Invalid) {
 			return BasicSkillEnum.Invalid;
 		}
@@ -60,7 +60,7 @@ public class MatchMisc
 		//装備スキル限定 スロットダメージ補正値
 		if (type == SkillEquipTypeEnum.Equip)
 		{
-			int mdf = GetSkillSlotReversalRateMdf((int)atk_pl_idx,(int)def_pl_idx,(SkillSlotEnum)skill_idx, sd);
+			int mdf = GetSkillSlotReversalRateMdf(atk_pl_idx,def_pl_idx,(SkillSlotEnum)skill_idx, sd);
 			rate += mdf;
 			if (rate < 0) { rate = 0; }
 			if (rate > 100) { rate = 100; }
@@ -641,28 +641,28 @@ public class MatchMisc
 			deffer.AddBP(-dmg);
 			
 			// 首へのダメージ補正
-			dmg = MatchMisc.CalcDamage (sd.atkPow_Neck, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [(int)deffer.WresParam.defNeck] * slot_dmg_mdf * ex_mdf;
+			dmg = MatchMisc.CalcDamage (sd.atkPow_Neck, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [deffer.WresParam.defNeck] * slot_dmg_mdf * ex_mdf;
 			deffer.AddHP_Neck(-dmg);
 			if (deffer.HP_Neck <= 0.0f) {
 				fk = true;
 			}
 
 			// 腕へのダメージ補正
-			dmg = MatchMisc.CalcDamage (sd.atkPow_Arm, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [(int)deffer.WresParam.defArm] * slot_dmg_mdf * ex_mdf;
+			dmg = MatchMisc.CalcDamage (sd.atkPow_Arm, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [deffer.WresParam.defArm] * slot_dmg_mdf * ex_mdf;
 			deffer.AddHP_Arm(-dmg);
 			if (deffer.HP_Arm <= 0.0f) {
 				fk = true;
 			}
 
 			// 腰へのダメージ補正
-			dmg = MatchMisc.CalcDamage (sd.atkPow_Waist, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [(int)deffer.WresParam.defWaist] * slot_dmg_mdf * ex_mdf;
+			dmg = MatchMisc.CalcDamage (sd.atkPow_Waist, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [deffer.WresParam.defWaist] * slot_dmg_mdf * ex_mdf;
 			deffer.AddHP_Waist(-dmg);
 			if (deffer.HP_Waist <= 0.0f) {
 				fk = true;
 			}
 
 			// 脚へのダメージ補正
-			dmg = MatchMisc.CalcDamage (sd.atkPow_Leg, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [(int)deffer.WresParam.defLeg] * slot_dmg_mdf * ex_mdf;
+			dmg = MatchMisc.CalcDamage (sd.atkPow_Leg, atk_pl_idx, def_pl_idx) * MatchData.mDSDecTbl [deffer.WresParam.defLeg] * slot_dmg_mdf * ex_mdf;
 			deffer.AddHP_Leg(-dmg);
 			if (deffer.HP_Leg <= 0.0f) {
 				fk = true;

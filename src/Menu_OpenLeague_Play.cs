@@ -183,7 +183,7 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 			// Finds the block that holds the story player. StoryPlayer_PageNo stays Invalid if
 			// none is found, and the index on storyBlock below would then fail, so the story setup
 			// must always place the player in some block.
-			for (int i = 0, i_Max = (int)data.Block_Num; i < i_Max; i++) {
+			for (int i = 0, i_Max = data.Block_Num; i < i_Max; i++) {
 				GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntry = LeagueController.OpenLeague_Data.entryData[0][i];
 				for (int j = 0; j < num_entry_in_block; j++) {
 					if (GlobalParam.CheckStoryPlayer (blockEntry [j])) {
@@ -801,10 +801,10 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 		
 		int num_entry_in_block = leagueSetting.leagueEntryNumInOneBlock;
 		
-		for (int blockNo = 0, maxBlock = (int)Data.Block_Num; blockNo < maxBlock; blockNo++) {
+		for (int blockNo = 0, maxBlock = Data.Block_Num; blockNo < maxBlock; blockNo++) {
 			// Entries are stored block after block in one setting table. Example: with 6 per
 			// block, block 1 starts at entry 6.
-			int entryTopIdx = (int)blockNo * num_entry_in_block;
+			int entryTopIdx = blockNo * num_entry_in_block;
 			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntry = LeagueController.OpenLeague_Data.entryData[0][blockNo];
 			
 			for (int j = 0; j < num_entry_in_block; j++) {
@@ -964,7 +964,7 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 		}
 		// SetStoryModeData終了時に勝ち点を計算してm_leag_pointにセット（リザルトでの上がり下がりのみなら本当はリザルト画面でセットすれば良い訳だけど、ストーリー途中でプレイ人数変更を可能とする場合、計算方法が変わるので再計算が必要となります）
 		bool blockfound = false;
-		for (int blockNo = 0, maxBlock = (int)Data.Block_Num; blockNo < maxBlock; blockNo++) {
+		for (int blockNo = 0, maxBlock = Data.Block_Num; blockNo < maxBlock; blockNo++) {
 			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntry = LeagueController.OpenLeague_Data.entryData[0][blockNo];
 			for (int j = 0; j < num_entry_in_block; j++) {
 				if (GlobalParam.CheckStoryPlayer (blockEntry [j])) {
@@ -2882,7 +2882,7 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 
 				// The story player is found so their points become the tie value. Every other
 				// entry in that block with the same points is listed, up to four.
-				for (int i = 0, i_max = (int)Data.Block_Num; i < i_max; i++) {
+				for (int i = 0, i_max = Data.Block_Num; i < i_max; i++) {
 					
 					for (int j = 0; j < num_entry_in_block; j++) {
 						GlobalParam.TOURNAMENT_REGIST_DATA blockEntry = LeagueController.OpenLeague_Data.entryData[0][i][j];

@@ -1405,7 +1405,7 @@ public class SaveData : MonoBehaviour
 				continue;
 			// The item ID is compared with the index in the edit list, not with the wrestler ID.
 			// Referee items are skipped.
-			if ((int)d.GetItemId() == w_idx)
+			if (d.GetItemId() == w_idx)
 			{ 
 				return true;
 			}

@@ -204,7 +204,7 @@ public class Scene_StoryTraining : MonoBehaviour
 						{
 								m_CursorPos = MAX_BUTTON - 1;
 						}
-						m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + (int)m_CursorPos ) );
+						m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + m_CursorPos ) );
 						return true;
 				}
 
@@ -220,7 +220,7 @@ public class Scene_StoryTraining : MonoBehaviour
 						{
 								m_CursorPos = 0;
 						}
-						m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + ( int )m_CursorPos ) );
+						m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + m_CursorPos ) );
 						return true;
 				}
 
@@ -277,7 +277,7 @@ public class Scene_StoryTraining : MonoBehaviour
 										m_MousePos = i;
 										m_CursorPos = i;
 										ChangeState();
-										m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + ( int )m_CursorPos ) );
+										m_Guide.SetText( StoryTextResource.GetText( StoryText.MenuStrength + MAX_BUTTON + m_CursorPos ) );
 								}
 
 								if ( Input.GetMouseButtonDown( 0 ) )

@@ -188,7 +188,7 @@ public class WrestlerAnmData
 
         // The copy always allocates ListDataMax + 1 entries and reads that many from src, so
         // src.formDispList must be at least that long even when formNum is smaller.
-        this.formDispList = new FormDispInfo[(int)Wmt_AnimListConst.ListDataMax + 1];
+        this.formDispList = new FormDispInfo[Wmt_AnimListConst.ListDataMax + 1];
         for (int i = 0; i < this.formDispList.Length; ++i)
             this.formDispList[i] = new FormDispInfo(src.formDispList[i]);
     }

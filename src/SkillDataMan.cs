@@ -488,7 +488,7 @@ public class SkillDataMan : MonoBehaviour
     {
         // Out-of-range ids fall back to FPR_0000_RSF instead of throwing; the result can still be
         // null if parsing stopped early.
-        if ((int)anm_id < 0 || (int)anm_id >= (int)SkillIdxTbl.FpwTermNum)
+        if ((int)anm_id < 0 || (int)anm_id >= SkillIdxTbl.FpwTermNum)
             anm_id = SkillAnmEnum.FPR_0000_RSF;
         return this.skillData[(int)anm_id];
     }
@@ -573,7 +573,7 @@ public class SkillDataMan : MonoBehaviour
             return (SkillID)((int)SkillID.FPKIT_01 + (int)anm_id - 3875);
         }
 
-        if ((int)anm_id >= (int)SkillIdxTbl.FpwHeaderTermNum)
+        if ((int)anm_id >= SkillIdxTbl.FpwHeaderTermNum)
             return SkillID.Empty;
 
         // Table holds ascending head indices; the answer is the last skill whose head is not above

@@ -363,7 +363,7 @@ public class StoryTrainingItem : MonoBehaviour
         }
         if (m_Page == 2)
         {
-            return (int)m_Index;
+            return m_Index;
         }
         return 0;
     }

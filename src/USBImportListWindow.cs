@@ -257,7 +257,7 @@ public class USBImportListWindow : USBImportMenuBase {
 
 			int tOffset = m_StartIndex + i;
 			m_Items[i].text = string.Empty;
-			m_Items[i].file_name = m_SoundFileList[(int)tOffset].name;
+			m_Items[i].file_name = m_SoundFileList[tOffset].name;
 			m_Items[i].date = string.Empty;
 			m_Items[i].slash = string.Empty;
 		}

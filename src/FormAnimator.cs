@@ -685,8 +685,8 @@ public class FormAnimator
 		{
 		    case SkillData.ComboAnmPosMdfType.FixDef:
 			{
-                plObj.PlPos.x = (float)opponentObj.PlPos.x;
-                plObj.PlPos.y = (float)opponentObj.PlPos.y;
+                plObj.PlPos.x = opponentObj.PlPos.x;
+                plObj.PlPos.y = opponentObj.PlPos.y;
                 plObj.PlDir = opponentObj.PlDir;
                 
 				isCopiedOpponentDir = true;
@@ -694,16 +694,16 @@ public class FormAnimator
 
 		    case SkillData.ComboAnmPosMdfType.FixAtk:
 			{
-				opponentObj.PlPos.x = (float)plObj.PlPos.x;
-				opponentObj.PlPos.y = (float)plObj.PlPos.y;
+				opponentObj.PlPos.x = plObj.PlPos.x;
+				opponentObj.PlPos.y = plObj.PlPos.y;
 				opponentObj.PlDir = plObj.PlDir;
 				opponentObj.animator.isCopiedOpponentDir = true;
             } break;
 
 		    case SkillData.ComboAnmPosMdfType.Center:
 			{
-                opponentObj.PlPos.x = plObj.PlPos.x = (float)((plObj.PlPos.x + opponentObj.PlPos.x) * 0.5f);
-				opponentObj.PlPos.y = plObj.PlPos.y = (float)((plObj.PlPos.y + opponentObj.PlPos.y) * 0.5f);
+                opponentObj.PlPos.x = plObj.PlPos.x = (plObj.PlPos.x + opponentObj.PlPos.x) * 0.5f;
+				opponentObj.PlPos.y = plObj.PlPos.y = (plObj.PlPos.y + opponentObj.PlPos.y) * 0.5f;
                 opponentObj.PlDir = plObj.PlDir;
 				
 				opponentObj.animator.isCopiedOpponentDir = true;
@@ -1153,8 +1153,8 @@ public class FormAnimator
             FormDispDuration = form.dispFrm + FrameWait;
 
             {
-                float   move_x = (float)form.centerPos.x;
-                float   move_y = (float)(-form.centerPos.y);
+                float   move_x = form.centerPos.x;
+                float   move_y = -form.centerPos.y;
                 // Directions numbered 3 and up face the other way, so the horizontal root motion
                 // is mirrored.
                 if ((int)plObj.PlDir >= 3)	move_x = -move_x;

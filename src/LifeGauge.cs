@@ -37,7 +37,7 @@ public class LifeGauge : MonoBehaviour
         YellowScale = life / max_life;
         if (YellowScale < 0) YellowScale = 0;
         if (YellowScale > 1) YellowScale = 1;
-        LifeBar_Yellow.transform.localScale = new Vector3((float)YellowScale, 1, 1);
+        LifeBar_Yellow.transform.localScale = new Vector3(YellowScale, 1, 1);
         StartTime = Time.time;
     }
 
@@ -59,7 +59,7 @@ public class LifeGauge : MonoBehaviour
             {
                 RedScale = YellowScale;
             }
-            LifeBar_Red.transform.localScale = new Vector3((float)RedScale, 1, 1);
+            LifeBar_Red.transform.localScale = new Vector3(RedScale, 1, 1);
         }
     }
 

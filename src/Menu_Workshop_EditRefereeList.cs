@@ -187,7 +187,7 @@ public class Menu_Workshop_EditRefereeList : MonoBehaviour {
 		// content rises 180.
 		s=scroll_limit_num-MAX_LIST_BUTTON;
 		if( s <= 0 ) s=0;
-		v.y -= (float)(1.0f*s);
+		v.y -= 1.0f*s;
 		Obj_ScrollBar.transform.localPosition = v;
 	}
 	void Scroll_Shift ()
@@ -196,7 +196,7 @@ public class Menu_Workshop_EditRefereeList : MonoBehaviour {
 		Vector3 v = base_scrollpos;
 		s=scroll_limit_num-MAX_LIST_BUTTON;
 		if( s <= 0 ) s=0;
-		v.y += (float)(45.0f*s);
+		v.y += 45.0f*s;
 		Obj_Scroll.transform.localPosition = v;
 	}
 

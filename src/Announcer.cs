@@ -128,7 +128,7 @@ public class Announcer : MonoBehaviour {
 	public void PlayAnnounce_OutOfRingCount( int cnt )
 	{
 		if( cnt <= 0 || cnt > 20 ) return;
-		PlayAnnounce( (AnnounceVoiceEnum)( AnnounceVoiceEnum.OutOfRing_01 + cnt - 1 ) );
+		PlayAnnounce( AnnounceVoiceEnum.OutOfRing_01 + cnt - 1 );
 	}
 
 	/*--------------------------------------------------------

@@ -170,7 +170,7 @@ public class Audience : MonoBehaviour {
 	{
 		if( MatchMain.inst.isFastForwardMatch ) return;
 
-		switch( (SkillID)skill_id ){
+		switch( skill_id ){
 		case SkillID.ClapHands:
 			PlayCheerVoice( CheerVoiceEnum.Handclap, 4 );
 			break;

@@ -93,7 +93,7 @@ public class DialogDifficultySelect : MonoBehaviour
 
             // Depends on the three difficulty text entries being consecutive in StoryText,
             // starting at DialogDiffButtonEasy.
-            Ngui_Lib.setText(m_ObjectLabel[i], StoryTextResource.GetText((StoryText)(StoryText.DialogDiffEasy + i)));
+            Ngui_Lib.setText(m_ObjectLabel[i], StoryTextResource.GetText(StoryText.DialogDiffEasy + i));
             Ngui.changeTexture(m_ObjectButton[i], "button_01_none_lightoff");
         }
 

@@ -160,7 +160,7 @@ public class DialogPlayerNameInput : MonoBehaviour
         for (int i = 0; i < str.Length; i++)
         {
             objTitle[i] = transform.Find("BasePlane/" + str[i] + "/Title_Label").gameObject;
-            Ngui_Lib.setText(objTitle[i], StoryTextResource.GetText((StoryText)(StoryText.DialogNameNickName + i)));
+            Ngui_Lib.setText(objTitle[i], StoryTextResource.GetText(StoryText.DialogNameNickName + i));
         }
     }
 
@@ -733,7 +733,7 @@ public class DialogPlayerNameInput : MonoBehaviour
                     listnum = 1;
             }
             edit_dialog_inputText.Set_Label(
-                StoryTextResource.GetText((StoryText)(StoryText.DialogNameEnterShortName + listnum)));
+                StoryTextResource.GetText(StoryText.DialogNameEnterShortName + listnum));
             edit_dialog_inputText.Set_ButtonLabel(StringData.Decide[lang], StringData.Cancel[lang]);
             edit_dialog_inputText.Set_TextLimit(flenge[listnum]);
             // Only the second name text allows an empty entry.

@@ -44,7 +44,7 @@ public class DialogPopularSelect : MonoBehaviour {
 			m_ObjectButton[i] =transform.Find("BasePlane/"+ButtonName[i]).gameObject;
 			m_ObjectLabel[i] =transform.Find("BasePlane/"+ButtonName[i]+"/Label").gameObject;
 			Ngui_Lib.AddBoxCollider(m_ObjectButton[i]);
-			Ngui_Lib.setText(m_ObjectLabel[i],StoryTextResource.GetText((StoryText)(StoryText.DialogPopPopular+i)));
+			Ngui_Lib.setText(m_ObjectLabel[i],StoryTextResource.GetText(StoryText.DialogPopPopular+i));
 			Ngui.changeTexture(m_ObjectButton[i],"button_012_rect_fixed");
 		}
 		m_IsActive	= true;

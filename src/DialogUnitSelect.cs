@@ -43,7 +43,7 @@ public class DialogUnitSelect : MonoBehaviour {
 			m_ObjectButton[i] =transform.Find("BasePlane/"+ButtonName[i]).gameObject;
 			m_ObjectLabel[i] =transform.Find("BasePlane/"+ButtonName[i]+"/Label").gameObject;
 			Ngui_Lib.AddBoxCollider(m_ObjectButton[i]);
-			Ngui_Lib.setText(m_ObjectLabel[i],StoryTextResource.GetText((StoryText)(StoryText.DialogUnitMain+i)));
+			Ngui_Lib.setText(m_ObjectLabel[i],StoryTextResource.GetText(StoryText.DialogUnitMain+i));
 			Ngui.changeTexture(m_ObjectButton[i],"button_012_rect_fixed");
 		}
 		m_IsActive	= true;

@@ -489,7 +489,7 @@ public class Dialog_BattleRoyalSettnig : MonoBehaviour {
         if (!flg_BattleMode_TimeLag)
         {
             if (GuideScript != null)
-                GuideScript.SetInfoh((GlobalParam.IFH_VAL)GlobalParam.IFH_VAL.infoh_002_02 + Active_Cursor);
+                GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_002_02 + Active_Cursor);
         }
         else
         {
@@ -498,7 +498,7 @@ public class Dialog_BattleRoyalSettnig : MonoBehaviour {
             if (Active_Cursor < 2)
             {
                 if (GuideScript != null)
-                    GuideScript.SetInfoh((GlobalParam.IFH_VAL)GlobalParam.IFH_VAL.infoh_002_02 + Active_Cursor);
+                    GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_002_02 + Active_Cursor);
             }
             else if (Active_Cursor == 2)
             {
@@ -508,7 +508,7 @@ public class Dialog_BattleRoyalSettnig : MonoBehaviour {
             else
             {
                 if (GuideScript != null)
-                    GuideScript.SetInfoh((GlobalParam.IFH_VAL)GlobalParam.IFH_VAL.infoh_002_02 + Active_Cursor - 1);
+                    GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_002_02 + Active_Cursor - 1);
             }
         }
 

@@ -126,7 +126,7 @@ public class Dialog_EquipmentList : MonoBehaviour
         }
 
         Obj_ScrollBar = transform.Find("ScrollBar/ScrollBarNob").gameObject;
-        UISprite _sprite = (UISprite)Obj_ScrollBar.GetComponent<UISprite>();
+        UISprite _sprite = Obj_ScrollBar.GetComponent<UISprite>();
         UIWidget _sp_widget = _sprite.GetComponent<UIWidget>();
         // The knob height is scaled by 300/500, so 560 * 0.6 = 336. The remaining 224 px of track,
         // divided over 11 scroll steps in barShift_num, is about 20.36 px per step. There are 11

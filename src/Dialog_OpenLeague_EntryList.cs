@@ -69,9 +69,9 @@ public class Dialog_OpenLeague_EntryList : MonoBehaviour
 			// parent.
 			Obj_EntryList_Plate[i].transform.localPosition = localPosition;
 
-			Obj_EntryList_Name[i] = (GameObject)Obj_EntryList_Plate[i].transform.Find("Name").gameObject;
-			Obj_EntryList_No[i] = (GameObject)Obj_EntryList_Plate[i].transform.Find("No").gameObject;
-			Obj_EntryList_Score[i] = (GameObject)Obj_EntryList_Plate[i].transform.Find("Point").gameObject;
+			Obj_EntryList_Name[i] = Obj_EntryList_Plate[i].transform.Find("Name").gameObject;
+			Obj_EntryList_No[i] = Obj_EntryList_Plate[i].transform.Find("No").gameObject;
+			Obj_EntryList_Score[i] = Obj_EntryList_Plate[i].transform.Find("Point").gameObject;
 
 			localPosition.y -= EntryBlock_Size;
 
@@ -99,7 +99,7 @@ public class Dialog_OpenLeague_EntryList : MonoBehaviour
 	// ラベルの更新
 	public void Set_Label(GameObject obj, string text)
 	{
-		GameObject labelObj = (GameObject)obj.transform.Find("Label").gameObject;
+		GameObject labelObj = obj.transform.Find("Label").gameObject;
 		UILabel label = labelObj.GetComponent<UILabel>();
 		label.text = text;
 	}

@@ -114,7 +114,7 @@ public class Dialog_OrgWarriorTraining : MonoBehaviour {
 
   public void SetWrestlerInfo(WrestlerID wrestler_id)
   {
-    obj_info = Instantiate((GameObject)Resources.Load<GameObject>("Interface/OrganizationManagement/Prefab/Dialog_OrgWrestlerInfo"));
+    obj_info = Instantiate(Resources.Load<GameObject>("Interface/OrganizationManagement/Prefab/Dialog_OrgWrestlerInfo"));
     obj_info.transform.parent = gameObject.transform;
     obj_info.transform.localScale = Vector3.one;
     obj_info.transform.localPosition = new Vector3(-278, 0, 0);     

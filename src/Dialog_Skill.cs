@@ -285,7 +285,7 @@ public class Dialog_Skill : MonoBehaviour {
 
 		for(int i = 0; i < MyMusic.FileList_Match.Count; i++)
 		{
-			themeMusicList.Add(new ThemeMusicItem(((ThemeMusicID)(ThemeMusicID.CustomThemeMusicIDStart + i)), MyMusic.TrimFileName(MyMusic.FileList_Match[i].name, MAX_FILE_NAME)));
+			themeMusicList.Add(new ThemeMusicItem(ThemeMusicID.CustomThemeMusicIDStart + i, MyMusic.TrimFileName(MyMusic.FileList_Match[i].name, MAX_FILE_NAME)));
 		}
 	}
 

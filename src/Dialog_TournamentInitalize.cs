@@ -428,7 +428,7 @@ public class Dialog_TournamentInitalize : MonoBehaviour {
         {
             // The index wraps past the end. For example, OK (3) + 2 = 5 becomes 0, TournamentName.
             // If no other button is valid, the item itself is returned.
-            MenuItem next = (MenuItem)(item + i);
+            MenuItem next = item + i;
             if ((int)next >= (int)MenuItem.Num) next = (MenuItem)((int)next - (int)MenuItem.Num);
             if (validButton[(int)next]) return next;
         }
@@ -441,7 +441,7 @@ public class Dialog_TournamentInitalize : MonoBehaviour {
     {
         for (int i = 1; i < (int)MenuItem.Num; ++i)
         {
-            MenuItem next = (MenuItem)(item - i);
+            MenuItem next = item - i;
             // The index wraps below zero. For example, TournamentName (0) - 1 = -1 becomes 4,
             // Exit.
             if ((int)next < 0) next = (MenuItem)((int)next + (int)MenuItem.Num);

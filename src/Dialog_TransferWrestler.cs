@@ -233,7 +233,7 @@ public class Dialog_TransferWrestler : MonoBehaviour {
                     scrp_button.Set_Label(goWRText[(int)save.optionSettings.language]);
                     // 色調整
                     Color ColorTemp = new Color(0.0f, 1.0f, 1.0f);
-                    GameObject ObjButton = (GameObject)scrp_button.transform.Find("BasePlane").gameObject;
+                    GameObject ObjButton = scrp_button.transform.Find("BasePlane").gameObject;
                     Ngui_Lib.change_color(ObjButton, ColorTemp);
                     break;
             }

@@ -60,7 +60,7 @@ public class FP_Dialog_DifficultySelect : MonoBehaviour {
 			Ngui_Lib.AddBoxCollider(m_ObjectButton[lp], 0f);
 
 			// Label texts are taken as three consecutive StoryText values starting at DialogDiffEasy.
-			Ngui_Lib.setText(m_ObjectLabel[lp], StoryTextResource.GetText((StoryText)(StoryText.DialogDiffEasy + lp)));
+			Ngui_Lib.setText(m_ObjectLabel[lp], StoryTextResource.GetText(StoryText.DialogDiffEasy + lp));
 
 			Ngui.changeTexture(m_ObjectButton[lp], "button_01_none_lightoff");
 		}

@@ -1037,7 +1037,7 @@ public class FormAnimator
 
         if (seId == MatchSEEnum.NoUse) return;
         
-        MatchSEParam  se_param = MatchSEData.GetMatchSEParam((MatchSEEnum)seId);
+        MatchSEParam  se_param = MatchSEData.GetMatchSEParam(seId);
         if (se_param.shakeMatLevel > 0)
         {
             if (Ring.inst)
@@ -1046,7 +1046,7 @@ public class FormAnimator
 
         float vol = 1f;
 
-        switch ((MatchSEEnum)seId)
+        switch (seId)
 		{
             case MatchSEEnum.Voice:
             {

@@ -547,7 +547,7 @@ public class Menu_BattleRoyalSetting : MonoBehaviour
             }
             // Guide text comes in two variants. The offset is 0 for the control columns and 1 for
             // the wrestler columns, added to infoh_059_00.
-            if ( ID >= 0 ) GuideScript.SetInfoh((GlobalParam.IFH_VAL)(GlobalParam.IFH_VAL.infoh_059_00 + ID));
+            if ( ID >= 0 ) GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_059_00 + ID);
         }
     }
 

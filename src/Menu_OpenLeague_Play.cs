@@ -492,7 +492,7 @@ public class Menu_OpenLeague_Play : MonoBehaviour {
 			if (menuFocus == MenuFocus.Menu) {
 				if( GuideScript != null ) {
 					if( GlobalParam.IsStoryMode() == false ) {
-						GuideScript.SetInfoh((GlobalParam.IFH_VAL)(GlobalParam.IFH_VAL.infoh_019_01 + Menu_Cursor_Pos));
+						GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_019_01 + Menu_Cursor_Pos);
 					} else {
 						this.SetStoryGuide();
 					}

@@ -120,7 +120,7 @@ public class Menu_Result_BattleRoyal : MonoBehaviour {
         Cursor.visible = true;
         //ステージ曲を変える
         Menu_SoundManager.StopBGM();
-        Menu_SoundManager.Change_BGM_Progress((MenuBGM)(MenuBGM.RESULT), false, false);
+        Menu_SoundManager.Change_BGM_Progress(MenuBGM.RESULT, false, false);
         Menu_SoundManager.Play_BGM(Menu_SoundManager.SYSTEM_SOUND.BGM_PRGRESS, Menu_SoundManager.PLAY_TYPE.LOOP);
     }
 

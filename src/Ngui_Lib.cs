@@ -1195,13 +1195,13 @@ public class Ngui_Lib : MonoBehaviour {
 	/// </summary>
 	public void changeTexture(GameObject obj, string spr_name)
 	{
-		UISprite sprite = (UISprite)obj.GetComponent<UISprite> ();
+		UISprite sprite = obj.GetComponent<UISprite> ();
 		sprite.spriteName = spr_name;
 	}
 	//サイズも初期化して変更
 	public void changeTexture_SizeAdjust(GameObject obj, string spr_name)
 	{
-		UISprite sprite = (UISprite)obj.GetComponent<UISprite> ();
+		UISprite sprite = obj.GetComponent<UISprite> ();
 		sprite.spriteName = spr_name;
 		sprite.MakePixelPerfect();
 	}
@@ -1209,7 +1209,7 @@ public class Ngui_Lib : MonoBehaviour {
 	//サイズも初期化して変更
 	public static void ChangeTexture_SizeAdjust(GameObject obj, string spr_name)
 	{
-		UISprite sprite = (UISprite)obj.GetComponent<UISprite> ();
+		UISprite sprite = obj.GetComponent<UISprite> ();
 		sprite.spriteName = spr_name;
 		sprite.MakePixelPerfect();
 	}
@@ -1219,7 +1219,7 @@ public class Ngui_Lib : MonoBehaviour {
 	/// </summary>
 	public static void ChangeTexture(GameObject obj, string spr_name)
 	{
-		UISprite sprite = (UISprite)obj.GetComponent<UISprite> ();
+		UISprite sprite = obj.GetComponent<UISprite> ();
 		sprite.spriteName = spr_name;
 	}
 

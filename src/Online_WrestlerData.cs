@@ -58,7 +58,7 @@ public class Online_WrestlerData : MonoBehaviour {
 		{
 			return null;
 		}
-		WrestlerID slot_no = (WrestlerID)wrestler_no;
+		WrestlerID slot_no = wrestler_no;
 
 		EditWrestlerData elm = new EditWrestlerData();
 
@@ -136,7 +136,7 @@ public class Online_WrestlerData : MonoBehaviour {
 		{
 			return;
 		}
-		WrestlerID slot_no = (WrestlerID)wrestler_no;
+		WrestlerID slot_no = wrestler_no;
 
 		if ((int)slot_no < 10000)
 		{

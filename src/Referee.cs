@@ -3133,7 +3133,7 @@ public class Referee : MonoBehaviour
 				pl.PlDir = MatchMisc.ReversePlayerDirLR( pl.PlDir ) ;
 			}
 			pl.animator.ReqBasicAnm(
-				(BasicSkillEnum)(BasicSkillEnum.Explosion+MatchData.AnmOfsTbl_3Dir[(int)pl.PlDir]), false,-1 ) ;
+				BasicSkillEnum.Explosion+MatchData.AnmOfsTbl_3Dir[(int)pl.PlDir], false,-1 ) ;
 		}
 
 		if ( num >= 2 )

@@ -150,8 +150,8 @@ public class RefereeDataManager : MonoBehaviour
 			// パラメータ読み込み
 			PresetRefereeInfo item = new PresetRefereeInfo();
 			item.id					=  (RefereeID)int.Parse (values [n]); n++;
-			item.name[0]			=  (string)values [n]; n++;
-			item.name[1]			=  (string)values [n]; n++;
+			item.name[0]			=  values [n]; n++;
+			item.name[1]			=  values [n]; n++;
 			// Defaults the working name to name[1] until ApplyLanguageSetting runs.
 			item.param.name			=  item.name[1];
 			item.dlc				= DLCEnum.Invalid;
@@ -174,7 +174,7 @@ public class RefereeDataManager : MonoBehaviour
 
 			item.param.voiceType	=  (RefereeVoiceTypeEnum)Parse_RefereeParam (values [n]); n++;
 
-			item.costumeFileName	=  (string)values [n]; n++;
+			item.costumeFileName	=  values [n]; n++;
 
 			// リストに追加
 			refereeList.Add(item);

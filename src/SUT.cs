@@ -367,7 +367,7 @@ public static class SUT
 	
 	public static void GetByte(byte[] p, ref int idx, ref byte dst)
 	{
-		dst = (byte)p[idx];
+		dst = p[idx];
 
 		idx = idx+1;
 	}

@@ -280,8 +280,8 @@ public class SkillDataMan : MonoBehaviour
         sbyte atk_col_pos_y = (sbyte)d[ofs++];
         Vector2 atk_col_pos = new Vector2(atk_col_pos_x, atk_col_pos_y);
         // 当たり矩形サイズ
-        byte atk_col_size_x = (byte)d[ofs++];
-        byte atk_col_size_y = (byte)d[ofs++];
+        byte atk_col_size_x = d[ofs++];
+        byte atk_col_size_y = d[ofs++];
         Vector2 atk_col_size = new Vector2(atk_col_size_x, atk_col_size_y);
 
         skillData.atkStartDist = d[ofs++];

@@ -100,7 +100,7 @@ public class Wmt_TexBankChange : MonoBehaviour
     //おとこクリック時
     public void OnClickMale()
     {
-        Wmt_WindowsMenuContext wmc = (Wmt_WindowsMenuContext)Wmt_WindouwsMenuSetting.Context;
+        Wmt_WindowsMenuContext wmc = Wmt_WindouwsMenuSetting.Context;
         // Stores the choice in the shared menu settings first, so the mark and preview below both
         // use the saved value.
         wmc.menu.texKind[mBankNo] = Wmt_PreviewSex.Male;
@@ -113,7 +113,7 @@ public class Wmt_TexBankChange : MonoBehaviour
     //おんなクリック時
     public void OnClickFemale()
     {
-        Wmt_WindowsMenuContext wmc = (Wmt_WindowsMenuContext)Wmt_WindouwsMenuSetting.Context;
+        Wmt_WindowsMenuContext wmc = Wmt_WindouwsMenuSetting.Context;
         wmc.menu.texKind[mBankNo] = Wmt_PreviewSex.Female;
         mKindMrak.GetComponent<RectTransform>().anchoredPosition = new Vector2(0.0f, -30.0f);
         Wmt_Preview.inst.SetSex(mBankNo, wmc.menu.texKind[mBankNo]);
@@ -132,7 +132,7 @@ public class Wmt_TexBankChange : MonoBehaviour
 
     private void SetTexKind(int bank)
     {
-        Wmt_WindowsMenuContext wmc = (Wmt_WindowsMenuContext)Wmt_WindouwsMenuSetting.Context;
+        Wmt_WindowsMenuContext wmc = Wmt_WindouwsMenuSetting.Context;
 
         // Any value other than Male puts the mark on the female row.
         if (wmc.menu.texKind[bank] == Wmt_PreviewSex.Male)

@@ -35,8 +35,7 @@ public class BroadcasterData
 	/// </summary>
 	public static int Get_Audience(int audience, FP_Country country)
 	{
-		int a_num = audience;
-		return a_num;
+		return audience;
 	}
 
 	public const float AUDIENCE_PERCENT		= 0.05f;

@@ -592,8 +592,7 @@ public class Dialog_ArtsSetting : MonoBehaviour
 
         // Rows of compatibility_list are fight styles (16 rows) and columns are attack types (12).
         // The column order matches atktype_name.
-        string str = compatibility_list[(int)wparam.fightStyle, (int)info.atkPrmType_Main];
-        return str;
+        return compatibility_list[(int)wparam.fightStyle, (int)info.atkPrmType_Main];
     }
 
     string GetMoveset(bool flg, WrestlerParam wparam)

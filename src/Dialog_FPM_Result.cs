@@ -194,13 +194,11 @@ public class Dialog_FPM_Result : AnimatorController {
 	}
 	
 	public bool IsEnd(){
-		bool ret = ( _state == eState.non );
-		return ret;
+		return _state == eState.non;
 	}
 
 	private bool IsEndOpenAnim(){
-		bool ret = !IsPlaying ( _openAnimStr, 0);
-		return ret;
+		return !IsPlaying ( _openAnimStr, 0);
 	}
 	
 	private void SetState(eState state){

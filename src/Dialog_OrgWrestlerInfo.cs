@@ -559,8 +559,7 @@ public class Dialog_OrgWrestlerInfo : MonoBehaviour
 	{
 		Language lang = SaveData.inst.optionSettings.language;
 		FP_MatchStyle style = wrestler.GetStyleByRank(0);
-		string ret = FP_StringData.FP_Style[(int)lang, (int)style];
-		return ret;
+		return FP_StringData.FP_Style[(int)lang, (int)style];
 	}
 
 	private string Get_Popularity(FP_WrestlerData wrestler)

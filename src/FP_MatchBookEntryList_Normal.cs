@@ -1412,8 +1412,7 @@ public class FP_MatchBookEntryList_Normal : MonoBehaviour {
             break;
         }
 
-        GameObject obj = obj_Card[cursor].transform.Find(obj_name).gameObject;
-        return obj;
+        return obj_Card[cursor].transform.Find(obj_name).gameObject;
     }
 
     /// <summary>
@@ -1423,8 +1422,7 @@ public class FP_MatchBookEntryList_Normal : MonoBehaviour {
     /// <returns></returns>
     public Vector3 Get_Card_Position(int cursor)
     {
-        Vector3 vec = obj_Card[cursor].transform.localPosition;
-        return vec;
+        return obj_Card[cursor].transform.localPosition;
     }
 
 

@@ -1077,8 +1077,7 @@ public class FP_ProgressData
 	// 興行登録中(各画面共通で使いたいので関数化)
 	public static string Get_EntryLabel()
 	{
-		string str = SaveData.inst.optionSettings.language == Language.EN ? "Booked for Event" : "興行登録中";
-		return str;
+		return SaveData.inst.optionSettings.language == Language.EN ? "Booked for Event" : "興行登録中";
 	}
 
 	#endregion // 副作用

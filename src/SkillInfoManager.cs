@@ -537,8 +537,7 @@ public class SkillInfoManager : MonoBehaviour
         if (string.IsNullOrEmpty(s)) { return 0; }
         try
         {
-            int ret = int.Parse(s);
-            return ret;
+            return int.Parse(s);
         }
         catch
         {

@@ -863,8 +863,7 @@ public class SteamGameClient : MonoBehaviour
 	// サーバー/マッチング　受信処理
 	public int Receive(ref byte[] buffer, int size)
 	{
-		int ret = m_RecvQueue.Dequeue(ref buffer, size);
-		return ret;
+		return m_RecvQueue.Dequeue(ref buffer, size);
 	}
 	// Stateチェック
 	public bool IsWaiting() {

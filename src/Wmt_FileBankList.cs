@@ -797,8 +797,7 @@ public class Wmt_FileBankList : MonoBehaviour {
   /// 選択中のフアイルバンクの番号を返す
   /// </summary>
   public int GetSelecting() {
-    int num = (int)SelectingBank;
-    return num;
+    return (int)SelectingBank;
   }
 
   /// <summary>

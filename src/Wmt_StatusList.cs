@@ -910,8 +910,7 @@ public class Wmt_StatusList : MonoBehaviour
     private SkillAnmTypeEnum GetAnimType()
     {
         // This rebuilds the value from the two digit texts. "4","7" gives 47.
-        SkillAnmTypeEnum tType = (SkillAnmTypeEnum)(int.Parse(AnimType10.text) * 10 + int.Parse(AnimType1.text));
-        return tType;
+        return (SkillAnmTypeEnum)(int.Parse(AnimType10.text) * 10 + int.Parse(AnimType1.text));
     }
     //技データを反映
     private void UpdateAnimType()
@@ -947,8 +946,7 @@ public class Wmt_StatusList : MonoBehaviour
     //取
     private SkillData.ComboAnmPosMdfType GetZahyouHosei()
     {
-        SkillData.ComboAnmPosMdfType tType = (SkillData.ComboAnmPosMdfType)int.Parse(ZahyouHoseiType1.text);
-        return tType;
+        return (SkillData.ComboAnmPosMdfType)int.Parse(ZahyouHoseiType1.text);
     }
     //技データを反映
     private void UpdateZahyouHosei()

@@ -169,9 +169,9 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 
         // The extra slot is the "select all" entry at index 0, so filter type i sits at index i+1,
         // 40 units per row.
-        int num = (int)SkillFilteringType.Num + 1;
+        int itemCount = (int)SkillFilteringType.Num + 1;
 
-        mFilterItem = new GameObject[num];
+        mFilterItem = new GameObject[itemCount];
 
         string name = StringData.SelectAll[(int)SaveData.inst.optionSettings.language];
         mFilterItem[0] = CreateFilterObj(0,name);
@@ -181,7 +181,7 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
             name = SkillInfoManager.GetSkillFilterName((SkillFilteringType)i);
             mFilterItem[i+1] = CreateFilterObj(i+1, name);
         }
-        mFilterParent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 40 * num);
+        mFilterParent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, 40 * itemCount);
     }
 
     GameObject CreateFilterObj(int idx, string name)
@@ -454,8 +454,8 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
         mData.SetWazaData(mWaza.DirectionCollect());
         Wmt_FileBankList.Context.loadCraft[Wmt_FileBankList.Context.selectBank] = false;
 
-        GameObject obj = mSkillList[mSelcSkillObjNo].transform.Find("Text").gameObject;
-        string path = obj.GetComponent<Text>().text;
+        GameObject textObj = mSkillList[mSelcSkillObjNo].transform.Find("Text").gameObject;
+        string path = textObj.GetComponent<Text>().text;
 
         mFileBank.SetFileNameBank(mFileBank.GetSelecting(), path);
 
@@ -480,7 +480,7 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 
 			for (int b = 0; b < Wmt_Preview.Max; b++)
 			{
-				bool flag = false;
+				bool previewSet = false;
 				int a = Wmt_AnimBankSetting.context.bank.no [b];
 				// A bank slot that points past the loaded animations, or past the form the list
 				// has selected, gets an empty preview.
@@ -490,10 +490,10 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 					if (w.formNum > Wmt_AnimList.Context.selectMin)
 					{
 						Wmt_Preview.inst.SetForm (b, w, a, Wmt_AnimList.Context.selectMin);
-						flag = true;
+						previewSet = true;
 					}
 				}
-				if (!flag)
+				if (!previewSet)
 				{
 					Wmt_Preview.inst.SetForm (b, null, 0, 0);
 				}
@@ -639,7 +639,7 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 			//生成
 			for (int b = 0; b < Wmt_Preview.Max; b++)
 			{
-				bool flag = false;
+				bool previewSet = false;
 				int a = Wmt_AnimBankSetting.context.bank.no[b];
 				if (a < wdata.anmNum)
 				{
@@ -647,10 +647,10 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 					if (w.formNum > Wmt_AnimList.Context.selectMin)
 					{
 						Wmt_Preview.inst.SetForm(b, w, a, Wmt_AnimList.Context.selectMin);
-						flag = true;
+						previewSet = true;
 					}
 				}
-				if (!flag)
+				if (!previewSet)
 				{
 					Wmt_Preview.inst.SetForm(b, null, 0, 0);
 				}
@@ -691,19 +691,19 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 	void OnPointerDownCategory(BaseEventData eventData)
 	{
 		PointerEventData pointerData = (PointerEventData)eventData;
-		GameObject obj = pointerData.pointerCurrentRaycast.gameObject;
-		string name = obj.transform.parent.name;
-		int num = int.Parse(name);
+		GameObject hitObj = pointerData.pointerCurrentRaycast.gameObject;
+		string name = hitObj.transform.parent.name;
+		int categoryIdx = int.Parse(name);
 
-		if (0 <= num && num < (int)SkillCategory.Num)
+		if (0 <= categoryIdx && categoryIdx < (int)SkillCategory.Num)
 		{
 			GameObject mark = mCateItem[(int)mSelectCategory].transform.Find("Mraker").gameObject;
 			mark.SetActive(false);
 
-			mark = mCateItem[num].transform.Find("Mraker").gameObject;
+			mark = mCateItem[categoryIdx].transform.Find("Mraker").gameObject;
 			mark.SetActive(true);
 
-			mSelectCategory = (SkillCategory)num;
+			mSelectCategory = (SkillCategory)categoryIdx;
 
 			OnClickCateGory();
 
@@ -719,11 +719,11 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 	void OnPointerEnterCategory(BaseEventData eventData)
 	{
 		PointerEventData pointerData = (PointerEventData)eventData;
-		GameObject obj = pointerData.pointerCurrentRaycast.gameObject;
-		string name = obj.transform.parent.name;
-		int num = int.Parse(name);
+		GameObject hitObj = pointerData.pointerCurrentRaycast.gameObject;
+		string name = hitObj.transform.parent.name;
+		int categoryIdx = int.Parse(name);
 
-		if (0 <= num && num < mCateItem.Length)
+		if (0 <= categoryIdx && categoryIdx < mCateItem.Length)
 		{
 			GameObject hit = mCateItem[mOnCursolCategory].transform.Find("Mraker").gameObject;
 			hit.SetActive(false);
@@ -731,32 +731,32 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 			hit = mCateItem[(int)mSelectCategory].transform.Find("Mraker").gameObject;
 			hit.SetActive(true);
 
-			hit = mCateItem[num].transform.Find("Mraker").gameObject;
+			hit = mCateItem[categoryIdx].transform.Find("Mraker").gameObject;
 			hit.SetActive(true);
 
-			mOnCursolCategory = num;
+			mOnCursolCategory = categoryIdx;
 		}
 	}
 
 	void OnPointerExitCategory(BaseEventData eventData)
 	{
-		GameObject obj = mCateItem[mOnCursolCategory].transform.Find("Mraker").gameObject;
-		obj.SetActive(false);
+		GameObject marker = mCateItem[mOnCursolCategory].transform.Find("Mraker").gameObject;
+		marker.SetActive(false);
 
-		obj = mCateItem[(int)mSelectCategory].transform.Find("Mraker").gameObject;
-		obj.SetActive(true);
+		marker = mCateItem[(int)mSelectCategory].transform.Find("Mraker").gameObject;
+		marker.SetActive(true);
 	}
 
 	void OnPointerDownSkillName(BaseEventData eventData)
 	{
 		PointerEventData pointerData = (PointerEventData)eventData;
-		GameObject obj = pointerData.pointerCurrentRaycast.gameObject;
-		string name = obj.transform.parent.name;
-		int num = int.Parse(name);
+		GameObject hitObj = pointerData.pointerCurrentRaycast.gameObject;
+		string name = hitObj.transform.parent.name;
+		int rowIdx = int.Parse(name);
 
 		// The move to load comes from mSelectSkillNo, which was set on pointer enter, not from the
 		// clicked row number.
-		if (0 <= num && num < 2000)
+		if (0 <= rowIdx && rowIdx < 2000)
 		{
 			LoadSkillData(mSelectSkillNo);
 			GameObject mark = mSkillList[mSelcSkillObjNo].transform.Find("Mraker").gameObject;
@@ -773,19 +773,19 @@ public class Wmt_BuiltInDataLoad : MonoBehaviour {
 	void OnPointerEnterSkillName(BaseEventData eventData)
 	{
 		PointerEventData pointerData = (PointerEventData)eventData;
-		GameObject obj = pointerData.pointerCurrentRaycast.gameObject;
-		string name = obj.transform.parent.name;
-		int num = int.Parse(name);
+		GameObject hitObj = pointerData.pointerCurrentRaycast.gameObject;
+		string name = hitObj.transform.parent.name;
+		int rowIdx = int.Parse(name);
 
-		if (0 <= num && num < 2000)
+		if (0 <= rowIdx && rowIdx < 2000)
 		{
 			GameObject hit = mSkillList[mSelcSkillObjNo].transform.Find("Mraker").gameObject;
 			hit.SetActive(false);
 
-			hit = mSkillList[num].transform.Find("Mraker").gameObject;
+			hit = mSkillList[rowIdx].transform.Find("Mraker").gameObject;
 			hit.SetActive(true);
-			mSelcSkillObjNo = num;
-			mSelectSkillNo = mSkillNumber[num];
+			mSelcSkillObjNo = rowIdx;
+			mSelectSkillNo = mSkillNumber[rowIdx];
 
 			ChangeAnimData();
 		}

@@ -173,7 +173,7 @@ public class FP_OrgData
 			return;
 		}
 		int sum = 0;
-		int num = 0;
+		int matchCount = 0;
 		foreach (FP_MatchData md in data.matchList)
 		{
 			if (md.matchResult == FP_MatchResult.Unknown || md.matchResult == FP_MatchResult.NoMatch)
@@ -181,13 +181,13 @@ public class FP_OrgData
 				continue;
 			}
 			sum += md.matchEvaluation;
-			num++;
+			matchCount++;
 		}
-		if (num == 0)
+		if (matchCount == 0)
 		{
 			return;
 		}
-		int add = (sum / num - 50) / 10;
+		int add = (sum / matchCount - 50) / 10;
 		FP_VenueParam vp = FP_VenueDataMan.GetVenueParam(data.venue, data.venueScale);
 		if (data.attendance * 10 >= vp.capacity * 9)
 		{
@@ -221,17 +221,17 @@ public class FP_OrgData
 	{
 		FP_ProgressData pd = FP_ProgressData.GetCurrent();
 		int sum = 0;
-		int num = 0;
+		int wrestlerCount = 0;
 		foreach (FP_WrestlerData wd in WrestlerData(pd))
 		{
 			sum += wd.GetAveragePopularity();
-			num++;
+			wrestlerCount++;
 		}
-		if (num == 0)
+		if (wrestlerCount == 0)
 		{
 			return Rank.D;
 		}
-		return FP_ProgressData.Get_Rank(sum / num);
+		return FP_ProgressData.Get_Rank(sum / wrestlerCount);
 	}
 
 	/// <summary>
@@ -315,17 +315,17 @@ public class FP_OrgData
 	{
 		int[] ratio = new int[(int)FP_MatchStyle.Num];
 		FP_ProgressData pd = FP_ProgressData.GetCurrent();
-		int num = 0;
+		int wrestlerCount = 0;
 		foreach (FP_WrestlerData wd in WrestlerData(pd))
 		{
 			ratio[(int)wd.GetStyleByRank(0)]++;
-			num++;
+			wrestlerCount++;
 		}
-		if (num > 0)
+		if (wrestlerCount > 0)
 		{
 			for (int i = 0; i < ratio.Length; i++)
 			{
-				ratio[i] = ratio[i] * 100 / num;
+				ratio[i] = ratio[i] * 100 / wrestlerCount;
 			}
 		}
 		return ratio;
@@ -336,12 +336,12 @@ public class FP_OrgData
 	//==================================================================
 	public int GetWrestlerNum()
 	{
-		int num = 0;
+		int wrestlerCount = 0;
 		foreach (FP_GroupData g in group)
 		{
-			num += g.wrestler.Count;
+			wrestlerCount += g.wrestler.Count;
 		}
-		return num;
+		return wrestlerCount;
 	}
 
 	public int GetOrgWrestlerNum()
@@ -411,7 +411,7 @@ public class FP_OrgData
 	public int GetCountryRankWrestlerNum(Rank rank, FP_Country cty)
 	{
 		FP_ProgressData pd = FP_ProgressData.GetCurrent();
-		int num = 0;
+		int wrestlerCount = 0;
 		foreach (FP_GroupData g in group)
 		{
 			foreach (WrestlerID wid in g.wrestler)
@@ -419,11 +419,11 @@ public class FP_OrgData
 				FP_WrestlerData wd = pd.GetFPWrestlerData(wid);
 				if (wd != null && FP_ProgressData.Get_Rank(wd.popularity[(int)cty]) >= rank)
 				{
-					num++;
+					wrestlerCount++;
 				}
 			}
 		}
-		return num;
+		return wrestlerCount;
 	}
 
 	/// <summary>

@@ -216,15 +216,15 @@ public class FP_NewGameSetting : MonoBehaviour
 
 	private int GetEnableWrestlerNum(int save_org_id)
 	{
-		int num = 0;
+		int wrestler_num = 0;
 		foreach (WrestlerID wid in enableWrestlers)
 		{
 			if (GetSaveOrgID(wid) == save_org_id)
 			{
-				num++;
+				wrestler_num++;
 			}
 		}
-		return num;
+		return wrestler_num;
 	}
 
 	private FP_OrgData CreateOrg(int save_org_id)
@@ -280,8 +280,8 @@ public class FP_NewGameSetting : MonoBehaviour
 		org.name[1] = top.NewOrgNameShort;
 		org.style = top.NewOrgMatchStyle;
 		org.country = top.NewOrgCountry;
-		int num = top.NewOrgGroupNameShort == null ? 0 : top.NewOrgGroupNameShort.Length;
-		for (int i = 0; i < num; i++)
+		int group_num = top.NewOrgGroupNameShort == null ? 0 : top.NewOrgGroupNameShort.Length;
+		for (int i = 0; i < group_num; i++)
 		{
 			FP_GroupData g = new FP_GroupData();
 			g.name[0] = top.NewOrgGroupNameLong[i];
@@ -374,15 +374,15 @@ public class FP_NewGameSetting : MonoBehaviour
 
 	private static int GetAssignNum(FP_OrgData org, int assign)
 	{
-		int num = 0;
+		int wrestler_num = 0;
 		foreach (var pair in org.m_wrestler_assign)
 		{
 			if (pair.Value == assign)
 			{
-				num++;
+				wrestler_num++;
 			}
 		}
-		return num;
+		return wrestler_num;
 	}
 
 	private bool IsAssigned(WrestlerID wid)
@@ -403,15 +403,15 @@ public class FP_NewGameSetting : MonoBehaviour
 	/// </summary>
 	public int GetFreeWrestlerAll()
 	{
-		int num = 0;
+		int free_num = 0;
 		foreach (WrestlerID wid in enableWrestlers)
 		{
 			if (!IsAssigned(wid))
 			{
-				num++;
+				free_num++;
 			}
 		}
-		return num;
+		return free_num;
 	}
 
 	//==================================================================
@@ -576,8 +576,8 @@ public class FP_NewGameSetting : MonoBehaviour
 	/// </summary>
 	private void InitOrgParam(FP_ProgressData pd, FP_OrgData org, bool is_player)
 	{
-		int num = org.GetWrestlerNum();
-		if (org.m_OrgID >= 0 && num > 0)
+		int wrestler_num = org.GetWrestlerNum();
+		if (org.m_OrgID >= 0 && wrestler_num > 0)
 		{
 			for (FP_Country c = FP_Country.USA; c < FP_Country.Num; c++)
 			{
@@ -589,7 +589,7 @@ public class FP_NewGameSetting : MonoBehaviour
 						sum += pd.GetFPWrestlerData(wid).popularity[(int)c];
 					}
 				}
-				org.popularity[(int)c] = sum / num;
+				org.popularity[(int)c] = sum / wrestler_num;
 			}
 			org.country = org.Get_PopularityRankCountry(0);
 		}
@@ -601,7 +601,7 @@ public class FP_NewGameSetting : MonoBehaviour
 		org.orgScale = orgScaleTbl.Length;
 		for (int i = 0; i < orgScaleTbl.Length; i++)
 		{
-			if (num <= orgScaleTbl[i])
+			if (wrestler_num <= orgScaleTbl[i])
 			{
 				org.orgScale = i + 1;
 				break;
@@ -614,7 +614,7 @@ public class FP_NewGameSetting : MonoBehaviour
 		}
 		else
 		{
-			org.mp = CpuStartMpPerWrestler * num;
+			org.mp = CpuStartMpPerWrestler * wrestler_num;
 		}
 		org.mp_history[0] = org.mp;
 	}

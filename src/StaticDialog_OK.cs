@@ -192,22 +192,22 @@ public class StaticDialog_OK : MonoBehaviour
         // flg_DisableButton is never set in this class, so this check never blocks input.
         if(flg_DisableButton) { return false; }
 
-        bool flag = false;
+        bool closeRequested = false;
 
         if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm)) {
             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
             UpdateButtonTexture(true);
-            flag = true;
+            closeRequested = true;
         }
         // Cancel also closes the dialog, but without switching the button texture.
         if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Cancel)) {
             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL, Menu_SoundManager.PLAY_TYPE.ONCE);
-            flag = true;
+            closeRequested = true;
         }
 
-        if (Mouse_Input()) { flag = true; }
+        if (Mouse_Input()) { closeRequested = true; }
 
-        return flag;
+        return closeRequested;
     }
 
     private bool Mouse_Input() {
@@ -215,7 +215,7 @@ public class StaticDialog_OK : MonoBehaviour
         if (!Menu_MouseInput.Check_HitObject()) { return false; }
 
         // Only a left click on the OK button counts. Clicks elsewhere are ignored.
-        if (Obj_Button_Ok == (GameObject)Menu_MouseInput.GetHiTObject() ) {
+        if (Obj_Button_Ok == Menu_MouseInput.GetHiTObject() ) {
             if (Input.GetMouseButtonDown(0)) {
                 Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
                 UpdateButtonTexture(true);

@@ -1057,7 +1057,7 @@ public class Dialog_ArtsSetting : MonoBehaviour
                     continue;
                 }
 
-                if ((GameObject)Obj_Button[i] != Menu_MouseInput.GetHiTObject())
+                if (Obj_Button[i] != Menu_MouseInput.GetHiTObject())
                 {
                     miss_count++;
                     continue;
@@ -1137,7 +1137,7 @@ public class Dialog_ArtsSetting : MonoBehaviour
         if (miss_count >= REGISTER_BUTTON_MAX)
             mouse_pos = -1;
 
-        if ((GameObject)Obj_ScrollBar == Menu_MouseInput.GetHiTObject())
+        if (Obj_ScrollBar == Menu_MouseInput.GetHiTObject())
         {
             if (Input.GetMouseButton(0))
             {

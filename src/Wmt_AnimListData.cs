@@ -585,32 +585,32 @@ public class Wmt_AnimListData : MonoBehaviour
 		// The select highlight only forwards PointerDown. The row object itself forwards hover and
 		// drag, so moving between rows during a drag is still reported while the pointer is
 		// outside any cell.
-		EventTrigger eventTrigger2 = select.AddComponent<EventTrigger>();
-		EventTrigger.Entry entry2 = new EventTrigger.Entry();
-		entry2.eventID = EventTriggerType.PointerDown;
-		entry2.callback.AddListener(OnPointerDown);
-		eventTrigger2.triggers.Add(entry2);
-		EventTrigger eventTrigger3 = gameObject.AddComponent<EventTrigger>();
-		entry2 = new EventTrigger.Entry();
-		entry2.eventID = EventTriggerType.PointerEnter;
-		entry2.callback.AddListener(OnPointerEnter);
-		eventTrigger3.triggers.Add(entry2);
-		entry2 = new EventTrigger.Entry();
-		entry2.eventID = EventTriggerType.PointerExit;
-		entry2.callback.AddListener(OnPointerExit);
-		eventTrigger3.triggers.Add(entry2);
-        entry2 = new EventTrigger.Entry();
-        entry2.eventID = EventTriggerType.BeginDrag;
-        entry2.callback.AddListener(OnBeginDrag);
-        eventTrigger3.triggers.Add(entry2);
-        entry2 = new EventTrigger.Entry();
-        entry2.eventID = EventTriggerType.Drag;
-        entry2.callback.AddListener(OnDrag);
-        eventTrigger3.triggers.Add(entry2);
-        entry2 = new EventTrigger.Entry();
-        entry2.eventID = EventTriggerType.EndDrag;
-        entry2.callback.AddListener(OnEndDrag);
-        eventTrigger3.triggers.Add(entry2);
+		EventTrigger selectTrigger = select.AddComponent<EventTrigger>();
+		EventTrigger.Entry triggerEntry = new EventTrigger.Entry();
+		triggerEntry.eventID = EventTriggerType.PointerDown;
+		triggerEntry.callback.AddListener(OnPointerDown);
+		selectTrigger.triggers.Add(triggerEntry);
+		EventTrigger rowTrigger = gameObject.AddComponent<EventTrigger>();
+		triggerEntry = new EventTrigger.Entry();
+		triggerEntry.eventID = EventTriggerType.PointerEnter;
+		triggerEntry.callback.AddListener(OnPointerEnter);
+		rowTrigger.triggers.Add(triggerEntry);
+		triggerEntry = new EventTrigger.Entry();
+		triggerEntry.eventID = EventTriggerType.PointerExit;
+		triggerEntry.callback.AddListener(OnPointerExit);
+		rowTrigger.triggers.Add(triggerEntry);
+        triggerEntry = new EventTrigger.Entry();
+        triggerEntry.eventID = EventTriggerType.BeginDrag;
+        triggerEntry.callback.AddListener(OnBeginDrag);
+        rowTrigger.triggers.Add(triggerEntry);
+        triggerEntry = new EventTrigger.Entry();
+        triggerEntry.eventID = EventTriggerType.Drag;
+        triggerEntry.callback.AddListener(OnDrag);
+        rowTrigger.triggers.Add(triggerEntry);
+        triggerEntry = new EventTrigger.Entry();
+        triggerEntry.eventID = EventTriggerType.EndDrag;
+        triggerEntry.callback.AddListener(OnEndDrag);
+        rowTrigger.triggers.Add(triggerEntry);
         // Looked up by path. OnMouseDown uses BG's rect to decide whether a press landed inside
         // the list area.
         bgObject = GameObject.Find("AnimList/BG");
@@ -720,15 +720,15 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetCX(int cx, bool valid = true)
 	{
-		Text component = cxSign.GetComponent<Text>();
+		Text signText = cxSign.GetComponent<Text>();
 		if (cx < 0)
 		{
-			component.text = "-";
+			signText.text = "-";
 			cx *= -1;
 		}
 		else
 		{
-			component.text = "+";
+			signText.text = "+";
 		}
 		string text = (cx / 100).ToString("0");
 		string text2 = (cx % 100 / 10).ToString("0");
@@ -738,14 +738,14 @@ public class Wmt_AnimListData : MonoBehaviour
 		cx1Text.text = text3;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			cx100Text.color = Wmt_AnimListConst.ValidColor;
 			cx10Text.color = Wmt_AnimListConst.ValidColor;
 			cx1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			cx100Text.color = Wmt_AnimListConst.InvalidColor;
 			cx10Text.color = Wmt_AnimListConst.InvalidColor;
 			cx1Text.color = Wmt_AnimListConst.InvalidColor;
@@ -758,13 +758,13 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public int GetCX()
 	{
-		int num = int.Parse(cx100Text.text) * 100 + int.Parse(cx10Text.text) * 10 + int.Parse(cx1Text.text);
-		Text component = cxSign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(cx100Text.text) * 100 + int.Parse(cx10Text.text) * 10 + int.Parse(cx1Text.text);
+		Text signText = cxSign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	/// <summary>
@@ -790,16 +790,16 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetRX(int rx, bool valid = true)
 	{
-		Text component = rxBrackets.GetComponent<Text>();
-		Text component2 = rxSign.GetComponent<Text>();
+		Text bracketsText = rxBrackets.GetComponent<Text>();
+		Text signText = rxSign.GetComponent<Text>();
 		if (rx < 0)
 		{
-			component2.text = "-";
+			signText.text = "-";
 			rx *= -1;
 		}
 		else
 		{
-			component2.text = "+";
+			signText.text = "+";
 		}
 		string text = (rx / 10).ToString("0");
 		string text2 = (rx % 10).ToString("0");
@@ -807,15 +807,15 @@ public class Wmt_AnimListData : MonoBehaviour
 		rx1Text.text = text2;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
-			component2.color = Wmt_AnimListConst.ValidColor;
+			bracketsText.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			rx10Text.color = Wmt_AnimListConst.ValidColor;
 			rx1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
-			component2.color = Wmt_AnimListConst.InvalidColor;
+			bracketsText.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			rx10Text.color = Wmt_AnimListConst.InvalidColor;
 			rx1Text.color = Wmt_AnimListConst.InvalidColor;
 		}
@@ -823,26 +823,26 @@ public class Wmt_AnimListData : MonoBehaviour
 
 	public int GetRX()
 	{
-		int num = int.Parse(rx10Text.text) * 10 + int.Parse(rx1Text.text);
-		Text component = rxSign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(rx10Text.text) * 10 + int.Parse(rx1Text.text);
+		Text signText = rxSign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	public void SetCY(int cy, bool valid = true)
 	{
-		Text component = cySign.GetComponent<Text>();
+		Text signText = cySign.GetComponent<Text>();
 		if (cy < 0)
 		{
-			component.text = "-";
+			signText.text = "-";
 			cy *= -1;
 		}
 		else
 		{
-			component.text = "+";
+			signText.text = "+";
 		}
 		string text = (cy / 100).ToString("0");
 		string text2 = (cy % 100 / 10).ToString("0");
@@ -852,14 +852,14 @@ public class Wmt_AnimListData : MonoBehaviour
 		cy1Text.text = text3;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			cy100Text.color = Wmt_AnimListConst.ValidColor;
 			cy10Text.color = Wmt_AnimListConst.ValidColor;
 			cy1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			cy100Text.color = Wmt_AnimListConst.InvalidColor;
 			cy10Text.color = Wmt_AnimListConst.InvalidColor;
 			cy1Text.color = Wmt_AnimListConst.InvalidColor;
@@ -868,27 +868,27 @@ public class Wmt_AnimListData : MonoBehaviour
 
 	public int GetCY()
 	{
-		int num = int.Parse(cy100Text.text) * 100 + int.Parse(cy10Text.text) * 10 + int.Parse(cy1Text.text);
-		Text component = cySign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(cy100Text.text) * 100 + int.Parse(cy10Text.text) * 10 + int.Parse(cy1Text.text);
+		Text signText = cySign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	public void SetRY(int ry, bool valid = true)
 	{
-		Text component = ryBrackets.GetComponent<Text>();
-		Text component2 = rySign.GetComponent<Text>();
+		Text bracketsText = ryBrackets.GetComponent<Text>();
+		Text signText = rySign.GetComponent<Text>();
 		if (ry < 0)
 		{
-			component2.text = "-";
+			signText.text = "-";
 			ry *= -1;
 		}
 		else
 		{
-			component2.text = "+";
+			signText.text = "+";
 		}
 		string text = (ry / 10).ToString("0");
 		string text2 = (ry % 10).ToString("0");
@@ -896,15 +896,15 @@ public class Wmt_AnimListData : MonoBehaviour
 		ry1Text.text = text2;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
-			component2.color = Wmt_AnimListConst.ValidColor;
+			bracketsText.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			ry10Text.color = Wmt_AnimListConst.ValidColor;
 			ry1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
-			component2.color = Wmt_AnimListConst.InvalidColor;
+			bracketsText.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			ry10Text.color = Wmt_AnimListConst.InvalidColor;
 			ry1Text.color = Wmt_AnimListConst.InvalidColor;
 		}
@@ -912,26 +912,26 @@ public class Wmt_AnimListData : MonoBehaviour
 
 	public int GetRY()
 	{
-		int num = int.Parse(ry10Text.text) * 10 + int.Parse(ry1Text.text);
-		Text component = rySign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(ry10Text.text) * 10 + int.Parse(ry1Text.text);
+		Text signText = rySign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	public void SetFX(int fx, bool valid = true)
 	{
-		Text component = fxSign.GetComponent<Text>();
+		Text signText = fxSign.GetComponent<Text>();
 		if (fx < 0)
 		{
-			component.text = "-";
+			signText.text = "-";
 			fx *= -1;
 		}
 		else
 		{
-			component.text = "+";
+			signText.text = "+";
 		}
 		string text = (fx / 100).ToString("0");
 		string text2 = (fx % 100 / 10).ToString("0");
@@ -941,14 +941,14 @@ public class Wmt_AnimListData : MonoBehaviour
 		fx1Text.text = text3;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			fx100Text.color = Wmt_AnimListConst.ValidColor;
 			fx10Text.color = Wmt_AnimListConst.ValidColor;
 			fx1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			fx100Text.color = Wmt_AnimListConst.InvalidColor;
 			fx10Text.color = Wmt_AnimListConst.InvalidColor;
 			fx1Text.color = Wmt_AnimListConst.InvalidColor;
@@ -957,13 +957,13 @@ public class Wmt_AnimListData : MonoBehaviour
 
 	public int GetFX()
 	{
-		int num = int.Parse(fx100Text.text) * 100 + int.Parse(fx10Text.text) * 10 + int.Parse(fx1Text.text);
-		Text component = fxSign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(fx100Text.text) * 100 + int.Parse(fx10Text.text) * 10 + int.Parse(fx1Text.text);
+		Text signText = fxSign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	/// <summary>
@@ -988,16 +988,16 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetDX(int dx, bool valid = true)
 	{
-		Text component = dxBrackets.GetComponent<Text>();
-		Text component2 = dxSign.GetComponent<Text>();
+		Text bracketsText = dxBrackets.GetComponent<Text>();
+		Text signText = dxSign.GetComponent<Text>();
 		if (dx < 0)
 		{
-			component2.text = "-";
+			signText.text = "-";
 			dx *= -1;
 		}
 		else
 		{
-			component2.text = "+";
+			signText.text = "+";
 		}
 		string text = (dx / 100).ToString("0");
 		string text2 = (dx % 100 / 10).ToString("0");
@@ -1007,16 +1007,16 @@ public class Wmt_AnimListData : MonoBehaviour
 		dx1Text.text = text3;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
-			component2.color = Wmt_AnimListConst.ValidColor;
+			bracketsText.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			dx100Text.color = Wmt_AnimListConst.ValidColor;
 			dx10Text.color = Wmt_AnimListConst.ValidColor;
 			dx1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
-			component2.color = Wmt_AnimListConst.InvalidColor;
+			bracketsText.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			dx100Text.color = Wmt_AnimListConst.InvalidColor;
 			dx10Text.color = Wmt_AnimListConst.InvalidColor;
 			dx1Text.color = Wmt_AnimListConst.InvalidColor;
@@ -1025,26 +1025,26 @@ public class Wmt_AnimListData : MonoBehaviour
 
 	public int GetDX()
 	{
-		int num = int.Parse(dx100Text.text) * 100 + int.Parse(dx10Text.text) * 10 + int.Parse(dx1Text.text);
-		Text component = dxSign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(dx100Text.text) * 100 + int.Parse(dx10Text.text) * 10 + int.Parse(dx1Text.text);
+		Text signText = dxSign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	public void SetFZ(int fz, bool valid = true)
 	{
-		Text component = fzSign.GetComponent<Text>();
+		Text signText = fzSign.GetComponent<Text>();
 		if (fz < 0)
 		{
-			component.text = "-";
+			signText.text = "-";
 			fz *= -1;
 		}
 		else
 		{
-			component.text = "+";
+			signText.text = "+";
 		}
 		string text = (fz / 100).ToString("0");
 		string text2 = (fz % 100 / 10).ToString("0");
@@ -1054,14 +1054,14 @@ public class Wmt_AnimListData : MonoBehaviour
 		fz1Text.text = text3;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			fz100Text.color = Wmt_AnimListConst.ValidColor;
 			fz10Text.color = Wmt_AnimListConst.ValidColor;
 			fz1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			fz100Text.color = Wmt_AnimListConst.InvalidColor;
 			fz10Text.color = Wmt_AnimListConst.InvalidColor;
 			fz1Text.color = Wmt_AnimListConst.InvalidColor;
@@ -1070,26 +1070,26 @@ public class Wmt_AnimListData : MonoBehaviour
 
 	public int GetFZ()
 	{
-		int num = int.Parse(fz100Text.text) * 100 + int.Parse(fz10Text.text) * 10 + int.Parse(fz1Text.text);
-		Text component = fzSign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(fz100Text.text) * 100 + int.Parse(fz10Text.text) * 10 + int.Parse(fz1Text.text);
+		Text signText = fzSign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	public void SetCZ(int cz, bool valid = true)
 	{
-		Text component = czSign.GetComponent<Text>();
+		Text signText = czSign.GetComponent<Text>();
 		if (cz < 0)
 		{
-			component.text = "-";
+			signText.text = "-";
 			cz *= -1;
 		}
 		else
 		{
-			component.text = "+";
+			signText.text = "+";
 		}
 		string text = (cz / 100).ToString("0");
 		string text2 = (cz % 100 / 10).ToString("0");
@@ -1099,14 +1099,14 @@ public class Wmt_AnimListData : MonoBehaviour
 		cz1Text.text = text3;
 		if (valid)
 		{
-			component.color = Wmt_AnimListConst.ValidColor;
+			signText.color = Wmt_AnimListConst.ValidColor;
 			cz100Text.color = Wmt_AnimListConst.ValidColor;
 			cz10Text.color = Wmt_AnimListConst.ValidColor;
 			cz1Text.color = Wmt_AnimListConst.ValidColor;
 		}
 		else
 		{
-			component.color = Wmt_AnimListConst.InvalidColor;
+			signText.color = Wmt_AnimListConst.InvalidColor;
 			cz100Text.color = Wmt_AnimListConst.InvalidColor;
 			cz10Text.color = Wmt_AnimListConst.InvalidColor;
 			cz1Text.color = Wmt_AnimListConst.InvalidColor;
@@ -1115,13 +1115,13 @@ public class Wmt_AnimListData : MonoBehaviour
 
 	public int GetCZ()
 	{
-		int num = int.Parse(cz100Text.text) * 100 + int.Parse(cz10Text.text) * 10 + int.Parse(cz1Text.text);
-		Text component = czSign.GetComponent<Text>();
-		if (component.text == "-")
+		int value = int.Parse(cz100Text.text) * 100 + int.Parse(cz10Text.text) * 10 + int.Parse(cz1Text.text);
+		Text signText = czSign.GetComponent<Text>();
+		if (signText.text == "-")
 		{
-			num *= -1;
+			value *= -1;
 		}
-		return num;
+		return value;
 	}
 
 	/// <summary>
@@ -1131,13 +1131,13 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetFORM(int form, bool valid = true)
 	{
-		int num = form / 100000;
+		int areaIndex = form / 100000;
 		string text = (form % 100000 / 10000).ToString();
 		string text2 = (form % 100000 % 10000 / 1000).ToString();
 		string text3 = (form % 100000 % 10000 % 1000 / 100).ToString();
 		string text4 = (form % 100000 % 10000 % 1000 % 100 / 10).ToString();
 		string text5 = (form % 100000 % 10000 % 1000 % 100 % 10).ToString();
-		form100000Text.text = Wmt_AnimListConst.area[num];
+		form100000Text.text = Wmt_AnimListConst.area[areaIndex];
 		form10000Text.text = text;
 		form1000Text.text = text2;
 		form100Text.text = text3;
@@ -1170,16 +1170,16 @@ public class Wmt_AnimListData : MonoBehaviour
 	public int GetFORM()
 	{
 		Wmt_WindowsMenuContext context = Wmt_WindouwsMenuSetting.Context;
-		int num = 0;
+		int areaIndex = 0;
 		for (int i = 0; i <= context.menu.workareanum; i++)
 		{
 			if (form100000Text.text == Wmt_AnimListConst.area[i])
 			{
-				num = i;
+				areaIndex = i;
 				break;
 			}
 		}
-		return num * 100000 + int.Parse(form10000Text.text) * 10000 + int.Parse(form1000Text.text) * 1000 + int.Parse(form100Text.text) * 100 + int.Parse(form10Text.text) * 10 + int.Parse(form1Text.text);
+		return areaIndex * 100000 + int.Parse(form10000Text.text) * 10000 + int.Parse(form1000Text.text) * 1000 + int.Parse(form100Text.text) * 100 + int.Parse(form10Text.text) * 10 + int.Parse(form1Text.text);
 	}
 
 	public void DataUpdateFORM()
@@ -1397,7 +1397,7 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetR(SpecialPriProcessEnum pri, bool valid = true)
 	{
-		string[] array = new string[8]
+		string[] labels = new string[8]
 		{
 			"-",
 			"1",
@@ -1408,7 +1408,7 @@ public class Wmt_AnimListData : MonoBehaviour
 			"6",
 			"7"
 		};
-		rText.text = array[(int)pri];
+		rText.text = labels[(int)pri];
 		if (valid)
 		{
 			rText.color = Wmt_AnimListConst.ValidColor;
@@ -1502,7 +1502,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		SkillData wazaData = dataAccessor.GetWazaData();
 		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
-		int num = 0;
+		int loopReturnTo = 0;
 		bool lPL = GetLPL();
 		if (lPL)
 		{
@@ -1510,14 +1510,14 @@ public class Wmt_AnimListData : MonoBehaviour
 			if (loopReturnPoint > 0)
 			{
 				int comaNo = GetComaNo();
-				num = loopReturnPoint - (comaNo + 1);
-				if (num < 0)
+				loopReturnTo = loopReturnPoint - (comaNo + 1);
+				if (loopReturnTo < 0)
 				{
-					num = 0;
+					loopReturnTo = 0;
 				}
 			}
 		}
-		wrestlerAnmData.loopReturnTo = num;
+		wrestlerAnmData.loopReturnTo = loopReturnTo;
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -1557,26 +1557,26 @@ public class Wmt_AnimListData : MonoBehaviour
 		SkillData wazaData = dataAccessor.GetWazaData();
 		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
-		int num = wrestlerAnmData.loopReturnTo;
-		int num2 = 0;
+		int loopReturnTo = wrestlerAnmData.loopReturnTo;
+		int newLoopReturnPoint = 0;
 		bool lPP = GetLPP();
 		if (lPP)
 		{
-			num = wrestlerAnmData.loopReturnTo;
+			loopReturnTo = wrestlerAnmData.loopReturnTo;
 			int loopReturnPoint = wrestlerAnmData.loopReturnPoint;
 			int comaNo = GetComaNo();
-			num2 = comaNo + 1;
-			if (num > 0)
+			newLoopReturnPoint = comaNo + 1;
+			if (loopReturnTo > 0)
 			{
-				num -= loopReturnPoint - num2;
+				loopReturnTo -= loopReturnPoint - newLoopReturnPoint;
 			}
-			if (num < 0)
+			if (loopReturnTo < 0)
 			{
-				num = 0;
+				loopReturnTo = 0;
 			}
 		}
-		wrestlerAnmData.loopReturnTo = num;
-		wrestlerAnmData.loopReturnPoint = num2;
+		wrestlerAnmData.loopReturnTo = loopReturnTo;
+		wrestlerAnmData.loopReturnPoint = newLoopReturnPoint;
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -2308,20 +2308,20 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetSE(MatchSEEnum se, bool valid = true)
 	{
-		string text = ((int)se / 10).ToString("0");
-		string text2 = ((int)se % 10).ToString("0");
-		Text component = seText.GetComponent<Text>();
+		string tensDigit = ((int)se / 10).ToString("0");
+		string onesDigit = ((int)se % 10).ToString("0");
+		Text seLabel = seText.GetComponent<Text>();
 		if (se == MatchSEEnum.NoUse)
 		{
 			se10Text.text = "-";
 			se1Text.text = "-";
-			component.text = string.Empty;
+			seLabel.text = string.Empty;
 		}
 		else
 		{
-			se10Text.text = text;
-			se1Text.text = text2;
-			component.text = Wmt_AnimListConst.SEText[(int)se];
+			se10Text.text = tensDigit;
+			se1Text.text = onesDigit;
+			seLabel.text = Wmt_AnimListConst.SEText[(int)se];
 		}
 		if (valid)
 		{
@@ -2341,12 +2341,12 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public MatchSEEnum GetSE()
 	{
-		int num = 0;
+		int se = 0;
 		if (se10Text.text != "-" && se1Text.text != "-")
 		{
-			num = int.Parse(se10Text.text) * 10 + int.Parse(se1Text.text);
+			se = int.Parse(se10Text.text) * 10 + int.Parse(se1Text.text);
 		}
-		return (MatchSEEnum)num;
+		return (MatchSEEnum)se;
 	}
 
 	public void DataUpdateSE()
@@ -2414,17 +2414,17 @@ public class Wmt_AnimListData : MonoBehaviour
 		}
 
 		Vector3 position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		Vector3 vector = Camera.main.WorldToViewportPoint(position);
-		RectTransform component = bgObject.GetComponent<RectTransform>();
-		RectTransform component2 = canvas.GetComponent<RectTransform>();
+		Vector3 viewportPos = Camera.main.WorldToViewportPoint(position);
+		RectTransform bgRect = bgObject.GetComponent<RectTransform>();
+		RectTransform canvasRect = canvas.GetComponent<RectTransform>();
 		// Converts the pointer to canvas units with the origin at the canvas centre, assuming BG
 		// is anchored at the centre. For example, on a 1920 wide canvas, viewport x 0.75 gives
 		// 0.75*1920 - 960 = 480.
-		Vector2 vector2 = new Vector2(vector.x * component2.sizeDelta.x - component2.sizeDelta.x * 0.5f, vector.y * component2.sizeDelta.y - component2.sizeDelta.y * 0.5f);
-		Vector2 vector3 = new Vector2(component.anchoredPosition.x - component.sizeDelta.x * 0.5f, component.anchoredPosition.y - component.sizeDelta.y * 0.5f);
-		Vector2 vector4 = new Vector2(component.anchoredPosition.x + component.sizeDelta.x * 0.5f, component.anchoredPosition.y + component.sizeDelta.y * 0.5f);
+		Vector2 pointerPos = new Vector2(viewportPos.x * canvasRect.sizeDelta.x - canvasRect.sizeDelta.x * 0.5f, viewportPos.y * canvasRect.sizeDelta.y - canvasRect.sizeDelta.y * 0.5f);
+		Vector2 bgMin = new Vector2(bgRect.anchoredPosition.x - bgRect.sizeDelta.x * 0.5f, bgRect.anchoredPosition.y - bgRect.sizeDelta.y * 0.5f);
+		Vector2 bgMax = new Vector2(bgRect.anchoredPosition.x + bgRect.sizeDelta.x * 0.5f, bgRect.anchoredPosition.y + bgRect.sizeDelta.y * 0.5f);
 		// Only presses inside BG's rectangle select this row and start a drag.
-		if (vector2.x >= vector3.x && vector2.x <= vector4.x && vector2.y >= vector3.y && vector2.y <= vector4.y)
+		if (pointerPos.x >= bgMin.x && pointerPos.x <= bgMax.x && pointerPos.y >= bgMin.y && pointerPos.y <= bgMax.y)
 		{
 			// Collapses the selection range to this single frame.
 			Wmt_AnimListContext context = Wmt_AnimList.Context;
@@ -2467,28 +2467,28 @@ public class Wmt_AnimListData : MonoBehaviour
 		for (int i = 0; i < 4; i++)
 		{
 			SkillData wazaData = dataAccessor.GetWazaData();
-			bool flag = false;
-			int num = Wmt_AnimBankSetting.context.bank.no[i];
-			if (num < wazaData.anmNum)
+			bool formSet = false;
+			int animNo = Wmt_AnimBankSetting.context.bank.no[i];
+			if (animNo < wazaData.anmNum)
 			{
-				WrestlerAnmData wrestlerAnmData = wazaData.anmData[num];
+				WrestlerAnmData wrestlerAnmData = wazaData.anmData[animNo];
 				int comaNo = GetComaNo();
 				if (comaNo < wrestlerAnmData.formNum)
 				{
-					Wmt_Preview.inst.SetForm(i, wrestlerAnmData, num, comaNo);
-					flag = true;
+					Wmt_Preview.inst.SetForm(i, wrestlerAnmData, animNo, comaNo);
+					formSet = true;
 				}
 			}
-			if (!flag)
+			if (!formSet)
 			{
 				Wmt_Preview.inst.SetForm(i, null, 0, 0);
 			}
 		}
-		int fORM = GetFORM();
-		Wmt_PartsList.inst.SetForm(fORM);
+		int form = GetFORM();
+		Wmt_PartsList.inst.SetForm(form);
 		// The attack range preview is cleared on every rebuild.
 		Wmt_Preview.inst.SetAtkRng(null);
-		Wmt_FormNumber.Instance.SetNumber(fORM);
+		Wmt_FormNumber.Instance.SetNumber(form);
 	}
 
 	private void OnPointerDown(BaseEventData eventData)
@@ -2518,14 +2518,14 @@ public class Wmt_AnimListData : MonoBehaviour
 		Wmt_AnimList.inst.OnContextMenuActive(false);
 		// A left click steps the value up and a right click steps it down. Any other button gives
 		// 0, which rewrites the current value without changing it.
-		int num = 0;
+		int step = 0;
 		if (button == PointerEventData.InputButton.Left)
 		{
-			num = 1;
+			step = 1;
 		}
 		else if (button == PointerEventData.InputButton.Right)
 		{
-			num = -1;
+			step = -1;
 		}
 		switch (name)
 		{
@@ -2535,26 +2535,26 @@ public class Wmt_AnimListData : MonoBehaviour
 			// The digit is stepped on its own and then recombined, so carries occur naturally. For
 			// example, 19 with a ones step of +1 becomes 1*10 + 10 = 20. The result is clamped,
 			// not wrapped.
-			int num14 = GetTM();
+			int tm = GetTM();
 			if (name == "TM10")
 			{
-				int num15 = int.Parse(tm10Text.text) + num;
-				num14 = num15 * 10 + int.Parse(tm1Text.text);
+				int tens = int.Parse(tm10Text.text) + step;
+				tm = tens * 10 + int.Parse(tm1Text.text);
 			}
 			else
 			{
-				int num16 = int.Parse(tm1Text.text) + num;
-				num14 = int.Parse(tm10Text.text) * 10 + num16;
+				int ones = int.Parse(tm1Text.text) + step;
+				tm = int.Parse(tm10Text.text) * 10 + ones;
 			}
-			if (num14 < Wmt_AnimListConst.TMMin)
+			if (tm < Wmt_AnimListConst.TMMin)
 			{
-				num14 = Wmt_AnimListConst.TMMin;
+				tm = Wmt_AnimListConst.TMMin;
 			}
-			if (num14 > Wmt_AnimListConst.TMMax)
+			if (tm > Wmt_AnimListConst.TMMax)
 			{
-				num14 = Wmt_AnimListConst.TMMax;
+				tm = Wmt_AnimListConst.TMMax;
 			}
-			SetTM(num14);
+			SetTM(tm);
 			DataUpdateTM();
 			break;
 		}
@@ -2564,28 +2564,28 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			// The step is added to the signed value, so it can cross zero. For example, +005 with
 			// a tens step of -1 becomes -005. The result is clamped to CXMin..CXMax.
-			int num12 = GetCX();
+			int cx = GetCX();
 			if (name == "CX100")
 			{
-				num12 += num * 100;
+				cx += step * 100;
 			}
 			else if (name == "CX10")
 			{
-				num12 += num * 10;
+				cx += step * 10;
 			}
 			else
 			{
-				num12 += num;
+				cx += step;
 			}
-			if (num12 < Wmt_AnimListConst.CXMin)
+			if (cx < Wmt_AnimListConst.CXMin)
 			{
-				num12 = Wmt_AnimListConst.CXMin;
+				cx = Wmt_AnimListConst.CXMin;
 			}
-			if (num12 > Wmt_AnimListConst.CXMax)
+			if (cx > Wmt_AnimListConst.CXMax)
 			{
-				num12 = Wmt_AnimListConst.CXMax;
+				cx = Wmt_AnimListConst.CXMax;
 			}
-			SetCX(num12);
+			SetCX(cx);
 			DataUpdateCXCY();
 			SetupForm();
 			break;
@@ -2593,54 +2593,54 @@ public class Wmt_AnimListData : MonoBehaviour
 		case "RX10":
 		case "RX1":
 		{
-			int num10 = GetRX();
+			int rx = GetRX();
 			if (name == "RX10")
 			{
-				num10 += num * 10;
+				rx += step * 10;
 			}
 			else
 			{
-				num10 += num;
+				rx += step;
 			}
-			if (num10 < Wmt_AnimListConst.RXMin)
+			if (rx < Wmt_AnimListConst.RXMin)
 			{
-				num10 = Wmt_AnimListConst.RXMin;
+				rx = Wmt_AnimListConst.RXMin;
 			}
-			if (num10 > Wmt_AnimListConst.RXMax)
+			if (rx > Wmt_AnimListConst.RXMax)
 			{
-				num10 = Wmt_AnimListConst.RXMax;
+				rx = Wmt_AnimListConst.RXMax;
 			}
 			// Only the display changes here. This value is neither written to the frame data nor
 			// shown in the preview.
-			SetRX(num10);
+			SetRX(rx);
 			break;
 		}
 		case "CY100":
 		case "CY10":
 		case "CY1":
 		{
-			int num8 = GetCY();
+			int cy = GetCY();
 			if (name == "CY100")
 			{
-				num8 += num * 100;
+				cy += step * 100;
 			}
 			else if (name == "CY10")
 			{
-				num8 += num * 10;
+				cy += step * 10;
 			}
 			else
 			{
-				num8 += num;
+				cy += step;
 			}
-			if (num8 < Wmt_AnimListConst.CYMin)
+			if (cy < Wmt_AnimListConst.CYMin)
 			{
-				num8 = Wmt_AnimListConst.CYMin;
+				cy = Wmt_AnimListConst.CYMin;
 			}
-			if (num8 > Wmt_AnimListConst.CYMax)
+			if (cy > Wmt_AnimListConst.CYMax)
 			{
-				num8 = Wmt_AnimListConst.CYMax;
+				cy = Wmt_AnimListConst.CYMax;
 			}
-			SetCY(num8);
+			SetCY(cy);
 			DataUpdateCXCY();
 			SetupForm();
 			break;
@@ -2648,52 +2648,52 @@ public class Wmt_AnimListData : MonoBehaviour
 		case "RY10":
 		case "RY1":
 		{
-			int num6 = GetRY();
+			int ry = GetRY();
 			if (name == "RY10")
 			{
-				num6 += num * 10;
+				ry += step * 10;
 			}
 			else
 			{
-				num6 += num;
+				ry += step;
 			}
-			if (num6 < Wmt_AnimListConst.RYMin)
+			if (ry < Wmt_AnimListConst.RYMin)
 			{
-				num6 = Wmt_AnimListConst.RYMin;
+				ry = Wmt_AnimListConst.RYMin;
 			}
-			if (num6 > Wmt_AnimListConst.RYMax)
+			if (ry > Wmt_AnimListConst.RYMax)
 			{
-				num6 = Wmt_AnimListConst.RYMax;
+				ry = Wmt_AnimListConst.RYMax;
 			}
-			SetRY(num6);
+			SetRY(ry);
 			break;
 		}
 		case "FX100":
 		case "FX10":
 		case "FX1":
 		{
-			int num4 = GetFX();
+			int fx = GetFX();
 			if (name == "FX100")
 			{
-				num4 += num * 100;
+				fx += step * 100;
 			}
 			else if (name == "FX10")
 			{
-				num4 += num * 10;
+				fx += step * 10;
 			}
 			else
 			{
-				num4 += num;
+				fx += step;
 			}
-			if (num4 < Wmt_AnimListConst.FXMin)
+			if (fx < Wmt_AnimListConst.FXMin)
 			{
-				num4 = Wmt_AnimListConst.FXMin;
+				fx = Wmt_AnimListConst.FXMin;
 			}
-			if (num4 > Wmt_AnimListConst.FXMax)
+			if (fx > Wmt_AnimListConst.FXMax)
 			{
-				num4 = Wmt_AnimListConst.FXMax;
+				fx = Wmt_AnimListConst.FXMax;
 			}
-			SetFX(num4);
+			SetFX(fx);
 			DataUpdateFXFZ();
 			SetupForm();
 			break;
@@ -2702,56 +2702,56 @@ public class Wmt_AnimListData : MonoBehaviour
 		case "DX10":
 		case "DX1":
 		{
-			int num3 = GetDX();
+			int dx = GetDX();
 			if (name == "DX100")
 			{
-				num3 += num * 100;
+				dx += step * 100;
 			}
 			else if (name == "DX10")
 			{
-				num3 += num * 10;
+				dx += step * 10;
 			}
 			else
 			{
-				num3 += num;
+				dx += step;
 			}
-			if (num3 < Wmt_AnimListConst.DXMin)
+			if (dx < Wmt_AnimListConst.DXMin)
 			{
-				num3 = Wmt_AnimListConst.DXMin;
+				dx = Wmt_AnimListConst.DXMin;
 			}
-			if (num3 > Wmt_AnimListConst.DXMax)
+			if (dx > Wmt_AnimListConst.DXMax)
 			{
-				num3 = Wmt_AnimListConst.DXMax;
+				dx = Wmt_AnimListConst.DXMax;
 			}
-			SetDX(num3);
+			SetDX(dx);
 			break;
 		}
 		case "FZ100":
 		case "FZ10":
 		case "FZ1":
 		{
-			int num2 = GetFZ();
+			int fz = GetFZ();
 			if (name == "FZ100")
 			{
-				num2 += num * 100;
+				fz += step * 100;
 			}
 			else if (name == "FZ10")
 			{
-				num2 += num * 10;
+				fz += step * 10;
 			}
 			else
 			{
-				num2 += num;
+				fz += step;
 			}
-			if (num2 < Wmt_AnimListConst.FZMin)
+			if (fz < Wmt_AnimListConst.FZMin)
 			{
-				num2 = Wmt_AnimListConst.FZMin;
+				fz = Wmt_AnimListConst.FZMin;
 			}
-			if (num2 > Wmt_AnimListConst.FZMax)
+			if (fz > Wmt_AnimListConst.FZMax)
 			{
-				num2 = Wmt_AnimListConst.FZMax;
+				fz = Wmt_AnimListConst.FZMax;
 			}
-			SetFZ(num2);
+			SetFZ(fz);
 			DataUpdateFXFZ();
 			SetupForm();
 			break;
@@ -2760,55 +2760,55 @@ public class Wmt_AnimListData : MonoBehaviour
 		case "CZ10":
 		case "CZ1":
 		{
-			int num13 = GetCZ();
+			int cz = GetCZ();
 			if (name == "CZ100")
 			{
-				num13 += num * 100;
+				cz += step * 100;
 			}
 			else if (name == "CZ10")
 			{
-				num13 += num * 10;
+				cz += step * 10;
 			}
 			else
 			{
-				num13 += num;
+				cz += step;
 			}
-			if (num13 < Wmt_AnimListConst.CZMin)
+			if (cz < Wmt_AnimListConst.CZMin)
 			{
-				num13 = Wmt_AnimListConst.CZMin;
+				cz = Wmt_AnimListConst.CZMin;
 			}
-			if (num13 > Wmt_AnimListConst.CZMax)
+			if (cz > Wmt_AnimListConst.CZMax)
 			{
-				num13 = Wmt_AnimListConst.CZMax;
+				cz = Wmt_AnimListConst.CZMax;
 			}
-			SetCZ(num13);
+			SetCZ(cz);
 			break;
 		}
 		// The area cell cycles through area[0..workareanum] and wraps at both ends. Text that does
 		// not match any area counts as area 0 before the step.
 		case "FORM100000":
 		{
-			Wmt_WindowsMenuContext context2 = Wmt_WindouwsMenuSetting.Context;
-			int workareanum = context2.menu.workareanum;
-			int num17 = 0;
+			Wmt_WindowsMenuContext context = Wmt_WindouwsMenuSetting.Context;
+			int workareanum = context.menu.workareanum;
+			int areaIndex = 0;
 			for (int n = 0; n <= workareanum; n++)
 			{
 				if (form100000Text.text == Wmt_AnimListConst.area[n])
 				{
-					num17 = n;
+					areaIndex = n;
 					break;
 				}
 			}
-			num17 += num;
-			if (num17 > workareanum)
+			areaIndex += step;
+			if (areaIndex > workareanum)
 			{
-				num17 = 0;
+				areaIndex = 0;
 			}
-			if (num17 < 0)
+			if (areaIndex < 0)
 			{
-				num17 = workareanum;
+				areaIndex = workareanum;
 			}
-			form100000Text.text = Wmt_AnimListConst.area[num17];
+			form100000Text.text = Wmt_AnimListConst.area[areaIndex];
 			DataUpdateFORM();
 			SetupForm();
 			break;
@@ -2818,85 +2818,85 @@ public class Wmt_AnimListData : MonoBehaviour
 			// The digit wraps between 0 and the matching digit of FORMMax. Each form digit is
 			// bounded on its own, so a combined number can still exceed FORMMax when a lower digit
 			// is above FORMMax's digit.
-			int num18 = int.Parse(form10000Text.text) + num;
-			int num19 = Wmt_AnimListConst.FORMMax / 10000;
-			if (num18 < 0)
+			int digit = int.Parse(form10000Text.text) + step;
+			int digitMax = Wmt_AnimListConst.FORMMax / 10000;
+			if (digit < 0)
 			{
-				num18 = num19;
+				digit = digitMax;
 			}
-			if (num18 > num19)
+			if (digit > digitMax)
 			{
-				num18 = 0;
+				digit = 0;
 			}
-			form10000Text.text = num18.ToString();
+			form10000Text.text = digit.ToString();
 			DataUpdateFORM();
 			SetupForm();
 			break;
 		}
 		case "FORM1000":
 		{
-			int num20 = int.Parse(form1000Text.text) + num;
-			int num21 = Wmt_AnimListConst.FORMMax % 10000 / 1000;
-			if (num20 < 0)
+			int digit = int.Parse(form1000Text.text) + step;
+			int digitMax = Wmt_AnimListConst.FORMMax % 10000 / 1000;
+			if (digit < 0)
 			{
-				num20 = num21;
+				digit = digitMax;
 			}
-			if (num20 > num21)
+			if (digit > digitMax)
 			{
-				num20 = 0;
+				digit = 0;
 			}
-			form1000Text.text = num20.ToString();
+			form1000Text.text = digit.ToString();
 			DataUpdateFORM();
 			SetupForm();
 			break;
 		}
 		case "FORM100":
 		{
-			int num22 = int.Parse(form100Text.text) + num;
-			int num23 = Wmt_AnimListConst.FORMMax % 10000 % 1000 / 100;
-			if (num22 < 0)
+			int digit = int.Parse(form100Text.text) + step;
+			int digitMax = Wmt_AnimListConst.FORMMax % 10000 % 1000 / 100;
+			if (digit < 0)
 			{
-				num22 = num23;
+				digit = digitMax;
 			}
-			if (num22 > num23)
+			if (digit > digitMax)
 			{
-				num22 = 0;
+				digit = 0;
 			}
-			form100Text.text = num22.ToString();
+			form100Text.text = digit.ToString();
 			DataUpdateFORM();
 			SetupForm();
 			break;
 		}
 		case "FORM10":
 		{
-			int num24 = int.Parse(form10Text.text) + num;
-			int num25 = Wmt_AnimListConst.FORMMax % 10000 % 1000 % 100 / 10;
-			if (num24 < 0)
+			int digit = int.Parse(form10Text.text) + step;
+			int digitMax = Wmt_AnimListConst.FORMMax % 10000 % 1000 % 100 / 10;
+			if (digit < 0)
 			{
-				num24 = num25;
+				digit = digitMax;
 			}
-			if (num24 > num25)
+			if (digit > digitMax)
 			{
-				num24 = 0;
+				digit = 0;
 			}
-			form10Text.text = num24.ToString();
+			form10Text.text = digit.ToString();
 			DataUpdateFORM();
 			SetupForm();
 			break;
 		}
 		case "FORM1":
 		{
-			int num26 = int.Parse(form1Text.text) + num;
-			int num27 = Wmt_AnimListConst.FORMMax % 10000 % 1000 % 100 % 10;
-			if (num26 < 0)
+			int digit = int.Parse(form1Text.text) + step;
+			int digitMax = Wmt_AnimListConst.FORMMax % 10000 % 1000 % 100 % 10;
+			if (digit < 0)
 			{
-				num26 = num27;
+				digit = digitMax;
 			}
-			if (num26 > num27)
+			if (digit > digitMax)
 			{
-				num26 = 0;
+				digit = 0;
 			}
-			form1Text.text = num26.ToString();
+			form1Text.text = digit.ToString();
 			DataUpdateFORM();
 			SetupForm();
 			break;
@@ -2905,16 +2905,16 @@ public class Wmt_AnimListData : MonoBehaviour
 			break;
 		case "HVH":
 		{
-			bool valid2 = !GetHVH();
-			SetHVH(valid2);
+			bool flipH = !GetHVH();
+			SetHVH(flipH);
 			DataUpdateHVH();
 			SetupForm();
 			break;
 		}
 		case "HVV":
 		{
-			bool valid = !GetHVV();
-			SetHVV(valid);
+			bool flipV = !GetHVV();
+			SetHVV(flipV);
 			DataUpdateHVV();
 			SetupForm();
 			break;
@@ -2923,32 +2923,32 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			// Priority wraps: stepping past PMax goes to PMin and stepping below PMin goes to
 			// PMax.
-			int num11 = GetP() + num;
-			if (num11 < Wmt_AnimListConst.PMin)
+			int pri = GetP() + step;
+			if (pri < Wmt_AnimListConst.PMin)
 			{
-				num11 = Wmt_AnimListConst.PMax;
+				pri = Wmt_AnimListConst.PMax;
 			}
-			if (num11 > Wmt_AnimListConst.PMax)
+			if (pri > Wmt_AnimListConst.PMax)
 			{
-				num11 = Wmt_AnimListConst.PMin;
+				pri = Wmt_AnimListConst.PMin;
 			}
-			SetP(num11);
+			SetP(pri);
 			DataUpdateP();
 			SetupForm();
 			break;
 		}
 		case "R":
 		{
-			int num9 = (int)GetRingPri() + num;
-			if (num9 < Wmt_AnimListConst.RMin)
+			int ringPri = (int)GetRingPri() + step;
+			if (ringPri < Wmt_AnimListConst.RMin)
 			{
-				num9 = Wmt_AnimListConst.RMax;
+				ringPri = Wmt_AnimListConst.RMax;
 			}
-			if (num9 > Wmt_AnimListConst.RMax)
+			if (ringPri > Wmt_AnimListConst.RMax)
 			{
-				num9 = Wmt_AnimListConst.RMin;
+				ringPri = Wmt_AnimListConst.RMin;
 			}
-			SetR((SpecialPriProcessEnum)num9);
+			SetR((SpecialPriProcessEnum)ringPri);
 			DataUpdateR();
 			SetupForm();
 			break;
@@ -2957,13 +2957,13 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			// When turned on, the list is told first, so other rows can update their own
 			// loop-start marks before this row's data is written.
-			bool flag2 = !GetLPL();
-			if (flag2)
+			bool start = !GetLPL();
+			if (start)
 			{
-				int comaNo2 = GetComaNo();
-				Wmt_AnimList.inst.SetLoopStartPointAnimListData(comaNo2);
+				int comaNo = GetComaNo();
+				Wmt_AnimList.inst.SetLoopStartPointAnimListData(comaNo);
 			}
-			SetLPL(flag2);
+			SetLPL(start);
 			DataUpdateLPL();
 			SetupForm();
 			break;
@@ -2975,8 +2975,8 @@ public class Wmt_AnimListData : MonoBehaviour
 			bool loop = !GetLPP();
 			if (loop)
 			{
-				int comaNo3 = GetComaNo();
-				Wmt_AnimList.inst.SetLoopPointAnimListData(comaNo3);
+				int comaNo = GetComaNo();
+				Wmt_AnimList.inst.SetLoopPointAnimListData(comaNo);
 			}
 			SetLPP(loop);
 			DataUpdateLPP();
@@ -2988,10 +2988,10 @@ public class Wmt_AnimListData : MonoBehaviour
 			// Turning this on or off first clears the loop marks on all rows. When turned on, the
 			// mark is set on the previous row. Frame 0 has no previous row, so nothing is set
 			// there.
-			bool flag = !GetF();
+			bool fall = !GetF();
 			Wmt_AnimList.inst.LoopClearAllAnimListData();
-			SetF(flag);
-			if (flag)
+			SetF(fall);
+			if (fall)
 			{
 				int comaNo = GetComaNo();
 				if (comaNo > 0)
@@ -3029,32 +3029,32 @@ public class Wmt_AnimListData : MonoBehaviour
 		case "Ring":
 		{
 			// Ring mode cycles through RingMin..RingMax and wraps.
-			int num7 = GetRing() + num;
-			if (num7 < Wmt_AnimListConst.RingMin)
+			int ringMode = GetRing() + step;
+			if (ringMode < Wmt_AnimListConst.RingMin)
 			{
-				num7 = Wmt_AnimListConst.RingMax;
+				ringMode = Wmt_AnimListConst.RingMax;
 			}
-			if (num7 > Wmt_AnimListConst.RingMax)
+			if (ringMode > Wmt_AnimListConst.RingMax)
 			{
-				num7 = Wmt_AnimListConst.RingMin;
+				ringMode = Wmt_AnimListConst.RingMin;
 			}
-			SetRing(num7);
+			SetRing(ringMode);
 			DataUpdateRing();
 			SetupForm();
 			break;
 		}
 		case "Q":
 		{
-			int num4 = GetQ() + num;
-			if (num4 < Wmt_AnimListConst.QMin)
+			int quake = GetQ() + step;
+			if (quake < Wmt_AnimListConst.QMin)
 			{
-				num4 = Wmt_AnimListConst.QMax;
+				quake = Wmt_AnimListConst.QMax;
 			}
-			if (num4 > Wmt_AnimListConst.QMax)
+			if (quake > Wmt_AnimListConst.QMax)
 			{
-				num4 = Wmt_AnimListConst.QMin;
+				quake = Wmt_AnimListConst.QMin;
 			}
-			SetQ(num4);
+			SetQ(quake);
 			DataUpdateQ();
 			SetupForm();
 			break;
@@ -3077,8 +3077,8 @@ public class Wmt_AnimListData : MonoBehaviour
 		}
 		case "Y":
 		{
-			bool atk2 = !GetY();
-			SetY(atk2);
+			bool damage = !GetY();
+			SetY(damage);
 			DataUpdateY();
 			SetupForm();
 			break;
@@ -3101,48 +3101,48 @@ public class Wmt_AnimListData : MonoBehaviour
 		}
 		case "U":
 		{
-			int num5 = GetU() + num;
-			if (num5 < Wmt_AnimListConst.UMin)
+			int dirUD = GetU() + step;
+			if (dirUD < Wmt_AnimListConst.UMin)
 			{
-				num5 = Wmt_AnimListConst.UMax;
+				dirUD = Wmt_AnimListConst.UMax;
 			}
-			if (num5 > Wmt_AnimListConst.UMax)
+			if (dirUD > Wmt_AnimListConst.UMax)
 			{
-				num5 = Wmt_AnimListConst.UMin;
+				dirUD = Wmt_AnimListConst.UMin;
 			}
-			SetU(num5);
+			SetU(dirUD);
 			DataUpdateU();
 			SetupForm();
 			break;
 		}
 		case "L":
 		{
-			int num3 = GetL() + num;
-			if (num3 < Wmt_AnimListConst.LMin)
+			int dirLR = GetL() + step;
+			if (dirLR < Wmt_AnimListConst.LMin)
 			{
-				num3 = Wmt_AnimListConst.LMax;
+				dirLR = Wmt_AnimListConst.LMax;
 			}
-			if (num3 > Wmt_AnimListConst.LMax)
+			if (dirLR > Wmt_AnimListConst.LMax)
 			{
-				num3 = Wmt_AnimListConst.LMin;
+				dirLR = Wmt_AnimListConst.LMin;
 			}
-			SetL(num3);
+			SetL(dirLR);
 			DataUpdateL();
 			SetupForm();
 			break;
 		}
 		case "H":
 		{
-			int num2 = GetH() + num;
-			if (num2 < Wmt_AnimListConst.HMin)
+			int height = GetH() + step;
+			if (height < Wmt_AnimListConst.HMin)
 			{
-				num2 = Wmt_AnimListConst.HMax;
+				height = Wmt_AnimListConst.HMax;
 			}
-			if (num2 > Wmt_AnimListConst.HMax)
+			if (height > Wmt_AnimListConst.HMax)
 			{
-				num2 = Wmt_AnimListConst.HMin;
+				height = Wmt_AnimListConst.HMin;
 			}
-			SetH(num2);
+			SetH(height);
 			DataUpdateH();
 			SetupForm();
 			break;
@@ -3154,25 +3154,25 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			// The sound number is stepped as a whole value and clamped, not wrapped. Starting from
 			// "-" counts as 0.
-			int num25 = (int)GetSE();
+			int se = (int)GetSE();
 			if (name == "SE10")
 			{
-				num25 += num * 10;
+				se += step * 10;
 			}
 			else
 			{
-				num25 += num;
+				se += step;
 			}
-			if (num25 < Wmt_AnimListConst.SEMin)
+			if (se < Wmt_AnimListConst.SEMin)
 			{
-				num25 = Wmt_AnimListConst.SEMin;
+				se = Wmt_AnimListConst.SEMin;
 			}
-			if (num25 > Wmt_AnimListConst.SEMax)
+			if (se > Wmt_AnimListConst.SEMax)
 			{
-				num25 = Wmt_AnimListConst.SEMax;
+				se = Wmt_AnimListConst.SEMax;
 			}
 			// The preview is not rebuilt after a sound change.
-			SetSE((MatchSEEnum)num25);
+			SetSE((MatchSEEnum)se);
 			DataUpdateSE();
 			break;
 		}

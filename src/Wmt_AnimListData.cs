@@ -639,10 +639,8 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetComaNo(int comaNo, bool valid = true)
 	{
-		string text = (comaNo / 10).ToString("0");
-		string text2 = (comaNo % 10).ToString("0");
-		coma10Text.text = text;
-		coma1Text.text = text2;
+		coma10Text.text = (comaNo / 10).ToString("0");
+		coma1Text.text = (comaNo % 10).ToString("0");
 		SetComaNoValid(valid);
 	}
 
@@ -675,10 +673,8 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// </summary>
 	public void SetTM(int dispFrm, bool valid = true)
 	{
-		string text = (dispFrm / 10).ToString("0");
-		string text2 = (dispFrm % 10).ToString("0");
-		tm10Text.text = text;
-		tm1Text.text = text2;
+		tm10Text.text = (dispFrm / 10).ToString("0");
+		tm1Text.text = (dispFrm % 10).ToString("0");
 		if (valid)
 		{
 			tm10Text.color = Wmt_AnimListConst.ValidColor;
@@ -709,8 +705,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int tM = GetTM();
-		formDispInfo.dispFrm = tM;
+		formDispInfo.dispFrm = GetTM();
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -730,12 +725,9 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (cx / 100).ToString("0");
-		string text2 = (cx % 100 / 10).ToString("0");
-		string text3 = (cx % 100 % 10).ToString("0");
-		cx100Text.text = text;
-		cx10Text.text = text2;
-		cx1Text.text = text3;
+		cx100Text.text = (cx / 100).ToString("0");
+		cx10Text.text = (cx % 100 / 10).ToString("0");
+		cx1Text.text = (cx % 100 % 10).ToString("0");
 		if (valid)
 		{
 			signText.color = Wmt_AnimListConst.ValidColor;
@@ -778,9 +770,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int cX = GetCX();
-		int cY = GetCY();
-		formDispInfo.centerPos = new Vector2(cX, cY);
+		formDispInfo.centerPos = new Vector2(GetCX(), GetCY());
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -801,10 +791,8 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (rx / 10).ToString("0");
-		string text2 = (rx % 10).ToString("0");
-		rx10Text.text = text;
-		rx1Text.text = text2;
+		rx10Text.text = (rx / 10).ToString("0");
+		rx1Text.text = (rx % 10).ToString("0");
 		if (valid)
 		{
 			bracketsText.color = Wmt_AnimListConst.ValidColor;
@@ -844,12 +832,9 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (cy / 100).ToString("0");
-		string text2 = (cy % 100 / 10).ToString("0");
-		string text3 = (cy % 100 % 10).ToString("0");
-		cy100Text.text = text;
-		cy10Text.text = text2;
-		cy1Text.text = text3;
+		cy100Text.text = (cy / 100).ToString("0");
+		cy10Text.text = (cy % 100 / 10).ToString("0");
+		cy1Text.text = (cy % 100 % 10).ToString("0");
 		if (valid)
 		{
 			signText.color = Wmt_AnimListConst.ValidColor;
@@ -890,10 +875,8 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (ry / 10).ToString("0");
-		string text2 = (ry % 10).ToString("0");
-		ry10Text.text = text;
-		ry1Text.text = text2;
+		ry10Text.text = (ry / 10).ToString("0");
+		ry1Text.text = (ry % 10).ToString("0");
 		if (valid)
 		{
 			bracketsText.color = Wmt_AnimListConst.ValidColor;
@@ -933,12 +916,9 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (fx / 100).ToString("0");
-		string text2 = (fx % 100 / 10).ToString("0");
-		string text3 = (fx % 100 % 10).ToString("0");
-		fx100Text.text = text;
-		fx10Text.text = text2;
-		fx1Text.text = text3;
+		fx100Text.text = (fx / 100).ToString("0");
+		fx10Text.text = (fx % 100 / 10).ToString("0");
+		fx1Text.text = (fx % 100 % 10).ToString("0");
 		if (valid)
 		{
 			signText.color = Wmt_AnimListConst.ValidColor;
@@ -976,9 +956,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int fX = GetFX();
-		int fZ = GetFZ();
-		formDispInfo.formOfsPos = new Vector2(fX, fZ);
+		formDispInfo.formOfsPos = new Vector2(GetFX(), GetFZ());
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -999,12 +977,9 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (dx / 100).ToString("0");
-		string text2 = (dx % 100 / 10).ToString("0");
-		string text3 = (dx % 100 % 10).ToString("0");
-		dx100Text.text = text;
-		dx10Text.text = text2;
-		dx1Text.text = text3;
+		dx100Text.text = (dx / 100).ToString("0");
+		dx10Text.text = (dx % 100 / 10).ToString("0");
+		dx1Text.text = (dx % 100 % 10).ToString("0");
 		if (valid)
 		{
 			bracketsText.color = Wmt_AnimListConst.ValidColor;
@@ -1046,12 +1021,9 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (fz / 100).ToString("0");
-		string text2 = (fz % 100 / 10).ToString("0");
-		string text3 = (fz % 100 % 10).ToString("0");
-		fz100Text.text = text;
-		fz10Text.text = text2;
-		fz1Text.text = text3;
+		fz100Text.text = (fz / 100).ToString("0");
+		fz10Text.text = (fz % 100 / 10).ToString("0");
+		fz1Text.text = (fz % 100 % 10).ToString("0");
 		if (valid)
 		{
 			signText.color = Wmt_AnimListConst.ValidColor;
@@ -1091,12 +1063,9 @@ public class Wmt_AnimListData : MonoBehaviour
 		{
 			signText.text = "+";
 		}
-		string text = (cz / 100).ToString("0");
-		string text2 = (cz % 100 / 10).ToString("0");
-		string text3 = (cz % 100 % 10).ToString("0");
-		cz100Text.text = text;
-		cz10Text.text = text2;
-		cz1Text.text = text3;
+		cz100Text.text = (cz / 100).ToString("0");
+		cz10Text.text = (cz % 100 / 10).ToString("0");
+		cz1Text.text = (cz % 100 % 10).ToString("0");
 		if (valid)
 		{
 			signText.color = Wmt_AnimListConst.ValidColor;
@@ -1132,17 +1101,12 @@ public class Wmt_AnimListData : MonoBehaviour
 	public void SetFORM(int form, bool valid = true)
 	{
 		int areaIndex = form / 100000;
-		string text = (form % 100000 / 10000).ToString();
-		string text2 = (form % 100000 % 10000 / 1000).ToString();
-		string text3 = (form % 100000 % 10000 % 1000 / 100).ToString();
-		string text4 = (form % 100000 % 10000 % 1000 % 100 / 10).ToString();
-		string text5 = (form % 100000 % 10000 % 1000 % 100 % 10).ToString();
 		form100000Text.text = Wmt_AnimListConst.area[areaIndex];
-		form10000Text.text = text;
-		form1000Text.text = text2;
-		form100Text.text = text3;
-		form10Text.text = text4;
-		form1Text.text = text5;
+		form10000Text.text = (form % 100000 / 10000).ToString();
+		form1000Text.text = (form % 100000 % 10000 / 1000).ToString();
+		form100Text.text = (form % 100000 % 10000 % 1000 / 100).ToString();
+		form10Text.text = (form % 100000 % 10000 % 1000 % 100 / 10).ToString();
+		form1Text.text = (form % 100000 % 10000 % 1000 % 100 % 10).ToString();
 		if (valid)
 		{
 			form100000Text.color = Wmt_AnimListConst.ValidColor;
@@ -1189,8 +1153,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int fORM = GetFORM();
-		formDispInfo.formIdx = fORM;
+		formDispInfo.formIdx = GetFORM();
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -1268,8 +1231,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool hVH = GetHVH();
-		if (hVH)
+		if (GetHVH())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.Flip_H;
 		}
@@ -1312,8 +1274,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool hVV = GetHVV();
-		if (hVV)
+		if (GetHVV())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.Flip_V;
 		}
@@ -1386,8 +1347,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int p = GetP();
-		formDispInfo.formPri = p;
+		formDispInfo.formPri = GetP();
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -1503,8 +1463,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		int selectAnimNo = Wmt_AnimBankSetting.context.GetSelectAnimNo();
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int loopReturnTo = 0;
-		bool lPL = GetLPL();
-		if (lPL)
+		if (GetLPL())
 		{
 			int loopReturnPoint = wrestlerAnmData.loopReturnPoint;
 			if (loopReturnPoint > 0)
@@ -1559,8 +1518,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int loopReturnTo = wrestlerAnmData.loopReturnTo;
 		int newLoopReturnPoint = 0;
-		bool lPP = GetLPP();
-		if (lPP)
+		if (GetLPP())
 		{
 			loopReturnTo = wrestlerAnmData.loopReturnTo;
 			int loopReturnPoint = wrestlerAnmData.loopReturnPoint;
@@ -1640,8 +1598,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool sW = GetS();
-		if (sW)
+		if (GetS())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.SeverLinkAnm;
 		}
@@ -1684,8 +1641,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool d = GetD();
-		if (d)
+		if (GetD())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.AttackCheck;
 		}
@@ -1728,8 +1684,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool b = GetB();
-		if (b)
+		if (GetB())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.SuicideCheck;
 		}
@@ -1799,8 +1754,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
 		formDispInfo.flags &= ~FormDispInfo.FormDispFlags.FormDispMode_OutOfRing;
 		formDispInfo.flags &= ~FormDispInfo.FormDispFlags.FormDispMode_InRing;
-		int ring = GetRing();
-		switch (ring)
+		switch (GetRing())
 		{
 		case 1:
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.FormDispMode_OutOfRing;
@@ -1870,8 +1824,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int q = GetQ();
-		formDispInfo.ringVibration = q;
+		formDispInfo.ringVibration = GetQ();
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -1907,8 +1860,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool x = GetX();
-		if (x)
+		if (GetX())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.IndependentPriGroup;
 		}
@@ -1951,8 +1903,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool a = GetA();
-		if (a)
+		if (GetA())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.StrikingAtkCheck;
 		}
@@ -1995,8 +1946,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool y = GetY();
-		if (y)
+		if (GetY())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.DamageCkeck;
 		}
@@ -2039,8 +1989,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool t = GetT();
-		if (t)
+		if (GetT())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.TackleCheck;
 		}
@@ -2083,8 +2032,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		bool k = GetK();
-		if (k)
+		if (GetK())
 		{
 			formDispInfo.flags |= FormDispInfo.FormDispFlags.Cheers;
 		}
@@ -2140,8 +2088,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int u = GetU();
-		formDispInfo.dir_UD = u;
+		formDispInfo.dir_UD = GetU();
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -2190,8 +2137,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int l = GetL();
-		formDispInfo.dir_LR = l;
+		formDispInfo.dir_LR = GetL();
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -2277,8 +2223,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		int h = GetH();
-		formDispInfo.altitude = h;
+		formDispInfo.altitude = GetH();
 		dataAccessor.SetWazaData(wazaData);
 	}
 
@@ -2356,8 +2301,7 @@ public class Wmt_AnimListData : MonoBehaviour
 		WrestlerAnmData wrestlerAnmData = wazaData.anmData[selectAnimNo];
 		int comaNo = GetComaNo();
 		FormDispInfo formDispInfo = wrestlerAnmData.formDispList[comaNo];
-		MatchSEEnum sE = GetSE();
-		formDispInfo.seID = sE;
+		formDispInfo.seID = GetSE();
 		dataAccessor.SetWazaData(wazaData);
 	}
 

@@ -13,7 +13,7 @@ public class Wmt_AnimListData : MonoBehaviour
 	/// <summary>
 	/// Names one text cell per entry, in the same order the cells are added to mTextList in Start.
 	/// MAX equals the 56 cells that Start's loop hooks up, so adding a cell means changing the
-	/// enum, the list and the loop bound together.
+	/// enum and the list together, as Start's loop runs up to MAX.
 	/// </summary>
 	public enum AnimListDataText
 	{
@@ -551,10 +551,10 @@ public class Wmt_AnimListData : MonoBehaviour
 		mTextList.Add(wText);
 		mTextList.Add(se10Text);
 		mTextList.Add(se1Text);
-		// 56 is the number of Text cells added just above. Each cell reports clicks, hover and
+		// MAX is the number of Text cells added just above. Each cell reports clicks, hover and
 		// drag to this row, and the parent name of the hit cell later tells OnPointerDown which
 		// field was clicked.
-		for (int i = 0; i < 56; i++)
+		for (int i = 0; i < (int)AnimListDataText.MAX; i++)
 		{
 			EventTrigger eventTrigger = mTextList[i].gameObject.AddComponent<EventTrigger>();
 			EventTrigger.Entry entry = new EventTrigger.Entry();

@@ -43,19 +43,19 @@ public class Wmt_RopeBundle : MonoBehaviour
 
     public void Init()
     {
-        GameObject gameObject = base.gameObject.transform.Find("Rope_Top").gameObject;
-        this.ropeMesh[0] = gameObject.GetComponent<Wmt_RopeMesh>();
-        gameObject = base.gameObject.transform.Find("Rope_Middle").gameObject;
-        this.ropeMesh[1] = gameObject.GetComponent<Wmt_RopeMesh>();
-        gameObject = base.gameObject.transform.Find("Rope_Bottom").gameObject;
-        this.ropeMesh[2] = gameObject.GetComponent<Wmt_RopeMesh>();
-        gameObject = base.gameObject.transform.Find("Rope_Shadow").gameObject;
-        this.ropeMesh[3] = gameObject.GetComponent<Wmt_RopeMesh>();
+        GameObject ropeObject = base.gameObject.transform.Find("Rope_Top").gameObject;
+        this.ropeMesh[0] = ropeObject.GetComponent<Wmt_RopeMesh>();
+        ropeObject = base.gameObject.transform.Find("Rope_Middle").gameObject;
+        this.ropeMesh[1] = ropeObject.GetComponent<Wmt_RopeMesh>();
+        ropeObject = base.gameObject.transform.Find("Rope_Bottom").gameObject;
+        this.ropeMesh[2] = ropeObject.GetComponent<Wmt_RopeMesh>();
+        ropeObject = base.gameObject.transform.Find("Rope_Shadow").gameObject;
+        this.ropeMesh[3] = ropeObject.GetComponent<Wmt_RopeMesh>();
         this.ropeMesh[0].ChangeRopeTex(Wmt_RopeMesh.RopeTexEnum.Black);
         this.ropeMesh[1].ChangeRopeTex(Wmt_RopeMesh.RopeTexEnum.Black);
         this.ropeMesh[2].ChangeRopeTex(Wmt_RopeMesh.RopeTexEnum.Black);
         // Only the shadow object is hidden; it keeps no texture change.
-        gameObject.SetActive(false);
+        ropeObject.SetActive(false);
     }
 
     public void SetLayer(string name)
@@ -72,7 +72,7 @@ public class Wmt_RopeBundle : MonoBehaviour
     public void VibrateRope(RopeVibType type, float pos, int lv)
     {
         // Priority per RopeVibType, indexed by the enum value.
-        int[] array = new int[]
+        int[] typePriority = new int[]
         {
             3,
             3,
@@ -81,7 +81,7 @@ public class Wmt_RopeBundle : MonoBehaviour
             1
         };
         // Initial Flags per RopeVibType: 2 is Attenuate, 1 is VerticalVib.
-        uint[] array2 = new uint[]
+        uint[] typeFlags = new uint[]
         {
             2u,
             2u,
@@ -89,13 +89,13 @@ public class Wmt_RopeBundle : MonoBehaviour
             1u,
             1u
         };
-        float[] array3 = new float[]
+        float[] ringVibStart = new float[]
         {
             4f,
             6f,
             8f
         };
-        float[] array4 = new float[]
+        float[] ringVibPower = new float[]
         {
             -2f,
             -3f,
@@ -103,7 +103,7 @@ public class Wmt_RopeBundle : MonoBehaviour
         };
         // A new hit replaces the running one when the rope is idle or the new type's priority is
         // at least the current one's; RingVib (0) never overrides anything already moving.
-        if (this.Status == 0u || array[(int)this.Type] <= array[(int)type])
+        if (this.Status == 0u || typePriority[(int)this.Type] <= typePriority[(int)type])
         {
             this.Type = type;
             this.Vib = 0f;
@@ -112,7 +112,7 @@ public class Wmt_RopeBundle : MonoBehaviour
             this.Width = 0.5f;
             this.Pos = pos;
             this.Status = 1u;
-            this.Flags = array2[(int)type];
+            this.Flags = typeFlags[(int)type];
             // RingVib skips the wind-up and starts already damping from the lv strength; lv above
             // 2 is clamped, and a negative lv would index out of range.
             if (type == RopeVibType.RingVib)
@@ -122,8 +122,8 @@ public class Wmt_RopeBundle : MonoBehaviour
                     lv = 2;
                 }
                 this.Count = 6;
-                this.Vib = array3[lv];
-                this.Power = array4[lv];
+                this.Vib = ringVibStart[lv];
+                this.Power = ringVibPower[lv];
             }
             else if (type == RopeVibType._4)
             {
@@ -141,7 +141,7 @@ public class Wmt_RopeBundle : MonoBehaviour
     /// </summary>
     private void SetRopeVert_NoAnm()
     {
-        float num = TopRopeY;
+        float ropeY = TopRopeY;
         for (int i = 0; i < 3; i++)
         {
             Wmt_RopeMesh rope = this.ropeMesh[i];
@@ -149,9 +149,9 @@ public class Wmt_RopeBundle : MonoBehaviour
             rope.vert[2].x = (rope.vert[3].x = 3.1f);
             rope.vert[0].z = (rope.vert[1].z = 0f);
             rope.vert[2].z = (rope.vert[3].z = 0f);
-            rope.vert[0].y = (rope.vert[2].y = num);
-            rope.vert[1].y = (rope.vert[3].y = num - RopeWidth);
-            num -= RopeIntervalY;
+            rope.vert[0].y = (rope.vert[2].y = ropeY);
+            rope.vert[1].y = (rope.vert[3].y = ropeY - RopeWidth);
+            ropeY -= RopeIntervalY;
             rope.vert[4].x = rope.vert[2].x;
             rope.vert[4].y = rope.vert[2].y;
             rope.vert[4].z = rope.vert[2].z;
@@ -174,66 +174,66 @@ public class Wmt_RopeBundle : MonoBehaviour
     /// </summary>
     private void SetRopeVert_Anm()
     {
-        float num = this.Pos;
+        float pos = this.Pos;
         // Pos is clamped to 0.15..0.85 so the kink never reaches the posts; e.g. Pos 0.5 puts the
         // kink centre at x=0.
-        if (num < ROPEKP)
+        if (pos < ROPEKP)
         {
-            num = ROPEKP;
+            pos = ROPEKP;
         }
-        if (num > 0.85f)
+        if (pos > 0.85f)
         {
-            num = 0.85f;
+            pos = 0.85f;
         }
-        float num2 = TopRopeY;
+        float ropeY = TopRopeY;
         for (int i = 0; i <= 2; i++)
         {
             Wmt_RopeMesh rope = this.ropeMesh[i];
-            float num3 = 1f;
+            float attenuation = 1f;
             // With Attenuate the lower ropes move less: full, two thirds, a quarter.
             if ((this.Flags & 2u) != 0u)
             {
-                float[] array = new float[]
+                float[] attenuationByRope = new float[]
                 {
                     1f,
                     0.667f,
                     0.25f
                 };
-                num3 = array[i];
+                attenuation = attenuationByRope[i];
             }
             // Maps 0..1 onto x from +3.1 down to -3.1; Pos 0.25 gives x=1.55.
-            float num4 = (-3.1f - 3.1f) * num + 3.1f;
-            float num5 = num4 - this.Width * num3;
-            float num6 = num4 + this.Width * num3;
-            float num7 = this.Vib * num3;
+            float kinkX = (-3.1f - 3.1f) * pos + 3.1f;
+            float kinkLeft = kinkX - this.Width * attenuation;
+            float kinkRight = kinkX + this.Width * attenuation;
+            float vib = this.Vib * attenuation;
             if ((this.Flags & 1u) == 0u)
             {
-                rope.vert[0].y = (rope.vert[2].y = (rope.vert[4].y = (rope.vert[6].y = num2)));
-                rope.vert[1].y = (rope.vert[3].y = (rope.vert[5].y = (rope.vert[7].y = num2 - RopeWidth)));
+                rope.vert[0].y = (rope.vert[2].y = (rope.vert[4].y = (rope.vert[6].y = ropeY)));
+                rope.vert[1].y = (rope.vert[3].y = (rope.vert[5].y = (rope.vert[7].y = ropeY - RopeWidth)));
                 rope.vert[0].x = (rope.vert[1].x = -3.1f);
-                rope.vert[2].x = (rope.vert[3].x = num5);
-                rope.vert[4].x = (rope.vert[5].x = num6);
+                rope.vert[2].x = (rope.vert[3].x = kinkLeft);
+                rope.vert[4].x = (rope.vert[5].x = kinkRight);
                 rope.vert[6].x = (rope.vert[7].x = 3.1f);
                 rope.vert[0].z = (rope.vert[1].z = (rope.vert[6].z = (rope.vert[7].z = 0f)));
                 // Vib 128 gives a z offset of 128*ParamMdf*0.15 = -0.4.
-                rope.vert[2].z = (rope.vert[3].z = (rope.vert[4].z = (rope.vert[5].z = 0f - num7 * ParamMdf * ROPEKP)));
+                rope.vert[2].z = (rope.vert[3].z = (rope.vert[4].z = (rope.vert[5].z = 0f - vib * ParamMdf * ROPEKP)));
             }
             else
             {
                 rope.vert[0].z = (rope.vert[2].z = (rope.vert[4].z = (rope.vert[6].z = 0f)));
                 rope.vert[1].z = (rope.vert[3].z = (rope.vert[5].z = (rope.vert[7].z = 0f)));
                 rope.vert[0].x = (rope.vert[1].x = -3.1f);
-                rope.vert[0].y = (rope.vert[6].y = num2);
+                rope.vert[0].y = (rope.vert[6].y = ropeY);
                 rope.vert[6].x = (rope.vert[7].x = 3.1f);
-                rope.vert[1].y = (rope.vert[7].y = num2 - RopeWidth);
-                rope.vert[2].x = (rope.vert[3].x = num5);
-                rope.vert[4].x = (rope.vert[5].x = num6);
+                rope.vert[1].y = (rope.vert[7].y = ropeY - RopeWidth);
+                rope.vert[2].x = (rope.vert[3].x = kinkLeft);
+                rope.vert[4].x = (rope.vert[5].x = kinkRight);
                 // Vertical sag is Vib*0.005, so Vib 128 lowers the kink by 0.64.
-                rope.vert[2].y = (rope.vert[4].y = num2 - num7 * 0.005f);
-                rope.vert[3].y = (rope.vert[5].y = num2 - num7 * 0.005f - RopeWidth);
+                rope.vert[2].y = (rope.vert[4].y = ropeY - vib * 0.005f);
+                rope.vert[3].y = (rope.vert[5].y = ropeY - vib * 0.005f - RopeWidth);
             }
             rope.UpdateVert();
-            num2 -= RopeIntervalY;
+            ropeY -= RopeIntervalY;
         }
     }
 
@@ -282,15 +282,15 @@ public class Wmt_RopeBundle : MonoBehaviour
                     }
                     // Each leg also halves the kink's distance from the centre, so the bend drifts
                     // toward mid-rope.
-                    float num = Mathf.Abs(0.5f - this.Pos);
-                    num *= 0.5f;
+                    float centreOffset = Mathf.Abs(0.5f - this.Pos);
+                    centreOffset *= 0.5f;
                     if (this.Pos <= 0.5f)
                     {
-                        this.Pos = 0.5f - num;
+                        this.Pos = 0.5f - centreOffset;
                     }
                     else
                     {
-                        this.Pos = 0.5f + num;
+                        this.Pos = 0.5f + centreOffset;
                     }
                 }
                 break;
@@ -342,15 +342,15 @@ public class Wmt_RopeBundle : MonoBehaviour
                     {
                         this.Status = 0u;
                     }
-                    float num = Mathf.Abs(0.5f - this.Pos);
-                    num *= 0.5f;
+                    float centreOffset = Mathf.Abs(0.5f - this.Pos);
+                    centreOffset *= 0.5f;
                     if (this.Pos <= 0.5f)
                     {
-                        this.Pos = 0.5f - num;
+                        this.Pos = 0.5f - centreOffset;
                     }
                     else
                     {
-                        this.Pos = 0.5f + num;
+                        this.Pos = 0.5f + centreOffset;
                     }
                 }
                 break;
@@ -393,15 +393,15 @@ public class Wmt_RopeBundle : MonoBehaviour
                 {
                     this.Status = 0u;
                 }
-                float num = Mathf.Abs(0.5f - this.Pos);
-                num *= 0.5f;
+                float centreOffset = Mathf.Abs(0.5f - this.Pos);
+                centreOffset *= 0.5f;
                 if (this.Pos <= 0.5f)
                 {
-                    this.Pos = 0.5f - num;
+                    this.Pos = 0.5f - centreOffset;
                 }
                 else
                 {
-                    this.Pos = 0.5f + num;
+                    this.Pos = 0.5f + centreOffset;
                 }
             }
         }

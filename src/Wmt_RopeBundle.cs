@@ -191,7 +191,7 @@ public class Wmt_RopeBundle : MonoBehaviour
             Wmt_RopeMesh rope = this.ropeMesh[i];
             float attenuation = 1f;
             // With Attenuate the lower ropes move less: full, two thirds, a quarter.
-            if ((this.Flags & 2u) != 0u)
+            if ((this.Flags & (uint)MotionFlags.Attenuate) != 0u)
             {
                 float[] attenuationByRope = new float[]
                 {
@@ -206,7 +206,7 @@ public class Wmt_RopeBundle : MonoBehaviour
             float kinkLeft = kinkX - this.Width * attenuation;
             float kinkRight = kinkX + this.Width * attenuation;
             float vib = this.Vib * attenuation;
-            if ((this.Flags & 1u) == 0u)
+            if ((this.Flags & (uint)MotionFlags.VerticalVib) == 0u)
             {
                 rope.vert[0].y = (rope.vert[2].y = (rope.vert[4].y = (rope.vert[6].y = ropeY)));
                 rope.vert[1].y = (rope.vert[3].y = (rope.vert[5].y = (rope.vert[7].y = ropeY - RopeWidth)));

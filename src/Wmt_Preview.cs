@@ -130,12 +130,12 @@ public class Wmt_Preview : MonoBehaviour {
 		mFormCamera = GameObject.Find("Camera_BackAudienceSeats").GetComponent<Camera>();
 
 		// 攻撃範囲
-		GameObject obj2 = GameObject.Find("Preview/4/FormObj/1");
-		mAtkRngForm = new FormRenderer(null, obj2);
+		GameObject atkRngObj = GameObject.Find("Preview/4/FormObj/1");
+		mAtkRngForm = new FormRenderer(null, atkRngObj);
 
 		// テクスチャ読み込みとりあえず「ジョン・スミス」で
-		CostumeData cos2 = PresetWrestlerDataMan.inst.GetPresetCostumeData( WrestlerID.JohnSmith, 0);
-		mAtkRngForm.InitTexture(cos2, null);
+		CostumeData atkRngCos = PresetWrestlerDataMan.inst.GetPresetCostumeData( WrestlerID.JohnSmith, 0);
+		mAtkRngForm.InitTexture(atkRngCos, null);
 
 		// スプライト初期化
 		mAtkRngForm.InitSprite( false );
@@ -326,8 +326,8 @@ public class Wmt_Preview : MonoBehaviour {
 	// 選択レスラーの色をつける
 	public void SetSelectWrestlerColor(Color[] col) {
 		// 設定が有効じゃない場合は処理しないで抜ける
-		bool flag = Wmt_WindouwsMenuSetting.Context.menu.selectWrestler;
-		if( flag == false ) {
+		bool selectWrestler = Wmt_WindouwsMenuSetting.Context.menu.selectWrestler;
+		if( selectWrestler == false ) {
 			return	;
 		}
 		
@@ -348,8 +348,8 @@ public class Wmt_Preview : MonoBehaviour {
 	// フラグ枠色をつける
 	public void SetFlagFrameColor(Color[] col) {
 		// 設定が有効じゃない場合は処理しないで抜ける
-		bool flag = Wmt_WindouwsMenuSetting.Context.menu.flagFram;
-		if( flag == false ) {
+		bool flagFrame = Wmt_WindouwsMenuSetting.Context.menu.flagFram;
+		if( flagFrame == false ) {
 			return	;
 		}
 		

@@ -93,10 +93,10 @@ public class Rng_MainMenu : Rng_MenuBase
         SetBlocker(false);
         // GuideScript stays null when no object named "Guide" exists; the onSelect handlers then
         // skip the guide text.
-        GameObject Go = GameObject.Find("Guide");
-        if (Go != null)
+        GameObject guideObject = GameObject.Find("Guide");
+        if (guideObject != null)
         {
-            GuideScript = Go.GetComponent<Guide>();
+            GuideScript = guideObject.GetComponent<Guide>();
         }
 
         // アイテムオブジェクト取得
@@ -107,19 +107,19 @@ public class Rng_MainMenu : Rng_MenuBase
         }
 
         // 「はじめから」
-        Rng_UIEventHandler item0 = buttonObj[0].GetComponent<Rng_UIEventHandler>();
+        Rng_UIEventHandler newItem = buttonObj[0].GetComponent<Rng_UIEventHandler>();
         // Pointer handlers take the raycast object for the cursor position; keyboard and pad
         // handlers take the selected object.
-        item0.onPointerDown += SetCursor;
-        item0.onPointerClick += NewDecided;
-        item0.onSubmit += NewDecided;
-        item0.onPointerEnter += OnPointerEnter;
-        item0.onPointerEnter += SetCursor;
-        item0.onMove += SetCursor;
-        item0.onMove += OnMove;
+        newItem.onPointerDown += SetCursor;
+        newItem.onPointerClick += NewDecided;
+        newItem.onSubmit += NewDecided;
+        newItem.onPointerEnter += OnPointerEnter;
+        newItem.onPointerEnter += SetCursor;
+        newItem.onMove += SetCursor;
+        newItem.onMove += OnMove;
         // m_Cursor is assigned only at the end of Awake, so this handler relies on onSelect not
         // firing while Awake is still running.
-        item0.onSelect += delegate
+        newItem.onSelect += delegate
         {
             m_Cursor.StartAnimation();
             // The check runs before selectedItem is updated, so reselecting the same item does not
@@ -128,55 +128,55 @@ public class Rng_MainMenu : Rng_MenuBase
             GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_Create_Desc));
             selectedItem = Item.New;
         };
-        item0.onCancel += _ => Cancel();
+        newItem.onCancel += _ => Cancel();
 
-        item0.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_Create);
-        m_SourceImage[(int)Item.New] = item0.GetComponent<Image>().sprite;
+        newItem.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_Create);
+        m_SourceImage[(int)Item.New] = newItem.GetComponent<Image>().sprite;
 
         // 「つづきから」
-        Rng_UIEventHandler item1 = buttonObj[1].GetComponent<Rng_UIEventHandler>();
-        item1.onPointerDown += SetCursor;
-        item1.onPointerClick += LoadDecided;
-        item1.onSubmit += LoadDecided;
-        item1.onPointerEnter += OnPointerEnter;
-        item1.onPointerEnter += SetCursor;
-        item1.onMove += SetCursor;
-        item1.onMove += OnMove;
-        item1.onSelect += delegate
+        Rng_UIEventHandler loadItem = buttonObj[1].GetComponent<Rng_UIEventHandler>();
+        loadItem.onPointerDown += SetCursor;
+        loadItem.onPointerClick += LoadDecided;
+        loadItem.onSubmit += LoadDecided;
+        loadItem.onPointerEnter += OnPointerEnter;
+        loadItem.onPointerEnter += SetCursor;
+        loadItem.onMove += SetCursor;
+        loadItem.onMove += OnMove;
+        loadItem.onSelect += delegate
         {
             m_Cursor.StartAnimation();
             if (selectedItem != Item.Load && GuideScript != null)
             GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_Load_Desc));
             selectedItem = Item.Load;
         };
-        item1.onCancel += _ => Cancel();
+        loadItem.onCancel += _ => Cancel();
 
-        item1.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_Load);
-        m_SourceImage[(int)Item.Load] = item1.GetComponent<Image>().sprite;
+        loadItem.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_Load);
+        m_SourceImage[(int)Item.Load] = loadItem.GetComponent<Image>().sprite;
 
         // 「もどる」
-        Rng_UIEventHandler item2 = buttonObj[2].GetComponent<Rng_UIEventHandler>();
-        item2.onPointerDown += SetCursor;
-        item2.onPointerClick += ReturnDecided;
-        item2.onSubmit += ReturnDecided;
+        Rng_UIEventHandler returnItem = buttonObj[2].GetComponent<Rng_UIEventHandler>();
+        returnItem.onPointerDown += SetCursor;
+        returnItem.onPointerClick += ReturnDecided;
+        returnItem.onSubmit += ReturnDecided;
         // Return also decides on cancel, and Cancel is attached as well, so one cancel on this
         // item raises both onReturnDecided and onCancel.
-        item2.onCancel += ReturnDecided;
-        item2.onPointerEnter += OnPointerEnter;
-        item2.onPointerEnter += SetCursor;
-        item2.onMove += SetCursor;
-        item2.onMove += OnMove;
-        item2.onSelect += delegate
+        returnItem.onCancel += ReturnDecided;
+        returnItem.onPointerEnter += OnPointerEnter;
+        returnItem.onPointerEnter += SetCursor;
+        returnItem.onMove += SetCursor;
+        returnItem.onMove += OnMove;
+        returnItem.onSelect += delegate
         {
             m_Cursor.StartAnimation();
             if (selectedItem != Item.Return && GuideScript != null)
             GuideScript.SetText(Rng_TextResources.GetText(Rng_Text.MainMenu_Return_Desc));
             selectedItem = Item.Return;
         };
-        item2.onCancel += _ => Cancel();
+        returnItem.onCancel += _ => Cancel();
 
-        item2.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_Return);
-        m_SourceImage[(int)Item.Return] = item2.GetComponent<Image>().sprite;
+        returnItem.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.MainMenu_Return);
+        m_SourceImage[(int)Item.Return] = returnItem.GetComponent<Image>().sprite;
 
         // Must be assigned before any onSelect or SetCursor handler runs.
         m_Cursor = GetComponentInChildren<Rng_MenuCursor>();

@@ -28,17 +28,17 @@ public class Rng_MessageWindow : Rng_MenuBase
     {
         base.Awake();
 
-        Rng_UIEventHandler item0 = transform.Find(ItemName[0]).GetComponent<Rng_UIEventHandler>();
+        Rng_UIEventHandler yesItem = transform.Find(ItemName[0]).GetComponent<Rng_UIEventHandler>();
         // The select sound plays even on a non-left click, although onDecide is not raised.
-        item0.onPointerClick += delegate(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { onDecide(); } Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT); };
+        yesItem.onPointerClick += delegate(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { onDecide(); } Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT); };
         // onDecide and onCancel are called without a null check, so handlers must be attached
         // before input arrives.
-        item0.onSubmit += delegate { onDecide(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT); };
+        yesItem.onSubmit += delegate { onDecide(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT); };
         // Reads EventSystem.current without the null check that Rng_MainMenu uses.
-        item0.onPointerEnter += delegate(PointerEventData eventData) { if (eventData.pointerCurrentRaycast.gameObject != EventSystem.current.currentSelectedGameObject) { SetGameObjectSelected(eventData); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
-        item0.onMove += delegate(AxisEventData eventData) { if (eventData.moveDir == MoveDirection.Up || eventData.moveDir == MoveDirection.Down) { Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
-        item0.onCancel += delegate { onCancel(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL); };
-        item0.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.TIT_Yes);
+        yesItem.onPointerEnter += delegate(PointerEventData eventData) { if (eventData.pointerCurrentRaycast.gameObject != EventSystem.current.currentSelectedGameObject) { SetGameObjectSelected(eventData); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
+        yesItem.onMove += delegate(AxisEventData eventData) { if (eventData.moveDir == MoveDirection.Up || eventData.moveDir == MoveDirection.Down) { Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR); } };
+        yesItem.onCancel += delegate { onCancel(); Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL); };
+        yesItem.GetComponentInChildren<Text>().text = Rng_TextResources.GetText(Rng_Text.TIT_Yes);
     }
 
 	public override GameObject GetGameObject(int value)

@@ -107,7 +107,7 @@ public class Rng_MainMenu : Rng_MenuBase
         }
 
         // 「はじめから」
-        Rng_UIEventHandler newItem = buttonObj[0].GetComponent<Rng_UIEventHandler>();
+        Rng_UIEventHandler newItem = buttonObj[(int)Item.New].GetComponent<Rng_UIEventHandler>();
         // Pointer handlers take the raycast object for the cursor position; keyboard and pad
         // handlers take the selected object.
         newItem.onPointerDown += SetCursor;
@@ -134,7 +134,7 @@ public class Rng_MainMenu : Rng_MenuBase
         m_SourceImage[(int)Item.New] = newItem.GetComponent<Image>().sprite;
 
         // 「つづきから」
-        Rng_UIEventHandler loadItem = buttonObj[1].GetComponent<Rng_UIEventHandler>();
+        Rng_UIEventHandler loadItem = buttonObj[(int)Item.Load].GetComponent<Rng_UIEventHandler>();
         loadItem.onPointerDown += SetCursor;
         loadItem.onPointerClick += LoadDecided;
         loadItem.onSubmit += LoadDecided;
@@ -155,7 +155,7 @@ public class Rng_MainMenu : Rng_MenuBase
         m_SourceImage[(int)Item.Load] = loadItem.GetComponent<Image>().sprite;
 
         // 「もどる」
-        Rng_UIEventHandler returnItem = buttonObj[2].GetComponent<Rng_UIEventHandler>();
+        Rng_UIEventHandler returnItem = buttonObj[(int)Item.Return].GetComponent<Rng_UIEventHandler>();
         returnItem.onPointerDown += SetCursor;
         returnItem.onPointerClick += ReturnDecided;
         returnItem.onSubmit += ReturnDecided;

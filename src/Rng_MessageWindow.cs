@@ -28,7 +28,7 @@ public class Rng_MessageWindow : Rng_MenuBase
     {
         base.Awake();
 
-        Rng_UIEventHandler yesItem = transform.Find(ItemName[0]).GetComponent<Rng_UIEventHandler>();
+        Rng_UIEventHandler yesItem = transform.Find(ItemName[(int)Item.Yes]).GetComponent<Rng_UIEventHandler>();
         // The select sound plays even on a non-left click, although onDecide is not raised.
         yesItem.onPointerClick += delegate(PointerEventData eventData) { if (eventData.button == PointerEventData.InputButton.Left) { onDecide(); } Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT); };
         // onDecide and onCancel are called without a null check, so handlers must be attached

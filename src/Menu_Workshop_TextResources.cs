@@ -402,47 +402,47 @@ public class Menu_Workshop_TextResources
 	public static string GetLimitInputText(InputTextType inputTextType, string text)
 	{
 		System.Text.Encoding unicode = System.Text.Encoding.Unicode;
-		System.Text.Encoding utF = System.Text.Encoding.UTF8;
+		System.Text.Encoding utf8 = System.Text.Encoding.UTF8;
 		// Any other InputTextType leaves the limit at 0, so the loop below trims the text to
 		// empty.
-		int num = 0;
+		int byteLimit = 0;
 		switch (inputTextType)
 		{
 		case InputTextType.Title:
-			num = 128;
+			byteLimit = 128;
 			break;
 		case InputTextType.Description:
-			num = 8000;
+			byteLimit = 8000;
 			break;
 		case InputTextType.ChangeNotes:
-			num = 8000;
+			byteLimit = 8000;
 			break;
 		}
 		// The text is re-encoded from UTF-16 to UTF-8 so the length check counts UTF-8 bytes. A
 		// null text throws in GetBytes.
-		byte[] bytes = System.Text.Encoding.Convert(unicode, utF, unicode.GetBytes(text));
+		byte[] bytes = System.Text.Encoding.Convert(unicode, utf8, unicode.GetBytes(text));
 		// Each pass removes as many characters from the end as there are excess bytes. For
 		// multibyte text this can remove more than needed. Example: 50 three-byte characters make
 		// 150 bytes against a limit of 128. The excess is 22, so 22 characters are removed,
 		// leaving 28 characters, or 84 bytes.
-		while (bytes.Length > num)
+		while (bytes.Length > byteLimit)
 		{
-			int num2 = bytes.Length - num;
-			if (num2 < 0)
+			int cutCount = bytes.Length - byteLimit;
+			if (cutCount < 0)
 			{
-				num2 = 1;
+				cutCount = 1;
 			}
 			// The excess byte count can be larger than the character count when characters take
 			// several bytes. Dividing by 3, the most bytes one UTF-16 unit becomes in UTF-8, and
 			// keeping at least 1 prevents Remove from being asked for more characters than exist.
-			if (num2 > text.Length)
+			if (cutCount > text.Length)
 			{
-				num2 = Math.Max(1, num2 / 3);
+				cutCount = Math.Max(1, cutCount / 3);
 			}
-			text = text.Remove(text.Length - num2, num2);
+			text = text.Remove(text.Length - cutCount, cutCount);
 			// The text is re-measured after every cut. The loop ends only once the byte count is
 			// within the limit.
-			bytes = System.Text.Encoding.Convert(unicode, utF, unicode.GetBytes(text));
+			bytes = System.Text.Encoding.Convert(unicode, utf8, unicode.GetBytes(text));
 		}
 		return text;
 	}

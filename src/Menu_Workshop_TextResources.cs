@@ -453,13 +453,13 @@ public class Menu_Workshop_TextResources
 	/// </summary>
 	public static void InsertDOTAtEndOfTextExceedingDisplayWidth(Text text, int max_width)
 	{
-		if (text.preferredWidth > (float)max_width)
+		if (text.preferredWidth > max_width)
 		{
 			text.text += "...";
 		}
 		// preferredWidth is recomputed from the current string on each read, so every removal is
 		// re-measured.
-		while (text.preferredWidth > (float)max_width)
+		while (text.preferredWidth > max_width)
 		{
 			// Removes the character just before the trailing "..." (Length minus 4), so the dots
 			// stay at the end. Example: "ABCDEF..." becomes "ABCDE...".
@@ -474,7 +474,7 @@ public class Menu_Workshop_TextResources
 	public static void InsertDOTAtEndOfTextExceedingDisplayHeight(Text text, int max_height)
 	{
 		text.text += "...";
-		while (text.preferredHeight > (float)max_height)
+		while (text.preferredHeight > max_height)
 		{
 			// Like the width version, this removes the character just before the dots until
 			// preferredHeight fits.

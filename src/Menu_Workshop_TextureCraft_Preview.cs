@@ -72,22 +72,22 @@ public class Menu_Workshop_TextureCraft_Preview : Menu_Workshop_MenuBase
 		m_ImageFrontRTrans.sizeDelta = new Vector2(texture.width, texture.height);
 		// The per-axis factors stay at 1 for edges of 350 or less, so small textures are never
 		// enlarged.
-		float num = 1f;
+		float widthScale = 1f;
 		if (texture.width > 350)
 		{
-			num = 350f / (float)texture.width;
+			widthScale = 350f / (float)texture.width;
 		}
-		float num2 = 1f;
+		float heightScale = 1f;
 		if (texture.height > 350)
 		{
-			num2 = 350f / (float)texture.height;
+			heightScale = 350f / (float)texture.height;
 		}
 		// The smaller factor is used for both axes so the aspect ratio is kept. Example: a 700x350
 		// texture gives factors 0.5 and 1, so it is scaled by 0.5 and shows as 350x175.
-		float num3 = Mathf.Min(num, num2);
-		m_ImageFrontRTrans.transform.localScale = new Vector3(num3, num3, 1f);
+		float scale = Mathf.Min(widthScale, heightScale);
+		m_ImageFrontRTrans.transform.localScale = new Vector3(scale, scale, 1f);
 		// The back frame takes the scaled size directly rather than a scale, so it matches what
 		// the front image displays.
-		m_ImageBackRTrans.sizeDelta = new Vector2((float)texture.width * num3, (float)texture.height * num3);
+		m_ImageBackRTrans.sizeDelta = new Vector2((float)texture.width * scale, (float)texture.height * scale);
 	}
 }

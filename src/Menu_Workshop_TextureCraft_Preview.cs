@@ -73,14 +73,14 @@ public class Menu_Workshop_TextureCraft_Preview : Menu_Workshop_MenuBase
 		// The per-axis factors stay at 1 for edges of 350 or less, so small textures are never
 		// enlarged.
 		float widthScale = 1f;
-		if (texture.width > 350)
+		if (texture.width > TEX_DRAWABLE_SIZE_MAX)
 		{
-			widthScale = 350f / (float)texture.width;
+			widthScale = TEX_DRAWABLE_SIZE_MAX / (float)texture.width;
 		}
 		float heightScale = 1f;
-		if (texture.height > 350)
+		if (texture.height > TEX_DRAWABLE_SIZE_MAX)
 		{
-			heightScale = 350f / (float)texture.height;
+			heightScale = TEX_DRAWABLE_SIZE_MAX / (float)texture.height;
 		}
 		// The smaller factor is used for both axes so the aspect ratio is kept. Example: a 700x350
 		// texture gives factors 0.5 and 1, so it is scaled by 0.5 and shows as 350x175.
@@ -88,6 +88,6 @@ public class Menu_Workshop_TextureCraft_Preview : Menu_Workshop_MenuBase
 		m_ImageFrontRTrans.transform.localScale = new Vector3(scale, scale, 1f);
 		// The back frame takes the scaled size directly rather than a scale, so it matches what
 		// the front image displays.
-		m_ImageBackRTrans.sizeDelta = new Vector2((float)texture.width * scale, (float)texture.height * scale);
+		m_ImageBackRTrans.sizeDelta = new Vector2(texture.width * scale, texture.height * scale);
 	}
 }

@@ -142,9 +142,9 @@ public class Menu_Workshop_Wrestler_PublishMain : Menu_Workshop_MenuBase {
 			}	
 		}
 
-		var obj = GameObject.Find("Guide");
-		if(obj != null){
-			GuideScript = obj.GetComponent<Guide>();
+		var guideObject = GameObject.Find("Guide");
+		if(guideObject != null){
+			GuideScript = guideObject.GetComponent<Guide>();
 		}
 
 		// The EventSystem stays off during the fade-in, and FADE_IN turns it back on once the fade
@@ -158,8 +158,8 @@ public class Menu_Workshop_Wrestler_PublishMain : Menu_Workshop_MenuBase {
 
 		Cursor.visible = true;
 
-		GameObject obj3 = GameObject.Find("UI_Root/Guide/TextObj/ScrollView/Label");
-		script_ScrollText	= obj3.GetComponent<ScrollText>();
+		GameObject scrollLabelObject = GameObject.Find("UI_Root/Guide/TextObj/ScrollView/Label");
+		script_ScrollText	= scrollLabelObject.GetComponent<ScrollText>();
 		script_ScrollText.gameObject.SetActive( false );
 		
 		prefab_Dialog_WrestlerProfile = ( GameObject )( Resources.Load( "Interface/Workshop/Prefabs/Dialog_WrestlerProfile" ) );

@@ -541,8 +541,8 @@ public class Cos_PartsSelectWindow : MonoBehaviour
 
 		// パーツ装着なしアイテムを仕込んでおく
 		{
-			PartsPaletteItem item2 = new PartsPaletteItem( null );
-			filteredPartsItemList.Add( item2 );
+			PartsPaletteItem noneItem = new PartsPaletteItem( null );
+			filteredPartsItemList.Add( noneItem );
 		}
 
 		for (int i = 0; i < patsList.Count; i++)
@@ -876,10 +876,10 @@ public class Cos_PartsSelectWindow : MonoBehaviour
 		string[] f_tex = new string[0];
 
 		CostumePartsInfo cpi = PartsInfoManager.GetInst().GetCostumePartsInfo( tex_kind, texID );
-		int num = 0;
+		int f_num = 0;
 		if( cpi != null ){
 			f_tex = cpi.forcedDispTexID;
-			num   = cpi.GetForceDispTexNum();
+			f_num = cpi.GetForceDispTexNum();
 		}
 
 		// 挿入数制限
@@ -887,7 +887,7 @@ public class Cos_PartsSelectWindow : MonoBehaviour
 		// A part type holds at most 10 layers. Linked parts are capped at the free layers, so with
 		// 8 in use only 2 of, say, 3 linked textures are inserted.
 		int r_num = 10 - e_num; // 残りパーツ数
-		int pick_num = num;
+		int pick_num = f_num;
 		if( r_num < pick_num ) pick_num = r_num;
 
 		// 挿入前後処理

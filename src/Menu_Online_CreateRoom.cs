@@ -99,7 +99,7 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 	private void Awake()
 	{
 		// Language index used as the row of StringData.MatchType for the single match names.
-		int num = (int)SaveData.inst.optionSettings.language;
+		int language = (int)SaveData.inst.optionSettings.language;
 		m_NameText = base.transform.Find(ItemName[0]).GetComponentInChildren<Text>();
 		m_Name = base.transform.Find(ItemName[0]).GetComponent<Button>();
 		m_Num = base.transform.Find(ItemName[1]).GetComponent<Blt_Dropdown>();
@@ -310,102 +310,102 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CANCEL, Menu_SoundManager.PLAY_TYPE.ONCE);
 		});
-		Menu_Online_UIEventHandler component = base.transform.Find(ItemName[0]).GetComponent<Menu_Online_UIEventHandler>();
-		component.onSubmit += RoomNameDecided;
-		component.onPointerClick += RoomNameDecided;
-		component.onPointerEnter += OnPointerEnter;
+		Menu_Online_UIEventHandler nameHandler = base.transform.Find(ItemName[0]).GetComponent<Menu_Online_UIEventHandler>();
+		nameHandler.onSubmit += RoomNameDecided;
+		nameHandler.onPointerClick += RoomNameDecided;
+		nameHandler.onPointerEnter += OnPointerEnter;
 		// The handler's first pointer-enter moves the selection. The built-in hover state of the
 		// control is then cleared so only the selection highlight is shown.
-		component.onPointerEnter += delegate(PointerEventData eventData)
+		nameHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			((Selectable)m_Name).OnPointerExit(eventData);
 		};
-		component.onCancel += Cancel;
-		component.onMove += OnMove;
-		Menu_Online_UIEventHandler component2 = base.transform.Find(ItemName[1]).GetComponent<Menu_Online_UIEventHandler>();
-		component2.onPointerEnter += OnPointerEnter;
-		component2.onPointerEnter += delegate(PointerEventData eventData)
+		nameHandler.onCancel += Cancel;
+		nameHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler numHandler = base.transform.Find(ItemName[1]).GetComponent<Menu_Online_UIEventHandler>();
+		numHandler.onPointerEnter += OnPointerEnter;
+		numHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Num.OnPointerExit(eventData);
 		};
-		component2.onCancel += Cancel;
-		component2.onMove += OnMove;
-		Menu_Online_UIEventHandler component3 = base.transform.Find(ItemName[2]).GetComponent<Menu_Online_UIEventHandler>();
-		component3.onPointerEnter += OnPointerEnter;
-		component3.onPointerEnter += delegate(PointerEventData eventData)
+		numHandler.onCancel += Cancel;
+		numHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler keyHandler = base.transform.Find(ItemName[2]).GetComponent<Menu_Online_UIEventHandler>();
+		keyHandler.onPointerEnter += OnPointerEnter;
+		keyHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Key.OnPointerExit(eventData);
 		};
-		component3.onCancel += Cancel;
-		component3.onMove += OnMove;
-		Menu_Online_UIEventHandler component4 = base.transform.Find(ItemName[3]).GetComponent<Menu_Online_UIEventHandler>();
-		component4.onPointerEnter += OnPointerEnter;
-		component4.onPointerEnter += delegate(PointerEventData eventData)
+		keyHandler.onCancel += Cancel;
+		keyHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler vsHandler = base.transform.Find(ItemName[3]).GetComponent<Menu_Online_UIEventHandler>();
+		vsHandler.onPointerEnter += OnPointerEnter;
+		vsHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Vs.OnPointerExit(eventData);
 		};
-		component4.onCancel += Cancel;
-		component4.onMove += OnMove;
-		Menu_Online_UIEventHandler component5 = base.transform.Find(ItemName[4]).GetComponent<Menu_Online_UIEventHandler>();
-		component5.onPointerEnter += OnPointerEnter;
-		component5.onPointerEnter += delegate(PointerEventData eventData)
+		vsHandler.onCancel += Cancel;
+		vsHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler styleHandler = base.transform.Find(ItemName[4]).GetComponent<Menu_Online_UIEventHandler>();
+		styleHandler.onPointerEnter += OnPointerEnter;
+		styleHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Style.OnPointerExit(eventData);
 		};
-		component5.onCancel += Cancel;
-		component5.onMove += OnMove;
-		Menu_Online_UIEventHandler component6 = base.transform.Find(ItemName[5]).GetComponent<Menu_Online_UIEventHandler>();
-		component6.onPointerEnter += OnPointerEnter;
-		component6.onPointerEnter += delegate(PointerEventData eventData)
+		styleHandler.onCancel += Cancel;
+		styleHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler modeHandler = base.transform.Find(ItemName[5]).GetComponent<Menu_Online_UIEventHandler>();
+		modeHandler.onPointerEnter += OnPointerEnter;
+		modeHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Mode.OnPointerExit(eventData);
 		};
-		component6.onCancel += Cancel;
-		component6.onMove += OnMove;
-		Menu_Online_UIEventHandler component7 = base.transform.Find(ItemName[6]).GetComponent<Menu_Online_UIEventHandler>();
-		component7.onPointerEnter += OnPointerEnter;
-		component7.onPointerEnter += delegate(PointerEventData eventData)
+		modeHandler.onCancel += Cancel;
+		modeHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler matchHandler = base.transform.Find(ItemName[6]).GetComponent<Menu_Online_UIEventHandler>();
+		matchHandler.onPointerEnter += OnPointerEnter;
+		matchHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Match.OnPointerExit(eventData);
 		};
-		component7.onCancel += Cancel;
-		component7.onMove += OnMove;
-		Menu_Online_UIEventHandler component8 = base.transform.Find(ItemName[7]).GetComponent<Menu_Online_UIEventHandler>();
-		component8.onPointerEnter += OnPointerEnter;
-		component8.onPointerEnter += delegate(PointerEventData eventData)
+		matchHandler.onCancel += Cancel;
+		matchHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler skillHandler = base.transform.Find(ItemName[7]).GetComponent<Menu_Online_UIEventHandler>();
+		skillHandler.onPointerEnter += OnPointerEnter;
+		skillHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Skill.OnPointerExit(eventData);
 		};
-		component8.onCancel += Cancel;
-		component8.onMove += OnMove;
-		Menu_Online_UIEventHandler component9 = base.transform.Find(ItemName[8]).GetComponent<Menu_Online_UIEventHandler>();
-		component9.onPointerEnter += OnPointerEnter;
-		component9.onPointerEnter += delegate(PointerEventData eventData)
+		skillHandler.onCancel += Cancel;
+		skillHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler connectHandler = base.transform.Find(ItemName[8]).GetComponent<Menu_Online_UIEventHandler>();
+		connectHandler.onPointerEnter += OnPointerEnter;
+		connectHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			m_Connect.OnPointerExit(eventData);
 		};
-		component9.onCancel += Cancel;
-		component9.onMove += OnMove;
-		Menu_Online_UIEventHandler component10 = base.transform.Find(ItemName[9]).GetComponent<Menu_Online_UIEventHandler>();
-		component10.onPointerClick += ConfirmDecided;
-		component10.onSubmit += ConfirmDecided;
-		component10.onPointerEnter += OnPointerEnter;
-		component10.onPointerEnter += delegate(PointerEventData eventData)
+		connectHandler.onCancel += Cancel;
+		connectHandler.onMove += OnMove;
+		Menu_Online_UIEventHandler confirmHandler = base.transform.Find(ItemName[9]).GetComponent<Menu_Online_UIEventHandler>();
+		confirmHandler.onPointerClick += ConfirmDecided;
+		confirmHandler.onSubmit += ConfirmDecided;
+		confirmHandler.onPointerEnter += OnPointerEnter;
+		confirmHandler.onPointerEnter += delegate(PointerEventData eventData)
 		{
 			((Selectable)m_Confirm).OnPointerExit(eventData);
 		};
-		component10.onCancel += Cancel;
-		component10.onMove += OnMove;
+		confirmHandler.onCancel += Cancel;
+		confirmHandler.onMove += OnMove;
 		playMode[0] = Menu_Online_TextResources.GetDataText(Menu_Online_TextResources.DataText.Mode_Single);
 		playMode[1] = Menu_Online_TextResources.GetDataText(Menu_Online_TextResources.DataText.Mode_Tag);
 		playMode[2] = Menu_Online_TextResources.GetDataText(Menu_Online_TextResources.DataText.Mode_Royal);
-		matchSingle[0] = StringData.MatchType[num, 0];
-		matchSingle[1] = StringData.MatchType[num, 1];
-		matchSingle[2] = StringData.MatchType[num, 2];
-		matchSingle[3] = StringData.MatchType[num, 3];
-		matchSingle[4] = StringData.MatchType[num, 4];
-		matchSingle[5] = StringData.MatchType[num, 5];
-		matchSingle[6] = StringData.MatchType[num, 6];
+		matchSingle[0] = StringData.MatchType[language, 0];
+		matchSingle[1] = StringData.MatchType[language, 1];
+		matchSingle[2] = StringData.MatchType[language, 2];
+		matchSingle[3] = StringData.MatchType[language, 3];
+		matchSingle[4] = StringData.MatchType[language, 4];
+		matchSingle[5] = StringData.MatchType[language, 5];
+		matchSingle[6] = StringData.MatchType[language, 6];
 		matchRoyal[0] = Menu_Online_TextResources.GetDataText(Menu_Online_TextResources.DataText.Match_Royal_Normal);
 		matchRoyal[1] = Menu_Online_TextResources.GetDataText(Menu_Online_TextResources.DataText.Match_Royal_FirstWin);
 		matchRoyal[2] = Menu_Online_TextResources.GetDataText(Menu_Online_TextResources.DataText.Match_Royal_Endless);
@@ -650,9 +650,9 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 		case 0:
 		{
 			m_Mode.options.Clear();
-			Blt_Dropdown.OptionData optionData3 = new Blt_Dropdown.OptionData();
-			optionData3.text = playMode[0];
-			m_Mode.options.Add(optionData3);
+			Blt_Dropdown.OptionData optionData = new Blt_Dropdown.OptionData();
+			optionData.text = playMode[0];
+			m_Mode.options.Add(optionData);
 			m_Mode.value = 0;
 			break;
 		}
@@ -673,9 +673,9 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 			m_Mode.options.Clear();
 			for (int i = 0; i < playMode.Length; i++)
 			{
-				Blt_Dropdown.OptionData optionData2 = new Blt_Dropdown.OptionData();
-				optionData2.text = playMode[i];
-				m_Mode.options.Add(optionData2);
+				Blt_Dropdown.OptionData optionData = new Blt_Dropdown.OptionData();
+				optionData.text = playMode[i];
+				m_Mode.options.Add(optionData);
 			}
 			m_Mode.value = 0;
 			break;
@@ -694,8 +694,7 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 		{
 		case 0:
 		{
-			GameObject gameObject2 = m_Match.transform.parent.gameObject;
-			gameObject2.SetActive(value: true);
+			m_Match.transform.parent.gameObject.SetActive(value: true);
 			m_Match.options.Clear();
 			// Two players get all seven single match types. More players get only the first and
 			// fifth, which GetCreateRoomInfo maps back to Normal and SWA.
@@ -722,8 +721,7 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 		}
 		case 1:
 		{
-			GameObject gameObject3 = m_Match.transform.parent.gameObject;
-			gameObject3.SetActive(value: true);
+			m_Match.transform.parent.gameObject.SetActive(value: true);
 			m_Match.options.Clear();
 			m_Match.options.Add(new Blt_Dropdown.OptionData(matchSingle[0]));
 			m_Match.options.Add(new Blt_Dropdown.OptionData(matchSingle[1]));
@@ -735,8 +733,7 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 		}
 		case 2:
 		{
-			GameObject gameObject = m_Match.transform.parent.gameObject;
-			gameObject.SetActive(value: true);
+			m_Match.transform.parent.gameObject.SetActive(value: true);
 			m_Match.options.Clear();
 			for (int i = 0; i < matchRoyal.Length; i++)
 			{
@@ -766,15 +763,14 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 		{
 		case 0:
 		{
-			GameObject gameObject2 = m_Skill.transform.parent.gameObject;
-			gameObject2.SetActive(value: true);
+			m_Skill.transform.parent.gameObject.SetActive(value: true);
 			m_SkillLabel.text = Menu_Online_TextResources.GetUIText(Menu_Online_TextResources.UIText.Search_Menu_Point);
 			m_Skill.options.Clear();
 			for (int j = 0; j < point.Length; j++)
 			{
-				Blt_Dropdown.OptionData optionData2 = new Blt_Dropdown.OptionData();
-				optionData2.text = point[j];
-				m_Skill.options.Add(optionData2);
+				Blt_Dropdown.OptionData optionData = new Blt_Dropdown.OptionData();
+				optionData.text = point[j];
+				m_Skill.options.Add(optionData);
 			}
 			// The restored index must be below point.Length (3), because captionText is read from
 			// point[] by that index.
@@ -785,8 +781,7 @@ public class Menu_Online_CreateRoom : Menu_Online_MenuBase
 		}
 		case 1:
 		{
-			GameObject gameObject = m_Skill.transform.parent.gameObject;
-			gameObject.SetActive(value: true);
+			m_Skill.transform.parent.gameObject.SetActive(value: true);
 			m_SkillLabel.text = Menu_Online_TextResources.GetUIText(Menu_Online_TextResources.UIText.Search_Menu_Skill);
 			m_Skill.options.Clear();
 			for (int i = 0; i < skill.Length; i++)

@@ -78,8 +78,8 @@ public class Dialog_TableType3 : MonoBehaviour
 	public void Set_Label(int cursor)
 	{
 		ChangeCommand.InitPad(PadPort.Pad1);
-		string[] array = new string[0];
-		string[] array2 = new string[2]
+		string[] labels = new string[0];
+		string[] emptyArtsLabel = new string[2]
 		{
 			"-",
 			"-"
@@ -88,7 +88,7 @@ public class Dialog_TableType3 : MonoBehaviour
 		// skill name.
 		for (int i = 0; i < Obj_ArtsLabel.Length; i++)
 		{
-			Ngui_Lib.setText(Obj_ArtsLabel[i], array2[(int)SaveData.inst.optionSettings.language]);
+			Ngui_Lib.setText(Obj_ArtsLabel[i], emptyArtsLabel[(int)SaveData.inst.optionSettings.language]);
 		}
 		// Each case copies one AI table into percent_num laid out as column + 3 * row; row 4,
 		// column 2 is index 14. The columns are the opponent-damage levels.
@@ -97,7 +97,7 @@ public class Dialog_TableType3 : MonoBehaviour
 		case 1:
 			if (SaveData.inst.optionSettings.language == Language.EN)
 			{
-				array = new string[19]
+				labels = new string[19]
 				{
 					"Grapple (SML)",
 					"Grapple (SML)+↑",
@@ -122,7 +122,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			}
 			else
 			{
-				array = new string[19]
+				labels = new string[19]
 				{
 					"組み(小技)",
 					"組み(小技)↑",
@@ -165,7 +165,7 @@ public class Dialog_TableType3 : MonoBehaviour
 				}
 			}
 			SetArtsLabel(26);
-			string[,] array3 = new string[2, 2]
+			string[,] fixedArtsLabels = new string[2, 2]
 			{
 				{
 					"ハンマースルー",
@@ -176,13 +176,13 @@ public class Dialog_TableType3 : MonoBehaviour
 					"Front Headlock"
 				}
 			};
-			Ngui_Lib.setText(Obj_ArtsLabel[13], array3[0, (int)SaveData.inst.optionSettings.language]);
-			Ngui_Lib.setText(Obj_ArtsLabel[14], array3[1, (int)SaveData.inst.optionSettings.language]);
+			Ngui_Lib.setText(Obj_ArtsLabel[13], fixedArtsLabels[0, (int)SaveData.inst.optionSettings.language]);
+			Ngui_Lib.setText(Obj_ArtsLabel[14], fixedArtsLabels[1, (int)SaveData.inst.optionSettings.language]);
 			break;
 		case 7:
 			if (SaveData.inst.optionSettings.language == Language.EN)
 			{
-				array = new string[12]
+				labels = new string[12]
 				{
 					"Pick Opponent Up",
 					"Roll Opp.Face Up",
@@ -200,7 +200,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			}
 			else
 			{
-				array = new string[12]
+				labels = new string[12]
 				{
 					"起こす",
 					"うつ伏せに",
@@ -241,7 +241,7 @@ public class Dialog_TableType3 : MonoBehaviour
 		case 8:
 			if (SaveData.inst.optionSettings.language == Language.EN)
 			{
-				array = new string[12]
+				labels = new string[12]
 				{
 					"Pick Opponent Up",
 					"Roll Opp.Face Down",
@@ -259,7 +259,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			}
 			else
 			{
-				array = new string[12]
+				labels = new string[12]
 				{
 					"起こす",
 					"仰向けに",
@@ -275,20 +275,20 @@ public class Dialog_TableType3 : MonoBehaviour
 					"技"
 				};
 			}
-			for (int num = 0; num < 3; num++)
+			for (int column = 0; column < 3; column++)
 			{
-				for (int num2 = 0; num2 < 8; num2++)
+				for (int row = 0; row < 8; row++)
 				{
-					switch (num)
+					switch (column)
 					{
 					case 0:
-						percent_num[num + 3 * num2] = Dialog_Create.wparam.aiParam.downOnFace_LDmg[num2];
+						percent_num[column + 3 * row] = Dialog_Create.wparam.aiParam.downOnFace_LDmg[row];
 						break;
 					case 1:
-						percent_num[num + 3 * num2] = Dialog_Create.wparam.aiParam.downOnFace_HDmg[num2];
+						percent_num[column + 3 * row] = Dialog_Create.wparam.aiParam.downOnFace_HDmg[row];
 						break;
 					case 2:
-						percent_num[num + 3 * num2] = Dialog_Create.wparam.aiParam.downOnFace_FDmg[num2];
+						percent_num[column + 3 * row] = Dialog_Create.wparam.aiParam.downOnFace_FDmg[row];
 						break;
 					}
 				}
@@ -300,7 +300,7 @@ public class Dialog_TableType3 : MonoBehaviour
 		case 11:
 			if (SaveData.inst.optionSettings.language == Language.EN)
 			{
-				array = new string[9]
+				labels = new string[9]
 				{
 					"Front Grapple",
 					"Back Grapple",
@@ -315,7 +315,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			}
 			else
 			{
-				array = new string[9]
+				labels = new string[9]
 				{
 					"正面から組む",
 					"バックを取る",
@@ -328,20 +328,20 @@ public class Dialog_TableType3 : MonoBehaviour
 					"技"
 				};
 			}
-			for (int num3 = 0; num3 < 4; num3++)
+			for (int column = 0; column < 4; column++)
 			{
-				for (int num4 = 0; num4 < 5; num4++)
+				for (int row = 0; row < 5; row++)
 				{
-					switch (num3)
+					switch (column)
 					{
 					case 0:
-						percent_num[num3 + 3 * num4] = Dialog_Create.wparam.aiParam.stun_LDmg[num4];
+						percent_num[column + 3 * row] = Dialog_Create.wparam.aiParam.stun_LDmg[row];
 						break;
 					case 1:
-						percent_num[num3 + 3 * num4] = Dialog_Create.wparam.aiParam.stun_HDmg[num4];
+						percent_num[column + 3 * row] = Dialog_Create.wparam.aiParam.stun_HDmg[row];
 						break;
 					case 2:
-						percent_num[num3 + 3 * num4] = Dialog_Create.wparam.aiParam.stun_FDmg[num4];
+						percent_num[column + 3 * row] = Dialog_Create.wparam.aiParam.stun_FDmg[row];
 						break;
 					}
 				}
@@ -351,7 +351,7 @@ public class Dialog_TableType3 : MonoBehaviour
 		case 15:
 			if (SaveData.inst.optionSettings.language == Language.EN)
 			{
-				array = new string[5]
+				labels = new string[5]
 				{
 					"Probability",
 					"Sml Dmg",
@@ -362,7 +362,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			}
 			else
 			{
-				array = new string[5]
+				labels = new string[5]
 				{
 					"行う確率",
 					"相手の\nダメージ小",
@@ -371,38 +371,38 @@ public class Dialog_TableType3 : MonoBehaviour
 					"技"
 				};
 			}
-			for (int num5 = 0; num5 < 3; num5++)
+			for (int column = 0; column < 3; column++)
 			{
-				switch (num5)
+				switch (column)
 				{
 				case 0:
-					percent_num[num5] = Dialog_Create.wparam.aiParam.breakFall_LDmg;
+					percent_num[column] = Dialog_Create.wparam.aiParam.breakFall_LDmg;
 					break;
 				case 1:
-					percent_num[num5] = Dialog_Create.wparam.aiParam.breakFall_MDmg;
+					percent_num[column] = Dialog_Create.wparam.aiParam.breakFall_MDmg;
 					break;
 				case 2:
-					percent_num[num5] = Dialog_Create.wparam.aiParam.breakFall_HDmg;
+					percent_num[column] = Dialog_Create.wparam.aiParam.breakFall_HDmg;
 					break;
 				}
 				// Row 1 of break-fall is shown as the remainder to 100; with 35 in row 0, row 1
 				// shows 65. Only row 0 is written back.
-				percent_num[num5 + 3] = PERCENT_MAX - percent_num[num5];
+				percent_num[column + 3] = PERCENT_MAX - percent_num[column];
 			}
 			break;
 		}
 		state_num = cursor;
 		// The last four strings are the opponent column headers and "Moveset"; the ones before
 		// them are per-row action names, which go through the pad's command naming.
-		for (int num6 = 0; num6 < array.Length; num6++)
+		for (int i = 0; i < labels.Length; i++)
 		{
-			if (num6 < array.Length - 4)
+			if (i < labels.Length - 4)
 			{
-				Ngui_Lib.setText(Obj_ActionLabel[num6], ChangeCommand.ChangeCommandName(array[num6]));
+				Ngui_Lib.setText(Obj_ActionLabel[i], ChangeCommand.ChangeCommandName(labels[i]));
 			}
 			else
 			{
-				Ngui_Lib.setText(Obj_OpponentActionListLabel[num6 - (array.Length - 4)], array[num6]);
+				Ngui_Lib.setText(Obj_OpponentActionListLabel[i - (labels.Length - 4)], labels[i]);
 			}
 		}
 	}
@@ -427,10 +427,10 @@ public class Dialog_TableType3 : MonoBehaviour
 		}
 	}
 
-	private void Set_OnceArtsLabel(int obj_num, int num)
+	private void Set_OnceArtsLabel(int obj_num, int slot)
 	{
 		SkillID skillID = SkillID.Empty;
-		skillID = Dialog_Create.wparam.skillSlot[num];
+		skillID = Dialog_Create.wparam.skillSlot[slot];
 		string skillName = DataBase.GetSkillName(skillID);
 		// An empty skill slot shows "Not Used" in English; in other languages the name lookup
 		// result is shown as is.
@@ -453,7 +453,7 @@ public class Dialog_TableType3 : MonoBehaviour
 	{
 		flg_changeTable = true;
 		data_max = max;
-		for (int i = 0; i < 48; i++)
+		for (int i = 0; i < BUTTON_MAX; i++)
 		{
 			if (i >= data_max * 3)
 			{
@@ -479,29 +479,29 @@ public class Dialog_TableType3 : MonoBehaviour
 		ngui = Menu_ResourceManager.Get_Ngui();
 		Obj_Base_Plane = base.transform.Find("BasePlane").gameObject;
 		Obj_BaseButton = new GameObject[16];
-		Obj_Button = new GameObject[48];
-		Obj_ButtonPosition = new GameObject[48];
-		Obj_ButtonLabel = new GameObject[48];
-		percent_num = new int[48];
+		Obj_Button = new GameObject[BUTTON_MAX];
+		Obj_ButtonPosition = new GameObject[BUTTON_MAX];
+		Obj_ButtonLabel = new GameObject[BUTTON_MAX];
+		percent_num = new int[BUTTON_MAX];
 		Obj_ActionLabel = new GameObject[15];
 		Obj_ArtsLabel = new GameObject[15];
 		Obj_OpponentActionListLabel = new GameObject[4];
 		// row_num advances after every third index, so cell i maps to LogicList{i / 3}/Percent{i %
 		// 3}. Row 15 is the totals row and gets no collider, so it cannot be clicked.
-		for (int i = 0; i < 48; i++)
+		for (int i = 0; i < BUTTON_MAX; i++)
 		{
 			if (i < 16)
 			{
 				Obj_BaseButton[i] = base.transform.Find("BasePlane/LogicList" + i).gameObject;
 			}
-			int num = i - 3 * row_num;
-			Obj_Button[i] = base.transform.Find("BasePlane/LogicList" + row_num + "/Percent" + num + "/BasePlane").gameObject;
+			int column = i - 3 * row_num;
+			Obj_Button[i] = base.transform.Find("BasePlane/LogicList" + row_num + "/Percent" + column + "/BasePlane").gameObject;
 			if (row_num < 15)
 			{
 				Ngui_Lib.AddBoxCollider(Obj_Button[i]);
 			}
-			Obj_ButtonPosition[i] = base.transform.Find("BasePlane/LogicList" + row_num + "/Percent" + num).gameObject;
-			Obj_ButtonLabel[i] = base.transform.Find("BasePlane/LogicList" + row_num + "/Percent" + num + "/BasePlane/Label").gameObject;
+			Obj_ButtonPosition[i] = base.transform.Find("BasePlane/LogicList" + row_num + "/Percent" + column).gameObject;
+			Obj_ButtonLabel[i] = base.transform.Find("BasePlane/LogicList" + row_num + "/Percent" + column + "/BasePlane/Label").gameObject;
 			percent_num[i] = 0;
 			Ngui_Lib.setText(Obj_ButtonLabel[i], percent_num[i] + "%");
 			if (i == 2 + 3 * row_num)
@@ -509,7 +509,7 @@ public class Dialog_TableType3 : MonoBehaviour
 				row_num++;
 			}
 		}
-		string[,] array = new string[2, 2]
+		string[,] captions = new string[2, 2]
 		{
 			{
 				"操作",
@@ -521,9 +521,9 @@ public class Dialog_TableType3 : MonoBehaviour
 			}
 		};
 		Obj_ElementLabel = base.transform.Find("BasePlane/TableElement/Table_Mark/BasePlane/Label").gameObject;
-		Ngui_Lib.setText(Obj_ElementLabel, array[0, (int)SaveData.inst.optionSettings.language]);
+		Ngui_Lib.setText(Obj_ElementLabel, captions[0, (int)SaveData.inst.optionSettings.language]);
 		Obj_TotalLabel = base.transform.Find("BasePlane/LogicList15/Action/BasePlane/Label").gameObject;
-		Ngui_Lib.setText(Obj_TotalLabel, array[1, (int)SaveData.inst.optionSettings.language]);
+		Ngui_Lib.setText(Obj_TotalLabel, captions[1, (int)SaveData.inst.optionSettings.language]);
 		for (int j = 0; j < Obj_ActionLabel.Length; j++)
 		{
 			if (j < Obj_OpponentActionListLabel.Length)
@@ -543,17 +543,17 @@ public class Dialog_TableType3 : MonoBehaviour
 		flg_changeTable = false;
 		Active_Cursor = -1;
 		ChangeState();
-		GameObject gameObject = GameObject.Find("Guide");
-		if (gameObject != null)
+		GameObject guide = GameObject.Find("Guide");
+		if (guide != null)
 		{
-			GuideScript = gameObject.GetComponent<Guide>();
+			GuideScript = guide.GetComponent<Guide>();
 			return_guide = GuideScript.m_ID;
 		}
 	}
 
 	private void ChangeState()
 	{
-		for (int i = 0; i < 48; i++)
+		for (int i = 0; i < BUTTON_MAX; i++)
 		{
 			if (i == Active_Cursor)
 			{
@@ -633,7 +633,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			}
 			if (Active_Cursor < 0)
 			{
-				Active_Cursor = Active_Cursor + 48 - 3;
+				Active_Cursor = Active_Cursor + BUTTON_MAX - 3;
 			}
 			return result;
 		}
@@ -709,14 +709,14 @@ public class Dialog_TableType3 : MonoBehaviour
 		if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.YButton))
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
-			UnityEngine.Object.Destroy((UnityEngine.Object)Obj_Dialog_Num);
+			UnityEngine.Object.Destroy(Obj_Dialog_Num);
 			Wakeup_Dialog_Num(flg: true);
 			return result;
 		}
 		if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm))
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
-			UnityEngine.Object.Destroy((UnityEngine.Object)Obj_Dialog_Num);
+			UnityEngine.Object.Destroy(Obj_Dialog_Num);
 			Wakeup_Dialog_Num();
 			return result;
 		}
@@ -763,7 +763,7 @@ public class Dialog_TableType3 : MonoBehaviour
 						ChangeState();
 					}
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE);
-					UnityEngine.Object.Destroy((UnityEngine.Object)Obj_Dialog_Num);
+					UnityEngine.Object.Destroy(Obj_Dialog_Num);
 					Wakeup_Dialog_Num();
 					break;
 				}
@@ -896,18 +896,18 @@ public class Dialog_TableType3 : MonoBehaviour
 		case 8:
 			for (int n = 0; n < 3; n++)
 			{
-				for (int num = 0; num < 8; num++)
+				for (int row = 0; row < 8; row++)
 				{
 					switch (n)
 					{
 					case 0:
-						Dialog_Create.wparam.aiParam.downOnFace_LDmg[num] = percent_num[n + 3 * num];
+						Dialog_Create.wparam.aiParam.downOnFace_LDmg[row] = percent_num[n + 3 * row];
 						break;
 					case 1:
-						Dialog_Create.wparam.aiParam.downOnFace_HDmg[num] = percent_num[n + 3 * num];
+						Dialog_Create.wparam.aiParam.downOnFace_HDmg[row] = percent_num[n + 3 * row];
 						break;
 					case 2:
-						Dialog_Create.wparam.aiParam.downOnFace_FDmg[num] = percent_num[n + 3 * num];
+						Dialog_Create.wparam.aiParam.downOnFace_FDmg[row] = percent_num[n + 3 * row];
 						break;
 					}
 				}
@@ -916,36 +916,36 @@ public class Dialog_TableType3 : MonoBehaviour
 		case 11:
 			for (int i = 0; i < 4; i++)
 			{
-				for (int num2 = 0; num2 < 5; num2++)
+				for (int row = 0; row < 5; row++)
 				{
 					switch (i)
 					{
 					case 0:
-						Dialog_Create.wparam.aiParam.stun_LDmg[num2] = percent_num[i + 3 * num2];
+						Dialog_Create.wparam.aiParam.stun_LDmg[row] = percent_num[i + 3 * row];
 						break;
 					case 1:
-						Dialog_Create.wparam.aiParam.stun_HDmg[num2] = percent_num[i + 3 * num2];
+						Dialog_Create.wparam.aiParam.stun_HDmg[row] = percent_num[i + 3 * row];
 						break;
 					case 2:
-						Dialog_Create.wparam.aiParam.stun_FDmg[num2] = percent_num[i + 3 * num2];
+						Dialog_Create.wparam.aiParam.stun_FDmg[row] = percent_num[i + 3 * row];
 						break;
 					}
 				}
 			}
 			break;
 		case 15:
-			for (int num3 = 0; num3 < 3; num3++)
+			for (int column = 0; column < 3; column++)
 			{
-				switch (num3)
+				switch (column)
 				{
 				case 0:
-					Dialog_Create.wparam.aiParam.breakFall_LDmg = percent_num[num3];
+					Dialog_Create.wparam.aiParam.breakFall_LDmg = percent_num[column];
 					break;
 				case 1:
-					Dialog_Create.wparam.aiParam.breakFall_MDmg = percent_num[num3];
+					Dialog_Create.wparam.aiParam.breakFall_MDmg = percent_num[column];
 					break;
 				case 2:
-					Dialog_Create.wparam.aiParam.breakFall_HDmg = percent_num[num3];
+					Dialog_Create.wparam.aiParam.breakFall_HDmg = percent_num[column];
 					break;
 				}
 			}
@@ -966,7 +966,7 @@ public class Dialog_TableType3 : MonoBehaviour
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			if (percent_num[45 + i] != 100)
+			if (percent_num[45 + i] != PERCENT_MAX)
 			{
 				WakeUp_Dialog_Select();
 				return false;
@@ -976,28 +976,28 @@ public class Dialog_TableType3 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Converts a cell index to its row (num / 3) and sums the local offsets of plane, row, cell
+	/// Converts a cell index to its row (cell / 3) and sums the local offsets of plane, row, cell
 	/// and button to place the pop-up over the cell.
 	/// </summary>
-	private Vector3 Get_ButtonPosition(int num)
+	private Vector3 Get_ButtonPosition(int cell)
 	{
-		Vector3 val = default(Vector3);
-		int num2 = num;
+		Vector3 position = default(Vector3);
+		int row = cell;
 		for (int i = 0; i < 15; i++)
 		{
 			for (int j = 0; j < 3; j++)
 			{
-				if (num2 == 3 * i + j)
+				if (row == 3 * i + j)
 				{
-					num2 = i;
+					row = i;
 					break;
 				}
 			}
 		}
-		val = Obj_Base_Plane.transform.localPosition;
-		val += Obj_BaseButton[num2].transform.localPosition;
-		val += Obj_ButtonPosition[num].transform.localPosition;
-		return val + Obj_Button[num].transform.localPosition;
+		position = Obj_Base_Plane.transform.localPosition;
+		position += Obj_BaseButton[row].transform.localPosition;
+		position += Obj_ButtonPosition[cell].transform.localPosition;
+		return position + Obj_Button[cell].transform.localPosition;
 	}
 
 	private void Wakeup_Dialog_Num(bool flg = false)
@@ -1020,38 +1020,38 @@ public class Dialog_TableType3 : MonoBehaviour
 		edit_Dialog_Num = Obj_Dialog_Num.GetComponent<Dialog_Num>();
 		// The pop-up's maximum is what the column still has free: 100 minus the other rows of the
 		// same column. If the others already total 70, the limit is 30.
-		int num = 100;
+		int limit = PERCENT_MAX;
 		// Reduce the cursor to its column (0, 1 or 2) by stripping whole rows of 3.
-		int num2 = Active_Cursor;
+		int column = Active_Cursor;
 		while (true)
 		{
-			if (num2 < 3)
+			if (column < 3)
 			{
 				break;
 			}
-			num2 -= 3;
+			column -= 3;
 		}
 		for (int i = 0; i < 15; i++)
 		{
-			int num3 = num2 + 3 * i;
-			if (num3 != Active_Cursor)
+			int cell = column + 3 * i;
+			if (cell != Active_Cursor)
 			{
-				num -= percent_num[num3];
+				limit -= percent_num[cell];
 			}
 		}
 		// When the other rows already fill 100, the limit falls back to the cell's current value,
 		// so it can be kept or lowered but not raised.
-		if (num == 0)
+		if (limit == 0)
 		{
-			num = percent_num[Active_Cursor];
+			limit = percent_num[Active_Cursor];
 		}
-		edit_Dialog_Num.Set_Init(0, num);
+		edit_Dialog_Num.Set_Init(0, limit);
 		edit_Dialog_Num.Set_TextureScaling(90, 40, false);
-		UILabel component = Obj_ButtonLabel[Active_Cursor].GetComponent<UILabel>();
+		UILabel label = Obj_ButtonLabel[Active_Cursor].GetComponent<UILabel>();
 		// The start value is read back from the label text, so the label must hold only digits
 		// plus "%" or int.Parse throws.
-		string s = component.text.Replace("%", string.Empty);
-		int label_num = int.Parse(s);
+		string digits = label.text.Replace("%", string.Empty);
+		int label_num = int.Parse(digits);
 		edit_Dialog_Num.Set_Label(label_num);
 		edit_Dialog_Num.Set_Position(Get_ButtonPosition(Active_Cursor));
 		if (flg)
@@ -1087,7 +1087,7 @@ public class Dialog_TableType3 : MonoBehaviour
 			{
 				Menu_MouseInput.RemoveReturnButton(obj, false);
 			}
-			UnityEngine.Object.Destroy((UnityEngine.Object)Obj_Dialog_Num);
+			UnityEngine.Object.Destroy(Obj_Dialog_Num);
 			if (GuideScript != null)
 			{
 				GuideScript.ChangeID(return_guide);
@@ -1100,7 +1100,7 @@ public class Dialog_TableType3 : MonoBehaviour
 
 	private void WakeUp_Dialog_Select()
 	{
-		int num = (int)SaveData.GetLanguage();
+		int language = (int)SaveData.GetLanguage();
 		Obj_Warning = UnityEngine.Object.Instantiate(prefab_Dialog_Select);
 		// The warning is parented under the dialog camera root and its scale is reset to 1 so that
 		// it renders at its intended size.
@@ -1110,13 +1110,13 @@ public class Dialog_TableType3 : MonoBehaviour
 		edit_Dialog_Select.Set_SpriteScale(483);
 		edit_Dialog_Select.Set_LabelScale(440);
 		edit_Dialog_Select.Set_FontSize(20);
-		string[] array = new string[2]
+		string[] message = new string[2]
 		{
 			"編集中のロジック合計値が全て100%に\nなっていません。\n入力したものを元に戻して別項目に\n移動しますか。",
 			"Total logic values do not equal 100%.\nAre you sure you want to return to the\nprevious category?\nThis will reset logic values."
 		};
-		edit_Dialog_Select.Set_Label(array[num]);
-		edit_Dialog_Select.Set_ButtonLabel(StringData.Decide[num], StringData.Cancel[num]);
+		edit_Dialog_Select.Set_Label(message[language]);
+		edit_Dialog_Select.Set_ButtonLabel(StringData.Decide[language], StringData.Cancel[language]);
 	}
 
 	private bool Cheak_Dialog_Select()
@@ -1133,13 +1133,13 @@ public class Dialog_TableType3 : MonoBehaviour
 		// Seq, so the panel closes without ResultData and the edits are dropped.
 		if (!edit_Dialog_Select.GetResult())
 		{
-			UnityEngine.Object.Destroy((UnityEngine.Object)Obj_Warning);
+			UnityEngine.Object.Destroy(Obj_Warning);
 			edit_Dialog_Select = null;
 			return false;
 		}
 		delay = 0f;
 		Seq++;
-		UnityEngine.Object.Destroy((UnityEngine.Object)Obj_Warning);
+		UnityEngine.Object.Destroy(Obj_Warning);
 		edit_Dialog_Select = null;
 		return false;
 	}

@@ -149,7 +149,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 
 	private void WParamInitialize(WrestlerParam wparam)
 	{
-		int num = (int)SaveData.inst.optionSettings.language;
+		int language = (int)SaveData.inst.optionSettings.language;
 		WrestlerName = new string[3] { "ニックネーム", "ショートネーム", "ロングネーム" };
 		WrestlerName[0] = wparam.nickName;
 		WrestlerName[1] = wparam.name1;
@@ -173,16 +173,16 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 			Obj_Label[4] = base.transform.Find("BasePlane/" + button_name[2] + "/Label").gameObject;
 			Obj_Button[4].transform.localPosition = new Vector3(305f, 100f, 0f);
 		}
-		string text = wparam.nameDelimiter;
-		if (text == string.Empty)
+		string delimiter = wparam.nameDelimiter;
+		if (delimiter == string.Empty)
 		{
-			text = nothig[num];
+			delimiter = nothig[language];
 		}
-		Ngui_Lib.setText(Obj_Label[3], text);
+		Ngui_Lib.setText(Obj_Label[3], delimiter);
 		int num2 = (int)wparam.weightClass;
-		Ngui_Lib.setText(Obj_Label[5], StringData.WeightClass[num, num2]);
+		Ngui_Lib.setText(Obj_Label[5], StringData.WeightClass[language, num2]);
 		num2 = (int)wparam.sex;
-		Ngui_Lib.setText(Obj_Label[6], sex[num, num2]);
+		Ngui_Lib.setText(Obj_Label[6], sex[language, num2]);
 		countryList = CountryDataManager.inst.GetCountryList_AccordingToDispOrder();
 		country_name_list = new List<string>();
 		for (int j = 0; j < countryList.Length; j++)
@@ -198,8 +198,8 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		// A birth year of 1899 is shown as unknown and blanks month and day through Set_Year.
 		if (wparam.birthYear == 1899)
 		{
-			Ngui_Lib.setText(Obj_Label[8], unknown[num]);
-			Set_Year(unknown[num]);
+			Ngui_Lib.setText(Obj_Label[8], unknown[language]);
+			Set_Year(unknown[language]);
 		}
 		// A height of 241 and a weight of 251 are shown as unknown instead of converted units.
 		if (wparam.height != 241)
@@ -208,7 +208,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		}
 		else
 		{
-			Ngui_Lib.setText(Obj_Label[11], unknown[num]);
+			Ngui_Lib.setText(Obj_Label[11], unknown[language]);
 		}
 		if (wparam.weight != 251)
 		{
@@ -216,7 +216,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		}
 		else
 		{
-			Ngui_Lib.setText(Obj_Label[12], unknown[num]);
+			Ngui_Lib.setText(Obj_Label[12], unknown[language]);
 		}
 		m_Guide = GameObject.Find("Guide").GetComponent<Guide>();
 		SetText();
@@ -505,22 +505,22 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		}
 		if (edit_dialog_inputText.flg_InputText)
 		{
-			string text = edit_dialog_inputText.Get_Text();
-			int num = 0;
+			string newName = edit_dialog_inputText.Get_Text();
+			int nameIndex = 0;
 			// When the order is reversed (flg_change_name), the LongName row edits name2 and the
 			// ShortName row edits name1. Otherwise it is the other way round. The Nickname cursor
-			// keeps num at 0.
+			// keeps nameIndex at 0.
 			switch (Active_Cursor)
 			{
 			case MenuItem.LongName:
-				num = ((!flg_change_name) ? 1 : 2);
+				nameIndex = ((!flg_change_name) ? 1 : 2);
 				break;
 			case MenuItem.ShortName:
-				num = ((!flg_change_name) ? 2 : 1);
+				nameIndex = ((!flg_change_name) ? 2 : 1);
 				break;
 			}
-			WrestlerName[num] = text;
-			Ngui_Lib.setText(Obj_Label[(int)Active_Cursor], WrestlerName[num]);
+			WrestlerName[nameIndex] = newName;
+			Ngui_Lib.setText(Obj_Label[(int)Active_Cursor], WrestlerName[nameIndex]);
 		}
 		flg_dialog = false;
 		Object.Destroy(Obj_Profile);
@@ -718,7 +718,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	private int GetWrestlerNumSpecifiedWeightClass(WeightClassEnum wclass)
 	{
 		SaveData inst = SaveData.inst;
-		int num = 0;
+		int count = 0;
 		foreach (WrestlerID item in inst.wrestlerDispOrder)
 		{
 			WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(item);
@@ -729,10 +729,10 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 			int wrestlerGroupID = inst.GetWrestlerGroupID(item);
 			if (wrestlerGroupID >= 0 && wrestlerGroupID != 0 && CreateMenu_SceneManager.editWrestlerID != item && wrestlerParam.weightClass == wclass)
 			{
-				num++;
+				count++;
 			}
 		}
-		return num;
+		return count;
 	}
 
 	/// <summary>
@@ -786,7 +786,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 
 	private void SetText()
 	{
-		string[,] array = new string[2, 14]
+		string[,] helpTexts = new string[2, 14]
 		{
 			{
 				"レスラーのニックネームを入力します。",
@@ -821,21 +821,21 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 				"Finalize changes and return to previous menu. NOTE: You still need to save the data! To save, select 'Save'  or 'Overwrite' in the previous menu."
 			}
 		};
-		int num = (int)Active_Cursor;
+		int helpIndex = (int)Active_Cursor;
 		// With a reversed order, the LongName and ShortName rows swap help text, so the text
 		// follows the name actually edited.
 		if (flg_change_name)
 		{
 			if (Active_Cursor == MenuItem.LongName)
 			{
-				num = 4;
+				helpIndex = 4;
 			}
 			if (Active_Cursor == MenuItem.ShortName)
 			{
-				num = 2;
+				helpIndex = 2;
 			}
 		}
-		m_Guide.SetText(array[(int)SaveData.inst.optionSettings.language, num]);
+		m_Guide.SetText(helpTexts[(int)SaveData.inst.optionSettings.language, helpIndex]);
 	}
 
 	private bool Input_Confirm()
@@ -879,7 +879,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 				// In create mode, a grouped wrestler may switch class only when another group
 				// member shares the current class. Otherwise an OK dialog explains why, and no
 				// list opens.
-				bool flag = false;
+				bool cannotChangeClass = false;
 				if (CreateMenu_SceneManager.editWrestlerID != WrestlerID.Invalid)
 				{
 					int wrestlerGroupID = SaveData.inst.GetWrestlerGroupID(CreateMenu_SceneManager.editWrestlerID);
@@ -888,11 +888,11 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 						int wrestlerNumSpecifiedWeightClass = GetWrestlerNumSpecifiedWeightClass(Dialog_Create.wparam.weightClass);
 						if (wrestlerNumSpecifiedWeightClass <= 0)
 						{
-							flag = true;
+							cannotChangeClass = true;
 						}
 					}
 				}
-				if (flag)
+				if (cannotChangeClass)
 				{
 					WakeUp_Dialog_OK(StringData.EditProfile_CannotChangeWetghtClass[(int)SaveData.inst.optionSettings.language]);
 				}
@@ -1064,13 +1064,11 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		};
 		// The title and title_name tables must stay in the same order and hold TITLE_LABEL_MAX
 		// entries. The order is not the MenuItem order.
-		int num = TITLE_LABEL_MAX;
-		GameObject[] array = new GameObject[title_name.Length];
-		for (int k = 0; k < num; k++)
+		GameObject[] titleLabels = new GameObject[title_name.Length];
+		for (int k = 0; k < TITLE_LABEL_MAX; k++)
 		{
-			int num2 = k;
-			array[k] = base.transform.Find("BasePlane/" + title[k] + "/Title_Label").gameObject;
-			Ngui_Lib.setText(array[k], title_name[(int)SaveData.inst.optionSettings.language, num2]);
+			titleLabels[k] = base.transform.Find("BasePlane/" + title[k] + "/Title_Label").gameObject;
+			Ngui_Lib.setText(titleLabels[k], title_name[(int)SaveData.inst.optionSettings.language, k]);
 		}
 		Active_Cursor = MenuItem.Nickname;
 		ChangeState();
@@ -1163,48 +1161,48 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	/// and row 1 a 12-character limit. The LongName row uses row 1 only when the order is reversed.
 	/// Only row 1 sets flg_NoText.
 	/// </summary>
-	private void Set_InputDialogTittle(MenuItem num, WrestlerParam wparam)
+	private void Set_InputDialogTittle(MenuItem item, WrestlerParam wparam)
 	{
-		int num2 = (int)SaveData.inst.optionSettings.language;
-		if (num == MenuItem.Nickname)
+		int language = (int)SaveData.inst.optionSettings.language;
+		if (item == MenuItem.Nickname)
 		{
-			string[] array = new string[2] { "ニックネーム入力", "Enter Nickname" };
-			edit_dialog_inputText.Set_Label(array[num2]);
-			edit_dialog_inputText.Set_ButtonLabel(StringData.Decide[num2], StringData.Cancel[num2]);
+			string[] title = new string[2] { "ニックネーム入力", "Enter Nickname" };
+			edit_dialog_inputText.Set_Label(title[language]);
+			edit_dialog_inputText.Set_ButtonLabel(StringData.Decide[language], StringData.Cancel[language]);
 			edit_dialog_inputText.Set_TextLimit(20);
 			edit_dialog_inputText.SetInputText(wparam.nickName);
 			return;
 		}
-		int num3 = 0;
-		string[,] array2 = new string[2, 2]
+		int nameRow = 0;
+		string[,] nameTitles = new string[2, 2]
 		{
 			{ "ショートネーム入力", "Enter First Name" },
 			{ "ロングネーム入力", "Enter Last Name" }
 		};
-		int[] array3 = new int[2] { 8, 12 };
+		int[] textLimits = new int[2] { 8, 12 };
 		if (flg_change_name)
 		{
-			if (num == MenuItem.LongName)
+			if (item == MenuItem.LongName)
 			{
-				num3 = 1;
+				nameRow = 1;
 			}
 			else
 			{
-				num3 = 0;
+				nameRow = 0;
 			}
 		}
-		else if (num == MenuItem.LongName)
+		else if (item == MenuItem.LongName)
 		{
-			num3 = 0;
+			nameRow = 0;
 		}
 		else
 		{
-			num3 = 1;
+			nameRow = 1;
 		}
-		edit_dialog_inputText.Set_Label(array2[num3, num2]);
-		edit_dialog_inputText.Set_ButtonLabel(StringData.Decide[num2], StringData.Cancel[num2]);
-		edit_dialog_inputText.Set_TextLimit(array3[num3]);
-		if (num3 != 0)
+		edit_dialog_inputText.Set_Label(nameTitles[nameRow, language]);
+		edit_dialog_inputText.Set_ButtonLabel(StringData.Decide[language], StringData.Cancel[language]);
+		edit_dialog_inputText.Set_TextLimit(textLimits[nameRow]);
+		if (nameRow != 0)
 		{
 			edit_dialog_inputText.flg_NoText = true;
 		}
@@ -1221,12 +1219,12 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		{
 			for (int i = 0; i < 2; i++)
 			{
-				UILabel component = Obj_Label[9 + i].GetComponent<UILabel>();
-				if (component.text != "-")
+				UILabel label = Obj_Label[9 + i].GetComponent<UILabel>();
+				if (label.text != "-")
 				{
 					// A label that already shows "-" is skipped, so the stash set by an earlier
 					// unknown year survives a second unknown pick.
-					birth_num[i] = int.Parse(component.text);
+					birth_num[i] = int.Parse(label.text);
 				}
 				Ngui_Lib.setText(Obj_Label[9 + i], "-");
 				flg_input_unknown = true;
@@ -1235,15 +1233,15 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		}
 		if (flg_input_unknown)
 		{
-			string[] array = birth_num.Select((int x) => x.ToString()).ToArray();
+			string[] birthTexts = birth_num.Select((int x) => x.ToString()).ToArray();
 			for (int j = 0; j < 2; j++)
 			{
-				Ngui_Lib.setText(Obj_Label[9 + j], array[j]);
+				Ngui_Lib.setText(Obj_Label[9 + j], birthTexts[j]);
 				flg_input_unknown = false;
 			}
 		}
-		int num = int.Parse(str);
-		if (num != before_year)
+		int year = int.Parse(str);
+		if (year != before_year)
 		{
 			Ngui_Lib.setText(Obj_Label[10], "1");
 			if (!GlobalParam.IsStoryMode())
@@ -1255,7 +1253,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 				SaveData.story_data.m_pc.wrestlerParam.birthDay = 1;
 			}
 		}
-		before_year = num;
+		before_year = year;
 	}
 
 	/// <summary>
@@ -1266,25 +1264,25 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	/// </summary>
 	private void Set_Day(bool flg, WrestlerParam wparam)
 	{
-		UILabel component = Obj_Label[9].GetComponent<UILabel>();
-		int num = int.Parse(component.text);
-		int[] array = new int[12] { 31, 29, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
+		UILabel monthLabel = Obj_Label[9].GetComponent<UILabel>();
+		int month = int.Parse(monthLabel.text);
+		int[] daysInMonth = new int[12] { 31, 29, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 };
 		if (!IsLeapYear(wparam.birthYear))
 		{
-			array[1] = 28;
+			daysInMonth[1] = 28;
 		}
 		if (flg)
 		{
-			if (num != before_month)
+			if (month != before_month)
 			{
 				Ngui_Lib.setText(Obj_Label[10], "1");
 				wparam.birthDay = 1;
 			}
-			before_month = num;
+			before_month = month;
 			return;
 		}
-		before_month = num;
-		edit_Dialog_Num.Set_Init(1, array[num - 1]);
+		before_month = month;
+		edit_Dialog_Num.Set_Init(1, daysInMonth[month - 1]);
 	}
 
 	/// <summary>
@@ -1327,12 +1325,12 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		{
 			Set_InputDialogTittle(Cursor, Dialog_Create.wparam);
 		}
-		UILabel component = Obj_Label[(int)Active_Cursor].GetComponent<UILabel>();
-		edit_dialog_inputText.SetInputText(component.text);
+		UILabel label = Obj_Label[(int)Active_Cursor].GetComponent<UILabel>();
+		edit_dialog_inputText.SetInputText(label.text);
 		UIWidget(Obj_Profile);
 	}
 
-	private void Wakeup_Dialog_Num(MenuItem num, bool flg, WrestlerParam wparam)
+	private void Wakeup_Dialog_Num(MenuItem item, bool flg, WrestlerParam wparam)
 	{
 		Obj_Dialog_Num = Object.Instantiate(prefab_DialogNum);
 		Transform transform_CC = ngui.GetTransform_CC();
@@ -1340,7 +1338,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		Obj_Dialog_Num.transform.localScale = Vector3.one;
 		Obj_Dialog_Num.transform.localPosition = Vector3.zero;
 		edit_Dialog_Num = Obj_Dialog_Num.GetComponent<Dialog_Num>();
-		switch (num)
+		switch (item)
 		{
 		case MenuItem.BirthYear:
 			edit_Dialog_Num.Set_Init(1899, 2100);
@@ -1397,7 +1395,7 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 			break;
 		}
 		flg_dialog = true;
-		ngui.changeTexture(Obj_Button[(int)num], "button_032_off");
+		ngui.changeTexture(Obj_Button[(int)item], "button_032_off");
 		edit_Dialog_Num.Set_TextureScaling(100, 20, true);
 		edit_Dialog_Num.Set_Position(Get_ButtonPosition(true));
 		// The Y button path (flg true) opens the dialog in direct number-entry mode instead of
@@ -1410,9 +1408,9 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		UIWidget(Obj_Dialog_Num);
 	}
 
-	private void Set_PullDown(MenuItem num, WrestlerParam wparam)
+	private void Set_PullDown(MenuItem item, WrestlerParam wparam)
 	{
-		int num2 = (int)SaveData.inst.optionSettings.language;
+		int language = (int)SaveData.inst.optionSettings.language;
 		flg_dialog = true;
 		Obj_Dialog_List = Object.Instantiate(prefab_DialogList);
 		Transform transform_CC = ngui.GetTransform_CC();
@@ -1420,22 +1418,22 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		Obj_Dialog_List.transform.localScale = Vector3.one;
 		Obj_Dialog_List.transform.localPosition = Vector3.zero;
 		edit_Dialog_List = Obj_Dialog_List.GetComponent<Dialog_List>();
-		switch (num)
+		switch (item)
 		{
 		case MenuItem.Delimiter:
 		{
 			// The delimiter choices are a space, "・", "＝" or none. The stored value for none is an
 			// empty string, shown as the localized "None". The stored delimiter is matched against
 			// these entries to preselect the current one.
-			buttonList = new string[4] { " ", "・", "＝", nothig[num2] };
-			string text = wparam.nameDelimiter;
-			if (text == string.Empty)
+			buttonList = new string[4] { " ", "・", "＝", nothig[language] };
+			string delimiter = wparam.nameDelimiter;
+			if (delimiter == string.Empty)
 			{
-				text = nothig[num2];
+				delimiter = nothig[language];
 			}
 			for (int j = 0; j < buttonList.Length; j++)
 			{
-				if (text == buttonList[j])
+				if (delimiter == buttonList[j])
 				{
 					edit_Dialog_List.Set_List(buttonList, j);
 					edit_Dialog_List.regist_num = j;
@@ -1448,8 +1446,8 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		case MenuItem.WeightClass:
 			buttonList = new string[2]
 			{
-				StringData.WeightClass[num2, 0],
-				StringData.WeightClass[num2, 1]
+				StringData.WeightClass[language, 0],
+				StringData.WeightClass[language, 1]
 			};
 			edit_Dialog_List.Set_List(buttonList, (int)wparam.weightClass);
 			edit_Dialog_List.regist_num = (int)wparam.weightClass;
@@ -1457,10 +1455,10 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 		case MenuItem.Gender:
 			buttonList = new string[4]
 			{
-				sex[num2, 0],
-				sex[num2, 1],
-				sex[num2, 2],
-				sex[num2, 3]
+				sex[language, 0],
+				sex[language, 1],
+				sex[language, 2],
+				sex[language, 3]
 			};
 			edit_Dialog_List.Set_List(buttonList, (int)wparam.sex);
 			edit_Dialog_List.regist_num = (int)wparam.sex;
@@ -1474,13 +1472,13 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	private void Set_DialogScroll(WrestlerParam wparam)
 	{
 		flg_dialog = true;
-		GameObject gameObject = Object.Instantiate(prefab_DialogScroll);
+		GameObject scrollObject = Object.Instantiate(prefab_DialogScroll);
 		Transform transform_CC = ngui.GetTransform_CC();
-		gameObject.transform.parent = transform_CC;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = Vector3.zero;
-		edit_Dialog_Scroll = gameObject.GetComponent<Dialog_Scroll>();
-		UILabel component = Obj_Label[(int)Active_Cursor].GetComponent<UILabel>();
+		scrollObject.transform.parent = transform_CC;
+		scrollObject.transform.localScale = Vector3.one;
+		scrollObject.transform.localPosition = Vector3.zero;
+		edit_Dialog_Scroll = scrollObject.GetComponent<Dialog_Scroll>();
+		UILabel label = Obj_Label[(int)Active_Cursor].GetComponent<UILabel>();
 		for (int i = 0; i < countryList.Length; i++)
 		{
 			if (wparam.country == countryList[i])
@@ -1489,10 +1487,10 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 				break;
 			}
 		}
-		edit_Dialog_Scroll.Set_Former(component.text);
+		edit_Dialog_Scroll.Set_Former(label.text);
 		edit_Dialog_Scroll.SetLabel(country_name_list);
 		edit_Dialog_Scroll.Set_Position(Get_ButtonPosition(), false);
-		UIWidget(gameObject);
+		UIWidget(scrollObject);
 	}
 
 	/// <summary>
@@ -1502,16 +1500,16 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	/// </summary>
 	private Vector3 Get_ButtonPosition(bool flg = false)
 	{
-		int num = 102;
-		UISprite component = Obj_Button[(int)Active_Cursor].GetComponent<UISprite>();
-		UIWidget component2 = component.GetComponent<UIWidget>();
+		int offset = 102;
+		UISprite sprite = Obj_Button[(int)Active_Cursor].GetComponent<UISprite>();
+		UIWidget widget = sprite.GetComponent<UIWidget>();
 		Vector3 localPosition = Obj_Base_Plane.transform.localPosition;
 		localPosition += Obj_Button[(int)Active_Cursor].transform.localPosition;
 		if (flg)
 		{
 			return localPosition;
 		}
-		localPosition.x += (float)num + (float)component2.width / 2f;
+		localPosition.x += offset + widget.width / 2f;
 		if (Active_Cursor == MenuItem.Delimiter)
 		{
 			localPosition.x -= 50f;
@@ -1527,11 +1525,11 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	/// Writes the chosen delimiter to wparam. The "None" entry is replaced in buttonList itself by
 	/// an empty string before it is stored.
 	/// </summary>
-	private void GetNameSpace(int num, WrestlerParam wparam)
+	private void GetNameSpace(int selectedIndex, WrestlerParam wparam)
 	{
 		for (int i = 0; i < buttonList.Length; i++)
 		{
-			if (i == num)
+			if (i == selectedIndex)
 			{
 				if (buttonList[i] == nothig[(int)SaveData.inst.optionSettings.language])
 				{
@@ -1565,10 +1563,10 @@ public class Dialog_WrestlerProfile : MonoBehaviour
 	private void WakeUp_Dialog_OK(string msg)
 	{
 		WretelerActive(false);
-		GameObject gameObject = (Obj_Dialog = Object.Instantiate(prefab_Dialog_OK));
-		gameObject.transform.parent = GameObject.Find("UI_Root_Dialog/UI_DialogCamera").transform;
-		gameObject.transform.localScale = Vector3.one;
-		edit_Dialog_OK = gameObject.GetComponent<Dialog_OK>();
+		GameObject dialog = (Obj_Dialog = Object.Instantiate(prefab_Dialog_OK));
+		dialog.transform.parent = GameObject.Find("UI_Root_Dialog/UI_DialogCamera").transform;
+		dialog.transform.localScale = Vector3.one;
+		edit_Dialog_OK = dialog.GetComponent<Dialog_OK>();
 		edit_Dialog_OK.Set_Label(msg);
 	}
 

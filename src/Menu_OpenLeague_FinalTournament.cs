@@ -149,10 +149,10 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		{
 			padPort = PadPort.All;
 		}
-		GameObject gameObject = GameObject.Find("Guide");
-		if (gameObject != null)
+		GameObject guide = GameObject.Find("Guide");
+		if (guide != null)
 		{
-			GuideScript = gameObject.GetComponent<Guide>();
+			GuideScript = guide.GetComponent<Guide>();
 		}
 		if (GuideScript != null)
 		{
@@ -163,8 +163,7 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		Menu_SoundManager.StopBGM();
 		Menu_SoundManager.Change_BGM_Progress(MenuBGM.MATCH_INTERVAL);
 		Menu_SoundManager.Play_BGM(Menu_SoundManager.SYSTEM_SOUND.BGM_PRGRESS, Menu_SoundManager.PLAY_TYPE.LOOP);
-		GameObject gameObject2 = GameObject.Find("UI_Root/Guide/TextObj/ScrollView/Label");
-		script_ScrollText = gameObject2.GetComponent<ScrollText>();
+		script_ScrollText = GameObject.Find("UI_Root/Guide/TextObj/ScrollView/Label").GetComponent<ScrollText>();
 		Obj_MarkTop = GameObject.Find("UI_Root/UI_Camera/Scroll_List/Corner_Left_Base/Mark_Top");
 		Obj_MarkTop.SetActive(false);
 		GlobalParam.m_BattleMode = GlobalParam.BattleMode.OpenLeague;
@@ -224,8 +223,8 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		{
 			IssueTable[i] = LeagueController.OpenLeague_Data.FT_Issue[i];
 		}
-		Transform value = GameObject.Find("UI_Root/UI_Camera/Dialog_TournamentPlay/BasePlane").transform;
-		icon_AutoCancel = value.Find("CancelAuto").gameObject;
+		Transform basePlane = GameObject.Find("UI_Root/UI_Camera/Dialog_TournamentPlay/BasePlane").transform;
+		icon_AutoCancel = basePlane.Find("CancelAuto").gameObject;
 		prefab_EntryPlate = (GameObject)Resources.Load("Interface/Prefab/prefab_EntryPlate", typeof(GameObject));
 		prefab_DialogOK = (GameObject)Resources.Load("Interface/Prefab/Dialog_OK", typeof(GameObject));
 		// Sized for 32 plates. Only the first Max_Element slots are filled, so Max_Element must
@@ -235,10 +234,10 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		Obj_SelectMenu = new GameObject[SELECT_MAX];
 		if (!flg_MatchFinish)
 		{
-			Obj_SelectMenu[0] = value.Find("Button1").gameObject;
-			Obj_SelectMenu[1] = value.Find("Button2").gameObject;
-			Obj_SelectMenu[2] = value.Find("Button3").gameObject;
-			Obj_SelectMenu[3] = value.Find("Button4").gameObject;
+			Obj_SelectMenu[0] = basePlane.Find("Button1").gameObject;
+			Obj_SelectMenu[1] = basePlane.Find("Button2").gameObject;
+			Obj_SelectMenu[2] = basePlane.Find("Button3").gameObject;
+			Obj_SelectMenu[3] = basePlane.Find("Button4").gameObject;
 			Set_Text(Obj_SelectMenu[1], 1);
 			Set_Text(Obj_SelectMenu[2], 2);
 			Set_Text(Obj_SelectMenu[3], 3);
@@ -248,33 +247,32 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		}
 		else
 		{
-			Obj_SelectMenu[0] = value.Find("Button2").gameObject;
-			Obj_SelectMenu[1] = value.Find("Button3").gameObject;
-			value.Find("Button1").gameObject.SetActive(false);
-			value.Find("Button4").gameObject.SetActive(false);
+			Obj_SelectMenu[0] = basePlane.Find("Button2").gameObject;
+			Obj_SelectMenu[1] = basePlane.Find("Button3").gameObject;
+			basePlane.Find("Button1").gameObject.SetActive(false);
+			basePlane.Find("Button4").gameObject.SetActive(false);
 			Set_Text_MatchFinish(Obj_SelectMenu[0], 0);
 			Set_Text_MatchFinish(Obj_SelectMenu[1], 1);
-			GameObject gameObject = value.Find("BG_Plane").gameObject;
-			UISprite component = gameObject.GetComponent<UISprite>();
-			UIWidget component2 = component.GetComponent<UIWidget>();
-			component2.width = 430;
-			component2.height = 128;
-			gameObject.transform.localPosition = new Vector3(0f, -61.5f);
+			GameObject bgPlane = basePlane.Find("BG_Plane").gameObject;
+			UISprite sprite = bgPlane.GetComponent<UISprite>();
+			UIWidget widget = sprite.GetComponent<UIWidget>();
+			widget.width = 430;
+			widget.height = 128;
+			bgPlane.transform.localPosition = new Vector3(0f, -61.5f);
 			flg_ActiveSide = MenuFocus.Menu;
 			SELECT_MAX = 2;
 			Menu_Cursor_Pos = 0;
 			icon_AutoCancel.SetActive(false);
 		}
-		GameObject[] array = Obj_SelectMenu;
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < Obj_SelectMenu.Length; j++)
 		{
 			// After the final, the last two slots stay null, so they are skipped when adding
 			// colliders.
-			if (array[j] == null)
+			if (Obj_SelectMenu[j] == null)
 			{
 				continue;
 			}
-			Ngui_Lib.AddBoxCollider(array[j]);
+			Ngui_Lib.AddBoxCollider(Obj_SelectMenu[j]);
 		}
 		Obj_CursorUp = GameObject.Find("UI_Camera/Obj_CursorUp");
 		Obj_CursorDown = GameObject.Find("UI_Camera/Obj_CursorDown");
@@ -304,10 +302,10 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 
 	private void Set_Title()
 	{
-		int num = (int)SaveData.inst.optionSettings.language;
-		string text = StringData.MatchType[num, (int)GlobalParam.m_BattleRule];
+		int language = (int)SaveData.inst.optionSettings.language;
+		string matchTypeName = StringData.MatchType[language, (int)GlobalParam.m_BattleRule];
 		Obj_SubTitle = GameObject.Find("Label_SubTitle");
-		Ngui_Lib.setText(Obj_SubTitle, text);
+		Ngui_Lib.setText(Obj_SubTitle, matchTypeName);
 	}
 
 	public void Set_ScrollText(string str)
@@ -384,9 +382,9 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		{
 			return;
 		}
-		string[] array = new string[5] { "自動進行", "セーブ", "リーグ表", "戻る", "戻る" };
+		string[] labels = new string[5] { "自動進行", "セーブ", "リーグ表", "戻る", "戻る" };
 		GameObject target = obj.transform.Find("Label").gameObject;
-		Ngui_Lib.setText(target, array[index]);
+		Ngui_Lib.setText(target, labels[index]);
 	}
 
 	/// <summary>
@@ -395,15 +393,15 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	/// </summary>
 	private void Set_Text_MatchFinish(GameObject obj, int index)
 	{
-		string[] array = new string[4] { "Return List", "リーグ表に戻る", "Quit", "終了" };
+		string[] labels = new string[4] { "Return List", "リーグ表に戻る", "Quit", "終了" };
 		GameObject target = obj.transform.Find("Label").gameObject;
 		if (SaveData.inst.optionSettings.language != 0)
 		{
-			Ngui_Lib.setText(target, array[index * 2]);
+			Ngui_Lib.setText(target, labels[index * 2]);
 		}
 		else
 		{
-			Ngui_Lib.setText(target, array[index * 2 + 1]);
+			Ngui_Lib.setText(target, labels[index * 2 + 1]);
 		}
 	}
 
@@ -414,19 +412,19 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	private void Set_TournamentList()
 	{
 		Regist_Wrestler = Max_Element;
-		GameObject gameObject = GameObject.Find("UI_Camera/Scroll_List/Corner_Left_Base");
-		Vector3 zero = Vector3.zero;
-		float num = 60f;
-		zero = new Vector3(0f, -120f);
+		GameObject listBase = GameObject.Find("UI_Camera/Scroll_List/Corner_Left_Base");
+		Vector3 platePosition = Vector3.zero;
+		float plateSpacing = 60f;
+		platePosition = new Vector3(0f, -120f);
 		for (int i = 0; i < Max_Element; i++)
 		{
 			Obj_EntryPlate[i] = UnityEngine.Object.Instantiate(prefab_EntryPlate);
-			Obj_EntryPlate[i].transform.parent = gameObject.transform;
+			Obj_EntryPlate[i].transform.parent = listBase.transform;
 			Obj_EntryPlate[i].name = "Plate" + (i + 1);
-			Obj_EntryPlate[i].transform.localPosition = zero;
+			Obj_EntryPlate[i].transform.localPosition = platePosition;
 			Obj_EntryPlate[i].transform.localScale = Vector3.one;
 			Ngui_Lib.AddBoxCollider(Obj_EntryPlate[i]);
-			zero.y -= num;
+			platePosition.y -= plateSpacing;
 		}
 		script_Generate_Tournament = base.gameObject.AddComponent<Generate_Tournament>();
 		Generate_Tournament.inst.Init_FinalTournament();
@@ -456,10 +454,10 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	{
 		if (flg_MatchFinish)
 		{
-			int num = LeagueController.OpenLeagueFT_Get_Champion();
-			script_Generate_Tournament.Set_Pickup_Plane(num);
-			script_Generate_Tournament.Update_Plane_Force_Move(num);
-			List_Cursor_Pos = num;
+			int champion = LeagueController.OpenLeagueFT_Get_Champion();
+			script_Generate_Tournament.Set_Pickup_Plane(champion);
+			script_Generate_Tournament.Update_Plane_Force_Move(champion);
+			List_Cursor_Pos = champion;
 			return;
 		}
 		script_Generate_Tournament.UpdateEntryPlate(0);
@@ -591,7 +589,7 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	/// </summary>
 	private void Select_Menu()
 	{
-		int num = (int)SaveData.inst.optionSettings.language;
+		int language = (int)SaveData.inst.optionSettings.language;
 		if (flg_MatchFinish)
 		{
 			switch (Menu_Cursor_Pos)
@@ -626,13 +624,13 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 			UpdateAutoPlayButton();
 			if (LeagueController.OpenLeague_Data.flg_AutoProgress_FT)
 			{
-				WakeupDialog_OK(StringData.LeagueTournament_AutoMatchEnabled_Steam[num]);
+				WakeupDialog_OK(StringData.LeagueTournament_AutoMatchEnabled_Steam[language]);
 			}
 			break;
 		case 1:
 			// A saving dialog with no button. The DispSavingWindow and Saving states close it once
 			// the save ends.
-			WakeupDialog_OK(StringData.League_Saving[num], sw: false);
+			WakeupDialog_OK(StringData.League_Saving[language], sw: false);
 			msgWait = 7;
 			Seq = MenuSeq.DispSavingWindow;
 			break;
@@ -925,25 +923,23 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		{
 			return;
 		}
-		int entry_idx2 = -1;
+		int next_match_idx = -1;
 		if (remainingMatchList_InCurrentStage.IndexOf(entry_idx) >= 0)
 		{
 			if (LeagueController.OpenLeague_Data.FT_type != 0)
 			{
-				entry_idx2 = entry_idx;
+				next_match_idx = entry_idx;
 			}
 			else
 			{
-				List<int> list = remainingMatchList_InCurrentStage;
-				entry_idx2 = list[0];
+				next_match_idx = remainingMatchList_InCurrentStage[0];
 			}
 		}
 		else
 		{
-			List<int> list2 = remainingMatchList_InCurrentStage;
-			entry_idx2 = list2[0];
+			next_match_idx = remainingMatchList_InCurrentStage[0];
 		}
-		script_Generate_Tournament.UpdateNextMatchIcon(entry_idx2);
+		script_Generate_Tournament.UpdateNextMatchIcon(next_match_idx);
 	}
 
 	/// <summary>
@@ -972,9 +968,8 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 		Obj_Dialog_Exit = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Interface/Prefab/Dialog_Select", typeof(GameObject)));
 		script_Dialog_Exit = Obj_Dialog_Exit.GetComponent<Dialog_Select>();
 		script_Dialog_Exit.SetPadPort(padPort);
-		string[] array = new string[2] { "トーナメントが決着していません。\n後で続きをプレイする場合は\nデータをセーブしておいてください。\n終了してよろしいですか？", "The tournament is still underway.\nSave your progress if you wish to continue later.\nExit tournament mode?" };
-		string[] array2 = array;
-		script_Dialog_Exit.Set_Label(array2[language]);
+		string[] message = new string[2] { "トーナメントが決着していません。\n後で続きをプレイする場合は\nデータをセーブしておいてください。\n終了してよろしいですか？", "The tournament is still underway.\nSave your progress if you wish to continue later.\nExit tournament mode?" };
+		script_Dialog_Exit.Set_Label(message[language]);
 		script_Dialog_Exit.Set_ButtonLabel(StringData.Decide[language], StringData.Cancel[language]);
 		script_Dialog_Exit.Set_FontSize(19);
 		flg_Dialog_Exit = true;
@@ -1009,8 +1004,7 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 
 	private void WakeupDialog_OK(string txt, bool sw = true)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(prefab_DialogOK);
-		dialogOK = gameObject.GetComponent<Dialog_OK>();
+		dialogOK = UnityEngine.Object.Instantiate(prefab_DialogOK).GetComponent<Dialog_OK>();
 		dialogOK.SetPadPort(padPort);
 		dialogOK.Set_Label(txt);
 		dialogOK.Set_FontSize(19);
@@ -1068,29 +1062,29 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	/// </summary>
 	private void Set_BattleParam()
 	{
-		int num = battle_ready_blue;
-		int num2 = battle_ready_red;
-		bool flag = false;
+		int blue_idx = battle_ready_blue;
+		int red_idx = battle_ready_red;
+		bool inOpenMatch = false;
 		foreach (int item in remainingMatchList_InCurrentStage)
 		{
 			if (List_Cursor_Pos == item)
 			{
-				flag = true;
+				inOpenMatch = true;
 				break;
 			}
 		}
-		if (flag)
+		if (inOpenMatch)
 		{
 			battle_ready_blue = List_Cursor_Pos;
 			battle_ready_red = LeagueController.OpenLeague_Get_OpponentWrestler(List_Cursor_Pos);
 			if (battle_ready_blue > battle_ready_red)
 			{
-				int num3 = battle_ready_red;
+				int swap = battle_ready_red;
 				battle_ready_red = battle_ready_blue;
-				battle_ready_blue = num3;
+				battle_ready_blue = swap;
 			}
-			num = battle_ready_blue;
-			num2 = battle_ready_red;
+			blue_idx = battle_ready_blue;
+			red_idx = battle_ready_red;
 		}
 		LeagueController.SetMatchCard(battle_ready_blue, battle_ready_red);
 		GlobalParam.Set_MatchSetting_Rule();
@@ -1109,12 +1103,12 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 			MatchSetting matchSetting = GlobalWork.GetInst().MatchSetting;
 			matchSetting.isFastForwardMatch = true;
 		}
-		GlobalParam.TOURNAMENT_REGIST_DATA fT_RegistData = LeagueController.OpenLeague_Data.FT_RegistData[num];
+		GlobalParam.TOURNAMENT_REGIST_DATA fT_RegistData = LeagueController.OpenLeague_Data.FT_RegistData[blue_idx];
 		Regist_TournamentWrestler(0, fT_RegistData.wrestler_idx0, fT_RegistData.ctrl_idx0, fT_RegistData.costume_idx0);
 		Regist_TournamentWrestler(1, fT_RegistData.wrestler_idx1, fT_RegistData.ctrl_idx1, fT_RegistData.costume_idx1);
 		Regist_TournamentWrestler(2, fT_RegistData.wrestler_idx2, fT_RegistData.ctrl_idx2, fT_RegistData.costume_idx2);
 		Regist_TournamentWrestler(3, fT_RegistData.wrestler_idx3, fT_RegistData.ctrl_idx3, fT_RegistData.costume_idx3);
-		fT_RegistData = LeagueController.OpenLeague_Data.FT_RegistData[num2];
+		fT_RegistData = LeagueController.OpenLeague_Data.FT_RegistData[red_idx];
 		Regist_TournamentWrestler(4, fT_RegistData.wrestler_idx0, fT_RegistData.ctrl_idx0, fT_RegistData.costume_idx0);
 		Regist_TournamentWrestler(5, fT_RegistData.wrestler_idx1, fT_RegistData.ctrl_idx1, fT_RegistData.costume_idx1);
 		Regist_TournamentWrestler(6, fT_RegistData.wrestler_idx2, fT_RegistData.ctrl_idx2, fT_RegistData.costume_idx2);
@@ -1158,46 +1152,46 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	/// </summary>
 	private void Check_Champion()
 	{
-		GameObject gameObject = GameObject.Find("Scene_Manager");
-		script_WrestlerDraw = gameObject.GetComponent<WrestlerDraw>();
-		bool flag = false;
+		GameObject sceneManager = GameObject.Find("Scene_Manager");
+		script_WrestlerDraw = sceneManager.GetComponent<WrestlerDraw>();
+		bool championSet = false;
 		switch (GlobalParam.m_BattleMode)
 		{
 		case GlobalParam.BattleMode.Tournament:
 		{
-			int num2 = GlobalParam.Tournament_GetChampionEntryIdx();
-			GlobalParam.TOURNAMENT_REGIST_DATA tOURNAMENT_REGIST_DATA = GlobalParam.TournamentData.RegistData[num2];
-			GlobalParam.Set_WrestlerData(0, tOURNAMENT_REGIST_DATA.ctrl_idx0, tOURNAMENT_REGIST_DATA.wrestler_idx0, is2: false, tOURNAMENT_REGIST_DATA.costume_idx0);
-			GlobalParam.Set_WrestlerData(1, tOURNAMENT_REGIST_DATA.ctrl_idx1, tOURNAMENT_REGIST_DATA.wrestler_idx1, is2: false, tOURNAMENT_REGIST_DATA.costume_idx1);
-			GlobalParam.Set_WrestlerData(2, tOURNAMENT_REGIST_DATA.ctrl_idx2, tOURNAMENT_REGIST_DATA.wrestler_idx2, is2: false, tOURNAMENT_REGIST_DATA.costume_idx2);
-			GlobalParam.Set_WrestlerData(3, tOURNAMENT_REGIST_DATA.ctrl_idx3, tOURNAMENT_REGIST_DATA.wrestler_idx3, is2: false, tOURNAMENT_REGIST_DATA.costume_idx3);
-			flag = true;
+			int champion_idx = GlobalParam.Tournament_GetChampionEntryIdx();
+			GlobalParam.TOURNAMENT_REGIST_DATA champion = GlobalParam.TournamentData.RegistData[champion_idx];
+			GlobalParam.Set_WrestlerData(0, champion.ctrl_idx0, champion.wrestler_idx0, is2: false, champion.costume_idx0);
+			GlobalParam.Set_WrestlerData(1, champion.ctrl_idx1, champion.wrestler_idx1, is2: false, champion.costume_idx1);
+			GlobalParam.Set_WrestlerData(2, champion.ctrl_idx2, champion.wrestler_idx2, is2: false, champion.costume_idx2);
+			GlobalParam.Set_WrestlerData(3, champion.ctrl_idx3, champion.wrestler_idx3, is2: false, champion.costume_idx3);
+			championSet = true;
 			break;
 		}
 		case GlobalParam.BattleMode.OpenLeague:
 			if (LeagueController.OpenLeague_Data.Block_Num == 1)
 			{
-				int num = LeagueController.OpenLeague_Data.rankingGroup[0][0][0];
-				GlobalParam.TOURNAMENT_REGIST_DATA tOURNAMENT_REGIST_DATA = LeagueController.OpenLeague_Data.entryData[0][0][num];
-				GlobalParam.Set_WrestlerData(0, tOURNAMENT_REGIST_DATA.ctrl_idx0, tOURNAMENT_REGIST_DATA.wrestler_idx0, is2: false, tOURNAMENT_REGIST_DATA.costume_idx0);
-				GlobalParam.Set_WrestlerData(1, tOURNAMENT_REGIST_DATA.ctrl_idx1, tOURNAMENT_REGIST_DATA.wrestler_idx1, is2: false, tOURNAMENT_REGIST_DATA.costume_idx1);
-				GlobalParam.Set_WrestlerData(2, tOURNAMENT_REGIST_DATA.ctrl_idx2, tOURNAMENT_REGIST_DATA.wrestler_idx2, is2: false, tOURNAMENT_REGIST_DATA.costume_idx2);
-				GlobalParam.Set_WrestlerData(3, tOURNAMENT_REGIST_DATA.ctrl_idx3, tOURNAMENT_REGIST_DATA.wrestler_idx3, is2: false, tOURNAMENT_REGIST_DATA.costume_idx3);
-				flag = true;
+				int top_idx = LeagueController.OpenLeague_Data.rankingGroup[0][0][0];
+				GlobalParam.TOURNAMENT_REGIST_DATA champion = LeagueController.OpenLeague_Data.entryData[0][0][top_idx];
+				GlobalParam.Set_WrestlerData(0, champion.ctrl_idx0, champion.wrestler_idx0, is2: false, champion.costume_idx0);
+				GlobalParam.Set_WrestlerData(1, champion.ctrl_idx1, champion.wrestler_idx1, is2: false, champion.costume_idx1);
+				GlobalParam.Set_WrestlerData(2, champion.ctrl_idx2, champion.wrestler_idx2, is2: false, champion.costume_idx2);
+				GlobalParam.Set_WrestlerData(3, champion.ctrl_idx3, champion.wrestler_idx3, is2: false, champion.costume_idx3);
+				championSet = true;
 			}
 			else if (LeagueController.OpenLeague_Check_FinalMatch())
 			{
-				int num2 = LeagueController.OpenLeagueFT_Get_Champion();
-				GlobalParam.TOURNAMENT_REGIST_DATA tOURNAMENT_REGIST_DATA = LeagueController.OpenLeague_Data.FT_RegistData[num2];
-				GlobalParam.Set_WrestlerData(0, tOURNAMENT_REGIST_DATA.ctrl_idx0, tOURNAMENT_REGIST_DATA.wrestler_idx0, is2: false, tOURNAMENT_REGIST_DATA.costume_idx0);
-				GlobalParam.Set_WrestlerData(1, tOURNAMENT_REGIST_DATA.ctrl_idx1, tOURNAMENT_REGIST_DATA.wrestler_idx1, is2: false, tOURNAMENT_REGIST_DATA.costume_idx1);
-				GlobalParam.Set_WrestlerData(2, tOURNAMENT_REGIST_DATA.ctrl_idx2, tOURNAMENT_REGIST_DATA.wrestler_idx2, is2: false, tOURNAMENT_REGIST_DATA.costume_idx2);
-				GlobalParam.Set_WrestlerData(3, tOURNAMENT_REGIST_DATA.ctrl_idx3, tOURNAMENT_REGIST_DATA.wrestler_idx3, is2: false, tOURNAMENT_REGIST_DATA.costume_idx3);
-				flag = true;
+				int champion_idx = LeagueController.OpenLeagueFT_Get_Champion();
+				GlobalParam.TOURNAMENT_REGIST_DATA champion = LeagueController.OpenLeague_Data.FT_RegistData[champion_idx];
+				GlobalParam.Set_WrestlerData(0, champion.ctrl_idx0, champion.wrestler_idx0, is2: false, champion.costume_idx0);
+				GlobalParam.Set_WrestlerData(1, champion.ctrl_idx1, champion.wrestler_idx1, is2: false, champion.costume_idx1);
+				GlobalParam.Set_WrestlerData(2, champion.ctrl_idx2, champion.wrestler_idx2, is2: false, champion.costume_idx2);
+				GlobalParam.Set_WrestlerData(3, champion.ctrl_idx3, champion.wrestler_idx3, is2: false, champion.costume_idx3);
+				championSet = true;
 			}
 			break;
 		}
-		if (flag)
+		if (championSet)
 		{
 			Update_WrestlerModel();
 		}
@@ -1211,12 +1205,12 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	{
 		if (script_WrestlerDraw == null)
 		{
-			GameObject gameObject = GameObject.Find("Scene_Manager");
-			script_WrestlerDraw = gameObject.GetComponent<WrestlerDraw>();
+			GameObject sceneManager = GameObject.Find("Scene_Manager");
+			script_WrestlerDraw = sceneManager.GetComponent<WrestlerDraw>();
 		}
-		int num = 0;
-		int num2 = 0;
-		WrestlerDraw.POS_TYPE[] array = new WrestlerDraw.POS_TYPE[8];
+		int memberCount = 0;
+		int secondCount = 0;
+		WrestlerDraw.POS_TYPE[] positions = new WrestlerDraw.POS_TYPE[8];
 		for (int i = 0; i < 4; i++)
 		{
 			GlobalParam.WRESTLER_DATA selectedWrestlerData = GlobalParam.GetSelectedWrestlerData(i);
@@ -1230,47 +1224,47 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 			}
 			if (selectedWrestlerData.isSecond)
 			{
-				num2++;
+				secondCount++;
 			}
 			else
 			{
-				num++;
+				memberCount++;
 			}
 		}
-		if (num == 1)
+		if (memberCount == 1)
 		{
-			array[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT2;
+			positions[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT2;
 		}
-		if (num == 2)
+		if (memberCount == 2)
 		{
-			array[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT1;
-			array[1] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT3;
+			positions[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT1;
+			positions[1] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT3;
 		}
-		if (num == 3)
+		if (memberCount == 3)
 		{
-			array[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT1;
-			array[1] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT2;
-			array[2] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_BACK1;
+			positions[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT1;
+			positions[1] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT2;
+			positions[2] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_BACK1;
 		}
-		if (num == 4)
+		if (memberCount == 4)
 		{
-			array[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT1;
-			array[1] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT2;
-			array[2] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_BACK1;
-			array[3] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_BACK2;
+			positions[0] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT1;
+			positions[1] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_FRONT2;
+			positions[2] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_BACK1;
+			positions[3] = WrestlerDraw.POS_TYPE.TOURNAMENT_RIGHT_BACK2;
 		}
 		for (int j = 0; j < 4; j++)
 		{
-			GlobalParam.WRESTLER_DATA selectedWrestlerData2 = GlobalParam.GetSelectedWrestlerData(j);
-			if (selectedWrestlerData2.ctrl_no == MenuPadKind.Invalid)
+			GlobalParam.WRESTLER_DATA selectedWrestlerData = GlobalParam.GetSelectedWrestlerData(j);
+			if (selectedWrestlerData.ctrl_no == MenuPadKind.Invalid)
 			{
 				continue;
 			}
-			if (selectedWrestlerData2.wrestlerID == WrestlerID.Invalid)
+			if (selectedWrestlerData.wrestlerID == WrestlerID.Invalid)
 			{
 				continue;
 			}
-			script_WrestlerDraw.Set(j, selectedWrestlerData2.wrestlerID, array[j], selectedWrestlerData2.costume_no);
+			script_WrestlerDraw.Set(j, selectedWrestlerData.wrestlerID, positions[j], selectedWrestlerData.costume_no);
 		}
 	}
 
@@ -1280,25 +1274,25 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 	/// </summary>
 	private void UpdateAutoPlayButton()
 	{
-		int num = (int)SaveData.inst.optionSettings.language;
+		int language = (int)SaveData.inst.optionSettings.language;
 		GameObject target = Obj_SelectMenu[0].transform.Find("Label").gameObject;
 		bool flg_AutoProgress_FT = LeagueController.OpenLeague_Data.flg_AutoProgress_FT;
 		if (flg_MatchFinish)
 		{
 			flg_AutoProgress_FT = false;
 		}
-		int num2 = 0;
+		int labelIndex = 0;
 		if (flg_AutoProgress_FT)
 		{
 			icon_AutoCancel.SetActive(true);
-			num2 = 1;
+			labelIndex = 1;
 		}
 		else
 		{
 			icon_AutoCancel.SetActive(false);
-			num2 = 0;
+			labelIndex = 0;
 		}
-		Ngui_Lib.setText(target, StringData.LeagueTournament_AutoMatchButtonLabel[num2, num]);
+		Ngui_Lib.setText(target, StringData.LeagueTournament_AutoMatchButtonLabel[labelIndex, language]);
 	}
 
 	private void Update_Selecting()
@@ -1363,23 +1357,23 @@ public class Menu_OpenLeague_FinalTournament : MonoBehaviour
 			// SELECT_MAX: 2 after the final, 4 otherwise.
 			if (LeagueController.OpenLeague_Check_FinalMatch())
 			{
-				GlobalParam.IFH_VAL[] array = new GlobalParam.IFH_VAL[2]
+				GlobalParam.IFH_VAL[] guides = new GlobalParam.IFH_VAL[2]
 				{
 					GlobalParam.IFH_VAL.infoh_019_08,
 					GlobalParam.IFH_VAL.infoh_019_04
 				};
-				GuideScript.SetInfoh(array[Menu_Cursor_Pos]);
+				GuideScript.SetInfoh(guides[Menu_Cursor_Pos]);
 			}
 			else
 			{
-				GlobalParam.IFH_VAL[] array2 = new GlobalParam.IFH_VAL[4]
+				GlobalParam.IFH_VAL[] guides = new GlobalParam.IFH_VAL[4]
 				{
 					GlobalParam.IFH_VAL.infoh_019_01,
 					GlobalParam.IFH_VAL.infoh_019_02,
 					GlobalParam.IFH_VAL.infoh_019_08,
 					GlobalParam.IFH_VAL.infoh_019_04
 				};
-				GuideScript.SetInfoh(array2[Menu_Cursor_Pos]);
+				GuideScript.SetInfoh(guides[Menu_Cursor_Pos]);
 			}
 		}
 		else

@@ -141,16 +141,14 @@ public class Menu_Tournament : MonoBehaviour
 			Menu_SoundManager.Change_BGM_Progress(MenuBGM.MAIN_MENU2);
 			Menu_SoundManager.Play_BGM(Menu_SoundManager.SYSTEM_SOUND.BGM_PRGRESS, Menu_SoundManager.PLAY_TYPE.LOOP);
 		}
-		GameObject gameObject = GameObject.Find("UI_Root/Guide/TextObj/ScrollView/Label");
-		script_ScrollText = gameObject.GetComponent<ScrollText>();
+		script_ScrollText = GameObject.Find("UI_Root/Guide/TextObj/ScrollView/Label").GetComponent<ScrollText>();
 		Obj_MarkTop = GameObject.Find("UI_Root/UI_Camera/Scroll_List/Corner_Left_Base/Mark_Top");
 		Obj_MarkTop.SetActive(false);
 		GlobalParam.m_BattleMode = GlobalParam.BattleMode.Tournament;
 		GlobalParam.TournamentData.Belt_No_Tournament = -1;
 		GlobalParam.Tournament_Init();
 		GlobalParam.TitleMatch_BeltData = null;
-		GameObject gameObject2 = GameObject.Find("Guide");
-		GuideScript = gameObject2.GetComponent<Guide>();
+		GuideScript = GameObject.Find("Guide").GetComponent<Guide>();
 		m_guide_tmp = GuideScript.GetText();
 	}
 
@@ -176,11 +174,11 @@ public class Menu_Tournament : MonoBehaviour
 		}
 		int m_tment_id = SaveData.story_work.m_tment_id;
 		StoryTournamentLeagueSetting storyTournamentLeagueSetting = StoryMatchSettingManager.inst.GetStoryTournamentLeagueSetting(m_tment_id);
-		int num = 0;
-		int num2 = 0;
+		int entryCount = 0;
+		int partnerBits = 0;
 		TOURNAMENT_DATA tournamentData = GlobalParam.TournamentData;
 		// The first column of the story entry table lists one slot per row, up to 20. The first
-		// Invalid ends the list, so num is the count of filled slots.
+		// Invalid ends the list, so entryCount is the count of filled slots.
 		for (int i = 0; i < 20; i++)
 		{
 			WrestlerID wrestlerID = storyTournamentLeagueSetting.entry[i, 0];
@@ -188,76 +186,76 @@ public class Menu_Tournament : MonoBehaviour
 			{
 				break;
 			}
-			num++;
+			entryCount++;
 		}
-		for (int j = 0; j < num; j++)
+		for (int j = 0; j < entryCount; j++)
 		{
-			GlobalParam.TOURNAMENT_REGIST_DATA value = tournamentData.RegistData[j];
-			value.isEntried = true;
-			value.wrestler_idx0 = storyTournamentLeagueSetting.entry[j, 0];
+			GlobalParam.TOURNAMENT_REGIST_DATA registData = tournamentData.RegistData[j];
+			registData.isEntried = true;
+			registData.wrestler_idx0 = storyTournamentLeagueSetting.entry[j, 0];
 			// Any slot held by the story player is driven from pad 1, and all other slots keep
 			// their default controller.
-			if (value.wrestler_idx0 == WrestlerID.StoryPlayer)
+			if (registData.wrestler_idx0 == WrestlerID.StoryPlayer)
 			{
-				value.ctrl_idx0 = MenuPadKind.Pad1;
+				registData.ctrl_idx0 = MenuPadKind.Pad1;
 			}
-			// Only partner column 1 is read, so the 6-man and 8-man cases below never run. num2
+			// Only partner column 1 is read, so the 6-man and 8-man cases below never run. partnerBits
 			// gathers a bit for each partner column used, and that picks the TagType.
 			for (int k = 1; k < 2; k++)
 			{
-				WrestlerID wrestlerID2 = storyTournamentLeagueSetting.entry[j, k];
-				if (wrestlerID2 == WrestlerID.Invalid)
+				WrestlerID partnerID = storyTournamentLeagueSetting.entry[j, k];
+				if (partnerID == WrestlerID.Invalid)
 				{
 					continue;
 				}
 				switch (k)
 				{
 				case 1:
-					value.wrestler_idx1 = wrestlerID2;
-					num2 |= 1;
-					if (wrestlerID2 == WrestlerID.StoryPlayer)
+					registData.wrestler_idx1 = partnerID;
+					partnerBits |= 1;
+					if (partnerID == WrestlerID.StoryPlayer)
 					{
-						value.ctrl_idx1 = MenuPadKind.Pad1;
+						registData.ctrl_idx1 = MenuPadKind.Pad1;
 					}
 					break;
 				case 2:
-					value.wrestler_idx2 = wrestlerID2;
-					num2 |= 2;
-					if (wrestlerID2 == WrestlerID.StoryPlayer)
+					registData.wrestler_idx2 = partnerID;
+					partnerBits |= 2;
+					if (partnerID == WrestlerID.StoryPlayer)
 					{
-						value.ctrl_idx2 = MenuPadKind.Pad1;
+						registData.ctrl_idx2 = MenuPadKind.Pad1;
 					}
 					break;
 				case 3:
-					value.wrestler_idx3 = wrestlerID2;
-					num2 |= 4;
-					if (wrestlerID2 == WrestlerID.StoryPlayer)
+					registData.wrestler_idx3 = partnerID;
+					partnerBits |= 4;
+					if (partnerID == WrestlerID.StoryPlayer)
 					{
-						value.ctrl_idx3 = MenuPadKind.Pad1;
+						registData.ctrl_idx3 = MenuPadKind.Pad1;
 					}
 					break;
 				}
 			}
 			// RegistData entries are copied by value, so the edited copy has to be written back or
 			// the changes are lost.
-			tournamentData.RegistData[j] = value;
+			tournamentData.RegistData[j] = registData;
 		}
 		// The highest partner bit wins. With only bit 1 set the format is Tag, and with no bits it
 		// is Single.
 		TagType tagType = TagType.Single;
-		if ((num2 & 4) != 0)
+		if ((partnerBits & 4) != 0)
 		{
 			tagType = TagType.EightManTag;
 		}
-		else if ((num2 & 2) != 0)
+		else if ((partnerBits & 2) != 0)
 		{
 			tagType = TagType.SixManTag;
 		}
-		else if ((num2 & 1) != 0)
+		else if ((partnerBits & 1) != 0)
 		{
 			tagType = TagType.Tag;
 		}
-		GlobalParam.Tournament_SetParam(tagType, num);
+		GlobalParam.Tournament_SetParam(tagType, entryCount);
 		Record_Text = storyTournamentLeagueSetting.name[(int)SaveData.GetLanguage()];
 		flg_ActiveSide = MenuFocus.TournamentTable;
 		Seq = SeqEnum.EntryDialog_Init;
@@ -286,10 +284,10 @@ public class Menu_Tournament : MonoBehaviour
 		v.y = 310f;
 		Obj_Title = new GameObject();
 		ngui.create_sprite(Obj_Title, "Obj_Title", "title_12", v, 1, pos);
-		int num = (int)SaveData.inst.optionSettings.language;
-		string text = StringData.MatchType[num, (int)GlobalParam.m_BattleRule];
+		int language = (int)SaveData.inst.optionSettings.language;
+		string matchTypeName = StringData.MatchType[language, (int)GlobalParam.m_BattleRule];
 		Obj_SubTitle = GameObject.Find("Label_SubTitle");
-		Ngui_Lib.setText(Obj_SubTitle, text);
+		Ngui_Lib.setText(Obj_SubTitle, matchTypeName);
 	}
 
 	public void Set_ScrollText(string str)
@@ -320,21 +318,21 @@ public class Menu_Tournament : MonoBehaviour
 				// Story bracket progress: each slot's round count comes from the saved route, and
 				// the last fight's result is added to it. The counts are written back to the save
 				// and then passed to Create.
-				int[] array = new int[Regist_Wrestler];
+				int[] roundCounts = new int[Regist_Wrestler];
 				byte[] m_tment_route = SaveData.story_data.m_tment_route;
 				// The route copy stops at the shorter of the saved route and the slot count. Slots
 				// past that stay at 0.
-				for (int i = 0; i < array.Length; i++)
+				for (int i = 0; i < roundCounts.Length; i++)
 				{
 					if (i >= m_tment_route.Length)
 					{
 						break;
 					}
-					array[i] = m_tment_route[i];
+					roundCounts[i] = m_tment_route[i];
 				}
 				StoryWork story_work = SaveData.story_work;
 				StoryMatchSetting storyMatchSetting = StoryMatchSettingManager.inst.GetStoryMatchSetting(story_work.m_tment_fight_no);
-				for (int j = 0; j < array.Length; j++)
+				for (int j = 0; j < roundCounts.Length; j++)
 				{
 					if (j >= storyMatchSetting.matchCardResult_Tournament.Length)
 					{
@@ -352,30 +350,30 @@ public class Menu_Tournament : MonoBehaviour
 						{
 							if (story_work.m_fight_result == 0)
 							{
-								array[j]++;
+								roundCounts[j]++;
 							}
 						}
 						else if (story_work.m_fight_result != 0)
 						{
-							array[j]++;
+							roundCounts[j]++;
 						}
 						break;
 					}
 					case WinLose.Win:
-						array[j]++;
+						roundCounts[j]++;
 						break;
 					}
 				}
 				for (int k = 0; k < SaveData.story_data.m_tment_route.Length; k++)
 				{
-					if (k >= array.Length)
+					if (k >= roundCounts.Length)
 					{
 						break;
 					}
 					// Saved as bytes, so a count above 255 would wrap.
-					SaveData.story_data.m_tment_route[k] = (byte)array[k];
+					SaveData.story_data.m_tment_route[k] = (byte)roundCounts[k];
 				}
-				script_Generate_Tournament.Create(Regist_Wrestler, array, true);
+				script_Generate_Tournament.Create(Regist_Wrestler, roundCounts, true);
 			}
 		}
 		else
@@ -416,21 +414,21 @@ public class Menu_Tournament : MonoBehaviour
 		// The slot count comes from GlobalParam and replaces the default of 32. All 32 plates are
 		// still made, and Generate_Tournament shows only the ones in use.
 		Regist_Wrestler = GlobalParam.TournamentData.FrameCount;
-		GameObject gameObject = GameObject.Find("UI_Camera/Scroll_List/Corner_Left_Base");
-		Vector3 zero = Vector3.zero;
-		zero.x = 0f;
-		zero.y = -120f;
-		zero.z = 0f;
-		float num = 60f;
+		GameObject listBase = GameObject.Find("UI_Camera/Scroll_List/Corner_Left_Base");
+		Vector3 platePosition = Vector3.zero;
+		platePosition.x = 0f;
+		platePosition.y = -120f;
+		platePosition.z = 0f;
+		float plateSpacing = 60f;
 		for (int i = 0; i < 32; i++)
 		{
-			GameObject gameObject2 = (Obj_EntryPlate[i] = UnityEngine.Object.Instantiate(preafab_EntryPlate, gameObject.transform));
-			gameObject2.name = "Plate" + (i + 1);
-			gameObject2.transform.localPosition = zero;
-			gameObject2.transform.localScale = Vector3.one;
-			Ngui_Lib.AddBoxCollider(gameObject2, 0f);
+			GameObject plate = (Obj_EntryPlate[i] = UnityEngine.Object.Instantiate(preafab_EntryPlate, listBase.transform));
+			plate.name = "Plate" + (i + 1);
+			plate.transform.localPosition = platePosition;
+			plate.transform.localScale = Vector3.one;
+			Ngui_Lib.AddBoxCollider(plate, 0f);
 			// Plates stack downward 60 units apart from y=-120. Example: Plate3 sits at y=-240.
-			zero.y -= num;
+			platePosition.y -= plateSpacing;
 		}
 		// The bracket component is created fresh here. Delete_Element destroys it, so a rebuild
 		// after the name dialog gets a new one.
@@ -438,7 +436,7 @@ public class Menu_Tournament : MonoBehaviour
 		Generate_Tournament.inst.Init_Tournament();
 		Set_Wrestler();
 		Update_List();
-		Obj_ParentPlate = gameObject;
+		Obj_ParentPlate = listBase;
 		Obj_MarkTop.SetActive(true);
 		Obj_MarkTop.transform.localPosition = script_Generate_Tournament.Get_TopPosition();
 	}
@@ -502,16 +500,16 @@ public class Menu_Tournament : MonoBehaviour
 
 	public void Update_SelectSide()
 	{
-		bool flag = false;
+		bool menuActive = false;
 		if (flg_ActiveSide == MenuFocus.Menu)
 		{
-			flag = true;
+			menuActive = true;
 		}
 		if (!GlobalParam.IsStoryMode())
 		{
-			script_Dialog_TournamentSetting.Set_Active(flag);
+			script_Dialog_TournamentSetting.Set_Active(menuActive);
 		}
-		script_Generate_Tournament.SetActiveEntryPlates(!flag, List_Cursor_Pos);
+		script_Generate_Tournament.SetActiveEntryPlates(!menuActive, List_Cursor_Pos);
 		if (flg_ActiveSide == MenuFocus.Menu)
 		{
 			Obj_CursorUp.SetActive(false);
@@ -529,7 +527,7 @@ public class Menu_Tournament : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = GlobalParam.IsStoryMode();
+		bool isStoryMode = GlobalParam.IsStoryMode();
 		Mouse_Input();
 		// Delete mode: Confirm erases the entry under the cursor and stays in delete mode, and
 		// Cancel leaves it and hands focus back to the menu. A delay set above zero holds off
@@ -574,7 +572,7 @@ public class Menu_Tournament : MonoBehaviour
 			return;
 		}
 		// X on the table erases the focused entry right away, without going into delete mode.
-		if (!flag && flg_ActiveSide == MenuFocus.TournamentTable && GamePadMan.GetButtonDown(padPort, ButtonAct.XButton))
+		if (!isStoryMode && flg_ActiveSide == MenuFocus.TournamentTable && GamePadMan.GetButtonDown(padPort, ButtonAct.XButton))
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			Check_DeleteEntry_OnlyOne(true);
@@ -583,12 +581,12 @@ public class Menu_Tournament : MonoBehaviour
 		{
 			// In story mode the bracket is for show only. Confirm moves on to the next story
 			// scene.
-			if (flag && GamePadMan.GetButtonDown(padPort, ButtonAct.Confirm))
+			if (isStoryMode && GamePadMan.GetButtonDown(padPort, ButtonAct.Confirm))
 			{
 				StartCoroutine("LoadNext", Scene_StoryMain.GetNext());
 				return;
 			}
-			if (!flag)
+			if (!isStoryMode)
 			{
 				if (GamePadMan.GetButtonRepeating(padPort, ButtonAct.CursorLeft) || GamePadMan.GetButtonRepeating(padPort, ButtonAct.CursorRight) || GamePadMan.GetButtonDown(padPort, ButtonAct.YButton))
 				{
@@ -602,7 +600,7 @@ public class Menu_Tournament : MonoBehaviour
 						flg_ActiveSide = MenuFocus.Menu;
 					}
 					Update_SelectSide();
-					if (!flag)
+					if (!isStoryMode)
 					{
 						script_Dialog_TournamentSetting.ChangeState();
 					}
@@ -623,7 +621,7 @@ public class Menu_Tournament : MonoBehaviour
 					return;
 				}
 			}
-			if (!flag)
+			if (!isStoryMode)
 			{
 				bool set_Active = false;
 				if (flg_ActiveSide == MenuFocus.Menu)
@@ -634,7 +632,7 @@ public class Menu_Tournament : MonoBehaviour
 			}
 			if (flg_ActiveSide == MenuFocus.TournamentTable)
 			{
-				if (!flag && GamePadMan.GetButtonDown(padPort, ButtonAct.Confirm))
+				if (!isStoryMode && GamePadMan.GetButtonDown(padPort, ButtonAct.Confirm))
 				{
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 					Wakeup_WrestlerSelect_Dialog();
@@ -672,14 +670,14 @@ public class Menu_Tournament : MonoBehaviour
 					{
 						List_Cursor_Pos = 0;
 					}
-					int scroll_Rect_Top2 = script_Generate_Tournament.Scroll_Rect_Top;
+					int scroll_Rect_Top = script_Generate_Tournament.Scroll_Rect_Top;
 					Update_List();
-					if (scroll_Rect_Top2 != script_Generate_Tournament.Scroll_Rect_Top && !Menu_MouseInput.flg_keep_cursor)
+					if (scroll_Rect_Top != script_Generate_Tournament.Scroll_Rect_Top && !Menu_MouseInput.flg_keep_cursor)
 					{
 						script_Generate_Tournament.flg_change_mouse_pos = true;
 						if (mouse_pos != -1)
 						{
-							mouse_pos = mouse_pos - scroll_Rect_Top2 + script_Generate_Tournament.Scroll_Rect_Top;
+							mouse_pos = mouse_pos - scroll_Rect_Top + script_Generate_Tournament.Scroll_Rect_Top;
 						}
 					}
 				}
@@ -720,9 +718,9 @@ public class Menu_Tournament : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = GlobalParam.IsStoryMode();
+		bool isStoryMode = GlobalParam.IsStoryMode();
 		// In story mode any left click moves on, just as Confirm does.
-		if (flag && Input.GetMouseButtonDown(0))
+		if (isStoryMode && Input.GetMouseButtonDown(0))
 		{
 			StartCoroutine("LoadNext", Scene_StoryMain.GetNext());
 		}
@@ -731,7 +729,7 @@ public class Menu_Tournament : MonoBehaviour
 			// The pointer is off every plate, so the hover is cleared. The next hover then counts
 			// as a new plate even if it is the one the cursor is on.
 			mouse_pos = -1;
-			if (!flag && Input.GetMouseButtonDown(1))
+			if (!isStoryMode && Input.GetMouseButtonDown(1))
 			{
 				if (flg_ActiveSide == MenuFocus.TournamentTable)
 				{
@@ -771,7 +769,7 @@ public class Menu_Tournament : MonoBehaviour
 				{
 					continue;
 				}
-				if (!flag && Input.GetMouseButtonDown(0))
+				if (!isStoryMode && Input.GetMouseButtonDown(0))
 				{
 					flg_ActiveSide = MenuFocus.TournamentTable;
 					Update_SelectSide();
@@ -795,7 +793,7 @@ public class Menu_Tournament : MonoBehaviour
 					}
 					return;
 				}
-				else if (flg_ActiveSide == MenuFocus.TournamentTable && !flag && Input.GetMouseButtonDown(1))
+				else if (flg_ActiveSide == MenuFocus.TournamentTable && !isStoryMode && Input.GetMouseButtonDown(1))
 				{
 					// Right-click on a filled slot erases it. On an empty slot it goes back to the
 					// menu instead.
@@ -877,13 +875,13 @@ public class Menu_Tournament : MonoBehaviour
 
 	private void Generate_InputDialog()
 	{
-		int num = (int)SaveData.inst.optionSettings.language;
+		int language = (int)SaveData.inst.optionSettings.language;
 		flg_DialogInput = true;
 		Dialog_InputDialog = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Interface/Prefab/Dialog_InputText"));
 		script_InputDialog = Dialog_InputDialog.GetComponent<Dialog_InputText>();
 		string[] str = new string[2] { "トーナメント名入力", "Tournament Name Entry" };
-		script_InputDialog.Set_Label(str[num]);
-		script_InputDialog.Set_ButtonLabel(StringData.Decide[num], StringData.Cancel[num]);
+		script_InputDialog.Set_Label(str[language]);
+		script_InputDialog.Set_ButtonLabel(StringData.Decide[language], StringData.Cancel[language]);
 		script_InputDialog.SetInputText(Record_Text);
 		// Tournament names are limited to 18 characters.
 		script_InputDialog.Set_TextLimit(18);
@@ -919,8 +917,8 @@ public class Menu_Tournament : MonoBehaviour
 		GlobalParam.Tournament_Init();
 		GameObject original = (GameObject)Resources.Load("Interface/Prefab/Dialog_TournamentInital", typeof(GameObject));
 		Transform parent = GameObject.Find("UI_Root").transform;
-		GameObject obj = UnityEngine.Object.Instantiate(original, parent);
-		obj.transform.localScale = Vector3.one;
+		GameObject dialog = UnityEngine.Object.Instantiate(original, parent);
+		dialog.transform.localScale = Vector3.one;
 		Dialog_TournamentInitalize.inst.Init(GlobalParam.m_BattleRule, GlobalParam.TournamentData.GroupType, GlobalParam.TournamentData.FrameCount, false);
 	}
 
@@ -1186,8 +1184,8 @@ public class Menu_Tournament : MonoBehaviour
 		{
 			List_Cursor_Pos = 0;
 			Set_TournamentList();
-			bool flag = GlobalParam.IsStoryMode();
-			if (!flag)
+			bool isStoryMode = GlobalParam.IsStoryMode();
+			if (!isStoryMode)
 			{
 				Wakeup_Dialog_TournamentSetting();
 			}
@@ -1204,8 +1202,8 @@ public class Menu_Tournament : MonoBehaviour
 		}
 		case SeqEnum.EntryDialog_Wait:
 		{
-			bool flag = GlobalParam.IsStoryMode();
-			if (!flag)
+			bool isStoryMode = GlobalParam.IsStoryMode();
+			if (!isStoryMode)
 			{
 				// While the settings dialog is closing by Return, all other input is skipped. The
 				// teardown then happens on the frame after flg_Return clears.
@@ -1261,7 +1259,7 @@ public class Menu_Tournament : MonoBehaviour
 			Update_Input();
 			if (flg_ActiveSide == MenuFocus.TournamentTable && GuideScript != null)
 			{
-				if (!flag)
+				if (!isStoryMode)
 				{
 					GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_008_12);
 				}

@@ -86,16 +86,14 @@ public class Dialog_MoveList : MonoBehaviour
 	private void Awake()
 	{
 		inst = this;
-		GameObject gameObject = GameObject.Find("Guide");
-		if (gameObject != null)
+		GameObject guide = GameObject.Find("Guide");
+		if (guide != null)
 		{
-			GuideScript = gameObject.GetComponent<Guide>();
+			GuideScript = guide.GetComponent<Guide>();
 		}
 		skipInput = false;
-		GameObject gameObject2 = GameObject.Find("UI_Root/MoveChangeName/Equipment");
-		dialog_EquipmentList = gameObject2.GetComponent<Dialog_EquipmentList>();
-		gameObject2 = GameObject.Find("UI_Root/MoveChangeName/FIlterList");
-		dialog_FilterList = gameObject2.GetComponent<Dialog_FilterList>();
+		dialog_EquipmentList = GameObject.Find("UI_Root/MoveChangeName/Equipment").GetComponent<Dialog_EquipmentList>();
+		dialog_FilterList = GameObject.Find("UI_Root/MoveChangeName/FIlterList").GetComponent<Dialog_FilterList>();
 		move_list = new List<SkillID>();
 		dispSlotList = new List<SkillSlotEnum>();
 		filter_list = new List<SkillFilteringType>();
@@ -199,13 +197,13 @@ public class Dialog_MoveList : MonoBehaviour
 		ScrollBar_Shift();
 	}
 
-	private bool Cheack_RewardSkill(SkillID num)
+	private bool Cheack_RewardSkill(SkillID skillID)
 	{
 		// Subscription moves are always unlocked. A move given as a mission reward is hidden while
 		// that mission's clear rank is still 0. Any move that is not a reward is unlocked.
 		foreach (SkillID item in SaveData.GetInst().subscrib_wrestler_move_id)
 		{
-			if (num == item)
+			if (skillID == item)
 			{
 				return true;
 			}
@@ -217,7 +215,7 @@ public class Dialog_MoveList : MonoBehaviour
 			// one.
 			for (int j = 0; j < 5; j++)
 			{
-				if (missionData.rewardSkills[j] == SkillID.Invalid || num != missionData.rewardSkills[j])
+				if (missionData.rewardSkills[j] == SkillID.Invalid || skillID != missionData.rewardSkills[j])
 				{
 					continue;
 				}
@@ -448,7 +446,7 @@ public class Dialog_MoveList : MonoBehaviour
 		}
 		// Shows every slot below 91 and every filter type below 41 except Craft, with no slot or
 		// category filtering.
-		for (SkillSlotEnum skillSlotEnum = SkillSlotEnum.Stand_X; skillSlotEnum < (SkillSlotEnum)91; skillSlotEnum++)
+		for (SkillSlotEnum skillSlotEnum = SkillSlotEnum.Stand_X; skillSlotEnum < SkillSlotEnum.Num; skillSlotEnum++)
 		{
 			dispSlotList.Add(skillSlotEnum);
 		}
@@ -480,14 +478,14 @@ public class Dialog_MoveList : MonoBehaviour
 				filter_list.Add((SkillFilteringType)j);
 			}
 		}
-		bool[] array = new bool[91];
+		bool[] shownSlots = new bool[(int)SkillSlotEnum.Num];
 		foreach (SkillSlotEnum dispSlot in dispSlotList)
 		{
-			array[(int)dispSlot] = true;
+			shownSlots[(int)dispSlot] = true;
 		}
 		int count = SkillInfoManager.inst.skillIDList.Count;
-		List<int> list = new List<int>();
-		List<int> list2 = new List<int>();
+		List<int> sortKeys = new List<int>();
+		List<int> skillIDs = new List<int>();
 		for (int k = 0; k < count; k++)
 		{
 			SkillID skillID = SkillInfoManager.inst.skillIDList[k];
@@ -500,48 +498,46 @@ public class Dialog_MoveList : MonoBehaviour
                 if (dialog_FilterList.flg_SelectFilterList[(int)skillInfo.filteringType] &&
 					DataBase.CheckValidation_DLCMove(skillID))
                 {
-                    bool flag = false;
-                    int num = 0;
+                    bool hasSortKey = false;
+                    int sortKey = 0;
                     // Only the first slot in dispSlotList order for which the move has a non-zero
                     // order is used. A move with no order in any shown slot is left out.
-                    foreach (SkillSlotEnum dispSlot2 in dispSlotList)
+                    foreach (SkillSlotEnum dispSlot in dispSlotList)
                     {
-                        num = skillInfo.sortingOrder[(int)dispSlot2];
-                        if (num > 0)
+                        sortKey = skillInfo.sortingOrder[(int)dispSlot];
+                        if (sortKey > 0)
                         {
                             // This is the sort key: the move's order within its first matching
                             // slot, plus the slot index times 10000, so moves group by slot and
                             // then by order. For example, slot 3 with order 12 gives 30012, which
                             // sorts after every slot-2 move. This assumes no order value reaches
                             // 10000.
-                            num += (int)dispSlot2 * 10000;
-                            flag = true;
+                            sortKey += (int)dispSlot * 10000;
+                            hasSortKey = true;
                             break;
                         }
                     }
-                    if (flag)
+                    if (hasSortKey)
                     {
-                        list2.Add((int)skillID);
-                        list.Add(num);
+                        skillIDs.Add((int)skillID);
+                        sortKeys.Add(sortKey);
                     }
                 }
 			}
 		}
-		if (list2.Count > 0)
+		if (skillIDs.Count > 0)
 		{
-			int[] array2 = list2.ToArray();
-			int[] temp_ary = list.ToArray();
-			Misc.QuickSort_Int(temp_ary, array2, 0, 0, list2.Count - 1);
-			int[] array3 = array2;
-			foreach (int no in array3)
+			int[] sortedIDs = skillIDs.ToArray();
+			int[] temp_ary = sortKeys.ToArray();
+			Misc.QuickSort_Int(temp_ary, sortedIDs, 0, 0, skillIDs.Count - 1);
+			foreach (int no in sortedIDs)
 			{
 				move_list.Add((SkillID)no);
 			}
 		}
-		GameObject[] array4 = Obj_Button;
-		foreach (GameObject gameObject in array4)
+		foreach (GameObject button in Obj_Button)
 		{
-			UnityEngine.Object.Destroy(gameObject);
+			UnityEngine.Object.Destroy(button);
 		}
 		Active_Cursor = 0;
 		now_scroll_limit_num = (scroll_limit_num = 6);
@@ -568,40 +564,40 @@ public class Dialog_MoveList : MonoBehaviour
 			localPosition.y -= 40f;
 		}
 		UpdateMoveNameButtons();
-		UISprite component = Obj_ScrollBar.GetComponent<UISprite>();
-		UIWidget component2 = component.GetComponent<UIWidget>();
+		UISprite sprite = Obj_ScrollBar.GetComponent<UISprite>();
+		UIWidget widget = sprite.GetComponent<UIWidget>();
 		// The bar height is 280 divided by the number of 7-row pages, with a minimum of 20. For
 		// example, 28 moves give 4 pages and a height of 70, and then barShift_num is
 		// (280-70)/(28-7) = 10 per row.
-		float num = (float)move_list.Count / 7f;
-		if (num < 1f)
+		float pageCount = (float)move_list.Count / 7f;
+		if (pageCount < 1f)
 		{
-			num = 1f;
+			pageCount = 1f;
 		}
-		float num2 = 280f / num;
-		if (num2 < 20f)
+		float barHeight = 280f / pageCount;
+		if (barHeight < 20f)
 		{
-			num2 = 20f;
+			barHeight = 20f;
 		}
-		component2.height = (int)num2;
-		Vector3 localPosition2 = Obj_ScrollBar.transform.localPosition;
+		widget.height = (int)barHeight;
+		Vector3 barPosition = Obj_ScrollBar.transform.localPosition;
 		// This aligns the bar with the top of the 280-high track, whose centre is at 0.
-		localPosition2.y = 140f - (float)component2.height / 2f;
-		Obj_ScrollBar.transform.localPosition = localPosition2;
-		base_barpos = localPosition2;
-		Vector3 newSize = new Vector3(component2.width, component2.height, 0f);
+		barPosition.y = 140f - (float)widget.height / 2f;
+		Obj_ScrollBar.transform.localPosition = barPosition;
+		base_barpos = barPosition;
+		Vector3 newSize = new Vector3(widget.width, widget.height, 0f);
 		Ngui_Lib.ChangeWidgetColliderSize(Obj_ScrollBar, newSize);
-		GameObject gameObject = base.transform.Find("ScrollBar").gameObject;
-		if (num > 1f)
+		GameObject scrollBar = base.transform.Find("ScrollBar").gameObject;
+		if (pageCount > 1f)
 		{
 			// The bar moves through the free track space in equal steps, one step per row the
 			// window can scroll.
-			barShift_num = (float)(280 - component2.height) / (float)(move_list.Count - 1 - 6);
-			gameObject.SetActive(value: true);
+			barShift_num = (float)(280 - widget.height) / (float)(move_list.Count - 1 - 6);
+			scrollBar.SetActive(value: true);
 		}
 		else
 		{
-			gameObject.SetActive(value: false);
+			scrollBar.SetActive(value: false);
 		}
 	}
 
@@ -622,14 +618,14 @@ public class Dialog_MoveList : MonoBehaviour
 				buttonMoveName.ChangeState(change_flg: false, select_flg: false);
 			}
 		}
-		int num = 0;
-		int num2 = 6;
+		int firstRow = 0;
+		int lastRow = 6;
 		if (now_scroll_limit_num >= 7)
 		{
-			num = now_scroll_limit_num - 6;
-			num2 = now_scroll_limit_num;
+			firstRow = now_scroll_limit_num - 6;
+			lastRow = now_scroll_limit_num;
 		}
-		for (int j = num; j <= num2; j++)
+		for (int j = firstRow; j <= lastRow; j++)
 		{
 			if (j == move_list.Count)
 			{
@@ -849,27 +845,27 @@ public class Dialog_MoveList : MonoBehaviour
 
 	private void ScrollBar_Shift()
 	{
-		int num = 0;
+		int scrolledRows = 0;
 		Vector3 localPosition = base_barpos;
-		num = scroll_limit_num - 6;
-		if (num <= 0)
+		scrolledRows = scroll_limit_num - 6;
+		if (scrolledRows <= 0)
 		{
-			num = 0;
+			scrolledRows = 0;
 		}
-		localPosition.y -= barShift_num * (float)num;
+		localPosition.y -= barShift_num * (float)scrolledRows;
 		Obj_ScrollBar.transform.localPosition = localPosition;
 	}
 
 	private void Scroll_Shift()
 	{
-		int num = 0;
+		int scrolledRows = 0;
 		Vector3 localPosition = base_pos;
-		num = scroll_limit_num - 6;
-		if (num <= 0)
+		scrolledRows = scroll_limit_num - 6;
+		if (scrolledRows <= 0)
 		{
-			num = 0;
+			scrolledRows = 0;
 		}
-		localPosition.y += 40f * (float)num;
+		localPosition.y += 40f * (float)scrolledRows;
 		Obj_ScrollView.transform.localPosition = localPosition;
 	}
 
@@ -1013,11 +1009,11 @@ public class Dialog_MoveList : MonoBehaviour
 			if (Input.GetMouseButton(0))
 			{
 				Menu_MouseInput.DragScrollBar(Obj_ScrollBar, false);
-				float num = base_barpos.y - Obj_ScrollBar.transform.localPosition.y;
-				num /= barShift_num;
+				float rowOffset = base_barpos.y - Obj_ScrollBar.transform.localPosition.y;
+				rowOffset /= barShift_num;
 				// The drag offset is turned back into rows and clamped, so the window always ends
 				// on a valid last row.
-				scroll_limit_num = (int)num + 6;
+				scroll_limit_num = (int)rowOffset + 6;
 				if (scroll_limit_num < 6)
 				{
 					scroll_limit_num = 6;
@@ -1158,7 +1154,7 @@ public class Dialog_MoveList : MonoBehaviour
 		{
 			GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_093_06);
 		}
-		int num = (int)SaveData.inst.optionSettings.language;
+		int language = (int)SaveData.inst.optionSettings.language;
 		Transform parent = GameObject.Find("UI_Root_Peculiar/UI_PeculiarCamera").transform;
 		GameObject original = (GameObject)Resources.Load("Interface/Prefab/Dialog_InputText", typeof(GameObject));
 		Obj_Input_Dialog = UnityEngine.Object.Instantiate(original);
@@ -1168,9 +1164,9 @@ public class Dialog_MoveList : MonoBehaviour
 		// Names are limited to 30 characters. The prompt is picked by the language index, which
 		// must be 0 or 1.
 		dialog_inputText.Set_TextLimit(30);
-		string[] text = new string[2] { "技名を入力してください", "Please Enter Move Name" };
-		dialog_inputText.Set_Label(text[num]);
-		dialog_inputText.Set_ButtonLabel(StringData.Decide[num], StringData.Cancel[num]);
+		string[] prompt = new string[2] { "技名を入力してください", "Please Enter Move Name" };
+		dialog_inputText.Set_Label(prompt[language]);
+		dialog_inputText.Set_ButtonLabel(StringData.Decide[language], StringData.Cancel[language]);
 		string skillName = DataBase.GetSkillName(move_list[Active_Cursor]);
 		dialog_inputText.SetInputText(skillName);
 		flg_set_name = true;
@@ -1190,11 +1186,11 @@ public class Dialog_MoveList : MonoBehaviour
 		flg_set_name = false;
 		if (dialog_inputText.flg_InputText)
 		{
-			bool flag = false;
-			string text = dialog_inputText.Get_Text();
+			bool replaced = false;
+			string newName = dialog_inputText.Get_Text();
 			ChangeMoveName item = new ChangeMoveName
 			{
-				name = text,
+				name = newName,
 				move_no = move_list[Active_Cursor]
 			};
 			// An existing entry for this move is replaced and a new one is added only when none
@@ -1203,16 +1199,16 @@ public class Dialog_MoveList : MonoBehaviour
 			{
 				if (SaveData.GetInst().changeMove[i].move_no == item.move_no)
 				{
-					flag = true;
+					replaced = true;
 					SaveData.GetInst().changeMove[i] = item;
 				}
 			}
-			if (!flag)
+			if (!replaced)
 			{
 				SaveData.GetInst().changeMove.Add(item);
 			}
 			buttonMoveName = Obj_Button[Active_Cursor].GetComponent<ButtonMoveName>();
-			buttonMoveName.SetLabel(text);
+			buttonMoveName.SetLabel(newName);
 		}
 		if (GuideScript != null)
 		{

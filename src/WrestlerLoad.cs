@@ -89,7 +89,7 @@ public class WrestlerLoad : MonoBehaviour
 		SaveData saveData = SaveData.GetInst();
 		for (int i = 0; i < saveData.editWrestlerData.Count; i++)
 		{
-			bool flag = false;
+			bool isSubscribed = false;
 			// A save index is skipped when any non-referee subscription carries the same id, so
 			// referee items never hide a wrestler.
 			foreach (SubscribeItemInfo subscribeItemInfo in saveData.subscribeItemInfoData)
@@ -100,11 +100,11 @@ public class WrestlerLoad : MonoBehaviour
 				}
 				if (i == subscribeItemInfo.GetItemId())
 				{
-					flag = true;
+					isSubscribed = true;
 					break;
 				}
 			}
-			if (flag)
+			if (isSubscribed)
 			{
 				continue;
 			}
@@ -131,42 +131,41 @@ public class WrestlerLoad : MonoBehaviour
 			this.edit_button_filter.Set_Collider_Pos(160f, 0f);
 		}
 		this.script_WrestlerDraw_Dialog = base.gameObject.AddComponent<WrestlerDraw_Dialog>();
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.prefab_data_window);
-		gameObject.transform.parent = base.transform.Find("BasePlane").gameObject.transform;
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = new Vector3(-63f, -42f, 1f);
-		this.edit_window = gameObject.GetComponent<WrestlerDataWindow>();
+		GameObject dataWindow = UnityEngine.Object.Instantiate<GameObject>(this.prefab_data_window);
+		dataWindow.transform.parent = base.transform.Find("BasePlane").gameObject.transform;
+		dataWindow.transform.localScale = Vector3.one;
+		dataWindow.transform.localPosition = new Vector3(-63f, -42f, 1f);
+		this.edit_window = dataWindow.GetComponent<WrestlerDataWindow>();
 		this.Obj_ScrollBar = base.transform.Find("BasePlane/ScrollBar/ScrollBarNob").gameObject;
-		UISprite component = this.Obj_ScrollBar.GetComponent<UISprite>();
-		UIWidget component2 = component.GetComponent<UIWidget>();
+		UISprite sprite = this.Obj_ScrollBar.GetComponent<UISprite>();
+		UIWidget widget = sprite.GetComponent<UIWidget>();
 		// Thumb height is 530 divided by the number of 12-row pages, at least 20; for example 30
 		// wrestlers give 530 / 2.5 = 212.
-		float num = (float)this.max / 12f;
-		if (num < 1f)
+		float pageCount = (float)this.max / 12f;
+		if (pageCount < 1f)
 		{
-			num = 1f;
+			pageCount = 1f;
 		}
-		float num2 = 530f / num;
-		if (num2 < 20f)
+		float barHeight = 530f / pageCount;
+		if (barHeight < 20f)
 		{
-			num2 = 20f;
+			barHeight = 20f;
 		}
-		component2.height = (int)num2;
+		widget.height = (int)barHeight;
 		vector = this.Obj_ScrollBar.transform.localPosition;
 		// Pins the thumb's top edge to y 265, the top of the 530-unit track.
-		vector.y = 265f - (float)component2.height / 2f;
+		vector.y = 265f - (float)widget.height / 2f;
 		this.Obj_ScrollBar.transform.localPosition = vector;
 		this.base_barpos = vector;
 		Ngui_Lib.AddBoxCollider(this.Obj_ScrollBar, 0f);
 		// Only scrollable lists keep the bar; barShift_num is the thumb travel per row, e.g. (530
 		// - 212) / (30 - 12) = 17.67 for 30 wrestlers.
-		if (num > 1f)
+		if (pageCount > 1f)
 		{
-			this.barShift_num = (float)(530 - component2.height) / (float)(this.max - 1 - 11);
+			this.barShift_num = (float)(530 - widget.height) / (float)(this.max - 1 - 11);
 			return;
 		}
-		GameObject gameObject2 = base.transform.Find("BasePlane/ScrollBar").gameObject;
-		gameObject2.SetActive(false);
+		base.transform.Find("BasePlane/ScrollBar").gameObject.SetActive(false);
 	}
 
 	/// <summary>
@@ -199,15 +198,15 @@ public class WrestlerLoad : MonoBehaviour
 	/// </summary>
 	private void ChangeState()
 	{
-		int num = 0;
-		int num2 = 12;
+		int top = 0;
+		int bottom = 12;
 		if (this.scroll_limit_num >= 12)
 		{
-			num = this.scroll_limit_num - 11;
-			num2 = this.scroll_limit_num + 1;
+			top = this.scroll_limit_num - 11;
+			bottom = this.scroll_limit_num + 1;
 		}
-		this.ChangeScroll(num, num2);
-		for (int i = num; i < num2; i++)
+		this.ChangeScroll(top, bottom);
+		for (int i = top; i < bottom; i++)
 		{
 			// Guards the fixed 12-row window when the list is shorter than 12.
 			if (i >= this.Obj_Button.Length)
@@ -246,9 +245,9 @@ public class WrestlerLoad : MonoBehaviour
 			{
 				Menu_MouseInput.DragScrollBar(this.Obj_ScrollBar, false);
 				// Converts thumb drag distance into rows, then clamps the bottom row to 11..max-1.
-				float num = this.base_barpos.y - this.Obj_ScrollBar.transform.localPosition.y;
-				num /= this.barShift_num;
-				this.scroll_limit_num = (int)num + 11;
+				float rowOffset = this.base_barpos.y - this.Obj_ScrollBar.transform.localPosition.y;
+				rowOffset /= this.barShift_num;
+				this.scroll_limit_num = (int)rowOffset + 11;
 				if (this.scroll_limit_num < 11)
 				{
 					this.scroll_limit_num = 11;
@@ -424,7 +423,7 @@ public class WrestlerLoad : MonoBehaviour
 	{
 		// Counts rows not under the pointer; when none is hovered, mouse_pos becomes -1 so the
 		// next hover counts as new.
-		int num = 0;
+		int unhoveredRows = 0;
 		if (Input.GetMouseButtonDown(1))
 		{
 			this.result = -1;
@@ -465,8 +464,8 @@ public class WrestlerLoad : MonoBehaviour
 			}
 			else
 			{
-				num++;
-				if (num >= this.max)
+				unhoveredRows++;
+				if (unhoveredRows >= this.max)
 				{
 					this.mouse_pos = -1;
 				}
@@ -485,17 +484,17 @@ public class WrestlerLoad : MonoBehaviour
 	}
 
 	/// <summary>
-	/// num is an index into SaveData.editWrestlerData, not a row index; callers map through
+	/// saveIndex is an index into SaveData.editWrestlerData, not a row index; callers map through
 	/// wrestler_list.
 	/// </summary>
-	private void WretelerActive(int num = 0, bool flg = false)
+	private void WretelerActive(int saveIndex = 0, bool flg = false)
 	{
 		if (this.max == 0)
 		{
 			return;
 		}
 		this.script_WrestlerDraw_Dialog.Draw(flg);
-		EditWrestlerData editWrestlerData = SaveData.inst.editWrestlerData[num];
+		EditWrestlerData editWrestlerData = SaveData.inst.editWrestlerData[saveIndex];
 		this.script_WrestlerDraw_Dialog.Set(0, editWrestlerData.editWrestlerID, WrestlerDraw_Dialog.POS_TYPE.DIALOG2, 0, PlDirEnum.Right);
 		this.script_WrestlerDraw_Dialog.SetPosition(0, -1.5f, -0.25f);
 	}
@@ -503,24 +502,24 @@ public class WrestlerLoad : MonoBehaviour
 	private void ScrollBar_Shift()
 	{
 		Vector3 vector = this.base_barpos;
-		int num = this.scroll_limit_num - 11;
-		if (num <= 0)
+		int scrolledRows = this.scroll_limit_num - 11;
+		if (scrolledRows <= 0)
 		{
-			num = 0;
+			scrolledRows = 0;
 		}
-		vector.y -= this.barShift_num * (float)num;
+		vector.y -= this.barShift_num * (float)scrolledRows;
 		this.Obj_ScrollBar.transform.localPosition = vector;
 	}
 
 	private void Scroll_Shift()
 	{
 		Vector3 vector = this.base_scrollpos;
-		int num = this.scroll_limit_num - 11;
-		if (num <= 0)
+		int scrolledRows = this.scroll_limit_num - 11;
+		if (scrolledRows <= 0)
 		{
-			num = 0;
+			scrolledRows = 0;
 		}
-		vector.y += 45f * (float)num;
+		vector.y += 45f * (float)scrolledRows;
 		this.Obj_Scroll.transform.localPosition = vector;
 	}
 

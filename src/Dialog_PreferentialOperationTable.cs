@@ -86,13 +86,13 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 		this.Obj_Base_Plane = base.transform.Find("BasePlane").gameObject;
 		// Every button array is indexed by the same 0-47 slot number, so the three arrays must
 		// stay the same length as BUTTON_MAX.
-		this.Obj_Button = new GameObject[48];
-		this.Obj_ButtonPosition = new GameObject[48];
-		this.Obj_ButtonLabel = new GameObject[48];
+		this.Obj_Button = new GameObject[BUTTON_MAX];
+		this.Obj_ButtonPosition = new GameObject[BUTTON_MAX];
+		this.Obj_ButtonLabel = new GameObject[BUTTON_MAX];
 		this.Obj_TableColumn = new GameObject[4];
-		this.Obj_TableRow = new GameObject[12];
-		this.percent_num = new int[24];
-		string[,] array = new string[,]
+		this.Obj_TableRow = new GameObject[ITEM_MAX];
+		this.percent_num = new int[PERCENT_BUTTON_MAX];
+		string[,] moveActNames = new string[,]
 		{
 			{
 				"起こす",
@@ -144,17 +144,17 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 			}
 		};
 		this.button_list_name = new List<string>();
-		// array.Length counts both language rows, so halving it gives the 22 entries per language.
+		// moveActNames.Length counts both language rows, so half of it is the 22 entries per language.
 		// A list index equals the AIPriorityActEnum value, which ResultScroll and the label lookup
 		// below rely on.
-		for (int i = 0; i < array.Length / 2; i++)
+		for (int i = 0; i < moveActNames.Length / 2; i++)
 		{
-			string item = ChangeCommand.ChangeCommandName(array[(int)SaveData.inst.optionSettings.language, i]);
+			string item = ChangeCommand.ChangeCommandName(moveActNames[(int)SaveData.inst.optionSettings.language, i]);
 			this.button_list_name.Add(item);
 		}
-		for (int j = 0; j < 48; j++)
+		for (int j = 0; j < BUTTON_MAX; j++)
 		{
-			if (j < 24)
+			if (j < PERCENT_BUTTON_MAX)
 			{
 				this.Obj_Button[j] = base.transform.Find("BasePlane/ButtonPercent/List" + j + "/BasePlane").gameObject;
 				this.Obj_ButtonPosition[j] = base.transform.Find("BasePlane/ButtonPercent/List" + j).gameObject;
@@ -162,10 +162,10 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 				this.percent_num[j] = 0;
 				Ngui_Lib.setText(this.Obj_ButtonLabel[j], this.percent_num[j] + "%");
 			}
-			else if (j < 36)
+			else if (j < MOVE_BUTTON_MAX)
 			{
-				SkillID empty = SkillID.Empty;
-				int num = 0;
+				SkillID triggerSkill = SkillID.Empty;
+				int triggerSlot = 0;
 				this.Obj_Button[j] = base.transform.Find("BasePlane/StartingArtsList/List" + (j - 24) + "/BasePlane").gameObject;
 				// Anchor is taken from the ButtonPercent row, not StartingArtsList, so
 				// Get_ButtonPosition for slots 24-35 adds the trigger button's offset to the
@@ -174,15 +174,15 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 				this.Obj_ButtonLabel[j] = base.transform.Find("BasePlane/StartingArtsList/List" + (j - 24) + "/BasePlane/Label").gameObject;
 				// A triggerAct of -1 means no move is set and shows "-"; any other value indexes
 				// skillSlot.
-				num = (int)Dialog_Create.wparam.aiParam.priorityAct[j - 24].triggerAct;
-				if (num == -1)
+				triggerSlot = (int)Dialog_Create.wparam.aiParam.priorityAct[j - 24].triggerAct;
+				if (triggerSlot == -1)
 				{
 					Ngui_Lib.setText(this.Obj_ButtonLabel[j], "-");
 				}
 				else
 				{
-					empty = Dialog_Create.wparam.skillSlot[num];
-					string skillName = DataBase.GetSkillName(empty);
+					triggerSkill = Dialog_Create.wparam.skillSlot[triggerSlot];
+					string skillName = DataBase.GetSkillName(triggerSkill);
 					Ngui_Lib.setText(this.Obj_ButtonLabel[j], skillName);
 				}
 			}
@@ -196,31 +196,31 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 				Ngui_Lib.setText(this.Obj_ButtonLabel[j], this.button_list_name[(int)Dialog_Create.wparam.aiParam.priorityAct[j - 36].moveAct]);
 			}
 		}
-		for (int k = 0; k < 48; k++)
+		for (int k = 0; k < BUTTON_MAX; k++)
 		{
 			Ngui_Lib.AddBoxCollider(this.Obj_Button[k], 0f);
 		}
-		int num2 = 0;
-		// Slot l and l + 12 both come from row num2. For example, row 3 fills slot 3 from LDmg and
+		int row = 0;
+		// Slot l and l + 12 both come from the same row. For example, row 3 fills slot 3 from LDmg and
 		// slot 15 from HDmg. The second half of the loop only refreshes labels for 12-23.
-		for (int l = 0; l < 24; l++)
+		for (int l = 0; l < PERCENT_BUTTON_MAX; l++)
 		{
-			if (l < 12)
+			if (l < ITEM_MAX)
 			{
-				this.percent_num[l] = (int)Dialog_Create.wparam.aiParam.priorityAct_LDmg[num2];
-				this.percent_num[l + 12] = (int)Dialog_Create.wparam.aiParam.priorityAct_HDmg[num2];
-				num2++;
+				this.percent_num[l] = (int)Dialog_Create.wparam.aiParam.priorityAct_LDmg[row];
+				this.percent_num[l + 12] = (int)Dialog_Create.wparam.aiParam.priorityAct_HDmg[row];
+				row++;
 			}
 			Ngui_Lib.setText(this.Obj_ButtonLabel[l], this.percent_num[l] + "%");
 		}
 		this.Obj_ElementLabel = base.transform.Find("BasePlane/TableElement/Table_Mark/BasePlane/Label").gameObject;
-		string[] array2 = new string[]
+		string[] elementLabel = new string[]
 		{
 			"操作",
 			"Controls"
 		};
-		Ngui_Lib.setText(this.Obj_ElementLabel, array2[(int)SaveData.inst.optionSettings.language]);
-		string[,] array3 = new string[,]
+		Ngui_Lib.setText(this.Obj_ElementLabel, elementLabel[(int)SaveData.inst.optionSettings.language]);
+		string[,] columnLabels = new string[,]
 		{
 			{
 				"相手の\nダメージ小",
@@ -238,17 +238,17 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 		for (int m = 0; m < this.Obj_TableColumn.Length; m++)
 		{
 			this.Obj_TableColumn[m] = base.transform.Find("BasePlane/TableElement/OpponentDamege" + m + "/BasePlane/Label").gameObject;
-			Ngui_Lib.setText(this.Obj_TableColumn[m], array3[(int)SaveData.inst.optionSettings.language, m]);
+			Ngui_Lib.setText(this.Obj_TableColumn[m], columnLabels[(int)SaveData.inst.optionSettings.language, m]);
 		}
 		for (int n = 0; n < this.Obj_TableRow.Length; n++)
 		{
 			this.Obj_TableRow[n] = base.transform.Find("BasePlane/TableElement/CpuActionList" + n + "/BasePlane/Label").gameObject;
-			string[] array4 = new string[]
+			string[] rowLabel = new string[]
 			{
 				"行う確率",
 				"Probability"
 			};
-			Ngui_Lib.setText(this.Obj_TableRow[n], array4[(int)SaveData.inst.optionSettings.language]);
+			Ngui_Lib.setText(this.Obj_TableRow[n], rowLabel[(int)SaveData.inst.optionSettings.language]);
 		}
 		this.prefab_Dialog_CpuArtsSetting = (Resources.Load("Interface/Prefab/Dialog_CpuArtsSetting", typeof(GameObject)) as GameObject);
 		this.prefab_DialogNum = (Resources.Load("Interface/Prefab/Dialog_Num", typeof(GameObject)) as GameObject);
@@ -257,10 +257,10 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 		// Awake highlights nothing. Start then sets the cursor to slot 0.
 		this.Active_Cursor = -1;
 		this.ChangeState();
-		GameObject gameObject = GameObject.Find("Guide");
-		if (gameObject != null)
+		GameObject guide = GameObject.Find("Guide");
+		if (guide != null)
 		{
-			this.GuideScript = gameObject.GetComponent<Guide>();
+			this.GuideScript = guide.GetComponent<Guide>();
 			// Saved so the guide text can be restored when a sub-dialog closes.
 			this.return_guide = this.GuideScript.m_ID;
 		}
@@ -268,7 +268,7 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 
 	private void ChangeState()
 	{
-		for (int i = 0; i < 48; i++)
+		for (int i = 0; i < BUTTON_MAX; i++)
 		{
 			if (i == this.Active_Cursor)
 			{
@@ -324,16 +324,16 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 			this.Active_Cursor -= 12;
 			if (this.Active_Cursor < 0)
 			{
-				this.Active_Cursor += 48;
+				this.Active_Cursor += BUTTON_MAX;
 			}
 		}
 		else if (GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorRight))
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			this.Active_Cursor += 12;
-			if (this.Active_Cursor >= 48)
+			if (this.Active_Cursor >= BUTTON_MAX)
 			{
-				this.Active_Cursor -= 48;
+				this.Active_Cursor -= BUTTON_MAX;
 			}
 		}
 		else if (GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorUp))
@@ -342,14 +342,14 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 			this.Active_Cursor--;
 			if (this.Active_Cursor < 0)
 			{
-				this.Active_Cursor += 48;
+				this.Active_Cursor += BUTTON_MAX;
 			}
 		}
 		else if (GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorDown))
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			this.Active_Cursor++;
-			if (this.Active_Cursor >= 48)
+			if (this.Active_Cursor >= BUTTON_MAX)
 			{
 				this.Active_Cursor = 0;
 			}
@@ -358,7 +358,7 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 		{
 			// The Y button opens the numeric entry in quick mode and applies only to percentage
 			// slots.
-			if (this.Active_Cursor >= 24)
+			if (this.Active_Cursor >= PERCENT_BUTTON_MAX)
 			{
 				return result;
 			}
@@ -372,11 +372,11 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 		{
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			UnityEngine.Object.Destroy(this.Obj_Dialog_Num);
-			if (this.Active_Cursor < 24)
+			if (this.Active_Cursor < PERCENT_BUTTON_MAX)
 			{
 				this.Wakeup_Dialog_Num(false);
 			}
-			else if (this.Active_Cursor < 36)
+			else if (this.Active_Cursor < MOVE_BUTTON_MAX)
 			{
 				this.Set_Dialog_CpuArtsSetting();
 			}
@@ -411,14 +411,14 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 		}
 		if (!this.edit_Dialog_Scroll.flg_Active)
 		{
-			string @string = this.edit_Dialog_Scroll.Get_Result();
-			int num = this.edit_Dialog_Scroll.Get_ResultCurosrNum();
+			string moveActName = this.edit_Dialog_Scroll.Get_Result();
+			int resultCursor = this.edit_Dialog_Scroll.Get_ResultCurosrNum();
 			if (this.edit_Dialog_Scroll.flg_Cancel)
 			{
 				return true;
 			}
-			Dialog_Create.wparam.aiParam.priorityAct[this.Active_Cursor - 36].moveAct = (AIPriorityActEnum)Enum.ToObject(typeof(AIPriorityActEnum), num);
-			Ngui_Lib.setText(this.Obj_ButtonLabel[this.Active_Cursor], @string);
+			Dialog_Create.wparam.aiParam.priorityAct[this.Active_Cursor - 36].moveAct = (AIPriorityActEnum)Enum.ToObject(typeof(AIPriorityActEnum), resultCursor);
+			Ngui_Lib.setText(this.Obj_ButtonLabel[this.Active_Cursor], moveActName);
 			return true;
 		}
 		return false;
@@ -470,7 +470,7 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 				this.mouse_pos = -1;
 				return;
 			}
-			for (int i = 0; i < 48; i++)
+			for (int i = 0; i < BUTTON_MAX; i++)
 			{
 				if (this.Obj_Button[i] == Menu_MouseInput.GetHiTObject())
 				{
@@ -486,11 +486,11 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 						}
 						Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 						UnityEngine.Object.Destroy(this.Obj_Dialog_Num);
-						if (this.Active_Cursor < 24)
+						if (this.Active_Cursor < PERCENT_BUTTON_MAX)
 						{
 							this.Wakeup_Dialog_Num(false);
 						}
-						else if (this.Active_Cursor < 36)
+						else if (this.Active_Cursor < MOVE_BUTTON_MAX)
 						{
 							this.Set_Dialog_CpuArtsSetting();
 						}
@@ -522,7 +522,7 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 
 	private void Change_Collider(bool flg)
 	{
-		for (int i = 0; i < 48; i++)
+		for (int i = 0; i < BUTTON_MAX; i++)
 		{
 			Ngui_Lib.ChangeWidgetCollider(this.Obj_Button[i], flg);
 		}
@@ -608,12 +608,12 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 	/// </summary>
 	private void ResultData()
 	{
-		int num = 0;
-		for (int i = 0; i < 12; i++)
+		int row = 0;
+		for (int i = 0; i < ITEM_MAX; i++)
 		{
-			Dialog_Create.wparam.aiParam.priorityAct_LDmg[num] = this.percent_num[i];
-			Dialog_Create.wparam.aiParam.priorityAct_HDmg[num] = this.percent_num[i + 12];
-			num++;
+			Dialog_Create.wparam.aiParam.priorityAct_LDmg[row] = this.percent_num[i];
+			Dialog_Create.wparam.aiParam.priorityAct_HDmg[row] = this.percent_num[i + 12];
+			row++;
 		}
 	}
 
@@ -621,11 +621,11 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 	/// Sums the parent plane, slot anchor and button local offsets to get the dialog-space position
 	/// used to place pop-ups.
 	/// </summary>
-	private Vector3 Get_ButtonPosition(int num)
+	private Vector3 Get_ButtonPosition(int slot)
 	{
 		Vector3 localPosition = this.Obj_Base_Plane.transform.localPosition;
-		localPosition += this.Obj_ButtonPosition[num].transform.localPosition;
-		return localPosition + this.Obj_Button[num].transform.localPosition;
+		localPosition += this.Obj_ButtonPosition[slot].transform.localPosition;
+		return localPosition + this.Obj_Button[slot].transform.localPosition;
 	}
 
 	private void Wakeup_Dialog_Num(bool flg = false)
@@ -640,16 +640,16 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 				this.GuideScript.SetInfoh((GlobalParam.IFH_VAL)((!flg) ? 30015 : 30014));
 			}
 		}
-		this.Obj_Dialog_Num = (UnityEngine.Object.Instantiate(this.prefab_DialogNum) as GameObject);
+		this.Obj_Dialog_Num = UnityEngine.Object.Instantiate(this.prefab_DialogNum);
 		this.edit_Dialog_Num = this.Obj_Dialog_Num.GetComponent<Dialog_Num>();
-		int max_num = 100;
+		int max_num = PERCENT_MAX;
 		this.edit_Dialog_Num.Set_Init(0, max_num, 1);
-		UILabel component = this.Obj_ButtonLabel[this.Active_Cursor].GetComponent<UILabel>();
-		string text = component.text.Replace("%", string.Empty);
+		UILabel label = this.Obj_ButtonLabel[this.Active_Cursor].GetComponent<UILabel>();
+		string digits = label.text.Replace("%", string.Empty);
 		// The current value is parsed back from the label text, so a label must always hold an
 		// integer followed by "%".
-		int num = int.Parse(text);
-		this.edit_Dialog_Num.Set_Label(num);
+		int currentPercent = int.Parse(digits);
+		this.edit_Dialog_Num.Set_Label(currentPercent);
 		this.edit_Dialog_Num.Set_Position(this.Get_ButtonPosition(this.Active_Cursor));
 		this.edit_Dialog_Num.Set_TextureScaling(90, 45, false);
 		if (flg)
@@ -672,18 +672,18 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 			this.GuideScript.ChangeID(this.GuideScript.m_cpulogic_koudou);
 		}
 		this.flg_scrolldialog = true;
-		this.Obj_Scroll = (UnityEngine.Object.Instantiate(this.prefab_Dialog_Scroll) as GameObject);
+		this.Obj_Scroll = UnityEngine.Object.Instantiate(this.prefab_Dialog_Scroll);
 		this.edit_Dialog_Scroll = this.Obj_Scroll.GetComponent<Dialog_Scroll>();
-		UILabel component = this.Obj_ButtonLabel[this.Active_Cursor].GetComponent<UILabel>();
+		UILabel label = this.Obj_ButtonLabel[this.Active_Cursor].GetComponent<UILabel>();
 		for (int i = 0; i < this.button_list_name.Count; i++)
 		{
-			if (component.text == this.button_list_name[i])
+			if (label.text == this.button_list_name[i])
 			{
 				this.edit_Dialog_Scroll.Get_Cursor(i);
 				break;
 			}
 		}
-		this.edit_Dialog_Scroll.Set_Former(component.text);
+		this.edit_Dialog_Scroll.Set_Former(label.text);
 		this.edit_Dialog_Scroll.SetLabel(this.button_list_name);
 		Vector3 position = this.Get_ButtonPosition(this.Active_Cursor);
 		position.x += 13f;
@@ -707,7 +707,7 @@ public class Dialog_PreferentialOperationTable : MonoBehaviour
 			this.GuideScript.ChangeID(this.GuideScript.m_cpulogic_kidou);
 		}
 		this.flg_scrolldialog = true;
-		this.Obj_Scroll = (UnityEngine.Object.Instantiate(this.prefab_Dialog_CpuArtsSetting) as GameObject);
+		this.Obj_Scroll = UnityEngine.Object.Instantiate(this.prefab_Dialog_CpuArtsSetting);
 		this.edit_dialog_CpuArtsSetting = this.Obj_Scroll.GetComponent<Dialog_CpuArtsSetting>();
 		int cursor = (int)Dialog_Create.wparam.aiParam.priorityAct[this.Active_Cursor - 24].triggerAct;
 		this.edit_dialog_CpuArtsSetting.Get_Cursor(cursor);

@@ -76,8 +76,8 @@ public class Generate_OpenLeagueList : MonoBehaviour
         // or the loop below writes past the end.
         Obj_Plate = new GameObject[0x1000];
         Vector3 v = new Vector3(18.6f, -76.6f, 0f);
-        float f = 60f;
-        float num2 = 40f;
+        float columnSpacing = 60f;
+        float rowSpacing = 40f;
         int index = 0;
         for (int i = 0; i < PLATE_MAX; i++)
         {
@@ -91,27 +91,27 @@ public class Generate_OpenLeagueList : MonoBehaviour
                 Obj_Plate[index] = new GameObject();
                 this.ngui.create_sprite(Obj_Plate[index], "Obj_Plate" + index, "League00", v, 5, pos);
                 Obj_Plate[index].transform.parent = obj_parent.transform;
-                v.x += f;
+                v.x += columnSpacing;
             }
-            v.y -= num2;
+            v.y -= rowSpacing;
         }
         Obj_Parent_Header = GameObject.Find("OpenLeague_List_Header/Corner_Right_Base");
-        GameObject obj2 = (GameObject)Resources.Load("Interface/Prefab/prefab_Label_Width_No");
+        GameObject labelPrefab = (GameObject)Resources.Load("Interface/Prefab/prefab_Label_Width_No");
         // 0x40 labels, one per column, so this shares the 64-entry limit of Obj_Plate.
         Obj_Label_Width_No = new GameObject[0x40];
         v = new Vector3(18.4f, -42.64f, 0f);
         for (index = 0; index < PLATE_MAX; index++)
         {
-            Obj_Label_Width_No[index] = (GameObject)UnityEngine.Object.Instantiate(obj2);
+            Obj_Label_Width_No[index] = UnityEngine.Object.Instantiate(labelPrefab);
             Obj_Label_Width_No[index].name = "Label_No" + index;
             Obj_Label_Width_No[index].transform.parent = Obj_Parent_Header.transform;
             Obj_Label_Width_No[index].transform.localScale = Vector3.one;
             Obj_Label_Width_No[index].transform.localPosition = Vector3.zero;
             Obj_Label_Width_No[index].transform.localPosition = v;
-            GameObject obj3 = Obj_Label_Width_No[index].transform.Find("Label").gameObject;
+            GameObject labelObject = Obj_Label_Width_No[index].transform.Find("Label").gameObject;
             // Column headers are numbered from 1 while plate indices start at 0.
-            obj3.GetComponent<UILabel>().text = string.Empty + (index + 1);
-            v.x += f;
+            labelObject.GetComponent<UILabel>().text = string.Empty + (index + 1);
+            v.x += columnSpacing;
         }
         // Runs before the next-match cursor exists. Update_PlateElement does not touch that
         // cursor, so the order is harmless.
@@ -233,10 +233,10 @@ public class Generate_OpenLeagueList : MonoBehaviour
         }
         // Hovering the cell that is already selected continues the scan, so the cursor sound plays
         // only when the cell changes.
-        int num = PLATE_MAX * PLATE_MAX;
+        int plateCount = PLATE_MAX * PLATE_MAX;
         int cursor_x = 0;
         int cursor_y = 0;
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < plateCount; i++)
         {
             if (Obj_Plate[i] == Menu_MouseInput.GetHiTObject())
             {
@@ -434,7 +434,7 @@ public class Generate_OpenLeagueList : MonoBehaviour
         int index = 0;
         string str = string.Empty;
         Color color = new Color(1f, 1f, 1f, 1f);
-        Color color2 = new Color(0.5f, 0.5f, 0.5f, 1f);
+        Color dimmedColor = new Color(0.5f, 0.5f, 0.5f, 1f);
         for (int i = 0; i < PLATE_MAX; i++)
         {
             for (int j = 0; j < PLATE_MAX; j++)
@@ -505,7 +505,7 @@ public class Generate_OpenLeagueList : MonoBehaviour
                         else if ((i == ActiveCursor_X) && (j == ActiveCursor_Y))
                         {
                             str = str + "_02";
-                            Ngui_Lib.change_color(Obj_Plate[index], color2);
+                            Ngui_Lib.change_color(Obj_Plate[index], dimmedColor);
                         }
                         else
                         {
@@ -547,8 +547,8 @@ public class Generate_OpenLeagueList : MonoBehaviour
     /// </summary>
     private void Check_ActiveObject()
     {
-        int num = Scroll_Rect_Left - 2;
-        int num2 = Scroll_Rect_Right + 3;
+        int firstVisible = Scroll_Rect_Left - 2;
+        int visibleEnd = Scroll_Rect_Right + 3;
         for (int i = 0; i < PLATE_MAX; i++)
         {
             if (i >= DISP_PLATE_MAX)
@@ -557,7 +557,7 @@ public class Generate_OpenLeagueList : MonoBehaviour
             }
             else
             {
-                if ((i >= num) && (i < num2))
+                if ((i >= firstVisible) && (i < visibleEnd))
                 {
                     Obj_Label_Width_No[i].SetActive(true);
                 }
@@ -788,8 +788,8 @@ public class Generate_OpenLeagueList : MonoBehaviour
     private bool IsEnterLeagueList()
     {
         Menu_MouseInput.Check_HitObject();
-        int num = PLATE_MAX * PLATE_MAX;
-        for (int i = 0; i < num; i++)
+        int plateCount = PLATE_MAX * PLATE_MAX;
+        for (int i = 0; i < plateCount; i++)
         {
             if (Obj_Plate[i] == Menu_MouseInput.GetHiTObject())
             {

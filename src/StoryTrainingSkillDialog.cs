@@ -209,8 +209,8 @@ public class StoryTrainingSkillDialog : MonoBehaviour
 			// same offset is used in StoryTrainingSkillItem.
 			Ngui_Lib.setText(this.m_ObjectSkillName, StoryTextResource.GetText((StoryText)(152 + Skill)));
 			int exp = SaveData.story_work.m_data.m_exp[0];
-			string text = string.Format("Exp {0}", exp);
-			Ngui_Lib.setText(this.m_ObjectBaseExpName, text);
+			string expText = string.Format("Exp {0}", exp);
+			Ngui_Lib.setText(this.m_ObjectBaseExpName, expText);
 			// The pool gauge is full at 1650 exp and clamped above that. For example, 825 exp
 			// gives a scale of 0.5.
 			float rate = (float)exp / 1650f;
@@ -226,8 +226,8 @@ public class StoryTrainingSkillDialog : MonoBehaviour
 			// Special skill names are the StoryText entries from 158 onward.
 			Ngui_Lib.setText(this.m_ObjectSkillName, StoryTextResource.GetText((StoryText)(158 + Skill)));
 			int exp = SaveData.story_work.m_data.m_exp[1];
-			string text = string.Format("Exp {0}", exp);
-			Ngui_Lib.setText(this.m_ObjectBaseExpName, text);
+			string expText = string.Format("Exp {0}", exp);
+			Ngui_Lib.setText(this.m_ObjectBaseExpName, expText);
 			// The special skill gauge is full at 850 exp. For example, 425 exp gives a scale of
 			// 0.5.
 			float rate = (float)exp / 850f;
@@ -253,10 +253,10 @@ public class StoryTrainingSkillDialog : MonoBehaviour
 			if (this.m_Type == 0)
 			{
 				int needExp = StoryTrainingData.m_CriticalExp[this.m_Skill];
-				string text = StoryTextResource.GetText(StoryText.SkillDialogMessage00);
+				string format = StoryTextResource.GetText(StoryText.SkillDialogMessage00);
 				// SkillDialogMessage00 is a format string with {0} filled in by the required exp.
-				string text2 = string.Format(text, needExp);
-				Ngui_Lib.setText(this.m_ObjectMessage, text2);
+				string message = string.Format(format, needExp);
+				Ngui_Lib.setText(this.m_ObjectMessage, message);
 			}
 			if (this.m_Type == 1)
 			{
@@ -265,13 +265,13 @@ public class StoryTrainingSkillDialog : MonoBehaviour
 				{
 					int needExp = StoryTrainingData.m_SpecialSkillExp[this.m_Skill];
 					string format = StoryTextResource.GetText(StoryText.SkillDialogMessage01);
-					string text2 = string.Format(format, needExp);
-					Ngui_Lib.setText(this.m_ObjectMessage, text2);
+					string message = string.Format(format, needExp);
+					Ngui_Lib.setText(this.m_ObjectMessage, message);
 				}
 				else
 				{
-					string text2 = StoryTextResource.GetText(StoryText.SkillDialogMessage02);
-					Ngui_Lib.setText(this.m_ObjectMessage, text2);
+					string message = StoryTextResource.GetText(StoryText.SkillDialogMessage02);
+					Ngui_Lib.setText(this.m_ObjectMessage, message);
 				}
 			}
 		}

@@ -119,15 +119,15 @@ public class LeagueTournamentProgressData
 		int maxEntryPerBlock = LeagueController.GetMaxEntryPerBlock();
 		for (int i = 0; i < openLeague_Data.Block_Num; i++)
 		{
-			GlobalParam.TOURNAMENT_REGIST_DATA[] array = openLeague_Data.entryData[0][i];
-			if (array == null)
+			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntries = openLeague_Data.entryData[0][i];
+			if (blockEntries == null)
 			{
 				continue;
 			}
 
 			for (int j = 0; j < maxEntryPerBlock; j++)
 			{
-				if (array[j].IsIncludedInvalidWrestler_RegardingDLC())
+				if (blockEntries[j].IsIncludedInvalidWrestler_RegardingDLC())
 				{
 					return true;
 				}
@@ -195,15 +195,15 @@ public class LeagueTournamentProgressData
 		int maxEntryPerBlock = LeagueController.GetMaxEntryPerBlock();
 		for (int i = 0; i < openLeague_Data.Block_Num; i++)
 		{
-			GlobalParam.TOURNAMENT_REGIST_DATA[] array = openLeague_Data.entryData[0][i];
-			if (array == null)
+			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntries = openLeague_Data.entryData[0][i];
+			if (blockEntries == null)
 			{
 				continue;
 			}
 
 			for (int j = 0; j < maxEntryPerBlock; j++)
 			{
-				if (array[j].IsIncludedEditWrestler_NotExists())
+				if (blockEntries[j].IsIncludedEditWrestler_NotExists())
 				{
 					return true;
 				}
@@ -392,8 +392,8 @@ public class LeagueTournamentProgressData
 	private static ProgressSaveDataHeader Read_ProgressSaveDataHeader(BinaryReader Reader)
 	{
 		ProgressSaveDataHeader progressSaveDataHeader = new ProgressSaveDataHeader();
-		int num = Reader.ReadInt32();
-		if (num == -1)
+		int headerMark = Reader.ReadInt32();
+		if (headerMark == -1)
 		{
 			progressSaveDataHeader.isValid = true;
 			progressSaveDataHeader.ver = Reader.ReadInt32();
@@ -449,10 +449,10 @@ public class LeagueTournamentProgressData
 		writer.Write(openLeague_Data.league_name);
 		for (int i = 0; i < openLeague_Data.Block_Num; i++)
 		{
-			GlobalParam.TOURNAMENT_REGIST_DATA[] array = openLeague_Data.entryData[0][i];
+			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntries = openLeague_Data.entryData[0][i];
 			for (int j = 0; j < maxEntryPerBlock; j++)
 			{
-				array[j].Write(writer);
+				blockEntries[j].Write(writer);
 			}
 		}
 
@@ -471,14 +471,14 @@ public class LeagueTournamentProgressData
 
 		for (int n = 0; n < 4; n++)
 		{
-			List<List<int>> list = openLeague_Data.rankingGroup[n];
-			writer.Write(list.Count);
-			foreach (List<int> item in list)
+			List<List<int>> groups = openLeague_Data.rankingGroup[n];
+			writer.Write(groups.Count);
+			foreach (List<int> group in groups)
 			{
-				writer.Write(item.Count);
-				foreach (int item2 in item)
+				writer.Write(group.Count);
+				foreach (int member in group)
 				{
-					writer.Write(item2);
+					writer.Write(member);
 				}
 			}
 		}
@@ -490,10 +490,10 @@ public class LeagueTournamentProgressData
 		int maxEntryPerBlock = LeagueController.GetMaxEntryPerBlock();
 		for (int i = 0; i < openLeague_Data.Block_Num; i++)
 		{
-			GlobalParam.TOURNAMENT_REGIST_DATA[] array = openLeague_Data.entryData[1][i];
+			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntries = openLeague_Data.entryData[1][i];
 			for (int j = 0; j < maxEntryPerBlock; j++)
 			{
-				array[j].Write(writer);
+				blockEntries[j].Write(writer);
 			}
 		}
 
@@ -682,21 +682,21 @@ public class LeagueTournamentProgressData
 		LeagueController.OpenLeague_Init_ScoreWork();
 		for (int i = 0; i < openLeague_Data.Block_Num; i++)
 		{
-			GlobalParam.TOURNAMENT_REGIST_DATA[] array = openLeague_Data.entryData[0][i];
+			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntries = openLeague_Data.entryData[0][i];
 			for (int j = 0; j < maxEntryPerBlock; j++)
 			{
-				array[j].Read(reader);
+				blockEntries[j].Read(reader);
 			}
 		}
 
 		for (int k = 0; k < 4; k++)
 		{
-			LeagueController.OPENLEAGUE_RESULT[,] array2 = openLeague_Data.matchResult[0][k];
+			LeagueController.OPENLEAGUE_RESULT[,] results = openLeague_Data.matchResult[0][k];
 			for (int l = 0; l < maxEntryPerBlock; l++)
 			{
 				for (int m = 0; m < maxEntryPerBlock; m++)
 				{
-					array2[l, m] = (LeagueController.OPENLEAGUE_RESULT)reader.ReadInt32();
+					results[l, m] = (LeagueController.OPENLEAGUE_RESULT)reader.ReadInt32();
 				}
 			}
 		}
@@ -707,15 +707,15 @@ public class LeagueTournamentProgressData
 			// Each ranking group is stored as a count followed by lists, and each list as a count
 			// followed by ints. For example, 2 | 1 5 | 2 3 7 gives [[5],[3,7]]. A count of zero or
 			// less adds nothing.
-			for (int num = reader.ReadInt32(); num-- > 0;)
+			for (int groupCount = reader.ReadInt32(); groupCount-- > 0;)
 			{
-				List<int> list = new List<int>();
-				for (int num2 = reader.ReadInt32(); num2-- > 0;)
+				List<int> group = new List<int>();
+				for (int memberCount = reader.ReadInt32(); memberCount-- > 0;)
 				{
-					list.Add(reader.ReadInt32());
+					group.Add(reader.ReadInt32());
 				}
 
-				openLeague_Data.rankingGroup[n].Add(list);
+				openLeague_Data.rankingGroup[n].Add(group);
 			}
 		}
 	}
@@ -726,10 +726,10 @@ public class LeagueTournamentProgressData
 		int maxEntryPerBlock = LeagueController.GetMaxEntryPerBlock();
 		for (int i = 0; i < openLeague_Data.Block_Num; i++)
 		{
-			GlobalParam.TOURNAMENT_REGIST_DATA[] array = openLeague_Data.entryData[1][i];
+			GlobalParam.TOURNAMENT_REGIST_DATA[] blockEntries = openLeague_Data.entryData[1][i];
 			for (int j = 0; j < maxEntryPerBlock; j++)
 			{
-				array[j].Read(reader);
+				blockEntries[j].Read(reader);
 			}
 		}
 
@@ -770,16 +770,16 @@ public class LeagueTournamentProgressData
 
 		// The sizes of the slot, issue and registration arrays depend on FT_type, which was read
 		// just above. Changing the type's meaning changes the file layout.
-		int num = LeagueController.Calc_OpenLeague_FinalGame_Size(openLeague_Data.FT_type);
-		openLeague_Data.FT_RegistSlot = new int[num];
-		openLeague_Data.FT_Issue = new int[num];
-		for (int j = 0; j < num; j++)
+		int finalSize = LeagueController.Calc_OpenLeague_FinalGame_Size(openLeague_Data.FT_type);
+		openLeague_Data.FT_RegistSlot = new int[finalSize];
+		openLeague_Data.FT_Issue = new int[finalSize];
+		for (int j = 0; j < finalSize; j++)
 		{
 			openLeague_Data.FT_RegistSlot[j] = reader.ReadInt32();
 			openLeague_Data.FT_Issue[j] = reader.ReadInt32();
 		}
 
-		openLeague_Data.FT_RegistData = new GlobalParam.TOURNAMENT_REGIST_DATA[num];
+		openLeague_Data.FT_RegistData = new GlobalParam.TOURNAMENT_REGIST_DATA[finalSize];
 		for (int k = 0; k < LeagueController.Calc_OpenLeague_FinalGame_Size(openLeague_Data.FT_type); k++)
 		{
 			openLeague_Data.FT_RegistData[k].Read(reader);
@@ -927,15 +927,15 @@ public class LeagueTournamentProgressData
 		}
 		else if (openLeague_Data.FT_type == LeagueController.FINAL_TOURNAMENT_TYPE.TYPE_4_3)
 		{
-			int slot_Blue2 = openLeague_Data.FT_Match_Card[8].Slot_Blue;
+			int slot_Blue = openLeague_Data.FT_Match_Card[8].Slot_Blue;
 			openLeague_Data.FT_Match_Card[8].Slot_Blue = openLeague_Data.FT_Match_Card[8].Slot_Red;
-			openLeague_Data.FT_Match_Card[8].Slot_Red = slot_Blue2;
-			slot_Blue2 = openLeague_Data.FT_Match_Card[9].Slot_Blue;
+			openLeague_Data.FT_Match_Card[8].Slot_Red = slot_Blue;
+			slot_Blue = openLeague_Data.FT_Match_Card[9].Slot_Blue;
 			openLeague_Data.FT_Match_Card[9].Slot_Blue = openLeague_Data.FT_Match_Card[9].Slot_Red;
-			openLeague_Data.FT_Match_Card[9].Slot_Red = slot_Blue2;
-			slot_Blue2 = openLeague_Data.FT_Match_Card[10].Slot_Blue;
+			openLeague_Data.FT_Match_Card[9].Slot_Red = slot_Blue;
+			slot_Blue = openLeague_Data.FT_Match_Card[10].Slot_Blue;
 			openLeague_Data.FT_Match_Card[10].Slot_Blue = openLeague_Data.FT_Match_Card[10].Slot_Red;
-			openLeague_Data.FT_Match_Card[10].Slot_Red = slot_Blue2;
+			openLeague_Data.FT_Match_Card[10].Slot_Red = slot_Blue;
 		}
 
 		return true;

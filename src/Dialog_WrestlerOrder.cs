@@ -549,18 +549,18 @@ public class Dialog_WrestlerOrder:MonoBehaviour
 		wrestler_data[2]=profileData.country;
 		string bodySize = GlobalParam.BodySize(profileData.height, profileData.weight);
 		wrestler_data[4] = bodySize;
-		int cnt2=0;
-		// 91 is taken as the skillAttr slot count. Special moves fill the four skill labels in
+		int special_cnt=0;
+		// SkillSlotEnum.Num is the skillAttr slot count. Special moves fill the four skill labels in
 		// order, and any other non-empty slot sets the critical move name.
-		for(int cnt=0; cnt<91; cnt=cnt+1){
+		for(int cnt=0; cnt<(int)SkillSlotEnum.Num; cnt=cnt+1){
 			if(param.skillAttr[cnt]==SkillSlotAttr.None)
 				continue;
 
 			string skill_name=DataBase.GetSkillName(param.skillSlot[cnt]);
 						
 			if(param.skillAttr[cnt]==SkillSlotAttr.SpecialMove){
-				wrestler_data[6+cnt2]=skill_name;
-				cnt2=cnt2+1;
+				wrestler_data[6+special_cnt]=skill_name;
+				special_cnt=special_cnt+1;
 			}else{
 				wrestler_data[5]=DataBase.GetCriticalMoveName(wrestler_list[cursor]);
 			}
@@ -791,7 +791,7 @@ public class Dialog_WrestlerOrder:MonoBehaviour
             this.Seq++;
             return;
         }
-        int num = 0;
+        int unhoveredRows = 0;
         for (int i = 0; i < this.button_max; ++i) {
             this.edit_button_team = this.Obj_Button[i].GetComponent<Button_TeamList>();
             if (this.edit_button_team.InputMouse()) {
@@ -807,12 +807,12 @@ public class Dialog_WrestlerOrder:MonoBehaviour
                     if (this.GuideScript != null) {
                         this.GuideScript.SetInfoh(GlobalParam.IFH_VAL.infoh_069_01);
                     }
-                    int num2 = this.Active_Cursor;
-                    this.edit_button_team = this.Obj_Button[num2].GetComponent<Button_TeamList>();
+                    int cursor = this.Active_Cursor;
+                    this.edit_button_team = this.Obj_Button[cursor].GetComponent<Button_TeamList>();
                     this.edit_button_team.Set_Active(true, TEAM.GROUP);
-                    if (num2 == 0) {
+                    if (cursor == 0) {
                         this.edit_button_team.CursorActive(CURSOR.DOWN);
-                    } else if (num2 == this.Obj_Button.Length - 1) {
+                    } else if (cursor == this.Obj_Button.Length - 1) {
                         this.edit_button_team.CursorActive(CURSOR.UP);
                     } else {
                         this.edit_button_team.CursorActive(CURSOR.BOTH);
@@ -823,7 +823,7 @@ public class Dialog_WrestlerOrder:MonoBehaviour
                         this.script_WrestlerDraw_Dialog.SetPosition(0, 2f, -0.3f);
                         this.disp_delay = 0f;
                     }
-                    this.record_Wrestlerid = this.wrestler_list[num2];
+                    this.record_Wrestlerid = this.wrestler_list[cursor];
                     break;
                 } else {
                     this.ScrollWheel();
@@ -840,9 +840,9 @@ public class Dialog_WrestlerOrder:MonoBehaviour
                     }
                 }
             } else {
-                num++;
+                unhoveredRows++;
                 // mouse_pos becomes -1 only when no button reports the mouse.
-                if (num >= this.button_max) {
+                if (unhoveredRows >= this.button_max) {
                     this.mouse_pos = -1;
                 }
             }
@@ -864,11 +864,11 @@ public class Dialog_WrestlerOrder:MonoBehaviour
         }
         if (Input.GetMouseButton(0)) {
             Menu_MouseInput.DragScrollBar(this.Obj_ScrollBar);
-            float num = this.base_barpos.y - this.Obj_ScrollBar.transform.localPosition.y;
-            num /= this.barShift_num;
+            float rowOffset = this.base_barpos.y - this.Obj_ScrollBar.transform.localPosition.y;
+            rowOffset /= this.barShift_num;
             // The bar offset is converted back to a last-visible-row index. An offset of 0 gives
             // 13, the last row of the first page, and the result is clamped to 13..button_max-1.
-            this.scroll_limit_num = (int)num + 13;
+            this.scroll_limit_num = (int)rowOffset + 13;
             if (this.scroll_limit_num < 13) {
                 this.scroll_limit_num = 13;
             }

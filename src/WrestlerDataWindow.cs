@@ -17,8 +17,8 @@ public class WrestlerDataWindow : MonoBehaviour
     void Awake()
     {
 
-        GameObject obj = transform.Find("BasePlane").gameObject;
-        ngui = obj.AddComponent<Ngui_Lib>();
+        GameObject basePlane = transform.Find("BasePlane").gameObject;
+        ngui = basePlane.AddComponent<Ngui_Lib>();
         ngui.init("Interface/WrestlerSelect/WrestlerSelect");
 
 
@@ -49,8 +49,8 @@ public class WrestlerDataWindow : MonoBehaviour
 
         ngui.changeTexture(Obj_Plate, "c_window_Wrestler_j");
 
-        GameObject obj2 =  transform.Find("BasePlane/Plane_CharacterInfo/EditPoint").gameObject;
-        ngui.changeTexture(obj2, "edit_point_j");
+        GameObject editPoint =  transform.Find("BasePlane/Plane_CharacterInfo/EditPoint").gameObject;
+        ngui.changeTexture(editPoint, "edit_point_j");
         return;
     }
 
@@ -84,8 +84,8 @@ public class WrestlerDataWindow : MonoBehaviour
 
         int edit = Skill_List.GetInst().ResultEditPoint(wrestlerParam);
         int max = SaveData.GetInst().GetEditPoint();
-        GameObject obj2 = transform.Find("BasePlane/Plane_CharacterInfo/Label_EditPoint").gameObject;
-        Ngui_Lib.setText(obj2,edit + " / " + max);
+        GameObject editPointLabel = transform.Find("BasePlane/Plane_CharacterInfo/Label_EditPoint").gameObject;
+        Ngui_Lib.setText(editPointLabel,edit + " / " + max);
         
         //出身地をセット
         string birthPlace = wprof.country;
@@ -110,10 +110,10 @@ public class WrestlerDataWindow : MonoBehaviour
         Ngui_Lib.setText(Obj_text[4], bodySize);
         
         //スキル
-        int num = 0;
-        // Scans 91 skill slots and skips empty ones. The critical move fills field 5, and it is
-        // not counted in num.
-        for (int i = 0; i < 91; i++)
+        int skillCount = 0;
+        // Scans all SkillSlotEnum.Num skill slots and skips empty ones. The critical move fills
+        // field 5, and it is not counted in skillCount.
+        for (int i = 0; i < (int)SkillSlotEnum.Num; i++)
         {
             //空白はスキップ
             SkillID skill_ID = SkillID.Empty;
@@ -131,9 +131,9 @@ public class WrestlerDataWindow : MonoBehaviour
             //表示するスキル名
             string SkillName = DataBase.GetSkillName(skill_ID);
                 
-            // Only the first four regular skills are shown. Later ones still increase num but fall
-            // through to default.
-            switch (num)
+            // Only the first four regular skills are shown. Later ones still increase skillCount but
+            // fall through to default.
+            switch (skillCount)
             {
                 case 0:
                     Ngui_Lib.setText(Obj_text[6], SkillName);
@@ -151,7 +151,7 @@ public class WrestlerDataWindow : MonoBehaviour
                     break;                 
             }
 
-            num += 1;
+            skillCount += 1;
         }
     }
 

@@ -80,9 +80,7 @@ public class Dialog_WrestlerInfo : MonoBehaviour
         }
         WrestlerAppearanceData wa_data = DataBase.GetAppearanceData(wid);
 
-        int num = wa_data.GetCostumeNum();
-
-        return num;
+        return wa_data.GetCostumeNum();
     }
 
     public void Show_ControlPad(bool sw)
@@ -95,9 +93,9 @@ public class Dialog_WrestlerInfo : MonoBehaviour
     /// </summary>
     public void Update_CostumeInfo(WrestlerID wid, int select_no, bool flg_active)
     {
-        int num = GetCostumeNum(wid);
+        int costume_num = GetCostumeNum(wid);
         // A single costume, or none, gets no counter.
-        if (num < 2)
+        if (costume_num < 2)
         {
             Obj_CostumeInfoBase.SetActive(false);
         }
@@ -112,7 +110,7 @@ public class Dialog_WrestlerInfo : MonoBehaviour
             {
                 ngui.changeTexture(Obj_CostumeInfoPlate, "plate_costume");
             }
-            Set_Label(Obj_CostumeInfoLabel, "COSTUME " + (select_no + 1) + " / " + num);
+            Set_Label(Obj_CostumeInfoLabel, "COSTUME " + (select_no + 1) + " / " + costume_num);
         }
 
     }
@@ -150,28 +148,28 @@ public class Dialog_WrestlerInfo : MonoBehaviour
         Clear();
 
         //重複データを除く
-        System.Collections.Generic.List<int> list = new System.Collections.Generic.List<int>();
-        // The list ends up holding every title index from 0 to Count-1 in ascending order.
+        System.Collections.Generic.List<int> title_index = new System.Collections.Generic.List<int>();
+        // title_index ends up holding every title index from 0 to Count-1 in ascending order.
         for (int i = 0; i < saveData.titleMatch_Data.Count; i++)
         {
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < title_index.Count; j++)
             {
-                if (i == list[j])
+                if (i == title_index[j])
                 {
-                    list.RemoveAt(list.Count - 1);
+                    title_index.RemoveAt(title_index.Count - 1);
                 }
             }
 
-            list.Add(i);
+            title_index.Add(i);
         }
 
         //防衛回数記録を取り出す
         System.Collections.Generic.List<TitleMatch_Record_Data> record_list = new System.Collections.Generic.List<TitleMatch_Record_Data>();
-        System.Collections.Generic.List<int> record_list2 = new System.Collections.Generic.List<int>();
+        System.Collections.Generic.List<int> record_title_index = new System.Collections.Generic.List<int>();
 
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < title_index.Count; i++)
         {
-            TitleMatch_Data title_check = saveData.titleMatch_Data[list[i]];
+            TitleMatch_Data title_check = saveData.titleMatch_Data[title_index[i]];
             int data_num = TitleMatch_Data.GetTagEntryNum(title_check.playerNum);
             // Only the entry slots used by this title's player count are checked. A title is
             // counted once for the wrestler even if the ID appears in several slots.
@@ -189,7 +187,7 @@ public class Dialog_WrestlerInfo : MonoBehaviour
                 if (last_record != null)
                 {
                     record_list.Add(last_record);
-                    record_list2.Add(list[i]);
+                    record_title_index.Add(title_index[i]);
                 }
                 break;
             }
@@ -203,7 +201,7 @@ public class Dialog_WrestlerInfo : MonoBehaviour
                 break;
             }
 
-            // Sorts in descending order of DefenseCount. record_list2 is swapped in step so each
+            // Sorts in descending order of DefenseCount. record_title_index is swapped in step so each
             // index stays paired with its record.
             for (int j = i; j < record_list.Count; j++)
             {
@@ -213,29 +211,29 @@ public class Dialog_WrestlerInfo : MonoBehaviour
                     record_list[i] = record_list[j];
                     record_list[j] = temp;
 
-                    int temp_index = record_list2[i];
-                    record_list2[i] = record_list2[j];
-                    record_list2[j] = temp_index;
+                    int temp_index = record_title_index[i];
+                    record_title_index[i] = record_title_index[j];
+                    record_title_index[j] = temp_index;
                 }
             }
 
         }
 
-        System.Collections.Generic.List<TitleMatch_Data> list2 = new System.Collections.Generic.List<TitleMatch_Data>();
+        System.Collections.Generic.List<TitleMatch_Data> belt_titles = new System.Collections.Generic.List<TitleMatch_Data>();
         // Rebuilds the title list in the sorted order. Indices are unique, so each sorted record
         // adds exactly one title.
         for (int i = 0; i < record_list.Count; i++)
         {
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < title_index.Count; j++)
             {
-                if (record_list2[i] == list[j])
+                if (record_title_index[i] == title_index[j])
                 {
-                    list2.Add(saveData.titleMatch_Data[list[j]]);
+                    belt_titles.Add(saveData.titleMatch_Data[title_index[j]]);
                 }
             }
         }
 
-        dispWrestlerProfileBelt.UpdateBeltImage(list2);
+        dispWrestlerProfileBelt.UpdateBeltImage(belt_titles);
 
         WrestlerParam wp = DataBase.GetWrestlerParam(wid);
         WRS_PROF prof = DataBase.GetWrestlerProfile(wid);

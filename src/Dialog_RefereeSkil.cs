@@ -70,9 +70,9 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 		}
 
 		//ガイド
-		GameObject obj2 = GameObject.Find ("Guide");
-        if( obj2 != null ) {
-            GuideScript = obj2.GetComponent<Guide>();
+		GameObject guide = GameObject.Find ("Guide");
+        if( guide != null ) {
+            GuideScript = guide.GetComponent<Guide>();
 			infoh_tmp = GuideScript.GetText();
 		}
 
@@ -461,7 +461,7 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 		flg_dialog = true;
 		Transform Canvas_Object = ngui.GetTransform_CC ();
 		//インスタンス化した後処理をするのでゲームオブジェクトを用意します
-		Obj_Dialog = GameObject.Instantiate (prefab_DialogInput)as GameObject;
+		Obj_Dialog = GameObject.Instantiate (prefab_DialogInput);
 		//インスタンスのことで。
 		Obj_Dialog.transform.parent = Canvas_Object;
 		Obj_Dialog.transform.localScale = Vector3.one;
@@ -517,11 +517,11 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 	}
 
 	//リスニューすダイアログを子の"BasePlane/Dialog_List（"Prefab/Dialog_List"）
-	private void Set_PullDown(int num)
+	private void Set_PullDown(int row)
 	{
 		flg_dialog = true;
 
-		Obj_Dialog = GameObject.Instantiate (prefab_DialogList)as GameObject;
+		Obj_Dialog = GameObject.Instantiate (prefab_DialogList);
 		Transform Canvas_Object = ngui.GetTransform_CC ();
 		//インスタンスのことで。
 		Obj_Dialog.transform.parent = Canvas_Object;
@@ -536,11 +536,11 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 
 		int now = 0;
 		// Rows 1, 6 and 7 are time settings; the remaining list rows 2-5 are speeds.
-		if (num == 1 || num == 6 || num == 7) {
+		if (row == 1 || row == 6 || row == 7) {
 
 			Set_Label_List (this.time);
 
-			switch (num) {
+			switch (row) {
 			case 1:
 					now = edit_referee_data.Prm.downTime;
 				break;
@@ -562,7 +562,7 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 
 			Set_Label_List (this.speed);
 
-			switch (num) {
+			switch (row) {
 			case 2:
 				now = edit_referee_data.Prm.fallCount;
 				break;
@@ -643,7 +643,7 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 	{
 		flg_dialog = true;
 		//ダイアログインスタンス化
-		Obj_Dialog = GameObject.Instantiate (prefab_DialogScroll)as GameObject;
+		Obj_Dialog = GameObject.Instantiate (prefab_DialogScroll);
 		//呼び出しキャンバスの取得
 		Transform Canvas_Object = ngui.GetTransform_CC();
 		Obj_Dialog.transform.parent = Canvas_Object;
@@ -680,15 +680,15 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 
 		//分岐なし処理
 
-			int num = edit_Dialog_Scroll.Get_ResultCurosrNum ();
+			int voice_num = edit_Dialog_Scroll.Get_ResultCurosrNum ();
 
 			// Plays a sample each time the highlighted voice changes and adds half a second to the
 			// dialog's wait time.
-			if (before_num != num) {
+			if (before_num != voice_num) {
 				Menu_SoundManager.Destroy_Match_SeData ( false );
-				Menu_SoundManager.Load_RefereeVoice ( Skill_List.voiceTypeList_Referee [num] );
+				Menu_SoundManager.Load_RefereeVoice ( Skill_List.voiceTypeList_Referee [voice_num] );
 				Menu_SoundManager.Play_RefereeVoice ( RefeVoiceEnum.Fight , 1.0f );
-				before_num = num;
+				before_num = voice_num;
 				edit_Dialog_Scroll.wait_time += 0.5f;
 			} 
 
@@ -766,12 +766,12 @@ public class Dialog_RefereeSkil : MonoBehaviour {
 
 	//ダイアログ生成
 	void WakeUp_Dialog_OK(string msg){
-		GameObject obj =  Obj_DialogOk = GameObject.Instantiate (prefab_Dialog_OK) as GameObject;
-		obj.transform.parent =  GameObject.Find("UI_Root_Dialog/UI_DialogCamera").transform;
-		obj.transform.localScale = Vector3.one;
+		GameObject dialog =  Obj_DialogOk = GameObject.Instantiate (prefab_Dialog_OK);
+		dialog.transform.parent =  GameObject.Find("UI_Root_Dialog/UI_DialogCamera").transform;
+		dialog.transform.localScale = Vector3.one;
 
 
-		edit_Dialog_OK = obj.GetComponent<Dialog_OK>();
+		edit_Dialog_OK = dialog.GetComponent<Dialog_OK>();
 		edit_Dialog_OK.Set_Label(msg);
 	}
 

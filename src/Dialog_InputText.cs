@@ -112,17 +112,17 @@ public class Dialog_InputText : MonoBehaviour {
 
 	public void Set_Label(string text)
 	{
-		UILabel component = this.Obj_Label.GetComponent<UILabel>();
-		component.text = text;
+		UILabel label = this.Obj_Label.GetComponent<UILabel>();
+		label.text = text;
 		this.label_text = text;
 	}
 
 	public void Set_ButtonLabel(string text1, string text2)
 	{
-		UILabel component = this.Obj_Label_Ok.GetComponent<UILabel>();
-		component.text = text1;
-		component = this.Obj_Label_Cancel.GetComponent<UILabel>();
-		component.text = text2;
+		UILabel label = this.Obj_Label_Ok.GetComponent<UILabel>();
+		label.text = text1;
+		label = this.Obj_Label_Cancel.GetComponent<UILabel>();
+		label.text = text2;
 	}
 
 	/// <summary>
@@ -290,13 +290,13 @@ public class Dialog_InputText : MonoBehaviour {
 	/// </summary>
 	private bool Update_AlphaAnim(bool flg)
 	{
-		bool flag = false;
+		bool finished = false;
 		if (!flg)
 		{
 			this.Plane_alpha += 0.1f;
 			if (this.Plane_alpha > 1f)
 			{
-				flag = true;
+				finished = true;
 				this.Plane_alpha = 1f;
 			}
 		}
@@ -305,12 +305,12 @@ public class Dialog_InputText : MonoBehaviour {
 			this.Plane_alpha *= 0.8f;
 			if (this.Plane_alpha < 0.02f)
 			{
-				flag = true;
+				finished = true;
 				this.Plane_alpha = 0f;
 			}
 		}
 		Ngui_Lib.change_color_alpha(this.Obj_Base_Plane, this.Plane_alpha);
-		return flag;
+		return finished;
 	}
 
 	/// <summary>
@@ -319,12 +319,12 @@ public class Dialog_InputText : MonoBehaviour {
 	/// </summary>
 	private string Check_Text()
 	{
-		string text = this.text.Replace(" ", string.Empty);
-		text = text.Replace("\u3000", string.Empty);
-		if (text == string.Empty)
+		string trimmed = this.text.Replace(" ", string.Empty);
+		trimmed = trimmed.Replace("\u3000", string.Empty);
+		if (trimmed == string.Empty)
 		{
 			this.flg_InputText = false;
-			return text;
+			return trimmed;
 		}
 		return this.text;
 	}

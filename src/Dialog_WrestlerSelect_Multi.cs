@@ -229,9 +229,9 @@ public class Dialog_WrestlerSelect_Multi : MonoBehaviour {
 
 
 		//ガイドの検索
-		GameObject obj = GameObject.Find ("Guide");
-		if (obj != null) {
-			GuideScript = obj.GetComponent<Guide>();
+		GameObject guide = GameObject.Find ("Guide");
+		if (guide != null) {
+			GuideScript = guide.GetComponent<Guide>();
 		}
 
 		//テンポラリ用エントリーデータ
@@ -269,9 +269,9 @@ public class Dialog_WrestlerSelect_Multi : MonoBehaviour {
 		Obj_SelectWrestler = new GameObject[DISP_SELECT_BUTTON];
         Obj_SelectWrestler_Label = new GameObject[DISP_SELECT_BUTTON];
         for (int i = 0; i < DISP_SELECT_BUTTON; i++) {
-			GameObject obj1 =Obj_SelectWrestler[i] = Obj_Select_Plane.transform.Find ("PlaneList/Plane_NameList"+i).gameObject;
-			Ngui_Lib.AddBoxCollider(obj1, -30f);
-            Obj_SelectWrestler_Label[i] = obj1.transform.Find("Label").gameObject;
+			GameObject namePlate =Obj_SelectWrestler[i] = Obj_Select_Plane.transform.Find ("PlaneList/Plane_NameList"+i).gameObject;
+			Ngui_Lib.AddBoxCollider(namePlate, -30f);
+            Obj_SelectWrestler_Label[i] = namePlate.transform.Find("Label").gameObject;
         }
 
 		//スクロールバー(背景・カーソル)の当たり判定を準備してあげます。
@@ -468,10 +468,10 @@ public class Dialog_WrestlerSelect_Multi : MonoBehaviour {
 		Vector3 pos = new Vector3(0f, 0f, -25f);
 		for (int i = 0; i < Rect_SelectWrestler.Length; i++)
 		{
-			GameObject obj = Rect_SelectWrestler[i].Obj_Plate;
-            Ngui_Lib.AddBoxCollider(obj, 0f);
-            Ngui_Lib.ChangeWidgetColliderPosition(obj, pos);
-            Ngui_Lib.ChangeWidgetCollider(obj, i < Slot_Max);
+			GameObject plate = Rect_SelectWrestler[i].Obj_Plate;
+            Ngui_Lib.AddBoxCollider(plate, 0f);
+            Ngui_Lib.ChangeWidgetColliderPosition(plate, pos);
+            Ngui_Lib.ChangeWidgetCollider(plate, i < Slot_Max);
         }
 
 		// ガイド設定を初期化
@@ -2245,13 +2245,13 @@ public class Dialog_WrestlerSelect_Multi : MonoBehaviour {
 	void Wakeup_Dialog_SelectControl()
 	{	
 		Transform parentTransform = GameObject.Find ("UI_Root_OverDialog").transform;
-		GameObject obj = (GameObject)Instantiate (prefab_ListBox, parentTransform);
-		dialog_list = obj.GetComponent<Dialog_List>();
+		GameObject listBox = Instantiate (prefab_ListBox, parentTransform);
+		dialog_list = listBox.GetComponent<Dialog_List>();
 
         dialog_list.SetPadPort(this.padPort);
 
-		obj.transform.localScale = Vector3.one;
-		obj.transform.localPosition = Vector3.zero;
+		listBox.transform.localScale = Vector3.one;
+		listBox.transform.localPosition = Vector3.zero;
 
         // 選択可能なコントローラーのリスト作成
         if (this.menuMode == MenuMode.Normal)

@@ -1060,10 +1060,9 @@ public class Dialog_TableType3 : MonoBehaviour
 			edit_Dialog_Num.SetInputNumber();
 		}
 		flg_dialog = true;
-		GameObject[] obj_Button = Obj_Button;
-		foreach (GameObject obj in obj_Button)
+		foreach (GameObject button in Obj_Button)
 		{
-			Menu_MouseInput.AddReturnButton(obj, false);
+			Menu_MouseInput.AddReturnButton(button, false);
 		}
 	}
 
@@ -1082,10 +1081,9 @@ public class Dialog_TableType3 : MonoBehaviour
 		if (!edit_Dialog_Num.flg_Active)
 		{
 			flg_dialog = false;
-			GameObject[] obj_Button = Obj_Button;
-			foreach (GameObject obj in obj_Button)
+			foreach (GameObject button in Obj_Button)
 			{
-				Menu_MouseInput.RemoveReturnButton(obj, false);
+				Menu_MouseInput.RemoveReturnButton(button, false);
 			}
 			UnityEngine.Object.Destroy(Obj_Dialog_Num);
 			if (GuideScript != null)

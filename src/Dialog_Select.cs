@@ -813,10 +813,10 @@ public class Dialog_Select : MonoBehaviour {
 	//--------------
 	//  ラベルスケール変更
 	//--------------/
-	public void Set_LabelScale(int num = 440)
+	public void Set_LabelScale(int width = 440)
 	{
 		UIWidget widget = Obj_Label.GetComponent<UILabel>();
-		widget.width  = num;
+		widget.width  = width;
 	}
 
 	//--------------

@@ -203,9 +203,9 @@ public class Dialog_InputText : MonoBehaviour {
 		}
 	}
 	
-	public void Set_TextLimit(int num)
+	public void Set_TextLimit(int limit)
 	{
-		this.ui_input.characterLimit = num;
+		this.ui_input.characterLimit = limit;
 	}
 
 	/// <summary>

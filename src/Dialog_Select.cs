@@ -822,13 +822,13 @@ public class Dialog_Select : MonoBehaviour {
 	//--------------
 	//  ボタン表記変更
 	//--------------/
-	public void Set_ButtonLabel(string text1, string text2)
+	public void Set_ButtonLabel(string okText, string cancelText)
 	{
 		UILabel label = Obj_Label_Ok.GetComponent<UILabel>();
-		label.text = text1;
+		label.text = okText;
 
 		label = Obj_Label_Cancel.GetComponent<UILabel>();
-		label.text = text2;
+		label.text = cancelText;
 	}
 
 	//--------------

@@ -117,12 +117,12 @@ public class Dialog_InputText : MonoBehaviour {
 		this.label_text = text;
 	}
 
-	public void Set_ButtonLabel(string text1, string text2)
+	public void Set_ButtonLabel(string okText, string cancelText)
 	{
 		UILabel label = this.Obj_Label_Ok.GetComponent<UILabel>();
-		label.text = text1;
+		label.text = okText;
 		label = this.Obj_Label_Cancel.GetComponent<UILabel>();
-		label.text = text2;
+		label.text = cancelText;
 	}
 
 	/// <summary>

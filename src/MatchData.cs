@@ -38,24 +38,24 @@ public class MatchData
 	/// </summary>
 	public static PadBtnEnum[] DirKey_ToInside = new PadBtnEnum[7]
 	{
-		(PadBtnEnum)0,
-		(PadBtnEnum)0,
+		PadBtnEnum.None,
+		PadBtnEnum.None,
 		PadBtnEnum.Dir_RD,
 		PadBtnEnum.Dir_LD,
 		PadBtnEnum.Dir_RU,
 		PadBtnEnum.Dir_LU,
-		(PadBtnEnum)0
+		PadBtnEnum.None
 	};
 
 	public static PadBtnEnum[] DirKey_ToOutside = new PadBtnEnum[7]
 	{
-		(PadBtnEnum)0,
-		(PadBtnEnum)0,
+		PadBtnEnum.None,
+		PadBtnEnum.None,
 		PadBtnEnum.Dir_LU,
 		PadBtnEnum.Dir_RU,
 		PadBtnEnum.Dir_LD,
 		PadBtnEnum.Dir_RD,
-		(PadBtnEnum)0
+		PadBtnEnum.None
 	};
 
 	/// <summary>

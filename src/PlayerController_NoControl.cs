@@ -13,7 +13,7 @@ public class PlayerController_NoControl : PlayerController
   /// </summary>
   public override void Update()
   {
-    this.padOn = (PadBtnEnum) 0;
-    this.padPush = (PadBtnEnum) 0;
+    this.padOn = PadBtnEnum.None;
+    this.padPush = PadBtnEnum.None;
   }
 }

@@ -30,8 +30,8 @@ public class PlayerController_Tutorial : PlayerController
 
   public override void Update()
   {
-    this.padOn = (PadBtnEnum) 0;
-    this.padPush = (PadBtnEnum) 0;
+    this.padOn = PadBtnEnum.None;
+    this.padPush = PadBtnEnum.None;
     // Outside zone 0, the forced return to the ring replaces walking home.
     if ((int) this.plObj.Zone != 0)
     {

@@ -1894,7 +1894,7 @@ public class PlayerForcedController
 
                     // 0 held keys means both axes are within the deadband. Force control ends
                     // before the state change, so the new state is not overridden by forced input.
-                    if( (int)padOn == 0 )
+                    if( padOn == PadBtnEnum.None )
                     {
                         plObj.End_ForceControl();
 
@@ -2205,7 +2205,7 @@ public class PlayerForcedController
                 }
 
                 //AI操作でちゃんと目的地に着いたら 終了
-                if(padOn == 0)
+                if(padOn == PadBtnEnum.None)
                 {
                     padPush = PadBtnEnum.Performance1;
 

@@ -268,9 +268,8 @@ public class Organization_CpuLogic : MonoBehaviour
 	{
 		opposition_id = -1;
 		Read_PercentData();
-		int num = (int)SaveData.GetLanguage();
-		string text = FP_StringData.OtherPromotionThinkMessage[num, 0];
-		ScrollText.inst.SetText(text);
+		int lang = (int)SaveData.GetLanguage();
+		ScrollText.inst.SetText(FP_StringData.OtherPromotionThinkMessage[lang, 0]);
 	}
 
 	/// <summary>
@@ -285,31 +284,31 @@ public class Organization_CpuLogic : MonoBehaviour
 		string text = textAsset.text;
 		// Example: 20 newlines give 10 rows. Row 9 (venue weights) is the highest index read here,
 		// so the file needs at least 10 rows.
-		int num = (text.Length - text.Replace("\n", string.Empty).Length) / 2;
-		percent = new float[num][];
-		int num2 = 0;
+		int rowCount = (text.Length - text.Replace("\n", string.Empty).Length) / 2;
+		percent = new float[rowCount][];
+		int row = 0;
 		while (stringReader.Peek() > -1)
 		{
-			if (num == num2)
+			if (rowCount == row)
 			{
 				break;
 			}
 			stringReader.ReadLine();
-			string text2 = stringReader.ReadLine();
-			if (text2 == null)
+			string line = stringReader.ReadLine();
+			if (line == null)
 			{
 				break;
 			}
-			string[] array = text2.Split(',');
-			percent[num2] = new float[array.Length];
-			for (int i = 0; i < array.Length; i++)
+			string[] fields = line.Split(',');
+			percent[row] = new float[fields.Length];
+			for (int i = 0; i < fields.Length; i++)
 			{
-				if (array[i] != null && !(array[i] == string.Empty))
+				if (fields[i] != null && !(fields[i] == string.Empty))
 				{
-					percent[num2][i] = float.Parse(array[i], System.Globalization.CultureInfo.InvariantCulture);
+					percent[row][i] = float.Parse(fields[i], System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
-			num2++;
+			row++;
 		}
 		Resources.UnloadAsset(textAsset);
 	}
@@ -328,51 +327,51 @@ public class Organization_CpuLogic : MonoBehaviour
 		{
 			return;
 		}
-		long num = 0L;
+		long profit = 0L;
 		if (flg_play)
 		{
 			FP_CrossPromotionResult crossPromotionResult = data.GetCrossPromotionResult();
-			float num2 = data.GetMatchSales();
+			float sales = data.GetMatchSales();
 			// Any other result adds no ticket revenue in a shared show.
 			switch (crossPromotionResult)
 			{
 			case FP_CrossPromotionResult.PlayerWin:
-				num2 *= 0.7f;
-				num += Mathf.RoundToInt(num2);
+				sales *= 0.7f;
+				profit += Mathf.RoundToInt(sales);
 				break;
 			case FP_CrossPromotionResult.CPUWin:
-				num2 *= 0.3f;
-				num += Mathf.RoundToInt(num2);
+				sales *= 0.3f;
+				profit += Mathf.RoundToInt(sales);
 				break;
 			case FP_CrossPromotionResult.Draw:
-				num2 *= 0.5f;
-				num += Mathf.RoundToInt(num2);
+				sales *= 0.5f;
+				profit += Mathf.RoundToInt(sales);
 				break;
 			}
 		}
 		else
 		{
-			num += data.GetMatchSales();
+			profit += data.GetMatchSales();
 		}
-		num += GoodsData.Get_Proceeds(org_id);
-		num += GoodsData.Get_PerformanceProceeds(data.attendance, org_id);
-		int num3 = 0;
-		int num4 = 0;
+		profit += GoodsData.Get_Proceeds(org_id);
+		profit += GoodsData.Get_PerformanceProceeds(data.attendance, org_id);
+		int venueCost = 0;
+		int advertiseCost = 0;
 		if (flg_play)
 		{
-			num3 = FP_VenueDataMan.GetCost(data.venue, data.venueScale) / 2;
-			num4 = FP_AdvertiseDataMan.GetCost(data.venue, data.advertise) / 2;
+			venueCost = FP_VenueDataMan.GetCost(data.venue, data.venueScale) / 2;
+			advertiseCost = FP_AdvertiseDataMan.GetCost(data.venue, data.advertise) / 2;
 		}
 		else
 		{
-			num3 = FP_VenueDataMan.GetCost(data.venue, data.venueScale);
-			num4 = FP_AdvertiseDataMan.GetCost(data.venue, data.advertise);
+			venueCost = FP_VenueDataMan.GetCost(data.venue, data.venueScale);
+			advertiseCost = FP_AdvertiseDataMan.GetCost(data.venue, data.advertise);
 		}
-		int num5 = fP_ProgressData.orgList[org_id].Get_Cost();
-		num -= num3;
-		num -= num4;
-		num -= num5;
-		fP_ProgressData.orgList[org_id].AddMP(num);
+		int fixedCost = fP_ProgressData.orgList[org_id].Get_Cost();
+		profit -= venueCost;
+		profit -= advertiseCost;
+		profit -= fixedCost;
+		fP_ProgressData.orgList[org_id].AddMP(profit);
 		// deficitMonth counts consecutive months with negative mp and resets on any non-negative
 		// month. Search_Wrestler uses it to skip promotions with a deficit.
 		if (fP_ProgressData.orgList[org_id].mp < 0)
@@ -404,16 +403,16 @@ public class Organization_CpuLogic : MonoBehaviour
 	/// </summary>
 	private int Get_Percent(int count, int select)
 	{
-		int num = count - 5;
-		if (num < 0)
+		int column = count - 5;
+		if (column < 0)
 		{
-			num = 0;
+			column = 0;
 		}
-		if (num > 7)
+		if (column > 7)
 		{
-			num = 7;
+			column = 7;
 		}
-		return (int)percent[select][num];
+		return (int)percent[select][column];
 	}
 
 	/// <summary>
@@ -427,7 +426,7 @@ public class Organization_CpuLogic : MonoBehaviour
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
 		int wrestlerNum = fP_OrgData.GetWrestlerNum();
-		int[] array = new int[5]
+		int[] targetRosterSizes = new int[5]
 		{
 			5,
 			8,
@@ -435,31 +434,30 @@ public class Organization_CpuLogic : MonoBehaviour
 			15,
 			18
 		};
-		int num = 18;
+		int targetRoster = 18;
 		if (fP_OrgData.orgScale >= 1 && fP_OrgData.orgScale <= 5)
 		{
-			num = array[fP_OrgData.orgScale - 1];
+			targetRoster = targetRosterSizes[fP_OrgData.orgScale - 1];
 		}
-		int num2 = num - wrestlerNum;
-		int num3 = 0;
+		int freeSlots = targetRoster - wrestlerNum;
+		int column = 0;
 		if (wrestlerNum <= 5)
 		{
-			num3 = 0;
+			column = 0;
 		}
-		else if (num2 <= 0)
+		else if (freeSlots <= 0)
 		{
-			num3 = percent[0].Length - 1;
+			column = percent[0].Length - 1;
 		}
-		else if (num2 >= percent[0].Length)
+		else if (freeSlots >= percent[0].Length)
 		{
-			num3 = 0;
+			column = 0;
 		}
 		else
 		{
-			num3 = percent[0].Length - 1 - num2;
+			column = percent[0].Length - 1 - freeSlots;
 		}
-		int num4 = (int)percent[0][num3];
-		if (FP_ProgressData.CheckProbability(num4))
+		if (FP_ProgressData.CheckProbability((int)percent[0][column]))
 		{
 			return true;
 		}
@@ -494,21 +492,21 @@ public class Organization_CpuLogic : MonoBehaviour
 				{
 					continue;
 				}
-				int num = Get_FreeID(i);
+				int wrestlerOrgID = Get_FreeID(i);
 				if (type == SERCH.SCOUT && fPWrestlerData.Get_Saraly() >= (float)fP_ProgressData.orgList[org_id].mp * 0.02f)
 				{
 					continue;
 				}
 				if (type == SERCH.PARTICIPATION)
 				{
-					int num2 = Get_RequestPoint(org_id, num, wrestlerID);
-					if ((float)num2 >= (float)fP_ProgressData.orgList[org_id].mp * 0.05f)
+					int requestPoint = Get_RequestPoint(org_id, wrestlerOrgID, wrestlerID);
+					if ((float)requestPoint >= (float)fP_ProgressData.orgList[org_id].mp * 0.05f)
 					{
 						continue;
 					}
 				}
-				int percent = Get_Probability(org_id, num, wrestlerID, type);
-				Logic_Data item = new Logic_Data(wrestlerID, num, percent);
+				int percent = Get_Probability(org_id, wrestlerOrgID, wrestlerID, type);
+				Logic_Data item = new Logic_Data(wrestlerID, wrestlerOrgID, percent);
 				scout_wrestler_list.Add(item);
 			}
 		}
@@ -519,7 +517,7 @@ public class Organization_CpuLogic : MonoBehaviour
 				continue;
 			}
 			FP_OrgData fP_OrgData = fP_ProgressData.orgList[k];
-			int num3 = k;
+			int wrestlerOrgID = k;
 			if ((type == SERCH.SCOUT && fP_OrgData.GetWrestlerNum() <= 5) || fP_OrgData.deficitMonth >= 1)
 			{
 				continue;
@@ -545,14 +543,14 @@ public class Organization_CpuLogic : MonoBehaviour
 					}
 					if (type == SERCH.PARTICIPATION)
 					{
-						int num4 = Get_RequestPoint(org_id, num3, wrestlerID2);
-						if ((float)num4 >= (float)fP_ProgressData.orgList[org_id].mp * 0.05f)
+						int requestPoint = Get_RequestPoint(org_id, wrestlerOrgID, wrestlerID2);
+						if ((float)requestPoint >= (float)fP_ProgressData.orgList[org_id].mp * 0.05f)
 						{
 							continue;
 						}
 					}
-					int percent = Get_Probability(org_id, num3, wrestlerID2, type);
-					Logic_Data item = new Logic_Data(wrestlerID2, num3, percent);
+					int percent = Get_Probability(org_id, wrestlerOrgID, wrestlerID2, type);
+					Logic_Data item = new Logic_Data(wrestlerID2, wrestlerOrgID, percent);
 					scout_wrestler_list.Add(item);
 				}
 			}
@@ -629,26 +627,26 @@ public class Organization_CpuLogic : MonoBehaviour
 	/// </summary>
 	private int Get_Probability(int mine_id, int org_id, WrestlerID wrestler_id, SERCH type)
 	{
-		float num = 0f;
+		float probability = 0f;
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_WrestlerData fPWrestlerData = fP_ProgressData.GetFPWrestlerData(wrestler_id);
 		if (fPWrestlerData == null)
 		{
-			return (int)num;
+			return (int)probability;
 		}
-		num = ((org_id >= 0) ? (70f - fPWrestlerData.trust - (100f - fP_ProgressData.GetOrgFriendship(mine_id, org_id)) / 10f) : (30f + fPWrestlerData.trust / 2));
+		probability = ((org_id >= 0) ? (70f - fPWrestlerData.trust - (100f - fP_ProgressData.GetOrgFriendship(mine_id, org_id)) / 10f) : (30f + fPWrestlerData.trust / 2));
 		if (org_id == 0 && type == SERCH.PARTICIPATION)
 		{
-			num = 30f + UnityEngine.Random.Range(0f, 50f);
+			probability = 30f + UnityEngine.Random.Range(0f, 50f);
 		}
 		FP_MatchStyle fP_MatchStyle = mainStyleList_Wrestlers[wrestler_id];
-		int num2 = fP_ProgressData.GetStyleRank(mine_id, fP_MatchStyle) - fP_ProgressData.GetStyleRank(org_id, fP_MatchStyle);
-		num = (num - (float)num2 * FP_ParamUtil.GetSpilit(wrestler_id)) / 2f;
-		float num3 = (int)FP_ParamUtil.GetAverageOrgPopularity(mine_id) - (int)FP_ParamUtil.GetAverageOrgPopularity(org_id);
-		num3 = num3 * FP_ParamUtil.GetAmbition(wrestler_id) / 2f;
-		num += num3;
-		num += Get_BeltRevision(wrestler_id);
-		return (int)num;
+		int styleRankGap = fP_ProgressData.GetStyleRank(mine_id, fP_MatchStyle) - fP_ProgressData.GetStyleRank(org_id, fP_MatchStyle);
+		probability = (probability - (float)styleRankGap * FP_ParamUtil.GetSpilit(wrestler_id)) / 2f;
+		float popularityGap = (int)FP_ParamUtil.GetAverageOrgPopularity(mine_id) - (int)FP_ParamUtil.GetAverageOrgPopularity(org_id);
+		popularityGap = popularityGap * FP_ParamUtil.GetAmbition(wrestler_id) / 2f;
+		probability += popularityGap;
+		probability += Get_BeltRevision(wrestler_id);
+		return (int)probability;
 	}
 
 	/// <summary>
@@ -658,8 +656,8 @@ public class Organization_CpuLogic : MonoBehaviour
 	private float Get_BeltRevision(WrestlerID wrestler_id)
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
-		int num = 0;
-		int num2 = 0;
+		int singleTitles = 0;
+		int tagTitles = 0;
 		foreach (FP_BeltData org_belt in fP_ProgressData.org_belt)
 		{
 			foreach (WrestlerID item in org_belt.data.wrestlerID)
@@ -670,15 +668,15 @@ public class Organization_CpuLogic : MonoBehaviour
 				}
 				if (org_belt.data.playerNum == TagType.Unknown)
 				{
-					num++;
+					singleTitles++;
 				}
 				else
 				{
-					num2++;
+					tagTitles++;
 				}
 			}
 		}
-		return (float)(-10 * num + -5 * num2);
+		return (float)(-10 * singleTitles + -5 * tagTitles);
 	}
 
 	/// <summary>
@@ -692,7 +690,7 @@ public class Organization_CpuLogic : MonoBehaviour
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_WrestlerData fPWrestlerData = fP_ProgressData.GetFPWrestlerData(scout_wrestler_list[0].id);
-		int[] array = new int[5]
+		int[] bulletinFees = new int[5]
 		{
 			50000,
 			100000,
@@ -701,10 +699,10 @@ public class Organization_CpuLogic : MonoBehaviour
 			400000
 		};
 		Rank averagePopularityRank = fPWrestlerData.GetAveragePopularityRank();
-		bulletin_mp = array[(int)averagePopularityRank];
+		bulletin_mp = bulletinFees[(int)averagePopularityRank];
 		salary = fPWrestlerData.Get_Saraly();
-		float num = (float)bulletin_mp * 10f;
-		num = ((org_id >= 0) ? (num * (100f + fPWrestlerData.trust) / 100f) : (num * (200f - fPWrestlerData.trust) / 100f));
+		float signingCost = (float)bulletin_mp * 10f;
+		signingCost = ((org_id >= 0) ? (signingCost * (100f + fPWrestlerData.trust) / 100f) : (signingCost * (200f - fPWrestlerData.trust) / 100f));
 		foreach (FP_BeltData org_belt in fP_ProgressData.org_belt)
 		{
 			foreach (WrestlerID item in org_belt.data.wrestlerID)
@@ -714,16 +712,16 @@ public class Organization_CpuLogic : MonoBehaviour
 					Rank averagePopularityRank_Org = fP_ProgressData.orgList[org_belt.originalOrgID].GetAveragePopularityRank_Org();
 					if (org_belt.data.playerNum == TagType.Unknown)
 					{
-						num += (float)averagePopularityRank_Org * 2000000f;
+						signingCost += (float)averagePopularityRank_Org * 2000000f;
 					}
 					else
 					{
-						num += (float)averagePopularityRank_Org * 1000000f;
+						signingCost += (float)averagePopularityRank_Org * 1000000f;
 					}
 				}
 			}
 		}
-		nego_mp = (int)num;
+		nego_mp = (int)signingCost;
 	}
 
 	/// <summary>
@@ -748,8 +746,8 @@ public class Organization_CpuLogic : MonoBehaviour
 		int salary = 0;
 		Get_BulletinMP(org_id, out bulletin_mp, out nego_mp, out salary);
 		fP_ProgressData.orgList[org_id].AddMP(-bulletin_mp);
-		int num = UnityEngine.Random.Range(0, 101);
-		if (num <= logic_Data.percent)
+		int roll = UnityEngine.Random.Range(0, 101);
+		if (roll <= logic_Data.percent)
 		{
 			FP_ParamUtil.Negotiation_Param(org_id, logic_Data.id, logic_Data.percent, true);
 			logic_Data.success_id = org_id;
@@ -779,8 +777,8 @@ public class Organization_CpuLogic : MonoBehaviour
 		{
 			return;
 		}
-		int num = UnityEngine.Random.Range(0, 101);
-		if (num <= logic_Data.percent)
+		int roll = UnityEngine.Random.Range(0, 101);
+		if (roll <= logic_Data.percent)
 		{
 			FP_WrestlerData fPWrestlerData = fP_ProgressData.GetFPWrestlerData(logic_Data.id);
 			fPWrestlerData.isFoundFreeWrestler = true;
@@ -854,8 +852,8 @@ public class Organization_CpuLogic : MonoBehaviour
 		else
 		{
 			int averagePopularity_Org = fP_OrgData.GetAveragePopularity_Org();
-			int num = averagePopularity_Org - fP_OrgData2.GetAveragePopularity_Org();
-			if (num < -20 || num > 20)
+			int popularityGap = averagePopularity_Org - fP_OrgData2.GetAveragePopularity_Org();
+			if (popularityGap < -20 || popularityGap > 20)
 			{
 				return false;
 			}
@@ -882,16 +880,16 @@ public class Organization_CpuLogic : MonoBehaviour
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
-		List<Logic_Data> list = new List<Logic_Data>();
+		List<Logic_Data> styles = new List<Logic_Data>();
 		for (int i = 0; i < 7; i++)
 		{
 			Logic_Data item = new Logic_Data((FP_MatchStyle)i, fP_OrgData.styleRatio[i]);
-			list.Add(item);
+			styles.Add(item);
 		}
-		list.Sort(CompareAccount_Style);
+		styles.Sort(CompareAccount_Style);
 		// Keeps the top three by dropping the remaining four; this needs exactly seven entries.
-		list.RemoveRange(3, 4);
-		return list;
+		styles.RemoveRange(3, 4);
+		return styles;
 	}
 
 	/// <summary>
@@ -911,19 +909,19 @@ public class Organization_CpuLogic : MonoBehaviour
 		{
 			return;
 		}
-		int num = Get_RequestPoint(org_id, scout_wrestler_list[0].org_id, scout_wrestler_list[0].id);
-		int num2 = UnityEngine.Random.Range(0, 101);
-		if (num2 <= percent)
+		int requestPoint = Get_RequestPoint(org_id, scout_wrestler_list[0].org_id, scout_wrestler_list[0].id);
+		int roll = UnityEngine.Random.Range(0, 101);
+		if (roll <= percent)
 		{
 			scout_wrestler_list[0].success_id = org_id;
-			scout_wrestler_list[0].mp = num;
+			scout_wrestler_list[0].mp = requestPoint;
 			participation_list.Add(scout_wrestler_list[0]);
 			if (scout_wrestler_list[0].org_id != 0)
 			{
-				fP_ProgressData.orgList[org_id].AddMP(-num);
+				fP_ProgressData.orgList[org_id].AddMP(-requestPoint);
 				if (scout_wrestler_list[0].org_id >= 0)
 				{
-					fP_ProgressData.orgList[scout_wrestler_list[0].org_id].AddMP(num);
+					fP_ProgressData.orgList[scout_wrestler_list[0].org_id].AddMP(requestPoint);
 				}
 			}
 		}
@@ -938,10 +936,10 @@ public class Organization_CpuLogic : MonoBehaviour
 	private int Get_RequestPoint(int mine_id, int org_id, WrestlerID wrestler_id)
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
-		int num = FP_ParamUtil.GetCharisma(wrestler_id) + 3;
+		int charismaFactor = FP_ParamUtil.GetCharisma(wrestler_id) + 3;
 		FP_WrestlerData fPWrestlerData = fP_ProgressData.GetFPWrestlerData(wrestler_id);
-		float num2 = fPWrestlerData.Get_Saraly();
-		float[] array = new float[5]
+		float salary = fPWrestlerData.Get_Saraly();
+		float[] popularityMultipliers = new float[5]
 		{
 			1f,
 			1.2f,
@@ -950,10 +948,10 @@ public class Organization_CpuLogic : MonoBehaviour
 			2f
 		};
 		Rank bestPopularityRank = fPWrestlerData.GetBestPopularityRank();
-		float num3 = array[(int)bestPopularityRank];
-		float num4 = num2 * num3;
-		float num5 = num4 * (float)num / 3f + fP_ProgressData.Get_OtherBeltPoint(wrestler_id);
-		float[] array2 = new float[5]
+		float popularityMultiplier = popularityMultipliers[(int)bestPopularityRank];
+		float baseFee = salary * popularityMultiplier;
+		float fee = baseFee * (float)charismaFactor / 3f + fP_ProgressData.Get_OtherBeltPoint(wrestler_id);
+		float[] friendshipFactors = new float[5]
 		{
 			2f,
 			1.2f,
@@ -961,18 +959,16 @@ public class Organization_CpuLogic : MonoBehaviour
 			0.8f,
 			0.5f
 		};
-		float num6 = 1f;
+		float friendshipFactor = 1f;
 		if (org_id < 0)
 		{
-			num6 = 0.8f;
+			friendshipFactor = 0.8f;
 		}
 		else
 		{
-			int num7 = (int)fP_ProgressData.GetOrgFriendshipRank(mine_id, org_id);
-			num6 = array2[num7];
+			friendshipFactor = friendshipFactors[(int)fP_ProgressData.GetOrgFriendshipRank(mine_id, org_id)];
 		}
-		int num8 = (int)(num5 * num6);
-		return num8 / 100 * 100;
+		return (int)(fee * friendshipFactor) / 100 * 100;
 	}
 
 	/// <summary>
@@ -984,7 +980,7 @@ public class Organization_CpuLogic : MonoBehaviour
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
-		List<FP_WrestlerData> list = new List<FP_WrestlerData>();
+		List<FP_WrestlerData> candidates = new List<FP_WrestlerData>();
 		foreach (FP_GroupData item in fP_OrgData.group)
 		{
 			foreach (WrestlerID item2 in item.wrestler)
@@ -992,55 +988,55 @@ public class Organization_CpuLogic : MonoBehaviour
 				FP_WrestlerData fPWrestlerData = fP_ProgressData.GetFPWrestlerData(item2);
 				if (fPWrestlerData != null && fPWrestlerData.state == FP_WrestlerState.OK)
 				{
-					list.Add(fPWrestlerData);
+					candidates.Add(fPWrestlerData);
 				}
 			}
 		}
 		foreach (Logic_Data scouted in scouted_list)
 		{
-			list.RemoveAll((FP_WrestlerData x) => x.wrestlerID == scouted.id);
+			candidates.RemoveAll((FP_WrestlerData x) => x.wrestlerID == scouted.id);
 		}
 		foreach (Logic_Data participation in participation_list)
 		{
-			list.RemoveAll((FP_WrestlerData x) => x.wrestlerID == participation.id);
+			candidates.RemoveAll((FP_WrestlerData x) => x.wrestlerID == participation.id);
 		}
 		Cpu_Virtual_MatchMaking(org_id);
 		foreach (WrestlerID item3 in virtual_list)
 		{
-			list.RemoveAll((FP_WrestlerData x) => x.wrestlerID == item3);
+			candidates.RemoveAll((FP_WrestlerData x) => x.wrestlerID == item3);
 		}
-		if (list.Count == 0)
+		if (candidates.Count == 0)
 		{
 			return;
 		}
-		List<WrestlerID> list2 = new List<WrestlerID>();
+		List<WrestlerID> lentToCpu = new List<WrestlerID>();
 		while (true)
 		{
-			if (list.Count == 0)
+			if (candidates.Count == 0)
 			{
 				break;
 			}
-			int num = list2.Count;
-			if (num > 4)
+			int lentCount = lentToCpu.Count;
+			if (lentCount > 4)
 			{
-				num = 4;
+				lentCount = 4;
 			}
-			if (!FP_ProgressData.CheckProbability((int)percent[3][num]))
+			if (!FP_ProgressData.CheckProbability((int)percent[3][lentCount]))
 			{
 				break;
 			}
-			List<Logic_Data> list3 = new List<Logic_Data>();
-			foreach (FP_WrestlerData item4 in list)
+			List<Logic_Data> offerOrder = new List<Logic_Data>();
+			foreach (FP_WrestlerData item4 in candidates)
 			{
 				int percent = FP_ParamUtil.GetCharisma(item4.wrestlerID) * item4.GetAveragePopularity();
-				list3.Add(new Logic_Data(item4.wrestlerID, -1, percent));
+				offerOrder.Add(new Logic_Data(item4.wrestlerID, -1, percent));
 			}
 			// Sorted ascending, so the wrestler with the lowest charisma times popularity is
 			// offered first.
-			list3.Sort(CompareAccount_Participate_Wrestler);
-			List<Logic_Data> list4 = new List<Logic_Data>();
-			FP_WrestlerData fPWrestlerData2 = fP_ProgressData.GetFPWrestlerData(list3[0].id);
-			FP_MatchStyle fP_MatchStyle = mainStyleList_Wrestlers[list3[0].id];
+			offerOrder.Sort(CompareAccount_Participate_Wrestler);
+			List<Logic_Data> receivers = new List<Logic_Data>();
+			FP_WrestlerData fPWrestlerData2 = fP_ProgressData.GetFPWrestlerData(offerOrder[0].id);
+			FP_MatchStyle fP_MatchStyle = mainStyleList_Wrestlers[offerOrder[0].id];
 			for (int i = 0; i < fP_ProgressData.orgList.Count; i++)
 			{
 				FP_OrgData fP_OrgData2 = fP_ProgressData.orgList[i];
@@ -1057,51 +1053,51 @@ public class Organization_CpuLogic : MonoBehaviour
 					// at least 41 can receive the loan.
 					if (orgFriendship >= 41)
 					{
-						list4.Add(new Logic_Data(WrestlerID.Invalid, i, orgFriendship));
+						receivers.Add(new Logic_Data(WrestlerID.Invalid, i, orgFriendship));
 					}
 				}
 			}
 			// With no receiver the wrestler stays in the pool; only the probability roll ends the
 			// loop.
-			if (list4.Count == 0)
+			if (receivers.Count == 0)
 			{
-				list2.Remove(list3[0].id);
+				lentToCpu.Remove(offerOrder[0].id);
 				continue;
 			}
-			list4.Sort(CompareAccount_Participate_Org);
+			receivers.Sort(CompareAccount_Participate_Org);
 			// The player's promotion is always moved to the front when eligible.
-			for (int j = 0; j < list4.Count; j++)
+			for (int j = 0; j < receivers.Count; j++)
 			{
-				if (list4[j].org_id == 0)
+				if (receivers[j].org_id == 0)
 				{
-					Logic_Data item = list4[j];
-					list4.RemoveAt(j);
-					list4.Insert(0, item);
+					Logic_Data item = receivers[j];
+					receivers.RemoveAt(j);
+					receivers.Insert(0, item);
 					break;
 				}
 			}
-			int org_id2 = list4[0].org_id;
+			int org_id2 = receivers[0].org_id;
 			// After five loans to the player this run, the second-ranked promotion is tried
-			// instead. The recorded receiver is still list4[0].
-			if (list4[0].org_id == 0 && other_count == 5 && list4.Count >= 2)
+			// instead. The recorded receiver is still receivers[0].
+			if (receivers[0].org_id == 0 && other_count == 5 && receivers.Count >= 2)
 			{
-				org_id2 = list4[1].org_id;
+				org_id2 = receivers[1].org_id;
 			}
-			list.RemoveAll((FP_WrestlerData x) => x.wrestlerID == list3[0].id);
+			candidates.RemoveAll((FP_WrestlerData x) => x.wrestlerID == offerOrder[0].id);
 			if (!FP_ParamUtil.IsSucccessedToLoan(fPWrestlerData2.wrestlerID, org_id, org_id2))
 			{
 				continue;
 			}
-			other_participation_list.Add(new Logic_Data(fPWrestlerData2.wrestlerID, list4[0].org_id));
+			other_participation_list.Add(new Logic_Data(fPWrestlerData2.wrestlerID, receivers[0].org_id));
 			other_participation_list[other_participation_list.Count - 1].success_id = org_id;
-			other_participation_list[other_participation_list.Count - 1].mp = Get_RequestPoint(org_id, list4[0].org_id, fPWrestlerData2.wrestlerID);
-			if (list4[0].org_id == 0)
+			other_participation_list[other_participation_list.Count - 1].mp = Get_RequestPoint(org_id, receivers[0].org_id, fPWrestlerData2.wrestlerID);
+			if (receivers[0].org_id == 0)
 			{
 				other_count++;
 			}
 			else
 			{
-				list2.Add(list3[0].id);
+				lentToCpu.Add(offerOrder[0].id);
 			}
 		}
 	}
@@ -1109,7 +1105,7 @@ public class Organization_CpuLogic : MonoBehaviour
 	private static List<FP_WrestlerData> GetAvailableWrestlerList(int org_id)
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
-		List<FP_WrestlerData> list = new List<FP_WrestlerData>();
+		List<FP_WrestlerData> wrestlers = new List<FP_WrestlerData>();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
 		foreach (FP_GroupData item in fP_OrgData.group)
 		{
@@ -1118,7 +1114,7 @@ public class Organization_CpuLogic : MonoBehaviour
 				FP_WrestlerData fPWrestlerData = fP_ProgressData.GetFPWrestlerData(item2);
 				if (fPWrestlerData != null && fPWrestlerData.state == FP_WrestlerState.OK)
 				{
-					list.Add(fPWrestlerData);
+					wrestlers.Add(fPWrestlerData);
 				}
 			}
 		}
@@ -1136,12 +1132,12 @@ public class Organization_CpuLogic : MonoBehaviour
 					FP_WrestlerData fPWrestlerData2 = fP_ProgressData.GetFPWrestlerData(item4);
 					if (fPWrestlerData2 != null && fPWrestlerData2.state == FP_WrestlerState.Renting && fPWrestlerData2.rental_id == org_id)
 					{
-						list.Add(fPWrestlerData2);
+						wrestlers.Add(fPWrestlerData2);
 					}
 				}
 			}
 		}
-		return list;
+		return wrestlers;
 	}
 
 	/// <summary>
@@ -1156,16 +1152,16 @@ public class Organization_CpuLogic : MonoBehaviour
 		}
 		List<FP_MatchCardMaker.GroupWrestlerList> availableWrestlerList_EachGroup = FP_MatchCardMaker.GetAvailableWrestlerList_EachGroup(org_id);
 		FP_MatchCardMaker.ExcludeBadConditionWrestlers(availableWrestlerList_EachGroup);
-		int num = 0;
+		int wrestlerCount = 0;
 		foreach (FP_MatchCardMaker.GroupWrestlerList item in availableWrestlerList_EachGroup)
 		{
-			num += item.wrestlerList.Count;
+			wrestlerCount += item.wrestlerList.Count;
 		}
-		if (num < 4)
+		if (wrestlerCount < 4)
 		{
 			return TagType.Unknown;
 		}
-		return FP_MatchCardMaker.DecideTournamentTagMatchType(num);
+		return FP_MatchCardMaker.DecideTournamentTagMatchType(wrestlerCount);
 	}
 
 	/// <summary>
@@ -1176,18 +1172,18 @@ public class Organization_CpuLogic : MonoBehaviour
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
-		int num = fP_OrgData.popularity[(int)fP_OrgData.country];
-		int num2 = fP_OrgData.Get_Cost();
-		Rank rank = FP_ProgressData.Get_Rank(num);
+		int homePopularity = fP_OrgData.popularity[(int)fP_OrgData.country];
+		int monthlyCost = fP_OrgData.Get_Cost();
+		Rank rank = FP_ProgressData.Get_Rank(homePopularity);
 		if ((int)rank < 4)
 		{
 			return Get_Country(org_id, 5);
 		}
-		if (fP_OrgData.mp < (long)(num2 * 3))
+		if (fP_OrgData.mp < (long)(monthlyCost * 3))
 		{
 			return Get_Country(org_id, 6);
 		}
-		if (fP_OrgData.mp < (long)(num2 * 12))
+		if (fP_OrgData.mp < (long)(monthlyCost * 12))
 		{
 			return Get_Country(org_id, 7);
 		}
@@ -1200,30 +1196,30 @@ public class Organization_CpuLogic : MonoBehaviour
 	/// roll. If the weights sum to less than 100, a high roll falls back to the home country. The
 	/// array size of 4 assumes four countries.
 	/// </summary>
-	private FP_Country Get_Country(int org_id, int num)
+	private FP_Country Get_Country(int org_id, int row)
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
-		int[] array = new int[4];
+		int[] thresholds = new int[4];
 		for (FP_Country fP_Country = FP_Country.USA; fP_Country < FP_Country.Num; fP_Country++)
 		{
 			if (fP_Country != 0)
 			{
-				array[(int)fP_Country] = array[(int)(fP_Country - 1)];
+				thresholds[(int)fP_Country] = thresholds[(int)(fP_Country - 1)];
 			}
 			if (fP_Country == fP_OrgData.country)
 			{
-				array[(int)fP_Country] += (int)percent[num][0];
+				thresholds[(int)fP_Country] += (int)percent[row][0];
 			}
 			else
 			{
-				array[(int)fP_Country] += (int)percent[num][1];
+				thresholds[(int)fP_Country] += (int)percent[row][1];
 			}
 		}
-		int num2 = UnityEngine.Random.Range(0, 101);
+		int roll = UnityEngine.Random.Range(0, 101);
 		for (FP_Country fP_Country2 = FP_Country.USA; fP_Country2 < FP_Country.Num; fP_Country2++)
 		{
-			if (num2 <= array[(int)fP_Country2])
+			if (roll <= thresholds[(int)fP_Country2])
 			{
 				return fP_Country2;
 			}
@@ -1241,18 +1237,18 @@ public class Organization_CpuLogic : MonoBehaviour
 	/// </summary>
 	private void Get_Venue(MatchBookingData data)
 	{
-		FP_Venue[] array = new FP_Venue[2];
-		FP_VenueScale[,] array2 = new FP_VenueScale[2, 4];
+		FP_Venue[] venues = new FP_Venue[2];
+		FP_VenueScale[,] venueScales = new FP_VenueScale[2, 4];
 		switch (host_country)
 		{
 		case FP_Country.USA:
 			data.venue = FP_Venue.AMERICA_CITY;
-			array = new FP_Venue[2]
+			venues = new FP_Venue[2]
 			{
 				FP_Venue.AMERICA_LOCAL,
 				FP_Venue.AMERICA_CITY
 			};
-			array2 = new FP_VenueScale[2, 4]
+			venueScales = new FP_VenueScale[2, 4]
 			{
 				{
 					FP_VenueScale.GYM,
@@ -1270,12 +1266,12 @@ public class Organization_CpuLogic : MonoBehaviour
 			break;
 		case FP_Country.Japan:
 			data.venue = FP_Venue.JAPAN_CITY;
-			array = new FP_Venue[2]
+			venues = new FP_Venue[2]
 			{
 				FP_Venue.JAPAN_LOCAL,
 				FP_Venue.JAPAN_CITY
 			};
-			array2 = new FP_VenueScale[2, 4]
+			venueScales = new FP_VenueScale[2, 4]
 			{
 				{
 					FP_VenueScale.GYM,
@@ -1293,12 +1289,12 @@ public class Organization_CpuLogic : MonoBehaviour
 			break;
 		case FP_Country.LatinAmerica:
 			data.venue = FP_Venue.MEXICO_CITY;
-			array = new FP_Venue[2]
+			venues = new FP_Venue[2]
 			{
 				FP_Venue.MEXICO_LOCAL,
 				FP_Venue.MEXICO_CITY
 			};
-			array2 = new FP_VenueScale[2, 4]
+			venueScales = new FP_VenueScale[2, 4]
 			{
 				{
 					FP_VenueScale.GYM,
@@ -1316,12 +1312,12 @@ public class Organization_CpuLogic : MonoBehaviour
 			break;
 		case FP_Country.Europe:
 			data.venue = FP_Venue.EUROPE_CITY;
-			array = new FP_Venue[2]
+			venues = new FP_Venue[2]
 			{
 				FP_Venue.EUROPE_LOCAL,
 				FP_Venue.EUROPE_CITY
 			};
-			array2 = new FP_VenueScale[2, 4]
+			venueScales = new FP_VenueScale[2, 4]
 			{
 				{
 					FP_VenueScale.GYM,
@@ -1338,36 +1334,36 @@ public class Organization_CpuLogic : MonoBehaviour
 			};
 			break;
 		}
-		int[,] list = new int[2, 4];
-		for (int i = 0; i < array.Length; i++)
+		int[,] capacities = new int[2, 4];
+		for (int i = 0; i < venues.Length; i++)
 		{
 			for (int j = 0; j < 4; j++)
 			{
-				list[i, j] = FP_VenueDataMan.GetVenueParam(array[i], array2[i, j]).capacity;
+				capacities[i, j] = FP_VenueDataMan.GetVenueParam(venues[i], venueScales[i, j]).capacity;
 			}
 		}
 		// Attendance is estimated with Hall_L as a fixed reference size before the real scale is
 		// chosen.
 		data.venueScale = FP_VenueScale.Hall_L;
-		int num = data.CalcAttendance(true, true);
-		int num2 = 0;
-		int num3 = 0;
-		int num4 = 0;
-		for (int k = 0; k < array.Length; k++)
+		int attendance = data.CalcAttendance(true, true);
+		int chosenCapacity = 0;
+		int venueIndex = 0;
+		int scaleIndex = 0;
+		for (int k = 0; k < venues.Length; k++)
 		{
-			if (num2 != 0 && num2 > num)
+			if (chosenCapacity != 0 && chosenCapacity > attendance)
 			{
 				break;
 			}
 			for (int l = 0; l < 4; l++)
 			{
-				if (list[k, l] < num)
+				if (capacities[k, l] < attendance)
 				{
 					continue;
 				}
-				if (num2 != 0)
+				if (chosenCapacity != 0)
 				{
-					if (num2 > list[k, l])
+					if (chosenCapacity > capacities[k, l])
 					{
 						continue;
 					}
@@ -1375,80 +1371,80 @@ public class Organization_CpuLogic : MonoBehaviour
 					{
 						break;
 					}
-					if (num2 == list[k, l - 1])
+					if (chosenCapacity == capacities[k, l - 1])
 					{
-						int num5 = UnityEngine.Random.Range(0, 2);
-						if (num5 == 0)
+						int coin = UnityEngine.Random.Range(0, 2);
+						if (coin == 0)
 						{
 							break;
 						}
 					}
 				}
-				num3 = k;
+				venueIndex = k;
 				if (l == 0)
 				{
-					num2 = list[k, l];
-					num4 = l;
+					chosenCapacity = capacities[k, l];
+					scaleIndex = l;
 				}
 				else
 				{
-					num2 = list[k, l - 1];
-					num4 = l - 1;
+					chosenCapacity = capacities[k, l - 1];
+					scaleIndex = l - 1;
 				}
 				break;
 			}
 		}
-		venue = array[num3];
-		int[] array3 = new int[4];
-		array3[num4] = (int)percent[9][0];
-		switch (num4)
+		venue = venues[venueIndex];
+		int[] thresholds = new int[4];
+		thresholds[scaleIndex] = (int)percent[9][0];
+		switch (scaleIndex)
 		{
 		case 0:
-			array3[num4] += (int)percent[9][1];
-			array3[num4] += (int)percent[9][2];
-			array3[1] += array3[num4] + (int)percent[9][3];
-			array3[2] += array3[1] + (int)percent[9][4];
+			thresholds[scaleIndex] += (int)percent[9][1];
+			thresholds[scaleIndex] += (int)percent[9][2];
+			thresholds[1] += thresholds[scaleIndex] + (int)percent[9][3];
+			thresholds[2] += thresholds[1] + (int)percent[9][4];
 			break;
 		case 1:
-			array3[num4] += (int)percent[9][1];
-			array3[0] += array3[num4] + (int)percent[9][2];
-			array3[2] += array3[0] + (int)percent[9][3];
-			array3[3] += array3[2] + (int)percent[9][4];
+			thresholds[scaleIndex] += (int)percent[9][1];
+			thresholds[0] += thresholds[scaleIndex] + (int)percent[9][2];
+			thresholds[2] += thresholds[0] + (int)percent[9][3];
+			thresholds[3] += thresholds[2] + (int)percent[9][4];
 			break;
 		case 2:
-			array3[num4] += (int)percent[9][3];
-			array3[0] += array3[num4] + (int)percent[9][1];
-			array3[1] += array3[0] + (int)percent[9][2];
-			array3[3] += array3[1] + (int)percent[9][4];
+			thresholds[scaleIndex] += (int)percent[9][3];
+			thresholds[0] += thresholds[scaleIndex] + (int)percent[9][1];
+			thresholds[1] += thresholds[0] + (int)percent[9][2];
+			thresholds[3] += thresholds[1] + (int)percent[9][4];
 			break;
 		case 3:
-			array3[num4] += (int)percent[9][3];
-			array3[num4] += (int)percent[9][4];
-			array3[1] += array3[num4] + (int)percent[9][1];
-			array3[2] += array3[1] + (int)percent[9][2];
+			thresholds[scaleIndex] += (int)percent[9][3];
+			thresholds[scaleIndex] += (int)percent[9][4];
+			thresholds[1] += thresholds[scaleIndex] + (int)percent[9][1];
+			thresholds[2] += thresholds[1] + (int)percent[9][2];
 			break;
 		}
-		List<Cpu_Sort_Data> list2 = new List<Cpu_Sort_Data>();
-		for (int m = 0; m < array3.Length; m++)
+		List<Cpu_Sort_Data> sortedScales = new List<Cpu_Sort_Data>();
+		for (int m = 0; m < thresholds.Length; m++)
 		{
 			Cpu_Sort_Data cpu_Sort_Data = new Cpu_Sort_Data();
-			cpu_Sort_Data.percent = array3[m];
+			cpu_Sort_Data.percent = thresholds[m];
 			cpu_Sort_Data.data_id = m;
-			list2.Add(cpu_Sort_Data);
+			sortedScales.Add(cpu_Sort_Data);
 		}
-		list2.Sort((Cpu_Sort_Data a, Cpu_Sort_Data b) => a.percent - b.percent);
-		int num6 = UnityEngine.Random.Range(0, 101);
-		for (int n = 0; n < list2.Count; n++)
+		sortedScales.Sort((Cpu_Sort_Data a, Cpu_Sort_Data b) => a.percent - b.percent);
+		int roll = UnityEngine.Random.Range(0, 101);
+		for (int n = 0; n < sortedScales.Count; n++)
 		{
-			if (list2[n].percent != 0 && list2[n].percent >= num6)
+			if (sortedScales[n].percent != 0 && sortedScales[n].percent >= roll)
 			{
-				venueScale = array2[num3, list2[n].data_id];
+				venueScale = venueScales[venueIndex, sortedScales[n].data_id];
 				break;
 			}
 		}
 	}
 
-	private void Check_Capacity(int[,] list)
+	private void Check_Capacity(int[,] capacities)
 	{
 		if (host_country == FP_Country.USA || host_country == FP_Country.Japan)
 		{
@@ -1467,8 +1463,8 @@ public class Organization_CpuLogic : MonoBehaviour
 		virtual_list = new List<WrestlerID>();
 		FP_Country host_country = Set_CpuCountry(org_id);
 		MatchType matchType = MatchType.Normal;
-		List<FP_MatchData> list = ((fP_OrgData.tournamentTagType_NextMonth == TagType.Unknown) ? FP_MatchCardMaker.RandomWrestlerSelect_Normal(org_id, matchType, host_country) : FP_MatchCardMaker.RandomWrestlerSelect_Tournament(org_id, matchType, host_country, fP_OrgData.tournamentTagType_NextMonth));
-		foreach (FP_MatchData item in list)
+		List<FP_MatchData> cards = ((fP_OrgData.tournamentTagType_NextMonth == TagType.Unknown) ? FP_MatchCardMaker.RandomWrestlerSelect_Normal(org_id, matchType, host_country) : FP_MatchCardMaker.RandomWrestlerSelect_Tournament(org_id, matchType, host_country, fP_OrgData.tournamentTagType_NextMonth));
+		foreach (FP_MatchData item in cards)
 		{
 			item.matchSetting.matchStyle = fP_OrgData.style;
 			for (CornerSide cornerSide = CornerSide.Blue; cornerSide < CornerSide.Max; cornerSide++)
@@ -1620,7 +1616,7 @@ public class Organization_CpuLogic : MonoBehaviour
 			// and skips CPULogic_Match.
 			if (org_id == Org_GlobalParam.crossPromotionOpponent)
 			{
-				bool flag = false;
+				bool copiedBooking = false;
 				for (int i = 0; i < pd.matchBookingData_LastMonth.Count; i++)
 				{
 					if (pd.matchBookingData_LastMonth[i].orgID == 0)
@@ -1630,11 +1626,11 @@ public class Organization_CpuLogic : MonoBehaviour
 						matchBookingData.orgID = org_id;
 						Cpu_MonthlyClosing(org_id, matchBookingData, true);
 						pd.matchBookingData_LastMonth.Add(matchBookingData);
-						flag = true;
+						copiedBooking = true;
 						break;
 					}
 				}
-				if (flag)
+				if (copiedBooking)
 				{
 					dialog_gage.update_Count++;
 					dialog_gage.Update_Gage();
@@ -1660,12 +1656,12 @@ public class Organization_CpuLogic : MonoBehaviour
 		host_country = Set_CpuCountry(org_id);
 		MatchType matchType = MatchType.Normal;
 		FP_MatchKind match_kind;
-		List<FP_MatchData> list;
+		List<FP_MatchData> cards;
 		if (tournamentTagType_ThisMonth != TagType.Unknown)
 		{
 			match_kind = FP_MatchKind.Tournament;
-			list = FP_MatchCardMaker.RandomWrestlerSelect_Tournament(org_id, matchType, host_country, tournamentTagType_ThisMonth);
-			if (list.Count <= 1)
+			cards = FP_MatchCardMaker.RandomWrestlerSelect_Tournament(org_id, matchType, host_country, tournamentTagType_ThisMonth);
+			if (cards.Count <= 1)
 			{
 				return;
 			}
@@ -1673,13 +1669,13 @@ public class Organization_CpuLogic : MonoBehaviour
 		else
 		{
 			match_kind = FP_MatchKind.Normal;
-			list = FP_MatchCardMaker.RandomWrestlerSelect_Normal(org_id, matchType, host_country);
-			if (list.Count <= 0)
+			cards = FP_MatchCardMaker.RandomWrestlerSelect_Normal(org_id, matchType, host_country);
+			if (cards.Count <= 0)
 			{
 				return;
 			}
 		}
-		foreach (FP_MatchData item in list)
+		foreach (FP_MatchData item in cards)
 		{
 			item.matchSetting.matchStyle = fP_OrgData.style;
 		}
@@ -1692,12 +1688,12 @@ public class Organization_CpuLogic : MonoBehaviour
 		Cpu_Fight.host_country = host_country;
 		if (matchBookingData.matchKind == FP_MatchKind.Normal)
 		{
-			ProcessMatch_Normal(matchBookingData, list, match_kind);
+			ProcessMatch_Normal(matchBookingData, cards, match_kind);
 		}
 		else
 		{
-			FP_ParamUtil.ChangePopularity_NoDefensiveMatch_Tournament(list, host_country);
-			ProcessMatch_Tournament(matchBookingData, list, match_kind);
+			FP_ParamUtil.ChangePopularity_NoDefensiveMatch_Tournament(cards, host_country);
+			ProcessMatch_Tournament(matchBookingData, cards, match_kind);
 		}
 		int level = fP_OrgData.GetOrgLevelFromMP();
 		// Levels above the table are clamped to its last row.
@@ -1706,23 +1702,23 @@ public class Organization_CpuLogic : MonoBehaviour
 			level = TicketTable.GetLength(0) - 1;
 		}
 		FP_TicketParam[] ticketList = FP_TicketData.GetTicketList();
-		int num = UnityEngine.Random.Range(0, 100);
-		int num2 = 0;
+		int roll = UnityEngine.Random.Range(0, 100);
+		int cumulative = 0;
 		for (int i = 0; i < ticketList.Length; i++)
 		{
-			num2 += TicketTable[level, i];
-			if (num2 > num)
+			cumulative += TicketTable[level, i];
+			if (cumulative > roll)
 			{
 				matchBookingData.ticket = ticketList[i].price;
 				break;
 			}
 		}
-		num = UnityEngine.Random.Range(0, 100);
-		num2 = 0;
-		for (int j = 0; j < 5; j++)
+		roll = UnityEngine.Random.Range(0, 100);
+		cumulative = 0;
+		for (int j = 0; j < (int)ADVERTISE.MAX; j++)
 		{
-			num2 += AdvertiseTable[level, j];
-			if (num2 > num)
+			cumulative += AdvertiseTable[level, j];
+			if (cumulative > roll)
 			{
 				matchBookingData.advertise = (ADVERTISE)j;
 				break;
@@ -1800,26 +1796,25 @@ public class Organization_CpuLogic : MonoBehaviour
 			data.matchList.Add(fP_MatchData);
 		}
 		data.matchList[0].title_id = card_list[0].title_id;
-		int num = card_list.Count - 1;
-		for (int k = 0; k < num; k++)
+		int laterMatchCount = card_list.Count - 1;
+		for (int k = 0; k < laterMatchCount; k++)
 		{
-			int num2;
-			num2 = ((num - 1 == k) ? (data.matchList.Count - 2) : (2 * k));
+			int pairIndex = ((laterMatchCount - 1 == k) ? (data.matchList.Count - 2) : (2 * k));
 			FP_MatchData fP_MatchData2 = new FP_MatchData();
-			if (data.matchList[num2].matchResult == FP_MatchResult.RedWin)
+			if (data.matchList[pairIndex].matchResult == FP_MatchResult.RedWin)
 			{
 				for (int i = 0; i < 4; i++)
 				{
-					fP_MatchData2.corner[0, i] = data.matchList[num2].corner[1, i];
-					fP_MatchData2.corner[1, i] = data.matchList[num2 + 1].corner[1, i];
+					fP_MatchData2.corner[0, i] = data.matchList[pairIndex].corner[1, i];
+					fP_MatchData2.corner[1, i] = data.matchList[pairIndex + 1].corner[1, i];
 				}
 			}
 			else
 			{
 				for (int j = 0; j < 4; j++)
 				{
-					fP_MatchData2.corner[0, j] = data.matchList[num2].corner[0, j];
-					fP_MatchData2.corner[1, j] = data.matchList[num2 + 1].corner[0, j];
+					fP_MatchData2.corner[0, j] = data.matchList[pairIndex].corner[0, j];
+					fP_MatchData2.corner[1, j] = data.matchList[pairIndex + 1].corner[0, j];
 				}
 			}
 			fP_MatchData2.matchSetting.matchStyle = data.matchList[0].matchSetting.matchStyle;
@@ -1846,9 +1841,9 @@ public class Organization_CpuLogic : MonoBehaviour
 				continue;
 			}
 			int wrestlerOrgID = fP_ProgressData.GetWrestlerOrgID(wrestlerID);
-			string text = fP_ProgressData.Get_OrgName(wrestlerOrgID, 1, false);
+			string orgName = fP_ProgressData.Get_OrgName(wrestlerOrgID, 1, false);
 			WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(wrestlerID);
-			string message = Event_Text.Get_EventText(ORG_EVENT.CHANGE_BELT_SINGLE, text, wrestlerParam.name1, org_belt.GetBeltName_ForMessageText(), string.Empty);
+			string message = Event_Text.Get_EventText(ORG_EVENT.CHANGE_BELT_SINGLE, orgName, wrestlerParam.name1, org_belt.GetBeltName_ForMessageText(), string.Empty);
 			cpu_log.AddCpuLog(message);
 			// Clearing the flag makes each title change logged only once.
 			org_belt.flg_change_Holder = false;
@@ -1870,9 +1865,9 @@ public class Organization_CpuLogic : MonoBehaviour
 			int wrestlerOrgID2 = fP_ProgressData.GetWrestlerOrgID(wrestlerID2);
 			if (FP_ParamUtil.IsWrestlerBelongingToPromoter(wrestlerID, org_id) || FP_ParamUtil.IsWrestlerBelongingToPromoter(wrestlerID2, org_id))
 			{
-				string text = DataBase.GetWrestlerParam(wrestlerID).name1;
-				string name = DataBase.GetWrestlerParam(wrestlerID2).name1;
-				string message = Event_Text.Get_EventText(ORG_EVENT.CHANGE_BELT_TAG, text, name, org_belt.GetBeltName_ForMessageText(), string.Empty);
+				string name = DataBase.GetWrestlerParam(wrestlerID).name1;
+				string name2 = DataBase.GetWrestlerParam(wrestlerID2).name1;
+				string message = Event_Text.Get_EventText(ORG_EVENT.CHANGE_BELT_TAG, name, name2, org_belt.GetBeltName_ForMessageText(), string.Empty);
 				cpu_log.AddCpuLog(message);
 				org_belt.flg_change_Holder = false;
 			}
@@ -1926,16 +1921,16 @@ public class Organization_CpuLogic : MonoBehaviour
 				fPWrestlerData.Add_Popularity(host_country, 2);
 			}
 		}
-		List<WrestlerID> list = new List<WrestlerID>();
+		List<WrestlerID> winnerIDs = new List<WrestlerID>();
 		for (int j = 0; j < 4; j++)
 		{
 			FP_WrestlerEntryData fP_WrestlerEntryData = fP_MatchData.corner[(int)fP_MatchData.matchResult, j];
 			if (fP_WrestlerEntryData.wrestlerID != WrestlerID.Invalid)
 			{
-				list.Add(fP_WrestlerEntryData.wrestlerID);
+				winnerIDs.Add(fP_WrestlerEntryData.wrestlerID);
 			}
 		}
-		if (fP_BeltData.data.IsMatchCurrentChampion(list.ToArray()))
+		if (fP_BeltData.data.IsMatchCurrentChampion(winnerIDs.ToArray()))
 		{
 			fP_BeltData.data.ChampionDefended();
 			return;
@@ -1956,10 +1951,10 @@ public class Organization_CpuLogic : MonoBehaviour
 	/// <summary>
 	/// Free pool 0 to 3 maps to org ids -2 to -5, so negative ids mark free agents.
 	/// </summary>
-	private int Get_FreeID(int num)
+	private int Get_FreeID(int freePool)
 	{
 		int result = 0;
-		switch (num)
+		switch (freePool)
 		{
 		case 0:
 			result = -2;
@@ -2021,20 +2016,20 @@ public class Organization_CpuLogic : MonoBehaviour
 			}
 			return;
 		}
-		bool flag = false;
+		bool close = false;
 		if (cpu_log.IsEnd())
 		{
-			flag = true;
+			close = true;
 		}
 		if (cpu_log.IsEnd())
 		{
-			flag = true;
+			close = true;
 		}
 		if (GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm) || Input.GetMouseButtonDown(0))
 		{
-			flag = true;
+			close = true;
 		}
-		if (flag)
+		if (close)
 		{
 			flg_Active = false;
 			Obj_Dialog.SetActive(false);

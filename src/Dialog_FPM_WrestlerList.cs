@@ -73,7 +73,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		List<PresetWrestlerData> presetWrestlerList = PresetWrestlerDataMan.inst.presetWrestlerList;
 		// Organization IDs at or above this value lie past the save's own organizations. Both
 		// sides of the comparisons below are shifted by it, or by 1000, before matching.
-		int num = inst.organizationList.Count + 1000;
+		int presetOrgBase = inst.organizationList.Count + 1000;
 		// Buttons from a previous build are destroyed before the lists are rebuilt, since
 		// Init_Button allocates a new array sized to the new count.
 		if (this.button_max != 0)
@@ -98,7 +98,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 			{
 				WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(id);
 				PresetGroupInfo presetGroupInfo_FP = GroupDataManager.inst.GetPresetGroupInfo_FP((int)presetWrestlerList[j].presetGroupID);
-				if (team_num - num == (int)presetGroupInfo_FP.presetOrgID - 1000)
+				if (team_num - presetOrgBase == (int)presetGroupInfo_FP.presetOrgID - 1000)
 				{
 					this.button_max++;
 					this.wrestler_list.Add(id);
@@ -110,7 +110,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		{
 			WrestlerID wrestlerID = inst.wrestlerDispOrder[k];
 			WrestlerParam wrestlerParam2 = DataBase.GetWrestlerParam(wrestlerID);
-			int num2 = wrestlerParam2.groupID;
+			int groupID = wrestlerParam2.groupID;
 			// IDs below 10000 are preset wrestlers. They are listed only if selectable and passing
 			// the DLC check, and their group comes from the save instead of their parameters.
 			if ((int)wrestlerID < 10000)
@@ -123,14 +123,14 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 				{
 					continue;
 				}
-				num2 = inst.GetPresetWrestlerGroupID(wrestlerID);
+				groupID = inst.GetPresetWrestlerGroupID(wrestlerID);
 			}
 			for (int l = 0; l < inst.groupList.Count; l++)
 			{
 				if (team_num == inst.groupList[l].organizationID)
 				{
 					// The group's index in groupList serves as its group ID here.
-					if (l == num2)
+					if (l == groupID)
 					{
 						this.button_max++;
 						this.wrestler_list.Add(wrestlerID);
@@ -153,7 +153,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 	{
 		SaveData inst = SaveData.GetInst();
 		List<PresetWrestlerData> presetWrestlerList = PresetWrestlerDataMan.inst.presetWrestlerList;
-		int num = inst.organizationList.Count + 1000;
+		int presetOrgBase = inst.organizationList.Count + 1000;
 		if (this.button_max != 0)
 		{
 			for (int i = 0; i < this.button_max; i++)
@@ -172,14 +172,14 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		for (int j = 0; j < presetWrestlerList.Count; j++)
 		{
 			WrestlerID id = presetWrestlerList[j].id;
-			int num2 = (int)presetWrestlerList[j].presetGroupID;
-			if (team_num == num2)
+			int presetGroupID = (int)presetWrestlerList[j].presetGroupID;
+			if (team_num == presetGroupID)
 			{
 				if ((int)id >= 6000)
 				{
 					WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(id);
-					PresetGroupInfo presetGroupInfo_FP = GroupDataManager.inst.GetPresetGroupInfo_FP(num2);
-					if (org_id - num == (int)presetGroupInfo_FP.presetOrgID - 1000)
+					PresetGroupInfo presetGroupInfo_FP = GroupDataManager.inst.GetPresetGroupInfo_FP(presetGroupID);
+					if (org_id - presetOrgBase == (int)presetGroupInfo_FP.presetOrgID - 1000)
 					{
 						this.button_max++;
 						this.wrestler_list.Add(id);
@@ -192,7 +192,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		{
 			WrestlerID wrestlerID = inst.wrestlerDispOrder[k];
 			WrestlerParam wrestlerParam2 = DataBase.GetWrestlerParam(wrestlerID);
-			int num3 = wrestlerParam2.groupID;
+			int groupID = wrestlerParam2.groupID;
 			if ((int)wrestlerID < 10000)
 			{
 				if (!PresetWrestlerDataMan.inst.isSelectableWrestler(wrestlerID))
@@ -203,21 +203,21 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 				{
 					continue;
 				}
-				num3 = SaveData.inst.GetPresetWrestlerGroupID(wrestlerID);
+				groupID = SaveData.inst.GetPresetWrestlerGroupID(wrestlerID);
 			}
-			if (team_num != num3)
+			if (team_num != groupID)
 			{
 				continue;
 			}
-			if (num3 >= inst.groupList.Count)
+			if (groupID >= inst.groupList.Count)
 			{
 				continue;
 			}
-			if (inst.groupList[num3].organizationID != org_id)
+			if (inst.groupList[groupID].organizationID != org_id)
 			{
 				continue;
 			}
-			if (inst.groupList[num3].organizationID >= num)
+			if (inst.groupList[groupID].organizationID >= presetOrgBase)
 			{
 				continue;
 			}
@@ -253,8 +253,8 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		{
 			if (FP_NewGameMemberSettingMenu.m_FPM_wrestler.ContainsKey(this.wrestler_list[i]))
 			{
-				int num = FP_NewGameMemberSettingMenu.m_FPM_wrestler[this.wrestler_list[i]];
-				if (num == type)
+				int mark = FP_NewGameMemberSettingMenu.m_FPM_wrestler[this.wrestler_list[i]];
+				if (mark == type)
 				{
 					FP_NewGameMemberSettingMenu.m_FPM_wrestler.Remove(this.wrestler_list[i]);
 					this.SetCheckBox(i, 0);
@@ -269,7 +269,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		{
 		case 0:
 		{
-			int[] array = new int[]
+			int[] countWeights = new int[]
 			{
 				0,
 				0,
@@ -338,57 +338,57 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 			int freeWrestlerAll = FP_NewGameSetting.inst.GetFreeWrestlerAll();
 			// Slots still open across the whole quick-play roster, not just this list: the total
 			// minus every wrestler already marked.
-			int num = FP_NewGameMemberSettingMenu.m_TotalNum - FP_NewGameMemberSettingMenu.m_FPM_wrestler.Count;
+			int markCount = FP_NewGameMemberSettingMenu.m_TotalNum - FP_NewGameMemberSettingMenu.m_FPM_wrestler.Count;
 			// Keeps six wrestlers unassigned. If fewer than six are already free, the shortfall
 			// comes off the amount to mark, e.g. 3 free leaves room for 3 fewer.
 			if (freeWrestlerAll < 6)
 			{
-				num -= 6 - freeWrestlerAll;
+				markCount -= 6 - freeWrestlerAll;
 			}
-			if (num <= 0)
+			if (markCount <= 0)
 			{
 				break;
 			}
 			// Six or fewer open slots are all filled directly. Larger counts are either capped at
 			// six for a player without the large-command setting, or drawn from the weight table.
-			if (num > 6)
+			if (markCount > 6)
 			{
 				if (is_player && !FP_NewGameSetting.inst.PlayerLargeCommand)
 				{
-					num = 6;
+					markCount = 6;
 				}
 				else
 				{
-					int num2 = 0;
-					int num3 = 5;
+					int totalWeight = 0;
+					int firstIndex = 5;
 					// The table is indexed by the count itself, so the cap of 59 keeps the index
 					// inside the 60-entry array.
-					int num4 = num;
-					if (num4 >= 60)
+					int lastIndex = markCount;
+					if (lastIndex >= 60)
 					{
-						num4 = 59;
+						lastIndex = 59;
 					}
 					// With the large-command setting on, a player's draw starts at index 6, so it
 					// never picks fewer than six.
 					if (is_player && FP_NewGameSetting.inst.PlayerLargeCommand)
 					{
-						num3 = 6;
+						firstIndex = 6;
 					}
-					for (int i = num3; i <= num4; i++)
+					for (int i = firstIndex; i <= lastIndex; i++)
 					{
-						num2 += array[i];
+						totalWeight += countWeights[i];
 					}
-					int num5 = 0;
+					int runningSum = 0;
 					// Random.Range with int arguments excludes the upper bound, so the roll lies
 					// in 0..total-1. The first index whose running sum reaches the roll becomes
 					// the count to mark.
-					int num6 = UnityEngine.Random.Range(0, num2);
-					for (int j = num3; j <= num4; j++)
+					int roll = UnityEngine.Random.Range(0, totalWeight);
+					for (int j = firstIndex; j <= lastIndex; j++)
 					{
-						num5 += array[j];
-						if (num6 <= num5)
+						runningSum += countWeights[j];
+						if (roll <= runningSum)
 						{
-							num = j;
+							markCount = j;
 							break;
 						}
 					}
@@ -397,22 +397,22 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 			// Each pass picks the roll-th unmarked wrestler in this list's order. The roll is
 			// bounded by the roster-wide open count, so it can exceed the number of unmarked
 			// entries here.
-			for (int k = 0; k < num; k++)
+			for (int k = 0; k < markCount; k++)
 			{
-				int num7 = FP_NewGameMemberSettingMenu.m_TotalNum - FP_NewGameMemberSettingMenu.m_FPM_wrestler.Count;
-				int num8 = UnityEngine.Random.Range(0, num7);
-				int num9 = 0;
+				int openSlots = FP_NewGameMemberSettingMenu.m_TotalNum - FP_NewGameMemberSettingMenu.m_FPM_wrestler.Count;
+				int pick = UnityEngine.Random.Range(0, openSlots);
+				int unmarkedIndex = 0;
 				for (int l = 0; l < this.button_max; l++)
 				{
 					if (!FP_NewGameMemberSettingMenu.m_FPM_wrestler.ContainsKey(this.wrestler_list[l]))
 					{
-						if (num9 == num8)
+						if (unmarkedIndex == pick)
 						{
 							FP_NewGameMemberSettingMenu.m_FPM_wrestler.Add(this.wrestler_list[l], 1);
 							this.SetCheckBox(l, 1);
 							break;
 						}
-						num9++;
+						unmarkedIndex++;
 					}
 				}
 			}
@@ -426,8 +426,8 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 			{
 				if (!FP_NewGameMemberSettingMenu.m_FPM_wrestler.ContainsKey(this.wrestler_list[m]))
 				{
-					int num10 = UnityEngine.Random.Range(0, 100);
-					if (num10 >= 50)
+					int roll = UnityEngine.Random.Range(0, 100);
+					if (roll >= 50)
 					{
 						FP_NewGameMemberSettingMenu.m_FPM_wrestler.Add(this.wrestler_list[m], 2);
 						this.SetCheckBox(m, 2);
@@ -515,15 +515,15 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 	/// </summary>
 	private void ChangeState()
 	{
-		int num = 0;
-		int num2 = 11;
+		int top = 0;
+		int bottom = 11;
 		if (this.scroll_limit_num >= 11)
 		{
-			num = this.scroll_limit_num - 10;
-			num2 = this.scroll_limit_num + 1;
+			top = this.scroll_limit_num - 10;
+			bottom = this.scroll_limit_num + 1;
 		}
-		this.ChangeScroll(num, num2);
-		for (int i = num; i < num2; i++)
+		this.ChangeScroll(top, bottom);
+		for (int i = top; i < bottom; i++)
 		{
 			if (i < this.Obj_Button.Length)
 			{
@@ -694,26 +694,26 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 	/// </summary>
 	private void RegisterWrestler(int no, int type)
 	{
-		bool flag = false;
+		bool remove = false;
 		WrestlerID wrestlerID = this.wrestler_list[no];
 		this.edit_button_team = this.Obj_Button[no].GetComponent<Button_WrestlerListFPM>();
 		if (FP_NewGameMemberSettingMenu.m_FPM_wrestler.ContainsKey(wrestlerID))
 		{
-			int num = FP_NewGameMemberSettingMenu.m_FPM_wrestler[wrestlerID];
+			int mark = FP_NewGameMemberSettingMenu.m_FPM_wrestler[wrestlerID];
 			if (type == -1)
 			{
-				if (num == 1)
+				if (mark == 1)
 				{
 					FP_NewGameMemberSettingMenu.m_FPM_wrestler[wrestlerID] = 2;
 				}
 				else
 				{
-					flag = true;
+					remove = true;
 				}
 			}
-			else if (num == type)
+			else if (mark == type)
 			{
-				flag = true;
+				remove = true;
 			}
 			else
 			{
@@ -728,7 +728,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		{
 			FP_NewGameMemberSettingMenu.m_FPM_wrestler.Add(wrestlerID, type);
 		}
-		if (flag)
+		if (remove)
 		{
 			FP_NewGameMemberSettingMenu.m_FPM_wrestler.Remove(wrestlerID);
 			this.edit_button_team.ChecKBoxActive(false, false);
@@ -751,29 +751,29 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 	/// </summary>
 	public void WrestlerData()
 	{
-		int num = this.Active_Cursor;
+		int cursor = this.Active_Cursor;
 		this.Obj_Wrestler_Info.SetActive(true);
 		for (int i = 0; i < this.wrestler_data.Length; i++)
 		{
 			this.wrestler_data[i] = string.Empty;
 		}
-		WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(this.wrestler_list[num]);
-		WRS_PROF wrestlerProfile = DataBase.GetWrestlerProfile(this.wrestler_list[num]);
-		this.wrestler_data[0] = DataBase.GetWrestlerFullName(this.wrestler_list[num]);
+		WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(this.wrestler_list[cursor]);
+		WRS_PROF wrestlerProfile = DataBase.GetWrestlerProfile(this.wrestler_list[cursor]);
+		this.wrestler_data[0] = DataBase.GetWrestlerFullName(this.wrestler_list[cursor]);
 		this.wrestler_data[1] = wrestlerParam.nickName;
 		this.wrestler_data[3] = DataBase.GetBirthDayString(wrestlerProfile.year, wrestlerProfile.month, wrestlerProfile.day);
 		this.wrestler_data[2] = wrestlerProfile.country;
-		string text = GlobalParam.BodySize(wrestlerProfile.height, wrestlerProfile.weight);
+		string bodySize = GlobalParam.BodySize(wrestlerProfile.height, wrestlerProfile.weight);
 		if (wrestlerParam.weightClass == WeightClassEnum.Heavy)
 		{
-			text += " (H)";
+			bodySize += " (H)";
 		}
 		if (wrestlerParam.weightClass == WeightClassEnum.Junior)
 		{
-			text += " (J)";
+			bodySize += " (J)";
 		}
-		this.wrestler_data[4] = text;
-		int num2 = 0;
+		this.wrestler_data[4] = bodySize;
+		int specialCount = 0;
 		// Slots 6 to 9 take the first four special moves in slot order. Slot 5 takes the critical
 		// move name once any other used skill slot is found.
 		for (int j = 0; j < 91; j++)
@@ -783,15 +783,15 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 				string skillName = DataBase.GetSkillName(wrestlerParam.skillSlot[j]);
 				if (wrestlerParam.skillAttr[j] == SkillSlotAttr.SpecialMove)
 				{
-					if (num2 != 4)
+					if (specialCount != 4)
 					{
-						this.wrestler_data[6 + num2] = skillName;
-						num2++;
+						this.wrestler_data[6 + specialCount] = skillName;
+						specialCount++;
 					}
 				}
 				else
 				{
-					this.wrestler_data[5] = DataBase.GetCriticalMoveName(this.wrestler_list[num]);
+					this.wrestler_data[5] = DataBase.GetCriticalMoveName(this.wrestler_list[cursor]);
 				}
 			}
 		}
@@ -808,14 +808,14 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 	/// </summary>
 	private void Scroll_Shift()
 	{
-		int num = 0;
+		int hiddenRows = 0;
 		Vector3 localPosition = this.base_scrollpos;
-		num = this.scroll_limit_num - 10;
-		if (num <= 0)
+		hiddenRows = this.scroll_limit_num - 10;
+		if (hiddenRows <= 0)
 		{
-			num = 0;
+			hiddenRows = 0;
 		}
-		localPosition.y += 40f * (float)num;
+		localPosition.y += 40f * (float)hiddenRows;
 		this.Obj_Scroll.transform.localPosition = localPosition;
 	}
 
@@ -874,7 +874,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 
 	private void Mouse_Input()
 	{
-		int num = 0;
+		int unhoveredCount = 0;
 		if (Menu_MouseInput.Input_Return())
 		{
 			this.Input_Cancel();
@@ -890,13 +890,13 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		for (int i = 0; i < this.button_max; i++)
 		{
 			this.edit_button_team = this.Obj_Button[i].GetComponent<Button_WrestlerListFPM>();
-			int num2 = this.edit_button_team.InputMouse_CheckBox();
-			if (num2 > 0)
+			int checkBoxType = this.edit_button_team.InputMouse_CheckBox();
+			if (checkBoxType > 0)
 			{
 				if (Input.GetMouseButtonDown(0))
 				{
 					Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
-					this.RegisterWrestler(i, num2);
+					this.RegisterWrestler(i, checkBoxType);
 				}
 			}
 			else if (this.edit_button_team.InputMouse())
@@ -919,8 +919,8 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 			}
 			else
 			{
-				num++;
-				if (num >= this.button_max)
+				unhoveredCount++;
+				if (unhoveredCount >= this.button_max)
 				{
 					this.mouse_pos = -1;
 				}

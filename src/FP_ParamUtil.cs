@@ -23,14 +23,14 @@ public class FP_ParamUtil
 							// and healing.
 							if (current.date.year != 1 || current.date.month != 1)
 							{
-								bool flag = true;
+								bool idleUpdate = true;
 								// Only the player's org (index 0) skips the idle update after a
 								// vacation month; healing still applies.
 								if (i == 0 && current.lastMonthVacation != FP_VacationType.None)
 								{
-									flag = false;
+									idleUpdate = false;
 								}
-								if (flag)
+								if (idleUpdate)
 								{
 									fpwrestlerData.Update_NotEntry_WrestlerData();
 								}
@@ -130,20 +130,20 @@ public class FP_ParamUtil
 	public static void ProcessRetiredWrestlers()
 	{
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
-		List<FP_WrestlerData> list = new List<FP_WrestlerData>();
+		List<FP_WrestlerData> retirees = new List<FP_WrestlerData>();
 		for (int i = 0; i < current.wrestlerList.Count; i++)
 		{
 			FP_WrestlerData fp_WrestlerData = current.wrestlerList[i];
 			if (fp_WrestlerData.state == FP_WrestlerState.Retired)
 			{
-				list.Add(fp_WrestlerData);
+				retirees.Add(fp_WrestlerData);
 			}
 		}
 		// Retirees are gathered first because RemoveWrestlerForRevival may change wrestlerList
 		// during the loop.
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < retirees.Count; j++)
 		{
-			FP_WrestlerData fp_WrestlerData2 = list[j];
+			FP_WrestlerData fp_WrestlerData2 = retirees[j];
 			for (int k = 0; k < current.org_belt.Count; k++)
 			{
 				FP_BeltData fp_BeltData = current.org_belt[k];
@@ -172,8 +172,8 @@ public class FP_ParamUtil
 				}
 				else
 				{
-					int num = 5;
-					if (UnityEngine.Random.Range(0, 100) < num)
+					int revivalPercent = 5;
+					if (UnityEngine.Random.Range(0, 100) < revivalPercent)
 					{
 						fp_WrestlerData.Revival();
 					}
@@ -264,19 +264,19 @@ public class FP_ParamUtil
 		{
 			// Popularity rank plus one scales the friendship penalty. A failed attempt costs a
 			// fifth as much as a successful one.
-			int num = (int)(fpwrestlerData.GetAveragePopularityRank() + 1);
+			int popularityStep = (int)(fpwrestlerData.GetAveragePopularityRank() + 1);
 			if (successed)
 			{
 				// A successful poach from an org sets trust to 120 minus the current trust plus
 				// percent/5. Example: trust 50 and percent 60 give 82. The owning org's friendship
 				// with the player falls by 10 per popularity step.
 				fpwrestlerData.SetTrust(120 - fpwrestlerData.trust + percent / 5);
-				current.AddOrgFriendship(0, wrestlerOrgID, num * -10);
+				current.AddOrgFriendship(0, wrestlerOrgID, popularityStep * -10);
 			}
 			else
 			{
 				fpwrestlerData.AddTrust(-(percent / 5 + 5), true);
-				current.AddOrgFriendship(0, wrestlerOrgID, num * -2);
+				current.AddOrgFriendship(0, wrestlerOrgID, popularityStep * -2);
 			}
 		}
 	}
@@ -382,8 +382,7 @@ public class FP_ParamUtil
 		}
 		// Charisma rank plus one, plus a modifier indexed by special skill. AmbitionModTbl must
 		// cover every specialSkill value.
-		int num = (int)(wrestlerParam.charismaRank + 1);
-		return num + FP_ParamUtil.AmbitionModTbl[(int)wrestlerParam.specialSkill];
+		return (int)(wrestlerParam.charismaRank + 1) + FP_ParamUtil.AmbitionModTbl[(int)wrestlerParam.specialSkill];
 	}
 
 	public static void CheckWrestlers_MatchEntry()
@@ -421,7 +420,7 @@ public class FP_ParamUtil
 	public static List<int> MakeAvailableBeltList_FP(FP_MatchKind mkind, MatchType match_type, TagType tag_type = TagType.Unknown)
 	{
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
-		List<int> list = new List<int>();
+		List<int> beltList = new List<int>();
 		for (int i = 0; i < current.org_belt.Count; i++)
 		{
 			FP_BeltData fpbeltData = current.org_belt[i];
@@ -433,18 +432,18 @@ public class FP_ParamUtil
 				{
 					if (fpbeltData.IsAvailableBelt(mkind, match_type))
 					{
-						list.Add(i);
+						beltList.Add(i);
 					}
 				}
 			}
 		}
-		return list;
+		return beltList;
 	}
 
 	public static List<FP_WrestlerState> MakeChampionStatusList(List<int> belt_list)
 	{
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
-		List<FP_WrestlerState> list = new List<FP_WrestlerState>();
+		List<FP_WrestlerState> statusList = new List<FP_WrestlerState>();
 		for (int i = 0; i < belt_list.Count; i++)
 		{
 			FP_WrestlerState item = FP_WrestlerState.OK;
@@ -464,15 +463,15 @@ public class FP_ParamUtil
 					}
 				}
 			}
-			list.Add(item);
+			statusList.Add(item);
 		}
-		return list;
+		return statusList;
 	}
 
 	public static List<int> GetAvailableSingleBeltList(int org_id)
 	{
 		FP_ProgressData current = FP_ProgressData.current;
-		List<int> list = new List<int>();
+		List<int> beltList = new List<int>();
 		for (int i = 0; i < current.org_belt.Count; i++)
 		{
 			FP_BeltData fpbeltData = current.org_belt[i];
@@ -501,10 +500,10 @@ public class FP_ParamUtil
 				{
 					continue;
 				}
-				list.Add(i);
+				beltList.Add(i);
 			}
 		}
-		return list;
+		return beltList;
 	}
 
 	public static bool IsAvailableCrossPromotion(int org_id, bool wnum_check = true)
@@ -565,12 +564,12 @@ public class FP_ParamUtil
 			fpbeltData = current.org_belt[match_list[0].title_id];
 		}
 		// Only the first four matches of a tournament list are checked.
-		int num = 4;
-		if (match_list.Count < num)
+		int checkedCount = 4;
+		if (match_list.Count < checkedCount)
 		{
-			num = match_list.Count;
+			checkedCount = match_list.Count;
 		}
-		for (int i = 0; i < num; i++)
+		for (int i = 0; i < checkedCount; i++)
 		{
 			for (int j = 0; j < 2; j++)
 			{
@@ -606,7 +605,7 @@ public class FP_ParamUtil
 		{
 			return false;
 		}
-		int[] array = new int[]
+		int[] acceptChances = new int[]
 		{
 			100,
 			90,
@@ -618,94 +617,94 @@ public class FP_ParamUtil
 		};
 		// Only the last three digits of lastRanking[0] are used as the rank; a smaller number
 		// means a higher rank. In year 1 the live total rank is used instead.
-		int num = current.orgList[org_id].lastRanking[0] % 1000;
-		int num2 = current.orgList[dest_org].lastRanking[0] % 1000;
+		int orgRank = current.orgList[org_id].lastRanking[0] % 1000;
+		int destRank = current.orgList[dest_org].lastRanking[0] % 1000;
 		if (current.date.year == 1)
 		{
-			num = OrganizationManagement_Ranking.Get_TotalRank(org_id);
-			num2 = OrganizationManagement_Ranking.Get_TotalRank(dest_org);
+			orgRank = OrganizationManagement_Ranking.Get_TotalRank(org_id);
+			destRank = OrganizationManagement_Ranking.Get_TotalRank(dest_org);
 		}
-		int num3 = 100;
+		int acceptChance = 100;
 		// The rank gap picks the acceptance chance from the table. For the player (org 0), the
 		// chance drops only when the destination ranks better; for others, only when the asking
 		// org ranks better. Example: a gap of 2 gives 80, and a gap of 7 or more gives 10.
 		if (org_id == 0)
 		{
-			if (num2 < num)
+			if (destRank < orgRank)
 			{
-				int num4 = num - num2;
-				if (num4 < array.Length)
+				int rankGap = orgRank - destRank;
+				if (rankGap < acceptChances.Length)
 				{
-					num3 = array[num4];
+					acceptChance = acceptChances[rankGap];
 				}
 				else
 				{
-					num3 = array[array.Length - 1];
+					acceptChance = acceptChances[acceptChances.Length - 1];
 				}
 			}
 			else
 			{
-				num3 = 100;
+				acceptChance = 100;
 			}
 		}
-		else if (num < num2)
+		else if (orgRank < destRank)
 		{
-			int num5 = num2 - num;
-			if (num5 < array.Length)
+			int rankGap = destRank - orgRank;
+			if (rankGap < acceptChances.Length)
 			{
-				num3 = array[num5];
+				acceptChance = acceptChances[rankGap];
 			}
 			else
 			{
-				num3 = array[array.Length - 1];
+				acceptChance = acceptChances[acceptChances.Length - 1];
 			}
 		}
 		else
 		{
-			num3 = 100;
+			acceptChance = 100;
 		}
-		if (!FP_ProgressData.CheckProbability(num3))
+		if (!FP_ProgressData.CheckProbability(acceptChance))
 		{
 			return false;
 		}
 		int orgFriendship = current.GetOrgFriendship(org_id, dest_org);
 		FP_WrestlerData fpwrestlerData = current.GetFPWrestlerData(wid);
 		Rank averagePopularityRank = fpwrestlerData.GetAveragePopularityRank();
-		int num6 = ((int)averagePopularityRank + 1) * 3;
+		int popularityBonus = ((int)averagePopularityRank + 1) * 3;
 		FP_MatchStyle styleByRank = fpwrestlerData.GetStyleByRank(0);
 		int styleRank = current.GetStyleRank(dest_org, styleByRank);
-		int num7 = (7 - styleRank) * 2;
-		int num8 = 0;
+		int styleBonus = (7 - styleRank) * 2;
+		int championBonus = 0;
 		if (current.GetHoldingBeltNum(wid) > 0)
 		{
-			num8 = 10;
+			championBonus = 10;
 		}
 		// Second roll: friendship plus popularity ((rank+1)*3), plus style fit ((7-styleRank)*2),
 		// plus 10 for a champion. This is capped at 100 and then reduced by 10, so even the best
 		// case is 90. Example: friendship 40, rank 2 gives 9, style rank 3 gives 8, and no belt
 		// gives 0, for 57-10 = 47.
-		int num9 = orgFriendship + num6 + num7 + num8;
-		if (num9 > 100)
+		int loanChance = orgFriendship + popularityBonus + styleBonus + championBonus;
+		if (loanChance > 100)
 		{
-			num9 = 100;
+			loanChance = 100;
 		}
-		num9 -= 10;
-		return FP_ProgressData.CheckProbability(num9);
+		loanChance -= 10;
+		return FP_ProgressData.CheckProbability(loanChance);
 	}
 
 	public static bool IsSimilarMatchStyle(int org1, int org2)
 	{
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
-		FP_MatchStyle[] array = new FP_MatchStyle[3];
-		for (int i = 0; i < array.Length; i++)
+		FP_MatchStyle[] topStyles = new FP_MatchStyle[3];
+		for (int i = 0; i < topStyles.Length; i++)
 		{
-			array[i] = current.orgList[org1].GetStyleByRank(i);
+			topStyles[i] = current.orgList[org1].GetStyleByRank(i);
 		}
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < topStyles.Length; j++)
 		{
 			// Styles are similar if any of org1's top three styles ranks in org2's top three (rank
 			// below 3).
-			if (current.orgList[org2].GetStyleRank(array[j]) < 3)
+			if (current.orgList[org2].GetStyleRank(topStyles[j]) < 3)
 			{
 				return true;
 			}

@@ -58,7 +58,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
 
     private void InitMenuButtons()
     {
-        int num = (int)SaveData.GetLanguage();
+        int lang = (int)SaveData.GetLanguage();
         this.Obj_Button = new GameObject[7];
         for (int i = 0; i < 7; i++)
         {
@@ -68,7 +68,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
             // UpdateButton and Mouse_Input rely on.
             gameObject.transform.localPosition = new Vector3(-390f, 180f - 40f * (float)i);
             ButtonSelect component = gameObject.GetComponent<ButtonSelect>();
-            component.Set_Label(FP_StringData.MainMenu_Talent[num, i], Menu_SceneManager.MainMenuBtnType.Invalid);
+            component.Set_Label(FP_StringData.MainMenu_Talent[lang, i], Menu_SceneManager.MainMenuBtnType.Invalid);
         }
     }
 
@@ -238,14 +238,14 @@ public class FP_MainMenu_Talent : MonoBehaviour
                 break;
             case FP_MainMenu_Talent.MenuItem.OfferContract:
                 {
-                    int num = (int)SaveData.GetLanguage();
+                    int lang = (int)SaveData.GetLanguage();
                     FP_ProgressData current = FP_ProgressData.GetCurrent();
                     int wrestlerNum = current.Get_playerOrganization().GetWrestlerNum();
                     // An offer needs a free roster slot under the limit from facility data.
                     // Otherwise a warning is shown and selection is never opened.
                     if (wrestlerNum >= FP_FacilityData.GetEnableOrgWrestlerNum(0))
                     {
-                        this.WakeupDialog_OK(FP_StringData.MainMenu_Talent_Warning_WrestlerNum[num], true);
+                        this.WakeupDialog_OK(FP_StringData.MainMenu_Talent_Warning_WrestlerNum[lang], true);
                     }
                     else
                     {
@@ -453,7 +453,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
         Dialog_EventSelect.inst.wrestler_id = this.wrestler_id;
         this.seq = FP_MainMenu_Talent.Seq.Event_OfferContract;
         string text = string.Empty;
-        int[] array = new int[]{
+        int[] negotiationFees = new int[]{
             50,
             100,
             150,
@@ -463,10 +463,10 @@ public class FP_MainMenu_Talent : MonoBehaviour
         FP_WrestlerData fPWrestlerData = current.GetFPWrestlerData(this.wrestler_id);
         // The negotiation fee comes from the wrestler's average popularity rank, in thousands.
         // Rank 2 gives 150 * 1000 = 150,000. A rank above 4 would index past the table.
-        this.negotiation_mp = array[(int)fPWrestlerData.GetAveragePopularityRank()] * 1000;
+        this.negotiation_mp = negotiationFees[(int)fPWrestlerData.GetAveragePopularityRank()] * 1000;
         string param = FP_StringData.GetMoneyString(this.negotiation_mp, true);
         text = Event_Text.Get_MenuText(ORG_MENU.SCOUT_SELECT_OK, param, string.Empty);
-        int num = -1;
+        int statusLine = -1;
         FP_OrgData fP_OrgData = current.Get_playerOrganization();
         // The opening remark uses the middle tier's chance. At 50 or more it picks status line 0
         // to 2; below 50 it picks 3 to 5.
@@ -477,15 +477,15 @@ public class FP_MainMenu_Talent : MonoBehaviour
             // ahead of the generic good line.
             if ((int)fPWrestlerData.GetAveragePopularityRank() >= 3)
             {
-                num = 0;
+                statusLine = 0;
             }
             else if (fPWrestlerData.Get_Saraly() >= 1000000)
             {
-                num = 1;
+                statusLine = 1;
             }
             else
             {
-                num = 2;
+                statusLine = 2;
             }
         }
         else
@@ -495,20 +495,20 @@ public class FP_MainMenu_Talent : MonoBehaviour
             // line 4 is used when the player's style differs from the wrestler's top style.
             if (wrestlerOrgID >= 0 && fPWrestlerData.trust >= 50f)
             {
-                num = 3;
+                statusLine = 3;
             }
             else if (fP_OrgData.style != fPWrestlerData.GetStyleByRank(0))
             {
-                num = 4;
+                statusLine = 4;
             }
             else
             {
-                num = 5;
+                statusLine = 5;
             }
         }
-        if (num != -1)
+        if (statusLine != -1)
         {
-            text = FP_StringData.MainMenu_TalentOfferStartStatus[(int)language, num] + "\n" + text;
+            text = FP_StringData.MainMenu_TalentOfferStartStatus[(int)language, statusLine] + "\n" + text;
         }
         Dialog_EventSelect.inst.DetailsButton_Invisible();
         Dialog_EventSelect.inst.Set_Bg(FP_EventBG.CONSULTATION, null);
@@ -524,34 +524,34 @@ public class FP_MainMenu_Talent : MonoBehaviour
         UnityEngine.Object.Instantiate<GameObject>(FP_MainMenu.inst.prefab_EventSelect);
         Dialog_EventSelect.inst.wrestler_id = this.wrestler_id;
         this.seq = FP_MainMenu_Talent.Seq.Event_OfferContract;
-        int[] array = this.Get_BulletinMP();
-        string[] array2 = new string[array.Length];
-        for (int i = 0; i < array2.Length; i++)
+        int[] amounts = this.Get_BulletinMP();
+        string[] moneyLabels = new string[amounts.Length];
+        for (int i = 0; i < moneyLabels.Length; i++)
         {
-            array2[i] = FP_StringData.GetMoneyString(array[i], true);
+            moneyLabels[i] = FP_StringData.GetMoneyString(amounts[i], true);
         }
-        Dialog_EventSelect.inst.Set_TriSelect(array2);
+        Dialog_EventSelect.inst.Set_TriSelect(moneyLabels);
         string text = Event_Text.Get_MenuText(ORG_MENU.SCOUT_SELECT_MP, string.Empty, string.Empty);
-        int num = -1;
+        int statusLine = -1;
         int probability = this.Get_Probability(1);
         // The negotiation mood line is random within bands: chance 70 or more picks 0 or 1, 40 to
         // 69 picks 2 or 3, lower picks 4 or 5. Random.Range with int bounds excludes the upper
         // bound.
         if (probability >= 70)
         {
-            num = UnityEngine.Random.Range(0, 2);
+            statusLine = UnityEngine.Random.Range(0, 2);
         }
         else if (probability >= 40)
         {
-            num = 2 + UnityEngine.Random.Range(0, 2);
+            statusLine = 2 + UnityEngine.Random.Range(0, 2);
         }
         else
         {
-            num = 4 + UnityEngine.Random.Range(0, 2);
+            statusLine = 4 + UnityEngine.Random.Range(0, 2);
         }
-        if (num != -1)
+        if (statusLine != -1)
         {
-            text = FP_StringData.MainMenu_TalentOfferNegotiationStatus[(int)language, num] + "\n" + text;
+            text = FP_StringData.MainMenu_TalentOfferNegotiationStatus[(int)language, statusLine] + "\n" + text;
         }
         Dialog_EventSelect.inst.DetailsButton_Invisible();
         Dialog_EventSelect.inst.Set_Bg(FP_EventBG.CONSULTATION, null);
@@ -565,8 +565,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
         Language language = SaveData.inst.optionSettings.language;
         UnityEngine.Object.Instantiate<GameObject>(FP_MainMenu.inst.prefab_ConfirmDialog);
         // select_mp_type comes from the three-way pick in step 1, so it indexes the three amounts.
-        int num = this.Get_BulletinMP()[this.select_mp_type];
-        string param = FP_StringData.GetMoneyString(num, true);
+        string param = FP_StringData.GetMoneyString(this.Get_BulletinMP()[this.select_mp_type], true);
         string label = string.Format(FP_StringData.MainMenu_TalentOfferConfirm[(int)language], param);
         Dialog_Select.inst.Set_Label(label);
         Dialog_Select.inst.Set_ButtonLabel(StringData.Yes[(int)language], StringData.No[(int)language]);
@@ -583,12 +582,12 @@ public class FP_MainMenu_Talent : MonoBehaviour
         string text = string.Empty;
         this.seq = FP_MainMenu_Talent.Seq.Event_Dismiss;
         text = Event_Text.Get_MenuText(ORG_MENU.TREATMENT_SELECT, DataBase.GetWrestlerParam(this.wrestler_id).name1, string.Empty);
-        string[] array = new string[FP_StringData.MainMenu_TalentTreatmentMenu.GetLength(1)];
-        for (int i = 0; i < array.Length; i++)
+        string[] treatmentLabels = new string[FP_StringData.MainMenu_TalentTreatmentMenu.GetLength(1)];
+        for (int i = 0; i < treatmentLabels.Length; i++)
         {
-            array[i] = FP_StringData.MainMenu_TalentTreatmentMenu[(int)language, i];
+            treatmentLabels[i] = FP_StringData.MainMenu_TalentTreatmentMenu[(int)language, i];
         }
-        Dialog_EventSelect.inst.Set_TriSelect(array);
+        Dialog_EventSelect.inst.Set_TriSelect(treatmentLabels);
         Dialog_EventSelect.inst.DetailsButton_Invisible();
         Dialog_EventSelect.inst.Set_Bg(FP_EventBG.CONSULTATION, null);
         Dialog_EventSelect.inst.Set_Text(text);
@@ -606,13 +605,13 @@ public class FP_MainMenu_Talent : MonoBehaviour
         this.seq = FP_MainMenu_Talent.Seq.Event_Dismiss;
         text = Event_Text.Get_MenuText(ORG_MENU.TREATMENT_SALARY_SELECT, string.Empty, string.Empty);
         FP_WrestlerData fPWrestlerData = current.GetFPWrestlerData(this.wrestler_id);
-        int num = fPWrestlerData.Get_Saraly();
+        int salary = fPWrestlerData.Get_Saraly();
         this.salary_list = new int[3];
         // Each raise option is the salary times 1.1, 1.3 or 1.5, rounded to the nearest hundred. A
         // salary of 12,340 gives 13,500, 16,000 and 18,500.
-        this.salary_list[0] = (int)((float)num * 1.1f + 50f) / 100 * 100;
-        this.salary_list[1] = (int)((float)num * 1.3f + 50f) / 100 * 100;
-        this.salary_list[2] = (int)((float)num * 1.5f + 50f) / 100 * 100;
+        this.salary_list[0] = (int)((float)salary * 1.1f + 50f) / 100 * 100;
+        this.salary_list[1] = (int)((float)salary * 1.3f + 50f) / 100 * 100;
+        this.salary_list[2] = (int)((float)salary * 1.5f + 50f) / 100 * 100;
         // Floors of 5,000, 15,000 and 25,000 keep low earners from being offered trivial amounts.
         // With the floors the example becomes 13,500, 16,000 and 25,000.
         if (this.salary_list[0] < 5000)
@@ -641,12 +640,12 @@ public class FP_MainMenu_Talent : MonoBehaviour
         {
             this.salary_list[2] = 30000000;
         }
-        string[] array = new string[this.salary_list.Length];
+        string[] moneyLabels = new string[this.salary_list.Length];
         for (int i = 0; i < this.salary_list.Length; i++)
         {
-            array[i] = FP_StringData.GetMoneyString(this.salary_list[i], true);
+            moneyLabels[i] = FP_StringData.GetMoneyString(this.salary_list[i], true);
         }
-        Dialog_EventSelect.inst.Set_TriSelect(array);
+        Dialog_EventSelect.inst.Set_TriSelect(moneyLabels);
         Dialog_EventSelect.inst.DetailsButton_Invisible();
         Dialog_EventSelect.inst.Set_Bg(FP_EventBG.CONSULTATION, null);
         Dialog_EventSelect.inst.Set_Text(text);
@@ -765,10 +764,10 @@ public class FP_MainMenu_Talent : MonoBehaviour
                     {
                         UnityEngine.Object.Destroy(Dialog_EventSelect.inst.gameObject);
                         FP_WrestlerData fPWrestlerData2 = current.GetFPWrestlerData(this.wrestler_id);
-                        int num = fPWrestlerData2.Get_Saraly();
+                        int salary = fPWrestlerData2.Get_Saraly();
                         // An option at or above the current salary counts as a raise and clears
                         // salary stress before the change. A lower option counts as a cut.
-                        if (this.salary_list[this.select_mp_type] >= num)
+                        if (this.salary_list[this.select_mp_type] >= salary)
                         {
                             this.Set_Event(FP_MainMenu_Talent.EventKind.SalaryUp, this.salary_list[this.select_mp_type]);
                             fPWrestlerData2.Set_SalaryStress(0);
@@ -778,20 +777,20 @@ public class FP_MainMenu_Talent : MonoBehaviour
                             this.Set_Event(FP_MainMenu_Talent.EventKind.SalaryDown, this.salary_list[this.select_mp_type]);
                         }
                         fPWrestlerData2.Set_SalaryChange(this.salary_list[this.select_mp_type]);
-                        int num2 = fPWrestlerData2.Get_SalaryStressAdd();
+                        int stressAdd = fPWrestlerData2.Get_SalaryStressAdd();
                         // Stress drops by 2, 4 or 6 times the per-period stress gain, matching the
                         // size of the option. This runs after the stress reset, so a raise can
                         // leave stress below 0 if Add_SalaryStress allows that.
                         switch (this.select_mp_type)
                         {
                             case 0:
-                                fPWrestlerData2.Add_SalaryStress(-num2 * 2);
+                                fPWrestlerData2.Add_SalaryStress(-stressAdd * 2);
                                 break;
                             case 1:
-                                fPWrestlerData2.Add_SalaryStress(-num2 * 4);
+                                fPWrestlerData2.Add_SalaryStress(-stressAdd * 4);
                                 break;
                             case 2:
-                                fPWrestlerData2.Add_SalaryStress(-num2 * 6);
+                                fPWrestlerData2.Add_SalaryStress(-stressAdd * 6);
                                 break;
                         }
                         FP_OrgData fP_OrgData = current.Get_playerOrganization();
@@ -817,7 +816,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
                     {
                         // Records the stable (group index 1 and up) that held the wrestler. Group
                         // 0 is never searched, so it is never deleted below.
-                        int num3 = -1;
+                        int groupIndex = -1;
                         FP_OrgData fP_OrgData2 = current.Get_playerOrganization();
                         for (int i = 1; i < fP_OrgData2.group.Count; i++)
                         {
@@ -825,11 +824,11 @@ public class FP_MainMenu_Talent : MonoBehaviour
                             {
                                 if (fP_OrgData2.group[i].wrestler[j] == this.wrestler_id)
                                 {
-                                    num3 = i;
+                                    groupIndex = i;
                                     break;
                                 }
                             }
-                            if (num3 != -1)
+                            if (groupIndex != -1)
                             {
                                 break;
                             }
@@ -842,10 +841,10 @@ public class FP_MainMenu_Talent : MonoBehaviour
                         // A stable left empty by the dismissal is announced and then deleted.
                         // Set_Event reads the group name, so the announcement must come before
                         // DeleteGroup.
-                        if (num3 >= 1 && fP_OrgData2.group[num3].wrestler.Count == 0)
+                        if (groupIndex >= 1 && fP_OrgData2.group[groupIndex].wrestler.Count == 0)
                         {
-                            this.Set_Event(FP_MainMenu_Talent.EventKind.GroupDelete, num3);
-                            current.DeleteGroup(0, num3, 0);
+                            this.Set_Event(FP_MainMenu_Talent.EventKind.GroupDelete, groupIndex);
+                            current.DeleteGroup(0, groupIndex, 0);
                         }
                     }
                     else
@@ -969,9 +968,9 @@ public class FP_MainMenu_Talent : MonoBehaviour
         FP_ProgressData current = FP_ProgressData.GetCurrent();
         float orgFriendship = current.GetOrgFriendship(0, org_id);
         float averagePopularity_Org = current.Get_playerOrganization().GetAveragePopularity_Org();
-        float averagePopularity_Org2 = ((FP_OrgData)current.orgList[org_id]).GetAveragePopularity_Org();
-        float num = (averagePopularity_Org - averagePopularity_Org2) * 0.8f;
-        return orgFriendship + num > 70f;
+        float averagePopularity_Org2 = current.orgList[org_id].GetAveragePopularity_Org();
+        float popularityBonus = (averagePopularity_Org - averagePopularity_Org2) * 0.8f;
+        return orgFriendship + popularityBonus > 70f;
     }
 
     private void Set_OrgCooperation()
@@ -991,8 +990,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
         // A selectedOrgID of -1 means the org dialog was cancelled.
         if (selectedOrgID > -1)
         {
-            bool flag = Check_BrokerContract(selectedOrgID);
-            if (flag)
+            if (Check_BrokerContract(selectedOrgID))
             {
                 this.Set_Event(FP_MainMenu_Talent.EventKind.BrokerContact_Successed, selectedOrgID);
             }
@@ -1025,7 +1023,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
         {
             case FP_MainMenu_Talent.EventKind.BrokerContact_Successed:
                 {
-                    FP_OrgData fP_OrgData = (FP_OrgData)current.orgList[prm];
+                    FP_OrgData fP_OrgData = current.orgList[prm];
                     string text = Event_Text.Get_MenuText(ORG_MENU.COOPERATION_GOOD, fP_OrgData.name[1], string.Empty);
                     Dialog_Event.inst.RegistEvent(text, Dialog_Event.SE.GOOD, FP_EventBG.PARTY, false);
                     // Success sets a 12-unit broker term. Failure sets it to -1.
@@ -1034,21 +1032,21 @@ public class FP_MainMenu_Talent : MonoBehaviour
                 }
             case FP_MainMenu_Talent.EventKind.BrokerContact_Failed:
                 {
-                    FP_OrgData fP_OrgData2 = (FP_OrgData)current.orgList[prm];
-                    string text2 = Event_Text.Get_MenuText(ORG_MENU.COOPERATION_BAD, fP_OrgData2.name[1], string.Empty);
-                    Dialog_Event.inst.RegistEvent(text2, Dialog_Event.SE.BAD, FP_EventBG.CONSULTATION, false);
-                    fP_OrgData2.brokerContractTerm = -1;
+                    FP_OrgData fP_OrgData = current.orgList[prm];
+                    string text = Event_Text.Get_MenuText(ORG_MENU.COOPERATION_BAD, fP_OrgData.name[1], string.Empty);
+                    Dialog_Event.inst.RegistEvent(text, Dialog_Event.SE.BAD, FP_EventBG.CONSULTATION, false);
+                    fP_OrgData.brokerContractTerm = -1;
                     break;
                 }
             case FP_MainMenu_Talent.EventKind.OfferContract:
                 {
                     WrestlerParam wrestlerParam = DataBase.GetWrestlerParam(this.wrestler_id);
-                    int num = this.Negotiation(prm);
-                    if (num != 0)
+                    int result = this.Negotiation(prm);
+                    if (result != 0)
                     {
-                        if (num != 1)
+                        if (result != 1)
                         {
-                            if (num == 2)
+                            if (result == 2)
                             {
                                 Dialog_Event.inst.RegistEvent(Event_Text.Get_MenuText(ORG_MENU.SCOUT_GOOD, wrestlerParam.name1, string.Empty), Dialog_Event.SE.GOOD, FP_EventBG.None, false);
                             }
@@ -1109,22 +1107,22 @@ public class FP_MainMenu_Talent : MonoBehaviour
     private int[] Get_BulletinMP()
     {
         FP_ProgressData current = FP_ProgressData.GetCurrent();
-        int[] array = new int[3];
+        int[] amounts = new int[3];
         FP_WrestlerData fPWrestlerData = current.GetFPWrestlerData(this.wrestler_id);
         // The contract base is ten times the negotiation fee. A 100,000 fee gives 1,000,000 before
         // the trust factor.
-        float num = (float)(this.negotiation_mp * 10);
+        float price = (float)(this.negotiation_mp * 10);
         if (this.org_id < 0)
         {
             // For a free agent, higher trust lowers the price. Trust 40 scales by 1.6, so
             // 1,000,000 becomes 1,600,000.
-            num *= (200f - fPWrestlerData.trust) / 100f;
+            price *= (200f - fPWrestlerData.trust) / 100f;
         }
         else
         {
             // For a wrestler under contract, higher trust raises the price. Trust 40 scales by
             // 1.4.
-            num *= (100f + fPWrestlerData.trust) / 100f;
+            price *= (100f + fPWrestlerData.trust) / 100f;
         }
         foreach (FP_BeltData current2 in FP_ProgressData.GetCurrent().org_belt)
         {
@@ -1138,21 +1136,21 @@ public class FP_MainMenu_Talent : MonoBehaviour
                         // Each belt held adds the owning promotion's popularity rank times
                         // 2,000,000 when playerNum is 0, or times 1,000,000 otherwise. Rank 0 adds
                         // nothing.
-                        num += (float)((int)averagePopularityRank_Org) * 2000000f;
+                        price += (float)((int)averagePopularityRank_Org) * 2000000f;
                     }
                     else
                     {
-                        num += (float)((int)averagePopularityRank_Org) * 1000000f;
+                        price += (float)((int)averagePopularityRank_Org) * 1000000f;
                     }
                 }
             }
         }
         // The three offered amounts are half, one times and twice the computed base. Float
         // truncation can drop fractions of a unit.
-        array[0] = (int)(num * 0.5f);
-        array[1] = (int)num;
-        array[2] = (int)(num * 2f);
-        return array;
+        amounts[0] = (int)(price * 0.5f);
+        amounts[1] = (int)price;
+        amounts[2] = (int)(price * 2f);
+        return amounts;
     }
 
     /// <summary>
@@ -1162,23 +1160,23 @@ public class FP_MainMenu_Talent : MonoBehaviour
     private int Negotiation(int mp_type)
     {
         FP_ProgressData current = FP_ProgressData.GetCurrent();
-        int num = this.Get_Probability(mp_type);
+        int probability = this.Get_Probability(mp_type);
         // Success charges the chosen amount as a scouting contract cost, adds it to costList[3]
         // along with the negotiation fee, and moves the wrestler to promotion 0 (the player).
-        if (FP_ProgressData.CheckProbability(num))
+        if (FP_ProgressData.CheckProbability(probability))
         {
-            FP_ParamUtil.Negotiation_Param((int)FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, num, true);
-            int[] array = this.Get_BulletinMP();
-            current.AddMpEvent((int)FP_MpEvent.Transfer, -array[mp_type], current.date.month, false, false);
-            current.costList[3] += array[mp_type];
+            FP_ParamUtil.Negotiation_Param((int)FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, probability, true);
+            int[] amounts = this.Get_BulletinMP();
+            current.AddMpEvent((int)FP_MpEvent.Transfer, -amounts[mp_type], current.date.month, false, false);
+            current.costList[3] += amounts[mp_type];
             current.TransferWrestler(this.wrestler_id, 0);
             return 2;
         }
-        FP_ParamUtil.Negotiation_Param((int)FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, num, false);
+        FP_ParamUtil.Negotiation_Param((int)FP_NEGOTIATION.POPULARITY_UP, this.wrestler_id, probability, false);
         // A failed wrestler goes on the failed list. The offer selection screen is built from that
         // list and excludes it.
         current.wrestlerList_FailedToOfferContract.Add(this.wrestler_id);
-        if (num > 0)
+        if (probability > 0)
         {
             return 1;
         }
@@ -1191,9 +1189,9 @@ public class FP_MainMenu_Talent : MonoBehaviour
     /// </summary>
     private int Get_Probability(int mp_type)
     {
-        float num = 0f;
+        float probability = 0f;
         // Index is the offered amount tier (0 low, 1 middle, 2 high).
-        int[] array = new int[]{
+        int[] tierBonus = new int[]{
             -10,
             0,
             10
@@ -1209,7 +1207,7 @@ public class FP_MainMenu_Talent : MonoBehaviour
         {
             // A free agent (org_id below 0) gets easier to sign as trust rises. Trust 40 gives a
             // base of 30 + 20 = 50.
-            num = 30f + fPWrestlerData.trust / 2f;
+            probability = 30f + fPWrestlerData.trust / 2f;
         }
         else
         {
@@ -1217,28 +1215,27 @@ public class FP_MainMenu_Talent : MonoBehaviour
             // A wrestler held by another promotion is harder to sign as his trust rises, and
             // easier as that promotion's friendship with the player rises. Trust 20 and friendship
             // 60 give 70 - 20 - 4 = 46.
-            num = 70f - fPWrestlerData.trust - (float)(100 - orgFriendship) / 10f;
+            probability = 70f - fPWrestlerData.trust - (float)(100 - orgFriendship) / 10f;
         }
         FP_MatchStyle styleByRank = fPWrestlerData.GetStyleByRank(0);
-        int num2 = 0;
-        int num3 = current.GetStyleRank(num2, styleByRank) - current.GetStyleRank(this.org_id, styleByRank);
+        int styleRankGap = current.GetStyleRank(0, styleByRank) - current.GetStyleRank(this.org_id, styleByRank);
         // The base term minus the style-rank gap times spirit is halved before popularity and
         // belts are added. Base 60 with a gap of 2 and spirit 5 gives (60 - 10) / 2 = 25.
-        num = (num - (float)num3 * FP_ParamUtil.GetSpilit(this.wrestler_id)) / 2f;
-        float num4 = (float)((int)FP_ParamUtil.GetAverageOrgPopularity(0) - (int)FP_ParamUtil.GetAverageOrgPopularity(this.org_id));
-        num4 = num4 * FP_ParamUtil.GetAmbition(this.wrestler_id) / 2f;
-        num += num4;
-        num += this.Get_BeltRevision();
+        probability = (probability - (float)styleRankGap * FP_ParamUtil.GetSpilit(this.wrestler_id)) / 2f;
+        float popularityGap = (float)((int)FP_ParamUtil.GetAverageOrgPopularity(0) - (int)FP_ParamUtil.GetAverageOrgPopularity(this.org_id));
+        popularityGap = popularityGap * FP_ParamUtil.GetAmbition(this.wrestler_id) / 2f;
+        probability += popularityGap;
+        probability += this.Get_BeltRevision();
         // The amount tier shifts the chance by -10, 0 or +10. mp_type must be 0 to 2, or the
         // lookup throws. The result may fall below 0 or rise above 100.
-        return (int)(num + (float)array[mp_type]);
+        return (int)(probability + (float)tierBonus[mp_type]);
     }
 
     private float Get_BeltRevision()
     {
         FP_ProgressData current = FP_ProgressData.GetCurrent();
-        int num = 0;
-        int num2 = 0;
+        int singleTitles = 0;
+        int tagTitles = 0;
         foreach (FP_BeltData current2 in FP_ProgressData.GetCurrent().org_belt)
         {
             foreach (WrestlerID current3 in current2.data.wrestlerID)
@@ -1247,18 +1244,18 @@ public class FP_MainMenu_Talent : MonoBehaviour
                 {
                     if ((int)current2.data.playerNum == 0)
                     {
-                        num++;
+                        singleTitles++;
                     }
                     else
                     {
-                        num2++;
+                        tagTitles++;
                     }
                 }
             }
         }
         // Each title belt the wrestler holds lowers the offer chance: belts with playerNum 0 count
         // -10 each, the others -5 each. One of each gives -15.
-        return -10f * (float)num + -5f * (float)num2;
+        return -10f * (float)singleTitles + -5f * (float)tagTitles;
     }
 
     private void Update()

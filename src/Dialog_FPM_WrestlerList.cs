@@ -481,7 +481,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 		this.ChangeState();
 		Camera component = GameObject.Find("UI_Root/UI_Camera").GetComponent<Camera>();
 		this.Obj_ScrollBar = base.transform.Find("BasePlane/ScrollBar").gameObject.GetComponent<ScrollBarController>();
-		this.Obj_ScrollBar.Init(component, this.button_max, 11, 0f);
+		this.Obj_ScrollBar.Init(component, this.button_max, MAX_LIST_BUTTON, 0f);
 		this.Obj_ScrollBar.UpdateKnobPos(this.scroll_limit_num, false);
 	}
 
@@ -516,8 +516,8 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 	private void ChangeState()
 	{
 		int top = 0;
-		int bottom = 11;
-		if (this.scroll_limit_num >= 11)
+		int bottom = MAX_LIST_BUTTON;
+		if (this.scroll_limit_num >= MAX_LIST_BUTTON)
 		{
 			top = this.scroll_limit_num - 10;
 			bottom = this.scroll_limit_num + 1;
@@ -597,7 +597,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 				this.WrestlerData();
 				return;
 			}
-			if (this.Active_Cursor <= this.scroll_limit_num - 11)
+			if (this.Active_Cursor <= this.scroll_limit_num - MAX_LIST_BUTTON)
 			{
 				this.scroll_limit_num = this.Active_Cursor + 10;
 				this.mouse_pos = this.UpdateCursorPos(this.mouse_pos);
@@ -650,7 +650,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 			if (this.Active_Cursor < 0)
 			{
 				this.Active_Cursor = this.button_max - 1;
-				if (this.button_max >= 11)
+				if (this.button_max >= MAX_LIST_BUTTON)
 				{
 					this.scroll_limit_num = this.button_max - 1;
 					this.before_scroll_limit_num = this.scroll_limit_num;
@@ -671,7 +671,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 			}
 			this.WrestlerData();
 			// Only a cursor past the first 11 rows can push the window down, and never backward.
-			if (this.Active_Cursor >= 11)
+			if (this.Active_Cursor >= MAX_LIST_BUTTON)
 			{
 				this.scroll_limit_num = this.Active_Cursor;
 				if (this.before_scroll_limit_num > this.scroll_limit_num)
@@ -840,7 +840,7 @@ public class Dialog_FPM_WrestlerList : MonoBehaviour
 	/// </summary>
 	private void ScrollWheel()
 	{
-		if (this.button_max <= 11)
+		if (this.button_max <= MAX_LIST_BUTTON)
 		{
 			return;
 		}

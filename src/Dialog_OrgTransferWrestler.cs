@@ -48,8 +48,8 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 		this.Obj_Title.SetActive(true);
 		if (SaveData.inst.optionSettings.language == Language.EN)
 		{
-			GameObject obj = base.transform.Find("BasePlane/Title/Label").gameObject;
-			Ngui_Lib.setText(obj, "軍団名");
+			GameObject titleLabel = base.transform.Find("BasePlane/Title/Label").gameObject;
+			Ngui_Lib.setText(titleLabel, "軍団名");
 		}
 		this.prefab_button_team = (GameObject)Resources.Load("Interface/Prefab/Button_TeamList", typeof(GameObject));
 		this.prefab_Dialog_WrestlerList = (GameObject)Resources.Load("Interface/Prefab/Dialog_WrestlerList", typeof(GameObject));
@@ -85,17 +85,17 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 		UIWidget component2 = component.GetComponent<UIWidget>();
 		// Knob height is 560 scaled by the share of rows visible, but never below 20 so it stays
 		// grabbable.
-		float num = (float)this.button_max / 14f;
-		if (num < 1f)
+		float pageRatio = (float)this.button_max / MAX_LIST_BUTTON;
+		if (pageRatio < 1f)
 		{
-			num = 1f;
+			pageRatio = 1f;
 		}
-		float num2 = 560f / num;
-		if (num2 < 20f)
+		float knobHeight = 560f / pageRatio;
+		if (knobHeight < 20f)
 		{
-			num2 = 20f;
+			knobHeight = 20f;
 		}
-		component2.height = (int)num2;
+		component2.height = (int)knobHeight;
 		localPosition = this.Obj_ScrollBar.transform.localPosition;
 		// Puts the knob top at 280, the top of the 560-high track.
 		localPosition.y = 280f - (float)component2.height / 2f;
@@ -103,7 +103,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 		Ngui_Lib.AddBoxCollider(this.Obj_ScrollBar, 0f);
 		// Only lists longer than 14 rows get a bar shift and a visible scrollbar. With 14 or fewer
 		// rows barShift_num keeps its old value.
-		if (num > 1f)
+		if (pageRatio > 1f)
 		{
 			// One bar step per row beyond the first page. Example: 20 groups gives height
 			// 560/(20/14)=392, so the shift is (560-392)/(20-1-13)=28 per row.
@@ -141,23 +141,23 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 		}
 		UISprite component = this.Obj_ScrollBar.GetComponent<UISprite>();
 		UIWidget component2 = component.GetComponent<UIWidget>();
-		float num = (float)this.button_max / 14f;
-		if (num < 1f)
+		float pageRatio = (float)this.button_max / MAX_LIST_BUTTON;
+		if (pageRatio < 1f)
 		{
-			num = 1f;
+			pageRatio = 1f;
 		}
-		float num2 = 560f / num;
-		if (num2 < 20f)
+		float knobHeight = 560f / pageRatio;
+		if (knobHeight < 20f)
 		{
-			num2 = 20f;
+			knobHeight = 20f;
 		}
-		component2.height = (int)num2;
+		component2.height = (int)knobHeight;
 		localPosition = this.Obj_ScrollBar.transform.localPosition;
 		localPosition.y = 280f - (float)component2.height / 2f;
 		this.base_barpos = localPosition;
 		Vector3 size = new Vector3((float)component2.width, (float)component2.height, 1f);
 		Ngui_Lib.ChangeWidgetColliderSize(this.Obj_ScrollBar, size);
-		if (num > 1f)
+		if (pageRatio > 1f)
 		{
 			this.barShift_num = (float)(560 - component2.height) / (float)(this.button_max - 1 - 13);
 			GameObject gameObject = base.transform.Find("BasePlane/ScrollBar").gameObject;
@@ -241,16 +241,16 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 	/// </summary>
 	private void ChangeState()
 	{
-		int num = 0;
-		int num2 = 14;
+		int top = 0;
+		int bottom = MAX_LIST_BUTTON;
 		// While the bottom row is below 14 the first page is shown, rows 0 to 13.
-		if (this.scroll_limit_num >= 14)
+		if (this.scroll_limit_num >= MAX_LIST_BUTTON)
 		{
-			num = this.scroll_limit_num - 13;
-			num2 = this.scroll_limit_num + 1;
+			top = this.scroll_limit_num - 13;
+			bottom = this.scroll_limit_num + 1;
 		}
-		this.ChangeScroll(num, num2);
-		for (int i = num; i < num2; i++)
+		this.ChangeScroll(top, bottom);
+		for (int i = top; i < bottom; i++)
 		{
 			if (i >= this.Obj_Button.Length)
 			{
@@ -304,7 +304,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 				this.Mouse_Cursor = this.UpdateCursorPos(this.Mouse_Cursor);
 				this.before_scroll_limit_num = this.scroll_limit_num;
 			}
-			else if (this.Active_Cursor <= this.scroll_limit_num - 14)
+			else if (this.Active_Cursor <= this.scroll_limit_num - MAX_LIST_BUTTON)
 			{
 				this.scroll_limit_num = this.Active_Cursor + 13;
 				this.Mouse_Cursor = this.UpdateCursorPos(this.Mouse_Cursor);
@@ -356,7 +356,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			this.Active_Cursor--;
 			// Cursor rows 14 and up only scroll through the branch above when they reach the
 			// window top.
-			if (this.Active_Cursor >= 14)
+			if (this.Active_Cursor >= MAX_LIST_BUTTON)
 			{
 				return;
 			}
@@ -364,7 +364,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			{
 				this.Active_Cursor = this.button_max - 1;
 				// Short lists wrap to the last row without scrolling, since all rows fit.
-				if (this.button_max < 14)
+				if (this.button_max < MAX_LIST_BUTTON)
 				{
 					return;
 				}
@@ -377,7 +377,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			// Long lists wrap from the last row back to the first page. Short lists wrap below,
 			// via the under-14 check.
-			if (this.Active_Cursor == this.button_max - 1 && this.button_max >= 14)
+			if (this.Active_Cursor == this.button_max - 1 && this.button_max >= MAX_LIST_BUTTON)
 			{
 				this.Active_Cursor = 0;
 				this.scroll_limit_num = 13;
@@ -385,7 +385,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 				return;
 			}
 			this.Active_Cursor++;
-			if (this.Active_Cursor < 14)
+			if (this.Active_Cursor < MAX_LIST_BUTTON)
 			{
 				if (this.Active_Cursor > this.button_max - 1)
 				{
@@ -408,27 +408,27 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 
 	private void ScrollBar_Shift()
 	{
-		int num = 0;
+		int hiddenRows = 0;
 		Vector3 localPosition = this.base_barpos;
-		num = this.scroll_limit_num - 13;
-		if (num <= 0)
+		hiddenRows = this.scroll_limit_num - 13;
+		if (hiddenRows <= 0)
 		{
-			num = 0;
+			hiddenRows = 0;
 		}
-		localPosition.y -= this.barShift_num * (float)num;
+		localPosition.y -= this.barShift_num * (float)hiddenRows;
 		this.Obj_ScrollBar.transform.localPosition = localPosition;
 	}
 
 	private void Scroll_Shift()
 	{
-		int num = 0;
+		int hiddenRows = 0;
 		Vector3 localPosition = this.base_scrollpos;
-		num = this.scroll_limit_num - 13;
-		if (num <= 0)
+		hiddenRows = this.scroll_limit_num - 13;
+		if (hiddenRows <= 0)
 		{
-			num = 0;
+			hiddenRows = 0;
 		}
-		localPosition.y += (float)(40 * num);
+		localPosition.y += (float)(40 * hiddenRows);
 		this.Obj_Scroll.transform.localPosition = localPosition;
 	}
 
@@ -449,7 +449,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 
 	private void ScrollWheel()
 	{
-		if (this.button_max <= 14)
+		if (this.button_max <= MAX_LIST_BUTTON)
 		{
 			return;
 		}
@@ -479,7 +479,7 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			this.Input_Cancel();
 			return true;
 		}
-		int num = 0;
+		int unhoveredCount = 0;
 		for (int i = 0; i < this.button_max; i++)
 		{
 			this.edit_button_team = this.Obj_Button[i].GetComponent<Button_TeamList>();
@@ -513,8 +513,8 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			}
 			else
 			{
-				num++;
-				if (num >= this.button_max)
+				unhoveredCount++;
+				if (unhoveredCount >= this.button_max)
 				{
 					this.Mouse_Cursor = -1;
 				}
@@ -544,9 +544,9 @@ public class Dialog_OrgTransferWrestler : MonoBehaviour
 			Menu_MouseInput.DragScrollBar(this.Obj_ScrollBar, false);
 			// Turns the knob's drag distance back into a bottom row through barShift_num, clamped
 			// to the valid range 13 to button_max-1.
-			float num = this.base_barpos.y - this.Obj_ScrollBar.transform.localPosition.y;
-			num /= this.barShift_num;
-			this.scroll_limit_num = (int)num + 13;
+			float scrolledRows = this.base_barpos.y - this.Obj_ScrollBar.transform.localPosition.y;
+			scrolledRows /= this.barShift_num;
+			this.scroll_limit_num = (int)scrolledRows + 13;
 			if (this.scroll_limit_num < 13)
 			{
 				this.scroll_limit_num = 13;

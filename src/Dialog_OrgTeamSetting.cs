@@ -67,26 +67,26 @@ public class Dialog_OrgTeamSetting : MonoBehaviour
         UIWidget component3 = scrollbar_sprite.GetComponent<UIWidget>();
         // Ratio of list length to the 14 visible rows, held at no less than 1 so that a short list
         // gets a full-length knob.
-        float num2 = ((float)button_max) / 14f;
-        if (num2 < 1f)
+        float pageRatio = ((float)button_max) / MAX_LIST_BUTTON;
+        if (pageRatio < 1f)
         {
-            num2 = 1f;
+            pageRatio = 1f;
         }
         // The knob height scales with the visible share of a 560-unit track, with a floor of 20.
         // For example, 28 buttons give a ratio of 2 and a height of 280.
-        float num3 = 560f / num2;
-        if (num3 < 20f)
+        float knobHeight = 560f / pageRatio;
+        if (knobHeight < 20f)
         {
-            num3 = 20f;
+            knobHeight = 20f;
         }
-        component3.height = (int)num3;
+        component3.height = (int)knobHeight;
         localPosition = this.Obj_ScrollBar.transform.localPosition;
         // The knob's rest position puts its top edge at the top of the track (y=280).
         localPosition.y = 280f - (((float)component3.height) / 2f);
         base_barpos = localPosition;
         Ngui_Lib.AddBoxCollider(this.Obj_ScrollBar, 0f);
         GameObject gameObject = base.transform.Find("BasePlane/ScrollBar").gameObject;
-        if (num2 > 1f)
+        if (pageRatio > 1f)
         {
             // Track units per row scrolled. The denominator is the number of scroll steps,
             // button_max-14. With 28 buttons that is (560-280)/14 = 20 units per row.
@@ -343,15 +343,15 @@ public class Dialog_OrgTeamSetting : MonoBehaviour
     /// </summary>
     private void ScrollBar_Shift()
     {
-        int num = 0;
+        int hiddenRows = 0;
         Vector3 localPosition = base_barpos;
         // The knob moves barShift_num units down for each row scrolled past the first window.
-        num = scroll_limit_num - 13;
-        if (num <= 0)
+        hiddenRows = scroll_limit_num - 13;
+        if (hiddenRows <= 0)
         {
-            num = 0;
+            hiddenRows = 0;
         }
-        localPosition.y -= barShift_num * num;
+        localPosition.y -= barShift_num * hiddenRows;
         Obj_ScrollBar.transform.localPosition = localPosition;
     }
 
@@ -360,14 +360,14 @@ public class Dialog_OrgTeamSetting : MonoBehaviour
     /// </summary>
     private void Scroll_Shift()
     {
-        int num = 0;
+        int hiddenRows = 0;
         Vector3 localPosition = base_scrollpos;
-        num = scroll_limit_num - 13;
-        if (num <= 0)
+        hiddenRows = scroll_limit_num - 13;
+        if (hiddenRows <= 0)
         {
-            num = 0;
+            hiddenRows = 0;
         }
-        localPosition.y += 40f * num;
+        localPosition.y += 40f * hiddenRows;
         Obj_Scroll.transform.localPosition = localPosition;
     }
 
@@ -476,9 +476,9 @@ public class Dialog_OrgTeamSetting : MonoBehaviour
             Menu_MouseInput.DragScrollBar(Obj_ScrollBar, false);
             // The knob's offset from its rest position, divided by the units per row, gives the
             // number of rows scrolled. The result is clamped to the valid range of window bottoms.
-            float num = base_barpos.y - Obj_ScrollBar.transform.localPosition.y;
-            num /= barShift_num;
-            scroll_limit_num = ((int)num) + 13;
+            float scrolledRows = base_barpos.y - Obj_ScrollBar.transform.localPosition.y;
+            scrolledRows /= barShift_num;
+            scroll_limit_num = ((int)scrolledRows) + 13;
             if (scroll_limit_num < 13)
             {
                 scroll_limit_num = 13;
@@ -600,10 +600,10 @@ public class Dialog_OrgTeamSetting : MonoBehaviour
         }
         // Number of buttons removed. The cursor and window bottom are only shifted when they now
         // point past the end of the list.
-        int num = Before_button_max - Obj_Button.Length;
+        int removedCount = Before_button_max - Obj_Button.Length;
         if (Active_Cursor >= Obj_Button.Length)
         {
-            Active_Cursor -= num;
+            Active_Cursor -= removedCount;
             if (Active_Cursor < 0)
             {
                 Active_Cursor = 0;
@@ -611,7 +611,7 @@ public class Dialog_OrgTeamSetting : MonoBehaviour
         }
         if (scroll_limit_num >= Obj_Button.Length)
         {
-            scroll_limit_num -= num;
+            scroll_limit_num -= removedCount;
             before_scroll_limit_num = scroll_limit_num;
         }
         edit_button_team = Obj_Button[Active_Cursor].GetComponent<Button_TeamList>();

@@ -125,19 +125,19 @@ public class Dialog_OrgTransferList : MonoBehaviour
 		UISprite uISprite = Obj_ScrollBar.GetComponent<UISprite>();
 		UIWidget component = uISprite.GetComponent<UIWidget>();
 		// The bar knob's height is the share of the 560 px track that is on screen, with a minimum
-		// of 20 px. For example, 28 groups gives num = 2, a 280 px knob, and barShift_num = (560 -
+		// of 20 px. For example, 28 groups gives pageRatio = 2, a 280 px knob, and barShift_num = (560 -
 		// 280) / (28 - 14) = 20 px per row scrolled.
-		float num = (float)button_max / 14f;
-		if (num < 1f)
+		float pageRatio = (float)button_max / MAX_LIST_BUTTON;
+		if (pageRatio < 1f)
 		{
-			num = 1f;
+			pageRatio = 1f;
 		}
-		float num2 = 560f / num;
-		if (num2 < 20f)
+		float knobHeight = 560f / pageRatio;
+		if (knobHeight < 20f)
 		{
-			num2 = 20f;
+			knobHeight = 20f;
 		}
-		component.height = (int)num2;
+		component.height = (int)knobHeight;
 		v = Obj_ScrollBar.transform.localPosition;
 		v.y = 280f - (float)component.height / 2f;
 		base_barpos = v;
@@ -145,7 +145,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 		GameObject gameObject = base.transform.Find("BasePlane/ScrollBar").gameObject;
 		// barShift_num is only assigned when there are more than 14 groups. The drag code divides
 		// by it, but dragging is only possible while the bar is shown.
-		if (num > 1f)
+		if (pageRatio > 1f)
 		{
 			barShift_num = (float)(560 - component.height) / (float)(button_max - 1 - 13);
 			gameObject.SetActive(value: true);
@@ -211,15 +211,15 @@ public class Dialog_OrgTransferList : MonoBehaviour
 	{
 		// While the list is scrolled to the top, the window is rows 0 through 13. Otherwise it
 		// ends at scroll_limit_num inclusive, so bottom is one past it.
-		int num = 0;
-		int num2 = 14;
-		if (scroll_limit_num >= 14)
+		int top = 0;
+		int bottom = MAX_LIST_BUTTON;
+		if (scroll_limit_num >= MAX_LIST_BUTTON)
 		{
-			num = scroll_limit_num - 13;
-			num2 = scroll_limit_num + 1;
+			top = scroll_limit_num - 13;
+			bottom = scroll_limit_num + 1;
 		}
-		ChangeScroll(num, num2);
-		for (int i = num; i < num2; i++)
+		ChangeScroll(top, bottom);
+		for (int i = top; i < bottom; i++)
 		{
 			// With fewer than 14 groups the window reaches past the last button.
 			if (i < Obj_Button.Length)
@@ -251,13 +251,13 @@ public class Dialog_OrgTransferList : MonoBehaviour
 		{
 			return false;
 		}
-		List<WrestlerID> list = new List<WrestlerID>();
-		list.AddRange(fP_OrgData.group[group_id].wrestler);
+		List<WrestlerID> remaining = new List<WrestlerID>();
+		remaining.AddRange(fP_OrgData.group[group_id].wrestler);
 		foreach (WrestlerID item in wrestler_no)
 		{
-			list.Remove(item);
+			remaining.Remove(item);
 		}
-		if (list.Count < 1)
+		if (remaining.Count < 1)
 		{
 			return true;
 		}
@@ -304,7 +304,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 				before_scroll_limit_num = scroll_limit_num;
 				return false;
 			}
-			if (Active_Cursor <= scroll_limit_num - 14)
+			if (Active_Cursor <= scroll_limit_num - MAX_LIST_BUTTON)
 			{
 				scroll_limit_num = Active_Cursor + 13;
 				Mouse_Cursor = UpdateCursorPos(Mouse_Cursor);
@@ -349,7 +349,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 			{
 				Active_Cursor = button_max - 1;
 				// When every row fits on screen, wrapping needs no scroll.
-				if (button_max < 14)
+				if (button_max < MAX_LIST_BUTTON)
 				{
 					return result;
 				}
@@ -358,7 +358,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 				before_scroll_limit_num = scroll_limit_num;
 				return result;
 			}
-			if (Active_Cursor <= scroll_limit_num - 14)
+			if (Active_Cursor <= scroll_limit_num - MAX_LIST_BUTTON)
 			{
 				scroll_limit_num = Active_Cursor + 13;
 				Mouse_Cursor = UpdateCursorPos(Mouse_Cursor);
@@ -377,7 +377,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 				Mouse_Cursor = UpdateCursorPos(Mouse_Cursor);
 				before_scroll_limit_num = scroll_limit_num;
 			}
-			if (Active_Cursor >= 14)
+			if (Active_Cursor >= MAX_LIST_BUTTON)
 			{
 				scroll_limit_num = Active_Cursor;
 				if (before_scroll_limit_num > scroll_limit_num)
@@ -424,29 +424,29 @@ public class Dialog_OrgTransferList : MonoBehaviour
 
 	private void ScrollBar_Shift()
 	{
-		int num = 0;
+		int hiddenRows = 0;
 		Vector3 a = base_barpos;
-		num = scroll_limit_num - 13;
-		if (num <= 0)
+		hiddenRows = scroll_limit_num - 13;
+		if (hiddenRows <= 0)
 		{
-			num = 0;
+			hiddenRows = 0;
 		}
 		// The knob moves barShift_num px per row scrolled past the first page.
-		a.y -= barShift_num * (float)num;
+		a.y -= barShift_num * (float)hiddenRows;
 		Obj_ScrollBar.transform.localPosition = a;
 	}
 
 	private void Scroll_Shift()
 	{
-		int num = 0;
+		int hiddenRows = 0;
 		Vector3 b = base_scrollpos;
-		num = scroll_limit_num - 13;
-		if (num <= 0)
+		hiddenRows = scroll_limit_num - 13;
+		if (hiddenRows <= 0)
 		{
-			num = 0;
+			hiddenRows = 0;
 		}
 		// For example, scroll_limit_num 20 moves the content up 7 * 40 = 280 px.
-		b.y += 40f * (float)num;
+		b.y += 40f * (float)hiddenRows;
 		Obj_Scroll.transform.localPosition = b;
 	}
 
@@ -466,7 +466,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 
 	private void ScrollWheel()
 	{
-		if (button_max <= 14)
+		if (button_max <= MAX_LIST_BUTTON)
 		{
 			return;
 		}
@@ -492,7 +492,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 
 	private bool Mouse_Input()
 	{
-		int num = 0;
+		int unhoveredCount = 0;
 		bool result = false;
 		if (flg_drag_on)
 		{
@@ -513,7 +513,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 			return result;
 		}
 		ScrollWheel();
-		// num counts the buttons that are not under the pointer. When none is hovered,
+		// unhoveredCount counts the buttons that are not under the pointer. When none is hovered,
 		// Mouse_Cursor becomes -1.
 		for (int i = 0; i < button_max; i++)
 		{
@@ -553,8 +553,8 @@ public class Dialog_OrgTransferList : MonoBehaviour
 			}
 			else
 			{
-				num++;
-				if (num >= button_max)
+				unhoveredCount++;
+				if (unhoveredCount >= button_max)
 				{
 					Mouse_Cursor = -1;
 				}
@@ -582,9 +582,9 @@ public class Dialog_OrgTransferList : MonoBehaviour
 				Menu_MouseInput.DragScrollBar(Obj_ScrollBar, false);
 				// Converts the knob's offset from its top position back into rows, clamped to 13
 				// through button_max - 1.
-				float num = base_barpos.y - Obj_ScrollBar.transform.localPosition.y;
-				num /= barShift_num;
-				scroll_limit_num = (int)num + 13;
+				float scrolledRows = base_barpos.y - Obj_ScrollBar.transform.localPosition.y;
+				scrolledRows /= barShift_num;
+				scroll_limit_num = (int)scrolledRows + 13;
 				if (scroll_limit_num < 13)
 				{
 					scroll_limit_num = 13;
@@ -670,7 +670,7 @@ public class Dialog_OrgTransferList : MonoBehaviour
 
 	private void WakeUp_Dialog_Select()
 	{
-		int num = (int)SaveData.GetLanguage();
+		int lang = (int)SaveData.GetLanguage();
 		FP_ProgressData current = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = current.Get_playerOrganization();
 		Obj_Dialog = (GameObject)Object.Instantiate(prefab_Dialog_Select);
@@ -684,9 +684,9 @@ public class Dialog_OrgTransferList : MonoBehaviour
 		{
 			"所属メンバーが０名になるため,\n {0}は解散します。\n\n選択したレスラーを移籍させてもよろしいですか？",
 			"A stable will disband when it only has 0 wrestler.\nTransfer selected wrestler and disband {0}?"
-		}[num], fP_OrgData.Get_GroupName(group_id, 0));
+		}[lang], fP_OrgData.Get_GroupName(group_id, 0));
 		edit_Dialog_Select.Set_Label(text);
-		edit_Dialog_Select.Set_ButtonLabel(StringData.Decide[num], StringData.Cancel[num]);
+		edit_Dialog_Select.Set_ButtonLabel(StringData.Decide[lang], StringData.Cancel[lang]);
 	}
 
 	private bool Cheak_Dialog_Select()

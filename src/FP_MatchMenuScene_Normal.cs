@@ -414,8 +414,8 @@ public class FP_MatchMenuScene_Normal : MonoBehaviour {
 			//	全試合中　プレイヤー所属団体のベルトへの挑戦希望チェック
 			if ( !IsTitleMatchOfPlayersBelt_CrossPromotion() ) {
 				//	試合カード内にタイトルマッチがあるかチェック
-				int		num		= matchBookingData.GetSingleTitleMatchNum_NormalMatch( 0 );
-				if ( num <= 0 ) {
+				int		titleMatchNum		= matchBookingData.GetSingleTitleMatchNum_NormalMatch( 0 );
+				if ( titleMatchNum <= 0 ) {
 					return MatchEntryError.NoTitleMatch_CrossPromotion;
 				}
 			}
@@ -918,11 +918,11 @@ public class FP_MatchMenuScene_Normal : MonoBehaviour {
 				continue;
 			}
 
-			int	num0	= matchData.GetWrestlerNum( CornerSide.Blue );
-			int	num1	= matchData.GetWrestlerNum( CornerSide.Red );
+			int	blueNum	= matchData.GetWrestlerNum( CornerSide.Blue );
+			int	redNum	= matchData.GetWrestlerNum( CornerSide.Red );
 
 			//	どちらもエントリーがないケース以外は、ここでパス
-			if ( num0 > 0 || num1 > 0 ) {
+			if ( blueNum > 0 || redNum > 0 ) {
 				continue;
 			}
 
@@ -1052,11 +1052,11 @@ public class FP_MatchMenuScene_Normal : MonoBehaviour {
 		for ( int i=0; i<10; i++ ) {
 			FP_MatchData	matchData	= matchBookingData.matchList[ i ];
 
-			int	num0	= matchData.GetWrestlerNum( CornerSide.Blue );
-			int	num1	= matchData.GetWrestlerNum( CornerSide.Red );
+			int	blueNum	= matchData.GetWrestlerNum( CornerSide.Blue );
+			int	redNum	= matchData.GetWrestlerNum( CornerSide.Red );
 
 			//	どちらもエントリーがないケース以外は、ここでパス
-			if ( num0 > 0 || num1 > 0 ) {
+			if ( blueNum > 0 || redNum > 0 ) {
 				continue;
 			}
 

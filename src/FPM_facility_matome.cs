@@ -382,9 +382,9 @@ public class FPM_facility_matome : MonoBehaviour
         }
         if (Menu_MouseInput.Check_HitObject())
         {
-            GameObject obj = Menu_MouseInput.GetHiTObject();
+            GameObject hitObject = Menu_MouseInput.GetHiTObject();
             // ダイアログ
-            if (obj == _dialogBtn)
+            if (hitObject == _dialogBtn)
             {
                 if (_mouseCursorPos != cClosePos || decision)
                 {

@@ -115,8 +115,8 @@ public class Dialog_EventSelect : MonoBehaviour {
 	}
 
 	//ダイアログ用:イベントマッチの三択設定
-	public void Set_TriSelect(string[] num){
-		// Call this after Awake has built obj_button. num needs at least 3 entries; fewer throws.
+	public void Set_TriSelect(string[] labels){
+		// Call this after Awake has built obj_button. labels needs at least 3 entries; fewer throws.
 		flg_triSelect = true;
 		obj_button [2].SetActive (true);
 
@@ -127,7 +127,7 @@ public class Dialog_EventSelect : MonoBehaviour {
 
 		for (int i = 0; i < obj_button.Length; i++) {
 			obj_button [i].transform.localPosition = pos;
-			SetLabel (obj_button [i], num [i]);
+			SetLabel (obj_button [i], labels [i]);
 			pos.x += 250;
 		}
 		button_max = 3;
@@ -143,8 +143,7 @@ public class Dialog_EventSelect : MonoBehaviour {
 	//文章を数値に入力
 	int GetLabel(GameObject obj){
 		UILabel label = obj.transform.Find ("label").GetComponent<UILabel>();
-		int num = int.Parse(label.text);
-		return num;
+		return int.Parse(label.text);
 	}
 
 	public void Set_Text(string text){

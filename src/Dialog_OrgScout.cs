@@ -284,7 +284,7 @@ public class Dialog_OrgScout : MonoBehaviour {
 		// The row before this input. Scroll text is refreshed only when the move enters or leaves
 		// the decide row, or lands on a row with a different state, because locked rows use a
 		// different help text.
-		int num = this._cursorPosY;
+		int prevCursorY = this._cursorPosY;
 
 		if ( GamePadMan.GetButtonDown(PadPort.Any, ButtonAct.Confirm) ) {//決定
             Menu_SoundManager.Play_SE (Menu_SoundManager.SYSTEM_SOUND.SELECT, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
@@ -302,7 +302,7 @@ public class Dialog_OrgScout : MonoBehaviour {
 				this._cursorPosDecide = 0;
 				// The help text only changes when the cursor leaves a scout row. It is already
 				// correct if the cursor was on the decide row.
-				if (num < 5) {
+				if (prevCursorY < 5) {
 					this.Update_ScrollText ();
 				}
 			}
@@ -313,11 +313,11 @@ public class Dialog_OrgScout : MonoBehaviour {
             Menu_SoundManager.Play_SE (Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			this.Cursor_Up ();
 			this.Get_Line ();
-			if (this._cursorPosY >= 5 && num < 5) {
+			if (this._cursorPosY >= 5 && prevCursorY < 5) {
 				this.Update_ScrollText();
-			} else if (this._cursorPosY < 5 && num >= 5) {
+			} else if (this._cursorPosY < 5 && prevCursorY >= 5) {
 				this.Update_ScrollText();
-			} else if (num < 5 && this._cursorPosY < 5 && this.state_num[this._cursorPosY] != this.state_num[num]) {
+			} else if (prevCursorY < 5 && this._cursorPosY < 5 && this.state_num[this._cursorPosY] != this.state_num[prevCursorY]) {
 				this.Update_ScrollText();
 			}
 			this.obj_name = this.GetObjName (this._cursorPosX, this._cursorPosY);
@@ -328,11 +328,11 @@ public class Dialog_OrgScout : MonoBehaviour {
             Menu_SoundManager.Play_SE (Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE, 1f);
 			this.Cursor_Down ();
 			this.Get_Line ();
-			if (this._cursorPosY >= 5 && num < 5) {
+			if (this._cursorPosY >= 5 && prevCursorY < 5) {
 				this.Update_ScrollText();
-			} else if (this._cursorPosY < 5 && num >= 5) {
+			} else if (this._cursorPosY < 5 && prevCursorY >= 5) {
 				this.Update_ScrollText();
-			} else if (num < 5 && this._cursorPosY < 5 && this.state_num[this._cursorPosY] != this.state_num[num]) {
+			} else if (prevCursorY < 5 && this._cursorPosY < 5 && this.state_num[this._cursorPosY] != this.state_num[prevCursorY]) {
 				this.Update_ScrollText();
 			}
 			this.obj_name = this.GetObjName (this._cursorPosX, this._cursorPosY);
@@ -858,11 +858,11 @@ public class Dialog_OrgScout : MonoBehaviour {
 			vector.x = 280f;
 			vector.y = 160f;
 			this.edit_Dialog_List.Set_Position (vector);
-			int num = this.period_num[this.line_num] - 1;
-			if (num < 0) {
-				num = 0;
+			int periodIndex = this.period_num[this.line_num] - 1;
+			if (periodIndex < 0) {
+				periodIndex = 0;
 			}
-			this.edit_Dialog_List.Set_List (buff, num);
+			this.edit_Dialog_List.Set_List (buff, periodIndex);
 		}else if (this.obj_name == "State") {
 			vector.x = 438f;
 			this.edit_Dialog_List.Set_Position (vector);
@@ -883,12 +883,12 @@ public class Dialog_OrgScout : MonoBehaviour {
 				// For scouts on a trip, the remaining months (scout_count) are shown instead of
 				// the period that was chosen.
 				int book = scout.scout_count;
-				string	num1 = FP_StringData.GetString_MonthNum (book);
+				string	remainingText = FP_StringData.GetString_MonthNum (book);
 				string	str = string.Empty;
 				if (language == Language.JP) {
-					str = "残り " + num1;
+					str = "残り " + remainingText;
 				} else {
-					str = "Remaining Time: \n" + num1;
+					str = "Remaining Time: \n" + remainingText;
 				}
 				this._frame.SetStr ( i, FPM_scout_ItemAll.eBtn.state,  buff[ (int)SaveData.inst.optionSettings.language ], color, true );
 				this._frame.SetStr ( i, FPM_scout_ItemAll.eBtn.period, str, color, true );

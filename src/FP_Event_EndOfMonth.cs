@@ -91,16 +91,16 @@ public class FP_Event_EndOfMonth {
 				FP_MatchData match = dat.myMatchBookingData.matchList[i];
 
 				// 0が青コーナー、1が赤コーナー
-				for( int num = 0;num < 2;num++)
+				for( int side = 0;side < (int)CornerSide.Num;side++)
 				{	
 					// 片方のコーナーでレンタルが出たらbreak
 					if( flg_NotEntry ) break;
 
-					for( int num2 = 0;num2 < 4;num2++)
+					for( int slot = 0;slot < 4;slot++)
 					{
 						// Each corner has 4 slots. Once any refusal fires for this wrestler, the
 						// remaining matches are skipped for them.
-						if( match.corner[ num , num2 ].wrestlerID != ID )
+						if( match.corner[ side , slot ].wrestlerID != ID )
 							continue;							
 												
 						FP_WrestlerData wrestlerData = dat.GetFPWrestlerData( ID );
@@ -114,7 +114,7 @@ public class FP_Event_EndOfMonth {
 						}
 
 						//相方と仲が悪い
-						if( match.Check_Affinity ((CornerSide)num,ID , (int) MatchBookingData.AFFINITY.HATE ) && Add_BoycottAffinity( wrestlerData,wrestler_para.name1 ) )
+						if( match.Check_Affinity ((CornerSide)side,ID , (int) MatchBookingData.AFFINITY.HATE ) && Add_BoycottAffinity( wrestlerData,wrestler_para.name1 ) )
 						{
 							flg_NotEntry = true;
 							break;
@@ -122,10 +122,10 @@ public class FP_Event_EndOfMonth {
 						
 						//対戦相手が嫌い
 						CornerSide opponent;
-						if( num == 0 ) opponent = CornerSide.Red;
+						if( side == 0 ) opponent = CornerSide.Red;
 						else opponent = CornerSide.Blue;
 						
-						Rank Rank1 = match.Get_HostCountryPopularityRank( (CornerSide)num , venueCountry ); 
+						Rank Rank1 = match.Get_HostCountryPopularityRank( (CornerSide)side , venueCountry ); 
 						Rank Rank2 = match.Get_HostCountryPopularityRank( opponent , venueCountry );
 						
 						// Counts from the card's end: the last match has i = Count-1 and adds 1. A
@@ -153,7 +153,7 @@ public class FP_Event_EndOfMonth {
 						CornerSide removeCorner = CornerSide.Unknown;
 						if( dat.myMatchBookingData.matchKind == FP_MatchKind.Tournament )
 						{
-							removeCorner = (CornerSide)num;
+							removeCorner = (CornerSide)side;
 						}
 						deleteList.Add( new DeleteEntryInfo( match , removeCorner ));
 

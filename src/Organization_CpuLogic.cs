@@ -815,7 +815,7 @@ public class Organization_CpuLogic : MonoBehaviour
 	{
 		FP_ProgressData fP_ProgressData = FP_ProgressData.GetCurrent();
 		FP_OrgData fP_OrgData = fP_ProgressData.orgList[org_id];
-		FP_OrgData fP_OrgData2 = fP_ProgressData.Get_playerOrganization();
+		FP_OrgData playerOrg = fP_ProgressData.Get_playerOrganization();
 		if (fP_ProgressData.date.year == fP_ProgressData.yearTerm && fP_ProgressData.date.month == 12)
 		{
 			return false;
@@ -833,11 +833,11 @@ public class Organization_CpuLogic : MonoBehaviour
 			return false;
 		}
 		FP_FriendshipRank orgFriendshipRank = fP_ProgressData.GetOrgFriendshipRank(org_id, 0);
-		Rank rank = FP_ProgressData.Get_Rank(fP_OrgData2.popularity[(int)fP_OrgData2.country]);
-		Rank rank2 = FP_ProgressData.Get_Rank(fP_OrgData.popularity[(int)fP_OrgData2.country]);
-		Rank rank3 = FP_ProgressData.Get_Rank(fP_OrgData2.popularity[(int)fP_OrgData.country]);
-		Rank rank4 = FP_ProgressData.Get_Rank(fP_OrgData.popularity[(int)fP_OrgData.country]);
-		if (rank >= rank2 || rank3 >= rank4)
+		Rank playerRankAtPlayerHome = FP_ProgressData.Get_Rank(playerOrg.popularity[(int)playerOrg.country]);
+		Rank cpuRankAtPlayerHome = FP_ProgressData.Get_Rank(fP_OrgData.popularity[(int)playerOrg.country]);
+		Rank playerRankAtCpuHome = FP_ProgressData.Get_Rank(playerOrg.popularity[(int)fP_OrgData.country]);
+		Rank cpuRankAtCpuHome = FP_ProgressData.Get_Rank(fP_OrgData.popularity[(int)fP_OrgData.country]);
+		if (playerRankAtPlayerHome >= cpuRankAtPlayerHome || playerRankAtCpuHome >= cpuRankAtCpuHome)
 		{
 			int percent = 50;
 			if (orgFriendshipRank == FP_FriendshipRank.Partner)
@@ -852,7 +852,7 @@ public class Organization_CpuLogic : MonoBehaviour
 		else
 		{
 			int averagePopularity_Org = fP_OrgData.GetAveragePopularity_Org();
-			int popularityGap = averagePopularity_Org - fP_OrgData2.GetAveragePopularity_Org();
+			int popularityGap = averagePopularity_Org - playerOrg.GetAveragePopularity_Org();
 			if (popularityGap < -20 || popularityGap > 20)
 			{
 				return false;

@@ -9,7 +9,7 @@ using UnityEngine;
 public class Dialog_OrgTransferList : MonoBehaviour
 {
 	/// <summary>
-	/// Number of rows visible at once. Most code below uses the literals 14 and 13 (14 - 1) rather
+	/// Number of rows visible at once. The code below uses the literal 13 (14 - 1) rather
 	/// than this constant.
 	/// </summary>
 	private const int MAX_LIST_BUTTON = 14;

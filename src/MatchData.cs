@@ -33,7 +33,7 @@ public class MatchData
 	private const float FR_1 = 0.8125f;
 
 	/// <summary>
-	/// Seven slots; only indices 2-5 hold a direction, and the others are 0, meaning no key. Each
+	/// Seven slots; only indices 2-5 hold a direction, and the others are None, meaning no key. Each
 	/// of those entries is the diagonal opposite of the matching entry in DirKey_ToOutside.
 	/// </summary>
 	public static PadBtnEnum[] DirKey_ToInside = new PadBtnEnum[7]

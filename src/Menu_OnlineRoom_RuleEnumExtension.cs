@@ -92,7 +92,8 @@ internal static class Menu_OnlineRoom_RuleEnumExtension
                     Menu_OnlineRoom_TextResources.Get(OnlineRoomText.MatchTime_20),
                     Menu_OnlineRoom_TextResources.Get(OnlineRoomText.MatchTime_30),
                     Menu_OnlineRoom_TextResources.Get(OnlineRoomText.MatchTime_45),
-                    Menu_OnlineRoom_TextResources.Get(OnlineRoomText.MatchTime_60)
+                    Menu_OnlineRoom_TextResources.Get(OnlineRoomText.MatchTime_60),
+                    Menu_OnlineRoom_TextResources.Get(OnlineRoomText.MatchTime_Unlimited)
                 };
             }
         }
@@ -920,8 +921,7 @@ internal static class Menu_OnlineRoom_RuleEnumExtension
                     Menu_OnlineRoom_Rule.MatchTime._60.ToName()
                 };
                 break;
-            // TimeLag offers only the Unlimited entry, which has no counterpart in the
-            // MatchTime.Names table shown here.
+            // TimeLag offers only the Unlimited entry.
             case GlobalParam.BattleRule_BR.TimeLag:
                 strs = new[]
                 {

@@ -714,6 +714,24 @@ public class OnlineTests : IDisposable
 		Assert.Equal(PadBtnEnum.Atk_H, network.GetGrappleResult(4).padPush);
 	}
 
+	// A battle-royale room with the time-lag rule: the host's rule window offers its one match time, Unlimited.
+	[Fact]
+	public void TheTimeLagRoyalRoomsRuleWindowOffersUnlimitedTime()
+	{
+		Boot();
+		new GameObject("Sound_Manager").AddComponent<Menu_SoundManager>();
+		Menu_Online_SearchWindow window = SearchWindow();
+		window.onJoinSuccess = () => { };
+		window.StartCoroutine(window.CreateRoom(new Menu_Online_Room(0, lock_: false, string.Empty, string.Empty, 4, 1, 0, 0, (int)LOBBYINFO_PlayMode.Royal, 0, (int)Menu_Online_Room.MatchRoyal.Time, 0, 0, 0, 4)));
+		Frames(5);
+		OpenRoom();
+		Menu_OnlineRoom_RulePanel.inst.Select();
+		Key(KeyCode.Return);
+		Menu_OnlineRoom_SettingItem time = Array.Find(GameObject.Find("CanvasOverlay").GetComponentsInChildren<Menu_OnlineRoom_SettingItem>(true),
+			i => i.transform.Find("Caption").GetComponentInChildren<UnityEngine.UI.Text>().text == Menu_OnlineRoom_Rule.SettingType.MatchTime.ToName());
+		Assert.Equal(Menu_OnlineRoom_TextResources.Get(OnlineRoomText.MatchTime_Unlimited), time.dropdown.GetText(0));
+	}
+
 	// The guest's rule window takes the rules the host sends, the COM skip setting among them, and
 	// holds them as the host set them.
 	[Fact]

@@ -493,8 +493,9 @@ public class Menu_OnlineRoom_Matching : Menu_OnlineRoom_Selectable
         this.m_MatchingWrestler[(int)src].Display(false);
         if (tempIsDisplay_Dst)
         {
-            this.m_MatchingWrestler[(int)src].LoadCostume(tempWrestlerNo_Dst, this.m_MatchingWrestler[(int)dst].costumeSlot, (int)dst);
+            this.m_MatchingWrestler[(int)src].LoadCostume(tempWrestlerNo_Dst, this.m_MatchingWrestler[(int)dst].costumeSlot, (int)this.m_MatchingWrestler[(int)src].player);
             this.m_MatchingWrestler[(int)src].SetWrestlerPosition(tempWrestlerPosition[(int)src].x, tempWrestlerPosition[(int)src].y, tempWrestlerPosition[(int)src].z);
+            this.m_MatchingWrestler[(int)src].Display(true);
             if(tempWrestlerPosition[(int)src].x < 0)
             {
                 this.m_MatchingWrestler[(int)src].Set_Direction(PlDirEnum.Right);
@@ -514,8 +515,9 @@ public class Menu_OnlineRoom_Matching : Menu_OnlineRoom_Selectable
         this.m_MatchingWrestler[(int)dst].Display(false);
         if (tempIsDisplay_Src)
         {
-            this.m_MatchingWrestler[(int)dst].LoadCostume(tempWrestlerNo_Src, tempCostumeSlot, (int)dst);
+            this.m_MatchingWrestler[(int)dst].LoadCostume(tempWrestlerNo_Src, tempCostumeSlot, (int)tempPlayer);
             this.m_MatchingWrestler[(int)dst].SetWrestlerPosition(tempWrestlerPosition[(int)dst].x, tempWrestlerPosition[(int)dst].y, tempWrestlerPosition[(int)dst].z);
+            this.m_MatchingWrestler[(int)dst].Display(true);
             if (tempWrestlerPosition[(int)dst].x < 0)
             {
                 this.m_MatchingWrestler[(int)dst].Set_Direction(PlDirEnum.Right);

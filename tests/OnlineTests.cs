@@ -558,8 +558,8 @@ public class OnlineTests : IDisposable
 		Menu_OnlineRoom_MatchingWrestler[] plates = new Menu_OnlineRoom_MatchingWrestler[4];
 		foreach (Menu_OnlineRoom_MatchingWrestler plate in UnityEngine.Object.FindObjectsOfType<Menu_OnlineRoom_MatchingWrestler>())
 			plates[plate.transform.parent.name == "Player" ? (plate.transform.parent.parent.name == "Blue" ? 0 : 2) : (plate.transform.parent.parent.name == "Blue" ? 1 : 3)] = plate;
-		// Each plate shows the wrestler its player picked, and still does once the host's line-up
-		// message of each move has come back.
+		// Each plate shows the wrestler its player picked, right after each move and still once the
+		// host's line-up message of the move has come back.
 		Action picksShown = () => Assert.All(plates, p => Assert.True(ShowsItsPlayer(p)));
 		picksShown();
 		// The panel has the room's first focus. By keys the host moves the blue second (down from
@@ -578,6 +578,7 @@ public class OnlineTests : IDisposable
 			GameObject go = plates[i].transform.Find("Plate").gameObject;
 			ExecuteEvents.Execute<IPointerEnterHandler>(go, new PointerEventData(EventSystem.current), (h, d) => h.OnPointerEnter((PointerEventData)d));
 			ExecuteEvents.Execute<IPointerClickHandler>(go, new PointerEventData(EventSystem.current), (h, d) => h.OnPointerClick((PointerEventData)d));
+			picksShown();
 			Frames(1);
 		}
 		Assert.Equal(new[] { 3, 2, 1, 0 }, Array.ConvertAll(plates, p => (int)p.player));

@@ -326,6 +326,26 @@ public class MatchTests : IDisposable
 		foreach (Player p in pl) p.ResolveTerrainCollision();
 	}
 
+	// A computer wrestler outside the ring, under no forced control and holding no one, walks back
+	// to the ring and climbs in while his opponent waits inside.
+	[Fact]
+	public void ComputerWrestlerOutsideTheRingClimbsBackIn()
+	{
+		Player[] pl = Ring2();
+		Add<RefereeMan>("RefereeMan");
+		Add<GrappleHost>("GrappleHost");
+		Add<WeaponMan>("WeaponMan");
+		pl[0].SetPlayerController(PlayerControllerKind.AI);
+		pl[0].Zone = ZoneEnum.OutOfRing;
+		pl[0].PlPos = new Vector3(1f, -7f, Ring.Height_OutOfRingFloor);
+		for (int f = 0; f < 300 && pl[0].Zone != ZoneEnum.InRing; f++)
+		{
+			pl[0].plController.Update();
+			Step(pl);
+		}
+		Assert.Equal(ZoneEnum.InRing, pl[0].Zone);
+	}
+
 	// The referee of the match, with the crowd, the announcer and the count display he calls on.
 	static Referee StartReferee()
 	{

@@ -336,11 +336,11 @@ public class Organization_CpuLogic : MonoBehaviour
 			switch (crossPromotionResult)
 			{
 			case FP_CrossPromotionResult.PlayerWin:
-				sales *= 0.7f;
+				sales *= 0.3f;
 				profit += Mathf.RoundToInt(sales);
 				break;
 			case FP_CrossPromotionResult.CPUWin:
-				sales *= 0.3f;
+				sales *= 0.7f;
 				profit += Mathf.RoundToInt(sales);
 				break;
 			case FP_CrossPromotionResult.Draw:

@@ -76,6 +76,7 @@ public class PromotionTests : IDisposable
 		SaveData.inst = previousSave;
 		FP_ProgressData.current = null;
 		Org_GlobalParam.isPlayOrg = false;	// as FP_TopMenu.Awake left it
+		Org_GlobalParam.crossPromotionOpponent = -1;	// as FP_ParamUtil.Init_BeginningOfMonth leaves it
 		FPM_Menu_BeginningMonth._startGame = false;
 		GlobalParam.keep_scene = string.Empty;	// a promotion match leaves it set (its result screen hands on by itself)
 		FrameLoop.Reset();
@@ -1173,6 +1174,42 @@ public class PromotionTests : IDisposable
 		}
 		Assert.Equal(pd.org_belt.Count, loaded.org_belt.Count);
 		Assert.Equal(pd.matchBookingData_LastMonth.Count, loaded.matchBookingData_LastMonth.Count);
+	}
+
+	// The month closes on a cross-promotion show that the player won: the rival, settling the
+	// shared show at the month end, books the loser's 30% of its ticket sales (the player books
+	// the winner's 70%). A high ticket makes the sales outweigh the rest of the rival's month.
+	[Fact]
+	public void TheRivalOfACrossPromotionThePlayerWonBooksTheLosersShare()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		FP_ProgressData pd = StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		FP_MainMenu.inst = Inactive<FP_MainMenu>();
+		FP_Event_EndOfMonth.Set_Event();
+		pd.matchBookingData_LastMonth.Clear();
+		// The player's show as its match screen and result leave it: the player's wrestler (blue)
+		// beat the first rival's.
+		MatchBookingData show = new MatchBookingData();
+		show.SetDefault(FP_MatchKind.Normal, MatchType.Normal);
+		show.matchList[0].corner[0, 0].wrestlerID = pd.orgList[0].group[0].wrestler[0];
+		show.matchList[0].corner[1, 0].wrestlerID = pd.orgList[1].group[0].wrestler[0];
+		show.matchList[0].matchResult = FP_MatchResult.BlueWin;
+		show.attendance = 10000;
+		show.ticket = 100000;
+		pd.matchBookingData_LastMonth.Add(show);
+		Org_GlobalParam.crossPromotionOpponent = 1;
+		long mp = pd.orgList[1].mp;
+		LoadCpuLogicScene();
+		RunScene("Scene_FP_BeginningMonth");
+		FP_ParamUtil.Init_BeginningOfMonth();
+		Assert.Equal(FP_CrossPromotionResult.PlayerWin, show.GetCrossPromotionResult());
+		long sales = show.GetMatchSales();
+		Assert.InRange(pd.orgList[1].mp - mp, sales * 2 / 10, sales * 4 / 10);
 	}
 
 	[Fact]

@@ -446,15 +446,13 @@ public class FP_MatchBookEntryList_Normal : MonoBehaviour {
                         if (corner == (int)CornerSide.Blue)
                         {
                             // The counters are swapped here: a Blue entry increments red_amount.
-                            // Each corner also breaks after its first filled entry, so each count
-                            // is at most 1. Only the Max of the two is used.
+                            // Only the Max of the two is used.
                             red_amount++;
                         }
                         else
                         {
                             blue_amount++;
                         }
-                        break;
                     }
                 }
             }

@@ -540,6 +540,40 @@ public class PromotionTests : IDisposable
 		Assert.Equal(played.matchList.ConvertAll(md => md.matchResult), loaded.matchBookingData_LastMonth.Find(b => b.orgID == 0).matchList.ConvertAll(md => md.matchResult));
 	}
 
+	// Random Entry on the booking screen fills the blank cards, each card taking the tag type of
+	// its fuller corner: one wrestler a corner is a single, two a tag match, three a six-man tag
+	// (the seed makes the draw give one card more than a wrestler a corner).
+	[Fact]
+	public void RandomEntrySetsEachCardsTagTypeByItsCorners()
+	{
+		GameStart.Boot(bootDir);
+		RunScene("Scene_Title");
+		SaveData.inst = save;
+		DressWrestlers();
+		StartNewPromotion();
+		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
+		while (load.MoveNext()) { }
+		BookFromMainMenu();
+		for (int i = 0; i < 10 && Dialog_Event.inst != null; i++)
+		{
+			Press(KeyCode.Return);
+		}
+		UnityEngine.Random.InitState(1);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Random Entry
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+		MatchBookingData booking = FP_MatchMenuScene_Normal.inst.matchBookingData;
+		int tagCards = 0;
+		for (int card = 0; card < booking.matchList.Count; card++)
+		{
+			int most = Math.Max(booking.matchList[card].GetWrestlerNum(CornerSide.Blue), booking.matchList[card].GetWrestlerNum(CornerSide.Red));
+			TagType expected = most == 0 ? TagType.Unknown : most == 1 ? TagType.Single : most == 2 ? TagType.Tag : TagType.SixManTag;
+			Assert.Equal(expected, FP_MatchBookEntryList_Normal.inst.obj_Card[card]._tagType);
+			tagCards += most >= 2 ? 1 : 0;
+		}
+		Assert.True(tagCards > 0);
+	}
+
 	// Match > Cross-Promotion on the main menu: the rival list (the player's promotion left out)
 	// picks the first rival, whose joint show, confirmed, is arranged (a partner under a broker
 	// contract, as popular and of the same styles as the player, cannot refuse).

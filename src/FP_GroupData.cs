@@ -108,6 +108,9 @@ public class FP_GroupData {
 		// sign could overflow the int difference.
 		wrestlers.Sort((a , b) => { return b.GetAveragePopularity() - a.GetAveragePopularity(); });
 
+		if(wrestlers.Count == 0){
+			return 0;
+		}
 		if(flg == true){
 			return wrestlers[0].GetAveragePopularity();
 		}else{

@@ -150,11 +150,11 @@ public class FPM_Goods_description : MonoBehaviour
 						//キャパオーバー?
 						if (prog.goods[idx].BuyCntMonth >= (prog.goods[idx].CreateNum / (goods_data.Limit * OVER_BAD_RATE)) )
 						{
-							_text_list[i].text = FP_StringData.Goods_SaleStateSummary[lang, (int)eSaleState.over_bad];
+							_text_list[i].text = FP_StringData.Goods_SaleStateSummary[lang, (int)eSaleState.over_good];
 						}
 						else
 						{
-							_text_list[i].text = FP_StringData.Goods_SaleStateSummary[lang, (int)eSaleState.over_good];
+							_text_list[i].text = FP_StringData.Goods_SaleStateSummary[lang, (int)eSaleState.over_bad];
 						}
 					}
 				}

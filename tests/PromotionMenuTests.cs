@@ -300,6 +300,40 @@ public class PromotionMenuTests : IDisposable
 		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 
+	// Business > Produce goods on goods sold past their shelf life: the description counts a
+	// month's sales of a third of the in-period threshold or more as strong (the first product)
+	// and fewer as weak (the second).
+	[Fact]
+	public void GoodsPastTheirShelfLifeAreDescribedByTheirSales()
+	{
+		Boot();
+		FP_ProgressData pd = StartNewPromotion();
+		for (int i = 0; i < 2; i++)
+		{
+			pd.goods[i].State = FP_UserGoodsData.eState.Sale;
+			pd.goods[i].Month = FP_GoodsDataTable.GetGoodsData(pd.goods[i].GoodsID).Limit;
+			pd.goods[i].CreateNum = 1000;
+			pd.goods[i].Stock = 500;
+		}
+		pd.goods[0].BuyCntMonth = 200;	// over 1000 / (3 * 3)
+		pd.goods[1].BuyCntMonth = 20;	// under 1000 / (6 * 3)
+		OpenMainMenu();
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Business
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.Return);	// Produce goods
+		FPM_Goods_description description = UnityEngine.Object.FindObjectOfType<FPM_Goods_description>();
+		Assert.NotNull(description);
+		int lang = (int)SaveData.GetLanguage();
+		Func<string[]> texts = () => Array.ConvertAll(description.GetComponentsInChildren<UILabel>(), l => l.text);
+		Assert.Contains(FP_StringData.Goods_SaleStateSummary[lang, 4], texts());	// strong near the end
+		Assert.DoesNotContain(FP_StringData.Goods_SaleStateSummary[lang, 5], texts());
+		Press(KeyCode.DownArrow);
+		Assert.Contains(FP_StringData.Goods_SaleStateSummary[lang, 5], texts());	// weak near the end
+		Assert.True(exceptions.Count == 0, string.Join("\n", exceptions));
+	}
+
 	// Personnel, from the main menu's own buttons: the scouting screen sends the first scout (its
 	// status pulled down to a request, then OK and Yes), who is booked with his cost for the month.
 	[Fact]

@@ -443,14 +443,14 @@ public class Dialog_BeltDetails : MonoBehaviour
         // The user-name fields are filled only in Normal mode and show "-" otherwise.
         if(menuType==MenuType.Normal)
         {
-            Set_Label(obj_work, text_UserName[language]);
+            Set_Label(obj_work, rd.Username);
         }else{
             Set_Label(obj_work, "-");
 		}
         obj_work = obj_champ.transform.Find("Obj_LabelUserName/Label").gameObject;
         if(menuType==MenuType.Normal)
         {
-            Set_Label(obj_work, rd.Username);
+            Set_Label(obj_work, text_UserName[language]);
         }else{
             Set_Label(obj_work, "-");
 		}

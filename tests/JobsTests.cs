@@ -199,14 +199,16 @@ public class JobsTests : IDisposable
 	}
 
 	// Titles: the title viewer lists the save's belts with their holder; confirming one shows its
-	// reigns, a cancel closes them, and its return button goes back to the main menu.
+	// reigns (the user name under its caption), a cancel closes them, and its return button goes
+	// back to the main menu.
 	[Fact]
 	public void TitleViewerListsABeltAndShowsItsReigns()
 	{
 		Boot();
+		SaveData.inst.SetLanguage(Language.EN);
 		TitleMatch_Data belt = SaveData.inst.titleMatch_Data[0];
 		EndMatch(WrestlerID.BlanFleming, WrestlerID.KartsRowdy, 1, MatchResultEnum.Fall);
-		belt.UpdateChampion(CornerSide.Blue, GlobalParam.Select_WrestlerData, "");
+		belt.UpdateChampion(CornerSide.Blue, GlobalParam.Select_WrestlerData, "Taro");
 		Scene<Menu_Match_Title>("Scene_MatchTitle", new string[0]);
 		FrameLoop.Run(60);
 
@@ -215,7 +217,10 @@ public class JobsTests : IDisposable
 		Assert.Equal(belt.GetCurrentTitleHolderName_WithOrdinalNumber(), row.transform.Find("Obj_WrestlerName/Label").GetComponent<UILabel>().text);
 		Press(KeyCode.Z);
 		Assert.True(Dialog_BeltDetails.inst.isActive);
-		Assert.Equal(DataBase.GetWrestlerFullName(WrestlerID.BlanFleming), GameObject.Find("Obj_DialogScroll").transform.GetChild(0).Find("Obj_Champion/Label").GetComponent<UILabel>().text);
+		Transform reign = GameObject.Find("Obj_DialogScroll").transform.GetChild(0);
+		Assert.Equal(DataBase.GetWrestlerFullName(WrestlerID.BlanFleming), reign.Find("Obj_Champion/Label").GetComponent<UILabel>().text);
+		Assert.Equal("Player", reign.Find("Obj_LabelUserName/Label").GetComponent<UILabel>().text);
+		Assert.Equal("Taro", reign.Find("Obj_UserName/Label").GetComponent<UILabel>().text);
 		Press(KeyCode.X);
 		Assert.False(Dialog_BeltDetails.inst.isActive);
 		Press(KeyCode.X);

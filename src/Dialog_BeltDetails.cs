@@ -289,9 +289,9 @@ public class Dialog_BeltDetails : MonoBehaviour
         // パッドでの入力があれば
         if (GamePadMan.GetButtonRepeating(PadPort.Any, ButtonAct.CursorUp))
         {
-			// The cursor wraps from one end to the other. With one entry it never moves and no
-			// sound plays.
-			if(historyNum==1){
+			// The cursor wraps from one end to the other. With one entry (or none, where no row is
+			// left to wrap to) it never moves and no sound plays.
+			if(historyNum<=1){
 				return;
 			}
             Menu_SoundManager.Play_SE(Menu_SoundManager.SYSTEM_SOUND.CURSOR, Menu_SoundManager.PLAY_TYPE.ONCE);

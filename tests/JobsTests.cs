@@ -229,6 +229,21 @@ public class JobsTests : IDisposable
 		Assert.Equal("Scene_MainMenu", SceneManager.GetActiveScene().name);
 	}
 
+	// Titles: a vacant belt's details have no reigns; the cursor keys leave them as they are.
+	[Fact]
+	public void VacantBeltDetailsTakeTheCursorKeys()
+	{
+		Boot();
+		Scene<Menu_Match_Title>("Scene_MatchTitle", new string[0]);
+		FrameLoop.Run(60);
+		Press(KeyCode.Z);
+		Assert.True(Dialog_BeltDetails.inst.isActive);
+		Press(KeyCode.UpArrow);
+		Press(KeyCode.DownArrow);
+		Press(KeyCode.X);
+		Assert.False(Dialog_BeltDetails.inst.isActive);
+	}
+
 	// The belt rules: a count-out or disqualification win never moves the belt, a draw leaves a
 	// vacant belt vacant, a challenger's clean win starts a new reign, and in a tournament the
 	// holders are recognised by who they are, in any order.

@@ -785,9 +785,10 @@ public class Menu_Mission : MonoBehaviour {
 		if( Rect_Temp == Scroll_Rect_Top )	return;
 
 		// The wheel wraps around: scrolling above the top jumps to the last window, and scrolling
-		// past the last window jumps back to the top.
+		// past the last window jumps back to the top. When every open mission fits in one window,
+		// the top stays at 0.
 		if( Scroll_Rect_Top < 0 ) {
-			Scroll_Rect_Top = (Stage_Open - Scroll_Rect_Size);
+			Scroll_Rect_Top = Mathf.Max(0, Stage_Open - Scroll_Rect_Size);
 			Scroll_Rect_Bottom = Stage_Open;
 		}
 		if( Scroll_Rect_Top > (Stage_Open - Scroll_Rect_Size) ) {

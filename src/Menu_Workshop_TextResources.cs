@@ -421,20 +421,20 @@ public class Menu_Workshop_TextResources
 		// The text is re-encoded from UTF-16 to UTF-8 so the length check counts UTF-8 bytes. A
 		// null text throws in GetBytes.
 		byte[] bytes = System.Text.Encoding.Convert(unicode, utf8, unicode.GetBytes(text));
-		// Each pass removes as many characters from the end as there are excess bytes. For
-		// multibyte text this can remove more than needed. Example: 50 three-byte characters make
-		// 150 bytes against a limit of 128. The excess is 22, so 22 characters are removed,
-		// leaving 28 characters, or 84 bytes.
+		// Each pass removes a third of the excess bytes, rounded up, as characters from the end:
+		// one UTF-16 unit becomes at most 3 UTF-8 bytes, so fewer units could not hold the excess
+		// and no more is cut than needed. Example: 50 three-byte characters make 150 bytes against
+		// a limit of 128. The excess is 22, so 8 characters are removed, leaving 42 characters, or
+		// 126 bytes.
 		while (bytes.Length > byteLimit)
 		{
-			int cutCount = bytes.Length - byteLimit;
+			int cutCount = (bytes.Length - byteLimit + 2) / 3;
 			if (cutCount < 0)
 			{
 				cutCount = 1;
 			}
-			// The excess byte count can be larger than the character count when characters take
-			// several bytes. Dividing by 3, the most bytes one UTF-16 unit becomes in UTF-8, and
-			// keeping at least 1 prevents Remove from being asked for more characters than exist.
+			// A third of the excess is never more than the character count; this still keeps
+			// Remove from being asked for more characters than exist.
 			if (cutCount > text.Length)
 			{
 				cutCount = Math.Max(1, cutCount / 3);

@@ -346,7 +346,8 @@ public class EditorTests : IDisposable
 	}
 
 	// Workshop: the main menu opens on the booted game with its scene's objects; "Publish Item"
-	// then "Wrestler" lead to the wrestler publish screen, which lists the edit wrestler.
+	// then "Wrestler" lead to the wrestler publish screen, which lists the edit wrestler; its
+	// description input keeps as many characters as fit its byte limit.
 	[Fact]
 	public void WorkshopMenuLeadsToTheWrestlerPublishScreenListingTheEditWrestler()
 	{
@@ -395,6 +396,16 @@ public class EditorTests : IDisposable
 			FrameLoop.Run(60);
 			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
 			Assert.Equal("Listed Smith", GameObject.Find("Canvas/Dialog_PublishItemListWindow(Clone)/Item0/Name").GetComponent<UnityEngine.UI.Text>().text);
+
+			// The wrestler's publish information, its description: 3000 three-byte characters
+			// (9000 UTF-8 bytes) are cut to the 2666 that fit the description's 8000 bytes.
+			Press(KeyCode.Z);
+			Submit("Canvas/Dialog_InputPublishInfo(Clone)/Btn_Description");
+			TMPro.TMP_InputField description = GameObject.Find("Canvas/Dialog_InputProDescription(Clone)/Input/TextMeshPro - InputField").GetComponent<TMPro.TMP_InputField>();
+			description.text = new string('\u3042', 3000);
+			FrameLoop.Run(10);
+			Assert.Equal(new string('\u3042', 2666), description.text);
+			Assert.True(m_Exceptions.Count == 0, string.Join("\n", m_Exceptions));
 		}
 		finally
 		{

@@ -262,8 +262,8 @@ public class EditorTests : IDisposable
 	// Workshop: an edit wrestler is published as Menu_Workshop_Wrestler_PublishMain.UploadItem
 	// does it (item file, CreateItem, StartItemUpdate -> Set* -> Submit) on the Steamworks
 	// stand-in; once subscribed, each title download installs it once, with its record; the
-	// uninstall screen (Menu_Workshop_UninstallMain) unsubscribes it and removes the wrestler and
-	// the record.
+	// uninstall screen (Menu_Workshop_UninstallMain), past the second confirmation that a belt
+	// holder gets, unsubscribes it and removes the wrestler and the record.
 	[Fact]
 	public void PublishedWrestlerInstallsOnceAndUninstalls()
 	{
@@ -309,7 +309,14 @@ public class EditorTests : IDisposable
 			Assert.Equal(Workshop_Item.Wrestler, record.GetItemType());
 			Assert.Equal(itemId + 1, record.GetItemId());
 
-			// The uninstall screen: "Wrestler", the installed wrestler, "Uninstall".
+			// The uninstall screen, in English, on the installed wrestler made a belt's champion:
+			// "Wrestler", the installed wrestler, "Uninstall", then "Uninstall" again on the dialog
+			// that lists the belt.
+			save.SetLanguage(Language.EN);
+			TitleMatch_Data belt = new TitleMatch_Data();
+			belt.titleName = "Workshop Belt";
+			belt.wrestlerID[0] = save.editWrestlerData[itemId + 1].editWrestlerID;
+			save.titleMatch_Data.Add(belt);
 			SceneManager.LoadScene("Scene_Workshop_Uninstall");
 			FrameLoop.Step();
 			UnityEngine.Object.Instantiate(PrefabPlaceholder.Create("UI_Root", "UI_Camera: Camera", "Guide: Guide", "Guide/ButtonObj/Sprite: SpriteRenderer",
@@ -332,6 +339,9 @@ public class EditorTests : IDisposable
 			Submit("Canvas/UninstallMenu(Clone)/Wrestler");
 			Press(KeyCode.Z);
 			Submit("Canvas/Dialog_UninstallDecide(Clone)/Btn_Uninstall");
+			// The installed wrestler holds a belt, so a second confirmation follows, its message in English.
+			Assert.Matches("^[ -~\n]+$", GameObject.Find("Canvas/Dialog_UninstallRedecide(Clone)/Message").GetComponent<UnityEngine.UI.Text>().text);
+			Submit("Canvas/Dialog_UninstallRedecide(Clone)/Btn_Uninstall");
 			FrameLoop.Run(600);
 			Assert.Equal(itemId + 1, save.editWrestlerData.Count);
 			Assert.Empty(save.subscribeItemInfoData);

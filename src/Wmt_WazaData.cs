@@ -124,6 +124,7 @@ public class Wmt_WazaData : MonoBehaviour
 		newSkill.artPoint			= sd.artPoint;
 		newSkill.cheerLevel			= sd.cheerLevel;
 		newSkill.cheerType			= sd.cheerType;
+		newSkill.ropeEscapeDir		= sd.ropeEscapeDir;
 		newSkill.reversalSkillType	= sd.reversalSkillType;
 		newSkill.reversalRateType	= sd.reversalRateType;
 
@@ -176,12 +177,15 @@ public class Wmt_WazaData : MonoBehaviour
 				newForm.formOfsPos	= oldForm.formOfsPos;
 				newForm.dispFrm		= oldForm.dispFrm;
 				newForm.formPri		= oldForm.formPri;
+				newForm.ringPri		= oldForm.ringPri;
 				newForm.dir_LR		= oldForm.dir_LR;
 				newForm.dir_UD		= oldForm.dir_UD;
 				newForm.altitude	= oldForm.altitude;
 				newForm.seID		= oldForm.seID;
+				newForm.effectID	= oldForm.effectID;
 				newForm.ringVibration = oldForm.ringVibration;
 				newForm.flags			= oldForm.flags;
+				newForm.seLevel		= oldForm.seLevel;
 			}
 		}
 

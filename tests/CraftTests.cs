@@ -298,6 +298,31 @@ public class CraftTests : IDisposable
 		Assert.Equal(values.Select(v => v(move) + 1), values.Select(v => v(data.GetWazaData(0))));
 	}
 
+	// Move craft, the built-in move loader's LOAD (Wmt_WazaData.WazaConvert into the selected
+	// bank): the bank keeps the move's rope escape directions and each frame's ring priority,
+	// effect (none: -1) and sound level.
+	[Fact]
+	public void MoveCraftLoadsABuiltInMoveWithItsEscapeAndFrameSettings()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		SkillData source = SkillDataMan.inst.GetSkillData(SkillAnmEnum.FPR_0000_RSF);
+		source.anmData[0].formDispList[0].ringPri = (SpecialPriProcessEnum)1;
+		source.anmData[0].formDispList[0].seLevel = 2;
+		GameObject.Find("FileBankList").GetComponent<Wmt_ReadFromFPRSkill>().OnClickLOAD();
+		SkillData move = GameObject.Find("Data").GetComponent<Wmt_Data>().GetWazaData();
+		Assert.Equal(source.ropeEscapeDir, move.ropeEscapeDir);
+		for (int i = 0; i < source.anmNum; i++)
+		{
+			for (int j = 0; j < source.anmData[i].formNum; j++)
+			{
+				FormDispInfo want = source.anmData[i].formDispList[j], got = move.anmData[i].formDispList[j];
+				Assert.Equal(new object[] { want.ringPri, want.effectID, want.seLevel }, new object[] { got.ringPri, got.effectID, got.seLevel });
+			}
+		}
+	}
+
 	// Move craft's form files: Wmt_AutoBackUp writes the work areas (return area as frpform.hff,
 	// work areas as work_A.hwf, work_B.hwf) and the tool's form reader reads each back with every
 	// form it holds; two backups land in two slots.

@@ -3294,9 +3294,10 @@ public class Wmt_StatusList : MonoBehaviour
                         tNum = Wmt_StatusListDefine.YarareTypeMax;
                     }
 
-                    // Unlike the other numeric cases, this one only redraws the digits and the
-                    // type text. Nothing is written into the move here.
                     SetYarareType(tNum);
+                    SkillData tData = mData.GetWazaData();
+                    tData.hitDmgType_Single = (tData.hitDmgType_Single & ~0x0f) | tNum;
+                    mData.SetWazaData(tData);
                 }
                 break;
             case "HitSE":

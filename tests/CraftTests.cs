@@ -151,8 +151,8 @@ public class CraftTests : IDisposable
 	// save below its dialog) and read into the selected bank 1 as the open dialog's .hsf branch
 	// does (the dialog cannot open without a display); the move reads back equal, its frames taking
 	// their parts from the shape they name, and the status list shows it: a +1 click on the ones
-	// digit of the animation loop count, the attack start distance and the fly range raises each
-	// read value by one, in the bank and in the file saved after it.
+	// digit of the animation loop count, the attack start distance, the fly range and the hit type
+	// raises each read value by one, in the bank and in the file saved after it.
 	[Fact]
 	public void MoveFileIsWrittenAndReadBackEqual()
 	{
@@ -282,12 +282,12 @@ public class CraftTests : IDisposable
 			}
 		}
 
-		string[] names = { "AnimLoopKaisuu", "KougekiKaishiKyori", "TobiWazaShateiKyori" };
-		Func<SkillData, int>[] values = { s => s.anmLoopTimes, s => s.atkStartDist, s => s.flyRangeDist };
+		string[] names = { "AnimLoopKaisuu", "KougekiKaishiKyori", "TobiWazaShateiKyori", "YarareType" };
+		Func<SkillData, int>[] values = { s => s.anmLoopTimes, s => s.atkStartDist, s => s.flyRangeDist, s => s.hitDmgType_Single };
 		for (int i = 0; i < names.Length; i++)
 		{
 			Transform status = GameObject.Find("Canvas/StatusList/" + names[i]).transform;
-			Assert.Equal(values[i](move), int.Parse(string.Concat(new[] { "Number100", "Number10", "Number1" }.Select(n => status.Find(n).GetComponent<UnityEngine.UI.Text>().text))));
+			Assert.Equal(values[i](move), int.Parse(string.Concat(new[] { "Number100", "Number10", "Number1" }.Where(n => status.Find(n) != null).Select(n => status.Find(n).GetComponent<UnityEngine.UI.Text>().text))));
 			GameObject one = status.Find("Number1").gameObject;
 			PointerEventData click = new PointerEventData(EventSystem.current) { pointerCurrentRaycast = new RaycastResult { gameObject = one } };
 			ExecuteEvents.Execute<IPointerDownHandler>(one, click, (h, d) => h.OnPointerDown((PointerEventData)d));

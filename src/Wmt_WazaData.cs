@@ -332,14 +332,15 @@ public class Wmt_WazaData : MonoBehaviour
 				form.flags					= (FormDispInfo.FormDispFlags)br.ReadUInt32();
 				form.seLevel				= br.ReadInt32();
 
-				// Parts come from the form data held by mData for formIdx, not from the file.
+				// Parts come from the form data held by mData for formIdx, not from the file; a frame
+				// without a shape (no form data) keeps empty parts.
 				FormData wotherFormData = mData.GetFormData(form.formIdx);
 				form.formPartsList = new FormPartsData[20];
 				for( int k = 0; k < 20; k++ )
                 {
 					form.formPartsList[k] = new FormPartsData();
 					FormPartsData part = form.formPartsList[k];
-                    FormPartsData wOtherPartData = wotherFormData.formPartsList[k];
+                    FormPartsData wOtherPartData = (wotherFormData != null) ? wotherFormData.formPartsList[k] : part;
 
 					// The 21 stored values of each part (5 ints, then the angle, 10 position and 5
 					// scale floats, as WriteHSF writes them) are read and discarded. They must still

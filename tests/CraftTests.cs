@@ -298,6 +298,28 @@ public class CraftTests : IDisposable
 		Assert.Equal(values.Select(v => v(move) + 1), values.Select(v => v(data.GetWazaData(0))));
 	}
 
+	// Move craft: a move one of whose frames has no shape (shape index -1) is written as a .hsf
+	// file and read back into the selected bank with that frame (the read threw).
+	[Fact]
+	public void MoveFileWithAFrameWithoutShapeIsReadBack()
+	{
+		Application.dataPath = Path.Combine(m_Dir, "Data");
+		BootGame();
+		MoveCraftExitScene(MoveCraftWindows);
+		Wmt_Data data = GameObject.Find("Data").GetComponent<Wmt_Data>();
+		SkillData move = data.GetWazaData();
+		move.anmNum = 1;
+		move.anmData[0].formNum = 2;
+		move.anmData[0].formDispList[1].formIdx = -1;
+		move.anmData[0].formDispList[1].dispFrm = 7;
+		string path = Path.Combine(m_Dir, "move.hsf");
+		Wmt_WazaData waza = data.GetComponent<Wmt_WazaData>();
+		waza.WriteHSF(path, move);
+		waza.ReadHSFData(path, 0);
+		Assert.Equal(-1, data.GetWazaData().anmData[0].formDispList[1].formIdx);
+		Assert.Equal(7, data.GetWazaData().anmData[0].formDispList[1].dispFrm);
+	}
+
 	// Move craft, the built-in move loader's LOAD (Wmt_WazaData.WazaConvert into the selected
 	// bank): the bank keeps the move's rope escape directions and each frame's ring priority,
 	// effect (none: -1) and sound level.

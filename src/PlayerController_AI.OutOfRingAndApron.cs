@@ -481,7 +481,7 @@ public partial class PlayerController_AI : PlayerController
 		// produced. That stops the chase logic below from overriding the sequence.
 		if (this.takeOutWeaponSeq == PlayerController_AI.TakeOutWreaponSeq.TakeOut)
 		{
-			// Forced control blocks the return, unless it is Voidable or the wrestler is in no pin
+			// Forced control blocks the return, unless there is none or the wrestler is in no pin
 			// or submission.
 			if (this.PlObj.forceControl == ForceCtrlEnum.None || (!this.PlObj.isPinfallAtk && !this.PlObj.isPinfallDef && !this.PlObj.isSubmissionAtk && !this.PlObj.isSubmissionDef))
 			{

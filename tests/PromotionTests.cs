@@ -687,9 +687,9 @@ public class PromotionTests : IDisposable
 		return menu;
 	}
 
-	// A new promotion's first month closes with the rivals' shows (the month-end CPU logic, as
-	// with no show of the player's own).
-	FP_ProgressData StartAndCloseFirstMonth()
+	// A new promotion at its first month end, its last month's shows cleared as FP_MainMenu clears
+	// them before the CPU scene.
+	FP_ProgressData StartAtFirstMonthEnd()
 	{
 		GameStart.Boot(bootDir);
 		RunScene("Scene_Title");
@@ -701,6 +701,14 @@ public class PromotionTests : IDisposable
 		FP_MainMenu.inst = Inactive<FP_MainMenu>();
 		FP_Event_EndOfMonth.Set_Event();
 		pd.matchBookingData_LastMonth.Clear();
+		return pd;
+	}
+
+	// A new promotion's first month closes with the rivals' shows (the month-end CPU logic, as
+	// with no show of the player's own).
+	FP_ProgressData StartAndCloseFirstMonth()
+	{
+		FP_ProgressData pd = StartAtFirstMonthEnd();
 		LoadCpuLogicScene();
 		RunScene("Scene_FP_BeginningMonth");
 		FP_ParamUtil.Init_BeginningOfMonth();
@@ -1216,16 +1224,7 @@ public class PromotionTests : IDisposable
 	[Fact]
 	public void TheRivalOfACrossPromotionThePlayerWonBooksTheLosersShare()
 	{
-		GameStart.Boot(bootDir);
-		RunScene("Scene_Title");
-		SaveData.inst = save;
-		DressWrestlers();
-		FP_ProgressData pd = StartNewPromotion();
-		IEnumerator<object> load = Enumerate(FP_MatchCardMaker.LoadProbabilityData());
-		while (load.MoveNext()) { }
-		FP_MainMenu.inst = Inactive<FP_MainMenu>();
-		FP_Event_EndOfMonth.Set_Event();
-		pd.matchBookingData_LastMonth.Clear();
+		FP_ProgressData pd = StartAtFirstMonthEnd();
 		// The player's show as its match screen and result leave it: the player's wrestler (blue)
 		// beat the first rival's.
 		MatchBookingData show = new MatchBookingData();

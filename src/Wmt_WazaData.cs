@@ -52,9 +52,7 @@ public class Wmt_WazaData : MonoBehaviour
 		mFileBankList.SetPathBank(path);
 		mFileBankList.SetFileName(path);
 
-		// The extension test is case-sensitive, so ".RSF" or ".HSF" matches neither branch and
-		// nothing is loaded, though the path and name are already stored.
-		string extension = Path.GetExtension(path);
+		string extension = Path.GetExtension(path).ToLowerInvariant();
 		if (extension == ".rsf")
 		{
 			ReadRSFData(path, filebank);
@@ -805,7 +803,7 @@ public class Wmt_WazaData : MonoBehaviour
 			}
 			else
 			{
-				String extension = Path.GetExtension(path);
+				String extension = Path.GetExtension(path).ToLowerInvariant();
 				//RSFだったらHSFに戻す
 				if (extension == ".rsf")
 				{

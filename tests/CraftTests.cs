@@ -748,6 +748,15 @@ public class CraftTests : IDisposable
 		byte[] saved = File.ReadAllBytes(first);
 		Assert.NotEqual(empty, saved);
 
+		// A bank opened from an upper-case .RSF goes back to .hsf as a .rsf does, not into the .RSF.
+		string old = Path.Combine(m_Dir, "old.RSF");
+		File.WriteAllBytes(old, new byte[] { 1 });
+		bankList.SetPathBank(0, old);
+		Press(KeyCode.S);
+		Assert.False(File.Exists(old));
+		Assert.Equal(saved, File.ReadAllBytes(Path.Combine(m_Dir, "old.hsf")));
+		bankList.SetPathBank(0, first);
+
 		data.GetWazaData(0).atkPow_HP = 30;
 		Input.SetKey(KeyCode.LeftShift, true);
 		Press(KeyCode.S);

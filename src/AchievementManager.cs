@@ -19,7 +19,7 @@ public class AchievementManager : MonoBehaviour {
 	void Awake(){
 		inst = this;//インスタンス作成
 
-		// Every AchievementEnum value below Max needs an entry here, or CheckUnlock will call a
+		// Every AchievementEnum value below Num needs an entry here, or CheckUnlock will call a
 		// null delegate for it.
 		CheckUnlockFuncTbl = new CheckUnlockFunc[(int)AchievementEnum.Num];
 		CheckUnlockFuncTbl [(int)AchievementEnum.FirstWin] = CheckUnlock_FirstWin;
